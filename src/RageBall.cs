@@ -1,0 +1,23 @@
+using Debugger;
+using UnityEngine;
+
+public class RageBall
+{   
+    /// <summary>
+    /// The orb follows the attacker from the start, and the rage is credited only when it arrives
+    /// or times out.
+    /// </summary>
+    public static void Create(Vector3 position, BattlePlayer attacker, Transform parent, int rageValue)
+    {
+        var prefab = ResManager.LoadFXRes("scene/fx_nuqi");
+        var fx = GameObject.Instantiate(prefab) as GameObject;
+        fx.transform.parent = parent.transform;
+        // Sets the world position to the origin regardless of the parent.
+        fx.transform.position = Vector3.zero;
+
+        ParabolaMovement.Create(fx, attacker.gameObject, 0f, ()=>
+        {
+            StateBattleMain.share.AddRage(attacker.runtimeData.position, rageValue);
+        });
+    }
+}

@@ -1,0 +1,7 @@
+using Debugger;
+/// <summary>
+/// Declares no members; it only reserves the type name.
+/// </summary>
+public class SkillString
+{
+}

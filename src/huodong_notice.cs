@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only a background texture and a reward button.
+/// </summary>
+public class huodong_notice : MonoBehaviour
+{
+	public UITexture texture_bg;
+
+	public UnityEngine.BoxCollider btn_reward;
+
+	
+	public void LinkUI()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using edProto;
+
+public class ui_text : MonoBehaviour {
+
+    void Awake()
+    {
+        AppInfo.Get().Init();
+        edStr.CreateInst();
+    }
+
+    void Start () {
+    }
+	
+	void Update () {
+        
+    }
+}

@@ -1,0 +1,28 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class uistatus_recover : MonoBehaviour
+{
+	public UITexture texture_1;
+
+	public UITexture xuelianghuifu0;
+
+	private void Awake()
+	{
+		if (edStr.Inst == null)
+		{
+			return;
+		}
+		xuelianghuifu0 = base.transform.Find("Texture_1").GetComponent<UITexture>();
+		// Japanese and Simplified Chinese keep the prefab texture; English loads the _en variant
+		// and every other language loads the unsuffixed art.
+		if (Config.Get().Language != LanguageType.ja && Config.Get().Language != LanguageType.sc)
+		{
+			xuelianghuifu0.mainTexture = ((Config.Get().Language != LanguageType.en) ? Resources.Load<Texture>("main_language/xuelianghuifu") : Resources.Load<Texture>("main_language/xuelianghuifu_en"));
+		}
+	}
+
+	public void LinkUI()
+	{
+	}
+}
