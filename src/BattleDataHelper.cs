@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Card2;
 
 /// <summary>
 /// Holds per-battle scene state (zone, spawn points, waves and the enemy list) parsed from the

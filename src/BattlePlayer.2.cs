@@ -4,11 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
 using ProtoBuf;
-using bbproto;
 using Pathfinding;
-using Debugger;
 
 public partial class BattlePlayer : BasePlayer
 {

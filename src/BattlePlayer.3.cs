@@ -1,18 +1,9 @@
-using Debugger;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 using System.Linq;
-using CString;
 
-using Framework.DB;
-using com.game.Public.Message;
-using Com.Game.Module;
-using Decoder;
-using proto2;
-using proto2.CommClass;
-using Fight.DB;
 
 public partial class BattlePlayer : BasePlayer {
 

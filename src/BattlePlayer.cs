@@ -5,10 +5,7 @@ using BT = BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime;
 using Pathfinding.RVO;
 using Pathfinding;
-using AssetPipeline;
 
-using Da.Serializer;
-using Da;
 
 public partial class BattlePlayer : BasePlayer
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Card2Serializer;
 
 
 /// <summary>

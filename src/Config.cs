@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.Ini;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
@@ -7,7 +6,6 @@ using UnityEngine;
 using Card2pb;
 using Xxtea;
 using DG.Tweening;
-using CString;
 
 
 public class Config

@@ -1,4 +1,3 @@
-using USpeedUI;
 using UnityEngine;
 using Card2pb;
 using System.Collections;

@@ -3,7 +3,6 @@ using UnityEngine;
 using Card2pb;
 using System.Collections;
 using System.Collections.Generic;
-using Blue.Extends;
 using System.Text;
 using DG.Tweening;
 

@@ -3,9 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Pathfinding;
-using GameCache;
 using ProtoBuf;
-using Message;
 
 /// <summary>
 /// Short floating message that removes itself 1.2 seconds after it is shown.

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Card2pb;
 using UnityEngine;
-using Pathfinding.Ionic.Zip;
 using LitJson;
 
 public class GameRuntimeData

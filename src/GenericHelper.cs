@@ -1,10 +1,5 @@
 using Card2pb;
 using DG.Tweening;
-using NGUI_COMMON;
-using NGUI_Data;
-using NGUI_Data.Activity;
-using NGUI_SERVER.Role;
-using AnimationInfo = Card2pb.AnimationInfo;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,10 +1,5 @@
 using Card2pb;
 using UnityEngine;
-using NGUI_SERVER.Role;
-using NGUI_COMMON;
-using NGUI_Data;
-using NGUI_Data.Card;
-using NGUI_Data.Role;
 
 /// <summary>
 ///属性详情

@@ -2,12 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Mitaria.Util;
 using LuaInterface;
-using Card2Serializer;
-using Debugger;
-using com.dorleza.lib;
-using com.dorleza.json;
 public class HuodongItemTurntable : HuodongItem
 {
 	public enum Turnstate

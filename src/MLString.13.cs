@@ -1,6 +1,5 @@
 #if UNITY_EDITOR
 #endif
-using edGUIWidget;
 using UnityEngine;
 
 public partial class MLString

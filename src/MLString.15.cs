@@ -1,4 +1,3 @@
-using Debugger;
 public partial class MLString
 {
     /// <summary>

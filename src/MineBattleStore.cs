@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using GameLogic;
 using UnityEngine;
 
 /// <summary>

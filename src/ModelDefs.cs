@@ -1192,25 +1192,6 @@ public enum CastState
 }
 
 /// <summary>
-/// This has the same member order as SkillTreeDirectionType, so the two line up value for value, 0
-/// to 5.
-/// </summary>
-public enum DirectionType
-{
-    LEFT,
-    RIGHT,
-    FOR_WARD,
-    BACK_WARD,
-    /// <summary>
-    /// 玩家指向目标
-    /// </summary>
-    PLAYER_2_TARGET,
-    /// <summary>
-    /// 目标指向玩家
-    /// </summary>
-    TARGET_2_PLAYER
-}
-/// <summary>
 /// 技能节点类型
 /// </summary>
 public enum SkillTreeDirectionType
@@ -2420,31 +2401,6 @@ public enum AppChannelType
     B_kupai = 1,
 }
 
-// 战斗类型枚举
-public enum BattleType
-{
-    /// <summary>
-    /// Values run 0 to 16 in declaration order. BT_PVP_FRESH is 3 while
-    /// TotalBattleType.PvpFreshBattle is 2, so the two enums do not line up by value.
-    /// </summary>
-    BT_NONE = 0,				// 没有战斗类型
-    BT_STAGE_FIRST,				// 关卡,玩家第一次通关这个stage时,玩家可以从前3张中自由挑选一张卡片
-    BT_STAGE_RE,				// 关卡,非第一次
-    BT_PVP_FRESH,				// 大乱斗（对手由系统自动检索得得到，可升级）
-    BT_PVP_CUSTOM,				// 大乱斗（对手由使用者自主创造得到，不可升级）
-    BT_PVP_AI,					// 大乱斗
-    BT_GUARD_FIRST,				// 城防,玩家第一次通关这个stage时,玩家可以从前3张中自由挑选一张卡片
-    BT_GUARD_RE,				// 城防,非第一次
-    BT_DOMAIN_RACE,				// 辉煌封地--赛马(占领时就选的AI实际战斗时对应的类型,非正常版时 联机模式占领封地将PVP处理为AI类型)
-    BT_BOSS,
-    BT_FIRST_LOSS,				// 玩家第一次失败
-    BT_GO_STAGE1,				//引导
-    BT_ARENA,					//比武
-    BT_ARENA_AI,				//比武
-    BT_YZSL,					//远征试炼
-    BT_SUPER,					//超activity快的的战斗
-    BT_QUESTION,				//闯答得的战斗
-}
 
 /// <summary>
 /// 多语言切换类型

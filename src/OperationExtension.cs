@@ -1,4 +1,3 @@
-using Card2;
 using Card2pb;
 
 public static class OperationExtension

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// Login finishes at once with a fixed session string, so no SDK is involved on this channel.

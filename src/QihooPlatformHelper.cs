@@ -1,4 +1,3 @@
-using Debugger;
 using LitJson;
 using System;
 using UnityEngine;

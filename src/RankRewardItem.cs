@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// A reward row that lays out one icon per reward entry, either for a rank band or for a score

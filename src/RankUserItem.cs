@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// One leaderboard row; InitData fills it from a LeadBoardUser and wires the head button to fetch

@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ProtoBuf;
-using Card2;
 using Card2pb;
-using MiniJSON;
 using System;
-using Debugger;
 
 public class SourceBoxAdapter : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AssetBundles;
 using Card2pb;
 using UnityEngine;
 using System.Collections;

@@ -7,9 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Card2pb;
-using EClient;
-using StateUpgrade;
-using PSerializer;
 
 /// <summary>
 /// 拥有状态机的容器父类

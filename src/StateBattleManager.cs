@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
-using ClientServerCommon;
 using Card2pb;
 
 public class StateBattleManager : SceneState 

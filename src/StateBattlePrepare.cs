@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Card2pb;
-using Libs;
 
 // 战斗开始前的准备状态
 public class StateBattlePrepare : StateFormat

@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
-using GamePlatform;
-using SmartLibs;
 using Card2pb;
-using proto.api.crusade;
 
 /// <summary>
 /// Parent state for the post-victory flow: it owns one child state per battle kind and picks the

@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Card2Serializer;
-using PSerializer;
 using Card2pb;
 
 public class StateBossDream : SceneState

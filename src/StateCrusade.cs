@@ -1,6 +1,5 @@
 using UnityEngine;
 using Card2pb;
-using GameSerializer;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Text;
 using System;
 using Card2pb;
 using UnityEngine;
-using Pathfinding.Serialization.JsonFx;
 using DG.Tweening;
 
 ///<summary>

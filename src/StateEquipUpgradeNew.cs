@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using Game.Pojo;
 using Card2pb;
 public class StateEquipUpgradeNew : StateEquipTab
 {

@@ -1,14 +1,9 @@
 using UnityEngine;
-using mev;
-using Carp;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using StoryDialog;
-using MovementEffects;
 using Card2pb;
 using DG.Tweening;
-using Newbie;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MaxLib;
 using Card2pb;
 
 public class RewardInfo

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Card2pb;
-using PCustomDataType;
 using System;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Card2;
 using Card2pb;
 
 /// <summary>

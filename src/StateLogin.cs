@@ -1,8 +1,5 @@
-using protocol.Game;
-using Debugger;
 using UnityEngine;
 using LitJson;
-using Card2Serializer;
 using Card2pb;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Main menu hub: owns the 3D menu background and one child state per game area, and switches

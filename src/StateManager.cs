@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Card2dll;
 using System;
 using System.Collections.Generic;
 using Card2pb;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Card2;
 using DG.Tweening;
 using Card2pb;
 using UnityEngine;
-using UnityProtocol;
-using PSerializer;
 
 /// <summary>
 /// Scene state for the mine battle screen. Shows ten mines per page for one mine level, polls the

@@ -5,7 +5,6 @@ using Card2pb;
 using GameProto;
 using UnityNet;
 using UnityEngine;
-using ClientServerCommon;
 
 public class StateRealTime : SceneState
 {

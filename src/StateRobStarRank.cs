@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Card2pb;
-using Debugger;
 
 public class StateRobStarRank : MonoBehaviour
 {

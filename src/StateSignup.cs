@@ -1,5 +1,4 @@
 using UnityEngine;
-using Card2dll;
 using Card2pb;
 
 /// <summary>

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using Card2;
-using Card2.UI;
 using Card2pb;
 
 public class StateStageSelect : SceneState

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Module06.Handler;
-using Module06;
 
 public class StateTreasure : SceneState
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Card2pb;
-using Message;
 
 public class StateUnionBattleMain : SceneState
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.IO;
 using Card2pb;
 using UnityEngine;
-using Debugger;
-using subjectapi_sdk;
 
 
 public class StateUnionHall:SceneState 

@@ -1,18 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameDefine;
-using Card2;
 using Card2pb;
-using GameDefine;
-using GameAudioHelper;
-using DefaultGenericHelper;
-using GameCommon;
-using WWWHelper;
-using CStringExt;
 using Pathfinding;
-using UIWidgetHelper;
-using LushEngine;
 
 public class StateUnionwar : SceneState
 {

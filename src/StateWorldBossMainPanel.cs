@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Card2;
-using AdvancedInspector;
 using Card2pb;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Card2pb;
-using sg.Card2;
 
 /// <summary>
 /// One sweep-run entry: title, experience, gold, and reward icons in rows of six, shown all at once

@@ -4,7 +4,6 @@ using UnityNet;
 using GameProto;
 using Card2pb;
 using System.Collections.Generic;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Match-server connection. Outgoing packets queued with AddTaskToQueue are held until login

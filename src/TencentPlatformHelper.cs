@@ -43,7 +43,7 @@ public class TencentPlatformHelper : PlatformHelper
 	
    	public override void LoginFinish(string session)
 	{
-		Debugger.Logger.Out("TencentHelper.LoginFinish param:" + session, Debugger.LogLevel.DEBUG);
+		Logger.Out("TencentHelper.LoginFinish param:" + session, LogLevel.DEBUG);
 		// Parsing happens outside the try, so malformed JSON throws to the caller; only a bad or
 		// missing "open_id" is logged.
 		LitJson.JsonData data = LitJson.JsonMapper.ToObject(session);

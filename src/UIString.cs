@@ -1,4 +1,3 @@
-using Debugger;
 /// <summary>
 /// Declares no members; it only reserves the type name.
 /// </summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Card2pb;
-using CProtocol;
-using cmessage;
 
 /// <summary>
 /// One hero cell; only the frame sprite is set from the card's upgrade level so far.

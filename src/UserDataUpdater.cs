@@ -1,7 +1,6 @@
 using System;
 using Card2pb;
 using UnityEngine;
-using Card2Util;
 /// <summary>
 /// Asks the server for a data refresh every 3 seconds while a named user is logged in.
 /// </summary>

@@ -1,5 +1,4 @@
 using Card2pb;
-using Card2Util;
 
 /// <summary>
 /// Backs the server's cooldown fields with local timers so the values keep counting between server

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Blue.Extends;
 using Card2pb;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using Card2pb;
 using System.Collections;
 using System.Collections.Generic;
-using Blue.Extends;
 using DG.Tweening;
 
 class UtilityMove

@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
-using proto.api.crusade;
-using GamePlatform;
 using Card2pb;
 
 /// <summary>

@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
 using Card2pb;
 
 /// <summary>

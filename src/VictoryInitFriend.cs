@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
 
 
 /// <summary>

@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
 using Card2pb;
 
 public class VictoryInitJB : SceneState

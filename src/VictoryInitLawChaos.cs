@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
-using Message = ObviLia.Network.API.ProtocolBufferLite.Message;
 using Card2pb;
 
 public class VictoryInitLawChaos : SceneState

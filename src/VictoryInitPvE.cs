@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ObviLia.Asset;
-using ObviLia.Storage;
-using MiniJSON;
 using Card2pb;
-using Message = ObviLia.Network.API.ProtocolBufferLite.Message;
 // ReSharper disable InconsistentNaming
 
 public class VictoryInitPvE : SceneState

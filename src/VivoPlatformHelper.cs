@@ -1,4 +1,3 @@
-using Debugger;
 using LitJson;
 using System;
 using UnityEngine;
@@ -82,7 +81,7 @@ public class VivoPlatformHelper : PlatformHelper
     public override void ExitGame()
     {
 
-        Logger.Out("VivoHelper.ExitGame",Debugger.LogLevel.DEBUG);
+        Logger.Out("VivoHelper.ExitGame",LogLevel.DEBUG);
         AndroidJavaClass jc = new AndroidJavaClass("com.lorberen.platform.VivoHelper");
         jc.CallStatic("Exit");
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using Card2pb = proto.Card2pb;
 
 public class WidgetGiftItem2 : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Protocol;
 using Card2pb;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using U3D_Render;
-using Facebook.Unity;
 
 public class WidgetStateMailPage : WidgetState
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
-using Card2.UI;
 using System;
 
 public class WidgetStateSevenDay : WidgetState

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Card2pb;
-using sg.Card2;
 
 /// <summary>
 /// Stage-detail screen for a story stage: star conditions, the sweep button gated on clearing the

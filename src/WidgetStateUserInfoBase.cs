@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Debugger;
-using Card2;
 using Card2pb;
 
 /// <summary>

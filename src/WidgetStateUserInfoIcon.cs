@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Card2pb;
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// Avatar picker. It shows up to three groups in order: the SDK avatar, the system avatars and the

@@ -1,7 +1,6 @@
 using System;
 using Card2pb;
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// Rename dialog. It checks the name locally, then pays with a rename card if one is owned,

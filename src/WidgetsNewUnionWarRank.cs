@@ -1,22 +1,11 @@
 using System;
 using System.Linq;
-using ResData;
 using Object = UnityEngine.Object;
 using UnityEngine;
 using ArrayList = System.Collections.ArrayList;
 using Hashtable = System.Collections.Hashtable;
 using Card2pb;
 
-/// <summary>
-/// Order matches buttons btn_1 to btn_4 and sprites sprite_1 to sprite_4.
-/// </summary>
-enum GuildRankType
-{
-    PersonalPoint,			// 个人积分
-    PersonalKill,			// 个人击杀
-    GuildPoint,				// 工会积分
-    GuildCombo				// 工会连斩	
-}
 
 /// <summary>
 /// Leaderboard popup with four tabs; each response is cached until the popup is closed, so

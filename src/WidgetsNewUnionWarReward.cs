@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Card2pb;
-using Pathfinding.ClipperLib;
 
 using Debug = UnityEngine.Debug;
 

@@ -31,7 +31,7 @@ public class YYBPlatformHelper : PlatformHelper
 	    // The nickname is read before parsing, so it is set even when the parameter is malformed.
 	    AndroidJavaClass jc = new AndroidJavaClass("com.lorberen.platform.YingYongBaoHelper");
 	    GameRuntimeData.SdkNickname = jc.CallStatic<string>("getNickname");
-        Debugger.Logger.Out("nickname: " + GameRuntimeData.SdkNickname, Debugger.LogLevel.DEBUG);
+        Logger.Out("nickname: " + GameRuntimeData.SdkNickname, LogLevel.DEBUG);
         // Expects "userName,pass" with exactly two parts; otherwise login silently stops.
         string[] datas = param.Split(',');
         if (datas.Length != 2)

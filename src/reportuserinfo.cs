@@ -1,5 +1,4 @@
 using System;
-using Gameplays;
 using UnityEngine;
 using Card2pb;
 

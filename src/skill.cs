@@ -10,7 +10,7 @@ public class skill
         if (listSkill == null) return null;
         var sd = listSkill.Find(x => x.id == skillId);
         if (sd == null) {
-            Debugger.Logger.Out(string.Format("get_skill not find skillid {0} in Skill({0})", skillId), Debugger.LogLevel.ERROR);
+            Logger.Out(string.Format("get_skill not find skillid {0} in Skill({0})", skillId), LogLevel.ERROR);
             return null;
         }
         return sd.skill;
@@ -27,7 +27,7 @@ public class skill
         var se = sd.skillEffect.Find(x => x.id == effectId);
         if (se == null)
         {
-            Debugger.Logger.Out(string.Format("get_effect not find effectid {0} in SkillEffect({1}, {0})", effectId, skillId), Debugger.LogLevel.ERROR);
+            Logger.Out(string.Format("get_effect not find effectid {0} in SkillEffect({1}, {0})", effectId, skillId), LogLevel.ERROR);
             return null;
         }
         return se;

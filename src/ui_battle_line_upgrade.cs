@@ -1,4 +1,3 @@
-using CString;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Account migration dialog. The numeric prefixes 1 to 7 group each button, input and label with

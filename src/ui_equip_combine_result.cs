@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Result view for automatic equipment combining. The five item widgets are the templates for

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Friend screen, with main, friend, add and notice panels. The two lists of five widgets are

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Funds purchase view. The current-price and original-price labels each come in two copies, and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Announcement view. Entries are laid out in grid_announce, and the selected entry's text is shown

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Hero transfer screen. The "from" and "to" sides mirror each other: every cur/from widget has a

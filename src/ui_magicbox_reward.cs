@@ -1,5 +1,4 @@
 using UnityEngine;
-using CString;
 
 /// <summary>
 /// Magic box reward view. The two fixed labels are localized in Awake.

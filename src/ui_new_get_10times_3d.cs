@@ -1,6 +1,4 @@
 using UnityEngine;
-using Com.Proto;
-using Google.Protobuf;
 
 
 /// <summary>

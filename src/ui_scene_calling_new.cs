@@ -1,7 +1,3 @@
-using Phantom;
-using UI;
-using UIWidgets;
-using DigitalOpus.MB.Core;
 using LuaInterface;
 using UnityEngine;
 public class ui_scene_calling_new : MonoBehaviour

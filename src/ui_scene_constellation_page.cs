@@ -1,6 +1,3 @@
-using Phantom;
-using UIWidgets;
-using DigitalOpus.MB.Core;
 using LuaInterface;
 using UnityEngine;
 public class ui_scene_constellation_page : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using edProto;
 
 public class ui_text : MonoBehaviour {
 
