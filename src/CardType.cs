@@ -1,0 +1,5 @@
+public enum CardType
+{
+	FALSE = 0,
+	TRUE = 1
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of scene markers (spawn points, zones).
+/// </summary>
+public class IDObject : MonoBehaviour
+{
+}

@@ -1,0 +1,1 @@
+public class LevelRoot : UnityEngine.MonoBehaviour { }

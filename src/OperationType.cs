@@ -1,0 +1,10 @@
+/// <summary>
+/// Ids and types of operations (events): gem gift packs and the grouped trial operation.
+/// </summary>
+public enum OperationType
+{
+	Gem_Gift_OneTime = 1,
+	Gem_Gift_Day = 2,
+	Gem_Gift_Week = 3,
+	GroupedOperations = 100
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Network state of a fighter in real-time battle.
+/// </summary>
+public class PlayerNetworkInfo
+{
+}

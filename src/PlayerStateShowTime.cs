@@ -1,0 +1,27 @@
+/// <summary>
+/// Heroes' bow after a won battle: the win clip once, then the victory pose. Without AutoFinish the
+/// hero keeps the show pose until another state is set (the win dialog drives it).
+/// </summary>
+public class PlayerStateShowTime : PlayerState
+{
+    public bool AutoFinish = true;
+    private float mEndTime;
+
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        mPlayer.StopMovement();
+        mPlayer.LockTarget = null;
+        mEndTime = AnimationLength("win", 2f);
+        PlayAnimation("win");
+    }
+
+    public override void OnUpdate()
+    {
+        base.OnUpdate();
+        if (AutoFinish && mTime >= mEndTime)
+        {
+            mPlayer.ToStateVictory();
+        }
+    }
+}

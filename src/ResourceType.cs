@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of store products (UserProduct.type), compared as ints.
+/// </summary>
+public static class ResourceType
+{
+	public const int MONEY = 1;
+}

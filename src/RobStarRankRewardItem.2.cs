@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class robstarrankrewarditem : MonoBehaviour
+{
+    public UITexture texture_ranknum;
+}

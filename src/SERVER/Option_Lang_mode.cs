@@ -1,0 +1,9 @@
+namespace SERVER
+{
+	public enum Option_Lang_mode
+	{
+		Default,
+		YES,
+		No
+	}
+}

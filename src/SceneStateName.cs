@@ -1,0 +1,9 @@
+/// <summary>
+/// Names of scene states.
+/// </summary>
+public class SceneStateName
+{
+	public enum StateName
+	{
+	}
+}

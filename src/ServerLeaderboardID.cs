@@ -1,0 +1,7 @@
+/// <summary>
+/// Leaderboards of the server.
+/// </summary>
+public enum ServerLeaderboardID
+{
+	CAMPAIGN = 1
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ballonrankrewarditem : MonoBehaviour
+{
+    public UITexture texture_ranknum;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class bossrankrewarditem_item : MonoBehaviour
+{
+    public UITexture texture_ranknum;
+}

@@ -1,0 +1,1 @@
+public class eff_judgement_getnum : UnityEngine.MonoBehaviour { }

@@ -1,0 +1,1 @@
+public class fx_center_change : UnityEngine.MonoBehaviour { }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class robstarfail : MonoBehaviour
+{
+    public GameObject pgo_dropitem;
+    public UILabel label_curtimes;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class scorerankrewarditem : MonoBehaviour
+{
+    public UITexture texture_ranknum;
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class ui_newunionwar_battlefield : MonoBehaviour
+{
+    public BoxCollider btn_chat;
+    public BoxCollider btn_dianwo;
+    public BoxCollider btn_exit;
+    public BoxCollider btn_march;
+    public BoxCollider btn_recover;
+    public BoxCollider btn_strick;
+    public BoxCollider btn_treasurebox;
+    public BoxCollider btn_unionwarrank;
+    public BoxCollider but_back;
+    public GameObject pgo_gameover;
+    public GameObject pgo_p0;
+    public GameObject pgo_p25;
+    public GameObject pgo_sword1;
+    public GameObject pgo_sword2;
+    public GameObject pgo_sworde1;
+    public GameObject pgo_sworde2;
+    public UILabel label_challengecost;
+    public UILabel label_chanzhanrenshu;
+    public UILabel label_chanzhanrenshu2;
+    public UILabel label_congratulations;
+    public UILabel label_gamefinish;
+    public UILabel label_hint;
+    public UILabel label_my_battle;
+    public UILabel label_recovercost;
+    public UILabel label_zhongjifen;
+    public UILabel label_zhongjifen2;
+    public UILabel label_zhoumading;
+    public UILabel mltext_gonghuimingcheng;
+    public UILabel mltext_gonghuimingcheng2;
+    public UISprite sprite_congratulations;
+    public UISprite sprite_ememy_frame1;
+    public UISprite sprite_ememy_frame2;
+    public UISprite sprite_ememy_frame3;
+    public UISprite sprite_enemy_lifebar1;
+    public UISprite sprite_enemy_lifebar2;
+    public UISprite sprite_enemy_lifebar3;
+    public UISprite sprite_gamefinish;
+    public UISprite sprite_gem_recover;
+    public UISprite sprite_gem_strick;
+    public UISprite sprite_hint;
+    public UISprite sprite_hint1;
+    public UISprite sprite_information;
+    public UISprite sprite_my_frame1;
+    public UISprite sprite_my_frame2;
+    public UISprite sprite_my_frame3;
+    public UISprite sprite_my_lifebar1;
+    public UISprite sprite_my_lifebar2;
+    public UISprite sprite_my_lifebar3;
+    public UISprite sprite_vs_background;
+    public UISprite sprite_zhoumading;
+}

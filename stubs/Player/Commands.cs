@@ -1,0 +1,193 @@
+// The player's device: commands read one a line (tree, click, type, key, wait, quit) drive the frame
+// loop of the engine stand-in and print what the screens show.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public sealed class Commands
+{
+	const int FramesPerSecond = 30;
+
+	readonly TextWriter mOut;
+	string mStates = "";
+
+	public Commands(TextWriter output)
+	{
+		mOut = output;
+	}
+
+	// Runs one command; false when the player is to stop.
+	public bool Execute(string line)
+	{
+		line = line.Trim();
+		if (line.Length == 0 || line.StartsWith("#")) return true;
+		string rest;
+		string verb = Next(line, out rest);
+		switch (verb)
+		{
+			case "quit":
+				return false;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+					mOut.WriteLine("wait: seconds?");
+				else
+					RunFrames(Math.Max(1, (int)Math.Round(seconds * FramesPerSecond)));
+				break;
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(rest, out key))
+					mOut.WriteLine("key: unknown key " + rest);
+				else
+				{
+					Input.PressKey(key);
+					RunFrames(2);
+				}
+				break;
+			case "tree":
+				Tree(rest);
+				break;
+			case "click":
+			{
+				GameObject go = Find(Next(rest, out rest));
+				if (go == null) break;
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				RunFrames(1);
+				break;
+			}
+			case "type":
+			{
+				GameObject go = Find(Next(rest, out rest));
+				if (go == null) break;
+				UIInput input = go.GetComponent<UIInput>();
+				if (input == null) mOut.WriteLine("type: no UIInput on " + go.name);
+				else
+				{
+					input.value = rest;
+					RunFrames(1);
+				}
+				break;
+			}
+			default:
+				mOut.WriteLine("commands: tree [path], click <path>, type <path> <text>, key <KeyCode>, wait <seconds>, quit");
+				break;
+		}
+		return !PlayerLoop.QuitRequested;
+	}
+
+	public void RunFrames(int count)
+	{
+		for (int i = 0; i < count && !PlayerLoop.QuitRequested; i++)
+		{
+			PlayerLoop.RunFrame();
+			ReportState();
+		}
+	}
+
+	// Prints the chain of current states when it changes.
+	void ReportState()
+	{
+		var names = new List<string>();
+		BaseState s = StateManager.share != null ? StateManager.share.current : null;
+		for (; s != null && names.Count < 16; s = s.current)
+			names.Add(s.GetType().Name);
+		string states = string.Join(" > ", names);
+		if (states == mStates) return;
+		mStates = states;
+		mOut.WriteLine("[state] " + (states.Length > 0 ? states : "(none)"));
+	}
+
+	// The first word, or a "quoted" one (names may hold spaces).
+	static string Next(string text, out string rest)
+	{
+		text = text.TrimStart();
+		int end;
+		string word;
+		if (text.StartsWith("\""))
+		{
+			end = text.IndexOf('"', 1);
+			if (end < 0) end = text.Length;
+			word = text.Substring(1, Math.Max(0, end - 1));
+			end = Math.Min(end + 1, text.Length);
+		}
+		else
+		{
+			end = text.IndexOf(' ');
+			if (end < 0) end = text.Length;
+			word = text.Substring(0, end);
+		}
+		rest = text.Substring(end).Trim();
+		return word;
+	}
+
+	// An active object by path from a scene root ("ngui_root/2d/x"), or else by a path starting
+	// at any object (so "x" alone finds the first active object named x).
+	GameObject Find(string path)
+	{
+		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+		GameObject found = null;
+		if (parts.Length > 0)
+		{
+			foreach (GameObject root in PlayerLoop.Roots)
+				if ((found = Descend(root.transform, parts, 0)) != null) break;
+			if (found == null)
+				foreach (GameObject root in PlayerLoop.Roots)
+					if ((found = Anywhere(root.transform, parts)) != null) break;
+		}
+		if (found == null) mOut.WriteLine("no active object at " + path);
+		return found;
+	}
+
+	static GameObject Descend(Transform t, string[] parts, int i)
+	{
+		if (!t.gameObject.activeInHierarchy || t.name != parts[i]) return null;
+		if (i == parts.Length - 1) return t.gameObject;
+		for (int c = 0; c < t.childCount; c++)
+		{
+			GameObject g = Descend(t.GetChild(c), parts, i + 1);
+			if (g != null) return g;
+		}
+		return null;
+	}
+
+	static GameObject Anywhere(Transform t, string[] parts)
+	{
+		if (!t.gameObject.activeInHierarchy) return null;
+		GameObject g = Descend(t, parts, 0);
+		for (int c = 0; g == null && c < t.childCount; c++)
+			g = Anywhere(t.GetChild(c), parts);
+		return g;
+	}
+
+	void Tree(string path)
+	{
+		var sb = new StringBuilder();
+		if (path.Length > 0)
+		{
+			GameObject go = Find(path);
+			if (go != null) Print(go.transform, 0, sb);
+		}
+		else
+			foreach (GameObject root in PlayerLoop.Roots)
+				if (root.activeInHierarchy) Print(root.transform, 0, sb);
+		mOut.Write(sb.ToString());
+	}
+
+	// GetComponents (not GetComponent) so that looking adds nothing to a placeholder object.
+	static void Print(Transform t, int depth, StringBuilder sb)
+	{
+		sb.Append(' ', depth * 2).Append(t.name);
+		foreach (UILabel label in t.GetComponents<UILabel>())
+			sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+		foreach (UIInput input in t.GetComponents<UIInput>())
+			sb.Append(" [input \"").Append(input.value).Append("\"]");
+		sb.AppendLine();
+		for (int c = 0; c < t.childCount; c++)
+		{
+			Transform child = t.GetChild(c);
+			if (child.gameObject.activeSelf) Print(child, depth + 1, sb);
+		}
+	}
+}

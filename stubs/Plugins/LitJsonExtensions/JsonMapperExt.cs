@@ -1,0 +1,83 @@
+// Stand-in for the game's own addition to LitJson's JsonMapper (SetObjectValue), which the
+// LitJson package lacks: sets the member at a dotted path ("userInfo.gold", "cards.12") of an
+// object tree to a value given as JSON, walking fields, properties and dictionary keys.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace LitJson
+{
+	public static class JsonMapperExt
+	{
+		public static bool SetObjectValue(object root, string path, string json)
+		{
+			if (root == null || string.IsNullOrEmpty(path))
+				return false;
+			string[] names = path.Split('.');
+			object cur = root;
+			for (int i = 0; i < names.Length; i++)
+			{
+				bool last = i == names.Length - 1;
+				string name = names[i];
+				Type type = cur.GetType();
+				IDictionary dict = cur as IDictionary;
+				if (dict != null)
+				{
+					Type[] args = type.GetGenericArguments();
+					object key = Convert.ChangeType(name, args[0]);
+					if (last)
+					{
+						if (string.IsNullOrEmpty(json))
+							dict.Remove(key);
+						else
+							dict[key] = Parse(json, args[1]);
+						return true;
+					}
+					object next = dict.Contains(key) ? dict[key] : null;
+					if (next == null)
+						dict[key] = next = Activator.CreateInstance(args[1]);
+					cur = next;
+					continue;
+				}
+				if (cur is IList)
+					throw new JsonException("Can't modify element in list: " + path);
+
+				FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
+				PropertyInfo prop = field == null ? type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance) : null;
+				if (field == null && prop == null)
+					return false;
+				Type memberType = field != null ? field.FieldType : prop.PropertyType;
+				object value;
+				if (last)
+				{
+					value = Parse(json, memberType);
+				}
+				else
+				{
+					value = field != null ? field.GetValue(cur) : prop.GetValue(cur, null);
+					if (value != null)
+					{
+						cur = value;
+						continue;
+					}
+					value = Activator.CreateInstance(memberType);
+				}
+				if (field != null)
+					field.SetValue(cur, value);
+				else
+					prop.SetValue(cur, value, null);
+				if (last)
+					return true;
+				cur = value;
+			}
+			return false;
+		}
+
+		static object Parse(string json, Type type)
+		{
+			if (type == typeof(string) && (json == null || !json.StartsWith("\"")))
+				return json;
+			return JsonMapper.ToObject(json, type);
+		}
+	}
+}

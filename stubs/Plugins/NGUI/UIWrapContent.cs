@@ -1,0 +1,148 @@
+// Stand-in for NGUI's UIWrapContent (with the game's ResetScrollView/UpdateChilds): lays its children
+// out one itemSize apart along the scroll view's axis, binds each to a data index (0, -1, -2, ... going
+// down a vertical list; 0, 1, 2, ... going right) through onInitializeItem, and moves rows that leave the
+// view to the other end as the panel scrolls. A blank prefab's list makes the rows its view holds.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWrapContent : MonoBehaviour
+{
+	public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
+
+	public int itemSize = 100;
+	public bool cullContent = true;
+	public int minIndex;
+	public int maxIndex;
+	public OnInitializeItem onInitializeItem;
+
+	Transform mTrans;
+	UIPanel mPanel;
+	UIScrollView mScroll;
+	bool mHorizontal;
+	bool mFirstTime = true;
+	readonly List<Transform> mChildren = new List<Transform>();
+
+	protected virtual void Start()
+	{
+		SortBasedOnScrollMovement();
+		WrapContent();
+		if (mScroll != null) mPanel.onClipMove = OnMove;
+		mFirstTime = false;
+	}
+
+	protected virtual void OnMove(UIPanel panel)
+	{
+		WrapContent();
+	}
+
+	// Back to the first rows: the view returns to the top and every row is bound again.
+	public void ResetScrollView()
+	{
+		if (!CacheScrollView()) return;
+		SortBasedOnScrollMovement();
+		mScroll.ResetPosition();
+		mFirstTime = true;
+		WrapContent();
+		mFirstTime = false;
+		mPanel.onClipMove = OnMove;
+	}
+
+	// Binds every row again where it stands (the data changed, the view stays).
+	public void UpdateChilds()
+	{
+		if (mChildren.Count == 0) SortBasedOnScrollMovement();
+		for (int i = 0; i < mChildren.Count; ++i)
+			if (mChildren[i] != null) UpdateItem(mChildren[i], i);
+	}
+
+	void SortBasedOnScrollMovement()
+	{
+		if (!CacheScrollView()) return;
+		MakeRows();
+		mChildren.Clear();
+		for (int i = 0; i < mTrans.childCount; ++i) mChildren.Add(mTrans.GetChild(i));
+		if (mHorizontal) mChildren.Sort(UIGrid.SortHorizontal);
+		else mChildren.Sort(UIGrid.SortVertical);
+		for (int i = 0; i < mChildren.Count; ++i)
+		{
+			Transform t = mChildren[i];
+			t.localPosition = mHorizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+			UpdateItem(t, i);
+		}
+	}
+
+	// On a blank prefab (where Find makes the missing child) the rows the view shows are made.
+	void MakeRows()
+	{
+		if (itemSize <= 0) return;
+		float view = mHorizontal ? mPanel.width : mPanel.height;
+		int wanted = Mathf.CeilToInt(view / itemSize) + 1;
+		if (minIndex != maxIndex) wanted = Mathf.Min(wanted, maxIndex - minIndex + 1);
+		for (int n = mTrans.childCount; n < wanted; ++n)
+			if (mTrans.Find("Item " + n) == null) break;
+	}
+
+	bool CacheScrollView()
+	{
+		mTrans = transform;
+		mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
+		mScroll = mPanel != null ? mPanel.GetComponent<UIScrollView>() : null;
+		if (mScroll == null) return false;
+		if (mScroll.movement == UIScrollView.Movement.Horizontal) mHorizontal = true;
+		else if (mScroll.movement == UIScrollView.Movement.Vertical) mHorizontal = false;
+		else return false;
+		return true;
+	}
+
+	public void WrapContent()
+	{
+		if (mPanel == null || mScroll == null) return;
+		float extents = itemSize * mChildren.Count * 0.5f;
+		Vector3[] corners = mPanel.worldCorners;
+		for (int i = 0; i < 4; ++i) corners[i] = mTrans.InverseTransformPoint(corners[i]);
+		Vector3 center = Vector3.Lerp(corners[0], corners[2], 0.5f);
+		bool allWithinRange = true;
+		float ext2 = extents * 2f;
+		float min = (mHorizontal ? corners[0].x : corners[0].y) - itemSize;
+		float max = (mHorizontal ? corners[2].x : corners[2].y) + itemSize;
+		for (int i = 0; i < mChildren.Count; ++i)
+		{
+			Transform t = mChildren[i];
+			if (t == null) continue;
+			float distance = mHorizontal ? t.localPosition.x - center.x : t.localPosition.y - center.y;
+			if (distance < -extents || distance > extents)
+			{
+				float shift = distance < -extents ? ext2 : -ext2;
+				Vector3 pos = t.localPosition;
+				if (mHorizontal) pos.x += shift;
+				else pos.y += shift;
+				distance += shift;
+				int realIndex = Mathf.RoundToInt((mHorizontal ? pos.x : pos.y) / itemSize);
+				if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))
+				{
+					t.localPosition = pos;
+					UpdateItem(t, i);
+				}
+				else allWithinRange = false;
+			}
+			else if (mFirstTime) UpdateItem(t, i);
+
+			if (cullContent)
+			{
+				distance += mHorizontal ? mPanel.clipOffset.x - mTrans.localPosition.x : mPanel.clipOffset.y - mTrans.localPosition.y;
+				bool show = distance > min && distance < max;
+				if (t.gameObject.activeSelf != show) t.gameObject.SetActive(show);
+			}
+		}
+		mScroll.restrictWithinPanel = !allWithinRange;
+	}
+
+	protected virtual void UpdateItem(Transform item, int index)
+	{
+		if (onInitializeItem == null) return;
+		int realIndex = mScroll.movement == UIScrollView.Movement.Vertical
+			? Mathf.RoundToInt(item.localPosition.y / itemSize)
+			: Mathf.RoundToInt(item.localPosition.x / itemSize);
+		onInitializeItem(item.gameObject, index, realIndex);
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.AI.NavMeshAgent.
+namespace UnityEngine.AI
+{
+	public class NavMeshAgent : Behaviour
+	{
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's UnityEngine.AssetBundle: the bundles hold no art here, so its loads give the
+// same blank assets as Resources.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AssetBundle : Object
+	{
+		static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
+
+		internal static AssetBundle FromBytes(string name, byte[] data)
+		{
+			var b = new AssetBundle { name = name };
+			s_loaded.Add(b);
+			return b;
+		}
+
+		public static AssetBundle LoadFromFile(string path) => System.IO.File.Exists(path) ? FromBytes(path, null) : null;
+		public static AssetBundle LoadFromMemory(byte[] binary) => FromBytes("memory", binary);
+		public static AssetBundle[] GetAllLoadedAssetBundles() => s_loaded.ToArray();
+
+		public Object mainAsset => Assets.Blank(name, typeof(GameObject));
+		public Object LoadAsset(string assetName) => Assets.Blank(assetName, typeof(GameObject));
+		public Object LoadAsset(string assetName, Type type) => Assets.Blank(assetName, type);
+		public T LoadAsset<T>(string assetName) where T : Object => Assets.Blank(assetName, typeof(T)) as T;
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			s_loaded.Remove(this);
+			m_destroyed = true;
+		}
+	}
+}

@@ -1,0 +1,54 @@
+// Stand-in for the project's missing art: one blank asset per path and type (a placeholder prefab,
+// an empty texture, clip or material), the same object each time, as Unity gives the loaded asset.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	internal static class Assets
+	{
+		static readonly Dictionary<(string, Type), Object> s_loaded = new Dictionary<(string, Type), Object>();
+
+		internal static Object Blank(string path, Type type)
+		{
+			if (type == null || type == typeof(Object)) type = TextFile(path) != null ? typeof(TextAsset) : typeof(GameObject);
+			if (s_loaded.TryGetValue((path, type), out Object found) && !Object.IsNull(found)) return found;
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			Object asset;
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				var go = new GameObject(name, true);
+				go.m_placeholder = true;
+				asset = type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
+				if (asset == null) return null;
+			}
+			else if (type == typeof(TextAsset))
+			{
+				string file = TextFile(path);
+				if (file == null) return null;
+				asset = new TextAsset(File.ReadAllBytes(file));
+			}
+			else if (type == typeof(Texture) || type == typeof(Texture2D))
+				asset = new Texture2D(2, 2);
+			else if (typeof(ScriptableObject).IsAssignableFrom(type))
+				asset = ScriptableObject.CreateInstance(type);
+			else if (!type.IsAbstract && typeof(Object).IsAssignableFrom(type))
+				asset = (Object)Activator.CreateInstance(type, true);
+			else
+				return null;
+			asset.name = name;
+			s_loaded[(path, type)] = asset;
+			return asset;
+		}
+
+		static string TextFile(string path)
+		{
+			string dir = Path.Combine(Application.streamingAssetsPath, "Resources", Path.GetDirectoryName(path) ?? "");
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir, Path.GetFileName(path) + ".*"))
+				return f;
+			return null;
+		}
+	}
+}

@@ -1,0 +1,61 @@
+// Stand-in for the scene and prefab data the project came without: objects instantiated from a blank
+// prefab make missing children and components on demand, filling the game scripts' bindings.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Placeholders
+	{
+		internal static GameObject MakeChild(GameObject parent, string name)
+		{
+			var go = new GameObject(name);
+			go.m_placeholder = true;
+			go.layer = parent.layer;
+			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		internal static Component AddMissing(GameObject go, Type type) => AddMissing(go, type, new List<Type>());
+
+		// chain: the script types whose bindings are being made, so a type met again is left unbound.
+		static Component AddMissing(GameObject go, Type type, List<Type> chain)
+		{
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters
+				|| type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
+				return null;
+			return go.AddComponent(type, c => Fill(c, chain));
+		}
+
+		// Engine and plug-in types keep their own defaults; game scripts get their serialized
+		// GameObject/Component fields bound to placeholder children named after the field.
+		internal static bool IsGameType(Type t) => t.Assembly != typeof(Object).Assembly && t.Assembly.GetName().Name != "Plugins";
+
+		static void Fill(Component c, List<Type> chain)
+		{
+			if (chain.Contains(c.GetType())) return;
+			chain = new List<Type>(chain) { c.GetType() };
+			for (Type t = c.GetType(); t != null && IsGameType(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!Cloner.IsSerialized(f) || f.GetValue(c) != null) continue;
+					object value = Make(c.gameObject, f.Name, f.FieldType, chain);
+					if (value != null) f.SetValue(c, value);
+				}
+		}
+
+		static object Make(GameObject owner, string name, Type type, List<Type> chain)
+		{
+			if (type == typeof(GameObject)) return MakeChild(owner, name);
+			if (type == typeof(Transform)) return MakeChild(owner, name).transform;
+			if (typeof(Component).IsAssignableFrom(type)) return AddMissing(MakeChild(owner, name), type, chain);
+			Type element = Cloner.ElementType(type);
+			if (element == null || !(element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element))) return null;
+			// A list binding starts with no entries; the code fills or sizes it itself.
+			if (type.IsArray) return Array.CreateInstance(element, 0);
+			return Activator.CreateInstance(type);
+		}
+	}
+}

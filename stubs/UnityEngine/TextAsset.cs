@@ -1,0 +1,17 @@
+// Stand-in for Unity's UnityEngine.TextAsset.
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] m_bytes;
+
+		public TextAsset() : this(new byte[0]) { }
+
+		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+
+		public byte[] bytes => m_bytes;
+		public string text => Encoding.UTF8.GetString(m_bytes);
+	}
+}

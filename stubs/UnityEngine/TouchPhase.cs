@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.TouchPhase.
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+}

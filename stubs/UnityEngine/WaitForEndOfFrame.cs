@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.WaitForEndOfFrame: resumes a coroutine at the end of the frame.
+namespace UnityEngine
+{
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+}
