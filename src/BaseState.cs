@@ -14,7 +14,10 @@ public class BaseState : MonoBehaviour
 
 	protected BaseState mCurrent;
 
-	protected BaseState mBackState;
+	/// <summary>
+	/// The state to go back to (ExecuteBackState); set by ChangeState's backState.
+	/// </summary>
+	public BaseState last;
 
 	private List<BaseState> mHistory = new List<BaseState>();
 
@@ -55,16 +58,16 @@ public class BaseState : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaves the current child and enters state (null leaves only). With record the state left
+	/// Leaves the current child and enters state (none: only leaves). With record the state left
 	/// goes into the history; when state is already in it, the history is cut back to before it.
 	/// backState is where state's ExecuteBackState returns to; keepBackState leaves the one it has.
 	/// </summary>
-	public void ChangeState(BaseState state, bool record = true, BaseState backState = null, bool keepBackState = false)
+	public void ChangeState(BaseState state = null, bool record = true, BaseState backState = null, bool keepBackState = false)
 	{
-		BaseState last = mCurrent;
-		if (last != null)
+		BaseState leaving = mCurrent;
+		if (leaving != null)
 		{
-			last.OnLeave();
+			leaving.OnLeave();
 		}
 
 		int index = state != null ? mHistory.IndexOf(state) : -1;
@@ -72,9 +75,9 @@ public class BaseState : MonoBehaviour
 		{
 			mHistory.RemoveRange(index, mHistory.Count - index);
 		}
-		else if (record && last != state)
+		else if (record && leaving != state)
 		{
-			mHistory.Add(last);
+			mHistory.Add(leaving);
 		}
 
 		mCurrent = state;
@@ -82,7 +85,7 @@ public class BaseState : MonoBehaviour
 		{
 			if (!keepBackState)
 			{
-				state.mBackState = backState;
+				state.last = backState;
 			}
 			state.OnEnter();
 		}
@@ -98,24 +101,24 @@ public class BaseState : MonoBehaviour
 	/// </summary>
 	public void RollbackState()
 	{
-		BaseState last = null;
+		BaseState previous = null;
 		if (mHistory.Count > 0)
 		{
-			last = mHistory[mHistory.Count - 1];
+			previous = mHistory[mHistory.Count - 1];
 			mHistory.RemoveAt(mHistory.Count - 1);
 		}
-		ChangeState(last, false, null, true);
+		ChangeState(previous, false, null, true);
 	}
 
 	public bool CanBackState()
 	{
-		return mBackState != null && stateParent != null;
+		return last != null && stateParent != null;
 	}
 
 	public void ExecuteBackState()
 	{
-		BaseState back = mBackState;
-		mBackState = null;
+		BaseState back = last;
+		last = null;
 		stateParent.ChangeState(back, false);
 	}
 

@@ -114,7 +114,7 @@ public class ChatPanelNew : MonoBehaviour
     /// Opens the window on a channel; None keeps the channel last shown (or chosen by
     /// ToPrivateChat).
     /// </summary>
-    public void Show(Channel channel)
+    public void Show(Channel channel = Channel.None)
     {
         if (channel != Channel.None)
         {

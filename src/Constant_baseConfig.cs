@@ -41,7 +41,7 @@ public class Constant_baseConfig
 	[ProtoBuf.ProtoMember(16)]
 	public int spirit_point_max;
 	[ProtoBuf.ProtoMember(17)]
-	public int buyActionPrice;
+	public List<int> buyActionPrice = new List<int>();
 	[ProtoBuf.ProtoMember(18)]
 	public int buyActionValue;
 	[ProtoBuf.ProtoMember(19)]

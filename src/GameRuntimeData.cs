@@ -469,7 +469,7 @@ public class GameRuntimeData
             }
             else
             {
-                LitJson.JsonMapper.SetObjectValue(gameUserInfo, path, Encoding.UTF8.GetString(value));
+                LitJson.JsonMapperExt.SetObjectValue(gameUserInfo, path, Encoding.UTF8.GetString(value));
             }
         }
     }
@@ -535,7 +535,7 @@ public class GameRuntimeData
                 {
                     var value = ci.value;
                     var path = ci.path;
-                    LitJson.JsonMapper.SetObjectValue(gameUserInfo, path, value);
+                    LitJson.JsonMapperExt.SetObjectValue(gameUserInfo, path, value);
                     if (ci.path.Contains("seven_day"))
                     {
                         updateSeven = true;

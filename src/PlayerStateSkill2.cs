@@ -57,6 +57,10 @@ public class PlayerStateSkill2 : PlayerState
         if (mAiming)
         {
             BattleManager.share.CurSkillSelectTargetPlayer = mPlayer;
+            if (BattleCamera.share != null)
+            {
+                BattleCamera.share.stateShowskill.m_targetPlayer = mPlayer;
+            }
             mRange = ShowIndicator(OutsideRound, mPlayer.get_transform.position, mSkill.attack_range);
             PlayAnimation("idle_A");
             return;
@@ -163,6 +167,10 @@ public class PlayerStateSkill2 : PlayerState
             mVars.Target = target;
         }
         mPlayer.OnUseSkill(mSkill);
+        if (BattleCheck.Share().NeedCheck)
+        {
+            BattleCheck.Share().AddUseSkillLine(mPlayer, target, mSkill.id);
+        }
         string clip = SkillClip(mSkill);
         mEndTime = AnimationLength(clip, 1.0f);
         PlayAnimation(clip);
@@ -187,6 +195,10 @@ public class PlayerStateSkill2 : PlayerState
         if (BattleManager.share != null && BattleManager.share.CurSkillSelectTargetPlayer == mPlayer)
         {
             BattleManager.share.CurSkillSelectTargetPlayer = null;
+        }
+        if (BattleCamera.share != null && BattleCamera.share.stateShowskill.m_targetPlayer == mPlayer)
+        {
+            BattleCamera.share.stateShowskill.m_targetPlayer = null;
         }
         if (mRange != null)
         {

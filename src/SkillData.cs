@@ -162,6 +162,15 @@ public class SkillData
 	}
 
 	/// <summary>
+	/// True when the skill can be cast now: its energy is full and its cooldown over.
+	/// </summary>
+	public bool IsOK()
+	{
+		int need = GetEnergyCondition();
+		return (need <= 0 || energy >= need) && mCDTimer <= 0f;
+	}
+
+	/// <summary>
 	/// Energy never passes the energy the skill needs, when it needs any.
 	/// </summary>
 	public void AddEnergy(int value)

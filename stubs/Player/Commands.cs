@@ -1,4 +1,4 @@
-// The player's device: commands read one a line (tree, click, type, key, wait, quit) drive the frame
+// Stand-in for the player's device: commands read one a line (tree, click, type, key, wait, quit) drive the frame
 // loop of the engine stand-in and print what the screens show.
 using System;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ public static class Program
 		var commands = new Commands(Console.Out);
 		commands.RunFrames(1);
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!PlayerLoop.QuitRequested && (line = Console.ReadLine()) != null)
 			if (!commands.Execute(line)) break;
 		return 0;
 	}

@@ -8,5 +8,6 @@ namespace UnityEngine
 		public float length => m_clip.length;
 		public WrapMode wrapMode;
 		internal float normalizedTime;
+		public float time;
 	}
 }

@@ -11,6 +11,7 @@ namespace UnityEngine
 		int m_frame = -1;
 
 		public float speed = 1f;
+		public bool applyRootMotion;
 
 		public void Play(string stateName) => Play(stateName, -1, 0f);
 		public void Play(string stateName, int layer) => Play(stateName, layer, 0f);

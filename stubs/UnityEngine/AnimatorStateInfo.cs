@@ -7,6 +7,7 @@ namespace UnityEngine
 		internal float m_normalizedTime;
 
 		public float normalizedTime => m_normalizedTime;
+		public float length => 0f;
 		public bool IsName(string name) => m_name == name;
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Application: the desktop player; its folders lie under the working folder.
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace UnityEngine
 {
@@ -10,8 +11,10 @@ namespace UnityEngine
 		public delegate void LowMemoryCallback();
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-		// The desktop player's code paths (WindowsPlayer: the player keeps its data in dataPath).
-		public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+		// The desktop player of the machine it runs on (the code takes its desktop paths for both).
+		public static RuntimePlatform platform =>
+			RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer
+			: RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 		public static bool isEditor => false;
 		public static bool isPlaying => true;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.AssetBundle: the bundles hold no art here, so its loads give the
-// same blank assets as Resources.
+// Stand-in for Unity's UnityEngine.AssetBundle: the art bundles are not here, so a bundle is blank and
+// its loads give the same blank assets as Resources.
 using System;
 using System.Collections.Generic;
 
@@ -9,20 +9,21 @@ namespace UnityEngine
 	{
 		static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
 
-		internal static AssetBundle FromBytes(string name, byte[] data)
+		internal static AssetBundle Make(string path)
 		{
-			var b = new AssetBundle { name = name };
+			var b = new AssetBundle { name = System.IO.Path.GetFileNameWithoutExtension(path) };
 			s_loaded.Add(b);
 			return b;
 		}
 
-		public static AssetBundle LoadFromFile(string path) => System.IO.File.Exists(path) ? FromBytes(path, null) : null;
-		public static AssetBundle LoadFromMemory(byte[] binary) => FromBytes("memory", binary);
+		public static AssetBundle LoadFromFile(string path) => Make(path);
+		public static AssetBundle LoadFromMemory(byte[] binary) => Make("memory");
 		public static AssetBundle[] GetAllLoadedAssetBundles() => s_loaded.ToArray();
 
 		public Object mainAsset => Assets.Blank(name, typeof(GameObject));
 		public Object LoadAsset(string assetName) => Assets.Blank(assetName, typeof(GameObject));
 		public Object LoadAsset(string assetName, Type type) => Assets.Blank(assetName, type);
+		public Object[] LoadAllAssets() => new Object[0];
 		public T LoadAsset<T>(string assetName) where T : Object => Assets.Blank(assetName, typeof(T)) as T;
 
 		public void Unload(bool unloadAllLoadedObjects)

@@ -1,5 +1,6 @@
 // Stand-in for the project's missing art: one blank asset per path and type (a placeholder prefab,
-// an empty texture, clip or material), the same object each time, as Unity gives the loaded asset.
+// an empty texture, clip or material, a text read from StreamingAssets/Resources/<path>.* or else empty),
+// the same object each time, as Unity gives the loaded asset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,8 +27,7 @@ namespace UnityEngine
 			else if (type == typeof(TextAsset))
 			{
 				string file = TextFile(path);
-				if (file == null) return null;
-				asset = new TextAsset(File.ReadAllBytes(file));
+				asset = new TextAsset(file == null ? new byte[0] : File.ReadAllBytes(file));
 			}
 			else if (type == typeof(Texture) || type == typeof(Texture2D))
 				asset = new Texture2D(2, 2);

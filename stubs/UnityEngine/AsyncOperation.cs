@@ -1,33 +1,34 @@
-// Stand-in for Unity's UnityEngine.AsyncOperation: the work is done in the frame after it was asked for.
+// Stand-in for Unity's UnityEngine.AsyncOperation: the work is done at the start of the next frame.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class AsyncOperation : YieldInstruction
 	{
+		static readonly List<AsyncOperation> s_pending = new List<AsyncOperation>();
+
 		readonly Action m_work;
-		readonly int m_frame;
 		bool m_done;
 
 		internal AsyncOperation(Action work)
 		{
 			m_work = work;
-			m_frame = Time.frameCount;
+			s_pending.Add(this);
 		}
 
-		public bool isDone
+		public bool isDone => m_done;
+		public float progress => m_done ? 1f : 0f;
+
+		internal static void RunPending()
 		{
-			get
+			AsyncOperation[] due = s_pending.ToArray();
+			s_pending.Clear();
+			foreach (AsyncOperation op in due)
 			{
-				if (!m_done && Time.frameCount > m_frame)
-				{
-					m_done = true;
-					m_work?.Invoke();
-				}
-				return m_done;
+				op.m_work?.Invoke();
+				op.m_done = true;
 			}
 		}
-
-		public float progress => isDone ? 1f : 0f;
 	}
 }

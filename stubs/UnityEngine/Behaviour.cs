@@ -43,7 +43,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal void Teardown(bool wasActive)
+		internal void Teardown()
 		{
 			if (m_onEnableCalled)
 			{

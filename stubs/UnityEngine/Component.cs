@@ -50,7 +50,7 @@ namespace UnityEngine
 		internal void DestroyComponent()
 		{
 			if (m_destroyed || this is Transform) return;
-			if (this is Behaviour b) b.Teardown(m_gameObject.activeInHierarchy);
+			if (this is Behaviour b) b.Teardown();
 			m_gameObject.m_components.Remove(this);
 			m_destroyed = true;
 		}

@@ -20,11 +20,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		internal GameObject(string name, bool asset)
 		{
 			base.name = name;
@@ -248,9 +243,8 @@ namespace UnityEngine
 			if (m_destroyed) return;
 			foreach (Transform child in m_transform.m_children.ToArray())
 				child.m_gameObject.DestroyTree();
-			bool wasActive = activeInHierarchy;
 			foreach (Component c in m_components.ToArray())
-				if (c is Behaviour b) b.Teardown(wasActive);
+				if (c is Behaviour b) b.Teardown();
 			m_transform.DetachFromParent();
 			PlayerLoop.RemoveRoot(this);
 			foreach (Component c in m_components) c.m_destroyed = true;

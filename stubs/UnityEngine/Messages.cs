@@ -9,6 +9,7 @@ namespace UnityEngine
 	internal static class Messages
 	{
 		static readonly Dictionary<(Type, string), MethodInfo[]> s_cache = new Dictionary<(Type, string), MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo> s_plain = new Dictionary<(Type, string), MethodInfo>();
 
 		// The methods named so, the most derived first (private methods of base classes included).
 		internal static MethodInfo[] Find(Type type, string name)
@@ -27,12 +28,24 @@ namespace UnityEngine
 
 		internal static bool Has(Type type, string name) => Find(type, name).Length > 0;
 
-		// A lifecycle message; a Start that is a coroutine is started as one.
+		// A lifecycle message (a method without parameters); a Start that is a coroutine is started as one.
 		internal static void Call(Behaviour b, string name)
 		{
-			if (!(b is MonoBehaviour mb) || !Has(b.GetType(), name)) return;
-			object r = Invoke(mb, name, null, false);
-			if (r is IEnumerator e && !mb.m_destroyed) mb.StartCoroutine(e);
+			if (!(b is MonoBehaviour mb)) return;
+			if (!s_plain.TryGetValue((b.GetType(), name), out MethodInfo m))
+				s_plain[(b.GetType(), name)] = m = Array.Find(Find(b.GetType(), name), x => x.GetParameters().Length == 0);
+			if (m == null) return;
+			object r;
+			try
+			{
+				r = m.Invoke(mb, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException ?? e);
+				return;
+			}
+			if (r is IEnumerator routine && !mb.m_destroyed) mb.StartCoroutine(routine);
 		}
 
 		// Calls the method; errors in it are logged as Unity does.

@@ -4,6 +4,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float playbackSpeed = 1f;
+		public bool enableEmission = true;
 		public bool isPlaying { get; private set; }
 
 		public void Play() => Play(true);

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		internal static GameObject MakeChild(GameObject parent, string name)
 		{
-			var go = new GameObject(name);
+			var go = new GameObject(name, parent.m_isAsset);
 			go.m_placeholder = true;
 			go.layer = parent.layer;
 			go.transform.SetParent(parent.transform, false);

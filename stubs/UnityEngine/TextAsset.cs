@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		readonly byte[] m_bytes;
 
-		public TextAsset() : this(new byte[0]) { }
-
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
 		public byte[] bytes => m_bytes;

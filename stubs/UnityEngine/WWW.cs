@@ -21,15 +21,17 @@ namespace UnityEngine
 		string m_error;
 		bool m_done;
 		Texture2D m_texture;
+		AssetBundle m_bundle;
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+			// A bare local path (the Android code's streamingAssetsPath is a URL; here it is a folder) is read as a file.
+			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (!url.Contains("://") && Path.IsPathRooted(url)))
 			{
-				ReadFile(url);
+				ReadFile(url.Contains("://") ? url.Substring("file://".Length) : url);
 				m_done = true;
 				return;
 			}
@@ -58,15 +60,21 @@ namespace UnityEngine
 			}
 		}
 
-		public AssetBundle assetBundle => m_error == null ? AssetBundle.FromBytes(url, m_bytes) : null;
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (m_bundle == null && m_error == null) m_bundle = AssetBundle.Make(url);
+				return m_bundle;
+			}
+		}
 
 		public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
 
 		public void Dispose() { }
 
-		void ReadFile(string fileUrl)
+		void ReadFile(string path)
 		{
-			string path = fileUrl.Substring("file://".Length);
 			if (Path.DirectorySeparatorChar == '/') path = "/" + path.TrimStart('/');
 			else path = path.TrimStart('/');
 			try
@@ -75,7 +83,8 @@ namespace UnityEngine
 			}
 			catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
 			{
-				m_error = "Couldn't open file " + path;
+				// The art bundles are not here: a missing bundle file reads as a blank bundle.
+				if (!path.EndsWith(".unity3d", StringComparison.OrdinalIgnoreCase)) m_error = "Couldn't open file " + path;
 			}
 		}
 

@@ -4,14 +4,16 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
-	MonoBehaviour mTarget;
-	string mMethodName;
+	// Serialized as in NGUI (a behaviour and a method name), so a copied object calls its own behaviour.
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+	[SerializeField] bool mHasTarget;
 	Callback mCallback;
-	bool mHasTarget;
 
 	public bool oneShot;
 
@@ -20,6 +22,7 @@ public class EventDelegate
 		mCallback = call;
 		mTarget = call != null ? call.Target as MonoBehaviour : null;
 		mHasTarget = (object)mTarget != null;
+		if (mHasTarget) mMethodName = call.Method.Name;
 	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)
@@ -41,7 +44,7 @@ public class EventDelegate
 
 	public bool Execute()
 	{
-		if (mCallback != null)
+		if (mCallback != null && (!mHasTarget || ReferenceEquals(mCallback.Target, mTarget)))
 		{
 			mCallback();
 			return true;

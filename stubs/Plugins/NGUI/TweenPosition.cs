@@ -6,15 +6,21 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
+	public Vector3 value
+	{
+		get { return transform.localPosition; }
+		set { transform.localPosition = value; }
+	}
+
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		transform.localPosition = from * (1f - factor) + to * factor;
+		value = from * (1f - factor) + to * factor;
 	}
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
 		TweenPosition comp = Begin<TweenPosition>(go, duration);
-		comp.from = go.transform.localPosition;
+		comp.from = comp.value;
 		comp.to = pos;
 		comp.FinishIfInstant(duration);
 		return comp;

@@ -57,7 +57,7 @@ public class UIPanel : UIRect
 	}
 
 	// The visible region (center x, y, size x, y) in the panel's space; an unclipped panel sees the screen.
-	public Vector4 finalClipRegion
+	internal Vector4 finalClipRegion
 	{
 		get
 		{
@@ -86,7 +86,15 @@ public class UIPanel : UIRect
 		}
 	}
 
-	Vector2 GetViewSize()
+	// Places the clip region: centered at (x, y) in the panel's parent space, of even width and height.
+	public void SetRect(float x, float y, float width, float height)
+	{
+		int w = Mathf.Max(2, ((int)Mathf.Floor(width + 0.5f) >> 1) << 1);
+		int h = Mathf.Max(2, ((int)Mathf.Floor(height + 0.5f) >> 1) << 1);
+		baseClipRegion = new Vector4(Mathf.Floor(x + 0.5f), Mathf.Floor(y + 0.5f), w, h);
+	}
+
+	public Vector2 GetViewSize()
 	{
 		if (mClipping != UIDrawCall.Clipping.None) return new Vector2(mClipRange.z, mClipRange.w);
 		return NGUIMath.ScreenSize(gameObject);

@@ -23,6 +23,11 @@ public class UISprite : UIBasicSprite
 		set { mSpriteName = value; }
 	}
 
+	public UISpriteData GetAtlasSprite()
+	{
+		return atlas != null ? atlas.GetSprite(mSpriteName) : null;
+	}
+
 	public override Material material
 	{
 		get { return atlas != null ? atlas.spriteMaterial : base.material; }
@@ -32,7 +37,7 @@ public class UISprite : UIBasicSprite
 	public override void MakePixelPerfect()
 	{
 		base.MakePixelPerfect();
-		UISpriteData sd = atlas != null ? atlas.GetSprite(mSpriteName) : null;
+		UISpriteData sd = GetAtlasSprite();
 		if (sd == null) return;
 		width = sd.width;
 		height = sd.height;

@@ -24,12 +24,6 @@ public class UIWidget : UIRect
 		set { mColor.a = value; }
 	}
 
-	public Pivot pivot
-	{
-		get { return mPivot; }
-		set { mPivot = value; }
-	}
-
 	public virtual int width
 	{
 		get { return mWidth; }

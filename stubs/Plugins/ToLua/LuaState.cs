@@ -365,6 +365,8 @@ return rt
 			try
 			{
 				int n = func(l);
+				for (int missing = n - lua.GetTop(); missing > 0; missing--)
+					lua.PushNil();
 				lua.PushBoolean(true);
 				lua.Insert(-(n + 1));
 				return n + 1;

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Bridge to the device's store. There is no store on this player, so no payment can start
+/// (CanPayment is false and purchases stay unpaid); its dialogs are shown in the game and report
+/// their closing to PurchaseManager as the device's would.
+/// </summary>
+public static class NativePurchaseBridge
+{
+	private static string sPublicKey;
+
+	public static void Initialized(string publicKey)
+	{
+		sPublicKey = publicKey;
+	}
+
+	public static bool getIsPlaying()
+	{
+		return false;
+	}
+
+	public static bool CanPayment()
+	{
+		return false;
+	}
+
+	public static void StartPayment(string productId)
+	{
+		Debug.LogWarning("no store on this device: payment of " + productId + " not started");
+	}
+
+	public static void StartRestore()
+	{
+		Debug.LogWarning("no store on this device: nothing to restore");
+	}
+
+	public static void OnEndApiPaymentStart(string response)
+	{
+		Debug.LogWarning("no store on this device: payment start answer dropped");
+	}
+
+	public static void OnEndApiPaymentPurchase(string response, int paymentId)
+	{
+		Debug.LogWarning("no store on this device: purchase answer " + paymentId + " dropped");
+	}
+
+	public static void OpenDialog(string title, string message)
+	{
+		MessageBoxMgr.instance.PopTip(title, message, () =>
+		{
+			GameObject manager = GameObject.Find("PurchaseManager");
+			if (manager != null)
+			{
+				manager.SendMessage("OnCloseNativeDialog", string.Empty, SendMessageOptions.DontRequireReceiver);
+			}
+		});
+	}
+}
