@@ -334,7 +334,7 @@ public class AchievementMissionItem : MissionItem {
 		// callback and appears only after the reward display finishes.
 		if (GameRuntimeData.userinfo.level > (WidgetStateMission.share).LastUserLevel) {
 			callback = () => {
-				PlayerLevelUp.Create ((WidgetStateMission.share).LastUserLevel, (WidgetStateMission.share).LastActionPoint);
+				PlayerLevelUp.Create ((WidgetStateMission.share).LastUserLevel, (WidgetStateMission.share).LastActionPoint, null);
 			};
 		}
 		ShowReward (callback);

@@ -58,8 +58,9 @@ public class BaseState : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaves the current child and enters state (none: only leaves). With record the state left
-	/// goes into the history; when state is already in it, the history is cut back to before it.
+	/// Leaves the current child (which forgets its own history) and enters state (none: only
+	/// leaves). With record the state left goes into the history; when state is already in it, the
+	/// history is cut back to before it.
 	/// backState is where state's ExecuteBackState returns to; keepBackState leaves the one it has.
 	/// </summary>
 	public void ChangeState(BaseState state = null, bool record = true, BaseState backState = null, bool keepBackState = false)
@@ -68,6 +69,7 @@ public class BaseState : MonoBehaviour
 		if (leaving != null)
 		{
 			leaving.OnLeave();
+			leaving.mHistory.Clear();
 		}
 
 		int index = state != null ? mHistory.IndexOf(state) : -1;

@@ -1696,7 +1696,7 @@ public class BattleManager : MonoBehaviour
 
 		p.ToStateIdle();
 
-		ResManager.InstantiateCached("common/fx_tibu_appear", p.get_transform.position, p.get_transform.eulerAngles);
+		ResManager.InstantiateCached("common/fx_tibu_appear", p.get_transform.position, p.get_transform.eulerAngles, Vector3.zero);
 		
 		SpriteNumberObject.CreateForSprite(share.uiLifeBarPanel, "uistatus_change", p.stTag.position, BattleCamera.share.battleCamera.transform.eulerAngles);
 
@@ -2769,7 +2769,7 @@ public class BattleManager : MonoBehaviour
 	{
 		EnemyAIType aitype = (EnemyAIType)player.runtimeData.get_ai_type();
 		bool isTreasureBox = IsTreasure(aitype);
-        if (detail.type == (int)RewardType.Coin)
+        if (detail.type == (int)RewardType.Gold)
         {
             FXFactory.CreateSimpleFX(player.get_transform.position, Vector3.zero, "common/icon_many", null, 2f);
             TreasureDelegate.CreateDelay(player.get_transform.position, detail, delaytime);

@@ -334,6 +334,10 @@ public class BattleNetView : NetworkHandler
 
     private static bool IsHost(long me)
     {
+        if (BattleManager.share == null)
+        {
+            return false;
+        }
         long host = 0;
         foreach (BattlePlayer p in BattleManager.share.playerlist)
         {

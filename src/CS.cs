@@ -1,3 +1,5 @@
+using Card2pb;
+
 /// <summary>
 /// Client-server shared constants. SCORE_MODE names the arena reward tables by their ArenaType:
 /// the normal arena, the peak (summit) arena and the 3v3 ladder with its tiers.

@@ -177,7 +177,7 @@ public class ClientManager : MonoBehaviour
 	/// the packet is queued and a connect started only if a callback is given. Otherwise nothing is
 	/// sent.
 	/// </summary>
-	public int SendStream<T>(string msgkey, T t, Action<NetPacket> action)
+	public int SendStream<T>(string msgkey, T t, Action<NetPacket> action = null)
 	{
 		NetPacket netPacket = new NetPacket();
 		netPacket.BeginWrite(msgkey);

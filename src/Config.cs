@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml.Serialization;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Card2pb;
 using Xxtea;
 using DG.Tweening;

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Card2pb;
 using System.Collections;
 using System.Collections.Generic;

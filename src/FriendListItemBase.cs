@@ -1,6 +1,7 @@
 using Card2pb;
 using System;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 
 /// <summary>

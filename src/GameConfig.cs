@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using Card = Card2pb.Card;
 
 /// <summary>
 /// Static settings and lookups shared by the client; every member is static, so values here are

@@ -299,6 +299,29 @@ public class GenericHelper : ScriptableObject
     }
 
     /// <summary>
+    /// The T on the child at path (a Find path under go); null when the child is missing, or
+    /// inactive and includeInactive is false.
+    /// </summary>
+    public static T FindChildScript<T>(GameObject go, string path, bool includeInactive = false) where T : Component
+    {
+        Transform child = go == null ? null : go.transform.Find(path);
+        if (child == null || (!includeInactive && !child.gameObject.activeInHierarchy))
+            return null;
+        return child.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Shows or hides the child at path (a Find path under go), or go itself when no path is given;
+    /// a child under an inactive parent only with includeInactive.
+    /// </summary>
+    public static void SetChildActive(GameObject go, bool active, string path = null, bool includeInactive = false)
+    {
+        Transform t = go == null ? null : (string.IsNullOrEmpty(path) ? go.transform : go.transform.Find(path));
+        if (t != null && (includeInactive || t == go.transform || t.parent.gameObject.activeInHierarchy))
+            t.gameObject.SetActive(active);
+    }
+
+    /// <summary>
     /// Throws ArgumentException if two children share a requested name, because Add rejects a
     /// repeated key. Inactive children are always searched.
     /// </summary>
@@ -468,6 +491,33 @@ public class GenericHelper : ScriptableObject
             }
             listener.onPress += onPressCallBack;
         }
+    }
+
+    /// <summary>
+    /// Drags that start on go move the scroll view of panel along the axes it scrolls.
+    /// </summary>
+    public static void NGUIUDragScrollViewHandle(GameObject go, UIPanel panel)
+    {
+        UIScrollView sv = panel == null ? null : panel.GetComponent<UIScrollView>();
+        if (sv == null)
+            return;
+        NGUIOnDrag(go, (g, delta) => sv.MoveRelative(new Vector3(
+            sv.movement == UIScrollView.Movement.Vertical ? 0f : delta.x,
+            sv.movement == UIScrollView.Movement.Horizontal ? 0f : delta.y, 0f)));
+    }
+
+    /// <summary>
+    /// Puts an existing child under parent as NGUITools.AddChild does: unmoved, unscaled, on the
+    /// parent's layer.
+    /// </summary>
+    public static void NGUIAddChild(GameObject parent, GameObject child)
+    {
+        Transform t = child.transform;
+        t.parent = parent.transform;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+        child.layer = parent.layer;
     }
 
     public static void NGUIOnClickSound(GameObject root, string childName, UIEventListener.VoidDelegate onClickCallBack, string soundName = "", bool includeInactive = false)

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class GridMap
 {
-    public readonly Vector3 origin;
-    public readonly int sizeX;
-    public readonly int sizeZ;
+    private readonly Vector3 origin;
+    private readonly int sizeX;
+    private readonly int sizeZ;
 
     private bool[] mBlocked;
 

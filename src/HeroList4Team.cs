@@ -62,7 +62,7 @@ public class HeroList4Team
                 // Positions 0–9 belong to the Tian row. Positions 10 and up go to the Di row with
                 // 10 taken off, so 12 becomes Di slot 2. This writes to the shared UserCardData
                 // objects.
-                ucd.teamState = line.position <= 9 ? TeamState.Tian : TeamState.Di;
+                ucd.teamState = line.position <= 9 ? TeamState.Main : TeamState.Slave;
                 ucd.position = line.position <= 9 ? line.position : line.position - 10;
                 // Lineup heroes whose challenge hp is 0 or less stay in the list but are recorded
                 // as dead, so they are drawn marked. Note that deadCard holds card_id values, not

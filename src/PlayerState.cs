@@ -14,11 +14,7 @@ public class PlayerState : MonoBehaviour
 
     public static T AttachPlayerState<T>(GameObject go, BattlePlayer player) where T : PlayerState
     {
-        T state = go.GetComponent<T>();
-        if (state == null)
-        {
-            state = go.AddComponent<T>();
-        }
+        T state = go.AddComponent<T>();
         state.mPlayer = player;
         return state;
     }

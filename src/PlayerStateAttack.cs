@@ -54,11 +54,6 @@ public class PlayerStateAttack : PlayerState
         if (result == BasePlayer.HitResultType.Dodge || result == BasePlayer.HitResultType.Miss)
         {
             mTarget.TriggerDodgeSkill(mPlayer);
-            if (mTarget.stTag != null)
-            {
-                SpriteNumberObject.CreateForSprite(BattleManager.share.uiLifeBarPanel, "uistatus_shanbi",
-                    mTarget.stTag.position, BattleCamera.share.battleCamera.transform.eulerAngles, 3f);
-            }
             return;
         }
         bool crit = result == BasePlayer.HitResultType.Critical;

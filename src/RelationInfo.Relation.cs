@@ -4,7 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// One relation (bond) of heroes: its rows in the relation table, one a level (1 to 5), sharing
-/// name and members. Its level is the highest whose row the player has activated.
+/// name and members. Its level is the highest whose row the player has activated. (In
+/// RelationInfo.Relation.cs: relationinfo.cs, the widget binding, takes the plain name on case-blind
+/// file systems.)
 /// </summary>
 public class RelationInfo
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 public abstract class SceneState : BaseState
 {
+    public const string Guild = "Guild";
     protected GameObject mUIRoot;
     protected GameObject mUiParent;
 

@@ -1,5 +1,6 @@
 using Card2pb;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Daily score ranking row. The portrait opens that player's PvP rank lineup.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Card2pb;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Score reward tier row with four slots, pgo_item0 to pgo_item3. Holding a slot longer than

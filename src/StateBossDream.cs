@@ -1,4 +1,5 @@
 using UnityEngine;
+using Color = UnityEngine.Color;
 using System;
 using System.Collections;
 using System.Collections.Generic;

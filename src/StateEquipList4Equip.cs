@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Card2pb;
 
 public class StateEquipList4Equip : SceneState {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Color = UnityEngine.Color;
 using System.Collections;
 using Card2pb;
 using System.Collections.Generic;

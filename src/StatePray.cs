@@ -821,7 +821,7 @@ public class StatePray : SceneState
         FriendHelper.ApplyAddFriend(
                 GameRuntimeData.userinfo.fortune_info.user_id.ToString(),
                 null,
-                kind: 2);
+                type: 2);
     }
 
 

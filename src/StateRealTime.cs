@@ -5,6 +5,7 @@ using Card2pb;
 using GameProto;
 using UnityNet;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class StateRealTime : SceneState
 {

@@ -1,6 +1,7 @@
 using Card2pb;
 using System.Collections.Generic;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using PlayerContainer = Card2pb.PlayerContainer;
 
 /// <summary>

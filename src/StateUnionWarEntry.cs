@@ -243,7 +243,7 @@ public class StateUnionWarEntry : BaseState2
             mHeroImage = UI.pgo_pivot.AddComponent<HeroImage>();
         }
         UserCardData ud = GameRuntimeData.FindUserCard(GameRuntimeData.userinfo.storyline[0].id);
-        CardData d = GameInfoDatabase.FindCard(10012);
+        Card d = GameInfoDatabase.FindCard(10012);
         mHeroModelName = d.model;
         mHeroImage.type = HeroImage.Type.ANIMATION;
         mHeroImage.assetLoadedCallback = OnHeroAssetLoaded;

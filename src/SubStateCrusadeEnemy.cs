@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Card2pb;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 
 /// <summary>

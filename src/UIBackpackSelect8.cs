@@ -40,7 +40,7 @@ public partial class UIBackpackSelect8 : MonoBehaviour {
 				// any other guild state falls through and returns null.
 				if(FSceneManager.share.curStateName == SceneState.Guild && GuildManager.share.CurNGUIStateName == "BackpackState")
 				{
-					GameObject obj = GenericHelper.FindChildByName(StateManager.share.scene_3d_root,"backpack_2_Guild",true);
+					GameObject obj = GenericHelper.FindChildByName(StateManager.share.ngui_3d_root,"backpack_2_Guild",true);
 					if (obj != null)
 					{
 						mLink = GenericHelper.FindChildScript<UIBackpackSelect8>(obj, "UI/Camera/panel/Panel",false);
@@ -284,7 +284,7 @@ public partial class UIBackpackSelect8 : MonoBehaviour {
 		if(FSceneManager.share.curStateName == SceneState.Guild)
 		{
 		    Send(Card2Sender.ChangeBattleEquipType,parameter);
-		    DestroyMe();
+		    Destroy();
 		    BackpackWeaponFragment.Inst.DestroyChild();
 		}
 		else

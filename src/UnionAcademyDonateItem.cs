@@ -1,6 +1,7 @@
 using System;
 using Card2pb;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using DG.Tweening;
 
 /// <summary>

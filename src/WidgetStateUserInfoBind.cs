@@ -1,6 +1,7 @@
 using System;
 using Card2pb;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Account binding dialog, with a social bind button and a fan group link.

@@ -1,0 +1,67 @@
+using Card2pb;
+using UnityEngine;
+
+/// <summary>
+/// One exp potion of the hero training list: its icon and how many the player has. Clicking it
+/// feeds one to the current hero (Item/useItem).
+/// </summary>
+public class TrainHeroPotionsItem : MonoBehaviour
+{
+    private Item mItem;
+
+    public static TrainHeroPotionsItem Get(GameObject go)
+    {
+        TrainHeroPotionsItem item = go.GetComponent<TrainHeroPotionsItem>();
+        if (item == null)
+        {
+            item = go.AddComponent<TrainHeroPotionsItem>();
+        }
+        return item;
+    }
+
+    public void Init(Item item)
+    {
+        mItem = item;
+        Icons.Get(gameObject).Init(new RewardInfo(item));
+        GenericHelper.NGUIOnClickSound(gameObject, OnUse);
+        UpdateUI();
+    }
+
+    public void UpdateUI()
+    {
+        int count = GameRuntimeData.GetItemCount((int)mItem.id);
+        Transform num = transform.Find("label_num");
+        UILabel label = num != null ? num.GetComponent<UILabel>() : null;
+        if (label != null)
+        {
+            label.text = count.ToString();
+        }
+    }
+
+    public void DestroyMe()
+    {
+        Destroy(gameObject);
+    }
+
+    private void OnUse(GameObject go)
+    {
+        UserCardData card = GameRuntimeData.currentUserCardData;
+        if (card == null || GameRuntimeData.GetItemCount((int)mItem.id) <= 0)
+        {
+            return;
+        }
+        if (card.level >= GameRuntimeData.GetCardMaxLevel(GameRuntimeData.userinfo.level))
+        {
+            TopbarPanel.PopupTip(string.Empty, MLString.Text00721);
+            return;
+        }
+        string uselist = "[{"
+            + StateBackpack.requestStringProp("item_id", mItem.id.ToString()) + ","
+            + StateBackpack.requestStringProp("item_num", "1") + ","
+            + StateBackpack.requestStringProp("use_id", card.id.ToString()) + ","
+            + StateBackpack.requestStringProp("use_type", "1") + "}]";
+        UseItemRequest request = new UseItemRequest();
+        request.uselist = uselist;
+        WWWRequestHelper.SendRequest2<UseItemRequest, UseItemResponse>(WWWURL.UseItem, request, response => UpdateUI(), true, true, 100f);
+    }
+}
