@@ -94,6 +94,26 @@ public class BaseShopItem : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The shop table id of the slot (the draw index for a balloon slot).
+    /// </summary>
+    public int GetId()
+    {
+        if (mItem != null)
+        {
+            return mItem.id;
+        }
+        return mIndex;
+    }
+
+    /// <summary>
+    /// Marks the slot as bought.
+    /// </summary>
+    public void IsShoped()
+    {
+        SetSold(true);
+    }
+
     private void SetSold(bool sold)
     {
         mSold = sold;

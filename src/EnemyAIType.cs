@@ -4,6 +4,7 @@ public enum EnemyAIType
     /// Values run 0 to 22 in source order; Monster is the default.
     /// </summary>
     Monster = 0,
+    Default = 0,
     TreasureBox,
     Player,
     Building,

@@ -1,3 +1,4 @@
+using Card2pb;
 using UnityEngine;
 
 /// <summary>

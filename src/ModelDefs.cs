@@ -852,6 +852,7 @@ public enum ObjectivType
     SinglePosition,
     /// <summary>固定位置***占卜师</summary>
     LockPosition,
+    ControllerMe,
 }
 
 /// <summary>
@@ -1159,7 +1160,8 @@ public enum TargetType
     /// <summary>
     /// 所有的
     /// </summary>
-    All
+    All,
+    None = -1
 }
 /// <summary>
 /// 施法类型

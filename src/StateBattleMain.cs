@@ -1492,7 +1492,7 @@ public class StateBattleMain : SceneState
 				GameRuntimeData.IsMatchingRobotArenaWin = false;
 			}
 			// m_isBattleFinish makes sure the finish coroutine starts only once.
-			if (winner != BattleManager.Winner.NotFinish)
+			if (winner != BattleManager.Winner.NoResult)
 			{
 				m_isBattleFinish = true;
 				status = Status.Finish;

@@ -848,7 +848,7 @@ public class StateBattleManager : SceneState
             return;
         m_islost = true;
         
-        if (BattleManager.share.winner != BattleManager.Winner.Null)
+        if (BattleManager.share.winner != BattleManager.Winner.NoResult)
             return;
         
         if (!BattleStatus.isRealtime)

@@ -7,7 +7,12 @@ using UnityEngine;
 /// </summary>
 public class TrainHeroPotionsItem : MonoBehaviour
 {
-    private Item mItem;
+    /// <summary>
+    /// The potion, and the player's stack of it (null when none is owned); the one-key upgrade of
+    /// StateTrainPotion plans with both.
+    /// </summary>
+    public Item m_item;
+    public UserItem m_userItem;
 
     public static TrainHeroPotionsItem Get(GameObject go)
     {
@@ -21,7 +26,7 @@ public class TrainHeroPotionsItem : MonoBehaviour
 
     public void Init(Item item)
     {
-        mItem = item;
+        m_item = item;
         Icons.Get(gameObject).Init(new RewardInfo(item));
         GenericHelper.NGUIOnClickSound(gameObject, OnUse);
         UpdateUI();
@@ -29,7 +34,8 @@ public class TrainHeroPotionsItem : MonoBehaviour
 
     public void UpdateUI()
     {
-        int count = GameRuntimeData.GetItemCount((int)mItem.id);
+        m_userItem = GameRuntimeData.FindUserItem(m_item.id);
+        int count = GameRuntimeData.GetItemCount((int)m_item.id);
         Transform num = transform.Find("label_num");
         UILabel label = num != null ? num.GetComponent<UILabel>() : null;
         if (label != null)
@@ -46,7 +52,7 @@ public class TrainHeroPotionsItem : MonoBehaviour
     private void OnUse(GameObject go)
     {
         UserCardData card = GameRuntimeData.currentUserCardData;
-        if (card == null || GameRuntimeData.GetItemCount((int)mItem.id) <= 0)
+        if (card == null || GameRuntimeData.GetItemCount((int)m_item.id) <= 0)
         {
             return;
         }
@@ -56,7 +62,7 @@ public class TrainHeroPotionsItem : MonoBehaviour
             return;
         }
         string uselist = "[{"
-            + StateBackpack.requestStringProp("item_id", mItem.id.ToString()) + ","
+            + StateBackpack.requestStringProp("item_id", m_item.id.ToString()) + ","
             + StateBackpack.requestStringProp("item_num", "1") + ","
             + StateBackpack.requestStringProp("use_id", card.id.ToString()) + ","
             + StateBackpack.requestStringProp("use_type", "1") + "}]";

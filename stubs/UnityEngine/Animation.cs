@@ -36,8 +36,7 @@ namespace UnityEngine
 
 		public void CrossFade(string animation) => Play(animation);
 		public void CrossFade(string animation, float fadeLength) => Play(animation);
-		public void Blend(string animation) => Play(animation);
-		public void Blend(string animation, float targetWeight) => Play(animation);
+		public void Blend(string animation, float targetWeight, float fadeLength) => Play(animation);
 		public void Stop() { }
 		public void Stop(string name) { }
 

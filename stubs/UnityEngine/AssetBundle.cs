@@ -23,7 +23,7 @@ namespace UnityEngine
 		public Object mainAsset => Assets.Blank(name, typeof(GameObject));
 		public Object LoadAsset(string assetName) => Assets.Blank(assetName, typeof(GameObject));
 		public Object LoadAsset(string assetName, Type type) => Assets.Blank(assetName, type);
-		public Object[] LoadAllAssets() => new Object[0];
+		public T[] LoadAllAssets<T>() where T : Object => new[] { LoadAsset<T>(name) };
 		public T LoadAsset<T>(string assetName) where T : Object => Assets.Blank(assetName, typeof(T)) as T;
 
 		public void Unload(bool unloadAllLoadedObjects)

@@ -43,6 +43,22 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
 		}
 
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			from = from.normalized;
+			to = to.normalized;
+			float d = Vector3.Dot(from, to);
+			if (d > 0.999999f) return identity;
+			if (d < -0.999999f)
+			{
+				Vector3 axis = Vector3.Cross(Vector3.right, from);
+				if (axis.sqrMagnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, from);
+				return AngleAxis(180f, axis);
+			}
+			Vector3 c = Vector3.Cross(from, to);
+			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
+		}
+
 		// Unity's order: Z, then X, then Y.
 		public static Quaternion Euler(float x, float y, float z) =>
 			AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);

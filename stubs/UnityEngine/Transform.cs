@@ -49,7 +49,11 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
+		public Vector3 up
+		{
+			get { return rotation * Vector3.up; }
+			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
+		}
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -67,6 +71,7 @@ namespace UnityEngine
 		static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
+		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
 
 		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 

@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Result of the treasure hunt (relay): the wave reached against the best one, and the gold and
+/// experience won; the values are set before entering. After a battle OK leaves it; after a sweep
+/// from the treasure entry (isSaodang) OK closes the result and runs closeAction.
+/// </summary>
+public class VictoryShowJB : SceneState
+{
+    public int hiswaves;
+    public int curwaves;
+    public int golds;
+    public int exps;
+    public bool isSaodang;
+    public Action closeAction;
+
+    protected uiroot_win_pve_2d ui;
+
+    public override void OnEnter()
+    {
+        CreateUIRoot("uiroot_win_pve_2d");
+        ui = uiroot.GetComponent<uiroot_win_pve_2d>();
+        ui.widget_arenawin_1.SetActive(false);
+        ui.widget_chuangguanwin_1.SetActive(true);
+        chuangguanwin win = ui.widget_chuangguanwin_1.GetComponent<chuangguanwin>();
+        win.pgo_hero.SetActive(false);
+        win.label_playername.text = GameRuntimeData.userinfo.nickname;
+        win.label_level.text = string.Format("{0}/{1}", curwaves, Math.Max(curwaves, hiswaves));
+        win.label_money.text = golds.ToString();
+        win.label_exp.text = exps.ToString();
+        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, OnOk);
+    }
+
+    public override void OnLeave()
+    {
+        base.OnLeave();
+        ui = null;
+    }
+
+    public override void OnUpdate()
+    {
+    }
+
+    private void OnOk(GameObject go)
+    {
+        if (isSaodang)
+        {
+            Action close = closeAction;
+            closeAction = null;
+            StateBattleVictory.share.ToNull();
+            if (close != null)
+            {
+                close();
+            }
+        }
+        else
+        {
+            StateBattleManager.share.QuitBattle(StateBattleManager.SceneAfterQuit.DefaultScene);
+        }
+    }
+}

@@ -1,0 +1,145 @@
+// Stand-in for the game server's request dispatch: endpoint path -> handler. An endpoint without a
+// handler of its own answers its response message with status set (Routes), so the client goes on
+// with the player's data, which every answer carries as attached info (the changes since the last
+// answer, Player.Changes).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Card2pb;
+
+/// <summary>
+/// A refusal: its text is the JPResponse.error the client acts on ("relogin", "nogem", ...).
+/// </summary>
+public class Refuse : Exception
+{
+	public Refuse(string error) : base(error)
+	{
+	}
+}
+
+public class Ctx
+{
+	public readonly string Path;
+	public readonly Dictionary<string, string> Form;
+	readonly byte[] mParam;
+	Player mPlayer;
+
+	public Ctx(string path, Dictionary<string, string> form, byte[] param)
+	{
+		Path = path;
+		Form = form;
+		mParam = param;
+	}
+
+	public T Req<T>()
+	{
+		using (var ms = new MemoryStream(mParam))
+			return ProtoBuf.Serializer.Deserialize<T>(ms);
+	}
+
+	public string Session
+	{
+		get
+		{
+			string s;
+			return Form.TryGetValue("session", out s) ? s : string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// The player of the session's chosen area; "relogin" when there is none (e.g. after a restart).
+	/// </summary>
+	public Player P
+	{
+		get
+		{
+			if (mPlayer == null)
+			{
+				Account a = World.BySession(Session);
+				if (a == null || a.Current == null)
+					throw new Refuse("relogin");
+				mPlayer = a.Current;
+			}
+			return mPlayer;
+		}
+	}
+
+	public Player PlayerIfAny
+	{
+		get
+		{
+			if (mPlayer == null)
+			{
+				Account a = World.BySession(Session);
+				mPlayer = a == null ? null : a.Current;
+			}
+			return mPlayer;
+		}
+	}
+}
+
+public static partial class Api
+{
+	static readonly Dictionary<string, Func<Ctx, object>> Handlers = new Dictionary<string, Func<Ctx, object>>();
+
+	static void On(string path, Func<Ctx, object> handler)
+	{
+		Handlers[path] = handler;
+	}
+
+	static Api()
+	{
+		foreach (MethodInfo m in typeof(Api).GetMethods(BindingFlags.Static | BindingFlags.NonPublic))
+			if (m.Name.StartsWith("Register") && m.GetParameters().Length == 0)
+				m.Invoke(null, null);
+	}
+
+	public static JPResponse Handle(string path, Dictionary<string, string> form, byte[] param)
+	{
+		var c = new Ctx(path, form, param);
+		var answer = new JPResponse();
+		answer.error = string.Empty;
+		string note = "ok";
+		try
+		{
+			Player p = c.PlayerIfAny;
+			if (p != null)
+				p.Tick();
+			Func<Ctx, object> handler;
+			object message;
+			if (Handlers.TryGetValue(path, out handler))
+			{
+				message = handler(c);
+			}
+			else
+			{
+				message = Routes.Default(path);
+				note = message == null ? "unknown endpoint, empty answer" : "default";
+			}
+			if (message != null)
+				answer.data = Http.Serialize(message);
+		}
+		catch (Refuse r)
+		{
+			answer.error = r.Message;
+			note = "refused: " + r.Message;
+		}
+		Player player = c.PlayerIfAny;
+		if (player != null)
+			answer.attached = player.Changes();
+		Console.WriteLine((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note
+			+ (answer.attached != null && answer.attached.item.Count > 0 ? " (+" + answer.attached.item.Count + " changes)" : string.Empty));
+		return answer;
+	}
+
+	/// <summary>
+	/// A message of type T with its success flag set (bool status = true, int status = 1).
+	/// </summary>
+	public static T Ok<T>() where T : new()
+	{
+		T t = new T();
+		Routes.SetStatus(t);
+		return t;
+	}
+}

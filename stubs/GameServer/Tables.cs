@@ -1,0 +1,208 @@
+// Stand-in for the game server's data: the game-info tables (JSON files in StreamingAssets/GameInfo,
+// read into the client's own table classes) and what the loading states download from the
+// data-package address: the tables as gameinfo.{type}{ver}.bin.zip (zlib of their protobuf), and
+// the data package (Android/index_{ver}.bin listing the files of GameInfo/package, each served
+// under its MD5).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
+using Card2pb;
+
+public static class Tables
+{
+	/// <summary>
+	/// Server settings (server.json): the login notice, the client version, names offered to new
+	/// players, what they start with, and the heroes the summons draw from.
+	/// </summary>
+	public class ServerData
+	{
+		public StartData start = new StartData();
+		public List<int> draw_pool = new List<int>();
+		public string notice = string.Empty;
+		public string client_version = string.Empty;
+		public string random_names = string.Empty;
+	}
+
+	public class StartData
+	{
+		public List<Start> items = new List<Start>();
+		public List<int> cards = new List<int>();
+		public List<int> equips = new List<int>();
+	}
+
+	public class Start
+	{
+		public int id;
+		public int num;
+	}
+
+	public static GameInfo Base = new GameInfo();
+	public static GameInfo_Story Story = new GameInfo_Story();
+	public static GameInfo_Reward Reward = new GameInfo_Reward();
+	public static GameInfo_Config Config = new GameInfo_Config();
+	public static GameInfo_Sign Sign = new GameInfo_Sign();
+	public static GameInfo_Equip Equip = new GameInfo_Equip();
+	public static BadWord BadWords = new BadWord();
+	public static ServerData Data = new ServerData();
+
+	/// <summary>
+	/// Version of each table (minutes of the file's last change), so an edited file is fetched again.
+	/// </summary>
+	public static readonly Dictionary<string, int> Versions = new Dictionary<string, int>();
+	static readonly Dictionary<string, byte[]> sZips = new Dictionary<string, byte[]>();
+	static readonly Dictionary<string, byte[]> sPackage = new Dictionary<string, byte[]>();
+	static byte[] sIndex;
+	public static int PackageVersion;
+
+	public static void Load(string dir)
+	{
+		Base = Read<GameInfo>(dir, "base");
+		Story = Read<GameInfo_Story>(dir, "story");
+		Reward = Read<GameInfo_Reward>(dir, "reward");
+		Config = Read<GameInfo_Config>(dir, "config");
+		Sign = Read<GameInfo_Sign>(dir, "sign");
+		Equip = Read<GameInfo_Equip>(dir, "equip");
+		BadWords = Read<BadWord>(dir, "badword");
+		Versions["badword"] = Versions["config"];
+		Data = World.FromJson<ServerData>(File.ReadAllText(Path.Combine(dir, "server.json")));
+		// the client's own lookups (GameInfoDatabase.Find*) work on the same tables
+		GameInfoDatabase.info = Base;
+		GameInfoDatabase.info_story = Story;
+		GameInfoDatabase.rewards = Reward;
+		GameInfoDatabase.gameinfoConfig = Config;
+		GameInfoDatabase.sign = Sign;
+		GameInfoDatabase.equip = Equip;
+		GameInfoDatabase.badword = BadWords;
+		LoadPackage(Path.Combine(dir, "package"));
+		Console.WriteLine("tables: " + Base.card.Count + " heroes, " + Base.item.Count + " items, "
+			+ Story.storyStage.Count + " stages, " + Equip.equip.Count + " equipment; package v"
+			+ PackageVersion + " with " + sPackage.Count + " files");
+	}
+
+	static T Read<T>(string dir, string type) where T : new()
+	{
+		string path = Path.Combine(dir, type + ".json");
+		T table = File.Exists(path) ? World.FromJson<T>(File.ReadAllText(path)) : new T();
+		FillLanguages(table, 0);
+		Versions[type] = File.Exists(path) ? (int)(new DateTimeOffset(File.GetLastWriteTimeUtc(path)).ToUnixTimeSeconds() / 60 - 28000000) : 1;
+		sZips[type] = Http.Zlib(Http.Serialize(table));
+		return table;
+	}
+
+	/// <summary>
+	/// The tables hold one text per language (name, name_en, name_tw, name_th); a text given once
+	/// stands for every language.
+	/// </summary>
+	static void FillLanguages(object o, int depth)
+	{
+		if (o == null || depth > 4)
+			return;
+		if (o is System.Collections.IList list)
+		{
+			foreach (object e in list)
+				FillLanguages(e, depth + 1);
+			return;
+		}
+		Type t = o.GetType();
+		if (t.IsPrimitive || t == typeof(string))
+			return;
+		foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.FieldType == typeof(string))
+			{
+				string text = (string)f.GetValue(o);
+				if (string.IsNullOrEmpty(text))
+					continue;
+				foreach (string suffix in new[] { "_en", "_tw", "_th" })
+				{
+					FieldInfo other = t.GetField(f.Name + suffix);
+					if (other != null && other.FieldType == typeof(string) && string.IsNullOrEmpty((string)other.GetValue(o)))
+						other.SetValue(o, text);
+				}
+			}
+			else if (!f.FieldType.IsValueType)
+			{
+				FillLanguages(f.GetValue(o), depth + 1);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The package: every file of the folder, listed in FileManager's index format (FIV1).
+	/// </summary>
+	static void LoadPackage(string dir)
+	{
+		var index = new FileIndex();
+		DateTime newest = DateTime.MinValue;
+		if (Directory.Exists(dir))
+		{
+			foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+			{
+				byte[] bytes = File.ReadAllBytes(file);
+				byte[] md5 = MD5.HashData(bytes);
+				string hex = Convert.ToHexString(md5).ToLowerInvariant();
+				string rel = Path.GetRelativePath(dir, file).Replace('\\', '/');
+				int slash = rel.LastIndexOf('/');
+				sPackage[(slash >= 0 ? rel.Substring(0, slash + 1) : string.Empty) + hex] = bytes;
+				DateTime t = File.GetLastWriteTimeUtc(file);
+				if (t > newest)
+					newest = t;
+				index.FileInfos.Add(new FileRecord
+				{
+					MD5 = hex,
+					MD5Hash = md5,
+					Path = rel,
+					Size = bytes.Length,
+					UpdateType = UpdateType.ForceUpdate,
+					Version = 1,
+				});
+			}
+		}
+		PackageVersion = index.FileInfos.Count == 0 ? 0 : (int)Math.Min(short.MaxValue, (newest - new DateTime(2025, 1, 1)).TotalDays + 1);
+		index.Version = (short)PackageVersion;
+		using (var ms = new MemoryStream())
+		{
+			using (var bw = new BinaryWriter(ms))
+				index.Serialize(bw);
+			sIndex = ms.ToArray();
+		}
+	}
+
+	public static int IndexSize
+	{
+		get { return sIndex.Length; }
+	}
+
+	/// <summary>
+	/// Files under pkg/ (the data-package address) and the debug game-info endpoints (GameInfo/x).
+	/// </summary>
+	public static byte[] Serve(string path)
+	{
+		string name = path.Substring(path.LastIndexOf('/') + 1);
+		if (path.StartsWith("GameInfo/"))
+		{
+			string type = name.ToLowerInvariant() == "base" ? "base" : name;
+			byte[] zip;
+			return sZips.TryGetValue(type, out zip) ? zip : null;
+		}
+		if (path.StartsWith("pkg/Gameinfo/") && name.StartsWith("gameinfo.") && name.EndsWith(".bin.zip"))
+		{
+			string type = name.Substring(9, name.Length - 9 - 8).TrimEnd("0123456789".ToCharArray());
+			byte[] zip;
+			return sZips.TryGetValue(type, out zip) ? zip : null;
+		}
+		if (path.StartsWith("pkg/Android/"))
+		{
+			string rel = path.Substring("pkg/Android/".Length);
+			if (rel == "index_" + PackageVersion + ".bin")
+				return sIndex;
+			byte[] file;
+			return sPackage.TryGetValue(rel, out file) ? file : null;
+		}
+		return null;
+	}
+}
