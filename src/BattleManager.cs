@@ -1657,9 +1657,9 @@ public class BattleManager : MonoBehaviour
 				if (BattleStatus.battleType == BattleType.Crusade
 					|| BattleStatus.battleType == BattleType.RealTime1v1
 					|| BattleStatus.battleType == BattleType.RealTime3v3
-					|| BattleStatus.battleType == Card2pb.BattleType.RealTime3v3_Strength
-					|| BattleStatus.battleType == Card2pb.BattleType.ScoreRing
-					|| BattleStatus.battleType == Card2pb.BattleType.Friend)
+					|| BattleStatus.battleType == BattleType.RealTime3v3_Strength
+					|| BattleStatus.battleType == BattleType.ScoreRing
+					|| BattleStatus.battleType == BattleType.Friend)
 					continue;
 				if(otherPlayerList == null)
 					otherPlayerList = new Queue<BattleCardData>();
@@ -1770,7 +1770,7 @@ public class BattleManager : MonoBehaviour
             CreateEnemyFromData(data, true);
         }
 
-		if(BattleStatus.battleType == BattleType.RealTime3v3 || BattleStatus.battleType == Card2pb.BattleType.RealTime3v3_Strength)
+		if(BattleStatus.battleType == BattleType.RealTime3v3 || BattleStatus.battleType == BattleType.RealTime3v3_Strength)
 		{
 			int level = BattleStatus.TowerLevel;
 			int teamTower_own = BattleStatus.TeamNo==1 ? BattleStatus.Team1TowerID : BattleStatus.Team2TowerID;
@@ -2881,7 +2881,7 @@ public class BattleManager : MonoBehaviour
                 {
                     SkillPanel.share.OnPlayeDeath(player.runtimeData.position);
                 }
-                if (player.isControl && BattleStatus.battleType != BattleType.RealTime3v3 && BattleStatus.battleType != Card2pb.BattleType.RealTime3v3_Strength)
+                if (player.isControl && BattleStatus.battleType != BattleType.RealTime3v3 && BattleStatus.battleType != BattleType.RealTime3v3_Strength)
 				{
                     var index = GetPositionFromSiteIndex();
                     ChangePlayer(index, true);

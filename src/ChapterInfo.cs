@@ -69,7 +69,7 @@ public class ChapterInfo
 	private void addDifficultyInfos()
 	{
 		DifficultyType difficultyType = DifficultyType.Normal;
-		while (difficultyType < DifficultyType.Count)
+		while (difficultyType < DifficultyType.Max)
 		{
 			int num = (int)difficultyType;
 			DifficultyInfo difficultyInfo = new DifficultyInfo();
@@ -82,7 +82,7 @@ public class ChapterInfo
 	public void UpdateLockInfo()
 	{
 		DifficultyType difficultyType = DifficultyType.Normal;
-		while (difficultyType < DifficultyType.Count)
+		while (difficultyType < DifficultyType.Max)
 		{
 			int key = (int)difficultyType;
 			DifficultyInfo difficultyInfo;

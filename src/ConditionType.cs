@@ -19,5 +19,8 @@ public enum ConditionType
     PassiveTrigger = 28,
     MaxMagAtk = 29,
     AttackArea = 30,
+    PassiveAlways,
+    Halo,
+    Trigger,
     SkillEffect = 1000
 }

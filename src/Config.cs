@@ -270,7 +270,7 @@ public class Config
 	public int DebugLevel;
         public bool DebugLevelWarning
         {
-            get { return DebugLevel >= (int)LogLevel.WARNING_D; }
+            get { return DebugLevel >= (int)LogLevel.WARNING; }
         }
         public bool DebugLevelInfo
         {

@@ -62,7 +62,7 @@ public class DialogModel : DialogBase
     {
         if (dialogBgSprite)
         {
-            if (position == DialogPosition.left)
+            if (position == DialogPosition.Left)
             {
                 dialogBgSprite.flip = UIBasicSprite.Flip.Nothing;
             }
@@ -86,7 +86,7 @@ public class DialogModel : DialogBase
     {
         ModelInfo modelInfo2 = null;
         ModelInfo modelInfo3 = null;
-        if (position == DialogPosition.left)
+        if (position == DialogPosition.Left)
         {
             modelInfo2 = modelInfos[0];
             modelInfo3 = modelInfos[1];
@@ -133,7 +133,7 @@ public class DialogModel : DialogBase
         // Slides the model in over 0.2 seconds from 3 units toward the outer edge: +3 on the left
         // side, -3 on the right.
         TweenPosition tween = TweenPosition.Begin(model, 0.2f, Vector3.zero);
-        if (position == DialogPosition.left)
+        if (position == DialogPosition.Left)
         {
             tween.from = new Vector3(3f, 0f, 0f);
         }

@@ -9,5 +9,7 @@ public enum DifficultyType
     /// <summary>
     /// Max is 6; real difficulties run from Normal at 1 to Purgatory at 5.
     /// </summary>
-    Max
+    Max,
+    Hero,
+    VeryHardDungeon
 }

@@ -107,8 +107,8 @@ protected DrawCardType drawCardType = DrawCardType.Hero;
 	/// </summary>
 	static public void LoadTicketImage(UITexture tex, long itemId)
 	{
-		Card2pb.RewardInfo reward = new Card2pb.RewardInfo();
-		reward.SetData(Card2pb.RewardType.Item, itemId);
+		RewardInfo reward = new RewardInfo();
+		reward.SetData(RewardType.Item, itemId);
 		tex.mainTexture = ResManager.LoadTexture(reward.ImageName);
 	}
 

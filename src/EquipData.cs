@@ -189,12 +189,12 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// The effects as text, one a line.
+	/// The effects as text, one a line; with a hero, a hero-bound stat only when it is for him.
 	/// </summary>
-	public string GetEffect()
+	public string GetEffect(UserCardData uc = null)
 	{
 		StringBuilder sb = new StringBuilder();
-		foreach (EquipEffect effect in GetEffects())
+		foreach (EquipEffect effect in GetEffects(uc, uc != null))
 		{
 			if (sb.Length > 0)
 			{

@@ -55,12 +55,12 @@ public class FileRecord
 
     public bool NeedUpdate()
     {
-        return State == FileState.New || State == FileState.Old || State == FileState.Removed;
+        return State == FileState.NotExist || State == FileState.Old || State == FileState.Removed;
     }
 
     public bool NeedDownload()
     {
         // Removed files need an update but nothing to download.
-        return State == FileState.New || State == FileState.Old;
+        return State == FileState.NotExist || State == FileState.Old;
     }
 }

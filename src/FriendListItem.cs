@@ -54,7 +54,7 @@ public class FriendListItem : FriendListItemBase
 		FriendReceiveType isReceive = (FriendReceiveType)friendInfo.is_receive;
 		// With nothing to claim the get button is hidden, while NotReceive and Received both show
 		// it.
-		if (isReceive == FriendReceiveType.NoObject) {
+		if (isReceive == FriendReceiveType.NotSend) {
 			this.getButton.gameObject.SetActive (false);
 		} else if (isReceive == FriendReceiveType.NotReceive) {
 			this.getButton.gameObject.SetActive (true);

@@ -847,7 +847,7 @@ using UnityEngine;
 			StoryStage stage = null;
 			List<StoryStage> tmpStage = info_story.storyStage.FindAll(delegate(StoryStage s) 
 			                                                          { 
-				return s.is_challenge == (int)StageType.StageType_lawchaostower && s.locklevel == playerLevel && s.chapter_id == lawOrchaos && s.difficulty == diff; 
+				return s.is_challenge == (int)ChallengeType.LawChaosBattle && s.locklevel == playerLevel && s.chapter_id == lawOrchaos && s.difficulty == diff; 
 			});
 			int index = tmpStage.Count <= 0 ? -1 : UnityEngine.Random.Range(0, tmpStage.Count);
 			if(index != -1)
@@ -1360,7 +1360,7 @@ using UnityEngine;
 			return csc;
 		}
 
-		public static CardTransfer FindCardTransfer(int cardid,int type,string sourcegrowth,string targetgrowth,int sourcestar,int targetstar)
+		public static CardTransfer FindCardTransfer(int cardid,int type,string sourcegrowth,string targetgrowth,int sourcestar = 0,int targetstar = 0)
 		{
 			List<int> cardids = new List<int>();
 			foreach (CardTransfer cgc in info.cardTransfer) 

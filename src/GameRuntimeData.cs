@@ -2193,7 +2193,7 @@ public class GameRuntimeData
     /// </summary>
     public static bool GetGiftState()
     {
-        var openoplist = userinfo.operations.FindAll(op => (op.type == (int)HuodongType.Minipacket || op.type == (int)HuodongType.SVIPSHOP || op.type == (int)HuodongType.UnknowSVIP)
+        var openoplist = userinfo.operations.FindAll(op => (op.type == (int)HuodongType.Gift1 || op.type == (int)HuodongType.Gift2 || op.type == (int)HuodongType.Gift3)
             && !(op.id>=183&&op.id<=187));
         return !( openoplist == null || openoplist.Count == 0);
     }
@@ -2202,7 +2202,7 @@ public class GameRuntimeData
     /// </summary>
     public static bool GetGiftState2()
     {
-        var openoplist = userinfo.operations.FindAll(op => (op.type == (int)HuodongType.Minipacket || op.type == (int)HuodongType.SVIPSHOP || op.type == (int)HuodongType.UnknowSVIP)
+        var openoplist = userinfo.operations.FindAll(op => (op.type == (int)HuodongType.Gift1 || op.type == (int)HuodongType.Gift2 || op.type == (int)HuodongType.Gift3)
             && (op.id >= 183 && op.id<=187));
         return !(openoplist == null || openoplist.Count == 0);
     }

@@ -283,13 +283,13 @@ public class GenericHelper : ScriptableObject
         return t;
     }
 
-    public static GameObject FindChildByName(GameObject go, string childname, bool includeInactive = false)
+    public static GameObject FindChildByName(GameObject go, string childname, bool recursively = false)
     {
         if (go == null)
         {
             return null;
         }
-        Transform[] children = go.transform.GetComponentsInChildren<Transform>(includeInactive);
+        Transform[] children = go.transform.GetComponentsInChildren<Transform>(recursively);
         foreach (var p in children)
         {
             if (p.name.CompareTo(childname) == 0)
@@ -560,14 +560,14 @@ public class GenericHelper : ScriptableObject
         playsound.volume = SystemSettings.Sound_Volume;
     }
 
-    public static T FindChildWidgetByName<T>(GameObject go, string childname, bool includeInactive = false)where T:UIWidget
+    public static T FindChildWidgetByName<T>(GameObject go, string childname, bool recursively = false)where T:UIWidget
     {
         T t = default(T);
         if (go == null)
         {
             return t;
         }
-        Transform[] children = go.transform.GetComponentsInChildren<Transform>(includeInactive);
+        Transform[] children = go.transform.GetComponentsInChildren<Transform>(recursively);
         foreach (var p in children)
         {
             if (p.name.CompareTo(childname) == 0)
@@ -604,7 +604,7 @@ public class GenericHelper : ScriptableObject
     /// 创建UI特效
     /// </summary>
     /// <param name="destroytime">播放时间-1则永远播放</param>
-    public static void CreateUIEffects(GameObject uiroot, string parentname, string nguiname, float destroytime = 3f)
+    public static GameObject CreateUIEffects(GameObject uiroot, string parentname, string nguiname, float destroytime = 3f)
     {
         GameObject effect = ResManager.LoadNGUIRes(nguiname);
         GameObject parent = FindChildByName(uiroot, parentname, false);
@@ -615,6 +615,7 @@ public class GenericHelper : ScriptableObject
         {
             UnityEngine.Object.Destroy(clone, destroytime);
         }
+        return clone;
     }
 
     public static void CreateUIEffects(string nguiname, float destroytime = 3f)

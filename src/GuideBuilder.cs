@@ -80,7 +80,7 @@ public class GuideBuilder
 
     public GuideBuilder SetIndicator(IndicatorType indicatorType, DirectionType directionType, Vector3 offset)
     {
-        if (indicatorType == IndicatorType.Null)
+        if (indicatorType == IndicatorType.None)
         {
             return this;
         }
@@ -166,7 +166,7 @@ public class GuideBuilder
 
     public GuideBuilder SetMask(MaskType maskType, Vector3 offset, Vector3 scale)
     {
-        if (maskType == MaskType.Null)
+        if (maskType == MaskType.None)
         {
             return this;
         }

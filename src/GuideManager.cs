@@ -663,7 +663,7 @@ public class GuideManager : MonoBehaviour {
 				
 
                     GameObject parentObj = parent.gameObject;
-                    if ( guideData.IndicatorType != MaskType.Null && guideData.HasHalo ) 
+                    if ( guideData.IndicatorType != IndicatorType.None && guideData.HasHalo ) 
                     {
                         if( ArrowPoint == null)
                         {
@@ -674,7 +674,7 @@ public class GuideManager : MonoBehaviour {
 
                         ArrowPoint.transform.parent = builder.LinkObj.transform;
 
-                        if ( guideData.MaskType == MaskType.Null)
+                        if ( guideData.MaskType == MaskType.None)
                         {
                             ArrowPoint.transform.localPosition = maskOffset; 
                         }

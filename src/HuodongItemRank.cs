@@ -19,6 +19,7 @@ public class HuodongItemRank : HuodongItem
 	/// failed request leaves it set and later refreshes send nothing.
 	/// </summary>
 	private bool IsRequesting = false;
+	private bool isFinish;
     #region 生命周期
     public HuodongItemRank()
     {}

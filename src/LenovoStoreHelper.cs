@@ -48,6 +48,6 @@ public class LenovoStoreHelper : StoreHelper {
 		req.verify_string = orderInfo.getExtraData();
 		
 		// The wait box allows up to 100 seconds, and OnQueryResponse handles the reply.
-		WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaitBox:true, waitTime:100.0f);
+		WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaiting:true, timeOut:100.0f);
 	}
 }

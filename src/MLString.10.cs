@@ -10,6 +10,9 @@ public partial class MLString {
 	public static string TextTishengJuewei { get { return edStr.Inst.GetStr("TextTishengJuewei"); } }	
 
     [MLAttribute(Languages = LanguageType.All, Example = "", Inline = false, Note = "")]
+	public static string TextGameNotice { get { return edStr.Inst.GetStr("TextGameNotice"); } }	
+
+    [MLAttribute(Languages = LanguageType.All, Example = "", Inline = false, Note = "")]
 	public static string TextTishengVIP { get { return edStr.Inst.GetStr("TextTishengVIP"); } }	
 
     [MLAttribute(Languages = LanguageType.All, Example = "", Inline = false, Note = "")]

@@ -1292,7 +1292,8 @@ public enum UserProductType
     permanent = 2,
     NotUsed =3,
     Disable = 4,
-    DrawCard = 5
+    DrawCard = 5,
+    Recharge = 4
 }
 
 #region Lineup
@@ -1581,7 +1582,14 @@ public enum RewardType
     MineBossScore = 30,
 
     //装备战利品
-    EquipGoods = 31
+    EquipGoods = 31,
+    Recipe,
+    PeakLadder,
+    Scrap,
+    Crystal,
+    Vit,
+    Arena,
+    FortuneRing
 }
 
 /// <summary>
@@ -1603,7 +1611,8 @@ enum ItemType
     TresureBox = 10,
     TresureKey = 12,
     NoKeyBox = 24,
-    EnenrgyPotion = 25
+    EnenrgyPotion = 25,
+    Useless
 }
 
 /// <summary>
@@ -2593,7 +2602,9 @@ public enum StageType
     /// <summary>
     /// passing_ jumps to 100, leaving 5 to 99 unused.
     /// </summary>
-    passing_ = 100
+    passing_ = 100,
+    TRIAL,
+    StageType_Proving
 }
 
 public enum UpdateType

@@ -124,7 +124,7 @@ public class NewUnionWarBattleDataHelper
     public static int GetCurrentHpRate(BattleCardData carddata)
     {
         //向上取整
-        int hprate = (int)Math.Ceiling(((float)carddata.LIFE / (float)carddata.life_max) * 100f);
+        int hprate = (int)Math.Ceiling(((float)carddata.LIFE / (float)carddata.get_life_max()) * 100f);
         return hprate;
     }
 }

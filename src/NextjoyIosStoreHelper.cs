@@ -82,6 +82,6 @@ public class NextjoyIosStoreHelper : StoreHelper {
         req.platform = orderInfo.productInfo.platform;
         req.verify_string = orderInfo.getExtraData();
         
-        WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaitBox:true, waitTime:180.0f);
+        WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaiting:true, timeOut:180.0f);
     }
 }

@@ -113,7 +113,7 @@ public class NextjoyStoreHelper : StoreHelper {
 		req.platform = orderInfo.productInfo.platform;
 		req.verify_string = orderInfo.getExtraData();
 		
-		WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaitBox:true, waitTime:180.0f);
+		WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponse, showWaiting:true, timeOut:180.0f);
 	}
 
     /// <summary>
@@ -132,7 +132,7 @@ public class NextjoyStoreHelper : StoreHelper {
         req.platform = orderInfo.productInfo.platform;
         req.verify_string = orderInfo.getExtraData();
         
-        WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponsePolling, showWaitBox:false, waitTime:180.0f);
+        WWWRequest mRequest = WWWRequestHelper.SendRequest2<VerifyPayRequest, VerifyPayResponse>(WWWURL.PayVerify, req, OnQueryResponsePolling, showWaiting:false, timeOut:180.0f);
     }
 
     /// <summary>

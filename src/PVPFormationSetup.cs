@@ -241,9 +241,9 @@ public class PVPFormationSetup : MonoBehaviour
 			lastSites.Clear();
 			foreach(Card2pb.CardSiteArray it in m_line)
 				lastSites.Add(it);
-			// Only group types above none and up to GroupType_18 are sent; the screen hides only
+			// Only group types above none and up to group_pvponline (18) are sent; the screen hides only
 			// once the server replies.
-			if(m_bSendToServer && m_groupType>GroupType.GroupType_none && m_groupType<=GroupType.GroupType_18)
+			if(m_bSendToServer && m_groupType>GroupType.group_none && m_groupType<=GroupType.group_pvponline)
 			{
 				Card2pb.CardFormationSiteRequest req=new Card2pb.CardFormationSiteRequest();
 				req.type=(int)m_groupType;

@@ -81,6 +81,11 @@ public class RewardShow : MonoBehaviour
 		Init(RewardUtils.Convert(reward), callback);
 	}
 
+	public void Init(RandRewardDetail detail, Action callback = null)
+	{
+		Init(new List<RandRewardDetail> { detail }, callback);
+	}
+
 	public void Init(int rewardId, Action callback)
 	{
 		Init(rewardId, 1, callback);

@@ -244,12 +244,12 @@ public class SkillConfigInfo
         {
             sw.Write("【怒气技能】消耗怒气: {0}\n", skillDataInfo.cost_value1);
 
-            if(skillDataInfo.trigger_type2 == (int)AiTriggerType.Cd)
+            if(skillDataInfo.trigger_type2 == (int)AiTriggerType.CD)
             {
                 sw.Write("间隔CD: {0}\n", skillDataInfo.cost_value2);
             }
         }
-        else if(skillDataInfo.trigger_type1 == (int)AiTriggerType.Cd)
+        else if(skillDataInfo.trigger_type1 == (int)AiTriggerType.CD)
         {
             sw.Write("【CD技能】初始CD: {0}, 间隔CD: {1}\n", skillDataInfo.cd, skillDataInfo.cost_value1);
         }

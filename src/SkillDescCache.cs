@@ -31,7 +31,7 @@ public class SkillDescCache{
     {
         m_mapDesc.Clear();
     }
-    public string GetDesc(SkillDataInfo info, int skillLevel, bool displayNextLevel)
+    public string GetDesc(SkillDataInfo info, int skillLevel = 0, bool displayNextLevel = true)
     {
         string desc = string.Empty;
         if (info == null)

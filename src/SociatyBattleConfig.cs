@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Guild war settings: requirements, gem costs, timings (seconds) and the dragon events.
 /// </summary>
@@ -35,15 +37,15 @@ public class SociatyBattleConfig
 	[ProtoBuf.ProtoMember(15)]
 	public int dieRefreah;
 	[ProtoBuf.ProtoMember(16)]
-	public int refresh_player_money;
+	public List<int> refresh_player_money = new List<int>();
 	[ProtoBuf.ProtoMember(17)]
-	public int buy_bomb_diamond;
+	public List<int> buy_bomb_diamond = new List<int>();
 	[ProtoBuf.ProtoMember(18)]
 	public int original_bomb_count;
 	[ProtoBuf.ProtoMember(19)]
-	public int normal_vs_dragon_cost;
+	public List<int> normal_vs_dragon_cost = new List<int>();
 	[ProtoBuf.ProtoMember(20)]
-	public int full_vs_dragon_cost;
+	public List<int> full_vs_dragon_cost = new List<int>();
 	[ProtoBuf.ProtoMember(21)]
 	public int big_dragon_id;
 	[ProtoBuf.ProtoMember(22)]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Guild boss settings.
 /// </summary>
@@ -7,7 +9,7 @@ public class SociatyBossConfig
 	[ProtoBuf.ProtoMember(1)]
 	public int free_times;
 	[ProtoBuf.ProtoMember(2)]
-	public int inspire_gem;
+	public List<int> inspire_gem = new List<int>();
 	[ProtoBuf.ProtoMember(3)]
 	public int inspire_job;
 	[ProtoBuf.ProtoMember(4)]

@@ -18,4 +18,12 @@ public class SociatyLeaguerInfo
 	public int level;
 	[ProtoBuf.ProtoMember(7)]
 	public int time;
+	[ProtoBuf.ProtoMember(8)]
+	public int fight_point;
+	[ProtoBuf.ProtoMember(9)]
+	public int today_construct;
+	[ProtoBuf.ProtoMember(10)]
+	public int yesterday_construct;
+	[ProtoBuf.ProtoMember(11)]
+	public int total_construct;
 }

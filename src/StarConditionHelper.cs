@@ -145,8 +145,45 @@ public class StarConditionHelper
 	}
 
 	/// <summary>
+	/// The battle starts: the conditions on the team's makeup (heroes of a race, a vocation or a
+	/// star sign in it, no more than so many heroes) are decided from the team sent.
+	/// </summary>
+	public void Check(BattleCardsPropertyResponse response)
+	{
+		List<PlayerProperty> team = response.myProperty ?? new List<PlayerProperty>();
+		foreach (Star star in mStars)
+		{
+			bool hasMatch = false;
+			foreach (PlayerProperty hero in team)
+			{
+				if ((star.type == StarConditionType.Race && hero.race == star.value)
+					|| (star.type == StarConditionType.Vocation && hero.vocation_id == star.value))
+				{
+					hasMatch = true;
+				}
+				if (star.type == StarConditionType.StarSign)
+				{
+					Card card = GameInfoDatabase.FindCard(hero.card_id);
+					hasMatch |= card != null && card.star_sign == star.value;
+				}
+			}
+			switch (star.type)
+			{
+				case StarConditionType.LessHeroes:
+					star.passed = team.Count <= star.value;
+					break;
+				case StarConditionType.Race:
+				case StarConditionType.Vocation:
+				case StarConditionType.StarSign:
+					star.passed = hasMatch;
+					break;
+			}
+		}
+	}
+
+	/// <summary>
 	/// The battle is won: the conditions on the team as it ends (life left in percent, heroes
-	/// standing, races, vocations and star signs in it) are decided.
+	/// standing) are decided.
 	/// </summary>
 	public void Check(BattleManager bm)
 	{
@@ -155,7 +192,6 @@ public class StarConditionHelper
 		{
 			int alive = 0;
 			bool allAbove = true;
-			bool hasMatch = false;
 			foreach (BattlePlayer hero in heroes)
 			{
 				BattleCardData data = hero.runtimeData;
@@ -168,16 +204,6 @@ public class StarConditionHelper
 				{
 					allAbove = false;
 				}
-				if ((star.type == StarConditionType.Race && data.race == star.value)
-					|| (star.type == StarConditionType.Vocation && data.vocation_id == star.value))
-				{
-					hasMatch = true;
-				}
-				if (star.type == StarConditionType.StarSign)
-				{
-					Card card = GameInfoDatabase.FindCard(data.card_id);
-					hasMatch |= card != null && card.star_sign == star.value;
-				}
 			}
 			switch (star.type)
 			{
@@ -186,14 +212,6 @@ public class StarConditionHelper
 					break;
 				case StarConditionType.MoreHeroes:
 					star.passed = alive >= star.value;
-					break;
-				case StarConditionType.LessHeroes:
-					star.passed = heroes.Count <= star.value;
-					break;
-				case StarConditionType.Race:
-				case StarConditionType.Vocation:
-				case StarConditionType.StarSign:
-					star.passed = hasMatch;
 					break;
 			}
 		}

@@ -601,7 +601,7 @@ public class StateBackpack : SceneState {
 
     public void ShowChangeName() {
         // Opens the user-info widget with no card data, only to show the rename dialog.
-        WidgetStateUserInfoBase mWidgetUserInfo = WidgetStateUserInfoBase.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, isMask: true, userCardData: null, noActiveCallBack: n => { });
+        WidgetStateUserInfoBase mWidgetUserInfo = WidgetStateUserInfoBase.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, n => { });
         mWidgetUserInfo.ShowChangeName();
 
     }

@@ -155,10 +155,10 @@ public class StateBaseShop : SceneState
 
         this.menuItems = new Dictionary<int, shopitem>();
         ui.widget_shopitem_prefab.SetActive(true);
-        // Builds one menu entry for each enabled shop type from 1 up to Num. menuItems is keyed by
+        // Builds one menu entry for each enabled shop type from 1 up to shopMax. menuItems is keyed by
         // the shop type as an int, so OnSelectShop and SelectShop must skip the same disabled
         // types or the dictionary lookup will throw.
-        for (int i = 1; i < (int)ShopType.Num; ++i)
+        for (int i = 1; i < (int)ShopType.shopMax; ++i)
         {
             if (!this.IsEnabledShopType((ShopType)i)) continue;
 
@@ -224,7 +224,7 @@ public class StateBaseShop : SceneState
 
         // If the clicked entry matches no menu item, this falls back to BasicShop.
         ShopType shopType = ShopType.BasicShop;
-        for (ShopType i = ShopType.BasicShop; i < ShopType.Num; ++i)
+        for (ShopType i = ShopType.BasicShop; i < ShopType.shopMax; ++i)
         {
             if (!this.IsEnabledShopType(i)) continue;
 
@@ -245,7 +245,7 @@ public class StateBaseShop : SceneState
     {
         this.mShopType = shopType;
         GameObject current = null;
-        for (ShopType i = ShopType.BasicShop; i < ShopType.Num; ++i)
+        for (ShopType i = ShopType.BasicShop; i < ShopType.shopMax; ++i)
         {
             if (!this.IsEnabledShopType(i)) continue;
 
@@ -515,7 +515,7 @@ public class StateBaseShop : SceneState
                 }
             case ShopBackState.StateArenaPVP:
                 {
-                    StateArenaPVP.share.ToStateMain();
+                    StateArenaPVP.share.ToStateMain(null);
                     if (GameRuntimeData.IsBackToHero)
                     {
                         GameRuntimeData.IsBackToHero = false;

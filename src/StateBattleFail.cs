@@ -1285,7 +1285,7 @@ public class StateBattleFail : SceneState
 		// unlock-position markers are cleared.
 		UserRuntimeData.Share.StagePassCheck = !battleInfo.IsPass;
 		StageType stageType = (StageType)battleInfo.StoryStage.battle_type;
-		if(stageType != StageType.Regular){
+		if(stageType != StageType.normal_){
 			if (battleInfo == UserRuntimeData.Share.UnlockHeroStageInfoForPosition)
 			{
 				UserRuntimeData.Share.UnlockHeroStageInfoForPosition = null;

@@ -1106,9 +1106,9 @@ public class StateBattleMain : SceneState
 		{
 			foreach (BattleManager.RelayPlayer rp in BattleManager.share.RelayPlayerList)
 			{
-				if (rp.state == BattleManager.RelayPlayer.State.Live)
+				if (rp.state == BattleManager.RelayPlayerState.idel)
 				{
-					// Living relay members regain 1% of max life every second. For example, with
+					// Idle (benched, living) relay members regain 1% of max life every second. For example, with
 					// max 5000 and LIFE 4980 the new value 5030 is clamped to 5000 and the
 					// blood-up effect is turned off.
 					rp.RecoverTime -= Time.deltaTime;
@@ -2668,7 +2668,7 @@ public class StateBattleMain : SceneState
 				OnButBattlePause(null);
 			else
 			{
-				WarningBoxPause.pause.Sel1();
+				WarningBoxPause.pause.Sel1(null);
 			}
 		}
 		else 

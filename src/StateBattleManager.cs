@@ -895,7 +895,7 @@ public class StateBattleManager : SceneState
         {
             if (db.btn_skip.activeSelf)
             {
-                db.OnSkip();
+                db.OnSkip(null);
             }
             else
             {
@@ -921,7 +921,7 @@ public class StateBattleManager : SceneState
             else if (mCurrent.GetType() == typeof(StateBattleFail))
             {
                 StateBattleFail s = mCurrent as StateBattleFail;
-                s.OnButNext();
+                s.OnButNext(null);
             }
         }
         Debug.Log("mCurrent:" + mCurrent.name);

@@ -146,7 +146,7 @@ public class StateBossDream : SceneState
 
 	void GetYseraStageinfo()
 	{
-		YseraStoryStages =  GameInfoDatabase.info_story.storyStage.FindAll(x =>x.is_challenge == (int)ChallengeType.BossDreamType);
+		YseraStoryStages =  GameInfoDatabase.info_story.storyStage.FindAll(x =>x.is_challenge == (int)ChallengeType.Ysera);
 	}
 	void ToState()
 	{

@@ -633,7 +633,7 @@ public class StateConstellationField : SceneState
             ui_tip.pgo_equipment_tip.SetActive(true);
             //装备tip界面
             mEquipmentTip = new EquipmentTip(ui_tip);
-            mEquipmentTip.UpdateUI(equip);
+            mEquipmentTip.UpdateUI(equip, null, true);
         }
     }
 

@@ -543,7 +543,7 @@ public class StateCrusade : SceneState
 
 	public void ToLineup()
 	{
-		FromWhere fromWhere = FromWhere.FromNone;
+		FromWhere fromWhere = FromWhere.from_none;
 		
 		switch (m_diffType) {
 		case DifficultyType.BRONZE:

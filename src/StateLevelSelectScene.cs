@@ -432,7 +432,7 @@ public class StateLevelSelectScene : SceneState
                 StateHero.share.OnToggleSkill();
                 if (StateHeroSkill.share != null)
                 {
-                    StateHeroSkill.share.ToHeroTab();
+                    StateHeroSkill.share.ToHeroTab(null);
                 }
             }
             if (null != LoadingUI_Cloud.Share)

@@ -87,7 +87,7 @@ public class AreaItem : MonoBehaviour
 	public static string getStateDesc(ServerState status)
 	{
 		string stateDesc = string.Empty;
-		if(status == ServerState.stateNormal)
+		if(status == ServerState.stateNew)
 			stateDesc=MLString.Text00494;
 		else if(status == ServerState.stateSuggest)
 			stateDesc=MLString.Text00495;
@@ -105,7 +105,7 @@ public class AreaItem : MonoBehaviour
 	public static string getSpriteName(ServerState status)
 	{
 		string spriteName = "new_all_zr_bq2";
-		if(status == ServerState.stateNormal)
+		if(status == ServerState.stateNew)
 			spriteName="new_all_zr_bq2";
 		else if(status == ServerState.stateSuggest)
 			spriteName="new_all_zr_bq3";

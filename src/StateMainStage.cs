@@ -633,7 +633,7 @@ public class StateMainStage : SceneState
 	{
 		if (GameRuntimeData.userinfo.oper_status != null)
 		{
-			WidgetStateWealth.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateWealth.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
 			});
 			HideHero();
@@ -642,7 +642,7 @@ public class StateMainStage : SceneState
 
 	private void OnBtnBattle(GameObject go)
 	{
-		WidgetStateBattleMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateBattleMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 		});
 		HideHero();
@@ -799,7 +799,7 @@ public class StateMainStage : SceneState
 
 	private void ShowFirstRecharge()
 	{
-		WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 		});
 		HideHero();
@@ -807,7 +807,7 @@ public class StateMainStage : SceneState
 
 	private void ShowSecondRecharge()
 	{
-		WidgetStateSecondRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateSecondRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 		});
 		HideHero();
@@ -815,7 +815,7 @@ public class StateMainStage : SceneState
 
 	public void ShowGameAnnounce(Action callback = null)
 	{
-		WidgetStateGameAnnounce.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int ret)
+		WidgetStateGameAnnounce.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int ret)
 		{
 			if (callback != null)
 			{
@@ -851,7 +851,7 @@ public class StateMainStage : SceneState
 
 	public void ShowLikeFaceBook(Action callback = null)
 	{
-		WidgetStateLikeFaceBook.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int ret)
+		WidgetStateLikeFaceBook.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int ret)
 		{
 			if (callback != null)
 			{
@@ -864,7 +864,7 @@ public class StateMainStage : SceneState
 	{
 		if (GameRuntimeData.userinfo.operations != null)
 		{
-			WidgetStateHuodong.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateHuodong.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
 				ShowHero();
 			}, type);
@@ -874,7 +874,7 @@ public class StateMainStage : SceneState
 
 	private void OnbtnRanklist(GameObject go)
 	{
-		Rankinglistpanel.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		Rankinglistpanel.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 			ShowHero();
 		});
@@ -1226,7 +1226,7 @@ public class StateMainStage : SceneState
 		else if (operation.reward_info.Count > 0)
 		{
 			bool flag = false;
-			foreach (RewardInfo item in operation.reward_info)
+			foreach (Card2pb.RewardInfo item in operation.reward_info)
 			{
 				if (item.status != 0)
 				{
@@ -1305,16 +1305,16 @@ public class StateMainStage : SceneState
 
 	private void OnUserInfo(GameObject go)
 	{
-		WidgetStateUserInfoIcon.Create(this, uiParent, instant: true, null, delegate
+		WidgetStateUserInfoIcon.Create(this, uiParent, true, null, delegate
 		{
 			ShowHero();
-		}, show_animation: true);
+		}, true);
 		HideHero();
 	}
 
 	private void OnSetting(GameObject go)
 	{
-		WidgetStateUserInfoBase.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int n)
+		WidgetStateUserInfoBase.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int n)
 		{
 			// Result 0 is the plain close. Other results leave the hero hidden.
 			if (n == 0)
@@ -1337,7 +1337,7 @@ public class StateMainStage : SceneState
 
 	private void OnGift(GameObject go)
 	{
-		WidgetStateGift.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int n)
+		WidgetStateGift.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int n)
 		{
 			if (n == 0)
 			{
@@ -1349,7 +1349,7 @@ public class StateMainStage : SceneState
 
 	private void OnGift2(GameObject go)
 	{
-		WidgetStateGift2.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int n)
+		WidgetStateGift2.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int n)
 		{
 			if (n == 0)
 			{
@@ -1361,7 +1361,7 @@ public class StateMainStage : SceneState
 
 	private void OnMonth(GameObject go)
 	{
-		WidgetStateMonthCard.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: false, null, delegate
+		WidgetStateMonthCard.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, false, null, delegate
 		{
 			ShowHero();
 		}, true);
@@ -1370,7 +1370,7 @@ public class StateMainStage : SceneState
 
 	private void OnBtnHead(GameObject go)
 	{
-		WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_top_panel, instant: true, null, null, show_animation: false);
+		WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_top_panel, true, null, null, false);
 		HideHero();
 	}
 
@@ -1536,7 +1536,7 @@ public class StateMainStage : SceneState
 		StopAllCoroutines();
 		if (m_statPray != null)
 		{
-			m_statPray.OnShutdown();
+			m_statPray.OnShutdown(null);
 		}
 		chatPanelNew = null;
 		if (m_stateAdventrueMenu != null)
@@ -1559,7 +1559,7 @@ public class StateMainStage : SceneState
 
 	private void OnBtnMailbox(GameObject go)
 	{
-		WidgetStateMail.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateMail.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 			if (!(ui == null))
 			{
@@ -1576,19 +1576,19 @@ public class StateMainStage : SceneState
 
 	public void ToDailyQuest(WidgetStateMission.MissionType missionType = WidgetStateMission.MissionType.AchieveMission)
 	{
-		WidgetStateMission.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, missionType, delegate
+		WidgetStateMission.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, missionType, delegate
 		{
 			ShowHero();
-		}, show_animation: true);
+		}, true);
 		HideHero();
 	}
 
 	public void ToDayMission()
 	{
-		WidgetStateDayMission.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateDayMission.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 			ShowHero();
-		}, show_animation: true);
+		}, true);
 		HideHero();
 	}
 
@@ -1646,7 +1646,7 @@ public class StateMainStage : SceneState
 
 	private void OnBtnSignIn(GameObject go)
 	{
-		WidgetStateAward.Create(share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		WidgetStateAward.Create(share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 		});
 		HideHero();
@@ -1660,11 +1660,11 @@ public class StateMainStage : SceneState
 		{
 			num = 1;
 		}
-		WidgetStateRecharge.Create(StateMainMenu.share, share.uiroot, instant: true, num, delegate
+		WidgetStateRecharge.Create(StateMainMenu.share, share.uiroot, true, num, delegate
 		{
 			UpdateTopBar();
 			ShowHero();
-		}, show_animation: false);
+		}, false);
 		// The hero is only hidden when recharge is enabled.
 		if (Config.Get().Recharge)
 		{
@@ -1686,10 +1686,10 @@ public class StateMainStage : SceneState
 			{
 				num = 1;
 			}
-			WidgetStateRecharge.Create(this, mUIRoot, instant: true, num, delegate
+			WidgetStateRecharge.Create(this, mUIRoot, true, num, delegate
 			{
 				UpdateTopBar();
-			}, show_animation: false);
+			}, false);
 			HideHero();
 			GameObject gameObject = GenericHelper.FindChildByName(mUIRoot, "Btn_FirstRecharge");
 			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "Label_recharge");
@@ -1698,9 +1698,9 @@ public class StateMainStage : SceneState
 		else
 		{
 			GameRuntimeData.GotoRechargeOrTimeLimietedGift = 1;
-			WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
-			}, show_time_limited_card: false);
+			}, false);
 			HideHero();
 		}
 	}
@@ -1714,9 +1714,9 @@ public class StateMainStage : SceneState
 		if (list.Count > 0)
 		{
 			GameRuntimeData.GotoRechargeOrTimeLimietedGift = 2;
-			WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
-			}, show_time_limited_card: false, bShowSignIn);
+			}, false, bShowSignIn);
 			HideHero();
 		}
 		if (bShowSignIn && list.Count <= 0)
@@ -1732,13 +1732,13 @@ public class StateMainStage : SceneState
 
 	private void OnBtnFirst(GameObject go)
 	{
-		WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, null, show_time_limited_card: false);
+		WidgetStateFirstRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, null, false);
 		HideHero();
 	}
 
 	private void OnBtnSecond(GameObject go)
 	{
-		WidgetStateSecondRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, null, false);
+		WidgetStateSecondRecharge.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, null, false);
 		HideHero();
 	}
 
@@ -1746,7 +1746,7 @@ public class StateMainStage : SceneState
 	{
 		if (UnlockHelper.Get7DayUnlock(out var message))
 		{
-			WidgetStateSevenDay.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateSevenDay.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
 				UpdateTopBar();
 				ShowHero();
@@ -1761,7 +1761,7 @@ public class StateMainStage : SceneState
 
 	private void OnBtnOnlineReward(GameObject go)
 	{
-		WidgetStateOnlineReward.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate(int n)
+		WidgetStateOnlineReward.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate(int n)
 		{
 			if (n == 0)
 			{
@@ -2083,7 +2083,7 @@ public class StateMainStage : SceneState
 
 	public void OnAdventureMenuButton(GameObject go)
 	{
-		m_stateAdventrueMenu = WidgetStateAdventureMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		m_stateAdventrueMenu = WidgetStateAdventureMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 			m_stateAdventrueMenu = null;
 			ShowHero();
@@ -2099,10 +2099,10 @@ public class StateMainStage : SceneState
 			warningBoxData.head = MLString.Text00003;
 			warningBoxData.body = string.Format(MLString.reach_level_enter, GameInfoDatabase.gameinfoConfig.baseConfig.enlistLockLevel);
 			// NGUI input on this screen stays off until the warning box closes.
-			GenericHelper.SetEnableNGUIObjs(base.gameObject, enable: false);
+			GenericHelper.SetEnableNGUIObjs(base.gameObject, false);
 			TStateWarningBox.Create(warningBoxData, delegate
 			{
-				GenericHelper.SetEnableNGUIObjs(base.gameObject, enable: true);
+				GenericHelper.SetEnableNGUIObjs(base.gameObject, true);
 			});
 		}
 		else
@@ -2177,10 +2177,10 @@ public class StateMainStage : SceneState
 		}
 		else
 		{
-			WidgetStateCharaMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+			WidgetStateCharaMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 			{
 				ShowHero();
-			}, show_animation: true);
+			}, true);
 			HideHero();
 		}
 	}
@@ -2444,7 +2444,7 @@ public class StateMainStage : SceneState
 			m_stateAdventrueMenu.showAdventrueMenu();
 			return;
 		}
-		m_stateAdventrueMenu = WidgetStateAdventureMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, instant: true, null, delegate
+		m_stateAdventrueMenu = WidgetStateAdventureMenu.Create(StateMainMenu.share, StateManager.share.ngui_2d_root, true, null, delegate
 		{
 			m_stateAdventrueMenu = null;
 			ShowHero();

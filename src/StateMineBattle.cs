@@ -59,7 +59,7 @@ public class StateMineBattle : SceneState
 		}
 		// MineLevel values are taken to run 1 to 3, so Low maps to index 0.
 		int index = (int)this.mineLevel - 1;
-		RewardInfo rewardInfo = this.mOperation.reward_info[index];
+		Card2pb.RewardInfo rewardInfo = this.mOperation.reward_info[index];
 		if (rewardInfo == null)
 		{
 			return 100;

@@ -283,7 +283,7 @@ public class StateTower : SceneState
 		{
 			ActRewardRequest r = new ActRewardRequest();
 			r.id = userTask.task_id;
-			WWWRequest req = WWWRequestHelper.SendRequest2 (WWWURL.GrowReward, 
+			WWWRequest req = WWWRequestHelper.SendRequest2<ActRewardRequest, Card2pb.ActRewardResponse> (WWWURL.GrowReward, 
 				r,RequestGetAchieveRewardCallback, true, true);
 		}
 	}
@@ -323,7 +323,7 @@ public class StateTower : SceneState
 		// The treasure button is hidden before the request so a second tap cannot send a second
 		// claim.
 		ui.btn_treasure.gameObject.SetActive (false);
-		WWWRequestHelper.SendRequest2 (WWWURL.rewardTower,PVERequestCallback,true,true);
+		WWWRequestHelper.SendRequest2<StoryCleanResponse> (WWWURL.rewardTower,PVERequestCallback,true,true);
 	}
 	
 	void PVERequestCallback (StoryCleanResponse response)
@@ -367,7 +367,7 @@ public class StateTower : SceneState
 		string strPop = (robStar <= 0) ? MLString.towerResetWarning : System.String.Format(MLString.towerResetUseDiamond,resetConsume);
 		TopbarPanel.PopupDialog(string.Empty,strPop,MLString.Text_QuXiao,MLString.CommonConfirm,null,
 		()=>{
-			WWWRequestHelper.SendRequest2 (WWWURL.resetTower,ResetCallback, true, true);
+			WWWRequestHelper.SendRequest2<Card2pb.PublicResponse> (WWWURL.resetTower,ResetCallback, true, true);
 		},null);
 	}
 	

@@ -584,7 +584,7 @@ public class StateUnionWarBattle : SceneState
 			}
 			if (response.error == 3)
 			{
-				MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { }, delegate { });
+				MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { });
 			}
 		}, true, true, 100f);
 	}
@@ -637,12 +637,12 @@ public class StateUnionWarBattle : SceneState
 	{
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 0)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {});
 			return;
 		}
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 2)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {});
 			return;
 		}
 		// leavetime below 1 means no attempts left; confirming opens the buy-times flow.
@@ -658,12 +658,12 @@ public class StateUnionWarBattle : SceneState
 	{
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 0)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {});
 			return;
 		}
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 2)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {});
 			return;
 		}
 		if (StateUnionwar.share.leavetime < 1)
@@ -703,23 +703,23 @@ public class StateUnionWarBattle : SceneState
 	{
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 0)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.Unionwarnotstart, delegate {}, delegate {});
 			return;
 		}
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 2)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {});
 			return;
 		}
 		// Both the server cooldown and the local countdown must be zero before a bomb can be used.
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.personal.bomb_cd > 0)
 		{
-			MessageBoxMgr.instance.PopTip("", MLString.TextBombInCD, delegate { }, delegate { }, delegate { });
+			MessageBoxMgr.instance.PopTip("", MLString.TextBombInCD, delegate { }, delegate { });
 			return;
 		}
 		if (BombTimer.Seconds > 0)
 		{
-			MessageBoxMgr.instance.PopTip("", MLString.TextBombInCD, delegate { }, delegate { }, delegate { });
+			MessageBoxMgr.instance.PopTip("", MLString.TextBombInCD, delegate { }, delegate { });
 			return;
 		}
 		// With no bombs left the player is offered a bomb at the current price, or a free one;
@@ -787,7 +787,7 @@ public class StateUnionWarBattle : SceneState
 		}
 		if (response.error == 3)
 		{
-			MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { }, delegate { });
+			MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { });
 		}
 	}
 	private void OnBtnAfterSweep (Card2pb.SociatyBattleResponse response)
@@ -805,7 +805,7 @@ public class StateUnionWarBattle : SceneState
 		}
 		if (response.error == 3)
 		{
-			MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { }, delegate { });
+			MessageBoxMgr.instance.PopTip("", MLString.TextMatchErrorCode3, delegate { }, delegate { });
 		}
 	}
 
@@ -870,7 +870,7 @@ public class StateUnionWarBattle : SceneState
 		BattleStatus.isRealtime = false;//目前公会战不使用视频播放战斗，都使用即时战斗
 		if (GameRuntimeData.GameUserInfo.userSociatyBattle.scene.battleState == 2)
 		{
-			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {}, delegate {});
+			MessageBoxMgr.instance.PopTip ("", MLString.UnionWarisfinish, delegate {}, delegate {});
 			return;
 		}
 		StateManager.share.ToBattleManager();
@@ -880,7 +880,7 @@ public class StateUnionWarBattle : SceneState
 	{
 		// Reward type 14 holds the guild war streak rewards, and dan is the streak length that
 		// grants them.
-		List<Card2pb.RewardArena> list = GameInfoDatabase.FindArenaRewardsByType(14);
+		Card2pb.RewardArena[] list = GameInfoDatabase.FindArenaRewardsByType(14);
 		foreach (Card2pb.RewardArena arena in list)
 		{
 			if (arena.dan == GameRuntimeData.GameUserInfo.userSociatyBattle.personal.winning_streak)
@@ -918,7 +918,7 @@ public class StateUnionWarBattle : SceneState
 			item02.SetActive(false);
 			item03.SetActive(false);
 			item04.SetActive(false);
-			List<Card2pb.RewardArena> list = GameInfoDatabase.FindArenaRewardsByType(14);
+			Card2pb.RewardArena[] list = GameInfoDatabase.FindArenaRewardsByType(14);
 			foreach (Card2pb.RewardArena arena in list)
 			{
 				// If several entries match, the last one wins. More than four reward details would

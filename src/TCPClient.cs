@@ -4,6 +4,8 @@ using UnityNet;
 using GameProto;
 using Card2pb;
 using System.Collections.Generic;
+using LoginRequest = GameProto.LoginRequest;
+using LoginResponse = GameProto.LoginResponse;
 
 /// <summary>
 /// Match-server connection. Outgoing packets queued with AddTaskToQueue are held until login

@@ -185,6 +185,24 @@ public class UserCardData : UserCard
 		mServantFightPointCache = -1;
 	}
 
+	/// <summary>
+	/// Takes the summary of another player's hero (arena line-ups): id, card, level, colour, star
+	/// and position; the rest stays as a fresh record has it.
+	/// </summary>
+	public void CopyFrom(CardBaseInfo info)
+	{
+		id = info.id;
+		card_id = info.card_id;
+		level = info.level;
+		color = info.color;
+		upgrade = info.upgrade;
+		position = info.position;
+		mCardEquips = null;
+		mSkillsAttr = null;
+		mCachedFightPoint = -1;
+		mServantFightPointCache = -1;
+	}
+
 	public string GetModel()
 	{
 		return Card.model;

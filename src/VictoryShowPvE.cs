@@ -184,7 +184,7 @@ public class VictoryShowPvE : SceneState
         if (info3 != null)
         {
             StageType eStage = (StageType)info3.battle_type;
-            if (eStage == StageType.passing_ || eStage == StageType.unknown)
+            if (eStage == StageType.passing_ || eStage == StageType.Null)
             {
                 star.gameObject.SetActive(false);
             }
@@ -666,7 +666,7 @@ public class VictoryShowPvE : SceneState
         StageType eType = (StageType)info.StoryStage.battle_type;
         // Clears the pending unlock positions for every typed stage; the main one stays only when
         // this stage is the pending hero unlock.
-        if(eType != StageType.unknown )
+        if(eType != StageType.Null )
         {
             if(info == UserRuntimeData.Share.UnlockHeroStageInfoForPosition)
             {

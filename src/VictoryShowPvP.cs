@@ -73,7 +73,7 @@ public class VictoryShowPvP : SceneState {
 		// shown. The multiple in that entry is read but never applied to the numbers.
 		Operation operation = WidgetStateHuodong.FindOperationById(102);
 		if (operation != null) {
-			List<RewardInfo> infos = operation.reward_info;
+			List<Card2pb.RewardInfo> infos = operation.reward_info;
 			foreach (var info in infos) {
 				List<string> configs = info.config;
 				int times = info.multiple;

@@ -172,7 +172,7 @@ public class VictoryShowRT : SceneState {
 
 						Operation op = WidgetStateHuodong.FindOperationById(117);
 						if (op != null) {
-							List<RewardInfo> infos = new List<RewardInfo>();
+							List<Card2pb.RewardInfo> infos = new List<Card2pb.RewardInfo>();
 							if (op.reward_info != null) {
 								infos = op.reward_info;
 							}

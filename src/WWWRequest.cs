@@ -11,6 +11,7 @@ public class WWWRequest {
 
     public enum State {
         Waiting,
+        Started = Waiting,
         Error,
         TimeOut,
         Done,

@@ -20,6 +20,7 @@ public class WWWRequestHelper : MonoBehaviour {
     public const string head_gameid = "gameid";
     public const string head_mark = "retry_mark";
     public const string head_md = "ml";
+    public const string BATTLETYPE_STORY = "story";
 
     const string mlkey = "HASH_SALT_PLACEHOLDER";
 

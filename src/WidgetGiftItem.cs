@@ -16,7 +16,7 @@ public class WidgetGiftItem : MonoBehaviour
     protected List<RandRewardDetail> Rewardlist = new List<RandRewardDetail>(); //奖励列表
 
     Operation CurrentOperation;
-    protected RewardInfo CurrentReward;
+    protected Card2pb.RewardInfo CurrentReward;
     RandRewardDetail mdetail;
     CommonTip mTip;
     UserProduct mRechargeInfo;

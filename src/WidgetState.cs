@@ -17,7 +17,7 @@ public abstract class WidgetState : SceneState
 	/// Parents the new object under state_parent when one is given, wires it up, then calls OnEnter
 	/// before returning, so OnEnter can already read m_data and uiParent.
 	/// </summary>
-	public static T CreateWidget<T>(SceneState state_parent, GameObject ui_parent, object data = null, Action<int> action_destroy_me = null) where T : WidgetState
+	public static T CreateWidget<T>(SceneState state_parent = null, GameObject ui_parent = null, object data = null, Action<int> action_destroy_me = null) where T : WidgetState
 	{
 		GameObject go = new GameObject();
 		

@@ -59,7 +59,7 @@ public class WidgetStateFirstRecharge : WidgetState
         OnUpdate();
         // The countdown is shown only for time-limited packs, not for the first top-up gift, and
         // only while seconds remain.
-        if ((CurrentOperation != null) && (CurrentOperation.id != HuodongId.FirstTopupGift) && (RechargeOptTimer.Seconds > 0))
+        if ((CurrentOperation != null) && (CurrentOperation.id != (int)HuodongId.FirstTopupGift) && (RechargeOptTimer.Seconds > 0))
         {
             // Splits the remaining seconds into days, hours, minutes and seconds for the format
             // string.
@@ -161,7 +161,7 @@ public class WidgetStateFirstRecharge : WidgetState
         reward = RewardUtils.Convert(opt.reward_info[0].reward);
         foreach (RandRewardDetail item in reward)
         {
-            if (item.type == RewardType.RAND_TYPE_CARD)
+            if (item.type == (int)RewardType.Card)
             {
                 rewardcard = GameInfoDatabase.FindCard(item.object_id);
             }
@@ -182,7 +182,7 @@ public class WidgetStateFirstRecharge : WidgetState
             Debug.Log("CurrentOperation is null");
             return;
         }
-        if (CurrentOperation.id == HuodongId.FirstTopupGift)
+        if (CurrentOperation.id == (int)HuodongId.FirstTopupGift)
         {
             Debug.Log("CurrentOperation.id:" + CurrentOperation.id + "+HuodongId.FirstTopupGift:" + HuodongId.FirstTopupGift);
             return;
@@ -527,11 +527,11 @@ public class WidgetStateFirstRecharge : WidgetState
     {
         // The main panel is for the first top-up gift only. The gift panel covers the others, and
         // paging shows only with more than one pack.
-        ui.pgo_main_panel.gameObject.SetActive(CurrentOperation.id == HuodongId.FirstTopupGift);
-        ui.pgo_gift_panel.gameObject.SetActive(CurrentOperation.id != HuodongId.FirstTopupGift);
+        ui.pgo_main_panel.gameObject.SetActive(CurrentOperation.id == (int)HuodongId.FirstTopupGift);
+        ui.pgo_gift_panel.gameObject.SetActive(CurrentOperation.id != (int)HuodongId.FirstTopupGift);
         ui.pgo_star_panel.gameObject.SetActive(WholeHuodongList.Count > 1);
 
-        if (CurrentOperation.id == HuodongId.FirstTopupGift)
+        if (CurrentOperation.id == (int)HuodongId.FirstTopupGift)
         {
             InitFirstRechargePanel();
         }
@@ -649,7 +649,7 @@ public class WidgetStateFirstRecharge : WidgetState
             if (detaillist[i] != null)
             {
                 m_icon[i].Init(detaillist[i]);
-                if (detaillist[i].type == RewardType.RAND_TYPE_CARD)
+                if (detaillist[i].type == (int)RewardType.Card)
                 {
                     GameObject fx = GenericHelper.FindChildByName(go_icon, "fx_skill_kuang2", true);
                     fx.SetActive(true);

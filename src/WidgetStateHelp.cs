@@ -107,7 +107,7 @@ public class WidgetStateHelp : WidgetState
         this.DestroyMe();
     }
 
-    public override void OnBackKey(Action leftAction, Action rightAction)
+    public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         OnBackHelp();
     }

@@ -465,7 +465,7 @@ public class WidgetStateHuodong : WidgetState
             {
                 continue;
             }
-            List<RewardInfo> rewards = opers[i].reward_info;
+            List<Card2pb.RewardInfo> rewards = opers[i].reward_info;
             if (rewards == null)
             {
                 continue;

@@ -204,8 +204,8 @@ public class WidgetStateMail : WidgetState
                 // mailids lists the mails the server claimed. They are removed locally after the
                 // list refresh is scheduled.
                 temp = response.mailids;
-                RewardShow go = RewardShow.Create(Share.uiroot);
-                go.Init(response.reward,()=>{
+                RewardShow show = RewardShow.Create(Share.uiroot);
+                show.Init(response.reward,()=>{
 				        isSelectItem = false;
 			     });
 				isSelectItem = true;

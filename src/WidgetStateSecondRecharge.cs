@@ -62,7 +62,7 @@ public class WidgetStateSecondRecharge : WidgetState
 	void Update () {
 	    OnUpdate();
 		// The second top-up bonus has no countdown. Only rotating gift packs show the time left.
-		if (CurrentOperation!=null&&CurrentOperation.id!=HuodongId.SecondTopupGift&&(RechargeOptTimer.Seconds > 0)) {
+		if (CurrentOperation!=null&&CurrentOperation.id!=(int)HuodongId.SecondTopupGift&&(RechargeOptTimer.Seconds > 0)) {
 			System.TimeSpan timeSpan3 = new System.TimeSpan(0, 0, RechargeOptTimer.Seconds);  
 			ui.label_left_tme.text = string.Format(MLString.TimeFormat, timeSpan3.Days, timeSpan3.Hours, timeSpan3.Minutes, timeSpan3.Seconds); 
 			ui.label_left_tme.transform.Find("Label").GetComponent<UILabel>().text = MLString.matchboxlefttitle;
@@ -180,7 +180,7 @@ public class WidgetStateSecondRecharge : WidgetState
         list = RewardUtils.Convert(opt.reward_info[0].reward);
         foreach (RandRewardDetail item in list)
         {
-            if (item.type == RewardType.REWARD_TYPE_CARD)
+            if (item.type == (int)RewardType.Card)
             {
                 rewardcard = GameInfoDatabase.FindCard(item.object_id);
             }
@@ -198,7 +198,7 @@ public class WidgetStateSecondRecharge : WidgetState
 			Debug.Log("CurrentOperation is null");
 			return;
 		}
-		if (CurrentOperation.id==HuodongId.SecondTopupGift) {
+		if (CurrentOperation.id==(int)HuodongId.SecondTopupGift) {
 			Debug.Log("CurrentOperation.id:"+CurrentOperation.id+"+HuodongId.SecondTopupGift:"+HuodongId.SecondTopupGift);
 			return;
 		}
@@ -490,10 +490,10 @@ public class WidgetStateSecondRecharge : WidgetState
 		if (CurrentOperation!=null) {
 			// The main panel and the gift panel are mutually exclusive, chosen by whether the
 			// current operation is the second top-up bonus.
-			ui.pgo_main_panel.gameObject.SetActive(CurrentOperation.id==HuodongId.SecondTopupGift);
-			ui.pgo_gift_panel.gameObject.SetActive(CurrentOperation.id!=HuodongId.SecondTopupGift);
+			ui.pgo_main_panel.gameObject.SetActive(CurrentOperation.id==(int)HuodongId.SecondTopupGift);
+			ui.pgo_gift_panel.gameObject.SetActive(CurrentOperation.id!=(int)HuodongId.SecondTopupGift);
 			ui.pgo_star_panel.gameObject.SetActive(WholeHuodongList.Count>1);
-			if (CurrentOperation.id==HuodongId.SecondTopupGift) {
+			if (CurrentOperation.id==(int)HuodongId.SecondTopupGift) {
 				InitFirstRechargePanel();
 			}else{
 				InitRechargeOptPanel();
@@ -504,7 +504,7 @@ public class WidgetStateSecondRecharge : WidgetState
 
 	void GetTimeLimitedGiftOpt()
 	{
-		TimeLimitedHuoDongList=GameRuntimeData.userinfo.operations.FindAll(op => op.type == OperationType.FIXED || op.type == OperationType.RANDOM);
+		TimeLimitedHuoDongList=GameRuntimeData.userinfo.operations.FindAll(op => op.type == (int)OperationType.FIXED || op.type == (int)OperationType.RANDOM);
 	}
 	/// <summary>
 	/// AddRange appends, so calling this twice would list every gift pack twice.
@@ -599,7 +599,7 @@ public class WidgetStateSecondRecharge : WidgetState
             if (detaillist[i] != null)
             {
                 m_icon[i].Init(detaillist[i]);
-                if (detaillist[i].type == RewardType.REWARD_TYPE_CARD)
+                if (detaillist[i].type == (int)RewardType.Card)
                 {
                     GameObject fire = GenericHelper.FindChildByName(itemobj, "fx_skill_kuang2", true);
                     fire.SetActive(true);

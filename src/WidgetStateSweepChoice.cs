@@ -414,7 +414,7 @@ public class WidgetStateSweepChoice : WidgetState
 			else
 			{
 				this.isPopUp = true;
-				FloatTextBox.Create(StateManager.share.ngui_2d_root, MLString.TextXYSXSD, -1);
+				FloatTextBox.Create(StateManager.share.ngui_2d_root, MLString.TextXYSXSD);
 				return;
 			}
 		}
@@ -492,7 +492,7 @@ public class WidgetStateSweepChoice : WidgetState
 			}
 			else if (this.mStageInfo.StoryStage.is_challenge == 2)
 			{
-				FloatTextBox.Create(StateManager.share.ngui_2d_root, MLString.Text00145, -1);
+				FloatTextBox.Create(StateManager.share.ngui_2d_root, MLString.Text00145);
 			}
 			return true;
 		}

@@ -478,7 +478,7 @@ public class WidgetStateUserInfoBase : WidgetState
 
 	void OnOpenMigration(GameObject go)
 	{
-		WidgetStateMigrationData.Create(this);
+		WidgetStateMigrationData.Create(this, null);
 	}
 
     void OnButSystem(GameObject go)

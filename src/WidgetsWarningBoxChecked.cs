@@ -47,13 +47,13 @@ public class WidgetsWarningBoxChecked : SceneState
 		}
 		// Set before subscribing, so the default value does not reach checkCallback; only the
 		// player's later changes are reported.
-		ui.toggle_belrefen.value = is_check;
-		EventDelegate.Add(ui.toggle_belrefen.onChange, OnToggleChange);
+		ui.toggle_sohu.value = is_check;
+		EventDelegate.Add(ui.toggle_sohu.onChange, OnToggleChange);
 	}
 
 	private void OnToggleChange()
 	{
-		is_check = ui.toggle_belrefen.value;
+		is_check = ui.toggle_sohu.value;
 		if (checkCallback != null)
 		{
 			checkCallback(is_check);

@@ -1417,11 +1417,14 @@ namespace Card2pb
 
 namespace Card2pb
 {
+	/// <summary>
+	/// The heroes of both sides of the guild war field (one marching marker each).
+	/// </summary>
 	[ProtoBuf.ProtoContract]
 	public class getUserCardsResponse : ProtoBuf.Extensible
 	{
-		[ProtoBuf.ProtoMember(1)] public int opponentcards;
-		[ProtoBuf.ProtoMember(2)] public int usercards;
+		[ProtoBuf.ProtoMember(1)] public System.Collections.Generic.List<CardBaseInfo> opponentcards = new System.Collections.Generic.List<CardBaseInfo>();
+		[ProtoBuf.ProtoMember(2)] public System.Collections.Generic.List<CardBaseInfo> usercards = new System.Collections.Generic.List<CardBaseInfo>();
 		public getUserCardsResponse(){}
 	}
 }
@@ -2750,5 +2753,19 @@ namespace Card2pb
 		[ProtoBuf.ProtoMember(1)] public int user_card_id;
 		[ProtoBuf.ProtoMember(2)] public int user_goods_id;
 		public GoodsWearRequest(){}
+	}
+}
+
+namespace Card2pb
+{
+	/// <summary>
+	/// Buys a number of one item (CBuyItemBox).
+	/// </summary>
+	[ProtoBuf.ProtoContract]
+	public class BuyItemRequest : ProtoBuf.Extensible
+	{
+		[ProtoBuf.ProtoMember(1)] public int item_id;
+		[ProtoBuf.ProtoMember(2)] public int num;
+		public BuyItemRequest(){}
 	}
 }

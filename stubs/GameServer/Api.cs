@@ -134,6 +134,18 @@ public static partial class Api
 	}
 
 	/// <summary>
+	/// The message part of one of the client's classes built on a message (UserEquipData,
+	/// UserCardData), which protobuf cannot write as the message.
+	/// </summary>
+	public static T Plain<T>(T derived) where T : new()
+	{
+		T t = new T();
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+			f.SetValue(t, f.GetValue(derived));
+		return t;
+	}
+
+	/// <summary>
 	/// A message of type T with its success flag set (bool status = true, int status = 1).
 	/// </summary>
 	public static T Ok<T>() where T : new()

@@ -9,6 +9,25 @@ public class Player
 	public readonly Account Acc;
 	public readonly int Area;
 	public readonly GameUserInfo D = new GameUserInfo();
+	public readonly List<UserMail> Mails = new List<UserMail>();
+	public readonly HashSet<string> UsedCodes = new HashSet<string>();
+	public readonly Dictionary<int, int[]> EquipSets = new Dictionary<int, int[]>();
+	public readonly HashSet<string> Orders = new HashSet<string>();
+	/// <summary>
+	/// What the stage's enemies drop, fixed when its battle begins and given when it is cleared.
+	/// </summary>
+	public readonly Dictionary<int, List<RandRewardDetail>> PendingSpoils = new Dictionary<int, List<RandRewardDetail>>();
+	public readonly Dictionary<int, int> EliteTries = new Dictionary<int, int>();
+	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
+
+	/// <summary>
+	/// The free summons of a kind left today, and when the next may be taken.
+	/// </summary>
+	public class FreeDrawTimes
+	{
+		public int Left;
+		public long ReadyAt;
+	}
 	Dictionary<string, string> mSent = new Dictionary<string, string>();
 	int mNextId = 1;
 	long mStaminaTime = World.Now;
@@ -49,9 +68,20 @@ public class Player
 		u.formation_level = 1;
 		u.equip_bag_add = 0;
 		u.login_bonus_refresh_time = (World.Now + 86400 * 30).ToString();
-		foreach (Tables.Start s in Tables.Data.start.items)
-			AddItem(s.id, s.num);
+		Give(Tables.Data.start.rewards);
+		SendMail("The Council", "Welcome", "Welcome to the local server. A small gift to start with.", Reward(3));
 		Tick();
+	}
+
+	public void SendMail(string sender, string title, string content, RandReward reward)
+	{
+		int id = NewId();
+		Mails.Insert(0, new UserMail
+		{
+			id = id, sender_name = sender, title = title, content = content, reward = reward,
+			type = reward != null && RewardUtils.Convert(reward).Count > 0 ? 2 : 1, s_time = (int)World.Now,
+		});
+		U.new_mail++;
 	}
 
 	public int NewId()
@@ -94,6 +124,14 @@ public class Player
 	{
 		long now = World.Now;
 		U.current_time = (int)now;
+		int day = DateTime.Now.DayOfYear;
+		if (U.now_day != day)
+		{
+			if (U.now_day != 0 && DateTime.Now.Day == 1)
+				U.sign_day = 0;
+			U.now_day = day;
+			DailyReset();
+		}
 		int max = MaxStamina();
 		if (AP >= max)
 		{
@@ -106,6 +144,51 @@ public class Player
 			AP = Math.Min(max, AP + gained);
 			mStaminaTime += gained * StaminaSeconds;
 		}
+	}
+
+	/// <summary>
+	/// What the day allows anew: purchases, exchanges, sign-in.
+	/// </summary>
+	void DailyReset()
+	{
+		Vip v = Vip();
+		U.buy_action_less_num = v.buy_action_point;
+		U.exchange_gold_count = 0;
+		U.is_sign = 0;
+		U.boss_dream_num = v.boss_dream_num;
+		U.boss_dream_buy_num = 0;
+		U.arena_less_num = Tables.Config.baseConfig.pvpRankMaxDailyTimes;
+		U.login_bonus_refresh_time = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds().ToString();
+		mFreeDraws.Clear();
+		ShowFreeDraws();
+	}
+
+	public FreeDrawTimes FreeDraws(int dropId)
+	{
+		FreeDrawTimes t;
+		if (!mFreeDraws.TryGetValue(dropId, out t))
+			mFreeDraws[dropId] = t = new FreeDrawTimes { Left = dropId == 1 ? 1 : 5 };
+		return t;
+	}
+
+	/// <summary>
+	/// The free summons as the client shows them: 1 heroes, 2 equipment, 5 items.
+	/// </summary>
+	public void ShowFreeDraws()
+	{
+		UserInfo u = D.userInfo;
+		u.draw_free1_less_num = FreeDraws(1).Left;
+		u.draw_free1_colling = (int)Math.Max(0, FreeDraws(1).ReadyAt - World.Now);
+		u.draw_free2_less_num = FreeDraws(2).Left;
+		u.draw_free2_colling = (int)Math.Max(0, FreeDraws(2).ReadyAt - World.Now);
+		u.draw_free5_less_num = FreeDraws(3).Left;
+		u.draw_free5_colling = (int)Math.Max(0, FreeDraws(3).ReadyAt - World.Now);
+		u.draw_free4_colling = 86400;
+	}
+
+	public Vip Vip()
+	{
+		return Tables.Base.vip.Find(x => x.vip == U.vip) ?? new Vip();
 	}
 
 	public int MaxStamina()
@@ -148,6 +231,52 @@ public class Player
 		}
 	}
 
+	/// <summary>
+	/// Hero experience: 10 lv^2 + 50 a level (GameConfig.GetCardLevelEXP), up to the player's level.
+	/// </summary>
+	public void CardExp(UserCardData c, int exp)
+	{
+		c.exp += exp;
+		while (c.level < U.level && c.exp >= GameConfig.GetCardLevelEXP(c.level))
+		{
+			c.exp -= GameConfig.GetCardLevelEXP(c.level);
+			c.level++;
+		}
+		if (c.level >= U.level)
+			c.exp = Math.Min(c.exp, GameConfig.GetCardLevelEXP(c.level) - 1);
+	}
+
+	/// <summary>
+	/// A rough strength of the player's story team (the client computes the exact one).
+	/// </summary>
+	public int FightPoint()
+	{
+		int fp = 0;
+		foreach (Lineup l in U.storyline)
+		{
+			UserCardData c;
+			if (D.userCard.TryGetValue(l.id, out c))
+				fp += 300 + c.level * 60 + c.upgrade * 400 + c.color * 250 + (c.skill_level_1 + c.skill_level_2 + c.skill_level_3 + c.skill_level_4) * 20;
+		}
+		return fp;
+	}
+
+	public LeadBoardUser BoardUser(int rank)
+	{
+		var u = new LeadBoardUser
+		{
+			user_id = U.id, name = U.nickname, level = U.level, vip = U.vip, head = U.head, rank = rank, area = Area,
+			fight_point = FightPoint(), story_star = D.userStory.Count, pvp_dan = U.pvp_dan,
+		};
+		foreach (Lineup l in U.storyline)
+		{
+			UserCardData c;
+			if (D.userCard.TryGetValue(l.id, out c))
+				u.cards.Add(new CardBaseInfo { id = c.id, card_id = c.card_id, level = c.level, color = c.color, upgrade = c.upgrade, position = l.position });
+		}
+		return u;
+	}
+
 	// ---- things owned ----
 
 	public UserCardData AddCard(int cardId)
@@ -182,14 +311,42 @@ public class Player
 		return c;
 	}
 
+	public UserCardData FindCard(int cardId)
+	{
+		foreach (UserCardData c in D.userCard.Values)
+			if (c.card_id == cardId)
+				return c;
+		return null;
+	}
+
+	public Card CardInfo(int cardId)
+	{
+		Card card = Tables.Base.card.Find(x => x.id == cardId);
+		if (card == null)
+			throw new Refuse("no such hero");
+		return card;
+	}
+
+	public int CardScrapCount(int cardId)
+	{
+		foreach (UserCardScrapData s in D.userCardScrap.Values)
+			if (s.card_id == cardId)
+				return s.number;
+		return 0;
+	}
+
 	public void AddCardScrap(int cardId, int num)
 	{
 		foreach (UserCardScrapData s in D.userCardScrap.Values)
 			if (s.card_id == cardId)
 			{
 				s.number += num;
+				if (s.number <= 0)
+					D.userCardScrap.Remove(s.id);
 				return;
 			}
+		if (num <= 0)
+			return;
 		var scrap = new UserCardScrapData();
 		scrap.id = NewId();
 		scrap.card_id = cardId;
@@ -241,6 +398,38 @@ public class Player
 			Pay(0, gem);
 	}
 
+	public int RuneCount(int runeId)
+	{
+		UserRune r;
+		return D.userRune.TryGetValue(runeId, out r) ? r.number : 0;
+	}
+
+	public void AddRune(int runeId, int num)
+	{
+		UserRune r;
+		if (!D.userRune.TryGetValue(runeId, out r))
+			D.userRune[runeId] = r = new UserRune { item_id = runeId };
+		r.number += num;
+		if (r.number <= 0)
+			D.userRune.Remove(runeId);
+	}
+
+	public int JewelCount(int jewelId)
+	{
+		UserJewel j;
+		return D.userJewel.TryGetValue(jewelId, out j) ? j.number : 0;
+	}
+
+	public void AddJewel(int jewelId, int num)
+	{
+		UserJewel j;
+		if (!D.userJewel.TryGetValue(jewelId, out j))
+			D.userJewel[jewelId] = j = new UserJewel { item_id = jewelId };
+		j.number += num;
+		if (j.number <= 0)
+			D.userJewel.Remove(jewelId);
+	}
+
 	public UserEquipData AddEquip(int equipId)
 	{
 		var e = new UserEquipData();
@@ -257,6 +446,82 @@ public class Player
 		if (!D.userEquip.TryGetValue((int)userEquipId, out e))
 			throw new Refuse("no such equipment");
 		return e;
+	}
+
+	public Equip EquipInfo(int equipId)
+	{
+		Equip e = Tables.Equip.equip.Find(x => x.id == equipId);
+		if (e == null)
+			throw new Refuse("no such equipment");
+		return e;
+	}
+
+	public List<UserEquipData> EquipsOf(int userCardId)
+	{
+		var list = new List<UserEquipData>();
+		foreach (UserEquipData e in D.userEquip.Values)
+			if (e.u_card_id == userCardId)
+				list.Add(e);
+		return list;
+	}
+
+	/// <summary>
+	/// The equipment of a colour in the bag (worn by nobody).
+	/// </summary>
+	public List<UserEquipData> FreeEquips(int color)
+	{
+		var list = new List<UserEquipData>();
+		foreach (UserEquipData e in D.userEquip.Values)
+		{
+			Equip info = Tables.Equip.equip.Find(x => x.id == e.equip_id);
+			if (e.u_card_id == 0 && info != null && info.color == color)
+				list.Add(e);
+		}
+		return list;
+	}
+
+	public void RemoveEquip(UserEquipData e)
+	{
+		UserCardData hero;
+		if (e.u_card_id > 0 && D.userCard.TryGetValue(e.u_card_id, out hero))
+		{
+			if (hero.equip_1 == e.id) hero.equip_1 = 0;
+			if (hero.equip_2 == e.id) hero.equip_2 = 0;
+			if (hero.equip_3 == e.id) hero.equip_3 = 0;
+			if (hero.equip_4 == e.id) hero.equip_4 = 0;
+			if (hero.equip_5 == e.id) hero.equip_5 = 0;
+			if (hero.equip_6 == e.id) hero.equip_6 = 0;
+		}
+		D.userEquip.Remove(e.id);
+		foreach (UserEquipWashing w in new List<UserEquipWashing>(D.userEquipWashing.Values))
+			if (w.u_equip_id == e.id)
+				D.userEquipWashing.Remove(w.id);
+	}
+
+	public UserEquipWashing Washing(UserEquipData e)
+	{
+		foreach (UserEquipWashing w in D.userEquipWashing.Values)
+			if (w.u_equip_id == e.id)
+				return w;
+		var made = new UserEquipWashing { id = NewId(), u_equip_id = e.id, equip_id = e.equip_id, user_id = U.id, u_card_id = e.u_card_id };
+		D.userEquipWashing[made.id] = made;
+		return made;
+	}
+
+	public UserEquipGoods Goods(int id)
+	{
+		UserEquipGoods g;
+		if (!D.userEquipGoods.TryGetValue(id, out g))
+			throw new Refuse("no such treasure");
+		return g;
+	}
+
+	public int EquipScrapCount(int equipId)
+	{
+		foreach (UserEquipScrap s in D.userEquipScrap.Values)
+			if (s.equip_id == equipId)
+				return s.number;
+		return 0;
 	}
 
 	public void AddEquipScrap(int equipId, int num)
@@ -325,14 +590,23 @@ public class Player
 					AddEquip(id);
 				break;
 			case RewardType.EquipPart: AddEquipScrap(id, num); break;
-			case RewardType.RandomPack: Give(GameInfoDatabaseReward(id)); break;
+			case RewardType.Rune: AddRune(id, num); break;
+			case RewardType.EquipJewel: AddJewel(id, num); break;
+			case RewardType.EquipGoods:
+				for (int i = 0; i < Math.Max(1, num); i++)
+				{
+					var g = new UserEquipGoods { id = NewId(), equip_goods_id = id };
+					D.userEquipGoods[g.id] = g;
+				}
+				break;
+			case RewardType.RandomPack: Give(RewardDetails(id)); break;
 		}
 	}
 
 	/// <summary>
 	/// The entries of a reward pack of the reward table.
 	/// </summary>
-	public static List<RandRewardDetail> GameInfoDatabaseReward(int rewardId)
+	public static List<RandRewardDetail> RewardDetails(int rewardId)
 	{
 		List<RandRewardDetail> list = Tables.Reward.randRewardDetail.FindAll(d => d.reward_id == rewardId);
 		list.Sort((x, y) => x.id.CompareTo(y.id));
@@ -341,6 +615,6 @@ public class Player
 
 	public static RandReward Reward(int rewardId)
 	{
-		return RewardUtils.Convert(GameInfoDatabaseReward(rewardId));
+		return RewardUtils.Convert(RewardDetails(rewardId));
 	}
 }

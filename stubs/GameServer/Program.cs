@@ -22,6 +22,7 @@ public static class Program
 		}
 		Tables.Load(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GameInfo"));
 		World.Port = port;
+		Npc.Populate();
 		new Thread(() => MatchServer.Run(port + 1)) { IsBackground = true }.Start();
 		Console.WriteLine("game server on http://127.0.0.1:" + port + "/, match server on 127.0.0.1:" + (port + 1));
 		Http.Run(port);

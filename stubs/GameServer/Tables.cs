@@ -1,8 +1,9 @@
 // Stand-in for the game server's data: the game-info tables (JSON files in StreamingAssets/GameInfo,
 // read into the client's own table classes) and what the loading states download from the
 // data-package address: the tables as gameinfo.{type}{ver}.bin.zip (zlib of their protobuf), and
-// the data package (Android/index_{ver}.bin listing the files of GameInfo/package, each served
-// under its MD5).
+// the data package (Android/index_{ver}.bin listing its files, each served under its MD5): the
+// dialogue scripts of StreamingAssets/Lua (the client finds a script only when it is in its data
+// folder too) and the files of GameInfo/package.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,19 +26,20 @@ public static class Tables
 		public string notice = string.Empty;
 		public string client_version = string.Empty;
 		public string random_names = string.Empty;
+		public List<GiftCode> gift_codes = new List<GiftCode>();
+	}
+
+	public class GiftCode
+	{
+		public string code;
+		public int reward_id;
 	}
 
 	public class StartData
 	{
-		public List<Start> items = new List<Start>();
+		public List<RandRewardDetail> rewards = new List<RandRewardDetail>();
 		public List<int> cards = new List<int>();
 		public List<int> equips = new List<int>();
-	}
-
-	public class Start
-	{
-		public int id;
-		public int num;
 	}
 
 	public static GameInfo Base = new GameInfo();
@@ -77,7 +79,7 @@ public static class Tables
 		GameInfoDatabase.sign = Sign;
 		GameInfoDatabase.equip = Equip;
 		GameInfoDatabase.badword = BadWords;
-		LoadPackage(Path.Combine(dir, "package"));
+		LoadPackage(new[] { Path.GetDirectoryName(dir), Path.Combine(dir, "package") }, new[] { "Lua", string.Empty });
 		Console.WriteLine("tables: " + Base.card.Count + " heroes, " + Base.item.Count + " items, "
 			+ Story.storyStage.Count + " stages, " + Equip.equip.Count + " equipment; package v"
 			+ PackageVersion + " with " + sPackage.Count + " files");
@@ -132,25 +134,28 @@ public static class Tables
 	}
 
 	/// <summary>
-	/// The package: every file of the folder, listed in FileManager's index format (FIV1).
+	/// The package: the files under each root's folder (root + sub), listed in FileManager's index
+	/// format (FIV1) by their path from the root.
 	/// </summary>
-	static void LoadPackage(string dir)
+	static void LoadPackage(string[] roots, string[] subs)
 	{
 		var index = new FileIndex();
-		DateTime newest = DateTime.MinValue;
-		if (Directory.Exists(dir))
+		short newest = 0;
+		for (int r = 0; r < roots.Length; r++)
 		{
+			string dir = Path.Combine(roots[r], subs[r]);
+			if (!Directory.Exists(dir))
+				continue;
 			foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
 			{
 				byte[] bytes = File.ReadAllBytes(file);
 				byte[] md5 = MD5.HashData(bytes);
 				string hex = Convert.ToHexString(md5).ToLowerInvariant();
-				string rel = Path.GetRelativePath(dir, file).Replace('\\', '/');
+				string rel = Path.GetRelativePath(roots[r], file).Replace('\\', '/');
 				int slash = rel.LastIndexOf('/');
 				sPackage[(slash >= 0 ? rel.Substring(0, slash + 1) : string.Empty) + hex] = bytes;
-				DateTime t = File.GetLastWriteTimeUtc(file);
-				if (t > newest)
-					newest = t;
+				short version = Hours(File.GetLastWriteTimeUtc(file));
+				newest = Math.Max(newest, version);
 				index.FileInfos.Add(new FileRecord
 				{
 					MD5 = hex,
@@ -158,11 +163,11 @@ public static class Tables
 					Path = rel,
 					Size = bytes.Length,
 					UpdateType = UpdateType.ForceUpdate,
-					Version = 1,
+					Version = version,
 				});
 			}
 		}
-		PackageVersion = index.FileInfos.Count == 0 ? 0 : (int)Math.Min(short.MaxValue, (newest - new DateTime(2025, 1, 1)).TotalDays + 1);
+		PackageVersion = newest;
 		index.Version = (short)PackageVersion;
 		using (var ms = new MemoryStream())
 		{
@@ -170,6 +175,14 @@ public static class Tables
 				index.Serialize(bw);
 			sIndex = ms.ToArray();
 		}
+	}
+
+	/// <summary>
+	/// A file's version: hours from 2025 to its last change (the index keeps versions as 16 bits).
+	/// </summary>
+	static short Hours(DateTime t)
+	{
+		return (short)Math.Clamp((t - new DateTime(2025, 1, 1)).TotalHours + 1, 1, short.MaxValue);
 	}
 
 	public static int IndexSize

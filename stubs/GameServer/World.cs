@@ -21,6 +21,7 @@ public class Account
 	public int LastArea;
 	public string MigrationId;
 	public string MigrationPassword;
+	public bool IsNpc;
 }
 
 public static class World

@@ -1,0 +1,215 @@
+// Stand-in for the game server's battle and story endpoints: what a battle is fought with
+// (Battle/getBattleCardsProperty: the player's heroes, and the stage's enemies or the other
+// player's heroes), and its outcome: clearing a stage (rewards, stars, experience, stamina),
+// losing, sweeping a cleared stage.
+using System;
+using System.Collections.Generic;
+using Card2pb;
+
+public static partial class Api
+{
+	static void RegisterBattle()
+	{
+		On("Battle/getBattleCardsProperty", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
+		On("BattleRealTime/getUserCardInfo", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
+
+		// a stage cleared: its stamina, the rewards fixed when the battle began, first-clear
+		// rewards once, experience for the player and the heroes who fought, and its stars
+		On("Story/cross", c =>
+		{
+			Player p = c.P;
+			CrossStoryRequest q = c.Req<CrossStoryRequest>();
+			StoryStage stage = Stage(q.story_id);
+			p.PayStamina(stage.cost);
+			var r = new CrossStoryResponse();
+			var got = new List<RandRewardDetail>();
+			UserStory done;
+			bool first = !p.D.userStory.TryGetValue(stage.id, out done);
+			if (first)
+				got.AddRange(Player.RewardDetails(stage.first_reward_id));
+			List<RandRewardDetail> spoils;
+			if (!p.PendingSpoils.TryGetValue(stage.id, out spoils))
+				spoils = Player.RewardDetails(stage.global_reward_id);
+			p.PendingSpoils.Remove(stage.id);
+			got.AddRange(spoils);
+			p.Give(got);
+			p.AddExp(stage.cost * 10);
+			foreach (Lineup l in p.U.storyline)
+			{
+				UserCardData hero;
+				if (p.D.userCard.TryGetValue(l.id, out hero))
+					p.CardExp(hero, stage.cost * 20);
+			}
+			if (done == null)
+				p.D.userStory[stage.id] = done = new UserStory { story_id = stage.id };
+			int stars = Math.Max(1, Math.Min(3, q.score));
+			if (stars >= done.score)
+			{
+				done.score = stars;
+				done.star_condition = new List<int>(q.star_condition);
+			}
+			r.reward.Add(RewardUtils.Convert(got));
+			return r;
+		});
+		On("Story/crossLose", c =>
+		{
+			Player p = c.P;
+			p.PendingSpoils.Remove(c.Req<CrossStoryLoseRequest>().story_id);
+			return new PublicResponse { status = true };
+		});
+
+		// sweeping: a stage cleared with three stars, again count times at once, each with a sweep
+		// ticket (or gems) and the stage's stamina
+		On("Story/clean", c =>
+		{
+			Player p = c.P;
+			StoryCleanRequest q = c.Req<StoryCleanRequest>();
+			StoryStage stage = Stage(q.story_id);
+			UserStory done;
+			if (!p.D.userStory.TryGetValue(stage.id, out done) || done.score < 3)
+				return new StoryCleanResponse();
+			int count = Math.Max(1, Math.Min(10, q.count));
+			p.PayStamina(stage.cost * count);
+			int tickets = Math.Min(count, p.ItemCount(GameInfoDatabase.sweepTicketItemID));
+			p.UseItems(GameInfoDatabase.sweepTicketItemID, tickets);
+			p.Pay(0, (count - tickets) * Tables.Config.baseConfig.clean_story_gem);
+			var r = new StoryCleanResponse { status = true, otherReward = new RandReward() };
+			for (int i = 0; i < count; i++)
+			{
+				List<RandRewardDetail> got = Player.RewardDetails(stage.global_reward_id);
+				p.Give(got);
+				r.reward.Add(RewardUtils.Convert(got));
+			}
+			p.AddExp(stage.cost * 10 * count);
+			r.otherReward.exp = stage.cost * 10 * count;
+			return r;
+		});
+		On("Story/resetElite", c =>
+		{
+			Player p = c.P;
+			p.Pay(0, 20);
+			p.EliteTries.Remove(c.Req<ResetEliteRequest>().storyid);
+			return new PublicResponse { status = true };
+		});
+	}
+
+	static StoryStage Stage(int storyId)
+	{
+		StoryStage stage = Tables.Story.storyStage.Find(s => s.id == storyId);
+		if (stage == null)
+			throw new Refuse("no such stage");
+		return stage;
+	}
+
+	/// <summary>
+	/// Both sides of a battle. type "story" (and the other PvE kinds) fights the stage's enemies
+	/// (enemy_id is the stage); "player", "friend" and the arena kinds fight the heroes of player
+	/// enemy_id.
+	/// </summary>
+	static BattleCardsPropertyResponse BattleProperty(Player p, BattleCardsPropertyRequest q)
+	{
+		var r = new BattleCardsPropertyResponse { status = 1, session = p.Acc.Session, need_battle_check = false };
+		r.myProperty.AddRange(Heroes(p, q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
+		string type = q.type ?? "story";
+		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine")
+		{
+			Player other = World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);
+			List<Lineup> line = other.U.pvpdefendline.Count > 0 ? other.U.pvpdefendline : other.U.storyline;
+			r.playerProperty.AddRange(Heroes(other, line));
+			r.enemy_id = other.U.id;
+			r.enemy_name = other.U.nickname;
+			r.enemy_area = other.Area;
+			r.enemy_score = other.U.pvp_integral;
+			r.playerInfo = new PlayerInfo { name = other.U.nickname, level = other.U.level, head = other.U.head };
+			return r;
+		}
+		StoryStage stage = Tables.Story.storyStage.Find(s => s.id == (int)q.enemy_id) ?? Tables.Story.storyStage[0];
+		r.storyProperty = StageProperty(p, stage);
+		return r;
+	}
+
+	/// <summary>
+	/// The heroes of a line-up as the battle reads them: stats of their table, star, level and
+	/// colour, their skills and equipment.
+	/// </summary>
+	static List<PlayerProperty> Heroes(Player p, List<Lineup> line)
+	{
+		var list = new List<PlayerProperty>();
+		foreach (Lineup l in line)
+		{
+			UserCardData u;
+			if (!p.D.userCard.TryGetValue(l.id, out u))
+				continue;
+			Card card = Tables.Base.card.Find(x => x.id == u.card_id);
+			if (card == null)
+				continue;
+			CardGrow g = Tables.Base.cardGrow.Find(x => x.card_id == u.card_id && x.star == u.upgrade) ?? new CardGrow();
+			CardAdvance a = Tables.Base.cardAdvance.Find(x => x.card_id == u.card_id && x.color == u.color) ?? new CardAdvance();
+			int lv = u.level - 1;
+			var pp = new PlayerProperty
+			{
+				user_id = (int)p.U.id, userCard_id = u.id, card_id = u.card_id, level = u.level, color = u.color, upgrade = u.upgrade,
+				position = l.position, site = l.site, race = card.race, vocation_id = card.vocation_id, attack_type = card.attack_type,
+				life = (int)((g.basic_life + g.grow_life * lv) * (1 + a.life_add)),
+				physical_atk = (int)((g.basic_physical_atk + g.grow_physical_atk * lv) * (1 + a.attack_add)),
+				magic_atk = (int)((g.basic_magic_atk + g.grow_magic_atk * lv) * (1 + a.magic_attack_add)),
+				physical_def = (int)((g.basic_physical_def + g.grow_physical_def * lv) * (1 + a.defense_add)),
+				magic_def = (int)((g.basic_magic_def + g.grow_magic_def * lv) * (1 + a.magic_defense_add)),
+				hit_rate = (int)card.hit_rate, crit = (int)card.crit, crit_hurt = (int)card.crit_hurt, dodge = (int)card.dodge,
+				block = (int)card.block, tough = (int)card.tough, suck_level = (int)card.suck_level, life_recover = (int)card.life_recover,
+				move_speed = card.move_speed, attack_speed = (int)Math.Max(1, card.attack_speed), attack_delay = card.attack_delay,
+				view = card.view, ai_type = card.ai_type, spell_pen = (int)card.spell_pen, phy_pen = (int)card.phy_pen,
+			};
+			for (int i = 1; i <= 4; i++)
+				if (SkillId(card, i) > 0 && SkillLevel(u, i) > 0)
+					pp.skills.Add(new SkillProperty { skill = new Skill { id = SkillId(card, i) }, summon_skill_level = SkillLevel(u, i) });
+			foreach (UserEquipData e in p.EquipsOf(u.id))
+				pp.userequip.Add(Plain<UserEquip>(e));
+			foreach (UserEquipGoods goods in p.D.userEquipGoods.Values)
+				if (goods.card_id == u.id)
+					pp.userequipgoods = goods;
+			list.Add(pp);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The stage's one zone: the player's way in, and its enemies at the enemy points (the boss
+	/// in the last wave), with the rewards they drop.
+	/// </summary>
+	static StoryProperty StageProperty(Player p, StoryStage stage)
+	{
+		var sp = new StoryProperty();
+		var scene = new SceneProperty { id = 1 };
+		scene.transmitPoint.Add(new TransmitPoint { id = 1, scene = "0", point = 1, is_mainline = 1 });
+		int point = 1;
+		foreach (StoryEnemy se in Tables.Story.storyEnemy.FindAll(x => x.story_id == stage.id))
+		{
+			Enemy e = Tables.Story.enemy.Find(x => x.id == se.enemy_id);
+			if (e == null)
+				continue;
+			int lv = se.enemy_level;
+			var ep = new EnemyProperty
+			{
+				id = point, enemy_id = e.id, name = e.name, level = lv, count = e.is_boss == 1 ? 1 : 3, scene = 1, wave = e.is_boss == 1 ? 2 : 1,
+				point = point, group = point, is_boss = e.is_boss, is_warning = e.is_warning, race = e.race, vocation_id = e.vocation_id,
+				attack_type = e.attack_type, life = e.life + e.life_grow * lv, physical_atk = e.attack + e.attack_grow * lv,
+				physical_def = e.defense + e.defense_grow * lv, magic_atk = e.magic_attack + e.magic_attack_grow * lv,
+				magic_def = e.magic_defense + e.magic_defense_grow * lv, hit_rate = e.hit_rate, crit = e.crit + e.crit_grow * lv,
+				crit_hurt = e.crit_hurt, dodge = e.dodge, block = e.block, tough = e.tough, move_speed = e.move_speed,
+				attack_speed = e.attack_speed, attack_range = e.attack_range, view = e.view, ai_type = e.ai_type,
+				actionname = e.actionname ?? string.Empty, action_interval = e.action_interval ?? string.Empty, dialog_id = string.Empty,
+			};
+			scene.enemyPoint.Add(new EnemyPoint { id = point, enemyProperty = { ep } });
+			point++;
+		}
+		sp.sceneProperty.Add(scene);
+		List<RandRewardDetail> spoils = Player.RewardDetails(stage.global_reward_id);
+		p.PendingSpoils[stage.id] = spoils;
+		sp.normalReward = RewardUtils.Convert(spoils.FindAll(d => d.type != (int)RewardType.CardPart));
+		sp.bossReward = RewardUtils.Convert(spoils.FindAll(d => d.type == (int)RewardType.CardPart));
+		sp.chestReward = new RandReward();
+		sp.reward = RewardUtils.Convert(spoils);
+		return sp;
+	}
+}

@@ -1,0 +1,439 @@
+// Stand-in for the game server's equipment endpoints: wearing and equipment sets, strengthening,
+// stars, gems, refining, combining and breaking down, the bag, and the equipped treasures
+// (EquipGoods).
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using Card2pb;
+
+public static partial class Api
+{
+	static void RegisterEquip()
+	{
+		// wear: each entry puts an equipment on a slot of the hero (ueid 0 takes the slot's off)
+		On("Equip/wear", c =>
+		{
+			Player p = c.P;
+			EquipWearRequest q = c.Req<EquipWearRequest>();
+			UserCardData hero = p.Card(q.user_card_id);
+			foreach (EquipArray a in q.equip_array)
+				Wear(p, hero, a.site, a.ueid);
+			return new PublicResponse { status = true };
+		});
+
+		// a hero's equipment set: saved, and put on again later
+		On("Equip/equipProgramSave", c =>
+		{
+			Player p = c.P;
+			UserCardData hero = p.Card(c.Req<EquipProgramSaveRequset>().card_id);
+			p.EquipSets[hero.id] = new[] { hero.equip_1, hero.equip_2, hero.equip_3, hero.equip_4, hero.equip_5, hero.equip_6 };
+			return new PublicIntResponse { status = 1 };
+		});
+		On("Equip/equipProgramSet", c =>
+		{
+			Player p = c.P;
+			UserCardData hero = p.Card(c.Req<EquipProgramSaveRequset>().card_id);
+			int[] set;
+			if (!p.EquipSets.TryGetValue(hero.id, out set))
+				return new PublicIntResponse { status = 2 };
+			for (int site = 1; site <= 6; site++)
+				if (set[site - 1] == 0 || p.D.userEquip.ContainsKey(set[site - 1]))
+					Wear(p, hero, site, set[site - 1]);
+			return new PublicIntResponse { status = 1 };
+		});
+
+		// strengthen: up to num levels, each paid by the strengthen table, capped by the player's
+		// level and the equipment's own cap
+		On("Equip/strengthen", c =>
+		{
+			Player p = c.P;
+			EquipStrengthRequest q = c.Req<EquipStrengthRequest>();
+			UserEquipData e = p.Equip(q.user_equip_id);
+			int done = Strengthen(p, e, Math.Max(1, q.num));
+			return new EquipStrengthResponse { status = done > 0 ? 1 : 0, crit_multi = 1 };
+		});
+		On("Equip/strengthenOneCard", c =>
+		{
+			Player p = c.P;
+			UserCardData hero = p.Card(c.Req<EquipStrengthOneCardRequest>().card_id);
+			int done = 0;
+			foreach (UserEquipData e in p.EquipsOf(hero.id))
+				done += Strengthen(p, e, 1000);
+			return new PublicResponse { status = done > 0 };
+		});
+
+		// stars (equipment of quality 7 and up): the star table's items; a blessing makes it sure
+		On("Equip/upStar", c =>
+		{
+			Player p = c.P;
+			UpStarRequest q = c.Req<UpStarRequest>();
+			UserEquipData e = p.Equip(q.equip_id);
+			Equip info = p.EquipInfo(e.equip_id);
+			EquipStarConfig cfg = Tables.Equip.equipStarConfig.Find(x => x.startequip == info.site && x.star == e.star && x.endequip == info.color);
+			if (cfg == null || info.quality < 7)
+				return new PublicResponse();
+			using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(cfg.consume) ? "{}" : cfg.consume))
+			{
+				JsonElement items;
+				if (doc.RootElement.TryGetProperty("item", out items))
+					foreach (JsonElement i in items.EnumerateArray())
+						p.UseItems(Int(i, "object_id"), Int(i, "object_num"));
+			}
+			if (q.is_zhufushi == 1)
+				p.Pay(0, 20);
+			bool ok = q.is_zhufushi == 1 || World.Rng.Next(100) < Math.Max(1, cfg.rand);
+			if (ok)
+				e.star++;
+			return new PublicResponse { status = ok };
+		});
+
+		// gems: jewel holds the four wanted gem ids; the gems leaving go back to the bag
+		On("Equip/inlay", c =>
+		{
+			Player p = c.P;
+			EquipInlayRequest q = c.Req<EquipInlayRequest>();
+			UserEquipData e = p.Equip(q.u_equip_id);
+			for (int slot = 1; slot <= 4 && slot <= q.jewel.Count; slot++)
+			{
+				int want;
+				int.TryParse(q.jewel[slot - 1], out want);
+				int have = Jewel(e, slot);
+				if (want == have || want < 0)
+					continue;
+				if (want > 0 && p.JewelCount(want) <= 0)
+					return new PublicErrorCodeResponse { error = 2 };
+				if (have > 0)
+					p.AddJewel(have, 1);
+				if (want > 0)
+					p.AddJewel(want, -1);
+				SetJewel(e, slot, want, 0);
+			}
+			p.Pay(Tables.Config.equipJewelConfig.jewel_inlay_cost, 0);
+			return new PublicErrorCodeResponse { error = 1 };
+		});
+		// a socketed gem fed with gems from the bag ({"id":num,...}) grows to the next level
+		On("Equip/jewelLevelUp", c =>
+		{
+			Player p = c.P;
+			JewelLevelUpRequset q = c.Req<JewelLevelUpRequset>();
+			UserEquipData e = p.Equip(q.equip_id);
+			int slot = q.jewel_num;
+			EquipJewel gem = Tables.Equip.equipJewel.Find(x => x.id == Jewel(e, slot));
+			if (gem == null)
+				return new PublicIntResponse { status = 0 };
+			int exp = JewelExp(e, slot);
+			using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(q.jewel_ids) ? "{}" : q.jewel_ids))
+				foreach (JsonProperty fed in doc.RootElement.EnumerateObject())
+				{
+					int id = int.Parse(fed.Name), num = fed.Value.GetInt32();
+					EquipJewel food = Tables.Equip.equipJewel.Find(x => x.id == id);
+					p.AddJewel(id, -Math.Min(num, p.JewelCount(id)));
+					exp += (food != null ? food.exp : 0) * num;
+				}
+			EquipJewel next;
+			while ((next = Tables.Equip.equipJewel.Find(x => x.type == gem.type && x.level == gem.level + 1)) != null && exp >= gem.need_exp)
+			{
+				exp -= gem.need_exp;
+				gem = next;
+			}
+			SetJewel(e, slot, gem.id, exp);
+			return new PublicIntResponse { status = 1 };
+		});
+		On("Equip/synthesisJewel", c => new PublicIntResponse { status = 1 });
+
+		// refining: a stone rolls a new attribute, which Save (type 1) puts in place of the weakest
+		On("Equip/washNew", c =>
+		{
+			Player p = c.P;
+			UserEquipData e = p.Equip(c.Req<WashNewRequest>().equip_id);
+			Equip info = p.EquipInfo(e.equip_id);
+			List<EquipWashing> rows = Tables.Equip.equipWashing.FindAll(x => x.quality == info.quality);
+			if (rows.Count == 0)
+				throw new Refuse("this equipment cannot be refined");
+			p.UseItems(GameInfoDatabase.washStoneID, 1);
+			EquipWashing row = rows[World.Rng.Next(rows.Count)];
+			UserEquipWashing w = p.Washing(e);
+			w.wash_attr = row.attr;
+			w.wash_val = World.Rng.Next(row.min_low, Math.Max(row.min_low, row.max) + 1);
+			w.times++;
+			return new WashNewResponse();
+		});
+		On("Equip/setEquipWash", c =>
+		{
+			Player p = c.P;
+			SetEquipWashRequset q = c.Req<SetEquipWashRequset>();
+			UserEquipWashing w = p.Washing(p.Equip(q.equip_id));
+			if (q.type == 1 && !string.IsNullOrEmpty(w.wash_attr))
+			{
+				int slot = string.IsNullOrEmpty(w.attr1) ? 1 : string.IsNullOrEmpty(w.attr2) ? 2 : string.IsNullOrEmpty(w.attr3) ? 3 : string.IsNullOrEmpty(w.attr4) ? 4 : 0;
+				if (slot == 0)
+				{
+					int low = Math.Min(Math.Min(w.value1, w.value2), Math.Min(w.value3, w.value4));
+					slot = w.value1 == low ? 1 : w.value2 == low ? 2 : w.value3 == low ? 3 : 4;
+				}
+				if (slot == 1) { w.attr1 = w.wash_attr; w.value1 = w.wash_val; }
+				else if (slot == 2) { w.attr2 = w.wash_attr; w.value2 = w.wash_val; }
+				else if (slot == 3) { w.attr3 = w.wash_attr; w.value3 = w.wash_val; }
+				else { w.attr4 = w.wash_attr; w.value4 = w.wash_val; }
+			}
+			w.wash_attr = string.Empty;
+			w.wash_val = 0;
+			return new SetEquipWashResponse();
+		});
+
+		// combining: three equipment of a colour make one of the next (keep_cid keeps its hero)
+		On("Equip/synthesis", c =>
+		{
+			Player p = c.P;
+			EquipSynthesisRequest q = c.Req<EquipSynthesisRequest>();
+			var used = new List<UserEquipData>();
+			foreach (SynthesisEquip s in q.equip_array)
+				used.Add(p.Equip(s.ueid));
+			if (used.Count < 3)
+				return new EquipSynthesisResponse { reward = new RandReward() };
+			Equip first = p.EquipInfo(used[0].equip_id);
+			Equip better = Tables.Equip.equip.Find(x => x.site == first.site && x.color == first.color + 1)
+				?? Tables.Equip.equip.Find(x => x.color == first.color + 1);
+			if (better == null)
+				return new EquipSynthesisResponse { reward = new RandReward() };
+			foreach (UserEquipData u in used)
+				p.RemoveEquip(u);
+			UserEquipData made = p.AddEquip(better.id);
+			var r = new EquipSynthesisResponse { new_ueid = made.id, reward = new RandReward() };
+			r.reward.equip.Add(new RandRewardObject { object_id = better.id, object_num = 1 });
+			return r;
+		});
+		On("Card/cardScrapSynthesis", c =>
+		{
+			Player p = c.P;
+			var r = new EquipSynthesisResponse { reward = new RandReward() };
+			foreach (SynthesisEquip s in c.Req<EquipSynthesisRequest>().equip_array)
+			{
+				Card card = p.CardInfo(s.ueid);
+				if (p.FindCard(card.id) != null || p.CardScrapCount(card.id) < card.scrap_num)
+					continue;
+				p.AddCardScrap(card.id, -card.scrap_num);
+				r.new_ueid = p.AddCard(card.id).id;
+				r.reward.card.Add(new RandRewardObject { object_id = card.id, object_num = 1 });
+			}
+			return r;
+		});
+		// an equipment of its shards (is_all: as many as the shards make)
+		On("Equip/fragmentSynthesis", c =>
+		{
+			Player p = c.P;
+			FragmentSynthesisRequest q = c.Req<FragmentSynthesisRequest>();
+			Equip info = p.EquipInfo(q.equip_id);
+			int need = Math.Max(1, info.scrap_num);
+			int times = q.is_all == 1 ? p.EquipScrapCount(info.id) / need : 1;
+			if (times <= 0 || p.EquipScrapCount(info.id) < need * times)
+				throw new Refuse("not enough shards");
+			var r = new FragmentSynthesissResponse { equip_array = new RandReward(), reward = new RandReward() };
+			p.AddEquipScrap(info.id, -need * times);
+			for (int i = 0; i < times; i++)
+				p.AddEquip(info.id);
+			r.equip_array.equip.Add(new RandRewardObject { object_id = info.id, object_num = times });
+			r.reward = r.equip_array;
+			return r;
+		});
+		// every three equipment of the chosen colours (green 1, blue 2) in the bag make a better one
+		On("Equip/allSynthesis", c =>
+		{
+			Player p = c.P;
+			AllEquipSynthesisRequest q = c.Req<AllEquipSynthesisRequest>();
+			var r = new AllEquipSynthesisResponse();
+			foreach (int color in new[] { q.green == 1 ? 1 : 0, q.blue == 1 ? 2 : 0 })
+			{
+				if (color == 0)
+					continue;
+				List<UserEquipData> free = p.FreeEquips(color);
+				while (free.Count >= 3)
+				{
+					Equip first = p.EquipInfo(free[0].equip_id);
+					Equip better = Tables.Equip.equip.Find(x => x.site == first.site && x.color == color + 1);
+					if (better == null)
+						break;
+					for (int i = 0; i < 3; i++)
+						p.RemoveEquip(free[i]);
+					free.RemoveRange(0, 3);
+					r.newEquip.Add(Plain<UserEquip>(p.AddEquip(better.id)));
+				}
+			}
+			return r;
+		});
+
+		// breaking down: equipment (not worn) gives shards, gold and its strengthen stones back
+		On("Equip/equipDismantling", c =>
+		{
+			Player p = c.P;
+			FragmentSynthesisRequest q = c.Req<FragmentSynthesisRequest>();
+			UserEquipData e = p.Equip(q.equip_id);
+			Equip info = p.EquipInfo(e.equip_id);
+			if (e.u_card_id > 0)
+				throw new Refuse("take it off first");
+			var r = new FragmentSynthesisResponse { reward = new RandReward { money = info.sell_price } };
+			r.reward.equipScrap.Add(new RandRewardObject { object_id = info.id, object_num = Math.Max(1, info.scrap_num / 2) });
+			int stones = 0;
+			foreach (EquipStrengthen s in Tables.Equip.equipStrengthen)
+				if (s.quality == info.quality && s.times <= e.strengthen && s.item_id > 0)
+					stones += s.item_num;
+			if (stones > 0)
+				r.reward.item.Add(new RandRewardObject { object_id = 200040, object_num = stones });
+			p.RemoveEquip(e);
+			p.Give(r.reward);
+			return r;
+		});
+		On("Equip/addBag", c =>
+		{
+			Player p = c.P;
+			if (p.U.equip_bag_add >= Tables.Config.baseConfig.add_equip_bag_max)
+				return new PublicResponse();
+			p.Pay(0, 50 * (p.U.equip_bag_add + 1));
+			p.U.equip_bag_add++;
+			return new PublicResponse { status = true };
+		});
+
+		// treasures: worn by one hero, fed with other treasures for experience, broken through
+		// to a higher cap with gold, reborn for their feed back
+		On("EquipGoods/wear", c =>
+		{
+			Player p = c.P;
+			GoodsWearRequest q = c.Req<GoodsWearRequest>();
+			UserCardData hero = p.Card(q.user_card_id);
+			foreach (UserEquipGoods g in p.D.userEquipGoods.Values)
+				if (g.card_id == hero.id)
+					g.card_id = 0;
+			UserEquipGoods goods = p.Goods(q.user_goods_id);
+			goods.card_id = hero.id;
+			hero.goods = goods.id;
+			return new PublicResponse { status = true };
+		});
+		On("EquipGoods/updateEquipGoodsLevel", c =>
+		{
+			Player p = c.P;
+			UpdateEquipGoodsLevelRequest q = c.Req<UpdateEquipGoodsLevelRequest>();
+			UserEquipGoods goods = p.Goods(q.user_goods_id);
+			EquipGoods info = Tables.Base.equipGoods.Find(x => x.id == goods.equip_goods_id) ?? new EquipGoods { max_level = 10, exp = 100 };
+			foreach (GoodsIds f in q.equip_array)
+			{
+				UserEquipGoods food = p.Goods(f.ueid);
+				if (food == goods || food.card_id > 0)
+					continue;
+				EquipGoods fi = Tables.Base.equipGoods.Find(x => x.id == food.equip_goods_id);
+				goods.exp += (fi != null ? fi.exp : 50) + food.exp;
+				p.D.userEquipGoods.Remove(food.id);
+			}
+			int cap = info.max_level * (goods.breach_level + 1);
+			int need = Math.Max(1, info.exp);
+			while (goods.level < cap && goods.exp >= need * (goods.level + 1))
+			{
+				goods.exp -= need * (goods.level + 1);
+				goods.level++;
+			}
+			return new UpdateEquipGoodsLevelResponse { status = 1, goods = goods };
+		});
+		On("EquipGoods/equipGoodsBreach", c =>
+		{
+			Player p = c.P;
+			UserEquipGoods goods = p.Goods(c.Req<UpdateEquipGoodsLevelRequest>().user_goods_id);
+			p.Pay(10000 * (goods.breach_level + 1), 0);
+			goods.breach_level++;
+			return new UpdateEquipGoodsLevelResponse { status = 1, goods = goods };
+		});
+		On("EquipGoods/equipGoodsReborn", c =>
+		{
+			Player p = c.P;
+			EquipGoodsRebornRequest q = c.Req<EquipGoodsRebornRequest>();
+			UserEquipGoods goods = p.Goods(q.user_goods_id);
+			var r = new EquipGoodsRebornResponse { status = 1, reward = new RandReward() };
+			r.reward.money = 5000 * goods.breach_level;
+			r.reward.exp = 0;
+			goods.level = 0;
+			goods.exp = 0;
+			goods.breach_level = 0;
+			p.Give(r.reward);
+			return r;
+		});
+		On("EquipGoods/equipGoodsDismantling", c =>
+		{
+			Player p = c.P;
+			UserEquipGoods goods = p.Goods(c.Req<FragmentSynthesisRequest>().equip_id);
+			if (goods.card_id > 0)
+				throw new Refuse("take it off first");
+			p.D.userEquipGoods.Remove(goods.id);
+			var r = new FragmentSynthesisResponse { reward = new RandReward { money = 1000 + 500 * goods.level } };
+			p.Give(r.reward);
+			return r;
+		});
+	}
+
+	static void Wear(Player p, UserCardData hero, int site, int ueid)
+	{
+		int old = EquipOn(hero, site);
+		if (old > 0 && p.D.userEquip.ContainsKey(old))
+			p.D.userEquip[old].u_card_id = 0;
+		if (ueid > 0)
+		{
+			UserEquipData e = p.Equip(ueid);
+			if (e.u_card_id > 0 && e.u_card_id != hero.id && p.D.userEquip.ContainsKey(e.id))
+			{
+				UserCardData before;
+				if (p.D.userCard.TryGetValue(e.u_card_id, out before))
+					SetEquipOn(before, site, 0);
+			}
+			e.u_card_id = hero.id;
+		}
+		SetEquipOn(hero, site, ueid);
+	}
+
+	static int Strengthen(Player p, UserEquipData e, int levels)
+	{
+		Equip info = p.EquipInfo(e.equip_id);
+		int done = 0;
+		while (done < levels && e.strengthen < Math.Min(p.U.level, info.strengthen))
+		{
+			EquipStrengthen cost = Tables.Equip.equipStrengthen.Find(x => x.quality == info.quality && x.times == e.strengthen + 1);
+			if (cost == null || p.U.money < cost.gold || (cost.item_id > 0 && p.ItemCount(cost.item_id) < cost.item_num))
+				break;
+			p.Pay(cost.gold, 0);
+			if (cost.item_id > 0)
+				p.UseItems(cost.item_id, cost.item_num);
+			e.strengthen++;
+			done++;
+		}
+		return done;
+	}
+
+	static int EquipOn(UserCard c, int site)
+	{
+		return site == 1 ? c.equip_1 : site == 2 ? c.equip_2 : site == 3 ? c.equip_3 : site == 4 ? c.equip_4 : site == 5 ? c.equip_5 : site == 6 ? c.equip_6 : 0;
+	}
+
+	static void SetEquipOn(UserCard c, int site, int ueid)
+	{
+		if (site == 1) c.equip_1 = ueid;
+		else if (site == 2) c.equip_2 = ueid;
+		else if (site == 3) c.equip_3 = ueid;
+		else if (site == 4) c.equip_4 = ueid;
+		else if (site == 5) c.equip_5 = ueid;
+		else if (site == 6) c.equip_6 = ueid;
+	}
+
+	static int Jewel(UserEquip e, int slot)
+	{
+		return slot == 1 ? e.jewel_1 : slot == 2 ? e.jewel_2 : slot == 3 ? e.jewel_3 : slot == 4 ? e.jewel_4 : 0;
+	}
+
+	static int JewelExp(UserEquip e, int slot)
+	{
+		return slot == 1 ? e.jewel_1_exp : slot == 2 ? e.jewel_2_exp : slot == 3 ? e.jewel_3_exp : slot == 4 ? e.jewel_4_exp : 0;
+	}
+
+	static void SetJewel(UserEquip e, int slot, int jewel, int exp)
+	{
+		if (slot == 1) { e.jewel_1 = jewel; e.jewel_1_exp = exp; }
+		else if (slot == 2) { e.jewel_2 = jewel; e.jewel_2_exp = exp; }
+		else if (slot == 3) { e.jewel_3 = jewel; e.jewel_3_exp = exp; }
+		else if (slot == 4) { e.jewel_4 = jewel; e.jewel_4_exp = exp; }
+	}
+}
