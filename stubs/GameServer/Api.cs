@@ -128,9 +128,14 @@ public static partial class Api
 		Player player = c.PlayerIfAny;
 		if (player != null)
 			answer.attached = player.Changes();
-		Console.WriteLine((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note
+		Log((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note
 			+ (answer.attached != null && answer.attached.item.Count > 0 ? " (+" + answer.attached.item.Count + " changes)" : string.Empty));
 		return answer;
+	}
+
+	public static void Log(string line)
+	{
+		Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + line);
 	}
 
 	/// <summary>

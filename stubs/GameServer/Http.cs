@@ -48,6 +48,7 @@ public static class Http
 					code = 404;
 					body = Encoding.UTF8.GetBytes("404 Not Found");
 				}
+				Api.Log(path + " -> " + (code == 200 ? body.Length + " bytes" : "not found"));
 			}
 			else
 			{

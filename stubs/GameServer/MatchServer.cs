@@ -145,7 +145,7 @@ public static class MatchServer
 
 	static void Handle(Conn c, string key, byte[] stream)
 	{
-		Console.WriteLine("tcp " + c.Uid + " " + key);
+		Api.Log("tcp " + c.Uid + " " + key);
 		switch (key)
 		{
 			case "login":
@@ -409,7 +409,7 @@ public static class MatchServer
 				break;
 			}
 			default:
-				Console.WriteLine("tcp: no answer for " + key);
+				Api.Log("tcp: no answer for " + key);
 				break;
 		}
 	}

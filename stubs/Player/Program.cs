@@ -13,6 +13,8 @@ public static class Program
 		string line;
 		while (!PlayerLoop.QuitRequested && (line = Console.ReadLine()) != null)
 			if (!commands.Execute(line)) break;
+		// The game's own threads (its TCP client) end with the player, as in Unity.
+		Environment.Exit(0);
 		return 0;
 	}
 }
