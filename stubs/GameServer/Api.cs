@@ -104,8 +104,15 @@ public static partial class Api
 		try
 		{
 			Player p = c.PlayerIfAny;
+			if (p == null && !path.StartsWith("Account/") && path != "Pay/verify")
+				throw new Refuse("relogin");
 			if (p != null)
+			{
 				p.Tick();
+				string guide;
+				if (form.TryGetValue("guide", out guide) && !string.IsNullOrEmpty(guide))
+					p.U.guide = guide;
+			}
 			Func<Ctx, object> handler;
 			object message;
 			if (Handlers.TryGetValue(path, out handler))

@@ -49,6 +49,7 @@ public static partial class Api
 				done.star_condition = new List<int>(q.star_condition);
 			}
 			r.reward.Add(RewardUtils.Convert(got));
+			p.Progress(2);
 			return r;
 		});
 		On("Story/crossLose", c =>

@@ -50,6 +50,7 @@ public static partial class Api
 			EquipStrengthRequest q = c.Req<EquipStrengthRequest>();
 			UserEquipData e = p.Equip(q.user_equip_id);
 			int done = Strengthen(p, e, Math.Max(1, q.num));
+			p.Progress(21, done);
 			return new EquipStrengthResponse { status = done > 0 ? 1 : 0, crit_multi = 1 };
 		});
 		On("Equip/strengthenOneCard", c =>

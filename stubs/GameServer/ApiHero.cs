@@ -70,6 +70,7 @@ public static partial class Api
 						if (cost.item_id > 0)
 							p.UseItems(cost.item_id, cost.item_num);
 						SetSkillLevel(u, index, level + 1);
+						p.Progress(6);
 					}
 				}
 			}

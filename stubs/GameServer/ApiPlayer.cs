@@ -64,6 +64,7 @@ public static partial class Api
 				r.gold += gold;
 				p.U.money += gold;
 				p.U.exchange_gold_count++;
+				p.Progress(7);
 				r.status = true;
 			}
 			return r;

@@ -109,6 +109,7 @@ public static partial class Api
 				SetFreeDraw(p, list.drop_id);
 			else
 				Spend(p, list.price_type == 1 ? 1 : 2, count == 1 ? list.sale_one : list.sale_ten);
+			p.Progress(4, count);
 			return new DrawCardResponse { reward = Draw(p, list.drop_id, count) };
 		});
 		On("Card/newDraw", c =>

@@ -16,7 +16,10 @@ public static class Http
 {
 	static readonly byte[] AesKey = Encoding.UTF8.GetBytes("AES_KEY_PLACEHOLDER_32_BYTES____");
 	static readonly byte[] AesIV = Encoding.UTF8.GetBytes("AES_IV_16_BYTES_");
-	static readonly object Lock = new object();
+	/// <summary>
+	/// One request at a time touches the world.
+	/// </summary>
+	public static readonly object Lock = new object();
 
 	public static void Run(int port)
 	{
@@ -140,7 +143,7 @@ public static class Http
 				aes.IV = AesIV;
 				string plain = Encoding.UTF8.GetString(aes.DecryptCbc(cipher, AesIV));
 				foreach (char ch in plain)
-					if (!(char.IsLetterOrDigit(ch) || ch == '+' || ch == '/' || ch == '=') || ch > 'z')
+					if (!((ch >= 'A' && ch <= 'Z') || (ch >= 'a' && ch <= 'z') || (ch >= '0' && ch <= '9') || ch == '+' || ch == '/' || ch == '='))
 						return null;
 				return plain;
 			}

@@ -151,8 +151,12 @@ public static class MatchServer
 			case "login":
 			{
 				LoginRequest q = Parse<LoginRequest>(stream);
-				Account a = World.BySession(q.sessionid);
-				bool ok = string.IsNullOrEmpty(q.sessionid) || (a != null && a.Current != null && a.Current.U.id == q.id);
+				bool ok;
+				lock (Http.Lock)
+				{
+					Account a = World.BySession(q.sessionid);
+					ok = string.IsNullOrEmpty(q.sessionid) || (a != null && a.Current != null && a.Current.U.id == q.id);
+				}
 				c.Uid = q.id;
 				c.Name = q.userName ?? string.Empty;
 				Send(c, key, new LoginResponse { status = ok ? LoginResponse.Status.SUCCESS : LoginResponse.Status.MISMATCH });

@@ -24,6 +24,7 @@ public static class Npc
 				p.U.level = 3 + i * 4;
 				p.U.vip = i % 3;
 				p.U.pvp_integral = 1000 + 150 * i;
+				p.U.arena_rank = i + 1;
 				for (int k = 0; k < 3 && k < cards.Count; k++)
 				{
 					UserCardData hero = p.AddCard(cards[(i + k) % cards.Count]);
@@ -35,6 +36,11 @@ public static class Npc
 					p.U.pvpdefendline.Add(new Lineup { id = hero.id, position = k + 1, site = 2 * k + 3 });
 				}
 				p.U.head = p.D.userCard.Count > 0 ? cards[i % cards.Count].ToString() : string.Empty;
+				Api.Guild guild = Api.Guilds.Find(g => g.Area == area.id);
+				if (guild == null)
+					Api.Join(Api.Found(area.id, "Border Wardens", "1", p), p, 1);
+				else if (i < 3)
+					Api.Join(guild, p, 3);
 			}
 	}
 

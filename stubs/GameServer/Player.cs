@@ -18,6 +18,20 @@ public class Player
 	/// </summary>
 	public readonly Dictionary<int, List<RandRewardDetail>> PendingSpoils = new Dictionary<int, List<RandRewardDetail>>();
 	public readonly Dictionary<int, int> EliteTries = new Dictionary<int, int>();
+	public readonly Dictionary<long, FriendState> Friends = new Dictionary<long, FriendState>();
+	public readonly HashSet<long> Applicants = new HashSet<long>();
+	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
+
+	/// <summary>
+	/// A friend: intimacy, whether I sent today's stamina gift, and their gift to me.
+	/// </summary>
+	public class FriendState
+	{
+		public int Intimacy;
+		public bool Sent;
+		public bool GiftFromThem;
+		public bool GiftTaken;
+	}
 	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
 
 	/// <summary>
@@ -161,6 +175,18 @@ public class Player
 		U.login_bonus_refresh_time = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds().ToString();
 		mFreeDraws.Clear();
 		ShowFreeDraws();
+		U.peak_arena_worship.Clear();
+		Api.NewDailyMissions(this);
+		foreach (KeyValuePair<long, FriendState> f in Friends)
+		{
+			f.Value.Sent = false;
+			Player other = World.FindPlayer(f.Key);
+			if (other != null && other.Acc.IsNpc)
+			{
+				f.Value.GiftFromThem = true;
+				f.Value.GiftTaken = false;
+			}
+		}
 	}
 
 	public FreeDrawTimes FreeDraws(int dropId)
@@ -184,6 +210,16 @@ public class Player
 		u.draw_free5_less_num = FreeDraws(3).Left;
 		u.draw_free5_colling = (int)Math.Max(0, FreeDraws(3).ReadyAt - World.Now);
 		u.draw_free4_colling = 86400;
+	}
+
+	/// <summary>
+	/// One more of what the daily missions of that kind count.
+	/// </summary>
+	public void Progress(int kind, int count = 1)
+	{
+		foreach (Activity a in D.userActivity.Values)
+			if (a.type == kind && a.currentTime < a.time)
+				a.currentTime = Math.Min(a.time, a.currentTime + count);
 	}
 
 	public Vip Vip()

@@ -27,6 +27,23 @@ public static class Tables
 		public string client_version = string.Empty;
 		public string random_names = string.Empty;
 		public List<GiftCode> gift_codes = new List<GiftCode>();
+		public List<Mission> daily_missions = new List<Mission>();
+	}
+
+	/// <summary>
+	/// A daily mission: type is what counts for it (the client's DailyMissionItem.GotoType: 1 arena,
+	/// 2 stage, 4 summon, 6 hero, 7 alchemy, 9 friend gift, 21 strengthen), time how many.
+	/// </summary>
+	public class Mission
+	{
+		public int id;
+		public int type;
+		public string name;
+		public string describe;
+		public string image;
+		public int time;
+		public int active;
+		public int reward_id;
 	}
 
 	public class GiftCode

@@ -2,8 +2,10 @@
 // loop of the engine stand-in and print what the screens show.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 public sealed class Commands
@@ -77,12 +79,17 @@ public sealed class Commands
 		return !PlayerLoop.QuitRequested;
 	}
 
+	// Frames keep the device's pace (30 a second of wall time): the game's own threads (downloads)
+	// and DateTime timers run in real time, while Time advances the engine's fixed step per frame.
 	public void RunFrames(int count)
 	{
+		var clock = Stopwatch.StartNew();
 		for (int i = 0; i < count && !PlayerLoop.QuitRequested; i++)
 		{
 			PlayerLoop.RunFrame();
 			ReportState();
+			long ahead = (i + 1) * 1000L / FramesPerSecond - clock.ElapsedMilliseconds;
+			if (ahead > 0) Thread.Sleep((int)ahead);
 		}
 	}
 

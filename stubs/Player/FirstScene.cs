@@ -10,6 +10,7 @@ public static class FirstScene
 	// in the first frame.
 	public static GameObject Build()
 	{
+		BattleStatus.curLanguage = Config.Get().Language.ToString();
 		var go = new GameObject("StateManager");
 		go.AddComponent<ui_text>();
 		go.AddComponent<ScriptManager>();

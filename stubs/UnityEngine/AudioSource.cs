@@ -6,7 +6,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
 
 		public bool isPlaying => false;
 		public void Play() { }

@@ -1,9 +1,7 @@
-// Stand-in for Unity's UnityEngine.Light: lights nothing; keeps its colour and intensity.
+// Stand-in for Unity's UnityEngine.Light: lights nothing.
 namespace UnityEngine
 {
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 }

@@ -1,0 +1,259 @@
+// Stand-in for the game server's guild ("sociaty") endpoints: the guild list, founding one,
+// applying (the residents' guild takes anyone at once), the members' roll, accepting and firing,
+// jobs and leaving. A member's view of the guild travels as attached info (userSociaty,
+// userSociatyPersonal, sociatyLeaguerInfo).
+using System;
+using System.Collections.Generic;
+using Card2pb;
+
+public static partial class Api
+{
+	public class Guild
+	{
+		public SociatyInfo Info;
+		public int Area;
+		public readonly List<long> Members = new List<long>();
+		public readonly HashSet<long> Applicants = new HashSet<long>();
+		public bool AutoAccept;
+		public readonly Dictionary<long, int> Jobs = new Dictionary<long, int>();
+	}
+
+	const int JobChairman = 1, JobMember = 3;
+	public static readonly List<Guild> Guilds = new List<Guild>();
+	static int sNextGuild = 1;
+
+	static void RegisterGuild()
+	{
+		On("Sociaty/getSociatyTable", c =>
+		{
+			Player p = c.P;
+			p.D.userSociatyInfoTable = Guilds.FindAll(g => g.Area == p.Area).ConvertAll(g => g.Info);
+			var r = new GetSociatyTableResponse();
+			foreach (Guild g in Guilds)
+				if (g.Applicants.Contains(p.U.id))
+					r.apply_sociaty_id.Add(g.Info.id);
+			return r;
+		});
+		On("Sociaty/createSociaty", c =>
+		{
+			Player p = c.P;
+			CreateSociatyRequest q = c.Req<CreateSociatyRequest>();
+			string name = (q.name ?? string.Empty).Trim();
+			if (p.U.sociaty_id > 0)
+				return new PublicErrorCodeResponse { error = 2 };
+			if (name.Length == 0 || NameCode(name, p) == 4)
+				return new PublicErrorCodeResponse { error = 4 };
+			if (Guilds.Exists(g => g.Info.name == name))
+				return new PublicErrorCodeResponse { error = 5 };
+			p.Pay(0, Tables.Config.baseConfig.create_sociaty_gem);
+			Guild made = Found(p.Area, name, q.icon ?? "1", p);
+			Join(made, p, JobChairman);
+			return new PublicErrorCodeResponse { error = 1 };
+		});
+		On("Sociaty/addApply", c =>
+		{
+			Player p = c.P;
+			var r = new AddApplyResponse { error = 1 };
+			if (p.U.sociaty_id > 0)
+				return new AddApplyResponse { error = 2 };
+			foreach (int id in c.Req<AddApplyRequest>().sociaty_id)
+			{
+				Guild g = Guilds.Find(x => x.Info.id == id);
+				if (g == null)
+					continue;
+				if (g.AutoAccept || World.FindPlayer(g.Info.chairman).Acc.IsNpc)
+				{
+					Join(g, p, JobMember);
+					break;
+				}
+				g.Applicants.Add(p.U.id);
+				r.apply_sociaty_id.Add(id);
+			}
+			return r;
+		});
+		On("Sociaty/getApplyList", c =>
+		{
+			Guild g = GuildOf(c.P);
+			var r = new GetApplyListResponse();
+			foreach (long id in g.Applicants)
+			{
+				Player a = World.FindPlayer(id);
+				if (a != null)
+					r.apply.Add(new ApplySociatyUserInfo { user_id = id, nickname = a.U.nickname, level = a.U.level, vip = a.U.vip, fight_point = a.FightPoint() });
+			}
+			return r;
+		});
+		On("Sociaty/apply", c =>
+		{
+			Guild g = GuildOf(c.P);
+			ApplyRequest q = c.Req<ApplyRequest>();
+			var r = new ApplyResponse { error = 1 };
+			foreach (long id in q.agree)
+			{
+				Player a = World.FindPlayer(id);
+				if (g.Applicants.Remove(id) && a != null && a.U.sociaty_id == 0)
+				{
+					Join(g, a, JobMember);
+					r.agree.Add(id);
+				}
+			}
+			foreach (long id in q.refuse)
+				if (g.Applicants.Remove(id))
+					r.refuse.Add(id);
+			Show(g);
+			return r;
+		});
+		On("Sociaty/fire", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			var r = new FireResponse();
+			foreach (long id in c.Req<FireRequest>().id)
+			{
+				Player m = World.FindPlayer(id);
+				if (m != null && m != p && g.Members.Contains(id))
+				{
+					Leave(g, m);
+					r.id.Add(id);
+				}
+			}
+			return r;
+		});
+		On("Sociaty/changeJob", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			var r = new ChangeJobResponse();
+			foreach (ChangeSociatyJob j in c.Req<ChangeJobRequest>().change_job)
+			{
+				// 1 done, 4 only the chairman may, 5 the chairman's own job stays
+				int error = g.Jobs[p.U.id] != JobChairman ? 4 : j.user_id == g.Info.chairman ? 5 : g.Members.Contains(j.user_id) ? 1 : 3;
+				if (error == 1)
+					g.Jobs[j.user_id] = j.job;
+				r.result.Add(new ChangeJobResult { error = error });
+			}
+			Show(g);
+			return r;
+		});
+		On("Sociaty/setAutoAccept", c =>
+		{
+			Guild g = GuildOf(c.P);
+			SetAutoAcceptRequest q = c.Req<SetAutoAcceptRequest>();
+			g.AutoAccept = q.auto_accept == 1;
+			Show(g);
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/editSociatyNameIcon", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			EditSociatyNameIconRequest q = c.Req<EditSociatyNameIconRequest>();
+			if (!string.IsNullOrEmpty(q.name) && q.name != g.Info.name)
+			{
+				p.Pay(0, Tables.Config.baseConfig.change_sociaty_name_icon_gem);
+				g.Info.name = q.name;
+			}
+			if (!string.IsNullOrEmpty(q.icon))
+				g.Info.icon = q.icon;
+			if (q.declaration != null)
+				g.Info.declaration = q.declaration;
+			Show(g);
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/leave", c =>
+		{
+			Player p = c.P;
+			Leave(GuildOf(p), p);
+			p.U.join_sociaty_cd = (int)World.Now + Tables.Config.baseConfig.join_sociaty_cd;
+			return new PublicErrorCodeResponse { error = 1 };
+		});
+	}
+
+	public static Guild Found(int area, string name, string icon, Player chairman)
+	{
+		var g = new Guild { Area = area };
+		g.Info = new SociatyInfo { id = sNextGuild++, name = name, icon = icon, level = 1, chairman = (int)chairman.U.id, chairman_name = chairman.U.nickname, declaration = string.Empty };
+		Guilds.Add(g);
+		return g;
+	}
+
+	public static void Join(Guild g, Player p, int job)
+	{
+		g.Members.Add(p.U.id);
+		g.Jobs[p.U.id] = job;
+		g.Applicants.Remove(p.U.id);
+		foreach (Guild other in Guilds)
+			other.Applicants.Remove(p.U.id);
+		p.U.sociaty_id = g.Info.id;
+		Show(g);
+	}
+
+	static void Leave(Guild g, Player p)
+	{
+		g.Members.Remove(p.U.id);
+		g.Jobs.Remove(p.U.id);
+		p.U.sociaty_id = 0;
+		p.D.userSociaty = new UserSociaty();
+		p.D.userSociatyPersonal = new UserSociatyPersonal();
+		p.D.sociatyLeaguerInfo.Clear();
+		if (g.Members.Count == 0)
+			Guilds.Remove(g);
+		else
+		{
+			if (g.Info.chairman == p.U.id)
+			{
+				g.Info.chairman = (int)g.Members[0];
+				g.Jobs[g.Members[0]] = JobChairman;
+			}
+			Show(g);
+		}
+	}
+
+	static Guild GuildOf(Player p)
+	{
+		Guild g = Guilds.Find(x => x.Info.id == p.U.sociaty_id);
+		if (g == null)
+			throw new Refuse("not in a guild");
+		return g;
+	}
+
+	/// <summary>
+	/// Every member's copy of the guild, its roll and their own place in it.
+	/// </summary>
+	static void Show(Guild g)
+	{
+		Player chairman = World.FindPlayer(g.Info.chairman);
+		g.Info.chairman_name = chairman != null ? chairman.U.nickname : string.Empty;
+		g.Info.current_count = g.Members.Count;
+		var roll = new Dictionary<long, SociatyLeaguerInfo>();
+		int fight = 0;
+		foreach (long id in g.Members)
+		{
+			Player m = World.FindPlayer(id);
+			if (m == null)
+				continue;
+			fight += m.FightPoint();
+			roll[id] = new SociatyLeaguerInfo
+			{
+				user_id = id, nickname = m.U.nickname, head = m.U.head, vip = m.U.vip, level = m.U.level, job = g.Jobs[id],
+				time = (int)World.Now, fight_point = m.FightPoint(), total_construct = (int)m.U.sociaty_construct,
+			};
+		}
+		foreach (long id in g.Members)
+		{
+			Player m = World.FindPlayer(id);
+			if (m == null)
+				continue;
+			m.D.userSociaty = new UserSociaty
+			{
+				id = g.Info.id, name = g.Info.name, icon = g.Info.icon, declaration = g.Info.declaration, chairman_nickname = g.Info.chairman_name,
+				level = g.Info.level, count = g.Members.Count, fight_point = fight, construct = g.Info.construct, auto_accept = g.AutoAccept ? 1 : 0,
+				has_new_apply = g.Applicants.Count > 0 ? 1 : 0, tree_level = 1, institute_level = 1, shop_level = 1, fengmo_level = 1, battle_level = 1, mine_level = 1,
+			};
+			m.D.userSociatyPersonal.job = g.Jobs[id];
+			m.D.sociatyLeaguerInfo.Clear();
+			foreach (KeyValuePair<long, SociatyLeaguerInfo> kv in roll)
+				m.D.sociatyLeaguerInfo[kv.Key] = kv.Value;
+		}
+	}
+}

@@ -1,0 +1,323 @@
+// Stand-in for the game server's social endpoints: friends (applications, stamina gifts) and the
+// arena (ranks among the area's players, challenges, records).
+using System;
+using System.Collections.Generic;
+using Card2pb;
+
+public static partial class Api
+{
+	const int FriendsMax = 30;
+	const int StaminaGift = 2;
+
+	static void RegisterSocial()
+	{
+		On("Friend/getFriendList", c =>
+		{
+			Player p = c.P;
+			var r = new getFriendListResponse();
+			foreach (long id in p.Friends.Keys)
+			{
+				Player f = World.FindPlayer(id);
+				if (f != null)
+					r.friendlist.Add(FriendOf(p, f));
+			}
+			return r;
+		});
+		// suggestions: players of the area who are not friends yet (f_id: a name or id to look for)
+		On("Friend/randFriend", c =>
+		{
+			Player p = c.P;
+			string look = string.Empty;
+			try
+			{
+				look = c.Req<getApplyListRequest>().f_id ?? string.Empty;
+			}
+			catch (Exception)
+			{
+			}
+			var r = new getFriendListResponse();
+			foreach (Player f in World.PlayersOf(p.Area))
+				if (f != p && !p.Friends.ContainsKey(f.U.id)
+					&& (look.Length == 0 || f.U.nickname.IndexOf(look, StringComparison.OrdinalIgnoreCase) >= 0 || f.U.id.ToString() == look))
+					r.friendlist.Add(FriendOf(p, f));
+			return r;
+		});
+		// an application; the town's residents accept at once
+		On("Friend/applyAddFriend", c =>
+		{
+			Player p = c.P;
+			long id;
+			long.TryParse(c.Req<applyAddFriendRequest>().f_id, out id);
+			Player f = World.FindPlayer(id);
+			if (f == null || f == p)
+				return new PublicIntResponse { status = 4 };
+			if (p.Friends.ContainsKey(f.U.id) || f.Applicants.Contains(p.U.id))
+				return new PublicIntResponse { status = 2 };
+			if (f.Friends.Count >= FriendsMax)
+				return new PublicIntResponse { status = 3 };
+			if (f.Acc.IsNpc)
+				MakeFriends(p, f);
+			else
+			{
+				f.Applicants.Add(p.U.id);
+				f.U.friend_new = f.Applicants.Count;
+			}
+			return new PublicIntResponse { status = 1 };
+		});
+		On("Friend/getApplyList", c =>
+		{
+			Player p = c.P;
+			var r = new getApplyListResponse();
+			foreach (long id in p.Applicants)
+			{
+				Player f = World.FindPlayer(id);
+				if (f != null)
+					r.friendlist.Add(FriendOf(p, f));
+			}
+			return r;
+		});
+		On("Friend/processApplyList", c =>
+		{
+			Player p = c.P;
+			processApplyListRequest q = c.Req<processApplyListRequest>();
+			Player f = World.FindPlayer(q.f_id);
+			if (f == null || !p.Applicants.Remove(q.f_id))
+				return new PublicIntResponse { status = 2 };
+			if (q.verify)
+				MakeFriends(p, f);
+			p.U.friend_new = p.Applicants.Count;
+			return new PublicIntResponse { status = 1 };
+		});
+		On("Friend/delApplyList", c =>
+		{
+			Player p = c.P;
+			bool removed = p.Applicants.Remove(c.Req<delFriendRequest>().f_id);
+			p.U.friend_new = p.Applicants.Count;
+			return new PublicResponse { status = removed };
+		});
+		On("Friend/delFriend", c =>
+		{
+			Player p = c.P;
+			long id = c.Req<delFriendRequest>().f_id;
+			Player f = World.FindPlayer(id);
+			bool removed = p.Friends.Remove(id);
+			if (f != null)
+			{
+				f.Friends.Remove(p.U.id);
+				f.U.user_friend_num = f.Friends.Count;
+			}
+			p.U.user_friend_num = p.Friends.Count;
+			return new PublicResponse { status = removed };
+		});
+		// stamina gifts: one to each friend a day; a gift sent to me waits until I take it
+		On("Friend/sendPhysical", c => new PublicIntResponse { status = SendGift(c.P, c.Req<sendPhysicalRequest>().f_id) });
+		On("Friend/receivePhysical", c => new PublicIntResponse { status = TakeGift(c.P, c.Req<receivePhysicalRequest>().f_id) });
+		On("Friend/sendAllPhysical", c =>
+		{
+			Player p = c.P;
+			var r = new sendAllPhysicalResponse();
+			foreach (long id in c.Req<sendAllPhysicalRequest>().f_id_list)
+			{
+				r.f_id_list.Add(id);
+				r.status_list.Add(SendGift(p, id));
+			}
+			return r;
+		});
+		On("Friend/receiveAllPhysical", c =>
+		{
+			Player p = c.P;
+			var r = new receiveAllPhysicalResponse();
+			foreach (long id in c.Req<receiveAllPhysicalRequest>().f_id_list)
+			{
+				r.f_id_list.Add(id);
+				r.status_list.Add(TakeGift(p, id));
+			}
+			return r;
+		});
+
+		// arena: the area's players hold ranks; beating someone ranked above takes their rank
+		On("ChallengeMatch/getPvpUserInfo", c => ArenaList(c.P));
+		On("ChallengeMatch/getPeakArenaTopPlayer", c => ArenaTop(c.P));
+		On("ChallengeMatch/getPeakArenaUserInfo", c =>
+		{
+			var r = new PeakArenaRankResponse();
+			r.player.AddRange(ArenaList(c.P).player);
+			return r;
+		});
+		On("ChallengeMatch/pvpSettlement", c => new PublicResponse { status = Settle(c.P, c.Req<PvpRequest>()) });
+		On("ChallengeMatch/peakArenaSettlement", c =>
+		{
+			Player p = c.P;
+			bool won = Settle(p, c.Req<PvpRequest>());
+			return new WorshipForPeakArenaResponse { reward = new RandReward { stardust = won ? 30 : 10 } };
+		});
+		On("ChallengeMatch/worshipTopPlayerForPeakArena", c =>
+		{
+			Player p = c.P;
+			WorshipForPeakArenaRequest q = c.Req<WorshipForPeakArenaRequest>();
+			if (p.U.peak_arena_worship.Contains((int)q.user_id))
+				return new WorshipForPeakArenaResponse { error = 1, reward = new RandReward() };
+			p.U.peak_arena_worship.Add((int)q.user_id);
+			var r = new WorshipForPeakArenaResponse { reward = new RandReward { money = 2000 } };
+			p.Give(r.reward);
+			return r;
+		});
+		On("ChallengeMatch/clearCooling", c =>
+		{
+			Player p = c.P;
+			p.Pay(0, Tables.Config.baseConfig.clearPvpRankCdPrice);
+			p.D.userInfo.arena_colling = 0;
+			return new PublicResponse { status = true };
+		});
+		On("ChallengeMatch/buyChallengeTimes", c =>
+		{
+			Player p = c.P;
+			p.Pay(0, 20);
+			p.U.arena_less_num++;
+			return new PublicResponse { status = true };
+		});
+		On("ChallengeMatch/pvpFightRecode", c => Records(c.P));
+		On("ChallengeMatch/peakArenaRecode", c => Records(c.P));
+	}
+
+	static FriendInfo FriendOf(Player me, Player f)
+	{
+		Player.FriendState s;
+		me.Friends.TryGetValue(f.U.id, out s);
+		return new FriendInfo
+		{
+			friend_id = f.U.id, name = f.U.nickname, level = f.U.level, head = f.U.head, vip = f.U.vip, fight_point = f.FightPoint(),
+			intimacy = s != null ? s.Intimacy : 0, is_send = s != null && s.Sent ? 1 : 0,
+			is_receive = s == null || !s.GiftFromThem ? 0 : s.GiftTaken ? 1 : 2, login_time = (int)World.Now, status = 1,
+		};
+	}
+
+	static void MakeFriends(Player a, Player b)
+	{
+		a.Friends[b.U.id] = new Player.FriendState { GiftFromThem = b.Acc.IsNpc };
+		b.Friends[a.U.id] = new Player.FriendState();
+		a.U.user_friend_num = a.Friends.Count;
+		b.U.user_friend_num = b.Friends.Count;
+	}
+
+	static int SendGift(Player p, long id)
+	{
+		Player.FriendState s;
+		Player f = World.FindPlayer(id);
+		if (f == null || !p.Friends.TryGetValue(id, out s))
+			return 4;
+		if (s.Sent)
+			return 2;
+		s.Sent = true;
+		s.Intimacy++;
+		p.Progress(9);
+		Player.FriendState back;
+		if (f.Friends.TryGetValue(p.U.id, out back))
+		{
+			back.GiftFromThem = true;
+			back.GiftTaken = false;
+		}
+		return 1;
+	}
+
+	static int TakeGift(Player p, long id)
+	{
+		Player.FriendState s;
+		if (!p.Friends.TryGetValue(id, out s) || !s.GiftFromThem)
+			return 3;
+		if (s.GiftTaken)
+			return 2;
+		s.GiftTaken = true;
+		p.AP += StaminaGift;
+		return 1;
+	}
+
+	static List<Player> ArenaPlayers(Player me)
+	{
+		var list = new List<Player>(World.PlayersOf(me.Area));
+		if (!list.Contains(me))
+			list.Add(me);
+		foreach (Player p in list)
+			if (p.U.arena_rank <= 0)
+				p.U.arena_rank = list.Count + 1000 + (int)(p.U.id % 1000);
+		list.Sort((a, b) => a.U.arena_rank.CompareTo(b.U.arena_rank));
+		for (int i = 0; i < list.Count; i++)
+		{
+			list[i].U.arena_rank = i + 1;
+			if (list[i].U.arena_highest_rank == 0 || i + 1 < list[i].U.arena_highest_rank)
+				list[i].U.arena_highest_rank = i + 1;
+		}
+		return list;
+	}
+
+	static PlayerContainer Container(Player p)
+	{
+		var pc = new PlayerContainer
+		{
+			id = p.U.id, area = p.Area, name = p.U.nickname, level = p.U.level, head = p.U.head, vip = p.U.vip, rank = p.U.arena_rank,
+			fight_point = p.FightPoint(), score = p.U.pvp_integral, pvp_dan = p.U.pvp_dan, spirit_type = p.U.spirit_type,
+		};
+		pc.userCard.AddRange(p.BoardUser(0).cards);
+		return pc;
+	}
+
+	/// <summary>
+	/// The opponents: the four ranked just above the player (or below, at the top), and the player.
+	/// </summary>
+	static PvpRankResponse ArenaList(Player me)
+	{
+		List<Player> all = ArenaPlayers(me);
+		int at = all.IndexOf(me);
+		int from = Math.Max(0, Math.Min(at - 4, all.Count - 5));
+		var r = new PvpRankResponse();
+		for (int i = from; i < all.Count && r.player.Count < 5; i++)
+			r.player.Add(Container(all[i]));
+		return r;
+	}
+
+	static PvpRankResponse ArenaTop(Player me)
+	{
+		var r = new PvpRankResponse();
+		foreach (Player p in ArenaPlayers(me))
+			if (r.player.Count < 3)
+				r.player.Add(Container(p));
+		return r;
+	}
+
+	static bool Settle(Player p, PvpRequest q)
+	{
+		Player other = World.FindPlayer(q.player_id);
+		if (p.U.arena_less_num > 0)
+			p.U.arena_less_num--;
+		p.D.userInfo.arena_colling = 300;
+		int before = p.U.arena_rank;
+		if (q.victory && other != null && other.U.arena_rank < p.U.arena_rank)
+		{
+			int rank = other.U.arena_rank;
+			other.U.arena_rank = p.U.arena_rank;
+			p.U.arena_rank = rank;
+			if (rank < p.U.arena_highest_rank || p.U.arena_highest_rank == 0)
+				p.U.arena_highest_rank = rank;
+		}
+		p.Progress(1);
+		p.U.stardust += q.victory ? 20 : 5;
+		p.U.pvp_integral += q.victory ? 10 : 0;
+		var rec = new PvpFightRecordContainer
+		{
+			user_id = other != null ? other.U.id : 0, area = p.Area, name = other != null ? other.U.nickname : string.Empty,
+			level = other != null ? other.U.level : 0, head = other != null ? other.U.head : string.Empty, status = q.victory,
+			rank_change = before - p.U.arena_rank, time = (int)World.Now,
+		};
+		p.ArenaRecords.Insert(0, rec);
+		if (p.ArenaRecords.Count > 20)
+			p.ArenaRecords.RemoveAt(20);
+		return true;
+	}
+
+	static PvpFightRecordResponse Records(Player p)
+	{
+		var r = new PvpFightRecordResponse();
+		r.info.AddRange(p.ArenaRecords);
+		return r;
+	}
+}
