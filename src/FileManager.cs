@@ -992,7 +992,7 @@ public class FileManager : MonoBehaviour
 			this.requestUrl = string.Copy(uriString);
 			do
 			{
-				
+				System.Threading.Thread.Sleep(1);
 			} while (!string.IsNullOrEmpty(this.requestUrl));
 			bool flag4 = this.wwwBytes == null;
 			if (flag4)
@@ -1112,6 +1112,7 @@ public class FileManager : MonoBehaviour
 				this.requestUrl = string.Copy(uriString);
 				do
 				{
+					System.Threading.Thread.Sleep(1);
 				} while (!string.IsNullOrEmpty(this.requestUrl));
 				bool flag2 = this.wwwBytes == null;
 				if (flag2)

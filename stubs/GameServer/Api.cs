@@ -20,14 +20,12 @@ public class Refuse : Exception
 
 public class Ctx
 {
-	public readonly string Path;
 	public readonly Dictionary<string, string> Form;
 	readonly byte[] mParam;
 	Player mPlayer;
 
-	public Ctx(string path, Dictionary<string, string> form, byte[] param)
+	public Ctx(Dictionary<string, string> form, byte[] param)
 	{
-		Path = path;
 		Form = form;
 		mParam = param;
 	}
@@ -97,13 +95,13 @@ public static partial class Api
 
 	public static JPResponse Handle(string path, Dictionary<string, string> form, byte[] param)
 	{
-		var c = new Ctx(path, form, param);
+		var c = new Ctx(form, param);
 		var answer = new JPResponse();
 		answer.error = string.Empty;
 		string note = "ok";
 		try
 		{
-			Player p = c.PlayerIfAny;
+			Player p = path.StartsWith("Account/") ? null : c.PlayerIfAny;
 			if (p == null && !path.StartsWith("Account/") && path != "Pay/verify")
 				throw new Refuse("relogin");
 			if (p != null)
@@ -132,7 +130,8 @@ public static partial class Api
 			answer.error = r.Message;
 			note = "refused: " + r.Message;
 		}
-		Player player = c.PlayerIfAny;
+		// the player's data goes with the answers from the area's selection on, not with login's
+		Player player = path.StartsWith("Account/") && path != "Account/selectArea" ? null : c.PlayerIfAny;
 		if (player != null)
 			answer.attached = player.Changes();
 		Log((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note
@@ -154,16 +153,6 @@ public static partial class Api
 		T t = new T();
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
 			f.SetValue(t, f.GetValue(derived));
-		return t;
-	}
-
-	/// <summary>
-	/// A message of type T with its success flag set (bool status = true, int status = 1).
-	/// </summary>
-	public static T Ok<T>() where T : new()
-	{
-		T t = new T();
-		Routes.SetStatus(t);
 		return t;
 	}
 }

@@ -39,6 +39,7 @@ public static partial class Api
 			else if (a.Password != q.password)
 				return r;
 			a.Session = World.NewSession();
+			a.Current = null;
 			r.status = true;
 			r.uid = (int)a.Uid;
 			r.session = a.Session;

@@ -13,14 +13,21 @@ public static partial class Api
 		On("Battle/getBattleCardsProperty", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
 		On("BattleRealTime/getUserCardInfo", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
 
-		// a stage cleared: its stamina, the rewards fixed when the battle began, first-clear
-		// rewards once, experience for the player and the heroes who fought, and its stars
+		// a stage cleared: its stamina (and one of the day's tries of an elite stage), the rewards
+		// fixed when the battle began, first-clear rewards once, experience for the player and the
+		// heroes who fought, and its stars
 		On("Story/cross", c =>
 		{
 			Player p = c.P;
 			CrossStoryRequest q = c.Req<CrossStoryRequest>();
 			StoryStage stage = Stage(q.story_id);
+			int tries;
+			p.EliteTries.TryGetValue(stage.id, out tries);
+			if (stage.challenge_time > 0 && tries >= stage.challenge_time)
+				throw new Refuse("no tries left today");
 			p.PayStamina(stage.cost);
+			if (stage.challenge_time > 0)
+				p.EliteTries[stage.id] = tries + 1;
 			var r = new CrossStoryResponse();
 			var got = new List<RandRewardDetail>();
 			UserStory done;

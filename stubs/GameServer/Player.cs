@@ -6,6 +6,28 @@ using Card2pb;
 
 public class Player
 {
+	/// <summary>
+	/// A friend: intimacy, whether I sent today's stamina gift, and their gift to me.
+	/// </summary>
+	public class FriendState
+	{
+		public int Intimacy;
+		public bool Sent;
+		public bool GiftFromThem;
+		public bool GiftTaken;
+	}
+
+	/// <summary>
+	/// The free summons of a kind left today, and when the next may be taken.
+	/// </summary>
+	public class FreeDrawTimes
+	{
+		public int Left;
+		public long ReadyAt;
+	}
+
+	public const int StaminaSeconds = 360;
+
 	public readonly Account Acc;
 	public readonly int Area;
 	public readonly GameUserInfo D = new GameUserInfo();
@@ -21,32 +43,10 @@ public class Player
 	public readonly Dictionary<long, FriendState> Friends = new Dictionary<long, FriendState>();
 	public readonly HashSet<long> Applicants = new HashSet<long>();
 	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
-
-	/// <summary>
-	/// A friend: intimacy, whether I sent today's stamina gift, and their gift to me.
-	/// </summary>
-	public class FriendState
-	{
-		public int Intimacy;
-		public bool Sent;
-		public bool GiftFromThem;
-		public bool GiftTaken;
-	}
 	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
-
-	/// <summary>
-	/// The free summons of a kind left today, and when the next may be taken.
-	/// </summary>
-	public class FreeDrawTimes
-	{
-		public int Left;
-		public long ReadyAt;
-	}
 	Dictionary<string, string> mSent = new Dictionary<string, string>();
 	int mNextId = 1;
 	long mStaminaTime = World.Now;
-
-	public const int StaminaSeconds = 360;
 
 	/// <summary>
 	/// The player's record as the server keeps it (the message's own fields; the client's UserInfo
@@ -125,7 +125,7 @@ public class Player
 				update.item.Add(new UpdataUserDataItem { path = kv.Key, value = kv.Value });
 		}
 		foreach (string path in mSent.Keys)
-			if (!now.ContainsKey(path) && path.Contains("."))
+			if (!now.ContainsKey(path) && World.IsDictionaryPath(path))
 				update.item.Add(new UpdataUserDataItem { path = path, value = string.Empty });
 		mSent = now;
 		return update;
@@ -145,6 +145,8 @@ public class Player
 				U.sign_day = 0;
 			U.now_day = day;
 			DailyReset();
+			// the client asks for the new day's data (Player/updateUserTimeAll) when this runs out
+			D.userInfo.daojishi = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds + 1;
 		}
 		int max = MaxStamina();
 		if (AP >= max)
@@ -176,6 +178,7 @@ public class Player
 		mFreeDraws.Clear();
 		ShowFreeDraws();
 		U.peak_arena_worship.Clear();
+		EliteTries.Clear();
 		Api.NewDailyMissions(this);
 		foreach (KeyValuePair<long, FriendState> f in Friends)
 		{

@@ -166,9 +166,14 @@ public static class Tables
 			foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
 			{
 				byte[] bytes = File.ReadAllBytes(file);
+				string rel = Path.GetRelativePath(roots[r], file).Replace('\\', '/');
+				if (Path.GetFileName(rel).StartsWith("text_") && rel.EndsWith(".txt"))
+				{
+					bytes = TextTable(File.ReadAllLines(file));
+					rel = rel.Substring(0, rel.Length - 4) + ".bin";
+				}
 				byte[] md5 = MD5.HashData(bytes);
 				string hex = Convert.ToHexString(md5).ToLowerInvariant();
-				string rel = Path.GetRelativePath(roots[r], file).Replace('\\', '/');
 				int slash = rel.LastIndexOf('/');
 				sPackage[(slash >= 0 ? rel.Substring(0, slash + 1) : string.Empty) + hex] = bytes;
 				short version = Hours(File.GetLastWriteTimeUtc(file));
@@ -191,6 +196,36 @@ public static class Tables
 			using (var bw = new BinaryWriter(ms))
 				index.Serialize(bw);
 			sIndex = ms.ToArray();
+		}
+	}
+
+	/// <summary>
+	/// A text table as edStr reads it: "EDS ", the table list, the count, then key and text pairs.
+	/// </summary>
+	static byte[] TextTable(string[] lines)
+	{
+		var pairs = new List<KeyValuePair<string, string>>();
+		foreach (string line in lines)
+		{
+			int eq = line.IndexOf('=');
+			if (line.StartsWith("#") || eq <= 0)
+				continue;
+			pairs.Add(new KeyValuePair<string, string>(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Replace("\\n", "\n")));
+		}
+		using (var ms = new MemoryStream())
+		{
+			using (var w = new BinaryWriter(ms))
+			{
+				w.Write("EDS ".ToCharArray());
+				w.Write("text");
+				w.Write(pairs.Count);
+				foreach (KeyValuePair<string, string> kv in pairs)
+				{
+					w.Write(kv.Key);
+					w.Write(kv.Value);
+				}
+			}
+			return ms.ToArray();
 		}
 	}
 

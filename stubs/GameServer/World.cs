@@ -141,6 +141,16 @@ public static class World
 	}
 
 	/// <summary>
+	/// An entry of one of the player's dictionaries ("userItem.200010"), which an empty value removes.
+	/// </summary>
+	public static bool IsDictionaryPath(string path)
+	{
+		int dot = path.IndexOf('.');
+		FieldInfo f = dot > 0 ? typeof(GameUserInfo).GetField(path.Substring(0, dot)) : null;
+		return f != null && typeof(IDictionary).IsAssignableFrom(f.FieldType);
+	}
+
+	/// <summary>
 	/// Path -> JSON of every member of the player's data: dictionaries one entry a path; the client's
 	/// UserInfo (whose timer properties hide message fields, which LitJson cannot read as a whole)
 	/// one member a path: the message's fields and the client's own settable properties.

@@ -10,6 +10,7 @@ public static class FirstScene
 	// in the first frame.
 	public static GameObject Build()
 	{
+		AppInfo.Get().Init();
 		BattleStatus.curLanguage = Config.Get().Language.ToString();
 		var go = new GameObject("StateManager");
 		go.AddComponent<ui_text>();

@@ -42,8 +42,11 @@ namespace LitJson
 				if (cur is IList)
 					throw new JsonException("Can't modify element in list: " + path);
 
-				FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
-				PropertyInfo prop = field == null ? type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance) : null;
+				// A property of the runtime type wins over an inherited field of the same name it hides.
+				PropertyInfo prop = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				FieldInfo field = prop == null ? type.GetField(name, BindingFlags.Public | BindingFlags.Instance) : null;
+				if (prop == null && field == null)
+					prop = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
 				if (field == null && prop == null)
 					return false;
 				Type memberType = field != null ? field.FieldType : prop.PropertyType;
@@ -77,7 +80,11 @@ namespace LitJson
 		{
 			if (type == typeof(string) && (json == null || !json.StartsWith("\"")))
 				return json;
-			return JsonMapper.ToObject(json, type);
+			if (json.StartsWith("{") || json.StartsWith("["))
+				return JsonMapper.ToObject(json, type);
+			// A plain value (5, true, "text") is read as the one element of a list.
+			var list = (IList)JsonMapper.ToObject("[" + json + "]", typeof(System.Collections.Generic.List<>).MakeGenericType(type));
+			return list[0];
 		}
 	}
 }
