@@ -20,12 +20,9 @@ public static class Program
 			Console.Error.WriteLine("usage: GameServer <port> | --write-config <StreamingAssets dir>");
 			return 2;
 		}
-		Tables.Load(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GameInfo"));
-		World.Port = port;
-		Npc.Populate();
-		new Thread(() => MatchServer.Run(port + 1)) { IsBackground = true }.Start();
+		Server.Start(port);
 		Console.WriteLine("game server on http://127.0.0.1:" + port + "/, match server on 127.0.0.1:" + (port + 1));
-		Http.Run(port);
+		Thread.Sleep(Timeout.Infinite);
 		return 0;
 	}
 

@@ -10,7 +10,8 @@ using UnityEngine;
 
 public sealed class Commands
 {
-	const int FramesPerSecond = 30;
+	// Frames a second of wall time (the device's 30); 0 runs them as fast as they go (the tests).
+	public int FramesPerSecond = 30;
 
 	readonly TextWriter mOut;
 	string mStates = "";
@@ -52,31 +53,42 @@ public sealed class Commands
 				Tree(rest);
 				break;
 			case "click":
-			{
-				GameObject go = Find(Next(rest, out rest));
-				if (go == null) break;
-				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-				RunFrames(1);
+				Click(Next(rest, out rest));
 				break;
-			}
 			case "type":
-			{
-				GameObject go = Find(Next(rest, out rest));
-				if (go == null) break;
-				UIInput input = go.GetComponent<UIInput>();
-				if (input == null) mOut.WriteLine("type: no UIInput on " + go.name);
-				else
-				{
-					input.value = rest;
-					RunFrames(1);
-				}
+				Type(Next(rest, out rest), rest);
 				break;
-			}
 			default:
 				mOut.WriteLine("commands: tree [path], click <path>, type <path> <text>, key <KeyCode>, wait <seconds>, quit");
 				break;
 		}
 		return !PlayerLoop.QuitRequested;
+	}
+
+	// Sends the NGUI click to the object at path and runs a frame; false when there is none.
+	public bool Click(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null) return false;
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		RunFrames(1);
+		return true;
+	}
+
+	// Sets the value of the UIInput at path and runs a frame; false when there is none.
+	public bool Type(string path, string text)
+	{
+		GameObject go = Find(path);
+		if (go == null) return false;
+		UIInput input = go.GetComponent<UIInput>();
+		if (input == null)
+		{
+			mOut.WriteLine("type: no UIInput on " + go.name);
+			return false;
+		}
+		input.value = text;
+		RunFrames(1);
+		return true;
 	}
 
 	// Frames keep the device's pace (30 a second of wall time): the game's own threads (downloads)
@@ -88,6 +100,7 @@ public sealed class Commands
 		{
 			PlayerLoop.RunFrame();
 			ReportState();
+			if (FramesPerSecond <= 0) continue;
 			long ahead = (i + 1) * 1000L / FramesPerSecond - clock.ElapsedMilliseconds;
 			if (ahead > 0) Thread.Sleep((int)ahead);
 		}
@@ -96,14 +109,20 @@ public sealed class Commands
 	// Prints the chain of current states when it changes.
 	void ReportState()
 	{
+		string states = string.Join(" > ", States());
+		if (states == mStates) return;
+		mStates = states;
+		mOut.WriteLine("[state] " + (states.Length > 0 ? states : "(none)"));
+	}
+
+	// The names of the current states, from the top one down.
+	public static List<string> States()
+	{
 		var names = new List<string>();
 		BaseState s = StateManager.share != null ? StateManager.share.current : null;
 		for (; s != null && names.Count < 16; s = s.current)
 			names.Add(s.GetType().Name);
-		string states = string.Join(" > ", names);
-		if (states == mStates) return;
-		mStates = states;
-		mOut.WriteLine("[state] " + (states.Length > 0 ? states : "(none)"));
+		return names;
 	}
 
 	// The first word, or a "quoted" one (names may hold spaces).
@@ -131,7 +150,7 @@ public sealed class Commands
 
 	// An active object by path from a scene root ("ngui_root/2d/x"), or else by a path starting
 	// at any object (so "x" alone finds the first active object named x).
-	GameObject Find(string path)
+	public GameObject Find(string path, bool report = true)
 	{
 		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 		GameObject found = null;
@@ -143,7 +162,7 @@ public sealed class Commands
 				foreach (GameObject root in PlayerLoop.Roots)
 					if ((found = Anywhere(root.transform, parts)) != null) break;
 		}
-		if (found == null) mOut.WriteLine("no active object at " + path);
+		if (found == null && report) mOut.WriteLine("no active object at " + path);
 		return found;
 	}
 
@@ -170,6 +189,12 @@ public sealed class Commands
 
 	void Tree(string path)
 	{
+		mOut.Write(TreeText(path));
+	}
+
+	// The active objects under path (all roots when empty), with labels' texts and inputs' values.
+	public string TreeText(string path)
+	{
 		var sb = new StringBuilder();
 		if (path.Length > 0)
 		{
@@ -179,7 +204,7 @@ public sealed class Commands
 		else
 			foreach (GameObject root in PlayerLoop.Roots)
 				if (root.activeInHierarchy) Print(root.transform, 0, sb);
-		mOut.Write(sb.ToString());
+		return sb.ToString();
 	}
 
 	// GetComponents (not GetComponent) so that looking adds nothing to a placeholder object.

@@ -1,6 +1,7 @@
-// Stand-in for the project's missing art: one blank asset per path and type (a placeholder prefab,
-// an empty texture, clip or material, a text read from StreamingAssets/Resources/<path>.* or else empty),
-// the same object each time, as Unity gives the loaded asset.
+// Stand-in for the project's missing art: one blank asset per path and type (a placeholder prefab
+// holding the children its sketch in StreamingAssets/Prefabs lists, an empty texture, clip or material,
+// a text read from StreamingAssets/Resources/<path>.* or else empty), the same object each time, as
+// Unity gives the loaded asset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +22,7 @@ namespace UnityEngine
 			{
 				var go = new GameObject(name, true);
 				go.m_placeholder = true;
+				Sketch(go, path);
 				asset = type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
 				if (asset == null) return null;
 			}
@@ -40,6 +42,20 @@ namespace UnityEngine
 			asset.name = name;
 			s_loaded[(path, type)] = asset;
 			return asset;
+		}
+
+		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
+		// ("-path": it starts inactive), for code that walks the children by name; the rest are made on demand.
+		static void Sketch(GameObject go, string path)
+		{
+			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
+			if (!File.Exists(file)) return;
+			foreach (string raw in File.ReadAllLines(file))
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				go.transform.Find(line.TrimStart('-')).gameObject.SetActiveQuiet(!line.StartsWith("-"));
+			}
 		}
 
 		static string TextFile(string path)

@@ -46,11 +46,21 @@ namespace UnityEngine
 				}
 		}
 
+		// A binding field is named after its child in lower case (toggle_1 for "Toggle_1"): a child the
+		// prefab's sketch holds already is bound, else one named after the field is made.
+		static GameObject Child(GameObject owner, string name)
+		{
+			Transform t = owner.transform;
+			for (int i = 0; i < t.childCount; i++)
+				if (string.Equals(t.GetChild(i).name, name, StringComparison.OrdinalIgnoreCase)) return t.GetChild(i).gameObject;
+			return MakeChild(owner, name);
+		}
+
 		static object Make(GameObject owner, string name, Type type, List<Type> chain)
 		{
-			if (type == typeof(GameObject)) return MakeChild(owner, name);
-			if (type == typeof(Transform)) return MakeChild(owner, name).transform;
-			if (typeof(Component).IsAssignableFrom(type)) return AddMissing(MakeChild(owner, name), type, chain);
+			if (type == typeof(GameObject)) return Child(owner, name);
+			if (type == typeof(Transform)) return Child(owner, name).transform;
+			if (typeof(Component).IsAssignableFrom(type)) return AddMissing(Child(owner, name), type, chain);
 			Type element = Cloner.ElementType(type);
 			if (element == null || !(element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element))) return null;
 			// A list binding starts with no entries; the code fills or sizes it itself.

@@ -1,0 +1,377 @@
+// The one game of the test process: the server stand-in on a free port, a fresh working folder
+// (a fresh device) whose documents/config.ini points the client at it, the first scene as the host
+// builds it, and the frames run until what a test waits for holds. See /work/tools/notes/harness.md.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class GameHarness
+{
+	static Commands sCommands;
+	static LogTail sLog;
+	static bool sInMainMenu;
+
+	public static int Port { get; private set; }
+	public static string Folder { get; private set; }
+	/// <summary>The account EnsureMainMenu made (its name and password as the client keeps them).</summary>
+	public static string AccountName { get; private set; }
+	public static string AccountPassword { get; private set; }
+
+	/// <summary>Starts the server and the game once; every other member calls it.</summary>
+	public static void Start()
+	{
+		if (sCommands != null)
+			return;
+		Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+		if (Directory.Exists(Folder))
+			Directory.Delete(Folder, true);
+		Directory.CreateDirectory(Folder);
+		Directory.SetCurrentDirectory(Folder);
+		AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+		{
+			try { Directory.SetCurrentDirectory(Path.GetTempPath()); Directory.Delete(Folder, true); } catch (Exception) { }
+		};
+		sLog = new LogTail(Path.Combine(Folder, "game.log"));
+		Console.SetOut(sLog);
+		PlayerLoop.LogWriter = sLog;
+		Port = FreePortPair();
+		Server.Start(Port);
+		WriteConfig(Port);
+		sCommands = new Commands(sLog) { FramesPerSecond = 0 };
+		FirstScene.Build();
+		Frames(1);
+	}
+
+	// documents/config.ini as the shipped one with the server's port and a higher [Version] ID, so
+	// Config keeps it (it copies the shipped file only over an older one).
+	static void WriteConfig(int port)
+	{
+		byte[] key = Encoding.UTF8.GetBytes("CONFIG_SCRAMBLE_KEY_PLACEHOLDER");
+		byte[] shipped = File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "config.ini"));
+		string text = Encoding.UTF8.GetString(Xxtea.XXTEA.Decrypt(shipped, key));
+		var ini = new Ini();
+		ini.ReadLines(text.Replace('\r', ' ').Split('\n').Select(l => l.Trim()).ToList());
+		int version = ini.GetInt("Version", "ID", 0) + 1;
+		text = Regex.Replace(text, @"127\.0\.0\.1:\d+", "127.0.0.1:" + port);
+		text = Regex.Replace(text, @"PvPServerPort=\d+", "PvPServerPort=" + (port + 1));
+		text = Regex.Replace(text, @"(?m)^ID=\d+", "ID=" + version);
+		AppInfo.Get().Init();
+		string documents = AppInfo.Get().GetPath("documents");
+		Directory.CreateDirectory(documents);
+		File.WriteAllBytes(Path.Combine(documents, "config.ini"), Xxtea.XXTEA.Encrypt(Encoding.UTF8.GetBytes(text), key));
+	}
+
+	static int FreePortPair()
+	{
+		for (int i = 0; i < 50; i++)
+		{
+			var a = new TcpListener(IPAddress.Loopback, 0);
+			a.Start();
+			int port = ((IPEndPoint)a.LocalEndpoint).Port;
+			try
+			{
+				var b = new TcpListener(IPAddress.Loopback, port + 1);
+				b.Start();
+				b.Stop();
+				return port;
+			}
+			catch (SocketException)
+			{
+			}
+			finally
+			{
+				a.Stop();
+			}
+		}
+		throw new InvalidOperationException("no free port pair");
+	}
+
+	// ---- frames ----
+
+	/// <summary>Runs n frames (1/30 s of game time each) as fast as they go.</summary>
+	public static void Frames(int n)
+	{
+		Start();
+		sCommands.RunFrames(n);
+		if (PlayerLoop.QuitRequested)
+			throw new InvalidOperationException("the game quit (Application.Quit)\n" + Recent());
+	}
+
+	/// <summary>Runs the frames of so many seconds of game time.</summary>
+	public static void Wait(float seconds)
+	{
+		Frames(Math.Max(1, (int)Math.Round(seconds * 30)));
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds, at most timeout seconds of wall time. A short sleep
+	/// per frame lets the game's own threads (downloads, TCP) and the server go on.
+	/// </summary>
+	public static void Until(Func<bool> condition, string what, float timeout = 30f)
+	{
+		Start();
+		var clock = Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (clock.Elapsed.TotalSeconds > timeout)
+				throw new TimeoutException("waited " + timeout + " s for " + what + "; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
+			Frames(1);
+			Thread.Sleep(1);
+		}
+	}
+
+	/// <summary>Runs frames until a state of that class name is in the current chain.</summary>
+	public static void WaitState(string name, float timeout = 30f)
+	{
+		Until(() => InState(name), "state " + name, timeout);
+	}
+
+	/// <summary>The class names of the current states, from the top one down.</summary>
+	public static List<string> CurrentStates
+	{
+		get { return Commands.States(); }
+	}
+
+	public static bool InState(string name)
+	{
+		return CurrentStates.Contains(name);
+	}
+
+	// ---- what the player does and sees (as the host's commands: active objects by path) ----
+
+	/// <summary>The active object at a path from a root ("ngui_root/2d/x"), or else anywhere ("x", "panel/x"); null if none.</summary>
+	public static GameObject Find(string path)
+	{
+		Start();
+		return sCommands.Find(path, false);
+	}
+
+	/// <summary>Waits (up to timeout) for the object at path to be there and active; returns it.</summary>
+	public static GameObject WaitFor(string path, float timeout = 30f)
+	{
+		GameObject go = null;
+		Until(() => (go = Find(path)) != null, "object " + path, timeout);
+		return go;
+	}
+
+	/// <summary>Sends the NGUI click to the object at path (waiting for it to be there) and runs a frame.</summary>
+	public static void Click(string path)
+	{
+		WaitFor(path, 10f);
+		sCommands.Click(path);
+	}
+
+	/// <summary>Sets the UIInput at path to text and runs a frame.</summary>
+	public static void Type(string path, string text)
+	{
+		WaitFor(path, 10f);
+		Assert.True(sCommands.Type(path, text), "no UIInput at " + path);
+	}
+
+	/// <summary>The text of the UILabel at path; null when there is no active object there.</summary>
+	public static string Label(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+			return null;
+		UILabel label = go.GetComponents<UILabel>().FirstOrDefault();
+		return label == null ? null : label.text;
+	}
+
+	/// <summary>The active objects under path (every root when empty), as the host's tree prints them.</summary>
+	public static string Tree(string path = "")
+	{
+		Start();
+		return sCommands.TreeText(path);
+	}
+
+	/// <summary>The last lines of the game's and the server's log (for failure messages).</summary>
+	public static string Recent(int lines = 60)
+	{
+		return sLog == null ? string.Empty : sLog.Tail(lines);
+	}
+
+	// ---- the main city ----
+
+	/// <summary>
+	/// Once: the data package, a fast (guest) login, the new player's steps, the main city. Later
+	/// calls come back to the main city (ToMainMenu).
+	/// </summary>
+	public static void EnsureMainMenu()
+	{
+		Start();
+		if (sInMainMenu)
+		{
+			ToMainMenu();
+			return;
+		}
+		var clock = Stopwatch.StartNew();
+		while (!InMainCity())
+		{
+			if (clock.Elapsed.TotalSeconds > 120)
+				throw new TimeoutException("no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
+			if (!NewPlayerStep())
+			{
+				Frames(1);
+				Thread.Sleep(1);
+			}
+		}
+		AccountName = GameInfoDatabase.loginInfo.name;
+		AccountPassword = GameInfoDatabase.loginInfo.password;
+		sInMainMenu = true;
+		Wait(1f);
+	}
+
+	// One step of the way from the splash screen to the main city, by what the screen shows; false
+	// when there is nothing to do but wait.
+	static bool NewPlayerStep()
+	{
+		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
+			return Act("ui_widget_warning_box2(Clone)/btn_right");
+		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
+			return Act("panel_login(Clone)/button_fastlogin");
+		if (InState("StateSelectLawChaos") && Find("ui_scene_select_law_chaos(Clone)/btn_law") != null)
+		{
+			sCommands.Click("ui_scene_select_law_chaos(Clone)/btn_law");
+			return Act("ui_scene_select_law_chaos(Clone)/btn_decide");
+		}
+		return false;
+	}
+
+	// Clicks as a player does: once, then waits for the screen to answer (the button goes or the
+	// states change).
+	static bool Act(string path)
+	{
+		string states = string.Join(">", CurrentStates);
+		if (!sCommands.Click(path))
+			return false;
+		var clock = Stopwatch.StartNew();
+		while (Find(path) != null && string.Join(">", CurrentStates) == states && clock.Elapsed.TotalSeconds < 15)
+		{
+			Frames(1);
+			Thread.Sleep(1);
+		}
+		return true;
+	}
+
+	static bool InMainCity()
+	{
+		List<string> states = CurrentStates;
+		return states.Count > 0 && states[states.Count - 1] == "StateMainStage";
+	}
+
+	/// <summary>Back to the main city with nothing open on it, as the game itself goes there.</summary>
+	public static void ToMainMenu()
+	{
+		Start();
+		if (!sInMainMenu)
+		{
+			EnsureMainMenu();
+			return;
+		}
+		if (!InMainCity() || MainStageCovered())
+			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+		Until(InMainCity, "the main city");
+		Wait(0.5f);
+	}
+
+	static bool MainStageCovered()
+	{
+		return false;
+	}
+
+	// ---- the server's side ----
+
+	/// <summary>The server's record of the logged-in player (its data in the client's own model, Me.D / Me.U).</summary>
+	public static Player Me
+	{
+		get
+		{
+			Account a = World.ByName(AccountName ?? string.Empty);
+			return a == null ? null : a.Current;
+		}
+	}
+
+	/// <summary>Changes the player's record through the server's own code, while no request runs; the client sees it with its next answer (Sync).</summary>
+	public static void OnServer(Action<Player> change)
+	{
+		lock (Http.Lock)
+			change(Me);
+	}
+
+	/// <summary>Runs frames until the client's regular refresh (every 3 s of game time) brought the server's changes.</summary>
+	public static void Sync()
+	{
+		Wait(3.5f);
+	}
+
+	// The log file of the run, keeping its last lines for failure messages.
+	sealed class LogTail : TextWriter
+	{
+		readonly StreamWriter mFile;
+		readonly Queue<string> mLines = new Queue<string>();
+		readonly StringBuilder mLine = new StringBuilder();
+
+		public LogTail(string path)
+		{
+			mFile = new StreamWriter(path) { AutoFlush = true };
+		}
+
+		public override Encoding Encoding
+		{
+			get { return Encoding.UTF8; }
+		}
+
+		public override void Write(char c)
+		{
+			lock (mLines)
+			{
+				mFile.Write(c);
+				if (c == '\n')
+				{
+					mLines.Enqueue(mLine.ToString());
+					mLine.Clear();
+					if (mLines.Count > 400)
+						mLines.Dequeue();
+				}
+				else if (c != '\r')
+					mLine.Append(c);
+			}
+		}
+
+		public override void Write(string s)
+		{
+			if (s == null)
+				return;
+			lock (mLines)
+				foreach (char c in s)
+					Write(c);
+		}
+
+		public override void WriteLine(string s)
+		{
+			lock (mLines)
+			{
+				Write(s);
+				Write('\n');
+			}
+		}
+
+		public string Tail(int n)
+		{
+			lock (mLines)
+				return string.Join("\n", mLines.Skip(Math.Max(0, mLines.Count - n)));
+		}
+	}
+}
