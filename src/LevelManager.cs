@@ -24,11 +24,23 @@ public class LevelManager
     }
 
     /// <summary>
-    /// Starts a new map: zones of an earlier battle are forgotten.
+    /// Starts a battle on the map just loaded (the loader has added its zones already): zones of an
+    /// earlier battle, destroyed with their scene, are forgotten.
     /// </summary>
     public void Init()
     {
-        mZones.Clear();
+        List<int> gone = new List<int>();
+        foreach (KeyValuePair<int, Zone> kv in mZones)
+        {
+            if (kv.Value == null)
+            {
+                gone.Add(kv.Key);
+            }
+        }
+        foreach (int id in gone)
+        {
+            mZones.Remove(id);
+        }
         LevelTransporterImpl.current = null;
     }
 
@@ -54,7 +66,7 @@ public class LevelManager
 
     public LevelTransporter FindTransporter(int zoneId, int id)
     {
-        return Find<LevelTransporter>(zoneId, s => s.id == id);
+        return Find<LevelTransporter>(zoneId, s => s.id == id) ?? Marker<LevelTransporter>(zoneId, id);
     }
 
     public LevelTransporterImpl FindTransporter(int zoneId, TransporterType type)
@@ -75,12 +87,36 @@ public class LevelManager
 
     public EnemySpawn FindEnemySpawn(int zoneId, int id)
     {
-        return Find<EnemySpawn>(zoneId, s => s.id == id);
+        return Find<EnemySpawn>(zoneId, s => s.id == id) ?? Marker<EnemySpawn>(zoneId, id);
     }
 
     public EnemySpawn FindEnemySpawnByName(int zoneId, string name)
     {
-        return Find<EnemySpawn>(zoneId, s => s.name == name);
+        EnemySpawn spawn = Find<EnemySpawn>(zoneId, s => s.name == name);
+        if (spawn == null && FindZone(zoneId) != null)
+        {
+            Transform t = FindZone(zoneId).transform.Find(name);
+            spawn = t != null ? t.GetComponent<EnemySpawn>() : null;
+        }
+        return spawn;
+    }
+
+    /// <summary>
+    /// A marker the zone's scene lacks. A scene without its data (a blank scene of the engine
+    /// stand-in) makes a missing child on Find, and that child the marker asked for (named after
+    /// its type and id, at the zone's origin); a real scene makes nothing, so it stays null.
+    /// </summary>
+    private T Marker<T>(int zoneId, int id) where T : Spawn
+    {
+        Zone zone = FindZone(zoneId);
+        Transform t = zone != null ? zone.transform.Find(typeof(T).Name + "_" + id) : null;
+        T marker = t != null ? t.GetComponent<T>() : null;
+        if (marker != null)
+        {
+            marker.id = id;
+            marker.zone_id = zoneId;
+        }
+        return marker;
     }
 
     private T Find<T>(int zoneId, System.Predicate<T> match) where T : Component

@@ -5,18 +5,34 @@ using UnityEngine;
 /// </summary>
 public class LevelRoot : MonoBehaviour
 {
-    public static LevelRoot share;
+    private static LevelRoot mShare;
+
+    /// <summary>
+    /// The root of the first map scene loaded (AsyncSceneLoader.levelroot) carries it; a blank
+    /// scene of the engine stand-in adds it when asked.
+    /// </summary>
+    public static LevelRoot share
+    {
+        get
+        {
+            if (mShare == null && AsyncSceneLoader.Get.levelroot != null)
+            {
+                AsyncSceneLoader.Get.levelroot.GetComponent<LevelRoot>();
+            }
+            return mShare;
+        }
+    }
 
     void Awake()
     {
-        share = this;
+        mShare = this;
     }
 
     void OnDestroy()
     {
-        if (share == this)
+        if (mShare == this)
         {
-            share = null;
+            mShare = null;
         }
     }
 }

@@ -138,12 +138,16 @@ public static partial class Api
 			return r;
 		});
 
-		// payment: an order is made, but no store ever pays it; verify answers pending (1) for an
-		// order made here, not-exist (1001) for any other
+		// payment: an order is made for one of the player's products, but no store ever pays it;
+		// verify answers pending (1) for an unpaid order made here, not-exist (1001) for any other.
+		// Only a test's own call (MarkPaid) pays one: verify then gives its gems once (0), and
+		// answers processed (1002) after that.
 		On("Pay/createOrder", c =>
 		{
 			Player p = c.P;
 			CreateOrderRequest q = c.Req<CreateOrderRequest>();
+			if (!p.D.userProduct.ContainsKey(q.product_id))
+				return new CreateOrderResponse();
 			string order = p.U.id + "-" + q.product_id + "-" + p.NewId();
 			p.Orders.Add(order);
 			return new CreateOrderResponse { status = true, order = order, time = (int)World.Now, callbackurl = string.Empty, sign = string.Empty };
@@ -152,14 +156,40 @@ public static partial class Api
 		{
 			Player p = c.PlayerIfAny;
 			string order = c.Req<VerifyPayRequest>().order ?? string.Empty;
-			return new VerifyPayResponse { status = p != null && p.Orders.Contains(order) ? 1 : 1001 };
+			if (p == null || !p.Orders.Contains(order))
+				return new VerifyPayResponse { status = 1001 };
+			if (!p.Paid.Contains(order))
+				return new VerifyPayResponse { status = 1 };
+			if (p.Delivered.Contains(order))
+				return new VerifyPayResponse { status = 1002 };
+			p.Delivered.Add(order);
+			UserProduct product = p.D.userProduct[int.Parse(order.Split('-')[1])];
+			int gem = product.number + product.present_number;
+			p.U.gem += gem;
+			p.U.charged_gem += product.number;
+			p.U.recharge_num += product.number;
+			foreach (Vip v in Tables.Base.vip)
+				if (v.recharge <= p.U.recharge_num && v.vip > p.U.vip)
+					p.U.vip = v.vip;
+			return new VerifyPayResponse { status = 0, gem = gem };
 		});
 		On("Pay/cancel", c =>
 		{
-			c.P.Orders.Remove(c.Req<CancelPayRequest>().order ?? string.Empty);
+			string order = c.Req<CancelPayRequest>().order ?? string.Empty;
+			if (!c.P.Paid.Contains(order))
+				c.P.Orders.Remove(order);
 			return new CancelPayResponse();
 		});
 		On("Store/Store", c => new PublicResponse());
+	}
+
+	/// <summary>
+	/// The store's word that an order was paid; for tests only (no request reaches it).
+	/// </summary>
+	public static void MarkPaid(Player p, string order)
+	{
+		if (p.Orders.Contains(order))
+			p.Paid.Add(order);
 	}
 
 	static ShopKind Kind(int type)

@@ -36,6 +36,11 @@ public class Player
 	public readonly Dictionary<int, int[]> EquipSets = new Dictionary<int, int[]>();
 	public readonly HashSet<string> Orders = new HashSet<string>();
 	/// <summary>
+	/// The orders paid (only a test marks one paid, through Api.MarkPaid; no request can), and those whose gems were given.
+	/// </summary>
+	public readonly HashSet<string> Paid = new HashSet<string>();
+	public readonly HashSet<string> Delivered = new HashSet<string>();
+	/// <summary>
 	/// What the stage's enemies drop, fixed when its battle begins and given when it is cleared.
 	/// </summary>
 	public readonly Dictionary<int, List<RandRewardDetail>> PendingSpoils = new Dictionary<int, List<RandRewardDetail>>();
@@ -83,6 +88,8 @@ public class Player
 		u.equip_bag_add = 0;
 		u.login_bonus_refresh_time = (World.Now + 86400 * 30).ToString();
 		Give(Tables.Data.start.rewards);
+		foreach (UserProduct product in Tables.Data.products)
+			D.userProduct[product.id] = product;
 		SendMail("The Council", "Welcome", "Welcome to the local server. A small gift to start with.", Reward(3));
 		Tick();
 	}
@@ -178,6 +185,7 @@ public class Player
 		mFreeDraws.Clear();
 		ShowFreeDraws();
 		U.peak_arena_worship.Clear();
+		Api.OpenSeasons(this);
 		EliteTries.Clear();
 		Api.NewDailyMissions(this);
 		foreach (KeyValuePair<long, FriendState> f in Friends)

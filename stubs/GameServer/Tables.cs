@@ -17,7 +17,8 @@ public static class Tables
 {
 	/// <summary>
 	/// Server settings (server.json): the login notice, the client version, names offered to new
-	/// players, what they start with, and the heroes the summons draw from.
+	/// players, what they start with, the heroes the summons draw from, and the gem packs sold for
+	/// real money (every player's userProduct).
 	/// </summary>
 	public class ServerData
 	{
@@ -27,6 +28,7 @@ public static class Tables
 		public string client_version = string.Empty;
 		public string random_names = string.Empty;
 		public List<GiftCode> gift_codes = new List<GiftCode>();
+		public List<UserProduct> products = new List<UserProduct>();
 		public List<Mission> daily_missions = new List<Mission>();
 	}
 

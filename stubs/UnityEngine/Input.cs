@@ -15,7 +15,12 @@ namespace UnityEngine
 		public static Touch[] touches => new Touch[0];
 		public static int touchCount => 0;
 
-		public static void PressKey(KeyCode key) => s_keys[key] = Phase.Queued;
+		// As in Unity, the Mouse0..Mouse2 key codes are the mouse buttons.
+		public static void PressKey(KeyCode key)
+		{
+			if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) PressMouseButton(key - KeyCode.Mouse0, mousePosition);
+			else s_keys[key] = Phase.Queued;
+		}
 
 		public static void PressMouseButton(int button, Vector3 position)
 		{

@@ -179,6 +179,13 @@ public static class GameHarness
 		Assert.True(sCommands.Type(path, text), "no UIInput at " + path);
 	}
 
+	/// <summary>Presses a key (KeyCode.Mouse0: the mouse button, a tap anywhere) for a frame, as the host's key command.</summary>
+	public static void Key(KeyCode key)
+	{
+		Start();
+		sCommands.Execute("key " + key);
+	}
+
 	/// <summary>The text of the UILabel at path; null when there is no active object there.</summary>
 	public static string Label(string path)
 	{
@@ -241,11 +248,23 @@ public static class GameHarness
 			return Act("ui_widget_warning_box2(Clone)/btn_right");
 		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
 			return Act("panel_login(Clone)/button_fastlogin");
-		if (InState("StateSelectLawChaos") && Find("ui_scene_select_law_chaos(Clone)/btn_law") != null)
+		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)
 		{
-			sCommands.Click("ui_scene_select_law_chaos(Clone)/btn_law");
-			return Act("ui_scene_select_law_chaos(Clone)/btn_decide");
+			sCommands.Click("dialog_model_2d(Clone)/button_fullscreen");
+			Wait(0.5f);
+			return true;
 		}
+		if (InState("StateSelectLawChaos") && Find("ui_scene_select_law_chaos(Clone)/btn_law") != null)
+			return Act("ui_scene_select_law_chaos(Clone)/btn_law");
+		if (InState("StateSelectLawChaos") && Find("tutorial_get_card(Clone)") != null)
+		{
+			Key(KeyCode.Mouse0);
+			return true;
+		}
+		if (InState("StateInputName") && Find("ui_scene_input_name(Clone)/but_decide") != null)
+			return Act("ui_scene_input_name(Clone)/but_decide");
+		if (InState("StateSelectHero") && Find("ui_scene_select_hero(Clone)/but_entergame") != null)
+			return Act("ui_scene_select_hero(Clone)/but_entergame");
 		return false;
 	}
 

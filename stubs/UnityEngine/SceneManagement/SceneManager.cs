@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.SceneManagement.SceneManager: the scene files are not here, so a
-// loaded scene is a blank placeholder root named after the scene; a single load first removes what
-// DontDestroyOnLoad does not keep.
+// loaded scene is a blank placeholder root named after the scene, holding what a new Unity scene
+// holds (a camera and a light); a single load first removes what DontDestroyOnLoad does not keep.
 namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
@@ -16,7 +16,16 @@ namespace UnityEngine.SceneManagement
 				PlayerLoop.UnloadScene();
 				s_current = sceneName;
 			}
-			new GameObject(sceneName).m_placeholder = true;
+			var root = new GameObject(sceneName);
+			// What a new scene holds in Unity: a camera and a light (the game removes a battle map's own).
+			var camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.transform.SetParent(root.transform, false);
+			var light = new GameObject("Directional Light");
+			light.AddComponent<Light>();
+			light.transform.SetParent(root.transform, false);
+			root.m_placeholder = true;
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);

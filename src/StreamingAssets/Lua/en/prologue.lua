@@ -1,5 +1,5 @@
--- The prologue of a new player (StatePrologue): intro before the name is chosen, part_c after
--- the side (law or chaos) is chosen.
+-- The prologue of a new player (StatePrologue): intro before the side (law or chaos) is chosen,
+-- part_c after it, before the name is chosen (so there is no lead hero to speak yet).
 
 function intro()
 	return talk({
@@ -11,7 +11,7 @@ end
 
 function part_c()
 	return talk({
-		{ "hero", "", LEFT, "Then it is decided. I will stand with them." },
-		{ "Aldric", "card1001", RIGHT, "Good. Take what you need from the armoury; the raiders come at dawn." },
+		{ "Narrator", "", LEFT, "The oath is sworn, and a new banner is raised over the keep." },
+		{ "Aldric", "card1001", RIGHT, "Good. Give the quartermaster your name and take what you need; the raiders come at dawn." },
 	})
 end
