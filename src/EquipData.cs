@@ -38,6 +38,11 @@ public class EquipData
 			{
 				target = GameConfig.RaceName(race) + " ";
 			}
+			if (filedname != null && (filedname.StartsWith("s_") || filedname.StartsWith("washing_")))
+			{
+				// refined bonuses are kept in hundredths of a percent (1234 = +12.3%)
+				return target + name + " +" + Math.Round(effect / 100f, 1) + "%";
+			}
 			return target + name + " +" + (int)effect;
 		}
 	}
@@ -360,14 +365,15 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// Gold to combine the chosen equipment: the price of the best quality among them.
+	/// Gold to combine the chosen equipment: the price of the best quality among them (empty slots
+	/// are null).
 	/// </summary>
 	public static int CombinePrice(List<EquipData> equips)
 	{
 		int quality = 0;
 		foreach (EquipData e in equips)
 		{
-			if (e.equip != null && e.equip.quality > quality)
+			if (e != null && e.equip != null && e.equip.quality > quality)
 			{
 				quality = e.equip.quality;
 			}
@@ -447,8 +453,9 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// Sort key: equipment the hero can wear better first, then by quality, strengthen and star
-	/// (highest first), then by id.
+	/// Sort key that grows with the equipment's worth: better for the hero than what he wears, then
+	/// quality, strengthen, star and id. The wear list sorts it descending (best first), the
+	/// combine list ascending (the weakest, to be used up, first).
 	/// </summary>
 	public static string GetSortName(EquipData data, UserCardData uc)
 	{
@@ -456,13 +463,13 @@ public class EquipData
 		int strengthen = data.userequip != null ? data.userequip.strengthen : 0;
 		int star = data.userequip != null ? data.userequip.star : 0;
 		long id = data.equip != null ? data.equip.id : 0;
-		int better = 1;
+		int better = 0;
 		if (uc != null && data.userequip != null && data.equip != null)
 		{
 			EquipData worn = FindEquipped(uc, data.equip.site);
-			better = data.IsBetterEquip(uc, worn != null ? worn.userequip : null) ? 0 : 1;
+			better = data.IsBetterEquip(uc, worn != null ? worn.userequip : null) ? 1 : 0;
 		}
-		return string.Format("{0}{1:D3}{2:D3}{3:D2}{4:D10}", better, 999 - quality, 999 - strengthen, 99 - star, id);
+		return string.Format("{0}{1:D3}{2:D3}{3:D2}{4:D10}", better, quality, strengthen, star, id);
 	}
 
 	/// <summary>
@@ -483,16 +490,16 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// A stat of the player's equipment at a strengthen level: the config value grown by a tenth a
-	/// level.
+	/// A stat of the player's equipment at another strengthen level: each level adds a tenth of the
+	/// stat's base (the server's rule), so the value is scaled from the one it has now.
 	/// </summary>
 	public static float GetUpgradeData(UserEquipData ue, string field, int strengthen)
 	{
-		if (ue == null || ue.Equip == null)
+		if (ue == null || strengthen < 0)
 		{
 			return 0f;
 		}
-		return GetFieldValue(ue.Equip, field) * (1f + strengthen * 0.1f);
+		return GetFieldValue(ue, field) * (1f + strengthen * 0.1f) / (1f + ue.strengthen * 0.1f);
 	}
 
 	/// <summary>

@@ -7,8 +7,9 @@ using UnityEngine;
 /// </summary>
 public class HeroModel : MonoBehaviour
 {
-	public GameObject model;
-	public Animation m_animation;
+	// the model loaded at run time (no prefab binds it)
+	[NonSerialized] public GameObject model;
+	[NonSerialized] public Animation m_animation;
 	public int userCardId;
 
 	private UserCardData mUserCardData;

@@ -44,6 +44,7 @@ public class StateFriendAdd : SceneState
         m_uiAttach = mUiParent.GetComponent<ui_friend>();
         mUIRoot = m_uiAttach.pro_panel_add;
         mUIRoot.SetActive(true);
+        CreateItems();
         m_uiAttach.table_add.gameObject.SetActive(false);
         m_uiAttach.pro_add_list_item.SetActive(false);
         GenericHelper.NGUIOnClickSound(m_uiAttach.btn_reflesh.gameObject, OnReflesh, string.Empty);
@@ -52,7 +53,6 @@ public class StateFriendAdd : SceneState
 
         m_uiAttach.label_id.text = string.Format(MLString.Text00606, GameRuntimeData.userinfo.id);
 
-        CreateItems();
         GetRandFriend();
     }
     

@@ -789,7 +789,7 @@ public class StateHeroTransfer : SceneState
 	
 	private void OnSelectTarget(GameObject go, UserCardData ucd)
 	{
-		GameObject checkobj = GenericHelper.FindChildByName(go, "checkmark");
+		GameObject checkobj = GenericHelper.FindChildByName(go, "checkmark", true);
 		// A second tap on a checked item clears the mark and shows the empty target slot again. It
 		// does not clear targetusercard.
 		if(checkobj.activeSelf)

@@ -101,6 +101,8 @@ public static partial class Api
 		string note = "ok";
 		try
 		{
+			if (!string.IsNullOrEmpty(World.Maintenance))
+				throw new Refuse("Maintain:" + World.Maintenance);
 			Player p = path.StartsWith("Account/") ? null : c.PlayerIfAny;
 			if (p == null && !path.StartsWith("Account/") && path != "Pay/verify")
 				throw new Refuse("relogin");

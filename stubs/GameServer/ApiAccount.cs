@@ -127,8 +127,9 @@ public static partial class Api
 		On("Account/issueMigration", c =>
 		{
 			Account a = c.P.Acc;
+			// the client takes an id of 13 characters exactly (WidgetStateMigrationData)
 			if (a.MigrationId == null)
-				a.MigrationId = (a.Uid * 7919 % 1000000007).ToString("D10");
+				a.MigrationId = (a.Uid * 7919 % 1000000007).ToString("D13");
 			return new IssueMigrationResponse { migration_id = a.MigrationId };
 		});
 		On("Account/registMigration", c =>

@@ -168,6 +168,8 @@ public static partial class Api
 				move_speed = card.move_speed, attack_speed = (int)Math.Max(1, card.attack_speed), attack_delay = card.attack_delay,
 				view = card.view, ai_type = card.ai_type, spell_pen = (int)card.spell_pen, phy_pen = (int)card.phy_pen,
 			};
+			int reach;
+			pp.attack_range = Tables.Data.vocation_attack_range.TryGetValue(card.vocation_id, out reach) ? reach : 2;
 			for (int i = 1; i <= 4; i++)
 				if (SkillId(card, i) > 0 && SkillLevel(u, i) > 0)
 					pp.skills.Add(new SkillProperty { skill = new Skill { id = SkillId(card, i) }, summon_skill_level = SkillLevel(u, i) });

@@ -84,16 +84,22 @@ public static partial class Api
 				p.Pay(0, 20);
 			bool ok = q.is_zhufushi == 1 || World.Rng.Next(100) < Math.Max(1, cfg.rand);
 			if (ok)
+			{
 				e.star++;
+				EquipStats(e);
+			}
 			return new PublicResponse { status = ok };
 		});
 
-		// gems: jewel holds the four wanted gem ids; the gems leaving go back to the bag
+		// gems: jewel holds the four wanted gem ids; the gems leaving go back to the bag. A socket
+		// that can be drilled (-1) asked to be empty (0) is drilled with drills (item 200003); each
+		// gem put in costs the inlay gold. Error 1 = done, 2 = no such gem, 3 = no socket there.
 		On("Equip/inlay", c =>
 		{
 			Player p = c.P;
 			EquipInlayRequest q = c.Req<EquipInlayRequest>();
 			UserEquipData e = p.Equip(q.u_equip_id);
+			Equip info = p.EquipInfo(e.equip_id);
 			for (int slot = 1; slot <= 4 && slot <= q.jewel.Count; slot++)
 			{
 				int want;
@@ -101,15 +107,24 @@ public static partial class Api
 				int have = Jewel(e, slot);
 				if (want == have || want < 0)
 					continue;
+				if (have < 0)
+				{
+					if (have == -2 || want != 0)
+						return new PublicErrorCodeResponse { error = 3 };
+					p.UseItems(DrillId, DrillCost(info.color, slot));
+					SetJewel(e, slot, 0, 0);
+					continue;
+				}
 				if (want > 0 && p.JewelCount(want) <= 0)
 					return new PublicErrorCodeResponse { error = 2 };
+				if (want > 0)
+					p.Pay(Tables.Config.equipJewelConfig.jewel_inlay_cost, 0);
 				if (have > 0)
 					p.AddJewel(have, 1);
 				if (want > 0)
 					p.AddJewel(want, -1);
 				SetJewel(e, slot, want, 0);
 			}
-			p.Pay(Tables.Config.equipJewelConfig.jewel_inlay_cost, 0);
 			return new PublicErrorCodeResponse { error = 1 };
 		});
 		// a socketed gem fed with gems from the bag ({"id":num,...}) grows to the next level
@@ -142,20 +157,29 @@ public static partial class Api
 		});
 		On("Equip/synthesisJewel", c => new PublicIntResponse { status = 1 });
 
-		// refining: a stone rolls a new attribute, which Save (type 1) puts in place of the weakest
+		// refining (purple and orange equipment of quality 7 and up): stones (washStoneID, orange:
+		// washOrangeStoneID) roll a bonus for one hero or one race: a stat of the washing table, in
+		// hundredths of a percent, from one of its tiers. Saving (type 1) makes it the equipment's
+		// special bonus; anything else drops the roll.
 		On("Equip/washNew", c =>
 		{
 			Player p = c.P;
 			UserEquipData e = p.Equip(c.Req<WashNewRequest>().equip_id);
 			Equip info = p.EquipInfo(e.equip_id);
 			List<EquipWashing> rows = Tables.Equip.equipWashing.FindAll(x => x.quality == info.quality);
-			if (rows.Count == 0)
+			if (info.quality < 7 || info.color < 4 || rows.Count == 0)
 				throw new Refuse("this equipment cannot be refined");
-			p.UseItems(GameInfoDatabase.washStoneID, 1);
+			p.UseItems(info.color >= 5 ? GameInfoDatabase.washOrangeStoneID : GameInfoDatabase.washStoneID, Math.Max(1, Tables.Config.equipWashingConfig.wash_cost));
 			EquipWashing row = rows[World.Rng.Next(rows.Count)];
 			UserEquipWashing w = p.Washing(e);
 			w.wash_attr = row.attr;
-			w.wash_val = World.Rng.Next(row.min_low, Math.Max(row.min_low, row.max) + 1);
+			w.wash_val = World.Rng.Next(row.min_low, row.max_low + 1);
+			w.wash_card_id = 0;
+			w.wash_race = 0;
+			if (World.Rng.Next(2) == 0)
+				w.wash_card_id = Tables.Base.card[World.Rng.Next(Tables.Base.card.Count)].id;
+			else
+				w.wash_race = Tables.Base.card[World.Rng.Next(Tables.Base.card.Count)].race;
 			w.times++;
 			return new WashNewResponse();
 		});
@@ -163,42 +187,47 @@ public static partial class Api
 		{
 			Player p = c.P;
 			SetEquipWashRequset q = c.Req<SetEquipWashRequset>();
-			UserEquipWashing w = p.Washing(p.Equip(q.equip_id));
+			UserEquipData e = p.Equip(q.equip_id);
+			UserEquipWashing w = p.Washing(e);
 			if (q.type == 1 && !string.IsNullOrEmpty(w.wash_attr))
 			{
-				int slot = string.IsNullOrEmpty(w.attr1) ? 1 : string.IsNullOrEmpty(w.attr2) ? 2 : string.IsNullOrEmpty(w.attr3) ? 3 : string.IsNullOrEmpty(w.attr4) ? 4 : 0;
-				if (slot == 0)
-				{
-					int low = Math.Min(Math.Min(w.value1, w.value2), Math.Min(w.value3, w.value4));
-					slot = w.value1 == low ? 1 : w.value2 == low ? 2 : w.value3 == low ? 3 : 4;
-				}
-				if (slot == 1) { w.attr1 = w.wash_attr; w.value1 = w.wash_val; }
-				else if (slot == 2) { w.attr2 = w.wash_attr; w.value2 = w.wash_val; }
-				else if (slot == 3) { w.attr3 = w.wash_attr; w.value3 = w.wash_val; }
-				else { w.attr4 = w.wash_attr; w.value4 = w.wash_val; }
+				e.special_key = w.wash_attr;
+				e.special_val = w.wash_val;
+				e.special_cid = w.wash_card_id;
+				e.special_race = w.wash_race;
 			}
 			w.wash_attr = string.Empty;
 			w.wash_val = 0;
+			w.wash_card_id = 0;
+			w.wash_race = 0;
 			return new SetEquipWashResponse();
 		});
 
-		// combining: three equipment of a colour make one of the next (keep_cid keeps its hero)
+		// combining: three equipment make one of the next colour for the first one's site, for the
+		// gold of the best quality among them (EquipData.CombinePrice); their gems go back to the
+		// bag. A protected slot comes twice in the list (the result is sure here either way).
 		On("Equip/synthesis", c =>
 		{
 			Player p = c.P;
 			EquipSynthesisRequest q = c.Req<EquipSynthesisRequest>();
 			var used = new List<UserEquipData>();
 			foreach (SynthesisEquip s in q.equip_array)
-				used.Add(p.Equip(s.ueid));
-			if (used.Count < 3)
-				return new EquipSynthesisResponse { reward = new RandReward() };
-			Equip first = p.EquipInfo(used[0].equip_id);
-			Equip better = Tables.Equip.equip.Find(x => x.site == first.site && x.color == first.color + 1)
-				?? Tables.Equip.equip.Find(x => x.color == first.color + 1);
+				if (!used.Exists(u => u.id == s.ueid))
+					used.Add(p.Equip(s.ueid));
+			Equip better = used.Count == 3 ? NextEquip(p.EquipInfo(used[0].equip_id)) : null;
 			if (better == null)
 				return new EquipSynthesisResponse { reward = new RandReward() };
+			int quality = 0;
 			foreach (UserEquipData u in used)
+				quality = Math.Max(quality, p.EquipInfo(u.equip_id).quality);
+			p.Pay(EquipData.CombinePrice(quality), 0);
+			foreach (UserEquipData u in used)
+			{
+				for (int slot = 1; slot <= 4; slot++)
+					if (Jewel(u, slot) > 0)
+						p.AddJewel(Jewel(u, slot), 1);
 				p.RemoveEquip(u);
+			}
 			UserEquipData made = p.AddEquip(better.id);
 			var r = new EquipSynthesisResponse { new_ueid = made.id, reward = new RandReward() };
 			r.reward.equip.Add(new RandRewardObject { object_id = better.id, object_num = 1 });
@@ -237,13 +266,14 @@ public static partial class Api
 			r.reward = r.equip_array;
 			return r;
 		});
-		// every three equipment of the chosen colours (green 1, blue 2) in the bag make a better one
+		// every three equipment of the chosen colours in the bag make a better one: green is green
+		// (2); blue is 1 for blue (3), 2 for purple (4), 3 for both
 		On("Equip/allSynthesis", c =>
 		{
 			Player p = c.P;
 			AllEquipSynthesisRequest q = c.Req<AllEquipSynthesisRequest>();
 			var r = new AllEquipSynthesisResponse();
-			foreach (int color in new[] { q.green == 1 ? 1 : 0, q.blue == 1 ? 2 : 0 })
+			foreach (int color in new[] { q.green == 1 ? 2 : 0, (q.blue & 1) != 0 ? 3 : 0, (q.blue & 2) != 0 ? 4 : 0 })
 			{
 				if (color == 0)
 					continue;
@@ -251,9 +281,10 @@ public static partial class Api
 				while (free.Count >= 3)
 				{
 					Equip first = p.EquipInfo(free[0].equip_id);
-					Equip better = Tables.Equip.equip.Find(x => x.site == first.site && x.color == color + 1);
-					if (better == null)
+					Equip better = NextEquip(first);
+					if (better == null || p.U.money < EquipData.CombinePrice(first.quality))
 						break;
+					p.Pay(EquipData.CombinePrice(first.quality), 0);
 					for (int i = 0; i < 3; i++)
 						p.RemoveEquip(free[i]);
 					free.RemoveRange(0, 3);
@@ -368,6 +399,42 @@ public static partial class Api
 		});
 	}
 
+	/// <summary>
+	/// A new equipment's sockets and stats. Sockets by colour: the first is open; the second can
+	/// be drilled from blue (3) on, the third from purple (4), the fourth from orange (5); the rest
+	/// stay disabled (-2; -1 = can be drilled, 0 = empty).
+	/// </summary>
+	public static void NewEquip(UserEquipData e)
+	{
+		Equip info = Tables.Equip.equip.Find(x => x.id == e.equip_id);
+		int color = info != null ? info.color : 1;
+		e.jewel_1 = 0;
+		e.jewel_2 = color >= 3 ? -1 : -2;
+		e.jewel_3 = color >= 4 ? -1 : -2;
+		e.jewel_4 = color >= 5 ? -1 : -2;
+		EquipStats(e);
+	}
+
+	/// <summary>
+	/// An equipment's stat is its site's stat (weapon attack, helm defence, armour life, boots
+	/// magic defence, ring crit, amulet magic attack) at its quality; each strengthen level adds a
+	/// tenth of that base (the rule EquipData.GetUpgradeData shows), each star another tenth.
+	/// </summary>
+	public static void EquipStats(UserEquip e)
+	{
+		Equip info = Tables.Equip.equip.Find(x => x.id == e.equip_id);
+		if (info == null)
+			return;
+		int q = Math.Max(1, info.quality);
+		float grow = (1f + 0.1f * e.strengthen) * (1f + 0.1f * e.star);
+		e.physical_atk = info.site == 1 ? (int)(40 * q * grow) : 0;
+		e.physical_def = info.site == 2 ? (int)(25 * q * grow) : 0;
+		e.life = info.site == 3 ? (int)(200 * q * grow) : 0;
+		e.magic_def = info.site == 4 ? (int)(25 * q * grow) : 0;
+		e.crit = info.site == 5 ? (int)(15 * q * grow) : 0;
+		e.magic_atk = info.site == 6 ? (int)(40 * q * grow) : 0;
+	}
+
 	static void Wear(Player p, UserCardData hero, int site, int ueid)
 	{
 		int old = EquipOn(hero, site);
@@ -402,6 +469,7 @@ public static partial class Api
 			e.strengthen++;
 			done++;
 		}
+		EquipStats(e);
 		return done;
 	}
 
@@ -418,6 +486,35 @@ public static partial class Api
 		else if (site == 4) c.equip_4 = ueid;
 		else if (site == 5) c.equip_5 = ueid;
 		else if (site == 6) c.equip_6 = ueid;
+	}
+
+	/// <summary>
+	/// What three of an equipment combine into: the next colour up for its site.
+	/// </summary>
+	static Equip NextEquip(Equip e)
+	{
+		Equip next = null;
+		foreach (Equip x in Tables.Equip.equip)
+			if (x.site == e.site && x.color > e.color && (next == null || x.color < next.color))
+				next = x;
+		return next;
+	}
+
+	const int DrillId = 200003;
+
+	/// <summary>
+	/// Drills a socket takes, by the equipment's colour (the config's drill counts).
+	/// </summary>
+	static int DrillCost(int color, int slot)
+	{
+		EquipJewelConfig j = Tables.Config.equipJewelConfig;
+		if (color == 3)
+			return slot == 2 ? j.blue_drill_2 : 0;
+		if (color == 4)
+			return slot == 2 ? j.purple_drill_2 : slot == 3 ? j.purple_drill_3 : 0;
+		if (color >= 5)
+			return slot == 2 ? j.orange_drill_2 : slot == 3 ? j.orange_drill_3 : slot == 4 ? j.orange_drill_4 : 0;
+		return 0;
 	}
 
 	static int Jewel(UserEquip e, int slot)

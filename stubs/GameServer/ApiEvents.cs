@@ -49,7 +49,8 @@ public static partial class Api
 		foreach (Tables.Mission m in Tables.Data.daily_missions)
 			p.D.userActivity[m.id] = new Activity
 			{
-				id = m.id, type = m.type, name = m.name, describe = m.describe, image = m.image ?? string.Empty, time = m.time,
+				id = m.id, type = m.type, name = m.name, name_en = m.name, describe = m.describe, describe_en = m.describe,
+				image = m.image ?? string.Empty, time = m.time,
 				active = m.active, reward = Player.Reward(m.reward_id), currentTime = 0,
 			};
 	}

@@ -37,12 +37,13 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
-		// the formation (team) level: each level costs the gold of the formation table
+		// the formation (team) level: each level costs the gold of the formation table and stays
+		// below the player's level (PVPFormationUpgrade.OnBtnUpgrade)
 		On("Player/upFormation", c =>
 		{
 			Player p = c.P;
 			Formation next = Tables.Base.formation.Find(f => f.level == p.U.formation_level + 1);
-			if (next == null || next.user_level > p.U.level)
+			if (next == null || next.user_level > p.U.level || p.U.formation_level >= p.U.level)
 				return new PublicResponse();
 			p.Pay(next.gold, 0);
 			p.U.formation_level++;
@@ -78,7 +79,8 @@ public static partial class Api
 		});
 
 		// runes: each quality has four slots, filled with the rune the quality table names; all four
-		// filled, the quality goes up and the slots empty again
+		// filled and the hero's level at the quality's limit (GameConfig.GetCardLevelLimit), the
+		// quality goes up and the slots empty again
 		On("Rune/absorbRune", c =>
 		{
 			Player p = c.P;
@@ -96,7 +98,8 @@ public static partial class Api
 			Player p = c.P;
 			UserCardData u = p.Card(c.Req<CardColorUpgradeRequest>().card_id);
 			bool next = Tables.Base.cardAdvance.Exists(x => x.card_id == u.card_id && x.color == u.color + 1);
-			if (!next || Rune(u, 1) == 0 || Rune(u, 2) == 0 || Rune(u, 3) == 0 || Rune(u, 4) == 0)
+			if (!next || Rune(u, 1) == 0 || Rune(u, 2) == 0 || Rune(u, 3) == 0 || Rune(u, 4) == 0
+				|| u.level < GameConfig.GetCardLevelLimit(u.color))
 				return new CardColorUpgradeResponse();
 			List<int> prices = Tables.Config.colorUpgradeConfig;
 			p.Pay(prices.Count > 0 ? prices[Math.Min(prices.Count - 1, Math.Max(0, u.color - 1))] : 0, 0);
@@ -122,6 +125,7 @@ public static partial class Api
 			p.AddCardScrap(u.card_id, -fromShards);
 			p.U.crystal -= cfg.need_scrap - fromShards;
 			u.upgrade++;
+			u.awaken_skill_level = u.upgrade;
 			return new CardStarUpgradeResponse();
 		});
 
@@ -168,21 +172,33 @@ public static partial class Api
 			return new CardColorUpgradeResponse { status = true };
 		});
 
-		// transfer: the quality (level, experience, colour, runes, skills) or the stars of one hero
-		// go over to another, paid with transfer cards
+		// transfer: the quality (level, experience, colour, runes, skills) of a hero of colour 7 or
+		// more goes over to one of a lower colour, or the stars of a hero of 4 stars or more to one
+		// of its growth with 2 stars less at least; paid with transfer cards as the transfer table
+		// prices the pair (GameInfoDatabase.FindCardTransfer)
 		On("Card/cardTransfer", c =>
 		{
 			Player p = c.P;
 			TransferRequest q = c.Req<TransferRequest>();
 			UserCardData from = p.Card(q.sourceId), to = p.Card(q.targetId);
+			string fromGrowth = p.CardInfo(from.card_id).growth, toGrowth = p.CardInfo(to.card_id).growth;
+			bool allowed = q.type == 2
+				? from.upgrade >= 4 && fromGrowth == toGrowth && to.upgrade <= from.upgrade - 2
+				: from.color >= 7 && to.color < from.color;
+			CardTransfer cfg = Tables.Base.cardTransfer.Find(x => x.type == q.type && (x.card_id == 0 || x.card_id == to.card_id)
+				&& x.sourcegrowth == fromGrowth && x.targetgrowth == toGrowth
+				&& (q.type != 2 || (x.sourcestar == from.upgrade && x.targetstar == to.upgrade)));
+			if (!allowed || cfg == null || from == to)
+				throw new Refuse("the heroes cannot transfer");
 			int itemId = q.type == 2 ? GameInfoDatabase.StarTransferCardID : GameInfoDatabase.TransferCardID;
-			CardTransfer cfg = Tables.Base.cardTransfer.Find(x => x.type == q.type && x.sourcestar == from.upgrade);
-			p.UseItems(itemId, cfg != null ? cfg.item_num : 1);
+			p.UseItems(itemId, cfg.item_num);
 			if (q.type == 2)
 			{
 				int star = from.upgrade;
 				from.upgrade = to.upgrade;
 				to.upgrade = star;
+				from.awaken_skill_level = from.upgrade;
+				to.awaken_skill_level = to.upgrade;
 			}
 			else
 			{

@@ -87,6 +87,7 @@ public class Player
 		u.formation_level = 1;
 		u.equip_bag_add = 0;
 		u.login_bonus_refresh_time = (World.Now + 86400 * 30).ToString();
+		u.oper_status = new OperStatus();
 		Give(Tables.Data.start.rewards);
 		foreach (UserProduct product in Tables.Data.products)
 			D.userProduct[product.id] = product;
@@ -170,7 +171,7 @@ public class Player
 	}
 
 	/// <summary>
-	/// What the day allows anew: purchases, exchanges, sign-in.
+	/// What the day allows anew: purchases, exchanges, sign-in, prayers.
 	/// </summary>
 	void DailyReset()
 	{
@@ -188,6 +189,9 @@ public class Player
 		Api.OpenSeasons(this);
 		EliteTries.Clear();
 		Api.NewDailyMissions(this);
+		if (U.fortune_info != null)
+			U.fortune_info.fortune_times = 0;
+		U.starfortune_left_time = 0;
 		foreach (KeyValuePair<long, FriendState> f in Friends)
 		{
 			f.Value.Sent = false;
@@ -279,18 +283,26 @@ public class Player
 	}
 
 	/// <summary>
-	/// Hero experience: 10 lv^2 + 50 a level (GameConfig.GetCardLevelEXP), up to the player's level.
+	/// Hero experience: 10 lv^2 + 50 a level (GameConfig.GetCardLevelEXP), up to the hero level the
+	/// player's level allows (userLevel.max_card_level, as GameRuntimeData.GetCardMaxLevel reads it).
 	/// </summary>
 	public void CardExp(UserCardData c, int exp)
 	{
+		int max = MaxCardLevel();
 		c.exp += exp;
-		while (c.level < U.level && c.exp >= GameConfig.GetCardLevelEXP(c.level))
+		while (c.level < max && c.exp >= GameConfig.GetCardLevelEXP(c.level))
 		{
 			c.exp -= GameConfig.GetCardLevelEXP(c.level);
 			c.level++;
 		}
-		if (c.level >= U.level)
+		if (c.level >= max)
 			c.exp = Math.Min(c.exp, GameConfig.GetCardLevelEXP(c.level) - 1);
+	}
+
+	public int MaxCardLevel()
+	{
+		UserLevel ul = Tables.Base.userLevel.Find(x => x.level == U.level);
+		return ul != null && ul.max_card_level > 0 ? ul.max_card_level : U.level;
 	}
 
 	/// <summary>
@@ -346,6 +358,11 @@ public class Player
 		c.skill_level_2 = 1;
 		c.skill_level_3 = 1;
 		c.skill_level_4 = 1;
+		// the awakening skills, one a star (the card's awaken_skill_id), the first one awake
+		if (card != null && !string.IsNullOrEmpty(card.awaken_skill_id))
+			foreach (string id in card.awaken_skill_id.Split(','))
+				c.talent_skill.Add(int.Parse(id));
+		c.awaken_skill_level = c.upgrade;
 		D.userCard[c.id] = c;
 		return c;
 	}
@@ -483,6 +500,7 @@ public class Player
 		e.id = NewId();
 		e.equip_id = equipId;
 		e.user_id = (int)U.id;
+		Api.NewEquip(e);
 		D.userEquip[e.id] = e;
 		return e;
 	}

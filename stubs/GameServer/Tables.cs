@@ -3,7 +3,7 @@
 // data-package address: the tables as gameinfo.{type}{ver}.bin.zip (zlib of their protobuf), and
 // the data package (Android/index_{ver}.bin listing its files, each served under its MD5): the
 // dialogue scripts of StreamingAssets/Lua (the client finds a script only when it is in its data
-// folder too) and the files of GameInfo/package.
+// folder too) and the files of GameInfo/package (bsd.json written as the skill data bsd.bin).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +30,8 @@ public static class Tables
 		public List<GiftCode> gift_codes = new List<GiftCode>();
 		public List<UserProduct> products = new List<UserProduct>();
 		public List<Mission> daily_missions = new List<Mission>();
+		// a hero's reach in battle by its vocation (Card.vocation_id)
+		public Dictionary<int, int> vocation_attack_range = new Dictionary<int, int>();
 	}
 
 	/// <summary>
@@ -173,6 +175,11 @@ public static class Tables
 				{
 					bytes = TextTable(File.ReadAllLines(file));
 					rel = rel.Substring(0, rel.Length - 4) + ".bin";
+				}
+				else if (rel == "bsd.json")
+				{
+					bytes = SkillFile.Binary(File.ReadAllText(file));
+					rel = SkillConfigInfo.binary_skill_data;
 				}
 				byte[] md5 = MD5.HashData(bytes);
 				string hex = Convert.ToHexString(md5).ToLowerInvariant();

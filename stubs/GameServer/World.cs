@@ -27,6 +27,10 @@ public class Account
 public static class World
 {
 	public static int Port;
+	/// <summary>
+	/// While set, every request is refused with "Maintain:" and this text (the maintenance notice).
+	/// </summary>
+	public static string Maintenance;
 	public static readonly List<Account> Accounts = new List<Account>();
 	public static readonly Random Rng = new Random(1);
 	static long sNextUid = 10001;

@@ -65,14 +65,21 @@ public sealed class Commands
 		return !PlayerLoop.QuitRequested;
 	}
 
-	// Sends the NGUI click to the object at path and runs a frame; false when there is none.
+	// Sends the NGUI click to the object at path and runs a frame; false when there is none. The
+	// device feels it as a tap (a touch), as a phone does.
 	public bool Click(string path)
 	{
 		GameObject go = Find(path);
 		if (go == null) return false;
+		Click(go);
+		return true;
+	}
+
+	public void Click(GameObject go)
+	{
+		Input.PressTouch(Vector2.zero);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		RunFrames(1);
-		return true;
 	}
 
 	// Sets the value of the UIInput at path and runs a frame; false when there is none.

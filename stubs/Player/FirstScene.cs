@@ -19,6 +19,7 @@ public static class FirstScene
 		Store.Init();
 		ClientManager.Create();
 		Alarmer.Attach(go);
+		AudioListenerObject.Create();
 		go.AddComponent<StateManager>();
 		return go;
 	}

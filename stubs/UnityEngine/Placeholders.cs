@@ -24,9 +24,20 @@ namespace UnityEngine
 		static Component AddMissing(GameObject go, Type type, List<Type> chain)
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters
-				|| type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
+				|| type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)
+				|| (IsGameType(type) && !HasSerializedFields(type)))
 				return null;
 			return go.AddComponent(type, c => Fill(c, chain));
+		}
+
+		// A game script with nothing a prefab sets (no serialized field) is one the code adds itself, often
+		// as "GetComponent, else AddComponent and Init": a prefab is not taken to hold it.
+		static bool HasSerializedFields(Type type)
+		{
+			for (Type t = type; t != null && IsGameType(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (Cloner.IsSerialized(f)) return true;
+			return false;
 		}
 
 		// Engine and plug-in types keep their own defaults; game scripts get their serialized
@@ -46,13 +57,22 @@ namespace UnityEngine
 				}
 		}
 
-		// A binding field is named after its child in lower case (toggle_1 for "Toggle_1"): a child the
-		// prefab's sketch holds already is bound, else one named after the field is made.
+		// A binding field is named after its object in lower case (toggle_1 for "Toggle_1"): an object
+		// the prefab's sketch holds already, at any depth (nearest first), is bound, else a child named
+		// after the field is made.
 		static GameObject Child(GameObject owner, string name)
 		{
-			Transform t = owner.transform;
-			for (int i = 0; i < t.childCount; i++)
-				if (string.Equals(t.GetChild(i).name, name, StringComparison.OrdinalIgnoreCase)) return t.GetChild(i).gameObject;
+			var queue = new Queue<Transform>();
+			queue.Enqueue(owner.transform);
+			while (queue.Count > 0)
+			{
+				Transform t = queue.Dequeue();
+				for (int i = 0; i < t.childCount; i++)
+				{
+					if (string.Equals(t.GetChild(i).name, name, StringComparison.OrdinalIgnoreCase)) return t.GetChild(i).gameObject;
+					queue.Enqueue(t.GetChild(i));
+				}
+			}
 			return MakeChild(owner, name);
 		}
 
@@ -60,7 +80,13 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) return Child(owner, name);
 			if (type == typeof(Transform)) return Child(owner, name).transform;
-			if (typeof(Component).IsAssignableFrom(type)) return AddMissing(Child(owner, name), type, chain);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject child = Child(owner, name);
+				foreach (Component c in child.GetComponents<Component>())
+					if (type.IsInstanceOfType(c)) return c;
+				return AddMissing(child, type, chain);
+			}
 			Type element = Cloner.ElementType(type);
 			if (element == null || !(element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element))) return null;
 			// A list binding starts with no entries; the code fills or sizes it itself.

@@ -20,7 +20,6 @@ public static class GameHarness
 {
 	static Commands sCommands;
 	static LogTail sLog;
-	static bool sInMainMenu;
 
 	public static int Port { get; private set; }
 	public static string Folder { get; private set; }
@@ -99,13 +98,17 @@ public static class GameHarness
 
 	// ---- frames ----
 
-	/// <summary>Runs n frames (1/30 s of game time each) as fast as they go.</summary>
+	/// <summary>Runs n frames (1/30 s of game time each) as fast as they go; none once the game quit (PlayerLoop.QuitRequested).</summary>
 	public static void Frames(int n)
 	{
 		Start();
-		sCommands.RunFrames(n);
-		if (PlayerLoop.QuitRequested)
-			throw new InvalidOperationException("the game quit (Application.Quit)\n" + Recent());
+		for (int i = 0; i < n && !PlayerLoop.QuitRequested; i++)
+		{
+			sCommands.RunFrames(1);
+			string states = string.Join(" > ", CurrentStates);
+			if (StatesSeen.Count == 0 || StatesSeen[StatesSeen.Count - 1] != states)
+				StatesSeen.Add(states);
+		}
 	}
 
 	/// <summary>Runs the frames of so many seconds of game time.</summary>
@@ -124,12 +127,17 @@ public static class GameHarness
 		var clock = Stopwatch.StartNew();
 		while (!condition())
 		{
+			if (PlayerLoop.QuitRequested)
+				throw new InvalidOperationException("the game quit (Application.Quit) while waiting for " + what + "\n" + Recent());
 			if (clock.Elapsed.TotalSeconds > timeout)
 				throw new TimeoutException("waited " + timeout + " s for " + what + "; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
 			Frames(1);
 			Thread.Sleep(1);
 		}
 	}
+
+	/// <summary>Every chain of states the game went through ("StateStartup > StateLogin"), in order.</summary>
+	public static readonly List<string> StatesSeen = new List<string>();
 
 	/// <summary>Runs frames until a state of that class name is in the current chain.</summary>
 	public static void WaitState(string name, float timeout = 30f)
@@ -172,6 +180,28 @@ public static class GameHarness
 		sCommands.Click(path);
 	}
 
+	/// <summary>Sends the NGUI click to that object and runs a frame.</summary>
+	public static void Click(GameObject go)
+	{
+		Start();
+		sCommands.Click(go);
+	}
+
+	/// <summary>
+	/// The child of the object at path (a list's grid) whose own or a descendant's UILabel shows
+	/// text, e.g. WithLabel("grid_server", "Local 1"); null if none.
+	/// </summary>
+	public static GameObject WithLabel(string path, string text)
+	{
+		GameObject parent = Find(path);
+		if (parent == null)
+			return null;
+		foreach (Transform child in parent.transform)
+			if (child.gameObject.activeInHierarchy && child.GetComponentsInChildren<UILabel>().Any(l => l.text == text))
+				return child.gameObject;
+		return null;
+	}
+
 	/// <summary>Sets the UIInput at path to text and runs a frame.</summary>
 	public static void Type(string path, string text)
 	{
@@ -212,22 +242,20 @@ public static class GameHarness
 	// ---- the main city ----
 
 	/// <summary>
-	/// Once: the data package, a fast (guest) login, the new player's steps, the main city. Later
-	/// calls come back to the main city (ToMainMenu).
+	/// To the main city with nothing open on it: from the title or a new device through the data
+	/// package, a fast (guest) login, the new player's steps; from the main menu's screens as the
+	/// game itself goes back (StateManager.ToMainMenu). Call it first in each test.
 	/// </summary>
 	public static void EnsureMainMenu()
 	{
 		Start();
-		if (sInMainMenu)
-		{
-			ToMainMenu();
-			return;
-		}
+		if (InState("StateMainMenu"))
+			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
 		var clock = Stopwatch.StartNew();
 		while (!InMainCity())
 		{
-			if (clock.Elapsed.TotalSeconds > 120)
-				throw new TimeoutException("no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
+			if (PlayerLoop.QuitRequested || clock.Elapsed.TotalSeconds > 120)
+				throw new TimeoutException((PlayerLoop.QuitRequested ? "the game quit; " : "") + "no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
 			if (!NewPlayerStep())
 			{
 				Frames(1);
@@ -236,8 +264,13 @@ public static class GameHarness
 		}
 		AccountName = GameInfoDatabase.loginInfo.name;
 		AccountPassword = GameInfoDatabase.loginInfo.password;
-		sInMainMenu = true;
-		Wait(1f);
+		Wait(0.5f);
+	}
+
+	/// <summary>The same as EnsureMainMenu (back to the main city between the steps of a test).</summary>
+	public static void ToMainMenu()
+	{
+		EnsureMainMenu();
 	}
 
 	// One step of the way from the splash screen to the main city, by what the screen shows; false
@@ -246,6 +279,10 @@ public static class GameHarness
 	{
 		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
 			return Act("ui_widget_warning_box2(Clone)/btn_right");
+		if (Find("ui_widget_warning_box(Clone)/btn_ok") != null)
+			return Act("ui_widget_warning_box(Clone)/btn_ok");
+		if (Find("ui_widget_maintenance_box(Clone)/btn_ok") != null)
+			return Act("ui_widget_maintenance_box(Clone)/btn_ok");
 		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
 			return Act("panel_login(Clone)/button_fastlogin");
 		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)
@@ -261,6 +298,8 @@ public static class GameHarness
 			Key(KeyCode.Mouse0);
 			return true;
 		}
+		if (InState("StateEnterGame") && Find("panel_entergame(Clone)/button_enter") != null)
+			return Act("panel_entergame(Clone)/button_enter");
 		if (InState("StateInputName") && Find("ui_scene_input_name(Clone)/but_decide") != null)
 			return Act("ui_scene_input_name(Clone)/but_decide");
 		if (InState("StateSelectHero") && Find("ui_scene_select_hero(Clone)/but_entergame") != null)
@@ -288,26 +327,6 @@ public static class GameHarness
 	{
 		List<string> states = CurrentStates;
 		return states.Count > 0 && states[states.Count - 1] == "StateMainStage";
-	}
-
-	/// <summary>Back to the main city with nothing open on it, as the game itself goes there.</summary>
-	public static void ToMainMenu()
-	{
-		Start();
-		if (!sInMainMenu)
-		{
-			EnsureMainMenu();
-			return;
-		}
-		if (!InMainCity() || MainStageCovered())
-			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
-		Until(InMainCity, "the main city");
-		Wait(0.5f);
-	}
-
-	static bool MainStageCovered()
-	{
-		return false;
 	}
 
 	// ---- the server's side ----

@@ -29,6 +29,8 @@ namespace LitJson
 					{
 						if (string.IsNullOrEmpty(json))
 							dict.Remove(key);
+						else if (dict.Contains(key) && dict[key] != null && json.StartsWith("{") && !(dict[key] is IDictionary))
+							Populate(dict[key], json);
 						else
 							dict[key] = Parse(json, args[1]);
 						return true;
@@ -74,6 +76,16 @@ namespace LitJson
 				cur = value;
 			}
 			return false;
+		}
+
+		// A record the client holds already (a hero, an item) takes the members the JSON names, so the
+		// object the screens keep (GameRuntimeData.currentUserCardData...) is the one brought up to date.
+		static void Populate(object target, string json)
+		{
+			JsonData data = JsonMapper.ToObject(json);
+			foreach (string name in data.Keys)
+				if (data[name] != null)
+					SetObjectValue(target, name, data[name].ToJson());
 		}
 
 		static object Parse(string json, Type type)

@@ -61,8 +61,13 @@ public class UIWrapContent : MonoBehaviour
 		MakeRows();
 		mChildren.Clear();
 		for (int i = 0; i < mTrans.childCount; ++i) mChildren.Add(mTrans.GetChild(i));
-		if (mHorizontal) mChildren.Sort(UIGrid.SortHorizontal);
-		else mChildren.Sort(UIGrid.SortVertical);
+		// by position, rows at one place (a blank prefab's) in their order as children
+		var order = new List<Transform>(mChildren);
+		mChildren.Sort((a, b) =>
+		{
+			int c = mHorizontal ? UIGrid.SortHorizontal(a, b) : UIGrid.SortVertical(a, b);
+			return c != 0 ? c : order.IndexOf(a).CompareTo(order.IndexOf(b));
+		});
 		for (int i = 0; i < mChildren.Count; ++i)
 		{
 			Transform t = mChildren[i];
@@ -71,10 +76,11 @@ public class UIWrapContent : MonoBehaviour
 		}
 	}
 
-	// On a blank prefab (where Find makes the missing child) the rows the view shows are made.
+	// On a blank prefab (where Find makes the missing child) the rows the view shows are made; rows
+	// the prefab holds already (its sketch) are the list's own, as in NGUI.
 	void MakeRows()
 	{
-		if (itemSize <= 0) return;
+		if (itemSize <= 0 || (mTrans.childCount > 0 && mTrans.GetChild(0).name != "Item 0")) return;
 		float view = mHorizontal ? mPanel.width : mPanel.height;
 		int wanted = Mathf.CeilToInt(view / itemSize) + 1;
 		if (minIndex != maxIndex) wanted = Mathf.Min(wanted, maxIndex - minIndex + 1);

@@ -1,0 +1,170 @@
+// Tests of the other features (jobs.md §13): settings and language (job 87) and the star fortune
+// (pray, job 86), through the screens the player opens from the main city.
+using System;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class OtherTests
+{
+	const string Settings = "ui_widget_system(Clone)";
+	const string Pray = "ui_scene_pray(Clone)/panel_pray";
+	const int StargazerMission = 108;
+
+	static void OpenSettings()
+	{
+		EnsureMainMenu();
+		Click("texture_player");
+		Click("ui_widget_userinfo_base(Clone)/but_system");
+		WaitFor(Settings);
+	}
+
+	static void CloseSettings()
+	{
+		Click(Settings + "/but_close");
+		Click("ui_widget_userinfo_base(Clone)/btn_close");
+	}
+
+	static UIToggle Toggle(string name)
+	{
+		return WaitFor(Settings + "/" + name).GetComponent<UIToggle>();
+	}
+
+	[Fact]
+	public void MusicSwitchedOffStaysOffAndSilencesTheMusic()
+	{
+		OpenSettings();
+		Assert.True(Toggle("toggle_music").value);
+		Click(Settings + "/toggle_music");
+		Assert.Equal(0, SystemSettings.Music_Volume);
+		Assert.Equal(0f, MusicPlayer2D.share.GetComponent<AudioSource>().volume);
+		CloseSettings();
+
+		// kept: the screen opens again with music off; switching it on brings the music back
+		OpenSettings();
+		Assert.False(Toggle("toggle_music").value);
+		Click(Settings + "/toggle_music");
+		Assert.Equal(1, SystemSettings.Music_Volume);
+		Assert.True(MusicPlayer2D.share.GetComponent<AudioSource>().volume > 0f);
+		CloseSettings();
+	}
+
+	[Fact]
+	public void ChoosingALanguageLoadsTheGameAnewInIt()
+	{
+		OpenSettings();
+		Click(Settings + "/btn_change_language");
+		Assert.NotNull(Find(Settings + "/panel_language/btn_english/checkmark"));
+		Assert.Null(Find(Settings + "/panel_language/btn_chinese/checkmark"));
+
+		// the game logs out and enters again through the login screen, its account filled in
+		Click(Settings + "/panel_language/btn_english");
+		Until(() => Find("panel_login(Clone)/input_username") != null
+			&& Find("panel_login(Clone)/input_username").GetComponent<UIInput>().value == AccountName, "the login screen with the account");
+		Assert.Equal("en", PlayerPrefs.GetString("Language"));
+		Assert.Equal("en", BattleStatus.curLanguage);
+		Wait(1);
+		Click("panel_login(Clone)/button_ok");
+		Click("panel_entergame(Clone)/button_enter");
+		WaitState("StateMainStage");
+		Assert.Equal(Me.U.nickname, Label("ui_scene_main_menu(Clone)/label_username"));
+	}
+
+	// The way to the star fortune: the day's Stargazer mission, its "go" button (the mission is set
+	// back to not done, so its button goes there rather than claiming the reward). The fortune is
+	// first set as the test needs it; a sign is chosen if there is none yet.
+	static void OpenPray(Action<Player> fortune)
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.D.userActivity[StargazerMission].currentTime = 0;
+			fortune(p);
+		});
+		Sync();
+		Click("btn_daymission");
+		GameObject row = null;
+		Until(() => (row = MissionRow("Stargazer")) != null, "the Stargazer mission");
+		row.transform.Find("Btn_Goto_Daily").gameObject.SendMessage("OnClick");
+		try { WaitState("StatePray"); } finally { System.IO.File.Copy(System.IO.Path.Combine(Folder, "game.log"), "/tmp/run-other/game.log", true); }
+		if (Me.U.star_id == 0)
+		{
+			Click("ui_scene_pray(Clone)/panel_star/star_3");
+			Click("ui_scene_pray(Clone)/panel_star/but_close_star");
+			Until(() => Me.U.star_id == 3 && Find(Pray) != null, "the chosen sign");
+		}
+	}
+
+	static GameObject MissionRow(string title)
+	{
+		GameObject grid = Find("ui_widget_DayMission(Clone)/grid_daily");
+		if (grid == null)
+			return null;
+		foreach (Transform row in grid.transform)
+		{
+			Transform label = row.Find("Label_Title");
+			if (row.gameObject.activeInHierarchy && label != null && label.GetComponent<UILabel>().text.StartsWith(title))
+				return row.gameObject;
+		}
+		return null;
+	}
+
+	static void ClosePray()
+	{
+		Click(Pray + "/btn_shutdown");
+		System.IO.File.WriteAllText("/tmp/run-other/tree.txt", string.Join(">", CurrentStates) + "\n" + Tree("ngui_root/2d"));
+		ToMainMenu();
+	}
+
+	[Fact]
+	public void APrayerDrawsAFortuneWhoseRewardIsTakenOnce()
+	{
+		OpenPray(p => { p.U.fortune_info = null; p.U.starfortune_left_time = 0; });
+		long gold = Me.U.money;
+
+		Click(Pray + "/panel_start/btn_startpray");
+		WaitFor(Pray + "/panel_player/btn_get", 60);
+		Card2pb.FortuneInfo f = Me.U.fortune_info;
+		Assert.Equal(1, f.fortune_times);
+		Assert.Equal(f.fortune_level >= 2, Find(Pray + "/panel_player/s_2") != null);
+		Assert.Null(Find(Pray + "/panel_player/s_" + (f.fortune_level + 1)));
+		Assert.Equal("x" + (2000 * f.fortune_level), Label(Pray + "/panel_player/reward_1/label_tip"));
+
+		Click(Pray + "/panel_player/btn_get");
+		WaitFor("ui_rewardshow(Clone)");
+		Assert.Equal(gold + 2000 * f.fortune_level, Me.U.money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+
+		// taken: a second claim gives nothing
+		Click(Pray + "/panel_player/btn_get");
+		Wait(1);
+		Assert.Null(Find("ui_rewardshow(Clone)"));
+		Assert.Equal(gold + 2000 * f.fortune_level, Me.U.money);
+		ClosePray();
+	}
+
+	[Fact]
+	public void NoPrayerIsSentDuringTheCoolDownOrOnceTheDaysPrayersAreUsed()
+	{
+		// a taken fortune and an hour of cool-down: the countdown shows, and praying only tells to wait
+		OpenPray(p =>
+		{
+			p.U.fortune_info = new Card2pb.FortuneInfo { fortune_star_id = 5, fortune_level = 1, is_receive = 1, nickname = "Orla", user_id = p.U.id };
+			p.U.starfortune_left_time = 3600;
+		});
+		Until(() => (Label(Pray + "/label_count_down") ?? string.Empty).Contains("00:5"), "the countdown");
+		Click(Pray + "/panel_player/btn_pray");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(0, Me.U.fortune_info.fortune_times);
+
+		// the day's prayers used (the VIP level's star_fortune): the limit box, and still no prayer
+		int limit = GameInfoDatabase.VIPInfo[GameRuntimeData.userinfo.vip].star_fortune;
+		OnServer(p => { p.U.starfortune_left_time = 0; p.U.fortune_info.fortune_times = limit; });
+		Sync();
+		Click(Pray + "/panel_player/btn_pray");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(limit, Me.U.fortune_info.fortune_times);
+		Assert.Equal(5, Me.U.fortune_info.fortune_star_id);
+		ClosePray();
+	}
+}
