@@ -58,6 +58,12 @@ public class LevelSelect_InitScene : LevelSelectState
 	private void FindScene()
 	{
 		StageParams stageParams = Object.FindObjectOfType<StageParams>();
+		if (stageParams == null && !string.IsNullOrEmpty(mModel.SceneName))
+		{
+			// The loaded scene's root by its name; a blank scene (engine stand-in) takes the component.
+			GameObject loaded = GameObject.Find(mModel.SceneName);
+			stageParams = loaded != null ? loaded.GetComponent<StageParams>() : null;
+		}
 		if (stageParams == null)
 		{
 			GameObject root = new GameObject(string.IsNullOrEmpty(mModel.SceneName) ? "stage" : mModel.SceneName);
@@ -66,12 +72,12 @@ public class LevelSelect_InitScene : LevelSelectState
 		mView.Params = stageParams;
 		mView.SceneObj = stageParams.gameObject;
 		mView.SceneTransform = stageParams.transform;
-		mView.StagesTransfrom = FindDeep(mView.SceneTransform, StagesName);
+		mView.StagesTransfrom = Part(mView.SceneTransform, StagesName);
 		if (mView.StagesTransfrom == null)
 		{
 			mView.StagesTransfrom = mView.SceneTransform;
 		}
-		mView.BaseTransform = FindDeep(mView.SceneTransform, BaseName);
+		mView.BaseTransform = Part(mView.SceneTransform, BaseName);
 		if (mView.BaseTransform == null)
 		{
 			mView.BaseTransform = mView.SceneTransform;
@@ -89,7 +95,7 @@ public class LevelSelect_InitScene : LevelSelectState
 			mView.SceneCamera = cameraObj.AddComponent<Camera>();
 		}
 		mView.SceneCameraTrans = cameraObj.transform;
-		Transform arrow = FindDeep(mView.SceneTransform, ArrowName);
+		Transform arrow = Part(mView.SceneTransform, ArrowName);
 		mView.StageArrow = (arrow != null) ? arrow.gameObject : new GameObject(ArrowName);
 		mView.StageArrow.SetActive(false);
 		mView.CloudTransform = FindDeep(mView.SceneTransform, CloudName);
@@ -124,7 +130,7 @@ public class LevelSelect_InitScene : LevelSelectState
 				continue;
 			}
 			StageInfo info = GameRuntimeData.StoryInfo.GetStageInfo(stage.id);
-			Transform point = FindDeep(mView.StagesTransfrom, stage.point);
+			Transform point = Part(mView.StagesTransfrom, stage.point);
 			if (info == null || point == null)
 			{
 				continue;
@@ -215,6 +221,16 @@ public class LevelSelect_InitScene : LevelSelectState
 		}
 		mView.SelectStageObj = selected;
 		mView.StageArrow.SetActive(selected != null && mView.PathEffectsList.Count == 0);
+	}
+
+	/// <summary>
+	/// A part of the scene by name: anywhere under root, or else made as root's child when root is
+	/// a blank scene of the engine stand-in (Find makes missing children there, and only there).
+	/// </summary>
+	private static Transform Part(Transform root, string name)
+	{
+		Transform found = FindDeep(root, name);
+		return found != null || root == null ? found : root.Find(name);
 	}
 
 	/// <summary>

@@ -55,7 +55,7 @@ public class PVPTarget : MonoBehaviour
 	{
 		UISprite yiji = GenericHelper.FindChildWidgetByName<UISprite>(m_buttonFight.gameObject,"Background");
 		UILabel tiaozhan = GenericHelper.FindChildWidgetByName<UILabel>(m_buttonFight.gameObject,"Label");
-		UILabel areaname = GenericHelper.FindChildWidgetByName<UILabel>(m_uiroot.gameObject, "label_area");
+		UILabel areaname = GenericHelper.FindChildWidgetByName<UILabel>(m_uiroot.gameObject, "label_area", true);
 		UIButton uiimage = m_buttonFight.GetComponent<UIButton>();
 		yiji.spriteName = "new_all_zr_ann1";
 		uiimage.normalSprite = "new_all_zr_ann1";

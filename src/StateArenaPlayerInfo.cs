@@ -91,7 +91,7 @@ public class StateArenaPlayerInfo : SceneState
     {
         for (int i = 0; i < 5; ++i)
         {
-            GameObject tmpObj = GenericHelper.FindChildByName(mUIRoot, "hero_item_" + i);
+            GameObject tmpObj = GenericHelper.FindChildByName(mUIRoot, "hero_item_" + i, true);
             tmpObj.SetActive(false);
         }
 
@@ -104,7 +104,7 @@ public class StateArenaPlayerInfo : SceneState
             if (info.userCard[i].position > 5)
                 continue;
             
-            GameObject hero = GenericHelper.FindChildByName(mUIRoot, "hero_item_" + i);
+            GameObject hero = GenericHelper.FindChildByName(mUIRoot, "hero_item_" + i, true);
             if (hero == null)
                 continue;
             

@@ -93,7 +93,7 @@ public static partial class Api
 			int code = NameCode(name, p);
 			if (code == 1)
 			{
-				p.UseItemsOrGem(GameInfoDatabase.ChangeNameCardID, 1, 100);
+				p.UseItemsOrGem(GameInfoDatabase.ChangeNameCardID, 1, p.U.farm_land);
 				p.U.nickname = name;
 			}
 			return new PublicIntResponse { status = code };

@@ -214,13 +214,11 @@ public static partial class Api
 			foreach (SynthesisEquip s in q.equip_array)
 				if (!used.Exists(u => u.id == s.ueid))
 					used.Add(p.Equip(s.ueid));
-			Equip better = used.Count == 3 ? NextEquip(p.EquipInfo(used[0].equip_id)) : null;
+			List<Equip> infos = used.ConvertAll(u => p.EquipInfo(u.equip_id));
+			Equip better = used.Count == 3 ? NextEquip(infos) : null;
 			if (better == null)
 				return new EquipSynthesisResponse { reward = new RandReward() };
-			int quality = 0;
-			foreach (UserEquipData u in used)
-				quality = Math.Max(quality, p.EquipInfo(u.equip_id).quality);
-			p.Pay(EquipData.CombinePrice(quality), 0);
+			p.Pay(EquipData.CombinePrice(better.quality - 1), 0);
 			foreach (UserEquipData u in used)
 			{
 				for (int slot = 1; slot <= 4; slot++)
@@ -233,30 +231,40 @@ public static partial class Api
 			r.reward.equip.Add(new RandRewardObject { object_id = better.id, object_num = 1 });
 			return r;
 		});
+		// the shard trade: one hero shard per entry (card ids; 15 of N heroes or 10 of R heroes)
+		// for five shards of a hero of the summon pool
 		On("Card/cardScrapSynthesis", c =>
 		{
 			Player p = c.P;
-			var r = new EquipSynthesisResponse { reward = new RandReward() };
+			var used = new Dictionary<int, int>();
 			foreach (SynthesisEquip s in c.Req<EquipSynthesisRequest>().equip_array)
-			{
-				Card card = p.CardInfo(s.ueid);
-				if (p.FindCard(card.id) != null || p.CardScrapCount(card.id) < card.scrap_num)
-					continue;
-				p.AddCardScrap(card.id, -card.scrap_num);
-				r.new_ueid = p.AddCard(card.id).id;
-				r.reward.card.Add(new RandRewardObject { object_id = card.id, object_num = 1 });
-			}
+				used[s.ueid] = (used.ContainsKey(s.ueid) ? used[s.ueid] : 0) + 1;
+			List<int> pool = Tables.Data.draw_pool;
+			if (used.Count == 0 || pool.Count == 0)
+				return new EquipSynthesisResponse();
+			foreach (KeyValuePair<int, int> u in used)
+				if (p.CardScrapCount(u.Key) < u.Value)
+					throw new Refuse("not enough shards");
+			foreach (KeyValuePair<int, int> u in used)
+				p.AddCardScrap(u.Key, -u.Value);
+			int cardId = pool[World.Rng.Next(pool.Count)];
+			p.AddCardScrap(cardId, 5);
+			var r = new EquipSynthesisResponse { reward = new RandReward() };
+			r.reward.scrap.Add(new RandRewardObject { object_id = cardId, object_num = 5 });
 			return r;
 		});
-		// an equipment of its shards (is_all: as many as the shards make)
+		// an equipment of its shards (equip_id is the shard stack's id; is_all: as many as they make)
 		On("Equip/fragmentSynthesis", c =>
 		{
 			Player p = c.P;
 			FragmentSynthesisRequest q = c.Req<FragmentSynthesisRequest>();
-			Equip info = p.EquipInfo(q.equip_id);
+			UserEquipScrap scrap;
+			if (!p.D.userEquipScrap.TryGetValue(q.equip_id, out scrap))
+				throw new Refuse("no such shards");
+			Equip info = p.EquipInfo((int)scrap.equip_id);
 			int need = Math.Max(1, info.scrap_num);
-			int times = q.is_all == 1 ? p.EquipScrapCount(info.id) / need : 1;
-			if (times <= 0 || p.EquipScrapCount(info.id) < need * times)
+			int times = q.is_all == 1 ? scrap.number / need : 1;
+			if (times <= 0 || scrap.number < need * times)
 				throw new Refuse("not enough shards");
 			var r = new FragmentSynthesissResponse { equip_array = new RandReward(), reward = new RandReward() };
 			p.AddEquipScrap(info.id, -need * times);
@@ -281,7 +289,7 @@ public static partial class Api
 				while (free.Count >= 3)
 				{
 					Equip first = p.EquipInfo(free[0].equip_id);
-					Equip better = NextEquip(first);
+					Equip better = NextEquip(free.GetRange(0, 3).ConvertAll(u => p.EquipInfo(u.equip_id)));
 					if (better == null || p.U.money < EquipData.CombinePrice(first.quality))
 						break;
 					p.Pay(EquipData.CombinePrice(first.quality), 0);
@@ -325,8 +333,9 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
-		// treasures: worn by one hero, fed with other treasures for experience, broken through
-		// to a higher cap with gold, reborn for their feed back
+		// treasures: worn by one hero, fed with other treasures for experience (passing level L
+		// takes 5 add_exp L), broken through to a higher cap with gold and spare copies (the goods
+		// config of the next breach level), reborn into the copies and gold put in
 		On("EquipGoods/wear", c =>
 		{
 			Player p = c.P;
@@ -336,6 +345,9 @@ public static partial class Api
 				if (g.card_id == hero.id)
 					g.card_id = 0;
 			UserEquipGoods goods = p.Goods(q.user_goods_id);
+			UserCardData before;
+			if (goods.card_id > 0 && p.D.userCard.TryGetValue(goods.card_id, out before))
+				before.goods = 0;
 			goods.card_id = hero.id;
 			hero.goods = goods.id;
 			return new PublicResponse { status = true };
@@ -345,44 +357,67 @@ public static partial class Api
 			Player p = c.P;
 			UpdateEquipGoodsLevelRequest q = c.Req<UpdateEquipGoodsLevelRequest>();
 			UserEquipGoods goods = p.Goods(q.user_goods_id);
-			EquipGoods info = Tables.Base.equipGoods.Find(x => x.id == goods.equip_goods_id) ?? new EquipGoods { max_level = 10, exp = 100 };
+			EquipGoods info = GoodsInfo(goods);
+			int cap = GoodsCap(goods, info);
+			if (goods.level >= cap)
+				return new UpdateEquipGoodsLevelResponse { goods = goods };
 			foreach (GoodsIds f in q.equip_array)
 			{
 				UserEquipGoods food = p.Goods(f.ueid);
 				if (food == goods || food.card_id > 0)
 					continue;
-				EquipGoods fi = Tables.Base.equipGoods.Find(x => x.id == food.equip_goods_id);
-				goods.exp += (fi != null ? fi.exp : 50) + food.exp;
+				EquipGoods fi = GoodsInfo(food);
+				goods.exp += 5 * fi.add_exp * food.level + fi.exp;
 				p.D.userEquipGoods.Remove(food.id);
 			}
-			int cap = info.max_level * (goods.breach_level + 1);
-			int need = Math.Max(1, info.exp);
-			while (goods.level < cap && goods.exp >= need * (goods.level + 1))
+			while (goods.level < cap && goods.exp >= 5 * info.add_exp * goods.level)
 			{
-				goods.exp -= need * (goods.level + 1);
+				goods.exp -= 5 * info.add_exp * goods.level;
 				goods.level++;
 			}
+			if (goods.level >= cap)
+				goods.exp = 0;
+			GoodsStats(goods);
 			return new UpdateEquipGoodsLevelResponse { status = 1, goods = goods };
 		});
 		On("EquipGoods/equipGoodsBreach", c =>
 		{
 			Player p = c.P;
 			UserEquipGoods goods = p.Goods(c.Req<UpdateEquipGoodsLevelRequest>().user_goods_id);
-			p.Pay(10000 * (goods.breach_level + 1), 0);
+			EquipGoodsConfig next = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == goods.equip_goods_id && x.level == goods.breach_level + 1);
+			List<UserEquipGoods> spare = SpareGoods(p, goods);
+			if (next == null || spare.Count < next.goods_num)
+				return new UpdateEquipGoodsLevelResponse { goods = goods };
+			p.Pay(next.gold, 0);
+			for (int i = 0; i < next.goods_num; i++)
+				p.D.userEquipGoods.Remove(spare[i].id);
 			goods.breach_level++;
+			GoodsStats(goods);
 			return new UpdateEquipGoodsLevelResponse { status = 1, goods = goods };
 		});
+		// type 0 shows what a rebirth gives, type 1 does it for 50 gems: the treasure is gone, its
+		// copies come back at level 1 (itself and those its breaches took) with the breaches' gold
 		On("EquipGoods/equipGoodsReborn", c =>
 		{
 			Player p = c.P;
 			EquipGoodsRebornRequest q = c.Req<EquipGoodsRebornRequest>();
 			UserEquipGoods goods = p.Goods(q.user_goods_id);
 			var r = new EquipGoodsRebornResponse { status = 1, reward = new RandReward() };
-			r.reward.money = 5000 * goods.breach_level;
-			r.reward.exp = 0;
-			goods.level = 0;
-			goods.exp = 0;
-			goods.breach_level = 0;
+			int copies = 1;
+			foreach (EquipGoodsConfig b in Tables.Equip.equipGoodsConfig)
+				if (b.equip_goods_id == goods.equip_goods_id && b.level <= goods.breach_level)
+				{
+					copies += b.goods_num;
+					r.reward.money += b.gold;
+				}
+			r.reward.equipGoods.Add(new RandRewardObject { object_id = goods.equip_goods_id, object_num = copies });
+			if (q.type != 1)
+				return r;
+			p.Pay(0, 50);
+			UserCardData hero;
+			if (goods.card_id > 0 && p.D.userCard.TryGetValue(goods.card_id, out hero))
+				hero.goods = 0;
+			p.D.userEquipGoods.Remove(goods.id);
 			p.Give(r.reward);
 			return r;
 		});
@@ -489,15 +524,58 @@ public static partial class Api
 	}
 
 	/// <summary>
-	/// What three of an equipment combine into: the next colour up for its site.
+	/// What combined equipment make: one of a quality above the best of them (the pool the combine
+	/// screen shows), for their site when they share one.
 	/// </summary>
-	static Equip NextEquip(Equip e)
+	static Equip NextEquip(List<Equip> used)
 	{
-		Equip next = null;
-		foreach (Equip x in Tables.Equip.equip)
-			if (x.site == e.site && x.color > e.color && (next == null || x.color < next.color))
-				next = x;
-		return next;
+		int quality = 0;
+		foreach (Equip e in used)
+			quality = Math.Max(quality, e.quality);
+		int site = used.TrueForAll(e => e.site == used[0].site) ? used[0].site : 0;
+		List<Equip> pool = Tables.Equip.equip.FindAll(x => x.quality == quality + 1 && (site == 0 || x.site == site));
+		return pool.Count > 0 ? pool[World.Rng.Next(pool.Count)] : null;
+	}
+
+	static EquipGoods GoodsInfo(UserEquipGoods g)
+	{
+		return Tables.Base.equipGoods.Find(x => x.id == g.equip_goods_id) ?? new EquipGoods { id = g.equip_goods_id, max_level = 10, add_exp = 10 };
+	}
+
+	static int GoodsCap(UserEquipGoods g, EquipGoods info)
+	{
+		EquipGoodsConfig b = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == g.equip_goods_id && x.level == g.breach_level);
+		return b != null ? b.max_level : info.max_level;
+	}
+
+	/// <summary>
+	/// Unworn, untouched copies of a treasure (what a breach takes).
+	/// </summary>
+	static List<UserEquipGoods> SpareGoods(Player p, UserEquipGoods goods)
+	{
+		var list = new List<UserEquipGoods>();
+		foreach (UserEquipGoods g in p.D.userEquipGoods.Values)
+			if (g != goods && g.equip_goods_id == goods.equip_goods_id && g.card_id == 0 && g.level == 1 && g.breach_level == 0 && g.exp == 0)
+				list.Add(g);
+		return list;
+	}
+
+	/// <summary>
+	/// A treasure's stats at its level: the base stat and a quarter of it a level above 1 (the
+	/// upgrade screen's formula); its bonus for its hero is the breach level's.
+	/// </summary>
+	public static void GoodsStats(UserEquipGoods g)
+	{
+		EquipGoods info = GoodsInfo(g);
+		float grow = 1f + (g.level - 1) / 4f;
+		g.physical_atk = info.physical_atk * grow;
+		g.magic_atk = info.magic_atk * grow;
+		g.physical_def = info.physical_def * grow;
+		g.magic_def = info.magic_def * grow;
+		g.life = info.life * grow;
+		EquipGoodsConfig b = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == g.equip_goods_id && x.level == g.breach_level);
+		g.attr_name = b != null ? b.attr : info.fetters_attr;
+		g.attr_value = b != null ? b.attr_value : info.attr_value;
 	}
 
 	const int DrillId = 200003;

@@ -183,8 +183,11 @@ public static partial class Api
 		On("Player/setTitle", c =>
 		{
 			Player p = c.P;
+			// the title worn (draw5, as WidgetStateTitle reads it) is one of those owned (every_bought_id)
 			int id = c.Req<ActRewardRequest>().id;
-			p.U.star_id = Tables.Base.title.Exists(t => t.id == id) ? id : 0;
+			if (!p.U.every_bought_id.Contains(id) || !Tables.Base.title.Exists(t => t.id == id))
+				return new PublicResponse();
+			p.U.draw5 = id;
 			return new PublicResponse { status = true };
 		});
 		On("Player/replaceHead", c =>
@@ -205,7 +208,9 @@ public static partial class Api
 		{
 			LeadBoardLineupRequest q = c.Req<LeadBoardLineupRequest>();
 			Player other = World.FindPlayer(q.user_id) ?? c.P;
-			return new LeadBoardLineupResponse { user = other.BoardUser(0) };
+			// the player cards read it from the player's data (GameUserInfo.userLeadBoardUser)
+			c.P.D.userLeadBoardUser = other.BoardUser(0);
+			return new LeadBoardLineupResponse { user = c.P.D.userLeadBoardUser };
 		});
 	}
 
@@ -323,16 +328,40 @@ public static partial class Api
 		return r;
 	}
 
+	public static int Stars(Player p)
+	{
+		int n = 0;
+		foreach (UserStory s in p.D.userStory.Values)
+			n += s.score;
+		return n;
+	}
+
+	static int Intimacy(Player p)
+	{
+		int n = 0;
+		foreach (Player.FriendState f in p.Friends.Values)
+			n += f.Intimacy;
+		return n;
+	}
+
 	static LeadBoardResponse Ranking(Player me, int kind)
 	{
 		var players = new List<Player>(World.PlayersOf(me.Area));
 		if (!players.Contains(me))
 			players.Add(me);
-		players.Sort((a, b) => kind == 2 ? b.FightPoint().CompareTo(a.FightPoint()) : b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
+		// the boards (LeadBoardKind): 1 arena rank, 2 fight points, 4 story stars, 5 friends' intimacy; else level
+		if (kind == 1)
+			players = ArenaPlayers(me);
+		else
+			players.Sort((a, b) => kind == 2 ? b.FightPoint().CompareTo(a.FightPoint())
+				: kind == 4 ? Stars(b).CompareTo(Stars(a))
+				: kind == 5 ? Intimacy(b).CompareTo(Intimacy(a))
+				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
 		var r = new LeadBoardResponse();
 		for (int i = 0; i < players.Count; i++)
 		{
 			LeadBoardUser u = players[i].BoardUser(i + 1);
+			u.intimacy = Intimacy(players[i]);
 			r.users.Add(u);
 			if (players[i] == me)
 				r.own = u;

@@ -6,8 +6,14 @@ using Card2pb;
 
 public static partial class Api
 {
-	const int FriendsMax = 30;
-	const int StaminaGift = 2;
+	/// <summary>
+	/// The most friends a player may have: the player level's max_friend_num.
+	/// </summary>
+	static int FriendsMax(Player p)
+	{
+		UserLevel l = Tables.Base.userLevel.Find(x => x.level == p.U.level);
+		return l != null ? l.max_friend_num : 20;
+	}
 
 	static void RegisterSocial()
 	{
@@ -53,14 +59,14 @@ public static partial class Api
 				return new PublicIntResponse { status = 4 };
 			if (p.Friends.ContainsKey(f.U.id) || f.Applicants.Contains(p.U.id))
 				return new PublicIntResponse { status = 2 };
-			if (f.Friends.Count >= FriendsMax)
+			if (f.Friends.Count >= FriendsMax(f))
 				return new PublicIntResponse { status = 3 };
 			if (f.Acc.IsNpc)
 				MakeFriends(p, f);
 			else
 			{
 				f.Applicants.Add(p.U.id);
-				f.U.friend_new = f.Applicants.Count;
+				Notices(f);
 			}
 			return new PublicIntResponse { status = 1 };
 		});
@@ -74,6 +80,17 @@ public static partial class Api
 				if (f != null)
 					r.friendlist.Add(FriendOf(p, f));
 			}
+			// who removed me: a notice to read (status 2, FriendNoticeType.DelFriend)
+			foreach (long id in RemovedBy(p))
+			{
+				Player f = World.FindPlayer(id);
+				if (f != null)
+				{
+					FriendInfo info = FriendOf(p, f);
+					info.status = 2;
+					r.friendlist.Add(info);
+				}
+			}
 			return r;
 		});
 		On("Friend/processApplyList", c =>
@@ -81,18 +98,24 @@ public static partial class Api
 			Player p = c.P;
 			processApplyListRequest q = c.Req<processApplyListRequest>();
 			Player f = World.FindPlayer(q.f_id);
-			if (f == null || !p.Applicants.Remove(q.f_id))
+			if (f == null || !p.Applicants.Contains(q.f_id))
 				return new PublicIntResponse { status = 2 };
+			if (q.verify && p.Friends.Count >= FriendsMax(p))
+				return new PublicIntResponse { status = 4 };
+			if (q.verify && f.Friends.Count >= FriendsMax(f))
+				return new PublicIntResponse { status = 3 };
+			p.Applicants.Remove(q.f_id);
 			if (q.verify)
 				MakeFriends(p, f);
-			p.U.friend_new = p.Applicants.Count;
+			Notices(p);
 			return new PublicIntResponse { status = 1 };
 		});
 		On("Friend/delApplyList", c =>
 		{
 			Player p = c.P;
-			bool removed = p.Applicants.Remove(c.Req<delFriendRequest>().f_id);
-			p.U.friend_new = p.Applicants.Count;
+			long id = c.Req<delFriendRequest>().f_id;
+			bool removed = p.Applicants.Remove(id) | RemovedBy(p).Remove(id);
+			Notices(p);
 			return new PublicResponse { status = removed };
 		});
 		On("Friend/delFriend", c =>
@@ -101,12 +124,18 @@ public static partial class Api
 			long id = c.Req<delFriendRequest>().f_id;
 			Player f = World.FindPlayer(id);
 			bool removed = p.Friends.Remove(id);
-			if (f != null)
+			if (f != null && f.Friends.Remove(p.U.id))
 			{
-				f.Friends.Remove(p.U.id);
 				f.U.user_friend_num = f.Friends.Count;
+				GiftsWaiting(f);
+				if (!f.Acc.IsNpc)
+				{
+					RemovedBy(f).Add(p.U.id);
+					Notices(f);
+				}
 			}
 			p.U.user_friend_num = p.Friends.Count;
+			GiftsWaiting(p);
 			return new PublicResponse { status = removed };
 		});
 		// stamina gifts: one to each friend a day; a gift sent to me waits until I take it
@@ -180,6 +209,27 @@ public static partial class Api
 		On("ChallengeMatch/peakArenaRecode", c => Records(c.P));
 	}
 
+	static readonly Dictionary<long, HashSet<long>> sRemovedBy = new Dictionary<long, HashSet<long>>();
+
+	/// <summary>
+	/// The players who removed p from their friends since p last looked.
+	/// </summary>
+	static HashSet<long> RemovedBy(Player p)
+	{
+		HashSet<long> set;
+		if (!sRemovedBy.TryGetValue(p.U.id, out set))
+			sRemovedBy[p.U.id] = set = new HashSet<long>();
+		return set;
+	}
+
+	/// <summary>
+	/// The notices waiting (applications and removals): the friend button's count.
+	/// </summary>
+	static void Notices(Player p)
+	{
+		p.U.friend_new = p.Applicants.Count + RemovedBy(p).Count;
+	}
+
 	static FriendInfo FriendOf(Player me, Player f)
 	{
 		Player.FriendState s;
@@ -188,7 +238,7 @@ public static partial class Api
 		{
 			friend_id = f.U.id, name = f.U.nickname, level = f.U.level, head = f.U.head, vip = f.U.vip, fight_point = f.FightPoint(),
 			intimacy = s != null ? s.Intimacy : 0, is_send = s != null && s.Sent ? 1 : 0,
-			is_receive = s == null || !s.GiftFromThem ? 0 : s.GiftTaken ? 1 : 2, login_time = (int)World.Now, status = 1,
+			is_receive = s == null || !s.GiftFromThem ? 0 : s.GiftTaken ? 1 : 2, login_time = (int)World.Now, status = 1, sex = (int)f.U.draw5,
 		};
 	}
 
@@ -198,6 +248,7 @@ public static partial class Api
 		b.Friends[a.U.id] = new Player.FriendState();
 		a.U.user_friend_num = a.Friends.Count;
 		b.U.user_friend_num = b.Friends.Count;
+		GiftsWaiting(a);
 	}
 
 	static int SendGift(Player p, long id)
@@ -216,6 +267,7 @@ public static partial class Api
 		{
 			back.GiftFromThem = true;
 			back.GiftTaken = false;
+			GiftsWaiting(f);
 		}
 		return 1;
 	}
@@ -228,8 +280,29 @@ public static partial class Api
 		if (s.GiftTaken)
 			return 2;
 		s.GiftTaken = true;
-		p.AP += StaminaGift;
+		p.AP += StaminaGift(s.Intimacy);
+		GiftsWaiting(p);
 		return 1;
+	}
+
+	/// <summary>
+	/// A friend's stamina gift grows with intimacy (the tiers the friend list shows): 1, from 25 on 2, from 50 on 3.
+	/// </summary>
+	static int StaminaGift(int intimacy)
+	{
+		return intimacy >= 50 ? 3 : intimacy >= 25 ? 2 : 1;
+	}
+
+	/// <summary>
+	/// The count of friends' gifts waiting to be taken (the friend button's hint).
+	/// </summary>
+	public static void GiftsWaiting(Player p)
+	{
+		int n = 0;
+		foreach (Player.FriendState s in p.Friends.Values)
+			if (s.GiftFromThem && !s.GiftTaken)
+				n++;
+		p.U.friend_send_physical = n;
 	}
 
 	static List<Player> ArenaPlayers(Player me)

@@ -86,6 +86,7 @@ public class Player
 		u.update_http_offset_time = 10;
 		u.formation_level = 1;
 		u.equip_bag_add = 0;
+		u.farm_land = 100; // the gems a new name costs without a rename card (WidgetStateUserInfoName)
 		u.login_bonus_refresh_time = (World.Now + 86400 * 30).ToString();
 		u.oper_status = new OperStatus();
 		Give(Tables.Data.start.rewards);
@@ -202,6 +203,7 @@ public class Player
 				f.Value.GiftTaken = false;
 			}
 		}
+		Api.GiftsWaiting(this);
 	}
 
 	public FreeDrawTimes FreeDraws(int dropId)
@@ -325,7 +327,7 @@ public class Player
 		var u = new LeadBoardUser
 		{
 			user_id = U.id, name = U.nickname, level = U.level, vip = U.vip, head = U.head, rank = rank, area = Area,
-			fight_point = FightPoint(), story_star = D.userStory.Count, pvp_dan = U.pvp_dan,
+			fight_point = FightPoint(), story_star = Api.Stars(this), pvp_dan = U.pvp_dan,
 		};
 		foreach (Lineup l in U.storyline)
 		{
@@ -660,7 +662,8 @@ public class Player
 			case RewardType.EquipGoods:
 				for (int i = 0; i < Math.Max(1, num); i++)
 				{
-					var g = new UserEquipGoods { id = NewId(), equip_goods_id = id };
+					var g = new UserEquipGoods { id = NewId(), equip_goods_id = id, level = 1 };
+					Api.GoodsStats(g);
 					D.userEquipGoods[g.id] = g;
 				}
 				break;

@@ -45,7 +45,8 @@ namespace UnityEngine
 		}
 
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
-		// ("-path": it starts inactive), for code that walks the children by name; the rest are made on demand.
+		// ("-path": it starts inactive; "path:Type": with that component), for code that walks the children by
+		// name; the rest are made on demand.
 		static void Sketch(GameObject go, string path)
 		{
 			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
@@ -54,8 +55,26 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
-				go.transform.Find(line.TrimStart('-')).gameObject.SetActiveQuiet(!line.StartsWith("-"));
+				string[] parts = line.TrimStart('-').Split(':');
+				GameObject child = go.transform.Find(parts[0]).gameObject;
+				child.SetActiveQuiet(!line.StartsWith("-"));
+				// "path:Type": the child holds that component from the start (code that looks for it among the children)
+				for (int i = 1; i < parts.Length; i++)
+				{
+					Type t = ComponentType(parts[i].Trim());
+					if (t != null) child.GetComponent(t);
+				}
 			}
+		}
+
+		static Type ComponentType(string name)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
+				if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
+			}
+			return null;
 		}
 
 		static string TextFile(string path)

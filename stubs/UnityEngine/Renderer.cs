@@ -9,9 +9,15 @@ namespace UnityEngine
 		public bool enabled = true;
 		public int lightmapIndex = -1;
 
+		// A renderer of a blank prefab stands for one drawn with the prefab's material: a blank one.
 		public Material sharedMaterial
 		{
-			get { return m_material; }
+			get
+			{
+				if (m_material == null && gameObject != null && gameObject.m_placeholder)
+					m_material = new Material((Shader)null);
+				return m_material;
+			}
 			set { m_material = value; m_ownMaterial = false; }
 		}
 
@@ -20,7 +26,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_ownMaterial && m_material != null)
+				if (!m_ownMaterial && sharedMaterial != null)
 				{
 					m_material = new Material(m_material);
 					m_ownMaterial = true;

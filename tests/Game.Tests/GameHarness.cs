@@ -348,10 +348,17 @@ public static class GameHarness
 			change(Me);
 	}
 
-	/// <summary>Runs frames until the client's regular refresh (every 3 s of game time) brought the server's changes.</summary>
+	/// <summary>
+	/// Sends the client's own refresh request (Player/updateUserTimeAll, which UserDataUpdater sends
+	/// at the day's reset) and runs frames until its answer came; every answer brings the changes of
+	/// the player's record since the last one. An error answer shows the game's box instead.
+	/// </summary>
 	public static void Sync()
 	{
-		Wait(3.5f);
+		Start();
+		bool done = false;
+		WWWRequestHelper.SendRequest2<Card2pb.PublicResponse>(WWWURL.updateUserTimeAll, r => done = true, false, true);
+		Until(() => done || Find("ui_widget_warning_box(Clone)") != null || Find("ui_widget_maintenance_box(Clone)") != null, "the refresh");
 	}
 
 	// The log file of the run, keeping its last lines for failure messages.

@@ -86,7 +86,7 @@ public class OtherTests
 		GameObject row = null;
 		Until(() => (row = MissionRow("Stargazer")) != null, "the Stargazer mission");
 		row.transform.Find("Btn_Goto_Daily").gameObject.SendMessage("OnClick");
-		try { WaitState("StatePray"); } finally { System.IO.File.Copy(System.IO.Path.Combine(Folder, "game.log"), "/tmp/run-other/game.log", true); }
+		WaitState("StatePray");
 		if (Me.U.star_id == 0)
 		{
 			Click("ui_scene_pray(Clone)/panel_star/star_3");
@@ -112,7 +112,6 @@ public class OtherTests
 	static void ClosePray()
 	{
 		Click(Pray + "/btn_shutdown");
-		System.IO.File.WriteAllText("/tmp/run-other/tree.txt", string.Join(">", CurrentStates) + "\n" + Tree("ngui_root/2d"));
 		ToMainMenu();
 	}
 

@@ -356,7 +356,7 @@ public class StartupTests
 	{
 		EnsureMainMenu();
 		OnServer(p => p.Acc.Session = "gone");
-		WaitFor(Box + "btn_ok", 10f);
+		Sync();
 		Assert.Equal(MLString.Text00216, Label(Box + "label_content"));
 		Click(Box + "btn_ok");
 		WaitState("StateLogin");
@@ -372,7 +372,7 @@ public class StartupTests
 		try
 		{
 			World.Maintenance = "Back at noon";
-			WaitFor("ui_widget_maintenance_box(Clone)/btn_ok", 10f);
+			Sync();
 			Assert.Equal("Back at noon", Label("ui_widget_maintenance_box(Clone)/label_content"));
 			Click("ui_widget_maintenance_box(Clone)/btn_ok");
 			WaitFor("ui_widget_maintenance_box(Clone)/btn_ok", 10f);
@@ -407,6 +407,8 @@ public class StartupTests
 			Tables.Data.client_version = version;
 			PlayerLoop.QuitRequested = false;
 		}
+		// the player starts the game again
+		Frames(1);
 		StateManager.share.ToStartUp();
 		EnsureMainMenu();
 	}

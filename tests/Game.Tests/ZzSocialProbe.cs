@@ -57,6 +57,13 @@ public class ZzSocialProbe
 						case "main": ToMainMenu(); break;
 						case "level": OnServer(p => p.U.level = int.Parse(rest)); Refresh(); break;
 						case "refresh": Refresh(); break;
+						case "mission": OnServer(p => { var a = p.D.userActivity[int.Parse(rest)]; a.currentTime = a.time; }); Refresh(); break;
+						case "active": OnServer(p => p.U.active = int.Parse(rest)); Refresh(); break;
+						case "title": OnServer(p => p.U.every_bought_id.Add(int.Parse(rest))); Refresh(); break;
+						case "applicant": OnServer(p => { p.Applicants.Add(long.Parse(rest)); p.U.friend_new = p.Applicants.Count; }); Refresh(); break;
+						case "gem": OnServer(p => p.U.gem = int.Parse(rest)); Refresh(); break;
+						case "vip": OnServer(p => p.U.vip = int.Parse(rest)); Refresh(); break;
+						case "stage": OnServer(p => p.D.userStory[int.Parse(rest)] = new Card2pb.UserStory { story_id = int.Parse(rest), score = 3 }); Refresh(); break;
 						case "static":
 						{
 							string[] t = rest.Split(' ');
@@ -93,7 +100,7 @@ public class ZzSocialProbe
 								var g = (UnityEngine.GameObject)v;
 								string path = g.name;
 								for (var tr = g.transform.parent; tr != null; tr = tr.parent) path = tr.name + "/" + path;
-								o.AppendLine(path + " activeSelf=" + g.activeSelf + " inHierarchy=" + g.activeInHierarchy + " children=" + g.transform.childCount);
+								o.AppendLine(path + " activeSelf=" + g.activeSelf + " inHierarchy=" + g.activeInHierarchy + " children=" + g.transform.childCount + " pos=" + g.transform.localPosition + " comps=" + string.Join(",", g.GetComponents<UnityEngine.Component>().Select(x => x.GetType().Name)));
 							}
 							else
 								o.AppendLine(v == null ? "null" : v is System.Collections.IEnumerable && !(v is string) ? string.Join(", ", ((System.Collections.IEnumerable)v).Cast<object>()) : v.ToString());

@@ -17,9 +17,10 @@ public class UISprite : UIBasicSprite
 		set { mAtlas = value; }
 	}
 
+	// A sprite of a blank prefab shows a blank sprite: its name is empty, not missing.
 	public string spriteName
 	{
-		get { return mSpriteName; }
+		get { return mSpriteName == null && NGUITools.IsPlaceholder(gameObject) ? string.Empty : mSpriteName; }
 		set { mSpriteName = value; }
 	}
 

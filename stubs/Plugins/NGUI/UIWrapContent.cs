@@ -20,6 +20,7 @@ public class UIWrapContent : MonoBehaviour
 	UIScrollView mScroll;
 	bool mHorizontal;
 	bool mFirstTime = true;
+	bool mFixedRows;
 	readonly List<Transform> mChildren = new List<Transform>();
 
 	protected virtual void Start()
@@ -94,15 +95,21 @@ public class UIWrapContent : MonoBehaviour
 		mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
 		mScroll = mPanel != null ? mPanel.GetComponent<UIScrollView>() : null;
 		if (mScroll == null) return false;
+		// A blank prefab's scroll view has no movement of its own: the game's lists that count their
+		// indices down from 0 (maxIndex 0) run vertically.
+		if (NGUITools.IsPlaceholder(mScroll.gameObject) && maxIndex <= 0) mScroll.movement = UIScrollView.Movement.Vertical;
 		if (mScroll.movement == UIScrollView.Movement.Horizontal) mHorizontal = true;
 		else if (mScroll.movement == UIScrollView.Movement.Vertical) mHorizontal = false;
 		else return false;
+		// A blank prefab's rows from its sketch stay where they are laid out, the first entries in order
+		// (its view has no size to scroll them through).
+		mFixedRows = NGUITools.IsPlaceholder(mPanel.gameObject) && mTrans.childCount > 0 && mTrans.GetChild(0).name != "Item 0";
 		return true;
 	}
 
 	public void WrapContent()
 	{
-		if (mPanel == null || mScroll == null) return;
+		if (mPanel == null || mScroll == null || mFixedRows) return;
 		float extents = itemSize * mChildren.Count * 0.5f;
 		Vector3[] corners = mPanel.worldCorners;
 		for (int i = 0; i < 4; ++i) corners[i] = mTrans.InverseTransformPoint(corners[i]);

@@ -1,0 +1,353 @@
+// Tests of the hero jobs (jobs.md §4, jobs 24-32): the hero screen and its tabs (training, skills,
+// runes and quality, stars and composing, rebirth), hero transfer, the team and the collection,
+// reached from the main city's character menu as the player goes there.
+using System.Linq;
+using Card2pb;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class HeroesTests
+{
+	const string Hero = "ui_scene_hero(Clone)";
+	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
+	const string Tip = "ui_widget_warning_box(Clone)";
+
+	// The lead of the law side and the two heroes every new player gets (server.json "start").
+	const int Seraphine = 6003, Aldric = 1001, Lyra = 1002;
+
+	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
+	static void Refresh()
+	{
+		bool done = false;
+		WWWRequestHelper.SendRequest2<PublicResponse>(WWWURL.updateUserTimeAll, r => done = true);
+		Until(() => done, "the refresh");
+	}
+
+	// Changes the hero on the server and lets the client see it.
+	static UserCardData Set(int cardId, System.Action<UserCardData> change)
+	{
+		if (Me == null)
+			EnsureMainMenu();
+		OnServer(p => change(p.FindCard(cardId) ?? p.AddCard(cardId)));
+		Refresh();
+		return Me.FindCard(cardId);
+	}
+
+	static UserCardData ServerHero(int cardId)
+	{
+		return Me.FindCard(cardId);
+	}
+
+	// The hero as the client holds it (after the answers it has read).
+	static UserCardData ClientHero(int cardId)
+	{
+		return GameRuntimeData.FindUserCardWithCardID(cardId);
+	}
+
+	// The hero's tiles of the hero screen's list.
+	static HeroItem[] Tiles()
+	{
+		return WaitFor(Hero + "/grid_hero").GetComponentsInChildren<HeroItem>();
+	}
+
+	// Main city → character menu → heroes, then the hero's tile, as the player picks it.
+	static void OpenHero(int cardId)
+	{
+		EnsureMainMenu();
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_hero");
+		WaitState("StateHero");
+		HeroItem tile = null;
+		Until(() => (tile = Tiles().FirstOrDefault(t => t.UserCardData.card_id == cardId)) != null, "the tile of hero " + cardId);
+		tile.gameObject.SendMessage("OnClick");
+		string name = GameInfoDatabase.FindCard(cardId).name();
+		Until(() => Label(Hero + "/label_heroname") == name, "the hero screen showing " + name);
+	}
+
+	static void OpenTab(string toggle, string state)
+	{
+		Click(Hero + "/" + toggle);
+		WaitState(state);
+	}
+
+	static void CloseBoxes()
+	{
+		Wait(0.5f);
+		if (Find(Tip + "/btn_ok") != null)
+			Click(Tip + "/btn_ok");
+	}
+
+	[Fact]
+	public void HeroScreenListsTheHeroesAndShowsThePickedOne()
+	{
+		OpenHero(Aldric);
+		int[] owned = Me.D.userCard.Values.Select(c => c.card_id).OrderBy(x => x).ToArray();
+		Assert.Equal(owned, Tiles().Where(t => !t.UserCardData.isFakeData).Select(t => t.UserCardData.card_id).OrderBy(x => x).ToArray());
+		Assert.Equal("Lv." + ServerHero(Aldric).level, Label(Hero + "/label_level"));
+		Assert.Equal(GameInfoDatabase.FindCard(Aldric).desc(), Label(Hero + "/label_desc"));
+
+		Tiles().First(t => t.UserCardData.card_id == Lyra).gameObject.SendMessage("OnClick");
+		Until(() => Label(Hero + "/label_heroname") == "Lyra", "Lyra shown");
+		Click(Hero + "/btn_detail");
+		WaitState("StateHeroInfo");
+	}
+
+	[Fact]
+	public void TrainingWithPotionsLevelsTheHeroUpToTheCapOfThePlayersLevel()
+	{
+		Set(Aldric, c => { c.level = 1; c.exp = 0; });
+		OnServer(p => { p.AddItem(200011, 10 - p.ItemCount(200011)); p.AddItem(200010, -p.ItemCount(200010)); });
+		OpenHero(Aldric);
+		OpenTab("Toggle_1", "StateHeroTrainInfo");
+		Click("ui_panel_hero_train(Clone)/btn_one_key_upgrade");
+		Click(Confirm);
+
+		// one key spends what reaching the cap takes (1000 each, 4350 to level 11) and the server
+		// keeps the hero at the cap of a level-1 player (userLevel.max_card_level 11)
+		int cap = GameRuntimeData.GetCardMaxLevel(Me.U.level);
+		Until(() => ServerHero(Aldric).level == cap, "hero level " + cap);
+		Assert.Equal(5, 10 - Me.ItemCount(200011));
+		Assert.True(ServerHero(Aldric).exp < GameConfig.GetCardLevelEXP(cap));
+		Until(() => Label("ui_panel_hero_train(Clone)/label_level_info") == cap.ToString(), "the level shown");
+
+		// at the cap one key asks nothing of the server
+		int potions = Me.ItemCount(200011);
+		Click("ui_panel_hero_train(Clone)/btn_one_key_upgrade");
+		Click(Confirm);
+		Wait(1f);
+		Assert.Equal(potions, Me.ItemCount(200011));
+	}
+
+	[Fact]
+	public void SkillUpgradeCostsGoldAndIsBoundByTheHerosLevel()
+	{
+		Set(Lyra, c => { c.level = 3; c.skill_level_1 = 1; });
+		OnServer(p => p.U.money = 20000);
+		Refresh();
+		OpenHero(Lyra);
+		OpenTab("Toggle_2", "StateHeroSkillNormal");
+		int cost = Tables.Base.skillLevel.Find(x => x.skill_id == 10021 && x.level == 2).gold;
+
+		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Until(() => ServerHero(Lyra).skill_level_1 == 2, "skill 1 at level 2");
+		Assert.Equal(20000 - cost, Me.U.money);
+		WaitFor("uiroot_skill_upgrade(Clone)");
+
+		// a skill goes no higher than its hero: at level 3 the third raise is not sent
+		Set(Lyra, c => c.skill_level_1 = 3);
+		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Wait(1f);
+		Assert.Equal(3, ServerHero(Lyra).skill_level_1);
+	}
+
+	[Fact]
+	public void RunesFillTheSlotsAndRaiseTheQualityOnceTheHeroHasTheLevel()
+	{
+		Set(Lyra, c => { c.color = 1; c.level = 19; c.rune_1 = c.rune_2 = c.rune_3 = c.rune_4 = 0; });
+		OnServer(p => { for (int id = 300011; id <= 300014; id++) p.AddRune(id, 1 - p.RuneCount(id)); p.U.money = 20000; });
+		Refresh();
+		OpenHero(Lyra);
+		OpenTab("Toggle_3", "StateHeroRune");
+
+		// the button socket the runes one by one; below the quality's level (20) the quality stays
+		Click("panel_rune(Clone)/btn_rune_upgrade");
+		Until(() => ServerHero(Lyra).rune_4 > 0, "the four runes socketed");
+		WaitFor(Tip);
+		Assert.Equal(1, ServerHero(Lyra).color);
+		Assert.Equal(0, Me.RuneCount(300011));
+		Click(Tip + "/btn_ok");
+
+		Set(Lyra, c => c.level = 20);
+		Click("panel_rune(Clone)/btn_rune_upgrade");
+		Click(Confirm);
+		Until(() => ServerHero(Lyra).color == 2, "quality 2");
+		Assert.Equal(0, ServerHero(Lyra).rune_1);
+		Assert.Equal(20000 - Tables.Config.colorUpgradeConfig[0], Me.U.money);
+		WaitFor("uiroot_train_new_upgrade(Clone)", 10f);
+	}
+
+	[Fact]
+	public void StarsCostShardsAndGoldAndCrystalsMakeUpForMissingShards()
+	{
+		Set(Seraphine, c => c.upgrade = 1);
+		OnServer(p => { p.AddCardScrap(Seraphine, 10 - p.CardScrapCount(Seraphine)); p.U.money = 20000; p.U.crystal = 0; });
+		Refresh();
+		OpenHero(Seraphine);
+		OpenTab("Toggle_4", "StateHeroUpgrade");
+		Assert.Equal("10/10", Label("upgrade_box(Clone)/label_stone"));
+
+		Click("upgrade_box(Clone)/btn_upgrade_star");
+		Click(Confirm);
+		Until(() => ServerHero(Seraphine).upgrade == 2, "2 stars");
+		Assert.Equal(0, Me.CardScrapCount(Seraphine));
+		Assert.Equal(15000, Me.U.money);
+		Assert.Equal(2, ServerHero(Seraphine).awaken_skill_level);
+		WaitFor("uipanel_star_up(Clone)");
+
+		// the third star takes 20 shards: 15 and 5 crystals do
+		OnServer(p => { p.AddCardScrap(Seraphine, 15); p.U.crystal = 5; });
+		Refresh();
+		OpenHero(Seraphine);
+		OpenTab("Toggle_4", "StateHeroUpgrade");
+		Click("upgrade_box(Clone)/btn_upgrade_star");
+		Click(Confirm);
+		Until(() => ServerHero(Seraphine).upgrade == 3, "3 stars");
+		WaitFor("uipanel_star_up(Clone)");
+		Assert.Equal(0, Me.U.crystal);
+		Assert.Equal(0, Me.CardScrapCount(Seraphine));
+	}
+
+	[Fact]
+	public void TooFewShardsGiveATipAndNoStar()
+	{
+		Set(Aldric, c => c.upgrade = 1);
+		OnServer(p => { p.AddCardScrap(Aldric, 3 - p.CardScrapCount(Aldric)); p.U.crystal = 0; });
+		Refresh();
+		OpenHero(Aldric);
+		OpenTab("Toggle_4", "StateHeroUpgrade");
+		Click("upgrade_box(Clone)/btn_upgrade_star");
+		WaitFor(Tip);
+		Assert.Equal(1, ServerHero(Aldric).upgrade);
+		Assert.Equal(3, Me.CardScrapCount(Aldric));
+		CloseBoxes();
+	}
+
+	[Fact]
+	public void AHeroOfShardsIsComposedWhenTheShardsAreEnough()
+	{
+		const int Brom = 1003;
+		EnsureMainMenu();
+		// a player without Brom (another test may have drawn him)
+		OnServer(p =>
+		{
+			UserCardData had = p.FindCard(Brom);
+			if (had != null)
+			{
+				p.D.userCard.Remove(had.id);
+				p.U.storyline.RemoveAll(l => l.id == had.id);
+			}
+			p.AddCardScrap(Brom, 30 - p.CardScrapCount(Brom));
+		});
+		Refresh();
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_hero");
+		WaitState("StateHero");
+		HeroItem tile = null;
+		Until(() => (tile = Tiles().FirstOrDefault(t => t.UserCardData.card_id == Brom)) != null, "Brom's shards in the list");
+		Assert.True(tile.UserCardData.isFakeData);
+		tile.gameObject.SendMessage("OnClick");
+		WaitState("StateHeroUnacquire");
+		Assert.Equal("30/30", Label("info_box(Clone)/lable_stone_n"));
+
+		Click("info_box(Clone)/button_heicheng");
+		WaitState("StateGetCard");
+		Assert.NotNull(Me.FindCard(Brom));
+		Assert.Equal(0, Me.CardScrapCount(Brom));
+	}
+
+	[Fact]
+	public void RebirthTakesGemsAndGivesBackThePotions()
+	{
+		Set(Aldric, c => { c.level = 5; c.exp = 0; c.color = 1; });
+		int exp = Enumerable.Range(1, 4).Sum(lv => GameConfig.GetCardLevelEXP(lv));
+		long gems = Me.U.gem;
+		int potions = Me.ItemCount(200010);
+		OpenHero(Aldric);
+		OpenTab("Toggle_5", "StateHeroReborn");
+		Until(() => Label("reborn_box(Clone)/label_diamonnum") == "20", "the price shown");
+
+		Click("reborn_box(Clone)/btn_reborn");
+		Until(() => ClientHero(Aldric).level == 1, "the hero reborn");
+		Assert.Equal(gems - 20, Me.U.gem);
+		Assert.Equal(potions + exp / 200, Me.ItemCount(200010));
+
+		// nothing to give back: no request, a tip
+		Click("reborn_box(Clone)/btn_reborn");
+		WaitFor(Tip);
+		Assert.Equal(gems - 20, Me.U.gem);
+		CloseBoxes();
+	}
+
+	[Fact]
+	public void StarTransferSwapsTheStarsOfTwoHeroesOfOneGrowth()
+	{
+		const int Morgath = 2003;
+		Set(Morgath, c => c.upgrade = 1);
+		Set(Seraphine, c => c.upgrade = 4);
+		OnServer(p => p.AddItem(GameInfoDatabase.StarTransferCardID, 3 - p.ItemCount(GameInfoDatabase.StarTransferCardID)));
+		Refresh();
+		OpenHero(Seraphine);
+		Click(Hero + "/btn_transfer");
+		WaitState("StateHeroTransfer");
+
+		// only Morgath shares Seraphine's growth (SSR) with 2 stars less at least
+		Click("ui_hero_transfer(Clone)/pgo_targethero");
+		Assert.Equal(new[] { "hero_" + Morgath }, WaitFor("ui_hero_transfer(Clone)/grid_select").GetComponentsInChildren<Transform>()
+			.Where(t => t.name.StartsWith("hero_")).Select(t => t.name).ToArray());
+		Click("hero_" + Morgath);
+		Click("ui_hero_transfer(Clone)/btn_transfer");
+		Until(() => ClientHero(Morgath).upgrade == 4, "Morgath with 4 stars");
+		WaitFor("ui_transfershow(Clone)", 10f);
+		Assert.Equal(1, ServerHero(Seraphine).upgrade);
+		Assert.Equal(0, Me.ItemCount(GameInfoDatabase.StarTransferCardID));
+	}
+
+	[Fact]
+	public void TeamTakesASupportAndItsLevelIsBoughtWithGold()
+	{
+		const int Nyx = 1004;
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			if (p.FindCard(Nyx) == null)
+				p.AddCard(Nyx);
+			p.U.storyline.RemoveAll(l => l.position > 10);
+			p.U.level = 6;
+			p.U.formation_level = 1;
+			p.U.money = 20000;
+		});
+		Refresh();
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_party");
+		WaitState("StateTeam");
+
+		Click("ui_scene_team(Clone)/btn_change");
+		WaitState("StateTeamSlave");
+		WaitFor("Grid_Hero").GetComponentsInChildren<HeroItem4Team>().First(h => h.userCardData.card_id == Nyx).gameObject.SendMessage("OnClick");
+		WaitFor("slaveframeGO/card_" + Nyx);
+		Click("ui_scene_teamSlave(Clone)/btn_close");
+		Click("ui_scene_team(Clone)/button_teamupgrade");
+		Click("ui_battle_line_upgrade(Clone)/btn_upgradeconfirm");
+		Until(() => GameRuntimeData.userinfo.formation_level == 2, "team level 2");
+		Assert.Equal(10000, Me.U.money);
+		Click("ui_battle_line_upgrade(Clone)/btn_upgradecancel");
+
+		Click("ui_scene_team(Clone)/btn_back");
+		WaitState("StateMainStage");
+		Lineup support = Me.U.storyline.Single(l => l.position > 10);
+		Assert.Equal(Me.FindCard(Nyx).id, support.id);
+		OnServer(p => p.U.level = 1);
+		Refresh();
+	}
+
+	[Fact]
+	public void CollectionShowsEveryHeroAndPagesThroughThem()
+	{
+		EnsureMainMenu();
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_collection");
+		WaitState("StateConstellationField");
+		ConstellationHeroItem[] cells = WaitFor("Table_Hero").GetComponentsInChildren<ConstellationHeroItem>();
+		Assert.Equal(Tables.Base.card.Count, cells.Length);
+
+		cells[0].gameObject.SendMessage("OnClick");
+		WaitState("StateConstellationPage");
+		string first = cells[0].Card.name();
+		Assert.Equal(first, Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
+		Assert.Equal(cells[0].Card.desc(), Label("ui_scene_constellation_page(Clone)/Labeldesc"));
+		Click("ui_scene_constellation_page(Clone)/ButtonNext");
+		Until(() => Label("ui_scene_constellation_page(Clone)/LabelHeroName") != first, "the next hero");
+		Assert.Equal(cells[1].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
+	}
+}
