@@ -8,16 +8,17 @@ public class LevelRoot : MonoBehaviour
     private static LevelRoot mShare;
 
     /// <summary>
-    /// The root of the first map scene loaded (AsyncSceneLoader.levelroot) carries it; a blank
-    /// scene of the engine stand-in adds it when asked.
+    /// The root of the first map scene loaded (AsyncSceneLoader.levelroot) carries it; a scene
+    /// without one (a blank scene of the engine stand-in) gets it here.
     /// </summary>
     public static LevelRoot share
     {
         get
         {
-            if (mShare == null && AsyncSceneLoader.Get.levelroot != null)
+            GameObject root = AsyncSceneLoader.Get.levelroot;
+            if (mShare == null && root != null && root.GetComponent<LevelRoot>() == null)
             {
-                AsyncSceneLoader.Get.levelroot.GetComponent<LevelRoot>();
+                root.AddComponent<LevelRoot>();
             }
             return mShare;
         }

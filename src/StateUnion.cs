@@ -62,7 +62,7 @@ public class StateUnion : SceneState
         mScrollView = so.GetComponent<UIScrollView>();
 
         so.SetActive(false);
-        GameObject scrol_content = GenericHelper.FindChildByName(so, "wrap_list_item");
+        GameObject scrol_content = GenericHelper.FindChildByName(so, "wrap_list_item", true);
         mRewardWrap = scrol_content.GetComponent<UIWrapContent>();
 
         ui.label_declaration.text = string.Empty;

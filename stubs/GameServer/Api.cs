@@ -135,7 +135,10 @@ public static partial class Api
 		// the player's data goes with the answers from the area's selection on, not with login's
 		Player player = path.StartsWith("Account/") && path != "Account/selectArea" ? null : c.PlayerIfAny;
 		if (player != null)
+		{
+			Missions(player);
 			answer.attached = player.Changes();
+		}
 		Log((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note
 			+ (answer.attached != null && answer.attached.item.Count > 0 ? " (+" + answer.attached.item.Count + " changes)" : string.Empty));
 		return answer;

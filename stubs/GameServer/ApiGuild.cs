@@ -20,6 +20,8 @@ public static partial class Api
 
 	const int JobChairman = 1, JobMember = 3;
 	public static readonly List<Guild> Guilds = new List<Guild>();
+	// when each player who left a guild may join or found one again
+	static readonly Dictionary<long, long> JoinAfter = new Dictionary<long, long>();
 	static int sNextGuild = 1;
 
 	static void RegisterGuild()
@@ -39,12 +41,13 @@ public static partial class Api
 			Player p = c.P;
 			CreateSociatyRequest q = c.Req<CreateSociatyRequest>();
 			string name = (q.name ?? string.Empty).Trim();
+			// 1 founded, 2 in a guild already, 3 waiting after leaving one, 4 name refused or taken
 			if (p.U.sociaty_id > 0)
 				return new PublicErrorCodeResponse { error = 2 };
-			if (name.Length == 0 || NameCode(name, p) == 4)
+			if (JoinWait(p) > 0)
+				return new PublicErrorCodeResponse { error = 3 };
+			if (name.Length == 0 || NameCode(name, p) == 4 || Guilds.Exists(g => g.Info.name == name))
 				return new PublicErrorCodeResponse { error = 4 };
-			if (Guilds.Exists(g => g.Info.name == name))
-				return new PublicErrorCodeResponse { error = 5 };
 			p.Pay(0, Tables.Config.baseConfig.create_sociaty_gem);
 			Guild made = Found(p.Area, name, q.icon ?? "1", p);
 			Join(made, p, JobChairman);
@@ -52,23 +55,29 @@ public static partial class Api
 		});
 		On("Sociaty/addApply", c =>
 		{
+			// 1 applied, 2 in a guild (also when one took the player at once), 3 the guild is full;
+			// the answer lists every guild the player waits on
 			Player p = c.P;
 			var r = new AddApplyResponse { error = 1 };
-			if (p.U.sociaty_id > 0)
+			if (p.U.sociaty_id > 0 || JoinWait(p) > 0)
 				return new AddApplyResponse { error = 2 };
 			foreach (int id in c.Req<AddApplyRequest>().sociaty_id)
 			{
 				Guild g = Guilds.Find(x => x.Info.id == id);
 				if (g == null)
 					continue;
+				if (g.Members.Count >= Depot(g.Info.level))
+					return new AddApplyResponse { error = 3 };
 				if (g.AutoAccept || World.FindPlayer(g.Info.chairman).Acc.IsNpc)
 				{
 					Join(g, p, JobMember);
-					break;
+					return new AddApplyResponse { error = 2 };
 				}
 				g.Applicants.Add(p.U.id);
-				r.apply_sociaty_id.Add(id);
 			}
+			foreach (Guild g in Guilds)
+				if (g.Applicants.Contains(p.U.id))
+					r.apply_sociaty_id.Add(g.Info.id);
 			return r;
 		});
 		On("Sociaty/getApplyList", c =>
@@ -164,7 +173,8 @@ public static partial class Api
 		{
 			Player p = c.P;
 			Leave(GuildOf(p), p);
-			p.U.join_sociaty_cd = (int)World.Now + Tables.Config.baseConfig.join_sociaty_cd;
+			JoinAfter[p.U.id] = World.Now + Tables.Config.baseConfig.join_sociaty_cd;
+			JoinWait(p);
 			return new PublicErrorCodeResponse { error = 1 };
 		});
 	}
@@ -209,6 +219,26 @@ public static partial class Api
 		}
 	}
 
+	/// <summary>
+	/// The seconds before the player may join a guild again (the client's join_sociaty_cd).
+	/// </summary>
+	public static int JoinWait(Player p)
+	{
+		long after;
+		int left = JoinAfter.TryGetValue(p.U.id, out after) ? (int)Math.Max(0, after - World.Now) : 0;
+		p.U.join_sociaty_cd = left;
+		return left;
+	}
+
+	/// <summary>
+	/// How many members a guild of that level holds (the sociatyBasic table).
+	/// </summary>
+	static int Depot(int level)
+	{
+		SociatyBasic b = Tables.Base.sociatyBasic.Find(x => x.level == level);
+		return b != null ? b.depot : 20;
+	}
+
 	static Guild GuildOf(Player p)
 	{
 		Guild g = Guilds.Find(x => x.Info.id == p.U.sociaty_id);
@@ -225,6 +255,7 @@ public static partial class Api
 		Player chairman = World.FindPlayer(g.Info.chairman);
 		g.Info.chairman_name = chairman != null ? chairman.U.nickname : string.Empty;
 		g.Info.current_count = g.Members.Count;
+		g.Info.depot = Depot(g.Info.level);
 		var roll = new Dictionary<long, SociatyLeaguerInfo>();
 		int fight = 0;
 		foreach (long id in g.Members)

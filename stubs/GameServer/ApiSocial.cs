@@ -1,5 +1,5 @@
-// Stand-in for the game server's social endpoints: friends (applications, stamina gifts) and the
-// arena (ranks among the area's players, challenges, records).
+// Stand-in for the game server's social endpoints: friends (applications, stamina gifts), the page
+// like's gift and the arena (ranks among the area's players, challenges, records).
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -164,33 +164,31 @@ public static partial class Api
 			return r;
 		});
 
+		// the guild board: the area's guilds by level, then construction (the client reads the player's
+		// userSociatyInfoTable)
+		On("Sociaty/getSociatyRank", c =>
+		{
+			Player p = c.P;
+			List<Guild> guilds = Guilds.FindAll(g => g.Area == p.Area);
+			guilds.Sort((a, b) => a.Info.level != b.Info.level ? b.Info.level.CompareTo(a.Info.level) : b.Info.construct.CompareTo(a.Info.construct));
+			p.D.userSociatyInfoTable = guilds.ConvertAll(g => g.Info);
+			return new PublicResponse { status = true };
+		});
+
+		// liking the game's page: once, a thank-you gift by mail
+		On("Player/facebookShare", c =>
+		{
+			Player p = c.P;
+			if (p.U.is_share_facebook > 0)
+				return new PublicResponse();
+			p.U.is_share_facebook = 1;
+			p.SendMail("The Council", "Thank you!", "Thank you for liking our page. A small gift for you.", Player.Reward(600));
+			return new PublicResponse { status = true };
+		});
+
 		// arena: the area's players hold ranks; beating someone ranked above takes their rank
 		On("ChallengeMatch/getPvpUserInfo", c => ArenaList(c.P));
-		On("ChallengeMatch/getPeakArenaTopPlayer", c => ArenaTop(c.P));
-		On("ChallengeMatch/getPeakArenaUserInfo", c =>
-		{
-			var r = new PeakArenaRankResponse();
-			r.player.AddRange(ArenaList(c.P).player);
-			return r;
-		});
 		On("ChallengeMatch/pvpSettlement", c => new PublicResponse { status = Settle(c.P, c.Req<PvpRequest>()) });
-		On("ChallengeMatch/peakArenaSettlement", c =>
-		{
-			Player p = c.P;
-			bool won = Settle(p, c.Req<PvpRequest>());
-			return new WorshipForPeakArenaResponse { reward = new RandReward { stardust = won ? 30 : 10 } };
-		});
-		On("ChallengeMatch/worshipTopPlayerForPeakArena", c =>
-		{
-			Player p = c.P;
-			WorshipForPeakArenaRequest q = c.Req<WorshipForPeakArenaRequest>();
-			if (p.U.peak_arena_worship.Contains((int)q.user_id))
-				return new WorshipForPeakArenaResponse { error = 1, reward = new RandReward() };
-			p.U.peak_arena_worship.Add((int)q.user_id);
-			var r = new WorshipForPeakArenaResponse { reward = new RandReward { money = 2000 } };
-			p.Give(r.reward);
-			return r;
-		});
 		On("ChallengeMatch/clearCooling", c =>
 		{
 			Player p = c.P;
@@ -206,7 +204,6 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 		On("ChallengeMatch/pvpFightRecode", c => Records(c.P));
-		On("ChallengeMatch/peakArenaRecode", c => Records(c.P));
 	}
 
 	static readonly Dictionary<long, HashSet<long>> sRemovedBy = new Dictionary<long, HashSet<long>>();
@@ -335,25 +332,18 @@ public static partial class Api
 	}
 
 	/// <summary>
-	/// The opponents: the four ranked just above the player (or below, at the top), and the player.
+	/// The opponents of the screen's three slots: the three ranked just above the player (or the
+	/// nearest below, near the top).
 	/// </summary>
 	static PvpRankResponse ArenaList(Player me)
 	{
 		List<Player> all = ArenaPlayers(me);
 		int at = all.IndexOf(me);
-		int from = Math.Max(0, Math.Min(at - 4, all.Count - 5));
+		int from = Math.Max(0, Math.Min(at - 3, all.Count - 4));
 		var r = new PvpRankResponse();
-		for (int i = from; i < all.Count && r.player.Count < 5; i++)
-			r.player.Add(Container(all[i]));
-		return r;
-	}
-
-	static PvpRankResponse ArenaTop(Player me)
-	{
-		var r = new PvpRankResponse();
-		foreach (Player p in ArenaPlayers(me))
-			if (r.player.Count < 3)
-				r.player.Add(Container(p));
+		for (int i = from; i < all.Count && r.player.Count < 3; i++)
+			if (all[i] != me)
+				r.player.Add(Container(all[i]));
 		return r;
 	}
 
@@ -375,15 +365,7 @@ public static partial class Api
 		p.Progress(1);
 		p.U.stardust += q.victory ? 20 : 5;
 		p.U.pvp_integral += q.victory ? 10 : 0;
-		var rec = new PvpFightRecordContainer
-		{
-			user_id = other != null ? other.U.id : 0, area = p.Area, name = other != null ? other.U.nickname : string.Empty,
-			level = other != null ? other.U.level : 0, head = other != null ? other.U.head : string.Empty, status = q.victory,
-			rank_change = before - p.U.arena_rank, time = (int)World.Now,
-		};
-		p.ArenaRecords.Insert(0, rec);
-		if (p.ArenaRecords.Count > 20)
-			p.ArenaRecords.RemoveAt(20);
+		AddRecord(p.ArenaRecords, other, p.Area, q.victory, before - p.U.arena_rank);
 		return true;
 	}
 

@@ -147,6 +147,7 @@ public class Player
 	{
 		long now = World.Now;
 		U.current_time = (int)now;
+		Api.JoinWait(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)
 		{
@@ -190,6 +191,7 @@ public class Player
 		Api.OpenSeasons(this);
 		EliteTries.Clear();
 		Api.NewDailyMissions(this);
+		Api.NewBounty(this);
 		if (U.fortune_info != null)
 			U.fortune_info.fortune_times = 0;
 		U.starfortune_left_time = 0;

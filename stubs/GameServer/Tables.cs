@@ -30,6 +30,8 @@ public static class Tables
 		public List<GiftCode> gift_codes = new List<GiftCode>();
 		public List<UserProduct> products = new List<UserProduct>();
 		public List<Mission> daily_missions = new List<Mission>();
+		// the events every player sees (their reward_info status is each player's own)
+		public List<Operation> operations = new List<Operation>();
 		// a hero's reach in battle by its vocation (Card.vocation_id)
 		public Dictionary<int, int> vocation_attack_range = new Dictionary<int, int>();
 	}

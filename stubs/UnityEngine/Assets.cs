@@ -1,7 +1,7 @@
 // Stand-in for the project's missing art: one blank asset per path and type (a placeholder prefab
 // holding the children its sketch in StreamingAssets/Prefabs lists, an empty texture, clip or material,
-// a text read from StreamingAssets/Resources/<path>.* or else empty), the same object each time, as
-// Unity gives the loaded asset.
+// a text read from StreamingAssets/Resources/<path>.* or else empty; no data asset), the same object each
+// time, as Unity gives the loaded asset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,7 @@ namespace UnityEngine
 			else if (type == typeof(Texture) || type == typeof(Texture2D))
 				asset = new Texture2D(2, 2);
 			else if (typeof(ScriptableObject).IsAssignableFrom(type))
-				asset = ScriptableObject.CreateInstance(type);
+				return null;    // a data asset (a skill's behaviour tree) is its data: without it, none, as Unity's load of a missing asset
 			else if (!type.IsAbstract && typeof(Object).IsAssignableFrom(type))
 				asset = (Object)Activator.CreateInstance(type, true);
 			else
@@ -45,8 +45,8 @@ namespace UnityEngine
 		}
 
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
-		// ("-path": it starts inactive; "path:Type": with that component), for code that walks the children by
-		// name; the rest are made on demand.
+		// ("-path": it starts inactive; "path:Type": with that component; "path:Type.field=value": with that
+		// field's value), for code that walks the children by name; the rest are made on demand.
 		static void Sketch(GameObject go, string path)
 		{
 			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
@@ -59,10 +59,22 @@ namespace UnityEngine
 				GameObject child = go.transform.Find(parts[0]).gameObject;
 				child.SetActiveQuiet(!line.StartsWith("-"));
 				// "path:Type": the child holds that component from the start (code that looks for it among the children)
+				// "path:Type.field=value": with that value in the component's serialized field (a scroll view's movement)
 				for (int i = 1; i < parts.Length; i++)
 				{
-					Type t = ComponentType(parts[i].Trim());
-					if (t != null) child.GetComponent(t);
+					string[] setting = parts[i].Split('=');
+					string name = setting[0].Trim(), field = null;
+					if (setting.Length == 2 && name.LastIndexOf('.') > 0)
+					{
+						field = name.Substring(name.LastIndexOf('.') + 1);
+						name = name.Substring(0, name.LastIndexOf('.'));
+					}
+					Type t = ComponentType(name);
+					Component c = t != null ? child.GetComponent(t) : null;
+					System.Reflection.FieldInfo f = c != null && field != null ? t.GetField(field) : null;
+					if (f != null)
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, setting[1].Trim())
+							: Convert.ChangeType(setting[1].Trim(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 		}

@@ -37,10 +37,11 @@ public static class GameHarness
 			Directory.Delete(Folder, true);
 		Directory.CreateDirectory(Folder);
 		Directory.SetCurrentDirectory(Folder);
-		AppDomain.CurrentDomain.ProcessExit += (s, e) =>
-		{
-			try { Directory.SetCurrentDirectory(Path.GetTempPath()); Directory.Delete(Folder, true); } catch (Exception) { }
-		};
+		if (Environment.GetEnvironmentVariable("GAME_TESTS_KEEP") == null)
+			AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+			{
+				try { Directory.SetCurrentDirectory(Path.GetTempPath()); Directory.Delete(Folder, true); } catch (Exception) { }
+			};
 		sLog = new LogTail(Path.Combine(Folder, "game.log"));
 		Console.SetOut(sLog);
 		PlayerLoop.LogWriter = sLog;
@@ -243,16 +244,18 @@ public static class GameHarness
 
 	/// <summary>
 	/// To the main city with nothing open on it: from the title or a new device through the data
-	/// package, a fast (guest) login, the new player's steps; from the main menu's screens as the
-	/// game itself goes back (StateManager.ToMainMenu). Call it first in each test.
+	/// package, a fast (guest) login, the new player's steps; from any screen of a player in the
+	/// game as the game itself goes back (StateManager.ToMainMenu); boxes left open are answered
+	/// (confirmations cancelled). Call it first in each test.
 	/// </summary>
 	public static void EnsureMainMenu()
 	{
 		Start();
-		if (InState("StateMainMenu"))
+		List<string> states = CurrentStates;
+		if (GameRuntimeData.enterGame && GameRuntimeData.GameUserInfo != null && states.Count > 0 && !NewPlayerStates.Contains(states[0]))
 			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
 		var clock = Stopwatch.StartNew();
-		while (!InMainCity())
+		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null)
 		{
 			if (PlayerLoop.QuitRequested || clock.Elapsed.TotalSeconds > 120)
 				throw new TimeoutException((PlayerLoop.QuitRequested ? "the game quit; " : "") + "no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
@@ -273,12 +276,14 @@ public static class GameHarness
 		EnsureMainMenu();
 	}
 
+	static readonly string[] NewPlayerStates = { "StateSplashScreen", "StateStartup", "StatePrologue", "StateSelectLawChaos", "StateInputName", "StateSelectHero" };
+
 	// One step of the way from the splash screen to the main city, by what the screen shows; false
 	// when there is nothing to do but wait.
 	static bool NewPlayerStep()
 	{
 		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
-			return Act("ui_widget_warning_box2(Clone)/btn_right");
+			return Act("ui_widget_warning_box2(Clone)/" + (InState("StateLoadingCheckData") ? "btn_right" : "btn_left"));
 		if (Find("ui_widget_warning_box(Clone)/btn_ok") != null)
 			return Act("ui_widget_warning_box(Clone)/btn_ok");
 		if (Find("ui_widget_maintenance_box(Clone)/btn_ok") != null)
@@ -298,6 +303,10 @@ public static class GameHarness
 			Key(KeyCode.Mouse0);
 			return true;
 		}
+		if (InState("StateSignup") && Find("panel_singup(Clone)/button_login") != null)
+			return Act("panel_singup(Clone)/button_login");
+		if (InState("StateServerAll") && Find("panel_serverall(Clone)/button_return") != null)
+			return Act("panel_serverall(Clone)/button_return");
 		if (InState("StateEnterGame") && Find("panel_entergame(Clone)/button_enter") != null)
 			return Act("panel_entergame(Clone)/button_enter");
 		if (InState("StateInputName") && Find("ui_scene_input_name(Clone)/but_decide") != null)
@@ -357,8 +366,9 @@ public static class GameHarness
 	{
 		Start();
 		bool done = false;
+		GameObject box = Find("ui_widget_warning_box(Clone)"), notice = Find("ui_widget_maintenance_box(Clone)");
 		WWWRequestHelper.SendRequest2<Card2pb.PublicResponse>(WWWURL.updateUserTimeAll, r => done = true, false, true);
-		Until(() => done || Find("ui_widget_warning_box(Clone)") != null || Find("ui_widget_maintenance_box(Clone)") != null, "the refresh");
+		Until(() => done || Find("ui_widget_warning_box(Clone)") != box || Find("ui_widget_maintenance_box(Clone)") != notice, "the refresh");
 	}
 
 	// The log file of the run, keeping its last lines for failure messages.

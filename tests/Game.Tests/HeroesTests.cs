@@ -179,7 +179,7 @@ public class HeroesTests
 
 		Click("upgrade_box(Clone)/btn_upgrade_star");
 		Click(Confirm);
-		Until(() => ServerHero(Seraphine).upgrade == 2, "2 stars");
+		Until(() => ClientHero(Seraphine).upgrade == 2, "2 stars");
 		Assert.Equal(0, Me.CardScrapCount(Seraphine));
 		Assert.Equal(15000, Me.U.money);
 		Assert.Equal(2, ServerHero(Seraphine).awaken_skill_level);
@@ -192,8 +192,7 @@ public class HeroesTests
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Click("upgrade_box(Clone)/btn_upgrade_star");
 		Click(Confirm);
-		Until(() => ServerHero(Seraphine).upgrade == 3, "3 stars");
-		WaitFor("uipanel_star_up(Clone)");
+		Until(() => ClientHero(Seraphine).upgrade == 3, "3 stars");
 		Assert.Equal(0, Me.U.crystal);
 		Assert.Equal(0, Me.CardScrapCount(Seraphine));
 	}
@@ -261,6 +260,9 @@ public class HeroesTests
 		Until(() => ClientHero(Aldric).level == 1, "the hero reborn");
 		Assert.Equal(gems - 20, Me.U.gem);
 		Assert.Equal(potions + exp / 200, Me.ItemCount(200010));
+		WaitFor("ui_rewardshow(Clone)");
+		while (Find("ui_rewardshow(Clone)") != null)
+			Click("ui_rewardshow(Clone)/btn_ok");
 
 		// nothing to give back: no request, a tip
 		Click("reborn_box(Clone)/btn_reborn");

@@ -130,9 +130,10 @@ public class OtherTests
 		Assert.Equal("x" + (2000 * f.fortune_level), Label(Pray + "/panel_player/reward_1/label_tip"));
 
 		Click(Pray + "/panel_player/btn_get");
+		Until(() => Me.U.money == gold + 2000 * f.fortune_level, "the reward on the server");
 		WaitFor("ui_rewardshow(Clone)");
-		Assert.Equal(gold + 2000 * f.fortune_level, Me.U.money);
-		Click("ui_rewardshow(Clone)/btn_ok");
+		while (Find("ui_rewardshow(Clone)") != null)
+			Click("ui_rewardshow(Clone)/btn_ok");
 
 		// taken: a second claim gives nothing
 		Click(Pray + "/panel_player/btn_get");

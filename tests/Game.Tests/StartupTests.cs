@@ -143,13 +143,12 @@ public class StartupTests
 		File.Delete(Documents("login.dat"));
 		LogIn(AccountName, AccountPassword);
 		WaitState("StateEnterGame");
-		Assert.Equal(World.Areas().Find(a => a.id == Me.Area).name, Label("panel_entergame(Clone)/label_servername"));
+		Assert.Equal(World.Areas().Find(a => a.id == World.ByName(AccountName).LastArea).name, Label("panel_entergame(Clone)/label_servername"));
 		Assert.True(File.Exists(Documents("login.dat")));
-		long uid = Me.U.id;
 		Click("panel_entergame(Clone)/button_enter");
 		Until(() => InState("StateMainStage"), "the main city");
 		Assert.Equal(Me.U.nickname, Label("ui_scene_main_menu(Clone)/label_username"));
-		Assert.Equal(uid, GameRuntimeData.userinfo.id);
+		Assert.Equal(Me.U.id, GameRuntimeData.userinfo.id);
 	}
 
 	[Fact]
@@ -238,7 +237,7 @@ public class StartupTests
 		LogOut();
 		LogIn(AccountName, AccountPassword);
 		WaitState("StateEnterGame");
-		int area = Me.Area == 1 ? 2 : 1;
+		int area = World.ByName(AccountName).LastArea == 1 ? 2 : 1;
 		string areaName = World.Areas().Find(a => a.id == area).name;
 		Click("panel_entergame(Clone)/button_server");
 		WaitState("StateServerAll");
@@ -373,6 +372,7 @@ public class StartupTests
 		{
 			World.Maintenance = "Back at noon";
 			Sync();
+			WaitFor("ui_widget_maintenance_box(Clone)/btn_ok");
 			Assert.Equal("Back at noon", Label("ui_widget_maintenance_box(Clone)/label_content"));
 			Click("ui_widget_maintenance_box(Clone)/btn_ok");
 			WaitFor("ui_widget_maintenance_box(Clone)/btn_ok", 10f);

@@ -1,0 +1,405 @@
+// Tests of the missions and events (jobs.md §8: achievements, daily missions and chests, seven-day
+// targets, events, sign-in and gift codes), through the game's own screens.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class MissionsTests
+{
+	const string Daily = "ui_widget_DayMission(Clone)";
+	const int GoodNeighbour = 104;
+
+	static GameObject MissionRow(string title)
+	{
+		GameObject row = null;
+		Until(() =>
+		{
+			GameObject grid = Find(Daily + "/grid_daily");
+			row = grid == null ? null : grid.transform.Cast<Transform>().Select(t => t.gameObject)
+				.FirstOrDefault(g => g.activeInHierarchy && g.transform.Find("Label_Title").GetComponent<UILabel>().text.StartsWith(title));
+			return row != null;
+		}, "the mission " + title);
+		return row;
+	}
+
+	static void OpenDaily()
+	{
+		EnsureMainMenu();
+		Until(() =>
+		{
+			if (Find(Daily) == null)
+				Click("ui_scene_main_menu(Clone)/btn_daymission");
+			return Find(Daily) != null;
+		}, "the daily missions");
+	}
+
+	[Fact]
+	public void TheFriendMissionLeadsToFriendsAndIsClaimedForActivity()
+	{
+		EnsureMainMenu();
+		Player[] npcs = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).ToArray();
+		OnServer(p =>
+		{
+			p.U.level = Math.Max(p.U.level, 5);
+			foreach (Player n in npcs)
+			{
+				p.Friends[n.U.id] = new Player.FriendState();
+				n.Friends[p.U.id] = new Player.FriendState();
+			}
+			p.U.user_friend_num = p.Friends.Count;
+			p.D.userActivity[GoodNeighbour].currentTime = 0;
+		});
+		Sync();
+		OpenDaily();
+		Click(MissionRow("Good Neighbour").transform.Find("Btn_Goto_Daily").gameObject);
+		WaitState("StateFriendMain");
+		Until(() => WithLabel("ui_friend(Clone)/wrap_friend", npcs[1].U.nickname) != null, "the friends");
+		Click("ui_friend(Clone)/btn_one_key_give");
+		Until(() => npcs.All(n => Me.Friends[n.U.id].Sent), "stamina sent to both");
+		Assert.Equal(2, Me.D.userActivity[GoodNeighbour].currentTime);
+
+		long active = Me.U.active, gold = Me.U.money;
+		OpenDaily();
+		GameObject row = MissionRow("Good Neighbour");
+		Assert.Equal("2/2", row.transform.Find("Label_Complete").GetComponent<UILabel>().text);
+		Click(row.transform.Find("Btn_Goto_Daily").gameObject);
+		Until(() => !Me.D.userActivity.ContainsKey(GoodNeighbour), "the mission claimed");
+		Assert.Equal(active + 10, Me.U.active);
+		Assert.True(Me.U.money > gold);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() => Label(Daily + "/label_active") == Me.U.active.ToString(), "the activity shown");
+		Click(Daily + "/btn_close");
+		OnServer(p =>
+		{
+			foreach (Player n in npcs)
+				n.Friends.Remove(p.U.id);
+			p.Friends.Clear();
+			p.U.user_friend_num = 0;
+		});
+	}
+
+	[Fact]
+	public void AChestOpensAtItsActivityOnlyOnce()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.vip = 0;
+			p.U.active = 19;
+			p.U.activeList.Clear();
+		});
+		Sync();
+		OpenDaily();
+		Click(Daily + "/btn_box1");
+		Click("ui_stageSelect_boxRewardGet(Clone)/Btn_Get");
+		Wait(1f);
+		Assert.Empty(Me.U.activeList);
+		Click("ui_stageSelect_boxRewardGet(Clone)/btn_close");
+		Click(Daily + "/btn_close");
+
+		OnServer(p => p.U.active = 20);
+		Sync();
+		OpenDaily();
+		long gold = Me.U.money;
+		Click(Daily + "/btn_box1");
+		Click("ui_stageSelect_boxRewardGet(Clone)/Btn_Get");
+		Until(() => Me.U.activeList.Contains(0), "the first chest opened");
+		Assert.True(Me.U.money > gold);
+		gold = Me.U.money;
+		Until(() => Find("ui_stageSelect_boxRewardGet(Clone)") == null, "the chest's box closed");
+		Click(Daily + "/btn_box1");
+		Click("ui_stageSelect_boxRewardGet(Clone)/Btn_Get");
+		Wait(1f);
+		Assert.Equal(gold, Me.U.money);
+		Click("ui_stageSelect_boxRewardGet(Clone)/btn_close");
+		Click(Daily + "/btn_close");
+	}
+
+	const string Mission = "ui_widget_mission(Clone)";
+
+	static GameObject Row(string grid, string title)
+	{
+		GameObject row = null;
+		Until(() => (row = WithLabel(grid, title)) != null, title);
+		return row;
+	}
+
+	static void OpenMissions(string tab)
+	{
+		EnsureMainMenu();
+		if (Find(Mission) != null)
+			Click(Mission + "/btn_close");
+		Until(() =>
+		{
+			if (Find(Mission) == null)
+				Click("ui_scene_main_menu(Clone)/btn_daily_quest");
+			return Find(Mission) != null;
+		}, "the missions");
+		Click(Mission + "/" + tab);
+	}
+
+	static void ResetAchievements(int level, int friends)
+	{
+		EnsureMainMenu();
+		Player[] npcs = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(friends).ToArray();
+		OnServer(p =>
+		{
+			p.U.level = level;
+			foreach (Card2pb.UserGrow g in p.D.userGrow.Values)
+				g.isreceive = 0;
+			foreach (Player n in World.PlayersOf(p.Area))
+				n.Friends.Remove(p.U.id);
+			p.Friends.Clear();
+			foreach (Player n in npcs)
+			{
+				p.Friends[n.U.id] = new Player.FriendState();
+				n.Friends[p.U.id] = new Player.FriendState();
+			}
+			p.U.user_friend_num = p.Friends.Count;
+		});
+		Sync();
+	}
+
+	[Fact]
+	public void AReachedAchievementIsClaimedOnce()
+	{
+		ResetAchievements(5, 0);
+		OpenMissions("btn_achievement");
+		GameObject row = Row(Mission + "/grid_achievement", "Rising Star");
+		Assert.Equal("5/5", row.transform.Find("Label_Complete").GetComponent<UILabel>().text);
+		long gold = Me.U.money;
+		Click(row.transform.Find("Btn_Goto_Achieve").gameObject);
+		Until(() => Me.D.userGrow[1].isreceive == 1, "the achievement claimed");
+		Assert.Equal(gold + 5000, Me.U.money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() => WithLabel(Mission + "/grid_achievement", "Rising Star") == null, "the claimed achievement gone");
+		Click(Mission + "/btn_close");
+	}
+
+	[Fact]
+	public void OneKeyClaimsEveryReachedAchievementAndThenHasNone()
+	{
+		ResetAchievements(5, 3);
+		OpenMissions("btn_achievement");
+		Row(Mission + "/grid_achievement", "Well Liked");
+		long gems = Me.U.gem;
+		Card2pb.Task[] reached = Tables.Base.task.Where(t => Me.D.userGrow[t.id].current_time >= t.time).ToArray();
+		int reward = reached.Sum(t => Player.RewardDetails(t.reward_id).Where(d => d.type == 2).Sum(d => d.object_num));
+		Click(Mission + "/btn_onekey");
+		Until(() => Me.D.userGrow[1].isreceive == 1 && Me.D.userGrow[4].isreceive == 1, "both achievements claimed");
+		Assert.Equal(0, Me.D.userGrow[3].isreceive);
+		Assert.Equal(gems + reward, Me.U.gem);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Mission + "/btn_onekey");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Click(Mission + "/btn_close");
+		ResetAchievements(Me.U.level, 0);
+	}
+
+	[Fact]
+	public void ABountyIsFinishedWithGemsOrClaimedAfterItsBattle()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			Api.NewBounty(p);
+			foreach (BountyTasks t in p.U.bounty_task)
+				t.star = 1;
+			p.U.bounty_task[1].state = 1;
+			p.U.gem = 5;
+		});
+		Sync();
+		OpenMissions("btn_missionreward");
+		GameObject row = Row(Mission + "/grid_missionreward", "Wolf Den");
+		Click(row.transform.Find("Btn_FinishUseDiamond").gameObject);
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(0, Me.U.bounty_task[0].state);
+
+		OnServer(p => p.U.gem = 100);
+		Sync();
+		long gold = Me.U.money;
+		Click(row.transform.Find("Btn_FinishUseDiamond").gameObject);
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Me.U.bounty_task[0].state == 2, "the bounty finished");
+		Assert.Equal(100 - 10, Me.U.gem);
+		Assert.Equal(gold + Me.U.bounty_task[0].reward.money, Me.U.money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+
+		gold = Me.U.money;
+		row = Row(Mission + "/grid_missionreward", "Bandit Camp");
+		Click(row.transform.Find("Btn_Goto_Reward").gameObject);
+		Until(() => Me.U.bounty_task[1].state == 2, "the won bounty claimed");
+		Assert.Equal(gold + Me.U.bounty_task[1].reward.money, Me.U.money);
+		Assert.Equal(90, Me.U.gem);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Mission + "/btn_close");
+	}
+
+	const string Seven = "ui_7days_mission_new(Clone)";
+
+	static void OpenSevenDays()
+	{
+		EnsureMainMenu();
+		if (Find(Seven) != null)
+			Click(Seven + "/btn_back");
+		Until(() =>
+		{
+			if (Find(Seven) == null)
+				Click("ui_scene_main_menu(Clone)/btn_7days_reward");
+			return Find(Seven) != null;
+		}, "the seven-day targets");
+	}
+
+	[Fact]
+	public void SevenDayTargetsUnlockDayByDayAndFillTheHerosBar()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.seven_days = null;
+			p.U.level = 3;
+			Api.SevenDayStarts[p.U.id] = DateTime.Today;
+		});
+		Sync();
+		OpenSevenDays();
+		GameObject row = Row(Seven + "/grid_content", "Day 1 gift");
+		long gold = Me.U.money;
+		Click(row.transform.Find("Btn_Goto_Achieve").gameObject);
+		Until(() => Me.U.seven_days.config.Find(c => c.id == 1).flag == 2, "the first day's gift");
+		Assert.Equal(gold + 3000, Me.U.money);
+		Assert.Equal(10, Me.U.seven_days.@int);
+		Click("ui_rewardshow(Clone)/btn_ok");
+
+		Click(Seven + "/btn_mission1");
+		row = Row(Seven + "/grid_content", "Level 3");
+		Click(row.transform.Find("Btn_Goto_Achieve").gameObject);
+		Until(() => Me.U.seven_days.config.Find(c => c.id == 11).flag == 2, "the level target");
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Seven + "/btn_back");
+
+		Assert.Equal(0, Me.U.seven_days.config.Find(c => c.id == 2).flag);
+		OnServer(p => Api.SevenDayStarts[p.U.id] = DateTime.Today.AddDays(-1));
+		Sync();
+		Assert.Equal(2, GameRuntimeData.userinfo.seven_days.diff_day);
+		OpenSevenDays();
+		Click(Seven + "/btn_day_02");
+		Click(Seven + "/btn_reward");
+		row = Row(Seven + "/grid_content", "Day 2 gift");
+		Click(row.transform.Find("Btn_Goto_Achieve").gameObject);
+		Until(() => Me.U.seven_days.@int == 30, "the second day's gift");
+		Click("ui_rewardshow(Clone)/btn_ok");
+
+		Click(Seven + "/btn_ok");
+		Wait(1f);
+		Assert.Equal(0, Me.U.seven_days.flag);
+		OnServer(p => { p.U.seven_days.@int = p.U.seven_days.integral; p.U.seven_days.flag = 1; });
+		Sync();
+		Click(Seven + "/btn_ok");
+		Until(() => Me.U.seven_days.flag == 2, "the hero taken");
+		Assert.Contains(Me.D.userCard.Values, c => c.card_id == 1004);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Seven + "/btn_back");
+	}
+
+	const string Events = "ui_widget_huodong(Clone)";
+
+	static void OpenEvent(string title)
+	{
+		EnsureMainMenu();
+		if (Find("ui_rewardshow(Clone)") != null)
+			Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() =>
+		{
+			if (Find(Events) == null)
+				Click("ui_scene_main_menu(Clone)/btn_gonggao");
+			return Find(Events) != null;
+		}, "the events");
+		Click(Row(Events + "/grid_left", title));
+	}
+
+	static Card2pb.RewardInfo EventReward(int id, int idx)
+	{
+		return Me.U.operations.Find(o => o.id == id).reward_info[idx];
+	}
+
+	[Fact]
+	public void AnEventsGiftIsTakenOnceAndALevelRewardWaitsForTheLevel()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.level = 5;
+			p.U.operations.RemoveAll(o => o.id == 402 || o.id == 403);
+		});
+		Sync();
+		OpenEvent("Welcome Gift");
+		long gold = Me.U.money;
+		Click("huodong_single_event(Clone)/btn_reward");
+		Until(() => EventReward(402, 0).status == 0, "the gift taken");
+		Assert.Equal(gold + 8000, Me.U.money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click("huodong_single_event(Clone)/btn_reward");
+		Wait(1f);
+		Assert.Equal(gold + 8000, Me.U.money);
+
+		OpenEvent("Level Up!");
+		GameObject row = null;
+		Until(() => (row = WithLabel("huodong_multi_event(Clone)", "Reach level 10")) != null, "the level rewards");
+		Assert.Equal("5/10", row.transform.Find("label_progress").GetComponent<UILabel>().text);
+		Click(row.transform.Find("btn_reward").gameObject);
+		Wait(1f);
+		Assert.Equal(2, EventReward(403, 1).status);
+		row = WithLabel("huodong_multi_event(Clone)", "Reach level 5");
+		Click(row.transform.Find("btn_reward").gameObject);
+		Until(() => EventReward(403, 0).status == 0, "the level 5 reward");
+		Assert.Equal(gold + 8000 + 5000, Me.U.money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Events + "/btn_close");
+	}
+
+	[Fact]
+	public void TheSignInEventSignsOnceADay()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.is_sign = 0;
+			p.U.sign_day = 0;
+		});
+		Sync();
+		OpenEvent("Daily Sign-in");
+		Click("huodong_SignIn_event(Clone)/btn_sign");
+		Until(() => Me.U.sign_day == 1 && Me.U.is_sign == 1, "the day signed");
+		Until(() => Label("huodong_SignIn_event(Clone)/label_times") == "1", "the count shown");
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click("huodong_SignIn_event(Clone)/btn_sign");
+		Wait(1f);
+		Assert.Equal(1, Me.U.sign_day);
+		Click(Events + "/btn_close");
+	}
+
+	[Fact]
+	public void AGiftCodeGivesItsGiftOnceAndAnUnknownCodeNothing()
+	{
+		EnsureMainMenu();
+		OnServer(p => p.UsedCodes.Remove("CHEST"));
+		OpenEvent("Gift Codes");
+		int chests = Me.D.userItem.Values.Where(i => i.item_id == 200040).Sum(i => i.number);
+		Type("huodong_giftexchange_event(Clone)/input_gift_code", "chest");
+		Click("huodong_giftexchange_event(Clone)/btn_get_gift");
+		WaitFor("ui_rewardshow(Clone)");
+		Assert.Contains("CHEST", Me.UsedCodes);
+		Assert.Equal(chests + 3, Me.D.userItem.Values.Where(i => i.item_id == 200040).Sum(i => i.number));
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Type("huodong_giftexchange_event(Clone)/input_gift_code", "CHEST");
+		Click("huodong_giftexchange_event(Clone)/btn_get_gift");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Type("huodong_giftexchange_event(Clone)/input_gift_code", "NOPE");
+		Click("huodong_giftexchange_event(Clone)/btn_get_gift");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(chests + 3, Me.D.userItem.Values.Where(i => i.item_id == 200040).Sum(i => i.number));
+		Click(Events + "/btn_close");
+	}
+}

@@ -1,0 +1,398 @@
+// Tests of the social jobs (jobs.md §7: friends, chat, mail, leaderboards, profile), through the
+// game's own screens from the main city.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class SocialTests
+{
+	const string Friend = "ui_friend(Clone)";
+	const string Box = "ui_widget_warning_box(Clone)/btn_ok";
+
+	// The friend button works from level 5 (StateMainStage.UpdateHint binds it then).
+	static void OpenFriends()
+	{
+		EnsureMainMenu();
+		if (Me.U.level < 5)
+		{
+			OnServer(p => p.U.level = 5);
+			Sync();
+			EnsureMainMenu();
+		}
+		Until(() =>
+		{
+			if (!InState("StateFriend"))
+				Click("ui_scene_main_menu(Clone)/btn_friend");
+			return InState("StateFriend");
+		}, "the friend screen");
+	}
+
+	static Player Npc(string name)
+	{
+		return World.PlayersOf(Me.Area).First(p => p.Acc.IsNpc && p.U.nickname == name);
+	}
+
+	static void Befriend(Player npc)
+	{
+		OnServer(p =>
+		{
+			p.Friends[npc.U.id] = new Player.FriendState { GiftFromThem = true };
+			npc.Friends[p.U.id] = new Player.FriendState();
+			p.U.user_friend_num = p.Friends.Count;
+		});
+	}
+
+	static void Unfriend()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (long id in p.Friends.Keys.ToList())
+				World.FindPlayer(id).Friends.Remove(p.U.id);
+			p.Friends.Clear();
+			p.Applicants.Clear();
+			p.U.user_friend_num = 0;
+			p.U.friend_new = 0;
+		});
+		Sync();
+	}
+
+	static GameObject FriendRow(string name)
+	{
+		GameObject row = null;
+		Until(() => (row = WithLabel(Friend + "/wrap_friend", name)) != null, "the friend " + name + " in the list");
+		return row;
+	}
+
+	static void Press(GameObject row, string button)
+	{
+		Click(row.transform.Find(button).gameObject);
+	}
+
+	[Fact]
+	public void ASuggestedPlayerBecomesAFriendWhoTradesStaminaAndCanBeRemoved()
+	{
+		Unfriend();
+		OpenFriends();
+		Click(Friend + "/btn_add_friend");
+		GameObject row = null;
+		Until(() => (row = Find(Friend + "/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
+		string name = row.transform.Find("label_name").GetComponent<UILabel>().text;
+		Press(row, "btn_add");
+		Click(Box);
+		Player npc = Npc(name);
+		Assert.True(Me.Friends.ContainsKey(npc.U.id));
+
+		Click(Friend + "/btn_friend");
+		row = FriendRow(name);
+		Assert.Equal("1", Label(Friend + "/label_friend_recent"));
+		int ap = Me.AP;
+		Press(row, "btn_get");
+		Until(() => Me.AP == ap + 1, "the friend's stamina");
+		Press(row, "btn_give");
+		Until(() => Me.Friends[npc.U.id].Sent, "the stamina sent");
+		Assert.True(npc.Friends[Me.U.id].GiftFromThem);
+
+		Press(row, "frame");
+		WaitFor("panel_friend_info(Clone)");
+		Assert.Equal(name, Label("panel_friend_info(Clone)/label_name"));
+		Click("panel_friend_info(Clone)/btn_delete");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => !Me.Friends.ContainsKey(npc.U.id), "the friend removed");
+		Until(() => Label(Friend + "/label_friend_recent") == "0", "the list emptied");
+		Assert.False(npc.Friends.ContainsKey(Me.U.id));
+		ToMainMenu();
+	}
+
+	[Fact]
+	public void AFriendsGiftGrowsWithIntimacy()
+	{
+		Unfriend();
+		Player npc = Npc("Bram");
+		Befriend(npc);
+		OnServer(p => p.Friends[npc.U.id].Intimacy = 30);
+		Sync();
+		OpenFriends();
+		GameObject row = FriendRow("Bram");
+		int ap = Me.AP;
+		Press(row, "btn_get");
+		Until(() => Me.Friends[npc.U.id].GiftTaken, "the gift taken");
+		Assert.Equal(ap + 2, Me.AP);
+		ToMainMenu();
+		Unfriend();
+	}
+
+	[Fact]
+	public void AnApplicationIsAcceptedOnTheNoticeTab()
+	{
+		Unfriend();
+		Player npc = Npc("Kestrel");
+		OnServer(p =>
+		{
+			p.Applicants.Add(npc.U.id);
+			p.U.friend_new = 1;
+		});
+		Sync();
+		OpenFriends();
+		WaitState("StateFriendNotice");
+		GameObject row = null;
+		Until(() => (row = WithLabel(Friend + "/wrap_notice", "Kestrel")) != null, "the application");
+		Press(row, "button2");
+		Click(Box);
+		Assert.True(Me.Friends.ContainsKey(npc.U.id));
+		Assert.Empty(Me.Applicants);
+		Assert.Equal(0, Me.U.friend_new);
+		ToMainMenu();
+		Unfriend();
+	}
+
+	[Fact]
+	public void AFullFriendListRefusesToApply()
+	{
+		Unfriend();
+		OpenFriends();
+		int max = FriendHelper.FriendNumMax;
+		OnServer(p => p.U.user_friend_num = max);
+		Sync();
+		Click(Friend + "/btn_add_friend");
+		GameObject row = null;
+		Until(() => (row = Find(Friend + "/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
+		Press(row, "btn_add");
+		Click(Box);
+		Assert.Empty(Me.Friends);
+		ToMainMenu();
+		Unfriend();
+	}
+
+	static void OpenChat()
+	{
+		Until(() =>
+		{
+			if (Find("panel_chat_new(Clone)/pgo_main") == null)
+				Click("ui_scene_main_menu(Clone)/btn_chat");
+			return Find("panel_chat_new(Clone)/pgo_main") != null;
+		}, "the chat window");
+	}
+
+	[Fact]
+	public void AWorldChatLineIsShownToEveryone()
+	{
+		EnsureMainMenu();
+		OpenChat();
+		Click("panel_chat_new(Clone)/btn_1");
+		string text = "Hello " + DateTime.Now.Ticks;
+		Type("panel_chat_new(Clone)/input_world", text);
+		Click("panel_chat_new(Clone)/button_send");
+		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the line in the world channel");
+		Click("panel_chat_new(Clone)/button_close");
+	}
+
+	[Fact]
+	public void APrivateLineFromTheFriendCardStaysOutOfTheWorldChannel()
+	{
+		Unfriend();
+		Player npc = Npc("Wren");
+		Befriend(npc);
+		Sync();
+		int unread = npc.U.private_chat_msg;
+		OpenFriends();
+		Press(FriendRow("Wren"), "frame");
+		Click("panel_friend_info(Clone)/btn_chat");
+		WaitState("StateMainStage");
+		WaitFor("panel_chat_new(Clone)/pgo_channel_private");
+		string text = "Psst " + DateTime.Now.Ticks;
+		Type("panel_chat_new(Clone)/input_private", text);
+		Click("panel_chat_new(Clone)/button_send");
+		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the private line");
+		Assert.Equal(unread + 1, npc.U.private_chat_msg);
+		Click("panel_chat_new(Clone)/btn_1");
+		Assert.Null(WithLabel("panel_chat_new(Clone)/grid_chat", text));
+		Click("panel_chat_new(Clone)/button_close");
+		Unfriend();
+	}
+
+	static GameObject MailRow(string title)
+	{
+		GameObject row = null;
+		Until(() => (row = WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", title)) != null, "the mail " + title);
+		return row;
+	}
+
+	[Fact]
+	public void AMailsGiftIsClaimedAndTheMailLeavesTheBox()
+	{
+		EnsureMainMenu();
+		string title = "Gift " + DateTime.Now.Ticks;
+		OnServer(p => p.SendMail("The Council", title, "For you.", new Card2pb.RandReward { money = 1234 }));
+		Sync();
+		Click("ui_scene_main_menu(Clone)/btn_mailbox");
+		Press(MailRow(title), "Btn_mail");
+		Assert.Equal(title, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		long gold = Me.U.money;
+		Click("ui_widget_mailbox_mail(Clone)/Btn_GetGift");
+		Until(() => Me.U.money == gold + 1234, "the gift's gold");
+		Until(() => WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", title) == null, "the mail gone from the list");
+		Assert.True(Me.Mails.Find(m => m.title == title).is_receiver);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Click("ui_widget_mail(Clone)/Btn_Close");
+	}
+
+	[Fact]
+	public void OneKeyTakesEveryGiftThenHasNothingLeft()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.SendMail("The Council", "One", "1", new Card2pb.RandReward { money = 3 });
+			p.SendMail("The Council", "Two", "2", new Card2pb.RandReward { money = 4 });
+		});
+		Sync();
+		Click("ui_scene_main_menu(Clone)/btn_mailbox");
+		MailRow("Two");
+		Assert.Contains(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
+		Click("ui_widget_mail(Clone)/Btn_Onekey");
+		WaitFor("ui_rewardshow(Clone)");
+		Assert.DoesNotContain(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() => WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", "Two") == null, "the claimed mails gone");
+		Click("ui_widget_mail(Clone)/Btn_Onekey");
+		Click(Box);
+		Click("ui_widget_mail(Clone)/Btn_Close");
+	}
+
+	// The leaderboards open once stage 1104 is cleared (baseConfig.leadboard_stage_id).
+	static void OpenRanks()
+	{
+		EnsureMainMenu();
+		if (!Me.D.userStory.ContainsKey(1104))
+		{
+			OnServer(p => p.D.userStory[1104] = new Card2pb.UserStory { story_id = 1104, score = 3 });
+			Sync();
+			EnsureMainMenu();
+		}
+		Click("ui_scene_main_menu(Clone)/btn_ranklist");
+		WaitFor("RankList(Clone)/wrap_list_item");
+	}
+
+	static string RankName(int row)
+	{
+		return Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_" + row + "/Label_PlayerName");
+	}
+
+	[Fact]
+	public void TheBoardsRankTheAreasPlayersAndOpenTheirCards()
+	{
+		OpenRanks();
+		Click("RankList(Clone)/btn_1");
+		Until(() => RankName(1) == World.PlayersOf(Me.Area).Where(p => p.U.arena_rank > 0).OrderBy(p => p.U.arena_rank).First().U.nickname, "the arena board");
+		Click("RankList(Clone)/btn_2");
+		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).Take(2).ToArray();
+		Until(() => RankName(1) == byFight[0] && RankName(2) == byFight[1], "the fight point board");
+		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
+		WaitFor("panel_player_info(Clone)");
+		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
+		Click("panel_player_info(Clone)/btn_close");
+		Click("RankList(Clone)/btn_7");
+		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
+		Until(() => RankName(1) == guild, "the guild board");
+		Click("RankList(Clone)/btn_close");
+	}
+
+	static void OpenProfile()
+	{
+		EnsureMainMenu();
+		Until(() =>
+		{
+			if (Find("ui_widget_userinfo_base(Clone)") == null)
+				Click("ui_scene_main_menu(Clone)/texture_player");
+			return Find("ui_widget_userinfo_base(Clone)") != null;
+		}, "the profile");
+	}
+
+	[Fact]
+	public void ANewNameCostsGemsAndATakenNameIsRefused()
+	{
+		OnServer(p => p.U.gem = Math.Max(p.U.gem, 1000));
+		Sync();
+		OpenProfile();
+		string before = Me.U.nickname;
+		Click("ui_widget_userinfo_base(Clone)/btn_change_nickname");
+		Type("ui_widget_userinfo_name(Clone)/input_nickname", "Orla");
+		Click("ui_widget_userinfo_name(Clone)/btn_confirm");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Click(Box);
+		Assert.Equal(before, Me.U.nickname);
+
+		long gems = Me.U.gem;
+		string name = "Zed" + DateTime.Now.Ticks % 100000;
+		Type("ui_widget_userinfo_name(Clone)/input_nickname", name);
+		Click("ui_widget_userinfo_name(Clone)/btn_confirm");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Label("ui_widget_userinfo_base(Clone)/label_nickname") == name, "the new name shown");
+		Assert.Equal(name, Me.U.nickname);
+		Assert.Equal(gems - Me.U.farm_land, Me.U.gem);
+		Click("ui_widget_userinfo_base(Clone)/btn_close");
+	}
+
+	[Fact]
+	public void AnOwnedTitleIsWorn()
+	{
+		OnServer(p =>
+		{
+			if (!p.U.every_bought_id.Contains(1))
+				p.U.every_bought_id.Add(1);
+			p.U.draw5 = 0;
+		});
+		Sync();
+		OpenProfile();
+		Click("ui_widget_userinfo_base(Clone)/but_title");
+		Click("ui_widget_title(Clone)/btn_yongyou");
+		GameObject row = null;
+		Until(() => (row = WithLabel("ui_widget_title(Clone)/wrap_list_own", "Newcomer")) != null, "the owned title");
+		Press(row, "btn_status");
+		Until(() => GameRuntimeData.userinfo.draw5 == 1, "the title worn");
+		Assert.Equal(1, Me.U.draw5);
+		Click("ui_widget_title(Clone)/btn_close");
+		Click("ui_widget_userinfo_base(Clone)/btn_close");
+	}
+
+	[Fact]
+	public void TheAnnouncementsShowTheServersNews()
+	{
+		EnsureMainMenu();
+		if (Find("ui_game_announce(Clone)") == null)
+			Click("ui_scene_main_menu(Clone)/btn_announce");
+		Card2pb.Operation news = Tables.Data.operations.First(o => o.type == 1 && o.is_show == 1);
+		Until(() => Label("ui_game_announce(Clone)/label_title") == news.title, "the announcement");
+		Assert.Equal(news.desc, Label("ui_game_announce(Clone)/label_desc"));
+		Assert.NotNull(Find("ui_game_announce(Clone)/Scroll View/Grid_Announce/pgo_announce_item(Clone)/sel_rim"));
+		Click("ui_game_announce(Clone)/btn_back");
+	}
+
+	// From level 15 a return to the main city from another screen asks the player to like the
+	// game's page, once.
+	[Fact]
+	public void LikingThePageBringsAGiftByMailOnce()
+	{
+		OpenFriends();
+		OnServer(p =>
+		{
+			p.U.level = Math.Max(p.U.level, 15);
+			p.U.is_share_facebook = 0;
+		});
+		Sync();
+		Click(Friend + "/btn_close");
+		int mails = Me.Mails.Count;
+		Click("ui_like_facebook(Clone)/btn_like");
+		Click(Box);
+		Assert.Equal(1, Me.U.is_share_facebook);
+		Assert.Equal(mails + 1, Me.Mails.Count);
+		Assert.Equal("Thank you!", Me.Mails[0].title);
+		OpenFriends();
+		Click(Friend + "/btn_close");
+		Wait(1f);
+		Assert.Null(Find("ui_like_facebook(Clone)"));
+	}
+}
