@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// One of the four rune slots of the quality (rune) screen: the rune its growth step asks for, and
-/// whether the current hero has filled it or could fill it from the backpack.
+/// whether the current hero has filled it or could fill it from the backpack; a click shows where
+/// the rune drops.
 /// </summary>
 public class HeroRuneBtn : MonoBehaviour
 {
@@ -29,6 +30,18 @@ public class HeroRuneBtn : MonoBehaviour
         {
             active.gameObject.SetActive(IsActive);
         }
+        GenericHelper.NGUIOnClickSound(gameObject, OnClick);
+    }
+
+    // The slot's rune: where it drops (StateRuneSource reads GameRuntimeData.currentRune).
+    private void OnClick(GameObject go)
+    {
+        if (mConfig == null || StateHeroRune.share == null)
+        {
+            return;
+        }
+        GameRuntimeData.currentRune = mConfig.item_id;
+        StateHeroRune.share.ToRuneSource();
     }
 
     public bool IsActive

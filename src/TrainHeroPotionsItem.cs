@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// One exp potion of the hero training list: its icon and how many the player has. Clicking it
-/// feeds one to the current hero (Item/useItem).
+/// feeds one to the current hero (Item/useItem); each refresh brings the hero's box up to date.
 /// </summary>
 public class TrainHeroPotionsItem : MonoBehaviour
 {
@@ -41,6 +41,11 @@ public class TrainHeroPotionsItem : MonoBehaviour
         if (label != null)
         {
             label.text = count.ToString();
+        }
+        // the hero's box beside the potions shows what they gave (StateTrainInfo.share is there for it)
+        if (StateTrainInfo.share != null)
+        {
+            StateTrainInfo.share.UpdateUI();
         }
     }
 

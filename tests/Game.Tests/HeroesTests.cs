@@ -16,6 +16,14 @@ public class HeroesTests
 	// The lead of the law side and the two heroes every new player gets (server.json "start").
 	const int Seraphine = 6003, Aldric = 1001, Lyra = 1002;
 
+	// Runs frames until the client has read every answer it asked for (their callbacks run a frame
+	// after the data), so no answer reaches a screen the test has already left.
+	static void Settle()
+	{
+		Until(() => WWWManager.share.request_cout == 0 && TStateNetworkWaiting.Instance == null, "the answers read");
+		Frames(2);
+	}
+
 	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
 	static void Refresh()
 	{
@@ -54,6 +62,7 @@ public class HeroesTests
 	// Main city → character menu → heroes, then the hero's tile, as the player picks it.
 	static void OpenHero(int cardId)
 	{
+		Settle();
 		EnsureMainMenu();
 		Click("btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_hero");
@@ -110,6 +119,7 @@ public class HeroesTests
 		Assert.Equal(5, 10 - Me.ItemCount(200011));
 		Assert.True(ServerHero(Aldric).exp < GameConfig.GetCardLevelEXP(cap));
 		Until(() => Label("ui_panel_hero_train(Clone)/label_level_info") == cap.ToString(), "the level shown");
+		Settle();
 
 		// at the cap one key asks nothing of the server
 		int potions = Me.ItemCount(200011);
@@ -117,6 +127,28 @@ public class HeroesTests
 		Click(Confirm);
 		Wait(1f);
 		Assert.Equal(potions, Me.ItemCount(200011));
+	}
+
+	[Fact]
+	public void TrainingScreenFeedsThePotionsToTheHero()
+	{
+		Set(Lyra, c => { c.level = 1; c.exp = 0; });
+		OnServer(p => { p.AddItem(200010, 2 - p.ItemCount(200010)); p.AddItem(200011, -p.ItemCount(200011)); });
+		Refresh();
+		OpenHero(Lyra);
+		Click(Hero + "/btn_detail");
+		WaitState("StateHeroInfo");
+		Click("equip_box_skin(Clone)/button_add_exp");
+		WaitState("SubStateTrainExp");
+		Click("potions_box/btn_one_key_upgrade");
+		Click(Confirm);
+
+		// 400 experience: level 1 (60) and 2 (90) and 3 (140) pass, 110 into level 4
+		Until(() => Label("property_box/label_level") == "Lv.4", "level 4 shown");
+		Assert.Equal("110/210", Label("property_box/label_exp"));
+		Assert.Equal(4, ServerHero(Lyra).level);
+		Assert.Equal(0, Me.ItemCount(200010));
+		Settle();
 	}
 
 	[Fact]
@@ -132,7 +164,7 @@ public class HeroesTests
 		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
 		Until(() => ServerHero(Lyra).skill_level_1 == 2, "skill 1 at level 2");
 		Assert.Equal(20000 - cost, Me.U.money);
-		WaitFor("uiroot_skill_upgrade(Clone)");
+		Click("uiroot_skill_upgrade(Clone)/btn_close");
 
 		// a skill goes no higher than its hero: at level 3 the third raise is not sent
 		Set(Lyra, c => c.skill_level_1 = 3);
@@ -150,6 +182,12 @@ public class HeroesTests
 		OpenHero(Lyra);
 		OpenTab("Toggle_3", "StateHeroRune");
 
+		// a slot tells where its rune comes from
+		Click("panel_rune(Clone)/rune_1");
+		WaitState("StateRuneSource");
+		Assert.Contains(Tables.Base.rune.Find(r => r.id == 300011).name, Label("source_popbox(Clone)/item_name"));
+		Click("source_popbox(Clone)/button_close");
+
 		// the button socket the runes one by one; below the quality's level (20) the quality stays
 		Click("panel_rune(Clone)/btn_rune_upgrade");
 		Until(() => ServerHero(Lyra).rune_4 > 0, "the four runes socketed");
@@ -162,6 +200,7 @@ public class HeroesTests
 		Click("panel_rune(Clone)/btn_rune_upgrade");
 		Click(Confirm);
 		Until(() => ServerHero(Lyra).color == 2, "quality 2");
+		Settle();
 		Assert.Equal(0, ServerHero(Lyra).rune_1);
 		Assert.Equal(20000 - Tables.Config.colorUpgradeConfig[0], Me.U.money);
 		WaitFor("uiroot_train_new_upgrade(Clone)", 10f);
@@ -195,6 +234,7 @@ public class HeroesTests
 		Until(() => ClientHero(Seraphine).upgrade == 3, "3 stars");
 		Assert.Equal(0, Me.U.crystal);
 		Assert.Equal(0, Me.CardScrapCount(Seraphine));
+		Settle();
 	}
 
 	[Fact]
@@ -243,6 +283,7 @@ public class HeroesTests
 		WaitState("StateGetCard");
 		Assert.NotNull(Me.FindCard(Brom));
 		Assert.Equal(0, Me.CardScrapCount(Brom));
+		Settle();
 	}
 
 	[Fact]
@@ -288,11 +329,14 @@ public class HeroesTests
 		Assert.Equal(new[] { "hero_" + Morgath }, WaitFor("ui_hero_transfer(Clone)/grid_select").GetComponentsInChildren<Transform>()
 			.Where(t => t.name.StartsWith("hero_")).Select(t => t.name).ToArray());
 		Click("hero_" + Morgath);
+		Settle();
 		Click("ui_hero_transfer(Clone)/btn_transfer");
 		Until(() => ClientHero(Morgath).upgrade == 4, "Morgath with 4 stars");
 		WaitFor("ui_transfershow(Clone)", 10f);
+		Click("ui_transfershow(Clone)/btn_confrim");
 		Assert.Equal(1, ServerHero(Seraphine).upgrade);
 		Assert.Equal(0, Me.ItemCount(GameInfoDatabase.StarTransferCardID));
+		Settle();
 	}
 
 	[Fact]
@@ -325,6 +369,7 @@ public class HeroesTests
 		Assert.Equal(10000, Me.U.money);
 		Click("ui_battle_line_upgrade(Clone)/btn_upgradecancel");
 
+		Settle();
 		Click("ui_scene_team(Clone)/btn_back");
 		WaitState("StateMainStage");
 		Lineup support = Me.U.storyline.Single(l => l.position > 10);

@@ -1,5 +1,6 @@
 // Tests of the main city and its hubs (jobs.md §3, jobs 19-23): what the city shows of the player,
 // the top bar's stamina and alchemy, and the adventure, character and battle menus.
+using System.Linq;
 using Card2pb;
 using Xunit;
 using static GameHarness;
@@ -9,6 +10,14 @@ public class HubsTests
 	const string City = "ui_scene_main_menu(Clone)";
 	const string Confirm = "ui_widget_warning_box2(Clone)";
 	const string Tip = "ui_widget_warning_box(Clone)";
+
+	// Runs frames until the client has read every answer it asked for (their callbacks run a frame
+	// after the data), so no answer reaches a screen the test has already left.
+	static void Settle()
+	{
+		Until(() => WWWManager.share.request_cout == 0 && TStateNetworkWaiting.Instance == null, "the answers read");
+		Frames(2);
+	}
 
 	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
 	static void Refresh()
@@ -27,6 +36,13 @@ public class HubsTests
 		Assert.Equal(Me.U.exp + "/" + Tables.Base.userLevel.Find(l => l.level == Me.U.level).need_exp, Label(City + "/label_exp_n"));
 		Until(() => Label("top_bar/money/GoldCountLab") == Me.U.money.ToString(), "the gold in the top bar");
 		Assert.Equal(Me.U.gem.ToString(), Label("top_bar/gem/StoneCountLab"));
+
+		// the breakdown of the fight points adds up to the total
+		Click(City + "/btn_fightpoint");
+		string[] parts = { "herofp", "equipfp", "skillfp", "yuanfenfp", "gonghuifp", "servant" };
+		int sum = parts.Select(n => int.Parse(Label(City + "/label_" + n).Split(' ')[0])).Sum();
+		Assert.Equal(Label(City + "/label_fight_point"), sum.ToString());
+		Click(City + "/btn_fightpoint");
 	}
 
 	[Fact]
@@ -88,6 +104,7 @@ public class HubsTests
 		Until(() => Label("ui_widget_alchemy(Clone)/pgo_gain(Clone)/label_coin_number") == "+" + gained, "the gold gained shown");
 		// the second exchange of the day costs 20 gems
 		Until(() => Label("ui_widget_alchemy(Clone)/label_result_gem") == "20", "the next price");
+		Settle();
 		Click("ui_widget_alchemy(Clone)/btn_close");
 	}
 
@@ -99,14 +116,15 @@ public class HubsTests
 		WaitFor("ui_widget_adventure_battle_menu(Clone)/btn_quest");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_close");
 		Until(() => Find("ui_widget_adventure_battle_menu(Clone)") == null, "the adventure menu closed");
+		Settle();
 
 		Click(City + "/btn_battle");
 		WaitFor("ui_widget_battle_menu(Clone)/btn_ranking");
 		Click("ui_widget_battle_menu(Clone)/btn_close");
 
 		Click(City + "/btn_pve");
-		WaitFor("ui_widget_adventure(Clone)");
-		ToMainMenu();
+		Click("ui_widget_adventure(Clone)/btn_mask");
+		Until(() => Find("ui_widget_adventure(Clone)") == null, "the adventure hub closed");
 
 		Click(City + "/btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_party");

@@ -1,0 +1,124 @@
+// Tests of the battle jobs (jobs.md §10): a stage fought to its end through the battle states, the
+// skills the player casts, the victory and defeat screens, and what the server holds after them.
+using System.Collections.Generic;
+using System.Linq;
+using Card2pb;
+using Xunit;
+using static GameHarness;
+
+public class BattleTests
+{
+	const string Win = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
+	const string Fail = "battle_fail(Clone)/";
+
+	// The fight button of the open stage info; the dialogue before the battle is read through.
+	static void StartBattle()
+	{
+		if (Me.AP < 12)
+		{
+			OnServer(p => p.AP = 60);
+			Sync();
+		}
+		Click(PveTests.StageInfo + "RightInfoRoot/Btn_Fight");
+		Frames(2);
+		// with a free place in the line-up the game asks first; the right button fights as it is
+		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Talk() && InState("StateBattleMain"), "the battle", 60);
+	}
+
+	// Reads the dialogue on (the start and win dialogues of the stage's script).
+	static bool Talk()
+	{
+		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)
+			Click("dialog_model_2d(Clone)/button_fullscreen");
+		return true;
+	}
+
+	static List<BattlePlayer> Enemies()
+	{
+		Until(() => BattleManager.share.enemylist.Count > 0, "the enemies");
+		return new List<BattlePlayer>(BattleManager.share.enemylist);
+	}
+
+	// Jobs 69, 70: the battle runs in frames until the heroes have killed every enemy; the stage's
+	// clearing goes to the server (Story/cross) and comes back as rewards on the victory screen;
+	// leaving returns to the map, where the next stage is open.
+	[Fact]
+	public void StageIsFoughtToVictoryAndRewarded()
+	{
+		PveTests.OpenStage("point01");
+		int money = Me.U.money;
+		StartBattle();
+		List<BattlePlayer> enemies = Enemies();
+		Until(() => enemies.Any(e => e.runtimeData.LIFE < e.runtimeData.get_life_max()), "a hit on an enemy");
+		Until(() => Talk() && InState("VictoryShowPvE"), "the victory", 180);
+		Assert.All(enemies, e => Assert.Equal(0, e.runtimeData.LIFE));
+		Assert.Contains(BattleManager.share.playerlist, p => p.IsLive());
+		Assert.True(Me.D.userStory[1101].score >= 1);
+		Assert.True(Me.U.money > money);
+		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
+		Assert.NotNull(Find(Win + "pgo_dropitem/widget_dropitem_01"));
+		Click(Win + "btn_leave");
+		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map or the level-up box");
+		if (Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null)
+			Click("root_warningbox_PlayerLevelUp(Clone)/btn_ok");
+		WaitState("StateStageSelect");
+		Assert.NotNull(WaitFor("stages/point02", 10));
+	}
+
+	// Job 69 (skills, from the skill data bsd.bin of the data package): a hero's first skill fills
+	// with energy from the hits; the player's tap on its button casts it, which spends the energy.
+	[Fact]
+	public void PlayerCastsAHerosSkillWhenItsEnergyIsFull()
+	{
+		PveTests.OpenStage("point01");
+		StartBattle();
+		BattlePlayer hero = BattleManager.share.playerlist.First(p => p.runtimeData.position == 2);
+		SkillData skill = hero.runtimeData.skillList[0];
+		Assert.Equal(300, skill.GetEnergyCondition());
+		Until(() => skill.IsOK(), "a full skill");
+		Click("abright/player2/skill_button_1");
+		Until(() => skill.energy == 0, "the cast");
+		Until(() => Talk() && (InState("VictoryShowPvE") || InState("StateBattleFail")), "the battle's end", 180);
+		if (InState("VictoryShowPvE"))
+			Click(Win + "btn_leave");
+		else
+			Click(Fail + "btn_continue");
+		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map");
+	}
+
+	// Job 71: a line-up too weak loses; the loss goes to the server (Story/crossLose: the spoils
+	// fixed at the start are dropped, the stage stays as it was) and the defeat screen leads back.
+	[Fact]
+	public void LostBattleShowsTheDefeatScreen()
+	{
+		List<Lineup> line = null;
+		OnServer(p =>
+		{
+			line = new List<Lineup>(p.U.storyline);
+			p.U.storyline.RemoveAll(l => l.position != 1);
+		});
+		try
+		{
+			PveTests.OpenStage("point01");
+			UserStory before = Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101] : null;
+			int score = before == null ? 0 : before.score;
+			StartBattle();
+			Assert.Single(BattleManager.share.playerlist);
+			Until(() => Talk() && InState("StateBattleFail"), "the defeat", 180);
+			Until(() => !Me.PendingSpoils.ContainsKey(1101), "the loss on the server");
+			Assert.Equal(score, Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101].score : 0);
+			Click(Fail + "btn_continue");
+			WaitState("StateStageSelect");
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				p.U.storyline.Clear();
+				p.U.storyline.AddRange(line);
+			});
+		}
+	}
+}

@@ -1,0 +1,315 @@
+// Tests of the equipment jobs (jobs.md §5, jobs 34-41): wearing and equipment sets, strengthening,
+// stars, gems, refining, combining, the treasures (goods) and the backpack, reached from the main
+// city as the player goes there.
+using System.Linq;
+using Card2pb;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class EquipTests
+{
+	const string Equip = "ui_scene_equip(Clone)";
+	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
+	const string Tip = "ui_widget_warning_box(Clone)";
+	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001;
+
+	// Levels, gold and the stones the equipment screens need (they unlock from level 10 to 18).
+	static void Ready()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.level = System.Math.Max(p.U.level, 30);
+			p.U.money = System.Math.Max(p.U.money, 200000);
+			p.U.gem = System.Math.Max(p.U.gem, 2000);
+			if (p.ItemCount(Stone) < 50)
+				p.AddItem(Stone, 50);
+		});
+		Sync();
+	}
+
+	// A new piece of equipment in the bag (the server's own reward path), the only one of its kind.
+	static UserEquipData Give(int equipId)
+	{
+		UserEquipData e = null;
+		OnServer(p =>
+		{
+			foreach (UserEquipData old in p.D.userEquip.Values.Where(x => x.equip_id == equipId).ToList())
+				p.RemoveEquip(old);
+			e = p.AddEquip(equipId);
+		});
+		Sync();
+		return e;
+	}
+
+	static UserCardData Lead
+	{
+		get { return Me.FindCard(Seraphine); }
+	}
+
+	// Main city → character menu → equipment, with the lead hero chosen, on the equip tab.
+	static void OpenEquip()
+	{
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_equip");
+		WaitState("StateEquipMain");
+		HeroItem4Equip tile = null;
+		Until(() => (tile = WaitFor(Equip + "/Scroll View").GetComponentsInChildren<HeroItem4Equip>().FirstOrDefault(t => t.UserCardData.card_id == Seraphine)) != null, "the lead's tile");
+		Click(tile.gameObject);
+		Until(() => GameRuntimeData.currentUserCardData != null && GameRuntimeData.currentUserCardData.card_id == Seraphine, "the lead chosen");
+	}
+
+	// Slot 1 (the weapon) of the chosen hero: the equipment list, its best piece, the swap button.
+	static void WearWeapon()
+	{
+		Click(Equip + "/widget_equipslot_1");
+		if (!InState("StateEquipList4Equip"))
+			Click("ui_panel_equip_main(Clone)/btn_swap");
+		WaitState("StateEquipList4Equip");
+		Click("equip_list(Clone)/btn_swap");
+		Until(() => !InState("StateEquipList4Equip"), "the list closed");
+	}
+
+	[Fact]
+	public void WearingAWeaponPutsTheBestOneOnTheHero()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the server's record of the worn weapon");
+		Assert.Equal(Lead.id, Me.D.userEquip[mithril.id].u_card_id);
+		Until(() => Label(Equip + "/label_equipname") == "Mithril Sword", "the worn weapon's name");
+	}
+
+	[Fact]
+	public void ASavedEquipmentSetIsPutOnAgain()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		Click("ui_panel_equip_main(Clone)/button_save_solution");
+		Until(() => Me.EquipSets.ContainsKey(Lead.id), "the set saved");
+		Click("ui_panel_equip_main(Clone)/btn_unequip");
+		Until(() => Lead.equip_1 == 0, "the weapon taken off");
+		Click("ui_panel_equip_main(Clone)/button_load_solution");
+		Until(() => Lead.equip_1 == mithril.id, "the set put on again");
+		Until(() => Label(Equip + "/label_equipname") == "Mithril Sword", "the weapon shown again");
+	}
+
+	[Fact]
+	public void StrengtheningPaysTheTableAndRaisesTheStat()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		long money = Me.U.money;
+		int stones = Me.ItemCount(Stone), attack = mithril.physical_atk;
+		EquipStrengthen cost = Tables.Equip.equipStrengthen.Find(x => x.quality == 7 && x.times == 1);
+		Click(Equip + "/btn_upgrade");
+		WaitState("StateEquipUpgradeNew");
+		Click("ui_panel_equip_upgrade(Clone)/btn_up_one");
+		Until(() => mithril.strengthen == 1, "the weapon strengthened");
+		Assert.Equal(money - cost.gold, Me.U.money);
+		Assert.Equal(stones - cost.item_num, Me.ItemCount(Stone));
+		Assert.True(mithril.physical_atk > attack);
+		Until(() => Label(Equip + "/label_equiplevel") == "1/40", "the level shown");
+	}
+
+	[Fact]
+	public void StrengtheningWithoutStonesAsksToBuyThemAndSendsNothing()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		OnServer(p => p.UseItems(Stone, p.ItemCount(Stone)));
+		Sync();
+		Click(Equip + "/btn_upgrade");
+		WaitState("StateEquipUpgradeNew");
+		Click("ui_panel_equip_upgrade(Clone)/btn_up_one");
+		WaitFor("ui_widget_warning_box2(Clone)");
+		Click("ui_widget_warning_box2(Clone)/btn_left");
+		Wait(1f);
+		Assert.Equal(0, mithril.strengthen);
+	}
+
+	[Fact]
+	public void StarUpOfAPurpleWeaponTakesItsStones()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		int stones = Me.ItemCount(Stone);
+		Click(Equip + "/btn_star_up");
+		WaitState("StateEquipStarup");
+		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
+		Until(() => mithril.star == 1, "the first star (a sure one)");
+		Assert.Equal(stones - 5, Me.ItemCount(Stone));
+		Click(WaitFor("ui_starupShow(Clone)/btn_ok"));
+	}
+
+	[Fact]
+	public void StarUpStaysLockedBelowItsLevel()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		OnServer(p => p.U.level = 5);
+		Sync();
+		Click(Equip + "/btn_star_up");
+		WaitFor(Tip);
+		Assert.False(InState("StateEquipStarup"));
+		Click(Tip + "/btn_ok");
+		OnServer(p => p.U.level = 30);
+		Sync();
+	}
+
+	[Fact]
+	public void AGemGoesInAndASocketIsDrilled()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OnServer(p => { p.AddJewel(500011, 1); p.AddItem(200003, 1); });
+		Sync();
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		long money = Me.U.money;
+		int drills = Me.ItemCount(200003);
+		Click(Equip + "/btn_inlay");
+		WaitState("StateEquipEnchase");
+		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_enchaceconfirm");
+		Until(() => mithril.jewel_1 > 0, "a gem in the first socket");
+		Assert.Equal(money - Tables.Config.equipJewelConfig.jewel_inlay_cost, Me.U.money);
+		Assert.Equal(-1, mithril.jewel_2);
+		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_2");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_enchase");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_drill");
+		Until(() => mithril.jewel_2 == 0, "the second socket drilled");
+		Assert.Equal(drills - Tables.Config.equipJewelConfig.purple_drill_2, Me.ItemCount(200003));
+	}
+
+	[Fact]
+	public void ARefinedBonusIsKeptWhenSaved()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OnServer(p => p.AddItem(GameInfoDatabase.washStoneID, 2));
+		Sync();
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		int stones = Me.ItemCount(GameInfoDatabase.washStoneID);
+		Click(Equip + "/btn_wash");
+		WaitState("StateEquipWash");
+		Click("ui_panel_equip_wash_new(Clone)/btn_wash");
+		Until(() => Me.ItemCount(GameInfoDatabase.washStoneID) == stones - 1, "a stone used");
+		string attr = Me.Washing(mithril).wash_attr;
+		int value = Me.Washing(mithril).wash_val;
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_effect_attribute").Contains("%"), "the roll shown");
+		Click("ui_panel_equip_wash_new(Clone)/btn_washsave");
+		Click(WaitFor(Confirm));
+		Until(() => mithril.special_key == attr, "the bonus kept");
+		Assert.Equal(value, mithril.special_val);
+		Assert.True(mithril.special_cid > 0 || mithril.special_race > 0);
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_target_attribute").Contains("%"), "the kept bonus shown");
+	}
+
+	[Fact]
+	public void ThreePiecesCombineIntoOneOfTheNextQualityForGold()
+	{
+		Ready();
+		OnServer(p =>
+		{
+			p.D.userStory[UnlockHelper.UnlockStageForEquipCombine] = new UserStory { story_id = UnlockHelper.UnlockStageForEquipCombine, score = 3 };
+			foreach (UserEquipData e in p.FreeEquips(1))
+				p.RemoveEquip(e);
+			for (int i = 0; i < 3; i++)
+				p.AddEquip(IronSword);
+		});
+		Sync();
+		long money = Me.U.money;
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
+		WaitState("StateEquipCombine");
+		Click("ui_panel_equip_combine(Clone)/but_addall");
+		Click("ui_panel_equip_combine(Clone)/but_upgradestar");
+		Until(() => Me.FreeEquips(1).Count == 0, "the three used");
+		Assert.Single(Me.D.userEquip.Values, e => e.equip_id == BronzeSword && e.u_card_id == 0);
+		Assert.Equal(money - EquipData.CombinePrice(1), Me.U.money);
+		Until(() => Label("ui_panel_equip_combine_ok(Clone)/label_info") == "Bronze Sword", "the new piece shown");
+		Click("ui_panel_equip_combine_ok(Clone)/but_ok");
+	}
+
+	// The treasure screen from the character menu, with the lead chosen.
+	static void OpenGoods()
+	{
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_goods");
+		WaitState("StateGoodsInfo");
+	}
+
+	[Fact]
+	public void ATreasureIsWornAndFedWithOthers()
+	{
+		Ready();
+		OnServer(p =>
+		{
+			foreach (UserEquipGoods g in p.D.userEquipGoods.Values.ToList())
+				p.D.userEquipGoods.Remove(g.id);
+			p.Card(p.FindCard(Seraphine).id).goods = 0;
+			p.Give(RewardType.EquipGoods, Chalice, 3);
+		});
+		Sync();
+		OpenGoods();
+		Click("ui_panel_goods_info(Clone)/btn_equip");
+		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
+		Until(() => Lead.goods > 0 && GameRuntimeData.currentUserCardData.goods == Lead.goods, "a treasure worn");
+		UserEquipGoods worn = Me.Goods(Lead.goods);
+		Click("ui_scene_goods(Clone)/btn_upgrade");
+		WaitState("StateGoodsUpgrade");
+		Click("ui_panel_goods_upgrade(Clone)/btn_onekey_add");
+		Click("ui_panel_goods_upgrade(Clone)/btn_add");
+		// two copies of level 1 (50 experience each, 5 add_exp x level 1 more) take it from level 1 to 3
+		Until(() => worn.level == 3, "the treasure fed up to level 3");
+		Assert.Single(Me.D.userEquipGoods);
+		Until(() => Label("ui_panel_goods_upgrade(Clone)/label_level_info") == "3", "the level shown");
+	}
+
+	[Fact]
+	public void ABreakthroughTakesGoldAndASpareCopy()
+	{
+		Ready();
+		OnServer(p =>
+		{
+			foreach (UserEquipGoods g in p.D.userEquipGoods.Values.ToList())
+				p.D.userEquipGoods.Remove(g.id);
+			p.Give(RewardType.EquipGoods, Chalice, 2);
+			UserEquipGoods first = p.D.userEquipGoods.Values.First();
+			first.card_id = p.FindCard(Seraphine).id;
+			p.FindCard(Seraphine).goods = first.id;
+		});
+		Sync();
+		long money = Me.U.money;
+		EquipGoodsConfig next = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == Chalice && x.level == 1);
+		OpenGoods();
+		Click("ui_scene_goods(Clone)/btn_advanced");
+		WaitState("StateGoodsAdvanced");
+		Click("ui_panel_goods_advanced(Clone)/btn_advanced");
+		Until(() => Me.Goods(Lead.goods).breach_level == 1, "the breakthrough");
+		Assert.Equal(money - next.gold, Me.U.money);
+		Assert.Single(Me.D.userEquipGoods);
+	}
+}
