@@ -44,11 +44,24 @@ public class LevelManager
         LevelTransporterImpl.current = null;
     }
 
+    /// <summary>
+    /// A zone without an id of its own (the map of a battle without scene data, e.g. PvP, loaded as a
+    /// blank scene of the engine stand-in) takes the first id free, so a one-zone map is zone 1.
+    /// </summary>
     public void AddZone(Zone zone)
     {
         if (zone == null)
         {
             return;
+        }
+        if (zone.id <= 0)
+        {
+            int id = 1;
+            while (FindZone(id) != null && FindZone(id) != zone)
+            {
+                id++;
+            }
+            zone.id = id;
         }
         mZones[zone.id] = zone;
         foreach (Spawn spawn in zone.GetComponentsInChildren<Spawn>(true))

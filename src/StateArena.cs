@@ -96,7 +96,7 @@ public class StateArena : SceneState
         {
             case ArenaMenuType.ArenaMenuMatching:
             case ArenaMenuType.ArenaNoPair:
-                ToMatching(mBattleType);
+                ToArenaMatching();
                 break;
             case ArenaMenuType.ArenaMenuPrepare:
                 ToPrepare(mBattleType);
@@ -123,7 +123,8 @@ public class StateArena : SceneState
     }
 
     /// <summary>
-    /// The ladder of the PvP mode last picked: fair or strength 3v3, otherwise the 1v1 ladder.
+    /// The ladder of the PvP mode last picked in the PvP mode window (also on the way back from its
+    /// battle): fair or strength 3v3, otherwise the 1v1 ladder.
     /// </summary>
     public void ToArenaMatching()
     {

@@ -156,16 +156,23 @@ public class StateUnionLobby : SceneState
     }
 
     /// <summary>
-    /// The mine cart battle runs from the configured hour of the day until midnight.
+    /// The mine cart battle runs on the configured days of the week, for battle_duration_time
+    /// seconds from the configured hour.
     /// </summary>
     private static bool IsMineBattleTime()
     {
-        if (GameRuntimeData.userinfo == null || GameInfoDatabase.gameinfoConfig.sociatyMineConfig == null)
+        SociatyMineConfig config = GameInfoDatabase.gameinfoConfig.sociatyMineConfig;
+        if (GameRuntimeData.userinfo == null || config == null)
         {
             return false;
         }
         DateTime now = MyTime.ConvertUnixTimeToDateTime(GameRuntimeData.userinfo.now_server_time);
-        return now.Hour >= GameInfoDatabase.gameinfoConfig.sociatyMineConfig.battle_start_time;
+        if (!config.battle_start_day.Contains((int)now.DayOfWeek))
+        {
+            return false;
+        }
+        double since = (now - new DateTime(now.Year, now.Month, now.Day, config.battle_start_time, 0, 0)).TotalSeconds;
+        return since >= 0 && since < config.battle_duration_time;
     }
 
     public void ToNull()

@@ -187,7 +187,7 @@ public class WidgetStatePvpMode : WidgetState
         // The time is formatted as text and compared to start_time and end_time as strings, so
         // those values must share the same zero-padded "hh:mm:ss" shape for the ordering to hold,
         // e.g. "09:05:00" sorts before "21:00:00".
-        string currentTime = string.Format("{0:hh:mm:ss}", time.TimeOfDay);
+        string currentTime = string.Format("{0:hh\\:mm\\:ss}", time.TimeOfDay);
         // DayOfWeek gives 0 for Sunday; the day tests below also accept a start_day of 7 for
         // Sunday.
         int dayInWeek = (int)time.DayOfWeek;
@@ -260,7 +260,7 @@ public class WidgetStatePvpMode : WidgetState
     {
         int now_time = GameRuntimeData.userinfo.now_server_time;
         DateTime time = MyTime.ConvertUnixTimeToDateTime(now_time);
-        string currentTime = string.Format("{0:hh:mm:ss}", time.TimeOfDay);
+        string currentTime = string.Format("{0:hh\\:mm\\:ss}", time.TimeOfDay);
 
         if (pvp_3v3_fair_time != null)
         {

@@ -117,8 +117,10 @@ public static partial class Api
 	static BattleCardsPropertyResponse BattleProperty(Player p, BattleCardsPropertyRequest q)
 	{
 		var r = new BattleCardsPropertyResponse { status = 1, session = p.Acc.Session, need_battle_check = false };
-		r.myProperty.AddRange(Heroes(p, q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
 		string type = q.type ?? "story";
+		if (type == "1" || type == "2")
+			return RealTimeProperty(p, q, r);
+		r.myProperty.AddRange(Heroes(p, q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
 		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine")
 		{
 			Player other = World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);

@@ -16,12 +16,24 @@ public static partial class Api
 		public readonly HashSet<long> Applicants = new HashSet<long>();
 		public bool AutoAccept;
 		public readonly Dictionary<long, int> Jobs = new Dictionary<long, int>();
+		// the buildings' levels by the client's Toupgrade: hall (the guild's level), tree, shop,
+		// seal, institute, war, mine
+		public readonly int[] Levels = { 1, 1, 1, 1, 1, 1, 1 };
+		public readonly List<UserSociatyHistory> History = new List<UserSociatyHistory>();
+
+		public void Log(string what)
+		{
+			History.Add(new UserSociatyHistory { time = (int)World.Now, content = what });
+			if (History.Count > 50)
+				History.RemoveAt(0);
+		}
 	}
 
-	const int JobChairman = 1, JobMember = 3;
+	// the jobs (the client's StateUnionHall.UserJob): 1 chairman, 2 vice-chairman, 3 veteran, 4 elite, 5 member
+	public const int JobChairman = 1, JobMember = 5;
 	public static readonly List<Guild> Guilds = new List<Guild>();
 	// when each player who left a guild may join or found one again
-	static readonly Dictionary<long, long> JoinAfter = new Dictionary<long, long>();
+	public static readonly Dictionary<long, long> JoinAfter = new Dictionary<long, long>();
 	static int sNextGuild = 1;
 
 	static void RegisterGuild()
@@ -51,6 +63,7 @@ public static partial class Api
 			p.Pay(0, Tables.Config.baseConfig.create_sociaty_gem);
 			Guild made = Found(p.Area, name, q.icon ?? "1", p);
 			Join(made, p, JobChairman);
+			made.Log(p.U.nickname + " founded the guild.");
 			return new PublicErrorCodeResponse { error = 1 };
 		});
 		On("Sociaty/addApply", c =>
@@ -94,12 +107,21 @@ public static partial class Api
 		});
 		On("Sociaty/apply", c =>
 		{
-			Guild g = GuildOf(c.P);
+			// 1 done, 2 only the chairman and vice-chairmen may, 6 the guild is full
+			Player p = c.P;
+			Guild g = GuildOf(p);
 			ApplyRequest q = c.Req<ApplyRequest>();
+			if (g.Jobs[p.U.id] > 2)
+				return new ApplyResponse { error = 2 };
 			var r = new ApplyResponse { error = 1 };
 			foreach (long id in q.agree)
 			{
 				Player a = World.FindPlayer(id);
+				if (g.Members.Count >= Depot(g.Levels[0]))
+				{
+					r.error = 6;
+					break;
+				}
 				if (g.Applicants.Remove(id) && a != null && a.U.sociaty_id == 0)
 				{
 					Join(g, a, JobMember);
@@ -119,10 +141,12 @@ public static partial class Api
 			var r = new FireResponse();
 			foreach (long id in c.Req<FireRequest>().id)
 			{
+				// the chairman and vice-chairmen dismiss those of a lower job
 				Player m = World.FindPlayer(id);
-				if (m != null && m != p && g.Members.Contains(id))
+				if (m != null && m != p && g.Members.Contains(id) && g.Jobs[p.U.id] <= 2 && g.Jobs[id] > g.Jobs[p.U.id])
 				{
 					Leave(g, m);
+					g.Log(m.U.nickname + " was dismissed by " + p.U.nickname + ".");
 					r.id.Add(id);
 				}
 			}
@@ -135,8 +159,10 @@ public static partial class Api
 			var r = new ChangeJobResponse();
 			foreach (ChangeSociatyJob j in c.Req<ChangeJobRequest>().change_job)
 			{
-				// 1 done, 4 only the chairman may, 5 the chairman's own job stays
-				int error = g.Jobs[p.U.id] != JobChairman ? 4 : j.user_id == g.Info.chairman ? 5 : g.Members.Contains(j.user_id) ? 1 : 3;
+				// 1 done, 3 not a member, 4 only the chairman may, 5 the chairman's own job stays,
+				// 6 no vice-chairman's place left, 7 one chairman only, 8 no place left in that job
+				int error = g.Jobs[p.U.id] != JobChairman ? 4 : j.user_id == g.Info.chairman ? 5 : !g.Members.Contains(j.user_id) ? 3
+					: j.job == JobChairman ? 7 : JobFull(g, j.job) ? (j.job == 2 ? 6 : 8) : 1;
 				if (error == 1)
 					g.Jobs[j.user_id] = j.job;
 				r.result.Add(new ChangeJobResult { error = error });
@@ -169,10 +195,60 @@ public static partial class Api
 			Show(g);
 			return new PublicResponse { status = true };
 		});
+		On("Sociaty/getHistory", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			p.D.userSociatyHistory.Clear();
+			for (int i = 0; i < g.History.Count; i++)
+				p.D.userSociatyHistory[i] = g.History[i];
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/buildingLevelUp", c =>
+		{
+			// 0 raised, 1 the guild lacks construction points, 2 the hall must be raised first,
+			// 3 only the chairman and vice-chairmen may
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			int type = c.Req<BuildingLevelUpRequest>().building_type;
+			if (g.Jobs[p.U.id] > 2)
+				return new PublicIntResponse { status = 3 };
+			if (type < 0 || type >= g.Levels.Length || (type == 0 && g.Levels[0] >= Tables.Base.sociatyBasic.Count))
+				return new PublicIntResponse { status = 2 };
+			if (type > 0 && g.Levels[type] >= g.Levels[0])
+				return new PublicIntResponse { status = 2 };
+			SociatyBuildingLevel next = Tables.Base.sociatyBuildingLevel.Find(x => x.level == g.Levels[type] + 1);
+			if (next == null || g.Info.construct < next.need_construct)
+				return new PublicIntResponse { status = 1 };
+			g.Info.construct -= next.need_construct;
+			g.Levels[type]++;
+			g.Info.level = g.Levels[0];
+			g.Log(p.U.nickname + " raised a building to level " + g.Levels[type] + ".");
+			Show(g);
+			return new PublicIntResponse { status = 0 };
+		});
+		On("Sociaty/sendMail", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			SendSociatyMailRequest q = c.Req<SendSociatyMailRequest>();
+			if (g.Jobs[p.U.id] > 2)
+				return new PublicResponse();
+			p.Pay(Tables.Config.baseConfig.sociaty_send_mail_gold, 0);
+			foreach (long id in g.Members)
+			{
+				Player m = World.FindPlayer(id);
+				if (m != null && m != p)
+					m.SendMail(p.U.nickname, string.IsNullOrEmpty(q.title) ? g.Info.name : q.title, q.content ?? string.Empty, null);
+			}
+			return new PublicResponse { status = true };
+		});
 		On("Sociaty/leave", c =>
 		{
 			Player p = c.P;
-			Leave(GuildOf(p), p);
+			Guild left = GuildOf(p);
+			Leave(left, p);
+			left.Log(p.U.nickname + " left the guild.");
 			JoinAfter[p.U.id] = World.Now + Tables.Config.baseConfig.join_sociaty_cd;
 			JoinWait(p);
 			return new PublicErrorCodeResponse { error = 1 };
@@ -189,6 +265,8 @@ public static partial class Api
 
 	public static void Join(Guild g, Player p, int job)
 	{
+		if (g.Members.Count > 0)
+			g.Log(p.U.nickname + " joined the guild.");
 		g.Members.Add(p.U.id);
 		g.Jobs[p.U.id] = job;
 		g.Applicants.Remove(p.U.id);
@@ -198,7 +276,7 @@ public static partial class Api
 		Show(g);
 	}
 
-	static void Leave(Guild g, Player p)
+	public static void Leave(Guild g, Player p)
 	{
 		g.Members.Remove(p.U.id);
 		g.Jobs.Remove(p.U.id);
@@ -230,6 +308,18 @@ public static partial class Api
 		return left;
 	}
 
+	// whether the guild's level has no place left in a job (vice-chairman, veteran, elite)
+	static bool JobFull(Guild g, int job)
+	{
+		SociatyBasic b = Tables.Base.sociatyBasic.Find(x => x.level == g.Levels[0]);
+		int cap = b == null || job == JobMember ? int.MaxValue : job == 2 ? b.vicechairman_depot : job == 3 ? b.colonel_depot : b.cream_depot;
+		int n = 0;
+		foreach (int held in g.Jobs.Values)
+			if (held == job)
+				n++;
+		return n >= cap;
+	}
+
 	/// <summary>
 	/// How many members a guild of that level holds (the sociatyBasic table).
 	/// </summary>
@@ -239,7 +329,7 @@ public static partial class Api
 		return b != null ? b.depot : 20;
 	}
 
-	static Guild GuildOf(Player p)
+	public static Guild GuildOf(Player p)
 	{
 		Guild g = Guilds.Find(x => x.Info.id == p.U.sociaty_id);
 		if (g == null)
@@ -278,8 +368,9 @@ public static partial class Api
 			m.D.userSociaty = new UserSociaty
 			{
 				id = g.Info.id, name = g.Info.name, icon = g.Info.icon, declaration = g.Info.declaration, chairman_nickname = g.Info.chairman_name,
-				level = g.Info.level, count = g.Members.Count, fight_point = fight, construct = g.Info.construct, auto_accept = g.AutoAccept ? 1 : 0,
-				has_new_apply = g.Applicants.Count > 0 ? 1 : 0, tree_level = 1, institute_level = 1, shop_level = 1, fengmo_level = 1, battle_level = 1, mine_level = 1,
+				level = g.Levels[0], count = g.Members.Count, fight_point = fight, construct = g.Info.construct, auto_accept = g.AutoAccept ? 1 : 0,
+				has_new_apply = g.Applicants.Count > 0 ? 1 : 0, tree_level = g.Levels[1], shop_level = g.Levels[2], fengmo_level = g.Levels[3],
+				institute_level = g.Levels[4], battle_level = g.Levels[5], mine_level = g.Levels[6],
 			};
 			m.D.userSociatyPersonal.job = g.Jobs[id];
 			m.D.sociatyLeaguerInfo.Clear();

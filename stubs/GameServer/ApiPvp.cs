@@ -149,6 +149,25 @@ public static partial class Api
 			log.RemoveAt(20);
 	}
 
+	/// <summary>
+	/// Both sides of a real-time ladder battle (type "2" 1v1, "1" 3v3): the player's ladder line-up;
+	/// against a robot (enemy_id 1) one of the area's residents with theirs. A live opponent's
+	/// heroes come over the match server (pvpSyncData), not here.
+	/// </summary>
+	static BattleCardsPropertyResponse RealTimeProperty(Player p, BattleCardsPropertyRequest q, BattleCardsPropertyResponse r)
+	{
+		r.myProperty.AddRange(Heroes(p, p.U.pvponlineline.Count > 0 ? p.U.pvponlineline : p.U.storyline));
+		Player other = q.enemy_id == 1 ? Npc.Opponent(p) : World.FindPlayer(MatchServer.OpponentOf(p.U.id));
+		if (other == null)
+			return r;
+		r.playerProperty.AddRange(Heroes(other, other.U.pvponlineline.Count > 0 ? other.U.pvponlineline : other.U.storyline));
+		r.enemy_id = other.U.id;
+		r.enemy_name = other.U.nickname;
+		r.enemy_area = other.Area;
+		r.enemy_score = other.U.pvp_integral;
+		return r;
+	}
+
 	public static void OpenSeasons(Player p)
 	{
 		int start = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();

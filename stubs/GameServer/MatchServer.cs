@@ -76,8 +76,11 @@ public static class MatchServer
 					stream = new byte[len];
 					Buffer.BlockCopy(body, at + 4, stream, 0, len);
 				}
-				lock (Lock)
-					Handle(c, key, stream);
+				if (key == "login")
+					Login(c, stream);
+				else
+					lock (Lock)
+						Handle(c, key, stream);
 			}
 		}
 		catch (Exception)
@@ -143,25 +146,31 @@ public static class MatchServer
 			return ProtoBuf.Serializer.Deserialize<T>(ms);
 	}
 
+	// The session is checked under the game server's lock before this one is taken (the game
+	// server asks this one for opponents under its own).
+	static void Login(Conn c, byte[] stream)
+	{
+		LoginRequest q = Parse<LoginRequest>(stream);
+		bool ok;
+		lock (Http.Lock)
+		{
+			Account a = World.BySession(q.sessionid);
+			ok = string.IsNullOrEmpty(q.sessionid) || (a != null && a.Current != null && a.Current.U.id == q.id);
+		}
+		lock (Lock)
+		{
+			Api.Log("tcp " + q.id + " login");
+			c.Uid = q.id;
+			c.Name = q.userName ?? string.Empty;
+			Send(c, "login", new LoginResponse { status = ok ? LoginResponse.Status.SUCCESS : LoginResponse.Status.MISMATCH });
+		}
+	}
+
 	static void Handle(Conn c, string key, byte[] stream)
 	{
 		Api.Log("tcp " + c.Uid + " " + key);
 		switch (key)
 		{
-			case "login":
-			{
-				LoginRequest q = Parse<LoginRequest>(stream);
-				bool ok;
-				lock (Http.Lock)
-				{
-					Account a = World.BySession(q.sessionid);
-					ok = string.IsNullOrEmpty(q.sessionid) || (a != null && a.Current != null && a.Current.U.id == q.id);
-				}
-				c.Uid = q.id;
-				c.Name = q.userName ?? string.Empty;
-				Send(c, key, new LoginResponse { status = ok ? LoginResponse.Status.SUCCESS : LoginResponse.Status.MISMATCH });
-				break;
-			}
 			case "PVPRequest":
 				Waiting.Remove(c);
 				Conn other = Waiting.Find(x => x != c);
@@ -206,6 +215,19 @@ public static class MatchServer
 			default:
 				HandleTeam(c, key, stream);
 				break;
+		}
+	}
+
+	/// <summary>
+	/// The player in the same room as uid (0 when none).
+	/// </summary>
+	public static long OpponentOf(long uid)
+	{
+		lock (Lock)
+		{
+			Conn c = Conns.Find(x => x.Uid == uid && x.Room != null);
+			Conn other = c == null ? null : c.Room.Players.Find(x => x != c);
+			return other == null ? 0 : other.Uid;
 		}
 	}
 

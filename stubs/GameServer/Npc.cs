@@ -38,9 +38,9 @@ public static class Npc
 				p.U.head = p.D.userCard.Count > 0 ? cards[i % cards.Count].ToString() : string.Empty;
 				Api.Guild guild = Api.Guilds.Find(g => g.Area == area.id);
 				if (guild == null)
-					Api.Join(Api.Found(area.id, "Border Wardens", "1", p), p, 1);
+					Api.Join(Api.Found(area.id, "Border Wardens", "1", p), p, Api.JobChairman);
 				else if (i < 3)
-					Api.Join(guild, p, 3);
+					Api.Join(guild, p, Api.JobMember);
 			}
 	}
 

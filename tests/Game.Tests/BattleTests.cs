@@ -35,6 +35,30 @@ public class BattleTests
 		return true;
 	}
 
+	// Runs the battle on until cond (reading the dialogues on); on a timeout, says where it stands.
+	static void FightUntil(System.Func<bool> cond, string what)
+	{
+		try
+		{
+			Until(() => Talk() && cond(), what, 180);
+		}
+		catch (System.TimeoutException e)
+		{
+			BattleManager bm = BattleManager.share;
+			throw new System.TimeoutException("DEBUG scale=" + UnityEngine.Time.timeScale + " winner=" + bm.winner + " pause=" + bm.pauseGame
+				+ " guide=" + GuideManager.Share.GetCurrentGuide() + " status=" + StateBattleMain.share.get_status
+				+ " heroes=" + string.Join(",", bm.playerlist.Select(p => p.name + ":" + p.runtimeData.LIFE + ":" + p.currentState.GetType().Name))
+				+ " enemies=" + string.Join(",", bm.enemylist.Select(p => p.name + ":" + p.runtimeData.LIFE + ":" + p.currentState.GetType().Name)) + "\n" + e.Message);
+		}
+	}
+
+	// A button of the result screens, once the screen has wired it (after its opening animation).
+	static void ClickWired(string path)
+	{
+		Until(() => Find(path) != null && Find(path).GetComponents<UIEventListener>().Any(l => l.onClick != null), "the button " + path);
+		Click(path);
+	}
+
 	static List<BattlePlayer> Enemies()
 	{
 		Until(() => BattleManager.share.enemylist.Count > 0, "the enemies");
@@ -52,14 +76,14 @@ public class BattleTests
 		StartBattle();
 		List<BattlePlayer> enemies = Enemies();
 		Until(() => enemies.Any(e => e.runtimeData.LIFE < e.runtimeData.get_life_max()), "a hit on an enemy");
-		Until(() => Talk() && InState("VictoryShowPvE"), "the victory", 180);
+		FightUntil(() => InState("VictoryShowPvE"), "the victory");
 		Assert.All(enemies, e => Assert.Equal(0, e.runtimeData.LIFE));
 		Assert.Contains(BattleManager.share.playerlist, p => p.IsLive());
 		Assert.True(Me.D.userStory[1101].score >= 1);
 		Assert.True(Me.U.money > money);
 		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
 		Assert.NotNull(Find(Win + "pgo_dropitem/widget_dropitem_01"));
-		Click(Win + "btn_leave");
+		ClickWired(Win + "btn_leave");
 		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map or the level-up box");
 		if (Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null)
 			Click("root_warningbox_PlayerLevelUp(Clone)/btn_ok");
@@ -80,11 +104,11 @@ public class BattleTests
 		Until(() => skill.IsOK(), "a full skill");
 		Click("abright/player2/skill_button_1");
 		Until(() => skill.energy == 0, "the cast");
-		Until(() => Talk() && (InState("VictoryShowPvE") || InState("StateBattleFail")), "the battle's end", 180);
+		FightUntil(() => InState("VictoryShowPvE") || InState("StateBattleFail"), "the battle's end");
 		if (InState("VictoryShowPvE"))
-			Click(Win + "btn_leave");
+			ClickWired(Win + "btn_leave");
 		else
-			Click(Fail + "btn_continue");
+			ClickWired(Fail + "btn_continue");
 		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map");
 	}
 
@@ -106,10 +130,10 @@ public class BattleTests
 			int score = before == null ? 0 : before.score;
 			StartBattle();
 			Assert.Single(BattleManager.share.playerlist);
-			Until(() => Talk() && InState("StateBattleFail"), "the defeat", 180);
+			FightUntil(() => InState("StateBattleFail"), "the defeat");
 			Until(() => !Me.PendingSpoils.ContainsKey(1101), "the loss on the server");
 			Assert.Equal(score, Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101].score : 0);
-			Click(Fail + "btn_continue");
+			ClickWired(Fail + "btn_continue");
 			WaitState("StateStageSelect");
 		}
 		finally

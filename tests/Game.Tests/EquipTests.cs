@@ -12,7 +12,7 @@ public class EquipTests
 	const string Equip = "ui_scene_equip(Clone)";
 	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
 	const string Tip = "ui_widget_warning_box(Clone)";
-	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001;
+	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001;
 
 	// Levels, gold and the stones the equipment screens need (they unlock from level 10 to 18).
 	static void Ready()
@@ -276,7 +276,7 @@ public class EquipTests
 		OpenGoods();
 		Click("ui_panel_goods_info(Clone)/btn_equip");
 		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
-		Until(() => Lead.goods > 0 && GameRuntimeData.currentUserCardData.goods == Lead.goods, "a treasure worn");
+		Until(() => Lead.goods > 0 && Find("goods_list(Clone)") == null, "a treasure worn");
 		UserEquipGoods worn = Me.Goods(Lead.goods);
 		Click("ui_scene_goods(Clone)/btn_upgrade");
 		WaitState("StateGoodsUpgrade");
@@ -311,5 +311,68 @@ public class EquipTests
 		Until(() => Me.Goods(Lead.goods).breach_level == 1, "the breakthrough");
 		Assert.Equal(money - next.gold, Me.U.money);
 		Assert.Single(Me.D.userEquipGoods);
+	}
+
+	// The backpack from the main city on a tab, with the cell of the thing chosen.
+	static void OpenBackpack(string tab, System.Func<BackpackItem, bool> which)
+	{
+		Click("btn_backpack");
+		WaitState("StateBackpack");
+		Click("ui_scene_backpack(Clone)/" + tab);
+		BackpackScrollItem cell = null;
+		Until(() => (cell = WaitFor("ui_scene_backpack(Clone)/pgo_bag_table").GetComponentsInChildren<BackpackScrollItem>().FirstOrDefault(c => c.mItem != null && which(c.mItem))) != null, "the thing's cell");
+		Click(cell.gameObject);
+	}
+
+	[Fact]
+	public void BreakingDownEquipmentGivesItsGoldAndShards()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		long money = Me.U.money;
+		int shards = Me.EquipScrapCount(MithrilSword);
+		OpenBackpack("btn_equip", i => i.userequip != null && i.userequip.id == mithril.id);
+		Click("ui_scene_backpack(Clone)/btn_break");
+		Click(WaitFor(Confirm));
+		Until(() => !Me.D.userEquip.ContainsKey(mithril.id), "the weapon broken down");
+		Assert.Equal(money + Tables.Equip.equip.Find(x => x.id == MithrilSword).sell_price, Me.U.money);
+		Assert.True(Me.EquipScrapCount(MithrilSword) > shards);
+	}
+
+	[Fact]
+	public void TheBagGrowsForGemsAndNotWithoutThem()
+	{
+		Ready();
+		int added = Me.U.equip_bag_add;
+		long gem = Me.U.gem;
+		Click("btn_backpack");
+		WaitState("StateBackpack");
+		Click("ui_scene_backpack(Clone)/btn_equip");
+		Click("ui_scene_backpack(Clone)/pgo_bag/upgrade_equip");
+		Click(WaitFor(Confirm));
+		Until(() => Me.U.equip_bag_add == added + 1, "the bag grown");
+		Assert.Equal(gem - 50 * (added + 1), Me.U.gem);
+		OnServer(p => p.U.gem = 0);
+		Sync();
+		Click("ui_scene_backpack(Clone)/pgo_bag/upgrade_equip");
+		WaitFor("ui_widget_warning_box2(Clone)");
+		Click("ui_widget_warning_box2(Clone)/btn_left");
+		Wait(1f);
+		Assert.Equal(added + 1, Me.U.equip_bag_add);
+		OnServer(p => p.U.gem = 2000);
+		Sync();
+	}
+
+	[Fact]
+	public void FoodIsEatenFromTheBackpackForStamina()
+	{
+		Ready();
+		OnServer(p => { p.AddItem(RoastLeg, 2); p.AP = 0; });
+		Sync();
+		int legs = Me.ItemCount(RoastLeg);
+		OpenBackpack("btn_props", i => i.item != null && i.item.id == RoastLeg);
+		Click("ui_scene_backpack(Clone)/btn_detail");
+		Until(() => Me.ItemCount(RoastLeg) == legs - 1, "a leg eaten");
+		Assert.Equal(Tables.Base.item.Find(x => x.id == RoastLeg).object_id, Me.AP);
 	}
 }

@@ -1,6 +1,7 @@
 // Tests of the story dialogue (jobs.md §13 job 89, §16): the stage's Lua script (Lua/en/01101l.lua,
 // after dialog_core.lua) run by ScriptManager through the dialog and scene bindings, shown by
 // DialogManager's dialogue box.
+using System;
 using Card2pb;
 using Xunit;
 using static GameHarness;
@@ -8,11 +9,13 @@ using static GameHarness;
 public class LuaTests
 {
 	const string Box = "dialog_model_2d(Clone)/";
+	const string FirstLine = "Raiders at the ford! Hold the line until the bells ring.";
+	const string WinLine = "The ford is ours. Tend the wounded.";
 
 	// Waits for the line to be typed out whole; returns its speaker.
-	static string Line(string text)
+	static string Line(string text, float timeout = 60)
 	{
-		Until(() => Label(Box + "label_text") == text, "the line \"" + text + "\"", 60);
+		Until(() => Label(Box + "label_text") == text, "the line \"" + text + "\"", timeout);
 		return Label(Box + "label_name");
 	}
 
@@ -21,11 +24,9 @@ public class LuaTests
 		Click(Box + "button_fullscreen");
 	}
 
-	// The stage's first play (a stage not yet cleared) opens with its start_battle dialogue; the
-	// battle begins only after it, and its win dialogue comes before the victory screen. "hero"
-	// speaks as the player's lead hero.
-	[Fact]
-	public void StageDialogueFramesTheFirstBattle()
+	// Stage 1101 fought as for the first time (the dialogue plays only while a stage is not cleared;
+	// its clearing is set back as it was afterwards): from its stage info to the first line.
+	static void FirstPlay(Action battle)
 	{
 		EnsureMainMenu();
 		UserStory cleared = null;
@@ -43,23 +44,9 @@ public class LuaTests
 			Frames(2);
 			if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
 				Click("ui_widget_warning_box2(Clone)/btn_right");
-
-			Assert.Equal("Aldric", Line("Raiders at the ford! Hold the line until the bells ring."));
+			Assert.Equal("Aldric", Line(FirstLine));
 			Assert.False(InState("StateBattleMain"));
-			Next();
-			int lead = Me.U.storyline.Find(l => l.position == 1).id;
-			Assert.Equal(GameRuntimeData.FindUserCard(lead).Card.name(), Line("By the Law, none of them crosses this river."));
-			Next();
-			WaitState("StateBattleMain");
-			Assert.Null(Find(Box + "label_text"));
-
-			Until(() => Label(Box + "label_text") == "The ford is ours. Tend the wounded.", "the win dialogue", 180);
-			Assert.False(InState("VictoryShowPvE"));
-			Next();
-			Assert.Equal("Aldric", Line("They will be back, and with more than torches."));
-			Next();
-			WaitState("VictoryShowPvE");
-			Assert.True(Me.D.userStory.ContainsKey(1101));
+			battle();
 		}
 		finally
 		{
@@ -71,5 +58,48 @@ public class LuaTests
 			Sync();
 			ToMainMenu();
 		}
+	}
+
+	// The stage's start_battle dialogue opens its first play; the battle begins only after it, and
+	// its win dialogue comes before the victory screen. "hero" speaks as the player's lead hero.
+	[Fact]
+	public void StageDialogueFramesTheFirstBattle()
+	{
+		FirstPlay(() =>
+		{
+			Next();
+			int lead = Me.U.storyline.Find(l => l.position == 1).id;
+			Assert.Equal(GameRuntimeData.FindUserCard(lead).Card.name(), Line("By the Law, none of them crosses this river."));
+			Next();
+			WaitState("StateBattleMain");
+			Assert.Null(Find(Box + "label_text"));
+
+			Line(WinLine, 180);
+			Assert.False(InState("VictoryShowPvE"));
+			Next();
+			Assert.Equal("Aldric", Line("They will be back, and with more than torches."));
+			Next();
+			WaitState("VictoryShowPvE");
+			Assert.True(Me.D.userStory.ContainsKey(1101));
+		});
+	}
+
+	// The skip button drops the rest of the dialogue and starts the battle at once; the win dialogue
+	// of the same battle still plays (skipping ends with the dialogue skipped).
+	[Fact]
+	public void SkippedDialogueStartsTheBattleAtOnce()
+	{
+		FirstPlay(() =>
+		{
+			Click(Box + "button_skip");
+			WaitState("StateBattleMain");
+			Assert.Null(Find(Box + "label_text"));
+
+			Line(WinLine, 180);
+			Next();
+			Line("They will be back, and with more than torches.");
+			Next();
+			WaitState("VictoryShowPvE");
+		});
 	}
 }

@@ -1,6 +1,11 @@
 // Tests of the PvP jobs (jobs.md §11: the ranking and peak arena, the real-time ladder over TCP),
 // through the game's own screens from the main city and the server stand-in's match server.
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
+using UnityNet;
 using Xunit;
 using static GameHarness;
 
@@ -118,5 +123,128 @@ public class PvpTests
 		Click(Arena + "/btn_reset_cd");
 		Until(() => Me.U.gem == gem - Tables.Config.baseConfig.clearPvpRankCdPrice, "the gems paid");
 		Until(() => GameRuntimeData.userinfo.arena_colling == 0, "the cooldown cleared");
+	}
+
+	// The ladder as the game goes back to it after its battle (the mode window offers only the 3v3
+	// ladders), with the player's first heroes in the ladder line-up.
+	static void OpenLadder()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.pvponlineline.Clear();
+			foreach (UserCardData c in p.D.userCard.Values.Take(3))
+				p.U.pvponlineline.Add(new Card2pb.Lineup { id = c.id, position = p.U.pvponlineline.Count + 1, site = 1 });
+		});
+		Sync();
+		WidgetStatePvpMode.mPvpMode = WidgetStatePvpMode.PvpMode.None;
+		StateManager.share.ToArena(StateArena.ArenaMenuType.ArenaMenuMatching);
+		WaitState("StateArenaMatching");
+	}
+
+	static void LeaveLadder()
+	{
+		ClientManager.Get.CloseConnection();
+		EnsureMainMenu();
+	}
+
+	[Fact]
+	public void ALoneLadderSearchMeetsARobot()
+	{
+		OpenLadder();
+		try
+		{
+			Click("uiroot_arena_matching(Clone)/btn_match");
+			Until(() => BattleStatus.battleType == BattleType.RealTime1v1 && InState("StateBattleManager"), "the robot battle", 30f);
+			Assert.False(BattleStatus.isRealtime);
+			Assert.Contains(World.PlayersOf(Me.Area), p => p.Acc.IsNpc && p.U.nickname == BattleStatus.pvpUserData.nick_name);
+			Assert.NotEmpty(BattleStatus.battleInfo.playerProperty);
+			Assert.Equal(Me.U.pvponlineline.Count, BattleStatus.battleInfo.myProperty.Count);
+		}
+		finally
+		{
+			LeaveLadder();
+		}
+	}
+
+	// A second player on the match server, speaking its messages (NetPacket) over a plain socket.
+	sealed class Rival : IDisposable
+	{
+		readonly TcpClient mTcp = new TcpClient("127.0.0.1", Port + 1);
+
+		public void Send<T>(string key, T message)
+		{
+			var packet = new NetPacket();
+			packet.BeginWrite(key);
+			packet.WriteStream(JPParser.GameProtoSerialize(message));
+			packet.EncodeHeader();
+			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
+		}
+
+		// The next message of that key (others are skipped).
+		public T Receive<T>(string key)
+		{
+			mTcp.ReceiveTimeout = 30000;
+			while (true)
+			{
+				byte[] head = Read(4);
+				NetPacket packet = NetPacket.FromBody(Read((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]));
+				if (packet.key == key)
+					return JPParser.GameProtoDeserialize<T>(packet.ReadStream());
+			}
+		}
+
+		byte[] Read(int n)
+		{
+			var buf = new byte[n];
+			for (int got = 0; got < n; )
+			{
+				int r = mTcp.GetStream().Read(buf, got, n - got);
+				if (r <= 0)
+					throw new EndOfStreamException();
+				got += r;
+			}
+			return buf;
+		}
+
+		public void Dispose()
+		{
+			mTcp.Close();
+		}
+	}
+
+	[Fact]
+	public void TwoLadderSearchesArePairedAndTradeTheirHeroes()
+	{
+		Player orla = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Orla");
+		OpenLadder();
+		using (var rival = new Rival())
+		{
+			try
+			{
+				rival.Send("login", new GameProto.LoginRequest { id = orla.U.id, userName = "Orla", area_id = Me.Area, version = 6 });
+				Assert.Equal(GameProto.LoginResponse.Status.SUCCESS, rival.Receive<GameProto.LoginResponse>("login").status);
+				rival.Send("PVPRequest", new GameProto.PVPRequest { level = orla.U.level });
+
+				Click("uiroot_arena_matching(Clone)/btn_match");
+				GameProto.PVPResponse room = rival.Receive<GameProto.PVPResponse>("PVPRequest");
+				Assert.Equal(Me.U.id, room.pvp_enemy_id);
+				GameProto.PVPSyncData mine = rival.Receive<GameProto.PVPSyncData>("pvpSyncData");
+				Assert.Equal(Me.U.id, mine.user_id);
+				Assert.Equal(Me.U.pvponlineline.Count, mine.pvpPlayerPropertyData.Count);
+				rival.Send("pvpSyncData", new GameProto.PVPSyncData { user_id = orla.U.id, nick_name = "Orla", user_area = Me.Area, user_level = orla.U.level });
+
+				Until(() => InState("StateBattleManager"), "the ladder battle", 30f);
+				Assert.True(BattleStatus.isRealtime);
+				Assert.Equal(room.room_id, BattleStatus.RoomID);
+				Assert.Equal(room.randseed, BattleStatus.randomSeed);
+				Assert.Equal(orla.U.id, GameRuntimeData.currentPVP);
+				Assert.Equal("Orla", BattleStatus.pvpUserData.nick_name);
+			}
+			finally
+			{
+				LeaveLadder();
+			}
+		}
 	}
 }
