@@ -630,7 +630,7 @@ public class StateEquipWash : StateEquipTab
 	private void OnSelectTarget(GameObject go, int indexid)
 	{
 		int item = indexid;
-		GameObject gameObject = GenericHelper.FindChildByName(go, "checkmark");
+		GameObject gameObject = GenericHelper.FindChildByName(go, "checkmark", true);
 		if (gameObject.activeSelf)
 		{
 			gameObject.SetActive(value: false);
@@ -658,7 +658,7 @@ public class StateEquipWash : StateEquipTab
 		for (int i = 0; i < ui.grid_select.transform.childCount; i++)
 		{
 			Transform child = ui.grid_select.transform.GetChild(i);
-			GameObject gameObject = GenericHelper.FindChildByName(child.gameObject, "checkmark");
+			GameObject gameObject = GenericHelper.FindChildByName(child.gameObject, "checkmark", true);
 			if (go != null)
 			{
 				if (child.name.CompareTo(go.name) != 0)

@@ -441,17 +441,17 @@ public class StateNewCall : SceneState {
 	
 	void InitRandItem(GameObject item, int index, int multi)
 	{
-		GameObject front = GenericHelper.FindChildByName(item, "front");
+		GameObject front = GenericHelper.FindChildByName(item, "front", true);
 		front.SetActive(true);
 		
 		UILabel name = GenericHelper.FindChildWidgetByName<UILabel>(item, "name");
-		UILabel banner_word = GenericHelper.FindChildWidgetByName<UILabel>(item, "Label_banner_word");
-		UISprite sprite_mask = GenericHelper.FindChildWidgetByName<UISprite>(item, "Sprite_mask");
+		UILabel banner_word = GenericHelper.FindChildWidgetByName<UILabel>(item, "Label_banner_word", true);
+		UISprite sprite_mask = GenericHelper.FindChildWidgetByName<UISprite>(item, "Sprite_mask", true);
 		
-		UISprite banner = GenericHelper.FindChildWidgetByName<UISprite>(banner_word.gameObject, "banner");
+		UISprite banner = GenericHelper.FindChildWidgetByName<UISprite>(banner_word.gameObject, "banner", true);
 		
-		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange");
-		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple");
+		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange", true);
+		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple", true);
 		banner_word.gameObject.SetActive(false);
 		sprite_mask.gameObject.SetActive(false);
 		fx_card_orange.SetActive(false);
@@ -481,28 +481,28 @@ public class StateNewCall : SceneState {
 	
 	void ItemClear(GameObject item)
 	{
-		GameObject front = GenericHelper.FindChildByName(item, "front"); 
+		GameObject front = GenericHelper.FindChildByName(item, "front", true); 
 		front.SetActive(false);
 		
-		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange");
+		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange", true);
 		fx_card_orange.SetActive(false);
-		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple");
+		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple", true);
 		fx_card_purple.SetActive(false);
 	}
 	
 	void InitItem(GameObject item, Card2pb.RandRewardDetail detail, int multi, int state)
 	{
-		GameObject front = GenericHelper.FindChildByName(item, "front");
+		GameObject front = GenericHelper.FindChildByName(item, "front", true);
 		front.SetActive(true);
 		
 		UILabel name = GenericHelper.FindChildWidgetByName<UILabel>(item, "name");
-		UILabel banner_word = GenericHelper.FindChildWidgetByName<UILabel>(item, "Label_banner_word");
-		UISprite sprite_mask = GenericHelper.FindChildWidgetByName<UISprite>(item, "Sprite_mask");
+		UILabel banner_word = GenericHelper.FindChildWidgetByName<UILabel>(item, "Label_banner_word", true);
+		UISprite sprite_mask = GenericHelper.FindChildWidgetByName<UISprite>(item, "Sprite_mask", true);
 		
-		UISprite banner = GenericHelper.FindChildWidgetByName<UISprite>(banner_word.gameObject, "banner");
+		UISprite banner = GenericHelper.FindChildWidgetByName<UISprite>(banner_word.gameObject, "banner", true);
 		
-		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange");
-		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple");
+		GameObject fx_card_orange = GenericHelper.FindChildByName(item, "fx_card_orange", true);
+		GameObject fx_card_purple = GenericHelper.FindChildByName(item, "fx_card_purple", true);
 		
 		UILabel label_prefix = GenericHelper.FindChildWidgetByName<UILabel>(item, "label_prefix");
 		GameObject gadget_icon = GenericHelper.FindChildByName(item, "gadget_icon");

@@ -20,6 +20,8 @@ public static partial class Api
 		// seal, institute, war, mine
 		public readonly int[] Levels = { 1, 1, 1, 1, 1, 1, 1 };
 		public readonly List<UserSociatyHistory> History = new List<UserSociatyHistory>();
+		// the guild's tree: grows with the members' watering up to ten levels a level of its building
+		public int TreeLevel = 1, TreeExp;
 
 		public void Log(string what)
 		{
@@ -32,6 +34,10 @@ public static partial class Api
 	// the jobs (the client's StateUnionHall.UserJob): 1 chairman, 2 vice-chairman, 3 veteran, 4 elite, 5 member
 	public const int JobChairman = 1, JobMember = 5;
 	public static readonly List<Guild> Guilds = new List<Guild>();
+	// when each player may water the guild tree again with gold, and with gems
+	static readonly Dictionary<long, long[]> WaterAfter = new Dictionary<long, long[]>();
+	// watering with gold, gems, or the super watering: tree exp, own and guild construction, wait
+	static readonly int[][] Watering = { new[] { 20, 10, 10, 3600 }, new[] { 50, 30, 30, 7200 } };
 	// when each player who left a guild may join or found one again
 	public static readonly Dictionary<long, long> JoinAfter = new Dictionary<long, long>();
 	static int sNextGuild = 1;
@@ -243,6 +249,58 @@ public static partial class Api
 			}
 			return new PublicResponse { status = true };
 		});
+		On("Sociaty/waterTree", c =>
+		{
+			// status 1 watered, 2 still waiting, 3 the tree is as high as its building allows
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			int type = c.Req<WaterTreeRequest>().type;
+			SociatyTreeConfig cfg = Tables.Config.sociatyTreeConfig;
+			UserSociatyPersonal me = p.D.userSociatyPersonal;
+			long[] after;
+			if (!WaterAfter.TryGetValue(p.U.id, out after))
+				WaterAfter[p.U.id] = after = new long[2];
+			if (g.TreeLevel >= g.Levels[1] * 10)
+				return new WaterTreeResponse { status = 3, water_type = type };
+			int exp, self, guild;
+			if (type == 2)
+			{
+				p.Pay(0, cfg.super_water_cost + me.super_water_tree * cfg.super_water_cost_add);
+				me.super_water_tree++;
+				exp = cfg.super_water_exp;
+				self = cfg.super_water_self_construct;
+				guild = cfg.super_water_sociaty_construct;
+			}
+			else
+			{
+				type = type == 1 ? 1 : 0;
+				if (after[type] > World.Now)
+					return new WaterTreeResponse { status = 2, water_type = type };
+				p.Pay(type == 0 ? cfg.gold_water_cost : 0, type == 1 ? cfg.gem_water_cost : 0);
+				exp = Watering[type][0];
+				self = Watering[type][1];
+				guild = Watering[type][2];
+				after[type] = World.Now + Watering[type][3];
+			}
+			var r = new WaterTreeResponse { status = 1, water_type = type };
+			p.U.sociaty_construct += self;
+			me.construct += self;
+			g.Info.construct += guild;
+			g.TreeExp += exp;
+			while (g.TreeExp >= TreeExpToNext(g.TreeLevel) && g.TreeLevel < g.Levels[1] * 10)
+			{
+				g.TreeExp -= TreeExpToNext(g.TreeLevel);
+				g.TreeLevel++;
+				r.levelup_reward = Player.Reward(4);
+				p.Give(r.levelup_reward);
+			}
+			me.current_time = (int)World.Now;
+			me.gold_water_tree_cd = (int)Math.Max(0, after[0] - World.Now);
+			me.gem_water_tree_cd = (int)Math.Max(0, after[1] - World.Now);
+			g.Log(p.U.nickname + " watered the guild tree.");
+			Show(g);
+			return r;
+		});
 		On("Sociaty/leave", c =>
 		{
 			Player p = c.P;
@@ -306,6 +364,12 @@ public static partial class Api
 		int left = JoinAfter.TryGetValue(p.U.id, out after) ? (int)Math.Max(0, after - World.Now) : 0;
 		p.U.join_sociaty_cd = left;
 		return left;
+	}
+
+	// the tree's experience from one level to the next (as the tree screen shows it)
+	static int TreeExpToNext(int level)
+	{
+		return 500 + 300 * (level - 1);
 	}
 
 	// whether the guild's level has no place left in a job (vice-chairman, veteran, elite)
@@ -373,6 +437,8 @@ public static partial class Api
 				institute_level = g.Levels[4], battle_level = g.Levels[5], mine_level = g.Levels[6],
 			};
 			m.D.userSociatyPersonal.job = g.Jobs[id];
+			m.D.userSociatyTree.level = g.TreeLevel;
+			m.D.userSociatyTree.exp = g.TreeExp;
 			m.D.sociatyLeaguerInfo.Clear();
 			foreach (KeyValuePair<long, SociatyLeaguerInfo> kv in roll)
 				m.D.sociatyLeaguerInfo[kv.Key] = kv.Value;

@@ -9,7 +9,7 @@ using Card2pb;
 
 public static partial class Api
 {
-	const int PeakEntryRank = 3, PeakTopCount = 3;
+	const int PeakEntryRank = 3, PeakTopCount = 3, LadderWin = 20, LadderLoss = 10;
 	static readonly Dictionary<long, List<PvpFightRecordContainer>> PeakRecords = new Dictionary<long, List<PvpFightRecordContainer>>();
 
 	static void RegisterPvp()
@@ -73,6 +73,24 @@ public static partial class Api
 			var r = new WorshipForPeakArenaResponse { error = 1, reward = new RandReward { stardust = q.victory ? 30 : 10 } };
 			p.Give(r.reward);
 			AddRecord(PeakLog(p), other, p.Area, q.victory, before - p.U.peak_arena_rank);
+			return r;
+		});
+		On("ChallengeMatch/chestNum", c =>
+		{
+			// the ladder's score after a real-time battle, by the match server's verdict: a win
+			// adds LadderWin points and gold, a loss takes LadderLoss (never below 0)
+			Player p = c.P;
+			bool? won = MatchServer.TakeVerdict(p.U.id);
+			var r = new chestNumResponse();
+			if (won == true)
+			{
+				r.add_score = LadderWin;
+				r.victory_reward = new RandReward { money = 1000 };
+				p.Give(r.victory_reward);
+			}
+			else if (won == false)
+				r.add_score = -Math.Min(LadderLoss, p.U.pvp_integral);
+			p.U.pvp_integral += r.add_score;
 			return r;
 		});
 		On("ChallengeMatch/peakArenaRecode", c =>

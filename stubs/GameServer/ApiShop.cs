@@ -90,7 +90,17 @@ public static partial class Api
 		// summons: 1 heroes for gems, 2 equipment for gold, 3 items for gold; one free draw each
 		// a day, every summon of ten is sure to hold a hero
 		On("Card/getDrawList", c => DrawLists());
-		On("Card/drawRefresh", c => DrawLists());
+		// the new-call board anew: gems (the mine's board: origin stones), the config's refresh prices
+		On("Card/drawRefresh", c =>
+		{
+			Player p = c.P;
+			List<DrawRefresh> prices = Tables.Config.baseConfig.drawRefresh;
+			if (c.Req<getDrawListRequest>().type == (int)call_type.kuangjing)
+				p.UseItems(GameInfoDatabase.OriginStoneID, prices.Count > 3 ? prices[3].price : 0);
+			else
+				p.Pay(0, prices.Count > 2 ? prices[2].price : 0);
+			return DrawLists();
+		});
 		On("Card/getDrawLineup", c =>
 		{
 			int id = c.Req<getDrawLineupRequest>().id;

@@ -38,6 +38,8 @@ public static class MatchServer
 	static readonly List<Conn> Conns = new List<Conn>();
 	static readonly List<Conn> Waiting = new List<Conn>();
 	static readonly List<Team> Teams = new List<Team>();
+	// who won the last real-time battle of each player (read once by ChallengeMatch/chestNum)
+	static readonly Dictionary<long, bool> Verdicts = new Dictionary<long, bool>();
 	static int sNextRoom = 1;
 	static long sNextTeam = 1;
 	const int RobotAfterSeconds = 5;
@@ -202,9 +204,16 @@ public static class MatchServer
 						Send(p, key, ready);
 				}
 				break;
+			case "pvpResult":
+				if (c.Room != null)
+				{
+					long winner = Parse<BattlePVPFinish.Result>(stream).winner_id;
+					foreach (Conn p in c.Room.Players)
+						Verdicts[p.Uid] = p.Uid == winner;
+				}
+				goto case "pvpSyncData";
 			case "pvpSyncData":
 			case "updateBattle":
-			case "pvpResult":
 			case "Team_SyncData":
 			case "Team_BattleNotification":
 				if (c.Room != null)
@@ -215,6 +224,21 @@ public static class MatchServer
 			default:
 				HandleTeam(c, key, stream);
 				break;
+		}
+	}
+
+	/// <summary>
+	/// Whether uid won the real-time battle since last asked (null: no verdict, e.g. a robot's).
+	/// </summary>
+	public static bool? TakeVerdict(long uid)
+	{
+		lock (Lock)
+		{
+			bool won;
+			if (!Verdicts.TryGetValue(uid, out won))
+				return null;
+			Verdicts.Remove(uid);
+			return won;
 		}
 	}
 
@@ -263,8 +287,10 @@ public static class MatchServer
 				if (p != c)
 				{
 					Send(p, "pvpPlayerLost", new byte[0]);
+					Verdicts[p.Uid] = true;
 					p.Room = null;
 				}
+			Verdicts[c.Uid] = false;
 			c.Room = null;
 		}
 		if (c.Team != null)

@@ -40,12 +40,13 @@ public class BattleTests
 	{
 		try
 		{
-			Until(() => Talk() && cond(), what, 180);
+			Until(() => Talk() && cond(), what, 60);
 		}
 		catch (System.TimeoutException e)
 		{
 			BattleManager bm = BattleManager.share;
-			throw new System.TimeoutException("DEBUG scale=" + UnityEngine.Time.timeScale + " winner=" + bm.winner + " pause=" + bm.pauseGame
+			BattleDataHelper dh = BattleDataHelper.Instance;
+			throw new System.TimeoutException("DEBUG waves " + dh.realWave + "/" + dh.maxWave + " list=" + dh.enemyPropertyList.Count + " zone=" + dh.zoneID + " first=" + BattleStatus.firstzone + " spawns=" + dh.enemyPropertyList.Count + " inwave=" + bm.totalEnemyInWave + " scale=" + UnityEngine.Time.timeScale + " winner=" + bm.winner + " pause=" + bm.pauseGame
 				+ " guide=" + GuideManager.Share.GetCurrentGuide() + " status=" + StateBattleMain.share.get_status
 				+ " heroes=" + string.Join(",", bm.playerlist.Select(p => p.name + ":" + p.runtimeData.LIFE + ":" + p.currentState.GetType().Name))
 				+ " enemies=" + string.Join(",", bm.enemylist.Select(p => p.name + ":" + p.runtimeData.LIFE + ":" + p.currentState.GetType().Name)) + "\n" + e.Message);
@@ -57,6 +58,16 @@ public class BattleTests
 	{
 		Until(() => Find(path) != null && Find(path).GetComponents<UIEventListener>().Any(l => l.onClick != null), "the button " + path);
 		Click(path);
+	}
+
+	// Leaves a result screen by its button; a level gained shows its box on the way to the map.
+	static void LeaveTo(string button, string state)
+	{
+		ClickWired(button);
+		Until(() => InState(state) || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, state);
+		if (Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null)
+			Click("root_warningbox_PlayerLevelUp(Clone)/btn_ok");
+		WaitState(state);
 	}
 
 	static List<BattlePlayer> Enemies()
@@ -83,11 +94,7 @@ public class BattleTests
 		Assert.True(Me.U.money > money);
 		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
 		Assert.NotNull(Find(Win + "pgo_dropitem/widget_dropitem_01"));
-		ClickWired(Win + "btn_leave");
-		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map or the level-up box");
-		if (Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null)
-			Click("root_warningbox_PlayerLevelUp(Clone)/btn_ok");
-		WaitState("StateStageSelect");
+		LeaveTo(Win + "btn_leave", "StateStageSelect");
 		Assert.NotNull(WaitFor("stages/point02", 10));
 	}
 
@@ -105,11 +112,7 @@ public class BattleTests
 		Click("abright/player2/skill_button_1");
 		Until(() => skill.energy == 0, "the cast");
 		FightUntil(() => InState("VictoryShowPvE") || InState("StateBattleFail"), "the battle's end");
-		if (InState("VictoryShowPvE"))
-			ClickWired(Win + "btn_leave");
-		else
-			ClickWired(Fail + "btn_continue");
-		Until(() => InState("StateStageSelect") || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, "the map");
+		LeaveTo(InState("VictoryShowPvE") ? Win + "btn_leave" : Fail + "btn_continue", "StateStageSelect");
 	}
 
 	// Job 71: a line-up too weak loses; the loss goes to the server (Story/crossLose: the spoils
@@ -133,8 +136,7 @@ public class BattleTests
 			FightUntil(() => InState("StateBattleFail"), "the defeat");
 			Until(() => !Me.PendingSpoils.ContainsKey(1101), "the loss on the server");
 			Assert.Equal(score, Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101].score : 0);
-			ClickWired(Fail + "btn_continue");
-			WaitState("StateStageSelect");
+			LeaveTo(Fail + "btn_continue", "StateStageSelect");
 		}
 		finally
 		{

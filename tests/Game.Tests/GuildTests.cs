@@ -171,4 +171,29 @@ public class GuildTests
 		Assert.Empty(g.Applicants);
 		OnServer(p => Api.Leave(g, wren));
 	}
+
+	[Fact]
+	public void WateringTheTreeWithGoldGrowsItAndThenWaits()
+	{
+		Api.Guild g = OwnGuild(0);
+		OnServer(p => p.U.money += 20000);
+		Sync();
+		long money = Me.U.money;
+		int exp = g.TreeExp;
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_tree");
+		WaitState("UnionTree");
+		Click("ui_union_tree(Clone)/btn_normal_donate");
+		Until(() => g.TreeExp == exp + 20, "the tree watered");
+		Assert.Equal(money - Tables.Config.sociatyTreeConfig.gold_water_cost, Me.U.money);
+		Assert.Equal(10, g.Info.construct);
+		Until(() => GameRuntimeData.GameUserInfo.userSociatyPersonal.gold_water_tree_cd > 0, "the wait shown");
+
+		// the gold watering waits an hour
+		Wait(3f);
+		Click("ui_union_tree(Clone)/btn_normal_donate");
+		Wait(2f);
+		Assert.Equal(exp + 20, g.TreeExp);
+		Assert.Equal(money - Tables.Config.sociatyTreeConfig.gold_water_cost, Me.U.money);
+	}
 }

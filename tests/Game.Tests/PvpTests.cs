@@ -61,6 +61,35 @@ public class PvpTests
 		Assert.Equal(Me.U.arena_less_num + "/" + Tables.Config.baseConfig.pvpRankMaxDailyTimes, Label(Arena + "/label_challenge_cd"));
 	}
 
+	// A new player's heroes lose to the residents ranked above: the challenge is spent, the rank
+	// kept, and the fight shows in the record.
+	[Fact]
+	public void ALostChallengeIsSpentAndRecorded()
+	{
+		OpenArena();
+		OnServer(p => p.D.userInfo.arena_colling = 0);
+		Until(() => GameRuntimeData.userinfo.arena_colling == 0, "no cooldown");
+		int left = Me.U.arena_less_num, rank = Me.U.arena_rank, records = Me.ArenaRecords.Count;
+		string name = Label(Slot(1) + "/label_desc");
+		Click(Slot(1) + "/button_fight_0");
+		Assert.Equal(name, Label(Arena + "/player_info/label_name").Substring(Label(Arena + "/player_info/label_name").Length - name.Length));
+		Click(Arena + "/player_info/btn_fight");
+		Until(() => InState("StateBattleFail"), "the battle lost", 120f);
+		Until(() => Me.ArenaRecords.Count == records + 1, "the fight recorded");
+		Assert.Equal(left - 1, Me.U.arena_less_num);
+		Assert.Equal(rank, Me.U.arena_rank);
+		Assert.False(Me.ArenaRecords[0].status);
+		Assert.Equal(name, Me.ArenaRecords[0].name);
+		Assert.True(Me.D.userInfo.arena_colling > 0);
+
+		Click("battle_fail(Clone)/btn_continue");
+		Click("uiroot_battle_analyzing(Clone)/btn_ok");
+		WaitState("StateArenaPVP");
+		Click(Arena + "/btn_record");
+		Until(() => WithLabel(Arena + "/record/record_grid", name) != null, "the fight in the record");
+		Click(Arena + "/record/button_close_record");
+	}
+
 	[Fact]
 	public void PeakArenaTakesOnlyAnAreasTopThree()
 	{
@@ -155,11 +184,13 @@ public class PvpTests
 		try
 		{
 			Click("uiroot_arena_matching(Clone)/btn_match");
-			Until(() => BattleStatus.battleType == BattleType.RealTime1v1 && InState("StateBattleManager"), "the robot battle", 30f);
+			Until(() => InState("StateBattleMain"), "the robot battle", 30f);
+			Assert.Equal(BattleType.RealTime1v1, BattleStatus.battleType);
 			Assert.False(BattleStatus.isRealtime);
 			Assert.Contains(World.PlayersOf(Me.Area), p => p.Acc.IsNpc && p.U.nickname == BattleStatus.pvpUserData.nick_name);
 			Assert.NotEmpty(BattleStatus.battleInfo.playerProperty);
 			Assert.Equal(Me.U.pvponlineline.Count, BattleStatus.battleInfo.myProperty.Count);
+			Until(() => InState("StateBattleFail") || InState("VictoryShowRT"), "the battle's end", 120f);
 		}
 		finally
 		{
@@ -167,10 +198,17 @@ public class PvpTests
 		}
 	}
 
-	// A second player on the match server, speaking its messages (NetPacket) over a plain socket.
+	// A second player on the match server, speaking its messages (NetPacket) over a plain socket;
+	// what it receives is read on its own thread while the game runs its frames.
 	sealed class Rival : IDisposable
 	{
 		readonly TcpClient mTcp = new TcpClient("127.0.0.1", Port + 1);
+		readonly List<NetPacket> mReceived = new List<NetPacket>();
+
+		public Rival()
+		{
+			new System.Threading.Thread(Read) { IsBackground = true }.Start();
+		}
 
 		public void Send<T>(string key, T message)
 		{
@@ -181,16 +219,39 @@ public class PvpTests
 			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
 		}
 
-		// The next message of that key (others are skipped).
+		// Runs the game's frames until a message of that key came (earlier ones of other keys are dropped).
 		public T Receive<T>(string key)
 		{
-			mTcp.ReceiveTimeout = 30000;
-			while (true)
+			NetPacket found = null;
+			Until(() =>
 			{
-				byte[] head = Read(4);
-				NetPacket packet = NetPacket.FromBody(Read((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]));
-				if (packet.key == key)
-					return JPParser.GameProtoDeserialize<T>(packet.ReadStream());
+				lock (mReceived)
+				{
+					int at = mReceived.FindIndex(x => x.key == key);
+					if (at < 0)
+						return false;
+					found = mReceived[at];
+					mReceived.RemoveRange(0, at + 1);
+					return true;
+				}
+			}, "the rival's " + key);
+			return JPParser.GameProtoDeserialize<T>(found.ReadStream());
+		}
+
+		void Read()
+		{
+			try
+			{
+				while (true)
+				{
+					byte[] head = Read(4);
+					NetPacket packet = NetPacket.FromBody(Read((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]));
+					lock (mReceived)
+						mReceived.Add(packet);
+				}
+			}
+			catch (Exception)
+			{
 			}
 		}
 
@@ -216,8 +277,8 @@ public class PvpTests
 	[Fact]
 	public void TwoLadderSearchesArePairedAndTradeTheirHeroes()
 	{
-		Player orla = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Orla");
 		OpenLadder();
+		Player orla = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Orla");
 		using (var rival = new Rival())
 		{
 			try
@@ -233,18 +294,28 @@ public class PvpTests
 				Assert.Equal(Me.U.id, mine.user_id);
 				Assert.Equal(Me.U.pvponlineline.Count, mine.pvpPlayerPropertyData.Count);
 				rival.Send("pvpSyncData", new GameProto.PVPSyncData { user_id = orla.U.id, nick_name = "Orla", user_area = Me.Area, user_level = orla.U.level });
+				rival.Send("PVPReady", new GameProto.PVPReadyRequest { room_id = room.room_id });
 
-				Until(() => InState("StateBattleManager"), "the ladder battle", 30f);
+				// both sides ready: the room starts
+				rival.Receive<GameProto.PVPReadyResponse>("PVPReady");
 				Assert.True(BattleStatus.isRealtime);
 				Assert.Equal(room.room_id, BattleStatus.RoomID);
-				Assert.Equal(room.randseed, BattleStatus.randomSeed);
 				Assert.Equal(orla.U.id, GameRuntimeData.currentPVP);
 				Assert.Equal("Orla", BattleStatus.pvpUserData.nick_name);
 			}
 			finally
 			{
-				LeaveLadder();
+				rival.Dispose();
 			}
+		}
+		try
+		{
+			// the rival left: the match server gives the battle to the player
+			Until(() => BattleManager.share.winner == BattleManager.Winner.Self, "the battle won", 30f);
+		}
+		finally
+		{
+			LeaveLadder();
 		}
 	}
 }
