@@ -109,13 +109,15 @@ public static partial class Api
 			p.U.spirit_type = q.card_id == 2003 ? -1 : 1;
 			UserCardData lead = p.AddCard(q.card_id);
 			p.U.head = q.card_id.ToString();
-			p.U.storyline.Add(new Lineup { id = lead.id, position = 1, site = 5 });
+			// a cell of the team grid each: the lead in the middle, the others beside him
+			int[] sites = { 5, 4, 6, 2, 8 };
+			p.U.storyline.Add(new Lineup { id = lead.id, position = 1, site = sites[0] });
 			int position = 2;
 			foreach (int cardId in Tables.Data.start.cards)
 			{
 				UserCardData card = p.AddCard(cardId);
-				if (position <= 5)
-					p.U.storyline.Add(new Lineup { id = card.id, position = position, site = position * 2 - 1 });
+				if (position <= sites.Length)
+					p.U.storyline.Add(new Lineup { id = card.id, position = position, site = sites[position - 1] });
 				position++;
 			}
 			foreach (int equipId in Tables.Data.start.equips)

@@ -253,7 +253,21 @@ public static class GameHarness
 		Start();
 		List<string> states = CurrentStates;
 		if (GameRuntimeData.enterGame && GameRuntimeData.GameUserInfo != null && states.Count > 0 && !NewPlayerStates.Contains(states[0]))
-			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+		{
+			Settle();
+			try
+			{
+				StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+			}
+			catch (Exception e)
+			{
+				// A failed test left a screen that throws on leaving: drop it unleft, so that the
+				// next tests start from the main city all the same.
+				sLog.WriteLine("EnsureMainMenu: the screen left behind threw on leaving: " + e);
+				typeof(BaseState).GetField("mCurrent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(StateManager.share, null);
+				StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+			}
+		}
 		var clock = Stopwatch.StartNew();
 		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null)
 		{
@@ -268,6 +282,14 @@ public static class GameHarness
 		AccountName = GameInfoDatabase.loginInfo.name;
 		AccountPassword = GameInfoDatabase.loginInfo.password;
 		Wait(0.5f);
+	}
+
+	/// <summary>Runs frames until no request is on its way and the answers have been read (their callbacks run).</summary>
+	public static void Settle()
+	{
+		Start();
+		Until(() => WWWManager.share == null || (WWWManager.share.request_cout == 0 && TStateNetworkWaiting.Instance == null), "the answers read");
+		Frames(2);
 	}
 
 	/// <summary>The same as EnsureMainMenu (back to the main city between the steps of a test).</summary>
