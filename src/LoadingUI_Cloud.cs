@@ -33,6 +33,11 @@ public class LoadingUI_Cloud : MonoBehaviour
             DontDestroyOnLoad(obj);
             mShare.mAnimator = obj.GetComponent<Animator>();
         }
+        if (mShare.mOpening)
+        {
+            // closing again while the clouds open: the overlay stays, so its pending removal goes
+            mShare.StopAllCoroutines();
+        }
         mShare.gameObject.SetActive(true);
         mShare.mOpening = false;
         mShare.Play("uiroot_loadingUI_cloud_close");

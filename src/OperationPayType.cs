@@ -1,8 +1,9 @@
 /// <summary>
-/// How a gift pack is paid (conditon_config.pay).
+/// How a gift pack is paid (conditon_config.pay): 1 real money through the store (the product whose
+/// gem number is conditon_config.gem), 2 now_price gems.
 /// </summary>
 public enum OperationPayType
 {
-	Gem = 1,
-	Recharge = 2
+	Recharge = 1,
+	Gem = 2
 }

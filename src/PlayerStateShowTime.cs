@@ -1,5 +1,6 @@
 /// <summary>
-/// Heroes' bow after a won battle: the win clip once, then the victory pose. Without AutoFinish the
+/// Heroes' bow after a won battle: the win clip once, then the victory pose and, the battle still
+/// on its main state, the result screen (the first hero to finish leads on). Without AutoFinish the
 /// hero keeps the show pose until another state is set (the win dialog drives it).
 /// </summary>
 public class PlayerStateShowTime : PlayerState
@@ -22,6 +23,11 @@ public class PlayerStateShowTime : PlayerState
         if (AutoFinish && mTime >= mEndTime)
         {
             mPlayer.ToStateVictory();
+            StateBattleManager manager = StateBattleManager.share;
+            if (manager != null && manager.current is StateBattleMain)
+            {
+                manager.ToBattleVictory();
+            }
         }
     }
 }

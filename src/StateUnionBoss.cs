@@ -166,7 +166,7 @@ public class StateUnionBoss : SceneState
 
         var obj_chat = GenericHelper.FindChildByName(mUIRoot, "btn_chat");
         GenericHelper.NGUIOnClickSound(obj_chat, OnChat);
-        hintObjChat = GenericHelper.FindChildByName(obj_chat, "bg01");
+        hintObjChat = GenericHelper.FindChildByName(obj_chat, "bg01", true);
         hintObjChat.SetActive(false);
 
         GenericHelper.NGUIOnClickSound(ui.but_back.gameObject, OnBtnback);
@@ -501,7 +501,7 @@ public class StateUnionBoss : SceneState
 
             if (!isSet)
             {
-                var icon = GenericHelper.FindChildByName(item, "hero_icon");
+                var icon = GenericHelper.FindChildByName(item, "hero_icon", true);
                 var icons = Icons.Get(icon);
                 icon.gameObject.SetActive(false);
                 hi.sprite_kuang.gameObject.SetActive(true);
@@ -510,7 +510,7 @@ public class StateUnionBoss : SceneState
             }
             else
             {
-                var icon = GenericHelper.FindChildByName(item, "hero_icon");
+                var icon = GenericHelper.FindChildByName(item, "hero_icon", true);
                 var icons = Icons.Get(icon);
                 icon.gameObject.SetActive(true);
                 hi.sprite_kuang.gameObject.SetActive(false);
@@ -1076,7 +1076,7 @@ public class StateUnionBoss : SceneState
         {
             ui.label_last_time.alpha = 1f;
             var t = new TimeSpan(0, 0, seconds);
-            ui.label_last_time.text = string.Format("{0:hh:mm:ss}", t);
+            ui.label_last_time.text = string.Format("{0:hh\\:mm\\:ss}", t);
             ui.label_countdown.text = string.Format(MLString.EncourageEffectLastTime1, t);
         }
 
@@ -1543,7 +1543,7 @@ public class StateUnionBoss : SceneState
                 else
                 {
                     var lastTime = new TimeSpan(0, 0, keeptime - elapsedSeconds);
-                    ui.label_bossdisappeartime.text = string.Format("{0:hh:mm:ss}", lastTime);
+                    ui.label_bossdisappeartime.text = string.Format("{0:hh\\:mm\\:ss}", lastTime);
                     ui.mltext_bossxiaoshidaojishi.text = MLString.Text_BossLeave;
                     ui.label_bossdisappeartime.gameObject.SetActive(true);
                 }

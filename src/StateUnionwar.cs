@@ -169,7 +169,7 @@ public class StateUnionwar : SceneState
         int game_time = endTimer.Seconds;
         ui.label_time_count.alpha = 1.0f;
         TimeSpan timetCount = new TimeSpan(0, 0, game_time);
-        ui.label_time_count.text = string.Format("{0:hh:mm:ss}", timetCount);
+        ui.label_time_count.text = string.Format("{0:hh\\:mm\\:ss}", timetCount);
 
         // When the recovery countdown reaches zero it restarts from a full recover_time cycle.
         if (fiveTimer.Seconds == 0)
@@ -188,7 +188,7 @@ public class StateUnionwar : SceneState
             ui.label_plusnotice.gameObject.SetActive(true);
         }
 
-        ui.label_plusnotice.text = string.Format("{0:hh:mm:ss}", time);
+        ui.label_plusnotice.text = string.Format("{0:hh\\:mm\\:ss}", time);
 
         if (GameRuntimeData.GameUserInfo.userSociatyBattle != null)
         {

@@ -21,13 +21,10 @@ public static partial class Api
 			Player p = c.P;
 			CrossStoryRequest q = c.Req<CrossStoryRequest>();
 			StoryStage stage = Stage(q.story_id);
-			int tries;
-			p.EliteTries.TryGetValue(stage.id, out tries);
-			if (stage.challenge_time > 0 && tries >= stage.challenge_time)
-				throw new Refuse("no tries left today");
+			ZhiXian tries = TriesFor(p, stage, 1);
 			p.PayStamina(stage.cost);
-			if (stage.challenge_time > 0)
-				p.EliteTries[stage.id] = tries + 1;
+			if (tries != null)
+				tries.times++;
 			var r = new CrossStoryResponse();
 			var got = new List<RandRewardDetail>();
 			UserStory done;
@@ -77,7 +74,10 @@ public static partial class Api
 			if (!p.D.userStory.TryGetValue(stage.id, out done) || done.score < 3)
 				return new StoryCleanResponse();
 			int count = Math.Max(1, Math.Min(10, q.count));
+			ZhiXian tries = TriesFor(p, stage, count);
 			p.PayStamina(stage.cost * count);
+			if (tries != null)
+				tries.times += count;
 			int tickets = Math.Min(count, p.ItemCount(GameInfoDatabase.sweepTicketItemID));
 			p.UseItems(GameInfoDatabase.sweepTicketItemID, tickets);
 			p.Pay(0, (count - tickets) * Tables.Config.baseConfig.clean_story_gem);
@@ -92,13 +92,50 @@ public static partial class Api
 			r.otherReward.exp = stage.cost * 10 * count;
 			return r;
 		});
+		// the day's tries of a stage again, at the price of the refresh table 11 for the resets done
+		// today, as many times a day as the VIP level allows
 		On("Story/resetElite", c =>
 		{
 			Player p = c.P;
-			p.Pay(0, 20);
-			p.EliteTries.Remove(c.Req<ResetEliteRequest>().storyid);
+			ZhiXian z = Tries(p, Stage(c.Req<ResetEliteRequest>().storyid));
+			if (z.reset >= p.Vip().reset_diff_story)
+				return new PublicResponse();
+			ShopRefresh price = Tables.Base.shopRefresh.Find(r => r.type == 11 && r.time == z.reset)
+				?? Tables.Base.shopRefresh.FindLast(r => r.type == 11);
+			if (price != null)
+				Spend(p, price.spendtype, price.spendnumber);
+			z.reset++;
+			z.times = 0;
 			return new PublicResponse { status = true };
 		});
+	}
+
+	/// <summary>
+	/// The day's tries of a stage as the client reads them (UserInfo.zhixian by chapter and stage).
+	/// </summary>
+	static ZhiXian Tries(Player p, StoryStage stage)
+	{
+		ZhiXian z = p.U.zhixian.Find(x => x.chapter_id == stage.chapter_id && x.stage_id == stage.stage_id);
+		if (z == null)
+			p.U.zhixian.Add(z = new ZhiXian { chapter_id = stage.chapter_id, stage_id = stage.stage_id });
+		return z;
+	}
+
+	/// <summary>
+	/// The tries of a limited stage (hard: is_challenge 1, the config's daily number; 9 and 10: the
+	/// stage's challenge_time) when count of them are left, to spend once the stage is paid; null for
+	/// a stage without a limit. Refused when too few are left.
+	/// </summary>
+	static ZhiXian TriesFor(Player p, StoryStage stage, int count)
+	{
+		int max = stage.is_challenge == 1 ? Tables.Config.baseConfig.eliteStoryMaxDailyTimes
+			: stage.is_challenge == 9 || stage.is_challenge == 10 ? stage.challenge_time : 0;
+		if (max <= 0)
+			return null;
+		ZhiXian z = Tries(p, stage);
+		if (z.times + count > max)
+			throw new Refuse("no tries left today");
+		return z;
 	}
 
 	static StoryStage Stage(int storyId)
@@ -118,9 +155,11 @@ public static partial class Api
 	{
 		var r = new BattleCardsPropertyResponse { status = 1, session = p.Acc.Session, need_battle_check = false };
 		string type = q.type ?? "story";
+		if (type == "sociaty_rob_star")
+			RobAttacks[p.U.id] = q.battle_type;     // the attack chosen (1-3), not a line-up
 		if (type == "1" || type == "2")
 			return RealTimeProperty(p, q, r);
-		r.myProperty.AddRange(Heroes(p, q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
+		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
 		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine")
 		{
 			Player other = World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);

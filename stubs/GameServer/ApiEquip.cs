@@ -240,11 +240,12 @@ public static partial class Api
 			foreach (SynthesisEquip s in c.Req<EquipSynthesisRequest>().equip_array)
 				used[s.ueid] = (used.ContainsKey(s.ueid) ? used[s.ueid] : 0) + 1;
 			List<int> pool = Tables.Data.draw_pool;
-			if (used.Count == 0 || pool.Count == 0)
+			if (used.Count == 0 || pool.Count == 0 || p.U.fpoint <= 0)
 				return new EquipSynthesisResponse();
 			foreach (KeyValuePair<int, int> u in used)
 				if (p.CardScrapCount(u.Key) < u.Value)
 					throw new Refuse("not enough shards");
+			p.U.fpoint--;
 			foreach (KeyValuePair<int, int> u in used)
 				p.AddCardScrap(u.Key, -u.Value);
 			int cardId = pool[World.Rng.Next(pool.Count)];
@@ -574,7 +575,8 @@ public static partial class Api
 		g.magic_def = info.magic_def * grow;
 		g.life = info.life * grow;
 		EquipGoodsConfig b = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == g.equip_goods_id && x.level == g.breach_level);
-		g.attr_name = b != null ? b.attr : info.fetters_attr;
+		// the bare stat: the battle adds "_rate" to it (GoodsEffectAttr), as the goods' screens take it off fetters_attr (EquipData)
+		g.attr_name = b != null ? b.attr : (info.fetters_attr ?? string.Empty).Replace("_rate", string.Empty);
 		g.attr_value = b != null ? b.attr_value : info.attr_value;
 	}
 

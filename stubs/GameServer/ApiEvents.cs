@@ -2,7 +2,10 @@
 // counted by what the player does, claimed for their reward and activity points) and the activity
 // chests those points open; the achievements (base.json task, counted from the player's record), the
 // bounty tasks (three a refresh, won in battle or finished with gems) and the seven-day targets
-// (base.json sevendayconfig, a day more unlocked each day since the first login).
+// (base.json sevendayconfig, a day more unlocked each day since the first login); and the events
+// of server.json (operations: the events screen, first and second top-up gifts, the growth fund,
+// the online reward), whose rewards count the player's real progress: one conditioned on a payment
+// is met only by what the player really paid, and no store pays here.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -85,12 +88,38 @@ public static partial class Api
 			Player p = c.P;
 			GetOperRewardRequest q = c.Req<GetOperRewardRequest>();
 			Operation o = p.U.operations.Find(x => x != null && x.id == q.id);
-			if (o == null || q.reward_key < 0 || q.reward_key >= o.reward_info.Count || o.reward_info[q.reward_key].status != 1)
+			if (o == null || q.reward_key < 0 || q.reward_key >= o.reward_info.Count)
 				return new GetOperRewardResponse();
-			Card2pb.RewardInfo info = o.reward_info[q.reward_key];
-			p.Give(info.reward);
-			info.status = 0;
-			return new GetOperRewardResponse { status = true, reward = info.reward };
+			RandReward got = TakeEventReward(p, o, q.reward_key);
+			return new GetOperRewardResponse { status = got != null, reward = got };
+		});
+		// the first top-up gift (WidgetStateFirstRecharge): its one reward, once the player has paid
+		On("Activity/onceActReward", c =>
+		{
+			Player p = c.P;
+			Operation o = p.U.operations.Find(x => x != null && x.id == c.Req<OnceActRewardRequest>().id);
+			if (o == null || o.reward_info.Count == 0)
+				return new OnceActRewardResponse();
+			RandReward got = TakeEventReward(p, o, 0);
+			return new OnceActRewardResponse { status = got != null, reward = got };
+		});
+		// the growth fund: bought once with gems by a player of the VIP level it asks (VIP comes
+		// only from real payments); its rewards then come with the levels
+		On("Operations/buyFund", c =>
+		{
+			Player p = c.P;
+			Operation o = p.U.operations.Find(x => x != null && x.id == c.Req<GetOperRewardRequest>().id && x.type == (int)HuodongType.Fund);
+			if (o == null || o.reward_info.Count == 0)
+				return new PublicResponse();
+			if (FundsBought.Contains(FundKey(p, o)))
+				return new PublicResponse();
+			Card2pb.RewardInfo first = o.reward_info[0];
+			if (first.conditon_config != null && p.U.vip < first.conditon_config.vip)
+				throw new Refuse("the fund needs VIP " + first.conditon_config.vip);
+			p.Pay(0, first.now_price);
+			FundsBought.Add(FundKey(p, o));
+			Events(p);
+			return new PublicResponse { status = true };
 		});
 
 		// seven-day targets: a target's reward once it is done, and the final reward at full points
@@ -102,6 +131,16 @@ public static partial class Api
 			SevenDayConfig row = Tables.Base.sevendayconfig.Find(x => x.id == id);
 			if (t == null || row == null || t.flag != 1)
 				return new GetEventRewardsResponse();
+			// a gift pack of the day (type 4) is bought: task_value_1 gems, from VIP task_value_2
+			if (row.type == 4)
+			{
+				if (p.U.vip < row.task_value_2)
+					throw new Refuse("the pack needs VIP " + row.task_value_2);
+				p.Pay(0, row.task_value_1);
+				p.Give(Player.RewardDetails(row.reward_id));
+				t.flag = 2;
+				return new GetEventRewardsResponse { status = true };
+			}
 			p.Give(Player.RewardDetails(row.reward_id));
 			t.flag = 2;
 			p.U.seven_days.@int = Math.Min(p.U.seven_days.integral, p.U.seven_days.@int + SevenDayPointsPerTarget);
@@ -202,8 +241,91 @@ public static partial class Api
 	}
 
 	/// <summary>
+	/// The funds each player bought ("player id:event id").
+	/// </summary>
+	public static readonly HashSet<string> FundsBought = new HashSet<string>();
+
+	/// <summary>
+	/// When each player's wait for the next online reward began (server time, seconds).
+	/// </summary>
+	public static readonly Dictionary<long, long> OnlineSince = new Dictionary<long, long>();
+
+	// each player's day of the year and what he had recharged when it began
+	static readonly Dictionary<long, int[]> sRechargeDay = new Dictionary<long, int[]>();
+
+	static string FundKey(Player p, Operation o)
+	{
+		return p.U.id + ":" + o.id;
+	}
+
+	/// <summary>
+	/// Gives reward key of an event once its condition is met (status 1, counted again now); null
+	/// (a plain "no") for one taken or not reached. A reward conditioned on a payment is met only by
+	/// what the player really paid (recharge_num, raised by Pay/verify alone): unpaid, the claim is
+	/// refused with the error the client shows.
+	/// </summary>
+	static RandReward TakeEventReward(Player p, Operation o, int key)
+	{
+		Events(p);
+		Card2pb.RewardInfo info = o.reward_info[key];
+		if (info.condition_desc == "pack")
+			return BuyPack(p, info);
+		if (info.status == (int)HuodongItem.ReceiveStatus.Received)
+			return null;
+		if (info.status != (int)HuodongItem.ReceiveStatus.Receivable)
+		{
+			if (Unpaid(p, o, info))
+				throw new Refuse("no payment has been received");
+			return null;
+		}
+		p.Give(info.reward);
+		info.status = (int)HuodongItem.ReceiveStatus.Received;
+		if (info.condition_desc == "online")
+			OnlineSince[p.U.id] = World.Now;
+		Events(p);
+		return info.reward;
+	}
+
+	/// <summary>
+	/// A gift pack of the gift screens (WidgetGiftItem, conditon_config.pay = OperationPayType):
+	/// one for gems is bought here, up to times (current_times counts them); one for real money
+	/// only through the store, which never pays here.
+	/// </summary>
+	static RandReward BuyPack(Player p, Card2pb.RewardInfo info)
+	{
+		ConditionConfig cfg = info.conditon_config ?? new ConditionConfig();
+		if (cfg.pay != (int)OperationPayType.Gem)
+			throw new Refuse("no payment has been received");
+		if (info.current_times >= info.times || p.U.level < cfg.lv || p.U.vip < cfg.vip)
+			return null;
+		p.Pay(0, info.now_price);
+		p.Give(info.reward);
+		info.current_times++;
+		Events(p);
+		return info.reward;
+	}
+
+	// a reward that waits for a payment: a recharge, a VIP level, or a fund not bought
+	static bool Unpaid(Player p, Operation o, Card2pb.RewardInfo info)
+	{
+		switch (info.condition_desc)
+		{
+			case "recharge":
+			case "dayrecharge":
+			case "vip": return true;
+			case "fund": return !FundsBought.Contains(FundKey(p, o));
+			default: return false;
+		}
+	}
+
+	/// <summary>
 	/// The events of server.json, each player's copy with the state of its rewards (HuodongItem.ReceiveStatus:
-	/// 0 taken, 1 to take, 2 not yet): a gift to take at once, or a level to reach.
+	/// 0 taken, 1 to take, 2 not yet), counted from the player's real progress by each reward's
+	/// condition_desc against its times: "gift" at once, "level", "login" (days since the first
+	/// login), "sign" (sign-in days), "vip", "recharge" (gems bought with real money), "dayrecharge"
+	/// (the same, today), "fund" (the level, once the fund is bought), "online" (times seconds of play
+	/// since the last online reward, the first reward not taken only), "pack" (a gift pack: bought,
+	/// see BuyPack); any other never.
 	/// </summary>
 	static void Events(Player p)
 	{
@@ -215,14 +337,77 @@ public static partial class Api
 					r.status = 2;
 				p.U.operations.Add(mine);
 			}
+		if (p.U.oper_status == null)
+			p.U.oper_status = new OperStatus();
+		int[] day;
+		if (!sRechargeDay.TryGetValue(p.U.id, out day))
+			sRechargeDay[p.U.id] = day = new[] { DateTime.Now.DayOfYear, p.U.recharge_num };
+		bool newDay = day[0] != DateTime.Now.DayOfYear;
+		if (newDay)
+			sRechargeDay[p.U.id] = day = new[] { DateTime.Now.DayOfYear, p.U.recharge_num };
+		long since;
+		if (!OnlineSince.TryGetValue(p.U.id, out since))
+			OnlineSince[p.U.id] = since = World.Now;
 		foreach (Operation o in p.U.operations)
-			if (o != null)
-				foreach (Card2pb.RewardInfo r in o.reward_info)
-					if (r.status != 0)
-					{
-						r.current_times = r.condition_desc == "level" ? p.U.level : r.times;
-						r.status = r.current_times >= r.times ? 1 : 2;
-					}
+		{
+			if (o == null)
+				continue;
+			bool firstOnline = true;
+			foreach (Card2pb.RewardInfo r in o.reward_info)
+			{
+				if (newDay && o.type == (int)HuodongType.dayrecharge)
+					r.status = 2;
+				if (r.status == 0)
+					continue;
+				if (r.condition_desc == "pack")
+				{
+					// bought, not earned: to take while some are left, for gems only
+					bool gems = r.conditon_config != null && r.conditon_config.pay == (int)OperationPayType.Gem;
+					r.status = !gems ? 2 : r.current_times < r.times ? 1 : 0;
+					continue;
+				}
+				if (r.condition_desc == "online")
+				{
+					// WidgetStateOnlineReward: claimable from current_times + times on
+					r.current_times = (int)since;
+					r.status = firstOnline && World.Now >= since + r.times ? 1 : 2;
+					firstOnline = false;
+					continue;
+				}
+				r.current_times = Progress(p, o, r, p.U.recharge_num - day[1]);
+				r.status = r.current_times >= r.times && r.times > 0 ? 1 : 2;
+			}
+		}
+		// the first and second top-up gifts (StateMainStage, WidgetStateFirstRecharge): 0 taken,
+		// 1 not paid yet, 2 to take
+		p.U.oper_status.first_pay_reward = PayGiftState(p, (int)HuodongId.FirstTopupGift);
+		p.U.oper_status.vip_reward = PayGiftState(p, (int)HuodongId.SecondTopupGift);
+	}
+
+	static int Progress(Player p, Operation o, Card2pb.RewardInfo r, int rechargedToday)
+	{
+		switch (r.condition_desc)
+		{
+			case "gift": return r.times;
+			case "level": return p.U.level;
+			case "login":
+				DateTime start;
+				return SevenDayStarts.TryGetValue(p.U.id, out start) ? (int)(DateTime.Today - start).TotalDays + 1 : 1;
+			case "sign": return p.U.sign_day;
+			case "vip": return p.U.vip;
+			case "recharge": return p.U.recharge_num;
+			case "dayrecharge": return rechargedToday;
+			case "fund": return FundsBought.Contains(FundKey(p, o)) ? p.U.level : 0;
+			default: return 0;
+		}
+	}
+
+	static int PayGiftState(Player p, int id)
+	{
+		Operation o = p.U.operations.Find(x => x != null && x.id == id);
+		if (o == null || o.reward_info.Count == 0 || o.reward_info[0].status == 0)
+			return 0;
+		return o.reward_info[0].status == 1 ? 2 : 1;
 	}
 
 	// AchievementMissionItem.GotoType: 1 a stage cleared, 2 the level, 3 heroes owned, 9 friends

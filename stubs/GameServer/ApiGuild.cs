@@ -1,7 +1,8 @@
 // Stand-in for the game server's guild ("sociaty") endpoints: the guild list, founding one,
 // applying (the residents' guild takes anyone at once), the members' roll, accepting and firing,
-// jobs and leaving. A member's view of the guild travels as attached info (userSociaty,
-// userSociatyPersonal, sociatyLeaguerInfo).
+// jobs and leaving, the buildings, the tree, the academy's donations and the day's guild boss
+// (calling and inspiring). A member's view of the guild travels as attached info (userSociaty,
+// userSociatyPersonal, sociatyLeaguerInfo, userSociatyInstitute, userSociatyBoss).
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -22,6 +23,16 @@ public static partial class Api
 		public readonly List<UserSociatyHistory> History = new List<UserSociatyHistory>();
 		// the guild's tree: grows with the members' watering up to ten levels a level of its building
 		public int TreeLevel = 1, TreeExp;
+		// the day's guild boss (hidden until called) and each member's fights against it
+		public readonly UserSociatyBossSetting Boss = new UserSociatyBossSetting { id = BossId, level = 1, keep_time = 7200, log = string.Empty };
+		public readonly Dictionary<long, SociatyBossPersonalData> BossFights = new Dictionary<long, SociatyBossPersonalData>();
+		public long InspiredUntil;
+		// the rob-star war: the stars the guild holds (its members' own at the start) and each
+		// member's stars left to be robbed
+		public int Stars = -1;
+		public readonly Dictionary<long, int> RobbedStars = new Dictionary<long, int>();
+		// the academy's skills by id, shared by the members
+		public readonly Dictionary<int, UserSociatyInstitute> Institute = new Dictionary<int, UserSociatyInstitute>();
 
 		public void Log(string what)
 		{
@@ -41,6 +52,16 @@ public static partial class Api
 	// when each player who left a guild may join or found one again
 	public static readonly Dictionary<long, long> JoinAfter = new Dictionary<long, long>();
 	static int sNextGuild = 1;
+	// each academy donation adds DonateWait to the player's wait; none while DonateLimit or more is
+	// left (the client's LIMITED_DONATE_HOURS); clearing the wait costs ClearDonateGems (its RESET_DIAMOND)
+	const int DonateWait = 3600, DonateLimit = 7200, ClearDonateGems = 500;
+	// the guild boss (an enemy of the story tables) and how long an inspiring lasts
+	const int BossId = 3000030, BossInspireSeconds = 600;
+	// the rob-star map's guilds a page; each player's chosen attack (1-3) of the rob-star battle
+	// under way and the day the player's tries were last given
+	const int RobMapSlots = 6;
+	public static readonly Dictionary<long, int> RobAttacks = new Dictionary<long, int>();
+	static readonly Dictionary<long, long> RobDay = new Dictionary<long, long>();
 
 	static void RegisterGuild()
 	{
@@ -301,6 +322,149 @@ public static partial class Api
 			Show(g);
 			return r;
 		});
+		On("Sociaty/instituteLevelUp", c =>
+		{
+			// a donation to the academy: gold for a skill's experience (a level each
+			// InstituteExp(level)) and construction; refused (status false) to one new to the guild,
+			// one whose donations wait DonateLimit or more, and past the academy building's level
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			InstituteLevelUpRequest q = c.Req<InstituteLevelUpRequest>();
+			SociatyInstituteConfig cfg = Tables.Config.sociatyInstituteConfig;
+			SociatyInstitute skill = Tables.Base.sociatyInstitute.Find(x => x.id == q.skillid);
+			InstituteReward reward = skill == null ? null : cfg.institutereward.Find(x => x.type == skill.type);
+			UserSociatyInstitute mine;
+			if (!g.Institute.TryGetValue(q.skillid, out mine))
+				mine = new UserSociatyInstitute { id = q.skillid, skill_id = q.skillid, level = 1 };
+			InstituteCd cd = p.U.instituteCd;
+			if (reward == null || q.type != 1 || World.Now - p.D.userSociatyPersonal.time < cfg.add_institute_jonintime
+				|| cd.cd - World.Now >= DonateLimit || mine.level - 1 >= g.Levels[4] || mine.level > skill.maxlevel)
+				return new PublicResponse();
+			p.Pay(reward.cost + p.U.pvp_count, 0);
+			g.Institute[q.skillid] = mine;
+			mine.exp += reward.exp;
+			while (mine.exp >= InstituteExp(mine.level) && mine.level <= skill.maxlevel)
+			{
+				mine.exp -= InstituteExp(mine.level);
+				mine.level++;
+			}
+			p.U.sociaty_construct += reward.construct;
+			p.D.userSociatyPersonal.construct += reward.construct;
+			g.Info.construct += reward.sociatyconstruct;
+			cd.cd = (int)Math.Max(cd.cd, World.Now) + DonateWait;
+			g.Log(p.U.nickname + " studied at the academy.");
+			Show(g);
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/clearInstitute", c =>
+		{
+			// the donations' wait cleared for ClearDonateGems
+			Player p = c.P;
+			GuildOf(p);
+			p.Pay(0, ClearDonateGems);
+			if (p.U.instituteCd != null)
+				p.U.instituteCd.cd = 0;
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/callBoss", c =>
+		{
+			// 1 called, 3 only the chairman and vice-chairmen may, 4 called already today
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			if (g.Jobs[p.U.id] > 2)
+				return new PublicErrorCodeResponse { error = 3 };
+			if (g.Boss.boss_state != CurrentStateType.HIDE_BOSS)
+				return new PublicErrorCodeResponse { error = 4 };
+			g.Boss.boss_state = CurrentStateType.SHOW_BOSS;
+			g.Boss.start_time = (int)World.Now;
+			g.Boss.hp_rate = 10000;
+			g.Log(p.U.nickname + " called the guild boss.");
+			Show(g);
+			return new PublicErrorCodeResponse { error = 1 };
+		});
+		On("Sociaty/inspire", c =>
+		{
+			// 1 inspired: the boss takes more damage for BossInspireSeconds; 3 the job may not;
+			// each inspiring of a day costs the next price of sociatyBossConfig.inspire_gem
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			SociatyBossConfig cfg = Tables.Config.sociatyBossConfig;
+			if (g.Jobs[p.U.id] > cfg.inspire_job)
+				return new PublicErrorCodeResponse { error = 3 };
+			SociatyBossPersonalData mine = BossData(g, p);
+			p.Pay(0, cfg.inspire_gem.Count == 0 ? 0 : cfg.inspire_gem[Math.Min(mine.inspire_times, cfg.inspire_gem.Count - 1)]);
+			mine.inspire_times++;
+			g.InspiredUntil = World.Now + BossInspireSeconds;
+			Show(g);
+			return new PublicErrorCodeResponse { error = 1 };
+		});
+		On("Sociaty/updateBoss", c =>
+		{
+			Show(GuildOf(c.P));
+			return new PublicResponse { status = true };
+		});
+		On("SociatyRobStar/getAllSociatyInfo", c =>
+		{
+			// the area's guilds, RobMapSlots a page, with the stars each has left
+			Player p = c.P;
+			RobTries(p);
+			List<Guild> all = Guilds.FindAll(x => x.Area == p.Area);
+			int page = c.Req<GetAllSociatyInfoRequest>().page;
+			var r = new GetAllSociatyInfoResponse { count = (all.Count + RobMapSlots - 1) / RobMapSlots };
+			for (int i = page * RobMapSlots; i >= 0 && i < all.Count && i < (page + 1) * RobMapSlots; i++)
+				r.sociatys.Add(RobConfig(all[i]));
+			return r;
+		});
+		On("SociatyRobStar/getSociatyInfo", c =>
+		{
+			// a guild's members with the stars each has left; looking at the player's own guild, also
+			// its config and stars (the client then shows it as the one chosen)
+			Player p = c.P;
+			RobTries(p);
+			Guild g = Guilds.Find(x => x.Info.id == c.Req<GetSociatyInfoRequest>().sid);
+			var r = new GetSociatyInfoResponse();
+			if (g != null)
+				foreach (long id in g.Members)
+				{
+					Player m = World.FindPlayer(id);
+					if (m != null)
+						r.all.Add(new SociatyPlayer { id = id, nickname = m.U.nickname, level = m.U.level, icon = m.U.head, fight_point = m.FightPoint(), perStarNum = MemberStars(g, id) });
+				}
+			Guild own = Guilds.Find(x => x.Info.id == p.U.sociaty_id);
+			if (own != null && own == g)
+				r.sociatys.Add(RobConfig(own));
+			if (own != null)
+				r.starNum = RobConfig(own).sociatyStarNum;
+			return r;
+		});
+		On("SociatyRobStar/robPvpBattle", c =>
+		{
+			// a try spent; a win robs the stars of the attack chosen (attack 1 three, 2 two, 3 one)
+			// from the member to the player's guild, with gold for each
+			Player p = c.P;
+			RobPvpBattleRequest q = c.Req<RobPvpBattleRequest>();
+			var r = new RobPvpBattleResponse { reward = new RandReward() };
+			Guild own = GuildOf(p);
+			if (RobTries(p) <= 0)
+				return r;
+			p.U.rob_star--;
+			int attack;
+			RobAttacks.TryGetValue(p.U.id, out attack);
+			RobAttacks.Remove(p.U.id);
+			Player other = World.FindPlayer(q.player_id);
+			Guild theirs = other == null ? null : Guilds.Find(x => x.Info.id == other.U.sociaty_id);
+			if (q.victory != 1 || theirs == null || theirs == own || attack < 1 || attack > 3)
+				return r;
+			int stars = Math.Min(4 - attack, MemberStars(theirs, other.U.id));
+			theirs.RobbedStars[other.U.id] = MemberStars(theirs, other.U.id) - stars;
+			theirs.Stars -= stars;
+			own.Stars += stars;
+			r.addStarNum = stars;
+			r.reward.money = 1000 * stars;
+			p.Give(r.reward);
+			own.Log(p.U.nickname + " robbed " + stars + " stars from " + theirs.Info.name + ".");
+			return r;
+		});
 		On("Sociaty/leave", c =>
 		{
 			Player p = c.P;
@@ -327,6 +491,7 @@ public static partial class Api
 			g.Log(p.U.nickname + " joined the guild.");
 		g.Members.Add(p.U.id);
 		g.Jobs[p.U.id] = job;
+		p.D.userSociatyPersonal.time = (int)World.Now;
 		g.Applicants.Remove(p.U.id);
 		foreach (Guild other in Guilds)
 			other.Applicants.Remove(p.U.id);
@@ -341,6 +506,9 @@ public static partial class Api
 		p.U.sociaty_id = 0;
 		p.D.userSociaty = new UserSociaty();
 		p.D.userSociatyPersonal = new UserSociatyPersonal();
+		p.D.userSociatyInstitute.Clear();
+		p.D.userSociatyBoss.boss = null;
+		p.D.userSociatyBoss.personal_data = null;
 		p.D.sociatyLeaguerInfo.Clear();
 		if (g.Members.Count == 0)
 			Guilds.Remove(g);
@@ -364,6 +532,52 @@ public static partial class Api
 		int left = JoinAfter.TryGetValue(p.U.id, out after) ? (int)Math.Max(0, after - World.Now) : 0;
 		p.U.join_sociaty_cd = left;
 		return left;
+	}
+
+	static SociatyBossPersonalData BossData(Guild g, Player p)
+	{
+		SociatyBossPersonalData d;
+		if (!g.BossFights.TryGetValue(p.U.id, out d))
+			g.BossFights[p.U.id] = d = new SociatyBossPersonalData { times = Tables.Config.sociatyBossConfig.free_times };
+		return d;
+	}
+
+	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum each day)
+	static int RobTries(Player p)
+	{
+		long day = World.Now / 86400, last;
+		if (!RobDay.TryGetValue(p.U.id, out last) || last != day)
+		{
+			RobDay[p.U.id] = day;
+			p.U.rob_star = Tables.Config.sociatyRobStarConfig.robStarNum;
+		}
+		return p.U.rob_star;
+	}
+
+	// the rob-star line-up (the client's sociatyrobstar), else the story's
+	public static List<Lineup> RobLine(Player p)
+	{
+		return p.U.sociatyrobstar.Count > 0 ? p.U.sociatyrobstar : p.U.storyline;
+	}
+
+	// a member's stars left to be robbed (sociatyRobStarConfig.starNum at first)
+	static int MemberStars(Guild g, long id)
+	{
+		int left;
+		return g.RobbedStars.TryGetValue(id, out left) ? left : Tables.Config.sociatyRobStarConfig.starNum;
+	}
+
+	static SociatyConfig RobConfig(Guild g)
+	{
+		if (g.Stars < 0)
+			g.Stars = g.Members.Count * Tables.Config.sociatyRobStarConfig.starNum;
+		return new SociatyConfig { id = g.Info.id, name = g.Info.name, icon = g.Info.icon, sociatyStarNum = g.Stars, userCount = g.Members.Count };
+	}
+
+	// an academy skill's experience from one level to the next (as the academy screen shows it)
+	static int InstituteExp(int level)
+	{
+		return 10000 + 8000 * (level - 1);
 	}
 
 	// the tree's experience from one level to the next (as the tree screen shows it)
@@ -410,6 +624,7 @@ public static partial class Api
 		g.Info.chairman_name = chairman != null ? chairman.U.nickname : string.Empty;
 		g.Info.current_count = g.Members.Count;
 		g.Info.depot = Depot(g.Info.level);
+		g.Boss.inspire_time = (int)Math.Max(0, g.InspiredUntil - World.Now);
 		var roll = new Dictionary<long, SociatyLeaguerInfo>();
 		int fight = 0;
 		foreach (long id in g.Members)
@@ -437,8 +652,15 @@ public static partial class Api
 				institute_level = g.Levels[4], battle_level = g.Levels[5], mine_level = g.Levels[6],
 			};
 			m.D.userSociatyPersonal.job = g.Jobs[id];
+			if (m.U.instituteCd == null)
+				m.U.instituteCd = new InstituteCd();
 			m.D.userSociatyTree.level = g.TreeLevel;
 			m.D.userSociatyTree.exp = g.TreeExp;
+			m.D.userSociatyBoss.boss = g.Boss;
+			m.D.userSociatyBoss.personal_data = BossData(g, m);
+			m.D.userSociatyInstitute.Clear();
+			foreach (KeyValuePair<int, UserSociatyInstitute> kv in g.Institute)
+				m.D.userSociatyInstitute[kv.Key] = kv.Value;
 			m.D.sociatyLeaguerInfo.Clear();
 			foreach (KeyValuePair<long, SociatyLeaguerInfo> kv in roll)
 				m.D.sociatyLeaguerInfo[kv.Key] = kv.Value;

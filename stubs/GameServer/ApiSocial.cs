@@ -186,6 +186,20 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
+		// the five-star review prompt (DrawCardTabHero, shown while is_bind_facebook is 0): token "1"
+		// when the player came back from the store page, "0" when the prompt was closed. A review
+		// is thanked once by mail and ends the prompt (2: reviewed; 1 stays the Facebook link).
+		On("Player/facebookBind", c =>
+		{
+			Player p = c.P;
+			if (c.Req<facebookShareRequest>().token == "1" && p.U.is_bind_facebook == 0)
+			{
+				p.U.is_bind_facebook = 2;
+				p.SendMail("The Council", "Thank you for your review!", "Your stars light our way. A small gift for you.", Player.Reward(601));
+			}
+			return new PublicResponse { status = true };
+		});
+
 		// arena: the area's players hold ranks; beating someone ranked above takes their rank
 		On("ChallengeMatch/getPvpUserInfo", c => ArenaList(c.P));
 		On("ChallengeMatch/pvpSettlement", c => new PublicResponse { status = Settle(c.P, c.Req<PvpRequest>()) });

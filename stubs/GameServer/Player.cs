@@ -44,7 +44,6 @@ public class Player
 	/// What the stage's enemies drop, fixed when its battle begins and given when it is cleared.
 	/// </summary>
 	public readonly Dictionary<int, List<RandRewardDetail>> PendingSpoils = new Dictionary<int, List<RandRewardDetail>>();
-	public readonly Dictionary<int, int> EliteTries = new Dictionary<int, int>();
 	public readonly Dictionary<long, FriendState> Friends = new Dictionary<long, FriendState>();
 	public readonly HashSet<long> Applicants = new HashSet<long>();
 	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
@@ -85,6 +84,7 @@ public class Player
 		u.head = string.Empty;
 		u.update_http_offset_time = 10;
 		u.formation_level = 1;
+		u.fpoint = 5; // the hero-shard trades left (StateEquipCombine)
 		u.equip_bag_add = 0;
 		u.farm_land = 100; // the gems a new name costs without a rename card (WidgetStateUserInfoName)
 		u.login_bonus_refresh_time = (World.Now + 86400 * 30).ToString();
@@ -189,7 +189,7 @@ public class Player
 		ShowFreeDraws();
 		U.peak_arena_worship.Clear();
 		Api.OpenSeasons(this);
-		EliteTries.Clear();
+		U.zhixian.Clear();
 		Api.NewDailyMissions(this);
 		Api.NewBounty(this);
 		if (U.fortune_info != null)

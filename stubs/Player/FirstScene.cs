@@ -16,6 +16,10 @@ public static class FirstScene
 		go.AddComponent<ui_text>();
 		go.AddComponent<ScriptManager>();
 		ResManager.CacheSound();
+		// the skill table of the data package, as FileManager loads it after an update (a device
+		// already up to date gets no update)
+		if (FileManager.Get().GetBytes(SkillConfigInfo.binary_skill_data) != null)
+			SkillConfigInfo.Share().LoadSkillConfig();
 		Store.Init();
 		ClientManager.Create();
 		Alarmer.Attach(go);

@@ -27,6 +27,9 @@ namespace UnityEngine
 
 		public static void RunFrame()
 		{
+			// What a click or key between frames destroyed goes at once, as at the end of the frame
+			// in which Unity would have taken that input; it gets no more Update calls.
+			RunDestroys();
 			WWW.WaitPending();
 			Time.Advance();
 			Input.BeginFrame();

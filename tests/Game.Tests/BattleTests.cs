@@ -8,11 +8,11 @@ using static GameHarness;
 
 public class BattleTests
 {
-	const string Win = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
+	internal const string Win = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
 	const string Fail = "battle_fail(Clone)/";
 
 	// The fight button of the open stage info; the dialogue before the battle is read through.
-	static void StartBattle()
+	internal static void StartBattle()
 	{
 		if (Me.AP < 12)
 		{
@@ -36,7 +36,7 @@ public class BattleTests
 	}
 
 	// Runs the battle on until cond (reading the dialogues on); on a timeout, says where it stands.
-	static void FightUntil(System.Func<bool> cond, string what)
+	internal static void FightUntil(System.Func<bool> cond, string what)
 	{
 		try
 		{
@@ -61,7 +61,7 @@ public class BattleTests
 	}
 
 	// Leaves a result screen by its button; a level gained shows its box on the way to the map.
-	static void LeaveTo(string button, string state)
+	internal static void LeaveTo(string button, string state)
 	{
 		ClickWired(button);
 		Until(() => InState(state) || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, state);
@@ -84,6 +84,7 @@ public class BattleTests
 	{
 		PveTests.OpenStage("point01");
 		int money = Me.U.money;
+		bool first = !Me.D.userStory.ContainsKey(1101);
 		StartBattle();
 		List<BattlePlayer> enemies = Enemies();
 		Until(() => enemies.Any(e => e.runtimeData.LIFE < e.runtimeData.get_life_max()), "a hit on an enemy");
@@ -93,7 +94,9 @@ public class BattleTests
 		Assert.True(Me.D.userStory[1101].score >= 1);
 		Assert.True(Me.U.money > money);
 		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
-		Assert.NotNull(Find(Win + "pgo_dropitem/widget_dropitem_01"));
+		// the drops but gold and experience, their group moved onto the anchor of their count: a
+		// first clear brings gems and two items, a replay the stage's one item
+		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_3" : "pgo_anchor_1") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
 		LeaveTo(Win + "btn_leave", "StateStageSelect");
 		Assert.NotNull(WaitFor("stages/point02", 10));
 	}
@@ -115,27 +118,32 @@ public class BattleTests
 		LeaveTo(InState("VictoryShowPvE") ? Win + "btn_leave" : Fail + "btn_continue", "StateStageSelect");
 	}
 
-	// Job 71: a line-up too weak loses; the loss goes to the server (Story/crossLose: the spoils
-	// fixed at the start are dropped, the stage stays as it was) and the defeat screen leads back.
+	// Job 71: a line-up too weak loses (one hero against the chapter's boss and his scouts, within
+	// the stage's time); the loss goes to the server (Story/crossLose: the spoils fixed at the start
+	// are dropped, the stage stays as it was) and the defeat screen leads back to the map.
 	[Fact]
 	public void LostBattleShowsTheDefeatScreen()
 	{
+		EnsureMainMenu();
 		List<Lineup> line = null;
 		OnServer(p =>
 		{
+			foreach (int id in new[] { 1101, 1102, 1103 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new UserStory { story_id = id, score = 1 };
 			line = new List<Lineup>(p.U.storyline);
 			p.U.storyline.RemoveAll(l => l.position != 1);
 		});
 		try
 		{
-			PveTests.OpenStage("point01");
-			UserStory before = Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101] : null;
-			int score = before == null ? 0 : before.score;
+			EnsureMainMenu();
+			Sync();
+			PveTests.OpenStage("point04");
 			StartBattle();
 			Assert.Single(BattleManager.share.playerlist);
 			FightUntil(() => InState("StateBattleFail"), "the defeat");
-			Until(() => !Me.PendingSpoils.ContainsKey(1101), "the loss on the server");
-			Assert.Equal(score, Me.D.userStory.ContainsKey(1101) ? Me.D.userStory[1101].score : 0);
+			Until(() => !Me.PendingSpoils.ContainsKey(1104), "the loss on the server");
+			Assert.False(Me.D.userStory.ContainsKey(1104));
 			LeaveTo(Fail + "btn_continue", "StateStageSelect");
 		}
 		finally

@@ -375,4 +375,68 @@ public class EquipTests
 		Until(() => Me.ItemCount(RoastLeg) == legs - 1, "a leg eaten");
 		Assert.Equal(Tables.Base.item.Find(x => x.id == RoastLeg).object_id, Me.AP);
 	}
+
+	// Job 39, shards: the shard tab stays shut until stage 2404 is cleared; then a full set of
+	// shards makes the piece.
+	[Fact]
+	public void ShardsMakeTheirPieceOnceTheStageIsCleared()
+	{
+		const string Combine = "ui_panel_equip_combine(Clone)/";
+		Ready();
+		OnServer(p =>
+		{
+			p.D.userStory[UnlockHelper.UnlockStageForEquipCombine] = new UserStory { story_id = UnlockHelper.UnlockStageForEquipCombine, score = 3 };
+			p.D.userStory.Remove(UnlockHelper.UnlockEquipScrapCombine);
+			p.AddEquipScrap(IronSword, 10 - p.EquipScrapCount(IronSword));
+		});
+		Sync();
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
+		WaitState("StateEquipCombine");
+		Click(Combine + "btn_select_fragment");
+		Assert.Null(Find("fragment_" + IronSword));
+
+		OnServer(p => p.D.userStory[UnlockHelper.UnlockEquipScrapCombine] = new UserStory { story_id = UnlockHelper.UnlockEquipScrapCombine, score = 3 });
+		Sync();
+		Click(Combine + "btn_select_fragment");
+		Click(WaitFor("fragment_" + IronSword).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject);
+		int swords = Me.D.userEquip.Values.Count(e => e.equip_id == IronSword);
+		Click(Combine + "btn_fragmentcombine");
+		Until(() => Me.EquipScrapCount(IronSword) == 0, "the shards used");
+		Assert.Equal(swords + 1, Me.D.userEquip.Values.Count(e => e.equip_id == IronSword));
+		Click(WaitFor("ui_panel_equippart_combine_ok(Clone)/but_ok", 10f));
+		Settle();
+	}
+
+	// Job 39, hero shards: ten shards of an R hero trade, with one of the day's trades, for five
+	// shards of a hero of the summons.
+	[Fact]
+	public void TenShardsOfAnRHeroTradeForFiveOfAnother()
+	{
+		const string Combine = "ui_panel_equip_combine(Clone)/";
+		const int Brom = 1003;
+		Ready();
+		OnServer(p =>
+		{
+			p.D.userStory[UnlockHelper.UnlockStageForEquipCombine] = new UserStory { story_id = UnlockHelper.UnlockStageForEquipCombine, score = 3 };
+			p.AddCardScrap(Brom, 10 - p.CardScrapCount(Brom));
+			p.U.fpoint = 2;
+		});
+		Sync();
+		int shards = Tables.Data.draw_pool.Sum(id => Me.CardScrapCount(id));
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
+		WaitState("StateEquipCombine");
+		Click(Combine + "btn_select_cardscrapr");
+		long stack = GameRuntimeData.GameUserInfo.userCardScrap.Values.First(s => s.card_id == Brom).id;
+		GameObject icon = WaitFor("cardscrap_" + stack).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject;
+		for (int i = 0; i < 10; i++)
+			Click(icon);
+		Click(Combine + "but_cardscrap_combine");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Me.U.fpoint == 1, "a trade used");
+		Assert.Equal(shards - 10 + 5, Tables.Data.draw_pool.Sum(id => Me.CardScrapCount(id)));
+		Click(WaitFor("ui_panel_equip_combine_ok(Clone)/but_ok", 10f));
+		Settle();
+	}
 }

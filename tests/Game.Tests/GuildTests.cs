@@ -1,5 +1,6 @@
 // Tests of the guild jobs (jobs.md §12: the guild list, founding and applying, the lobby and the
-// hall), through the game's own screens from the main city.
+// hall, the tree and the academy, the guild boss, rob star), through the game's own screens from
+// the main city.
 using System.Linq;
 using Xunit;
 using static GameHarness;
@@ -195,5 +196,100 @@ public class GuildTests
 		Wait(2f);
 		Assert.Equal(exp + 20, g.TreeExp);
 		Assert.Equal(money - Tables.Config.sociatyTreeConfig.gold_water_cost, Me.U.money);
+	}
+
+	// The academy (job 79): a member new to the guild waits before donating; a donation pays gold
+	// for a skill's experience and the guild's construction, and adds an hour to a wait that, at
+	// two hours, offers to clear it for gems instead.
+	[Fact]
+	public void DonatingToTheAcademyGrowsASkillAndLengthensTheWait()
+	{
+		const string Academy = "ui_union_academy(Clone)";
+		const string Donate = Academy + "/donate_panel/normal_donate/btn_normal_donate";
+		Api.Guild g = OwnGuild(0);
+		OnServer(p =>
+		{
+			p.U.money += 10000;
+			p.U.gem += 500;
+			p.U.instituteCd.cd = 0;
+		});
+		Sync();
+		long money = Me.U.money, gem = Me.U.gem;
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_research");
+		WaitState("StateUnionAcademy");
+		Click(Donate);
+		WaitFor(Box);
+		CloseBox();
+		Assert.Equal(money, Me.U.money);
+
+		OnServer(p => p.D.userSociatyPersonal.time -= Tables.Config.sociatyInstituteConfig.add_institute_jonintime);
+		Sync();
+		Click(Donate);
+		Until(() => g.Institute.ContainsKey(1) && g.Institute[1].exp == 1000, "the skill's experience");
+		Assert.Equal(money - 2000, Me.U.money);
+		Assert.Equal(10, g.Info.construct);
+		Until(() => Label(Academy + "/slider_bar_exp/label_exp") == "1000/10000", "the experience shown");
+		Click(Donate);
+		Until(() => g.Institute[1].exp == 2000, "the second donation");
+		Settle();
+
+		Click(Donate);
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Me.U.instituteCd.cd == 0, "the wait cleared");
+		Assert.Equal(gem - 500, Me.U.gem);
+		Assert.Equal(2000, g.Institute[1].exp);
+		Assert.Equal(money - 4000, Me.U.money);
+		Settle();
+	}
+
+	// The guild boss (job 80): the chairman calls the day's boss, which then shows at full life;
+	// inspiring the guild against it costs gems.
+	[Fact]
+	public void TheChairmanCallsTheBossAndInspiresTheGuild()
+	{
+		const string Boss = "Union_Boss_2d(Clone)";
+		Api.Guild g = OwnGuild(0);
+		OnServer(p => p.U.gem += 100);
+		Sync();
+		long gem = Me.U.gem;
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Click(Boss + "/btn_callboss");
+		Click(Boss + "/btn_realcallboss");
+		Until(() => g.Boss.boss_state == CurrentStateType.SHOW_BOSS, "the boss called");
+		Until(() => Label(Boss + "/label_boss_bloodpercent") == "100.00%", "the boss's life shown");
+
+		Click(Boss + "/btn_encourage");
+		Click(Boss + "/but_ok");
+		Until(() => Me.U.gem == gem - Tables.Config.sociatyBossConfig.inspire_gem[0], "the gems paid");
+		Assert.Equal(1, g.BossFights[Me.U.id].inspire_times);
+		Settle();
+	}
+
+	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
+	// for one star; the fight spends a try, and a win moves the star to the player's guild.
+	[Fact]
+	public void RobbingAStarFightsTheMemberForIt()
+	{
+		const string Rob = "ui_rob_star(Clone)";
+		Api.Guild own = OwnGuild(0);
+		Api.Guild theirs = Residents();
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_robstar");
+		WaitState("UnionRobStar");
+		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
+		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
+		Click(WithLabel(Rob, "Border Wardens"));
+		Until(() => WithLabel(Rob + "/grid_unionmember", "Orla") != null, "the guild's members");
+		Click(WithLabel(Rob + "/grid_unionmember", "Orla").transform.Find("btn_challenge").gameObject);
+		Click(Rob + "/btn_robstar3");
+		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
+		Until(() => Me.U.rob_star == tries - 1, "the try spent");
+		int won = InState("StateBattleVictory") ? 1 : 0;
+		Assert.Equal(ours + won, own.Stars);
+		Assert.Equal(left - won, theirs.Stars);
+		Settle();
 	}
 }

@@ -378,6 +378,23 @@ public class HeroesTests
 		Refresh();
 	}
 
+	// Jobs 15 and 31: the heroes of the line-up stand each in a cell of their own (a new player's
+	// lead in the middle, the others beside it), so the team screen shows and saves back every one.
+	[Fact]
+	public void TheTeamScreenSavesBackEveryHeroOfTheLineup()
+	{
+		EnsureMainMenu();
+		Lineup[] main = Me.U.storyline.Where(l => l.position <= 9).ToArray();
+		Assert.Equal(main.Length, main.Select(l => l.site).Distinct().Count());
+		Click("btn_chara");
+		Click("ui_widget_chara_menu(Clone)/btn_party");
+		WaitState("StateTeam");
+		Click("ui_scene_team(Clone)/btn_back");
+		WaitState("StateMainStage");
+		Settle();
+		Assert.Equal(main.Select(l => l.id).OrderBy(id => id), Me.U.storyline.Where(l => l.position <= 9).Select(l => l.id).OrderBy(id => id));
+	}
+
 	[Fact]
 	public void CollectionShowsEveryHeroAndPagesThroughThem()
 	{

@@ -2,6 +2,8 @@
 // after dialog_core.lua) run by ScriptManager through the dialog and scene bindings, shown by
 // DialogManager's dialogue box.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Card2pb;
 using Xunit;
 using static GameHarness;
@@ -25,15 +27,26 @@ public class LuaTests
 	}
 
 	// Stage 1101 fought as for the first time (the dialogue plays only while a stage is not cleared;
-	// its clearing is set back as it was afterwards): from its stage info to the first line.
+	// its clearing is set back as it was afterwards): from its stage info to the first line. The
+	// clears from 1104 on (chapter 2 open: the quest button opens the chapter list instead of the
+	// map) are set aside meanwhile too, and so are treasures the heroes wear (a first-time player
+	// has none).
 	static void FirstPlay(Action battle)
 	{
 		EnsureMainMenu();
 		UserStory cleared = null;
+		List<KeyValuePair<int, UserStory>> later = null;
+		List<KeyValuePair<UserCard, int>> wearing = null;
 		OnServer(p =>
 		{
+			wearing = p.D.userCard.Values.Where(c => c.goods != 0).Select(c => new KeyValuePair<UserCard, int>(c, c.goods)).ToList();
+			foreach (KeyValuePair<UserCard, int> w in wearing)
+				Wear(p, w.Key, w.Value, false);
 			p.D.userStory.TryGetValue(1101, out cleared);
 			p.D.userStory.Remove(1101);
+			later = p.D.userStory.Where(s => s.Key >= 1104).ToList();
+			foreach (KeyValuePair<int, UserStory> s in later)
+				p.D.userStory.Remove(s.Key);
 			p.AP = 60;
 		});
 		try
@@ -54,10 +67,22 @@ public class LuaTests
 			{
 				if (cleared != null && !p.D.userStory.ContainsKey(1101))
 					p.D.userStory[1101] = cleared;
+				foreach (KeyValuePair<int, UserStory> s in later)
+					p.D.userStory[s.Key] = s.Value;
+				foreach (KeyValuePair<UserCard, int> w in wearing)
+					Wear(p, w.Key, w.Value, true);
 			});
 			Sync();
 			ToMainMenu();
 		}
+	}
+
+	static void Wear(Player p, UserCard card, int goods, bool on)
+	{
+		UserEquipGoods g;
+		card.goods = on ? goods : 0;
+		if (p.D.userEquipGoods.TryGetValue(goods, out g))
+			g.card_id = on ? card.id : 0;
 	}
 
 	// The stage's start_battle dialogue opens its first play; the battle begins only after it, and

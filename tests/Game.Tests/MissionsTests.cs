@@ -189,7 +189,8 @@ public class MissionsTests
 		int reward = reached.Sum(t => Player.RewardDetails(t.reward_id).Where(d => d.type == 2).Sum(d => d.object_num));
 		Click(Mission + "/btn_onekey");
 		Until(() => Me.D.userGrow[1].isreceive == 1 && Me.D.userGrow[4].isreceive == 1, "both achievements claimed");
-		Assert.Equal(0, Me.D.userGrow[3].isreceive);
+		foreach (Card2pb.Task t in Tables.Base.task)
+			Assert.Equal(reached.Contains(t) ? 1 : 0, Me.D.userGrow[t.id].isreceive);
 		Assert.Equal(gems + reward, Me.U.gem);
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Click(Mission + "/btn_onekey");
@@ -300,6 +301,44 @@ public class MissionsTests
 		Until(() => Me.U.seven_days.flag == 2, "the hero taken");
 		Assert.Contains(Me.D.userCard.Values, c => c.card_id == 1004);
 		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Seven + "/btn_back");
+	}
+
+	// Job 57's gift tab: the day's pack is bought with gems, once; without the gems the screen only
+	// tells so.
+	[Fact]
+	public void TheDaysGiftPackIsBoughtWithGemsOnce()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.seven_days = null;
+			p.U.gem = 50;
+			Api.SevenDayStarts[p.U.id] = DateTime.Today;
+		});
+		Sync();
+		OpenSevenDays();
+		Click(Seven + "/btn_gift");
+		GameObject row = Row(Seven + "/grid_content", "Newcomer's pack");
+		Click(row.transform.Find("btn_buy").gameObject);
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(1, Me.U.seven_days.config.Find(c => c.id == 31).flag);
+
+		OnServer(p => p.U.gem = 150);
+		Sync();
+		long gold = Me.U.money;
+		int chests = Me.ItemCount(200040);
+		Click(row.transform.Find("btn_buy").gameObject);
+		Until(() => Me.U.seven_days.config.Find(c => c.id == 31).flag == 2, "the pack bought");
+		Assert.Equal(50, Me.U.gem);
+		Assert.Equal(gold + 20000, Me.U.money);
+		Assert.Equal(chests + 5, Me.ItemCount(200040));
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() =>
+		{
+			GameObject bought = WithLabel(Seven + "/grid_content", "Newcomer's pack");
+			return bought != null && !bought.transform.Find("btn_buy").gameObject.activeSelf;
+		}, "the pack shown bought");
 		Click(Seven + "/btn_back");
 	}
 

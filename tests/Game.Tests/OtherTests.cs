@@ -70,6 +70,67 @@ public class OtherTests
 		Assert.Equal(Me.U.nickname, Label("ui_scene_main_menu(Clone)/label_username"));
 	}
 
+	// Job 88: a player who has not cleared stage 1101 nor done the first-summon tutorial (guide
+	// group 11, guide.json) is led by an arrow to the summons, to one summon and back; the group
+	// then counts as done, locally and in the guide data every request carries to the server.
+	[Fact]
+	public void TheFirstSummonTutorialLeadsToASummonAndBack()
+	{
+		EnsureMainMenu();
+		Card2pb.UserStory cleared = null;
+		OnServer(p =>
+		{
+			p.D.userStory.TryGetValue(1101, out cleared);
+			p.D.userStory.Remove(1101);
+			p.U.gem = Math.Max(p.U.gem, 1000);
+			p.U.level = Math.Max(p.U.level, 30);
+		});
+		try
+		{
+			Sync();
+			GuideManager.Share.RemoveGroupFromSave(11);
+			GuideManager.Share.ClearCurrentGuide();
+			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_GoDrawCard), "the guide to the summons");
+			GameObject link = WaitFor("guide_linkobject");
+			Assert.NotNull(Find("guide_linkobject/Arrow(Clone)"));
+			Assert.Equal(Find("ui_scene_main_menu(Clone)/btn_drawcard").transform.position.x, link.transform.position.x);
+
+			Click("ui_scene_main_menu(Clone)/btn_drawcard");
+			WaitState("StateDrawCard");
+			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_DrawCard), "the guide to a summon");
+			Click(WaitFor("ui_widget_calling_tab_hero_2d(Clone)/btn_usestoneonce"));
+			WaitState("StateGetCard");
+			Until(() =>
+			{
+				if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
+					Click("ui_scene_get_card(Clone)/btn_yes");
+				Wait(0.5f);
+				return InState("StateDrawCard");
+			}, "back on the summon screen");
+			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_Back), "the guide back");
+			Assert.NotNull(Find("guide_linkobject/Arrow(Clone)"));
+
+			Click("ui_scene_calling(Clone)/btn_back");
+			WaitState("StateMainStage");
+			Assert.True(GuideManager.Share.IsGroupFinish(GuideType.Guide_2ndChuangGuan_GoDrawCard));
+			Assert.Null(Find("guide_linkobject/Arrow(Clone)"));
+			Sync();
+			string saved = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(Me.U.guide));
+			Assert.Contains("{\"ID\":11,\"Num\":1,\"Finish\":true}", saved);
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				if (cleared != null)
+					p.D.userStory[1101] = cleared;
+			});
+			Sync();
+			ToMainMenu();
+		}
+	}
+
 	// The way to the star fortune: the day's Stargazer mission, its "go" button (the mission is set
 	// back to not done, so its button goes there rather than claiming the reward). The fortune is
 	// first set as the test needs it; a sign is chosen if there is none yet.
@@ -132,8 +193,12 @@ public class OtherTests
 		Click(Pray + "/panel_player/btn_get");
 		Until(() => Me.U.money == gold + 2000 * f.fortune_level, "the reward on the server");
 		WaitFor("ui_rewardshow(Clone)");
-		while (Find("ui_rewardshow(Clone)") != null)
-			Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() =>
+		{
+			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+				Click("ui_rewardshow(Clone)/btn_ok");
+			return Find("ui_rewardshow(Clone)") == null;
+		}, "the reward boxes closed");
 
 		// taken: a second claim gives nothing
 		Click(Pray + "/panel_player/btn_get");

@@ -8,18 +8,29 @@ public class PveTests
 {
 	internal const string StageInfo = "ui_widget_stage_info(Clone)/";
 	internal const string StageSelect = "ui_scene_stage_select(Clone)/";
+	const string Chapter1 = "ChapterRoot/Chapter_1/ActiveObj/Btn_1";
 
 	// The player's way to a stage of the newest chapter: adventure, quest, the stage on the map.
-	internal static void OpenStage(string point)
+	internal static void OpenStage(string point, bool fromCity = true)
 	{
-		EnsureMainMenu();
-		Click("btn_fight");
-		Click("ui_widget_adventure_battle_menu(Clone)/btn_quest");
-		WaitState("StateStageSelect");
+		if (fromCity)
+			OpenMap();
 		// the stages take taps once the map's camera has come to rest on the newest one
 		Until(() => Find("stages/" + point) != null && Find("stages/" + point).GetComponents<UIEventListener>().Any(l => l.onClick != null), "the map");
 		Click("stages/" + point);
 		WaitFor(StageInfo + "Label_title");
+	}
+
+	static void OpenMap()
+	{
+		EnsureMainMenu();
+		Click("btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_quest");
+		// once the second chapter is open the quest button shows the chapters first
+		Until(() => InState("StateStageSelect") || Find(Chapter1) != null, "the map or the chapters");
+		if (!InState("StateStageSelect"))
+			Click(Chapter1);
+		WaitState("StateStageSelect");
 	}
 
 	// Job 60: the chapter's map shows its stages as far as they are open; a stage's info names it,
@@ -36,5 +47,87 @@ public class PveTests
 		Until(() => Find(StageInfo + "Label_title") == null, "the stage info to close");
 		if (!Me.D.userStory.ContainsKey(1103))
 			Assert.Null(Find("stages/point04"));
+	}
+
+	// Job 60: a stage cleared with three stars is swept from its info (from player level 10): one
+	// sweep spends a sweep ticket and the stage's stamina and brings its spoils at once, which the
+	// result screen lists.
+	[Fact]
+	public void AThreeStarStageIsSweptWithATicket()
+	{
+		EnsureMainMenu();
+		int level = 0;
+		OnServer(p =>
+		{
+			level = p.U.level;
+			p.U.level = System.Math.Max(10, level);
+			p.D.userStory[1101] = new Card2pb.UserStory { story_id = 1101, score = 3 };
+			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
+			p.AP = 60;
+		});
+		try
+		{
+			EnsureMainMenu();
+			Sync();
+			OpenStage("point01");
+			int tickets = Me.ItemCount(GameInfoDatabase.sweepTicketItemID), money = Me.U.money;
+			Click(StageInfo + "RightInfoRoot/Btn_Sweep");
+			Click("ui_widget_sweep_choice(Clone)/Btn_Sweep1");
+			WaitFor("ui_widget_sweep_result(Clone)");
+			Assert.Equal(tickets - 1, Me.ItemCount(GameInfoDatabase.sweepTicketItemID));
+			Assert.Equal(54, Me.AP);
+			Assert.True(Me.U.money > money);
+			// the sweep's row: the stage's spoils, its gold among them
+			Until(() => Label("ui_widget_sweep_result(Clone)/Scroll View/Item_1/Obj_TextInfo/Label_Gold") == "200", "the sweep's gold");
+		}
+		finally
+		{
+			OnServer(p => p.U.level = level);
+		}
+	}
+
+	// Job 60: the hard chapter opens once the first chapter's boss stage is cleared; a hard stage is
+	// fought at most three times a day: a win spends one of the day's tries (the server's record,
+	// which the info's counter shows), and with none left its fight button asks for a reset, which
+	// a player without VIP cannot buy.
+	[Fact]
+	public void AHardStageSpendsTheDaysTriesAndThenAsksForAReset()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (int id in new[] { 1101, 1102, 1103, 1104 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
+			p.U.zhixian.RemoveAll(z => z.chapter_id == 101);
+		});
+		try
+		{
+			Sync();
+			OpenStage("point01");
+			Click(StageInfo + "Btn_Close");
+			Click(StageSelect + "btn_hard");
+			try { Until(() => Label(StageSelect + "label_title") == "The Border Keeps (hard)", "the hard chapter", 5); }
+			catch (System.TimeoutException) { throw new System.Exception("DBG " + Label(StageSelect + "label_title") + " hard=" + StateStageSelect.InHardDiff + "\n" + string.Join("\n", StatesSeen.Skip(StatesSeen.Count - 8)) + "\n" + Recent(40)); }
+			OpenStage("point01", false);
+			Assert.Equal("Keep Gate", Label(StageInfo + "Label_title"));
+			Assert.True(false, Tree("ui_widget_stage_info(Clone)"));
+			BattleTests.StartBattle();
+			BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
+			Assert.Equal(1, Me.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times);
+			BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateStageSelect");
+
+			OnServer(p => p.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times = 3);
+			Sync();
+			OpenStage("point01", false);
+			Assert.Equal("0[FEFACD]/3", Label(StageInfo + "Label_LeftTime"));
+			Click(StageInfo + "RightInfoRoot/Btn_Fight");
+			Click("ui_widget_warning_box2(Clone)/btn_left");
+			Assert.False(InState("StateBattleManager"));
+		}
+		finally
+		{
+			StateStageSelect.InHardDiff = 0;
+		}
 	}
 }

@@ -74,7 +74,7 @@ public class PvpTests
 		Click(Slot(1) + "/button_fight_0");
 		Assert.Equal(name, Label(Arena + "/player_info/label_name").Substring(Label(Arena + "/player_info/label_name").Length - name.Length));
 		Click(Arena + "/player_info/btn_fight");
-		Until(() => InState("StateBattleFail"), "the battle lost", 120f);
+		Until(() => InState("StateBattleFail"), "the battle lost", 60f);
 		Until(() => Me.ArenaRecords.Count == records + 1, "the fight recorded");
 		Assert.Equal(left - 1, Me.U.arena_less_num);
 		Assert.Equal(rank, Me.U.arena_rank);
@@ -117,8 +117,10 @@ public class PvpTests
 			first.U.arena_rank = p.U.arena_rank;
 			p.U.arena_rank = 1;
 		});
+		Card2pb.PeakArenaRankResponse refused = StateArenaPVP.share.peakArenaresponse;
 		Click(Arena + "/btn_normal_arena");
-		Until(() => GameRuntimeData.IsTopArena, "the peak arena");
+		Until(() => StateArenaPVP.share.peakArenaresponse != refused, "the peak arena's list");
+		Assert.True(GameRuntimeData.IsTopArena);
 		Assert.True(Me.U.peak_arena_rank > 0);
 		Assert.Null(Find(Box));
 	}
@@ -190,7 +192,7 @@ public class PvpTests
 			Assert.Contains(World.PlayersOf(Me.Area), p => p.Acc.IsNpc && p.U.nickname == BattleStatus.pvpUserData.nick_name);
 			Assert.NotEmpty(BattleStatus.battleInfo.playerProperty);
 			Assert.Equal(Me.U.pvponlineline.Count, BattleStatus.battleInfo.myProperty.Count);
-			Until(() => InState("StateBattleFail") || InState("VictoryShowRT"), "the battle's end", 120f);
+			Until(() => InState("StateBattleFail") || InState("StateBattleVictory"), "the battle's end", 60f);
 		}
 		finally
 		{
@@ -279,6 +281,7 @@ public class PvpTests
 	{
 		OpenLadder();
 		Player orla = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Orla");
+		int score = Me.U.pvp_integral;
 		using (var rival = new Rival())
 		{
 			try
@@ -302,6 +305,8 @@ public class PvpTests
 				Assert.Equal(room.room_id, BattleStatus.RoomID);
 				Assert.Equal(orla.U.id, GameRuntimeData.currentPVP);
 				Assert.Equal("Orla", BattleStatus.pvpUserData.nick_name);
+				// the rival leaves once the battle is on (a leaving told before it would go to the last battle)
+				Until(() => InState("StateBattleMain") && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 30f);
 			}
 			finally
 			{
@@ -311,7 +316,10 @@ public class PvpTests
 		try
 		{
 			// the rival left: the match server gives the battle to the player
-			Until(() => BattleManager.share.winner == BattleManager.Winner.Self, "the battle won", 30f);
+			Until(() => InState("StateBattleVictory"), "the battle won", 60f);
+			Assert.Equal(BattleManager.Winner.Self, BattleManager.share.winner);
+			Until(() => Me.U.pvp_integral == score + 20, "the ladder's points for the win");
+			Settle();
 		}
 		finally
 		{

@@ -1,5 +1,6 @@
 // Tests of the summon, shop and recharge jobs (jobs.md §6, jobs 42-48), reached from the main city
 // as the player goes there. (The recharge screen's purchase is StoreTests' job 90.)
+using System.Collections.Generic;
 using System.Linq;
 using Card2pb;
 using UnityEngine;
@@ -8,9 +9,22 @@ using static GameHarness;
 
 public class ShopTests
 {
+	// Reward boxes left open (a later WaitFor would take one for this test's own).
+	static void CloseRewardBoxes()
+	{
+		Until(() =>
+		{
+			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+				Click("ui_rewardshow(Clone)/btn_ok");
+			Wait(0.2f);
+			return Find("ui_rewardshow(Clone)") == null;
+		}, "the reward boxes closed");
+	}
+
 	static void Ready(long gem = 2000)
 	{
 		EnsureMainMenu();
+		CloseRewardBoxes();
 		OnServer(p =>
 		{
 			p.U.level = System.Math.Max(p.U.level, 30);
@@ -62,6 +76,61 @@ public class ShopTests
 		Assert.Equal(worth, HeroWorth());
 	}
 
+	// Job 54's review prompt: a first SSR summoned asks for a five-star review; back from the store
+	// page after ten seconds, the review is thanked by mail once and the prompt asks no more. (The
+	// pool is the SSR Morgath alone meanwhile; ten summons hold a hero for sure.)
+	[Fact]
+	public void AReviewAfterTheFirstSsrIsThankedOnce()
+	{
+		Ready();
+		List<int> pool = Tables.Data.draw_pool;
+		HashSet<int> cards = null;
+		int shards = 0;
+		OnServer(p =>
+		{
+			p.U.is_bind_facebook = 0;
+			Tables.Data.draw_pool = new List<int> { 2003 };
+			cards = new HashSet<int>(p.D.userCard.Keys);
+			shards = p.CardScrapCount(2003);
+		});
+		Sync();
+		try
+		{
+			Click("btn_drawcard");
+			WaitState("StateDrawCard");
+			Click(WaitFor("ui_widget_calling_tab_hero_2d(Clone)/btn_usestoneany"));
+			WaitState("StateGetCard");
+		}
+		finally
+		{
+			OnServer(p => Tables.Data.draw_pool = pool);
+		}
+		Until(() =>
+		{
+			if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
+				Click("ui_scene_get_card(Clone)/btn_yes");
+			Wait(0.5f);
+			return InState("StateDrawCard");
+		}, "back on the summon screen");
+		int mails = Me.Mails.Count;
+		Click("ui_widget_calling_tab_hero_2d(Clone)/texture_5starpraise");
+		BattleStatus.fivestarpraise_starttime -= 10;
+		UnityEngine.Object.FindObjectOfType<DrawCardTabHero>().SendMessage("OnApplicationPause", false);
+		Until(() => Me.U.is_bind_facebook == 2, "the review told");
+		Assert.Equal(mails + 1, Me.Mails.Count);
+		Assert.Equal("Thank you for your review!", Me.Mails[0].title);
+		Assert.Null(Find("ui_widget_calling_tab_hero_2d(Clone)/texture_5starpraise"));
+		Until(() => GameRuntimeData.userinfo.is_bind_facebook == 2, "the prompt ended");
+		// Morgath goes back (no summon pool holds him)
+		OnServer(p =>
+		{
+			foreach (int id in p.D.userCard.Keys.Where(id => !cards.Contains(id)).ToList())
+				p.D.userCard.Remove(id);
+			p.AddCardScrap(2003, shards - p.CardScrapCount(2003));
+		});
+		Sync();
+	}
+
 	[Fact]
 	public void TheShopSellsItsGoodsForGold()
 	{
@@ -79,5 +148,7 @@ public class ShopTests
 		Assert.True(Me.U.mysteryshop.Exists(x => x.id == row.id && x.is_shop == 1));
 		if (row.goodstype == (int)RewardType.Item)
 			Assert.Equal(had + row.num, Me.ItemCount((int)row.itemid));
+		WaitFor("ui_rewardshow(Clone)/btn_ok");
+		CloseRewardBoxes();
 	}
 }

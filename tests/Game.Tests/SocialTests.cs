@@ -262,11 +262,13 @@ public class SocialTests
 		Click("ui_widget_mail(Clone)/Btn_Close");
 	}
 
-	// The leaderboards open once stage 1104 is cleared (baseConfig.leadboard_stage_id).
-	static void OpenRanks()
+	// The leaderboards open once stage 1104 is cleared (baseConfig.leadboard_stage_id). A clear
+	// given here is taken back after the test (it opens chapter 2 for the later tests).
+	static bool OpenRanks()
 	{
 		EnsureMainMenu();
-		if (!Me.D.userStory.ContainsKey(1104))
+		bool given = !Me.D.userStory.ContainsKey(1104);
+		if (given)
 		{
 			OnServer(p => p.D.userStory[1104] = new Card2pb.UserStory { story_id = 1104, score = 3 });
 			Sync();
@@ -274,6 +276,7 @@ public class SocialTests
 		}
 		Click("ui_scene_main_menu(Clone)/btn_ranklist");
 		WaitFor("RankList(Clone)/wrap_list_item");
+		return given;
 	}
 
 	static string RankName(int row)
@@ -284,7 +287,23 @@ public class SocialTests
 	[Fact]
 	public void TheBoardsRankTheAreasPlayersAndOpenTheirCards()
 	{
-		OpenRanks();
+		bool given = OpenRanks();
+		try
+		{
+			Boards();
+		}
+		finally
+		{
+			if (given)
+			{
+				OnServer(p => p.D.userStory.Remove(1104));
+				Sync();
+			}
+		}
+	}
+
+	static void Boards()
+	{
 		Click("RankList(Clone)/btn_1");
 		Until(() => RankName(1) == World.PlayersOf(Me.Area).Where(p => p.U.arena_rank > 0).OrderBy(p => p.U.arena_rank).First().U.nickname, "the arena board");
 		Click("RankList(Clone)/btn_2");
@@ -372,17 +391,23 @@ public class SocialTests
 	}
 
 	// From level 15 a return to the main city from another screen asks the player to like the
-	// game's page, once.
+	// game's page, once (not during the first tutorial: a player past stage 1101 is).
 	[Fact]
 	public void LikingThePageBringsAGiftByMailOnce()
 	{
-		OpenFriends();
+		EnsureMainMenu();
 		OnServer(p =>
 		{
 			p.U.level = Math.Max(p.U.level, 15);
 			p.U.is_share_facebook = 0;
+			if (!p.D.userStory.ContainsKey(1101))
+				p.D.userStory[1101] = new Card2pb.UserStory { story_id = 1101, score = 3 };
 		});
 		Sync();
+		OpenFriends();
+		Assert.False(GuideManager.Share.IsGuiding);
+		// the prompt shows once a session (the login sets these)
+		StateMainStage.share.Show_FaceBook_1 = StateMainStage.share.Show_FaceBook_2 = true;
 		Click(Friend + "/btn_close");
 		int mails = Me.Mails.Count;
 		Click("ui_like_facebook(Clone)/btn_like");

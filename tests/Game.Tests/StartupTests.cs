@@ -127,7 +127,14 @@ public class StartupTests
 	[Fact]
 	public void LogoutReturnsToTheTitle()
 	{
+		const string Mark = "-- logging out --";
+		EnsureMainMenu();
+		Console.WriteLine(Mark);
 		LogOut();
+		// nothing of the main city (top bar, profile) goes on running on the data just reset
+		string log = Recent(400);
+		Assert.Contains(Mark, log);
+		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
 		Assert.Null(GameRuntimeData.GameUserInfo);
 		Assert.False(GameRuntimeData.enterGame);
 		Assert.Equal("v" + Config.Get().Version + " " + Config.Get().BuildTime, Label("ui_scene_startup(Clone)/Anchor/label_version"));
@@ -237,7 +244,8 @@ public class StartupTests
 		LogOut();
 		LogIn(AccountName, AccountPassword);
 		WaitState("StateEnterGame");
-		int area = World.ByName(AccountName).LastArea == 1 ? 2 : 1;
+		int home = World.ByName(AccountName).LastArea;
+		int area = home == 1 ? 2 : 1;
 		string areaName = World.Areas().Find(a => a.id == area).name;
 		Click("panel_entergame(Clone)/button_server");
 		WaitState("StateServerAll");
@@ -278,6 +286,17 @@ public class StartupTests
 		Assert.Equal(-1, Me.U.spirit_type);
 		Assert.Contains(Me.D.userCard.Values, c => c.card_id == 2003);
 		Assert.Equal("Chaos" + area, Label("ui_scene_main_menu(Clone)/label_username"));
+
+		// back to the first area's player, whom the other tests play
+		LogOut();
+		LogIn(AccountName, AccountPassword);
+		WaitState("StateEnterGame");
+		Click("panel_entergame(Clone)/button_server");
+		WaitState("StateServerAll");
+		Click(WithLabel("panel_serverall(Clone)/grid_server", World.Areas().Find(a => a.id == home).name));
+		WaitState("StateEnterGame");
+		Click("panel_entergame(Clone)/button_enter");
+		Until(() => InState("StateMainStage") && Me.Area == home, "the first area's main city");
 	}
 
 	// Job 16: an id and password issued on one account take that account to another device

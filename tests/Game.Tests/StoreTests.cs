@@ -47,6 +47,24 @@ public class StoreTests
 		Until(() => Find("ui_widget_black(Clone)") == null && Find(box) != null, "the store's last answer", 60);
 	}
 
+	static void Ready()
+	{
+		EnsureMainMenu();
+		CloseRewardBoxes();
+	}
+
+	// Reward boxes left open (a later WaitFor would take one for this test's own).
+	static void CloseRewardBoxes()
+	{
+		Until(() =>
+		{
+			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+				Click("ui_rewardshow(Clone)/btn_ok");
+			Wait(0.2f);
+			return Find("ui_rewardshow(Clone)") == null;
+		}, "the reward boxes closed");
+	}
+
 	static void CloseRecharge()
 	{
 		Click("ui_widget_recharge(Clone)/Btn_Close");
@@ -56,7 +74,7 @@ public class StoreTests
 	[Fact]
 	public void GemsArriveOnlyOnceTheStoreHasPaid()
 	{
-		EnsureMainMenu();
+		Ready();
 		long gems = Me.U.gem;
 		string order = BuyPack("60");
 
@@ -68,6 +86,7 @@ public class StoreTests
 		OnServer(p => Api.MarkPaid(p, order));
 		Click(Confirm + "/btn_right");
 		WaitFor("ui_rewardshow(Clone)");
+		Until(() => GameRuntimeData.userinfo.gem == gems + 60, "the gems shown");
 		Assert.Equal(gems + 60, Me.U.gem);
 		Assert.Equal(gems + 60, GameRuntimeData.userinfo.gem);
 		Assert.Equal(1, GameRuntimeData.userinfo.vip);
@@ -79,7 +98,7 @@ public class StoreTests
 	[Fact]
 	public void AStoreMessageWithoutPaymentGivesNothingAndACancelledOrderStaysUnpaid()
 	{
-		EnsureMainMenu();
+		Ready();
 		long gems = Me.U.gem;
 		string order = BuyPack("300");
 		GameObject store = GameObject.Find("GameStore");
