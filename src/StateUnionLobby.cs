@@ -69,6 +69,12 @@ public class StateUnionLobby : SceneState
         RemoveChildren();
         ui = null;
         Event_Info_Panel = null;
+        // The guild screens with a 3D view (boss, war) switch the 3D camera off when they close;
+        // the main city the lobby goes back to has it on (the team screen's stage hangs under it).
+        if (StateManager.share.ngui_3d_camera != null)
+        {
+            StateManager.share.ngui_3d_camera.gameObject.SetActive(true);
+        }
     }
 
     public override void OnUpdate()

@@ -33,16 +33,21 @@ public static partial class Api
 				got.AddRange(Player.RewardDetails(stage.first_reward_id));
 			List<RandRewardDetail> spoils;
 			if (!p.PendingSpoils.TryGetValue(stage.id, out spoils))
-				spoils = Player.RewardDetails(stage.global_reward_id);
+				spoils = Spoils(stage);
 			p.PendingSpoils.Remove(stage.id);
 			got.AddRange(spoils);
-			p.Give(got);
-			p.AddExp(stage.cost * 10);
+			// the experience of the rewards (type Exp) goes to each hero who fought, as the victory
+			// screen shows it; the player's own (UserExp) to the player
+			p.Give(got.FindAll(d => d.type != (int)RewardType.Exp));
+			int heroExp = 0;
+			foreach (RandRewardDetail d in got)
+				if (d.type == (int)RewardType.Exp)
+					heroExp += d.object_num;
 			foreach (Lineup l in p.U.storyline)
 			{
 				UserCardData hero;
-				if (p.D.userCard.TryGetValue(l.id, out hero))
-					p.CardExp(hero, stage.cost * 20);
+				if (heroExp > 0 && p.D.userCard.TryGetValue(l.id, out hero))
+					p.CardExp(hero, heroExp);
 			}
 			if (done == null)
 				p.D.userStory[stage.id] = done = new UserStory { story_id = stage.id };
@@ -136,6 +141,17 @@ public static partial class Api
 		if (z.times + count > max)
 			throw new Refuse("no tries left today");
 		return z;
+	}
+
+	/// <summary>
+	/// What a stage's clearing brings besides its first-clear rewards: its reward pack and the
+	/// player's experience, ten a stamina point.
+	/// </summary>
+	static List<RandRewardDetail> Spoils(StoryStage stage)
+	{
+		List<RandRewardDetail> spoils = Player.RewardDetails(stage.global_reward_id);
+		spoils.Add(new RandRewardDetail { type = (int)RewardType.UserExp, object_num = stage.cost * 10 });
+		return spoils;
 	}
 
 	static StoryStage Stage(int storyId)
@@ -255,7 +271,7 @@ public static partial class Api
 			point++;
 		}
 		sp.sceneProperty.Add(scene);
-		List<RandRewardDetail> spoils = Player.RewardDetails(stage.global_reward_id);
+		List<RandRewardDetail> spoils = Spoils(stage);
 		p.PendingSpoils[stage.id] = spoils;
 		sp.normalReward = RewardUtils.Convert(spoils.FindAll(d => d.type != (int)RewardType.CardPart));
 		sp.bossReward = RewardUtils.Convert(spoils.FindAll(d => d.type == (int)RewardType.CardPart));

@@ -405,7 +405,10 @@ public class EquipTests
 		Until(() => Me.EquipScrapCount(IronSword) == 0, "the shards used");
 		Assert.Equal(swords + 1, Me.D.userEquip.Values.Count(e => e.equip_id == IronSword));
 		Click(WaitFor("ui_panel_equippart_combine_ok(Clone)/but_ok", 10f));
+		Until(() => Find("ui_panel_equippart_combine_ok(Clone)") == null, "the result closed");
 		Settle();
+		OnServer(p => p.D.userStory.Remove(UnlockHelper.UnlockEquipScrapCombine));
+		Sync();
 	}
 
 	// Job 39, hero shards: ten shards of an R hero trade, with one of the day's trades, for five
@@ -437,6 +440,7 @@ public class EquipTests
 		Until(() => Me.U.fpoint == 1, "a trade used");
 		Assert.Equal(shards - 10 + 5, Tables.Data.draw_pool.Sum(id => Me.CardScrapCount(id)));
 		Click(WaitFor("ui_panel_equip_combine_ok(Clone)/but_ok", 10f));
+		Until(() => Find("ui_panel_equip_combine_ok(Clone)") == null, "the result closed");
 		Settle();
 	}
 }

@@ -13,7 +13,8 @@ public class EventsTests
 	const string Funds = "ui_funds(Clone)";
 	const string Online = "ui_online_reward(Clone)";
 	const string Events = "ui_widget_huodong(Clone)";
-	const int FirstTopUp = 3, SecondTopUp = 39, TopUps = 411, DayTopUps = 412, Fund = 420, OnlineGift = 152;
+	const string Gifts = "ui_widget_gift(Clone)";
+	const int FirstTopUp = 3, SecondTopUp = 39, TopUps = 411, DayTopUps = 412, Fund = 420, Pack = 430, OnlineGift = 152;
 
 	static Card2pb.RewardInfo Reward(Player p, int id, int idx)
 	{
@@ -73,7 +74,8 @@ public class EventsTests
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Until(() => Find(First) == null, "the gift screen to close");
 		Assert.Equal(0, GameRuntimeData.userinfo.oper_status.first_pay_reward);
-		OnServer(p => p.U.recharge_num = Math.Max(recharged, 60));
+		OnServer(p => p.U.recharge_num = recharged);
+		Sync();
 	}
 
 	[Fact]
@@ -170,6 +172,29 @@ public class EventsTests
 		Click(Funds + "/btn_close");
 		OnServer(p => p.U.vip = vip);
 		Sync();
+	}
+
+	[Fact]
+	public void AGiftPackIsBoughtWithGemsUpToItsLimit()
+	{
+		City0();
+		OnServer(p =>
+		{
+			Reward(p, Pack, 0).current_times = 0;
+			Reward(p, Pack, 0).status = 1;
+			p.U.gem = Math.Max(p.U.gem, 100);
+		});
+		Sync();
+		long gold = Me.U.money, gems = Me.U.gem;
+		Click(City + "/btn_gift");
+		string pack = Gifts + "/grid_gift/widget_gift_item(Clone)";
+		Until(() => Label(pack + "/label_charge_gift") == "100", "the pack's price");
+		Click(pack + "/btn_buy");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Assert.Equal(gems - 100, Me.U.gem);
+		Assert.Equal(gold + 30000, Me.U.money);
+		Until(() => Find(pack) == null, "the pack gone once sold out");
+		Click(Gifts + "/btn_close");
 	}
 
 	[Fact]

@@ -284,10 +284,13 @@ public class GuildTests
 		Click(WithLabel(Rob, "Border Wardens"));
 		Until(() => WithLabel(Rob + "/grid_unionmember", "Orla") != null, "the guild's members");
 		Click(WithLabel(Rob + "/grid_unionmember", "Orla").transform.Find("btn_challenge").gameObject);
+		BattleStatus.RobPvpBattleResponse = null;
 		Click(Rob + "/btn_robstar3");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
-		Until(() => Me.U.rob_star == tries - 1, "the try spent");
+		Until(() => BattleStatus.RobPvpBattleResponse != null, "the fight reported");
 		int won = InState("StateBattleVictory") ? 1 : 0;
+		Assert.Equal(won, BattleStatus.RobPvpBattleResponse.addStarNum);
+		Assert.Equal(tries - 1, Me.U.rob_star);
 		Assert.Equal(ours + won, own.Stars);
 		Assert.Equal(left - won, theirs.Stars);
 		Settle();

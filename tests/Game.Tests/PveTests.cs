@@ -94,12 +94,16 @@ public class PveTests
 	public void AHardStageSpendsTheDaysTriesAndThenAsksForAReset()
 	{
 		EnsureMainMenu();
+		int vip = 0;
 		OnServer(p =>
 		{
+			vip = p.U.vip;
+			p.U.vip = 0;
 			foreach (int id in new[] { 1101, 1102, 1103, 1104 })
 				if (!p.D.userStory.ContainsKey(id))
 					p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
 			p.U.zhixian.RemoveAll(z => z.chapter_id == 101);
+			p.AP = 60;
 		});
 		try
 		{
@@ -107,11 +111,10 @@ public class PveTests
 			OpenStage("point01");
 			Click(StageInfo + "Btn_Close");
 			Click(StageSelect + "btn_hard");
-			try { Until(() => Label(StageSelect + "label_title") == "The Border Keeps (hard)", "the hard chapter", 5); }
-			catch (System.TimeoutException) { throw new System.Exception("DBG " + Label(StageSelect + "label_title") + " hard=" + StateStageSelect.InHardDiff + "\n" + string.Join("\n", StatesSeen.Skip(StatesSeen.Count - 8)) + "\n" + Recent(40)); }
+			Until(() => Label(StageSelect + "label_title") == "The Border Keeps (hard)", "the hard chapter");
 			OpenStage("point01", false);
 			Assert.Equal("Keep Gate", Label(StageInfo + "Label_title"));
-			Assert.True(false, Tree("ui_widget_stage_info(Clone)"));
+			Assert.Equal("3[FEFACD]/3", Label(StageInfo + "Label_LeftTime"));
 			BattleTests.StartBattle();
 			BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
 			Assert.Equal(1, Me.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times);
@@ -122,12 +125,17 @@ public class PveTests
 			OpenStage("point01", false);
 			Assert.Equal("0[FEFACD]/3", Label(StageInfo + "Label_LeftTime"));
 			Click(StageInfo + "RightInfoRoot/Btn_Fight");
-			Click("ui_widget_warning_box2(Clone)/btn_left");
+			// no VIP level allows a reset: the box leads to the recharge screen, the tries stay spent
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			WaitFor("ui_widget_recharge(Clone)");
+			Assert.Equal(3, Me.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times);
 			Assert.False(InState("StateBattleManager"));
+			Click("ui_widget_recharge(Clone)/Btn_Close");
 		}
 		finally
 		{
 			StateStageSelect.InHardDiff = 0;
+			OnServer(p => p.U.vip = vip);
 		}
 	}
 }
