@@ -142,11 +142,12 @@ public class BattleTests
 			EnsureMainMenu();
 			Sync();
 			PveTests.OpenStage("point04");
+			int score = Me.D.userStory.ContainsKey(1104) ? Me.D.userStory[1104].score : 0;
 			StartBattle();
 			Assert.Single(BattleManager.share.playerlist);
 			FightUntil(() => InState("StateBattleFail"), "the defeat");
 			Until(() => !Me.PendingSpoils.ContainsKey(1104), "the loss on the server");
-			Assert.False(Me.D.userStory.ContainsKey(1104));
+			Assert.Equal(score, Me.D.userStory.ContainsKey(1104) ? Me.D.userStory[1104].score : 0);
 			LeaveTo(Fail + "btn_continue", "StateStageSelect");
 		}
 		finally

@@ -240,6 +240,12 @@ public static class GameHarness
 		return sLog == null ? string.Empty : sLog.Tail(lines);
 	}
 
+	// The chat's poll (a request every 10 s of game time) would fill the tail.
+	static bool Noise(string line)
+	{
+		return line.Contains("Chat/getPublicChat");
+	}
+
 	// ---- the main city ----
 
 	/// <summary>
@@ -269,7 +275,7 @@ public static class GameHarness
 			}
 		}
 		var clock = Stopwatch.StartNew();
-		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null)
+		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null || Find("ui_rewardshow(Clone)/btn_ok") != null)
 		{
 			if (PlayerLoop.QuitRequested || clock.Elapsed.TotalSeconds > 120)
 				throw new TimeoutException((PlayerLoop.QuitRequested ? "the game quit; " : "") + "no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
@@ -310,6 +316,8 @@ public static class GameHarness
 			return Act("ui_widget_warning_box(Clone)/btn_ok");
 		if (Find("ui_widget_maintenance_box(Clone)/btn_ok") != null)
 			return Act("ui_widget_maintenance_box(Clone)/btn_ok");
+		if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+			return Act("ui_rewardshow(Clone)/btn_ok");
 		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
 			return Act("panel_login(Clone)/button_fastlogin");
 		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)
@@ -417,7 +425,8 @@ public static class GameHarness
 				mFile.Write(c);
 				if (c == '\n')
 				{
-					mLines.Enqueue(mLine.ToString());
+					if (!Noise(mLine.ToString()))
+						mLines.Enqueue(mLine.ToString());
 					mLine.Clear();
 					if (mLines.Count > 400)
 						mLines.Dequeue();

@@ -131,6 +131,9 @@ public class PveTests
 			Assert.Equal(3, Me.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times);
 			Assert.False(InState("StateBattleManager"));
 			Click("ui_widget_recharge(Clone)/Btn_Close");
+			Click(StageInfo + "Btn_Close");
+			Click(StageSelect + "btn_normal");
+			Until(() => Label(StageSelect + "label_title") == "The Border Keeps", "the normal chapter");
 		}
 		finally
 		{
