@@ -5,7 +5,7 @@ using UnityEngine;
 /// current hero, a hero in the lineup and a hero with something to do; a hero the player only
 /// holds shards of is shown greyed.
 /// </summary>
-public class HeroItem : MonoBehaviour
+public class HeroItem : HeroItemBase
 {
     public UserCardData UserCardData;
     public bool isFightCard;
@@ -15,12 +15,7 @@ public class HeroItem : MonoBehaviour
 
     public static HeroItem Get(GameObject go)
     {
-        HeroItem item = go.GetComponent<HeroItem>();
-        if (item == null)
-        {
-            item = go.AddComponent<HeroItem>();
-        }
-        return item;
+        return GetTile<HeroItem>(go);
     }
 
     /// <summary>
@@ -66,19 +61,5 @@ public class HeroItem : MonoBehaviour
     public void Select()
     {
         SetActive("sprite_select", !mInfoOnly && UserCardData != null && GameRuntimeData.currentUserCardData == UserCardData);
-    }
-
-    public void DestroyMe()
-    {
-        Destroy(gameObject);
-    }
-
-    private void SetActive(string name, bool active)
-    {
-        Transform t = transform.Find(name);
-        if (t != null)
-        {
-            t.gameObject.SetActive(active);
-        }
     }
 }

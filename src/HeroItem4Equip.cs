@@ -4,7 +4,7 @@ using UnityEngine;
 /// One hero tile of the equipment and goods screens' hero list; with equipment hints on it marks a
 /// hero that has better equipment to wear.
 /// </summary>
-public class HeroItem4Equip : MonoBehaviour
+public class HeroItem4Equip : HeroItemBase
 {
     public UserCardData UserCardData;
 
@@ -12,12 +12,7 @@ public class HeroItem4Equip : MonoBehaviour
 
     public static HeroItem4Equip Get(GameObject go)
     {
-        HeroItem4Equip item = go.GetComponent<HeroItem4Equip>();
-        if (item == null)
-        {
-            item = go.AddComponent<HeroItem4Equip>();
-        }
-        return item;
+        return GetTile<HeroItem4Equip>(go);
     }
 
     public void Init(UserCardData card, bool equipHint)
@@ -37,19 +32,5 @@ public class HeroItem4Equip : MonoBehaviour
     public void Select()
     {
         SetActive("sprite_select", UserCardData != null && GameRuntimeData.currentUserCardData == UserCardData);
-    }
-
-    public void DestroyMe()
-    {
-        Destroy(gameObject);
-    }
-
-    private void SetActive(string name, bool active)
-    {
-        Transform t = transform.Find(name);
-        if (t != null)
-        {
-            t.gameObject.SetActive(active);
-        }
     }
 }

@@ -4,18 +4,13 @@ using UnityEngine;
 /// One hero tile of the team screen's hero list: the hero's icon, whether it is in the lineup
 /// and, in modes where heroes can fall, a dead mark.
 /// </summary>
-public class HeroItem4Team : MonoBehaviour
+public class HeroItem4Team : HeroItemBase
 {
     public UserCardData userCardData;
 
     public static HeroItem4Team Get(GameObject go)
     {
-        HeroItem4Team item = go.GetComponent<HeroItem4Team>();
-        if (item == null)
-        {
-            item = go.AddComponent<HeroItem4Team>();
-        }
-        return item;
+        return GetTile<HeroItem4Team>(go);
     }
 
     public void Init(UserCardData card, bool isDead)
@@ -30,19 +25,5 @@ public class HeroItem4Team : MonoBehaviour
     public void Select()
     {
         SetActive("sprite_select", userCardData != null && GameRuntimeData.currentUserCardData == userCardData);
-    }
-
-    public void DestroyMe()
-    {
-        Destroy(gameObject);
-    }
-
-    private void SetActive(string name, bool active)
-    {
-        Transform t = transform.Find(name);
-        if (t != null)
-        {
-            t.gameObject.SetActive(active);
-        }
     }
 }

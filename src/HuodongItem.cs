@@ -46,6 +46,7 @@ public class HuodongItem : MonoBehaviour
     protected huodongname ui;
     protected ui_widget_huodong m_parentUI;
     protected List<Operation> m_opts = new List<Operation>();
+    protected GameObject m_panel;
 
     public static T Get<T>(GameObject go) where T : HuodongItem
     {
@@ -130,10 +131,21 @@ public class HuodongItem : MonoBehaviour
     public virtual void DestroyMe()
     {
         Destroy(gameObject);
+        RemovePanel();
     }
 
     public virtual void DestroyPanel()
     {
+        RemovePanel();
+    }
+
+    private void RemovePanel()
+    {
+        if (m_panel != null)
+        {
+            Destroy(m_panel);
+            m_panel = null;
+        }
     }
 
     protected virtual void UpdateUI()
@@ -155,26 +167,73 @@ public class HuodongItem : MonoBehaviour
     /// </summary>
     protected void ClaimReward(int idx)
     {
+        ClaimOperReward(huodongInfo.huodongID, idx, response =>
+        {
+            RewardShow.Create(WidgetStateHuodong.share.uiroot).Init(response.reward, () =>
+            {
+                WidgetStateHuodong.share.UpdateUI();
+            });
+        });
+    }
+
+    /// <summary>
+    /// Claims reward idx of operation operationId (Operations/getOperReward); shown runs once the
+    /// reward is granted, to show it.
+    /// </summary>
+    public static void ClaimOperReward(int operationId, int idx, System.Action<GetOperRewardResponse> shown)
+    {
         GetOperRewardRequest request = new GetOperRewardRequest();
-        request.id = huodongInfo.huodongID;
+        request.id = operationId;
         request.reward_key = idx;
         WWWRequestHelper.SendRequest2<GetOperRewardRequest, GetOperRewardResponse>(WWWURL.getOperReward, request, response =>
         {
             if (response.status)
             {
                 RewardShow.NoteOwnRewardCard(response.reward);
-                RewardShow.Create(WidgetStateHuodong.share.uiroot).Init(response.reward, () =>
-                {
-                    WidgetStateHuodong.share.UpdateUI();
-                });
+                shown(response);
             }
         }, true, true, 100f);
     }
 
-    protected GameObject AddPanel(string prefabName)
+    /// <summary>
+    /// Opens this entry's panel (m_panel) on the right and gives its binding.
+    /// </summary>
+    protected T AddPanel<T>(string prefabName) where T : Component
     {
         GameObject prefab = ResManager.LoadNGUIRes(prefabName);
-        return NGUITools.AddChild(m_parentUI.pgo_right_panel, prefab);
+        m_panel = NGUITools.AddChild(m_parentUI.pgo_right_panel, prefab);
+        return m_panel.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The daily events (sign-in, recharge): the event's title, how many of its rewards are
+    /// reached, and one row per reward.
+    /// </summary>
+    protected void ShowDailyProgress(UILabel labelName, UILabel labelProgress, UISlider sliderBar, BoxCollider btnReward)
+    {
+        Card2pb.Operation operation = m_opts[0];
+        labelName.text = TStateChatNoticeNew.onNoticeChange(operation.title);
+        int done = 0;
+        int total = 0;
+        if (operation.reward_info != null)
+        {
+            foreach (Card2pb.RewardInfo info in operation.reward_info)
+            {
+                if (info == null)
+                {
+                    continue;
+                }
+                total++;
+                if (info.status != (int)ReceiveStatus.Ceased)
+                {
+                    done++;
+                }
+            }
+        }
+        labelProgress.text = string.Format("{0}/{1}", done, total);
+        sliderBar.value = total > 0 ? (float)done / total : 0f;
+        btnReward.gameObject.SetActive(false);
+        BuildRewardRows(m_panel);
     }
 
     /// <summary>
@@ -243,7 +302,7 @@ public class HuodongItem : MonoBehaviour
         }
     }
 
-    private static void SetRowLabel(GameObject row, string name, string text)
+    public static void SetRowLabel(GameObject row, string name, string text)
     {
         Transform t = row.transform.Find(name);
         UILabel label = t != null ? t.GetComponent<UILabel>() : null;

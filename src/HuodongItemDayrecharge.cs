@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HuodongItemDayrecharge : HuodongItem
 {
-    private GameObject m_panel;
-
     protected override void UpdateUI()
     {
         DestroyPanel();
@@ -14,45 +12,7 @@ public class HuodongItemDayrecharge : HuodongItem
         {
             return;
         }
-        m_panel = AddPanel("ui_new/huodong_dayrecharge");
-        huodong_dayrecharge panelUi = m_panel.GetComponent<huodong_dayrecharge>();
-        Card2pb.Operation operation = m_opts[0];
-        panelUi.label_name.text = TStateChatNoticeNew.onNoticeChange(operation.title);
-        int done = 0;
-        int total = 0;
-        if (operation.reward_info != null)
-        {
-            foreach (Card2pb.RewardInfo info in operation.reward_info)
-            {
-                if (info == null)
-                {
-                    continue;
-                }
-                total++;
-                if (info.status != (int)ReceiveStatus.Ceased)
-                {
-                    done++;
-                }
-            }
-        }
-        panelUi.label_progress.text = string.Format("{0}/{1}", done, total);
-        panelUi.slider_bar.value = total > 0 ? (float)done / total : 0f;
-        panelUi.btn_reward.gameObject.SetActive(false);
-        BuildRewardRows(m_panel);
-    }
-
-    public override void DestroyMe()
-    {
-        base.DestroyMe();
-        DestroyPanel();
-    }
-
-    public override void DestroyPanel()
-    {
-        if (m_panel != null)
-        {
-            Destroy(m_panel);
-            m_panel = null;
-        }
+        huodong_dayrecharge panelUi = AddPanel<huodong_dayrecharge>("ui_new/huodong_dayrecharge");
+        ShowDailyProgress(panelUi.label_name, panelUi.label_progress, panelUi.slider_bar, panelUi.btn_reward);
     }
 }

@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HuodongItemGiftExchange : HuodongItem
 {
-    private GameObject m_panel;
     private UIInput m_input;
 
     protected override void UpdateUI()
@@ -15,8 +14,7 @@ public class HuodongItemGiftExchange : HuodongItem
         {
             return;
         }
-        m_panel = AddPanel("ui_new/huodong_giftexchange_event");
-        huodong_giftexchange_event panelUi = m_panel.GetComponent<huodong_giftexchange_event>();
+        huodong_giftexchange_event panelUi = AddPanel<huodong_giftexchange_event>("ui_new/huodong_giftexchange_event");
         Transform input = m_panel.transform.Find("input_gift_code");
         m_input = input != null ? input.GetComponent<UIInput>() : null;
         GenericHelper.NGUIOnClickSound(panelUi.btn_get_gift.gameObject, OnGetGift);
@@ -48,20 +46,5 @@ public class HuodongItemGiftExchange : HuodongItem
                 TopbarPanel.PopupTip(string.Empty, MLString.Text00028);
             }
         });
-    }
-
-    public override void DestroyMe()
-    {
-        base.DestroyMe();
-        DestroyPanel();
-    }
-
-    public override void DestroyPanel()
-    {
-        if (m_panel != null)
-        {
-            Destroy(m_panel);
-            m_panel = null;
-        }
     }
 }

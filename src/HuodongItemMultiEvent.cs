@@ -11,8 +11,6 @@ public class HuodongItemMultiEvent : HuodongItem
     /// </summary>
     public static bool FBstatus;
 
-    private GameObject m_panel;
-
     protected override void UpdateUI()
     {
         DestroyPanel();
@@ -20,28 +18,12 @@ public class HuodongItemMultiEvent : HuodongItem
         {
             return;
         }
-        m_panel = AddPanel("ui_new/huodong_multi_event");
-        huodong_multi_event panelUi = m_panel.GetComponent<huodong_multi_event>();
+        huodong_multi_event panelUi = AddPanel<huodong_multi_event>("ui_new/huodong_multi_event");
         Card2pb.Operation operation = m_opts[0];
         SetBackground(panelUi.texture_bg, operation);
         panelUi.label_title.text = TStateChatNoticeNew.onNoticeChange(operation.title);
         panelUi.label_desc.text = TStateChatNoticeNew.onNoticeChange(operation.desc);
         panelUi.label_time.text = MyTime.GetRemainingTime(operation.endTime);
         BuildRewardRows(m_panel);
-    }
-
-    public override void DestroyMe()
-    {
-        base.DestroyMe();
-        DestroyPanel();
-    }
-
-    public override void DestroyPanel()
-    {
-        if (m_panel != null)
-        {
-            Destroy(m_panel);
-            m_panel = null;
-        }
     }
 }

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HuodongItemNotice : HuodongItem
 {
-    private GameObject m_panel;
-
     protected override void UpdateUI()
     {
         DestroyPanel();
@@ -14,8 +12,7 @@ public class HuodongItemNotice : HuodongItem
         {
             return;
         }
-        m_panel = AddPanel("ui_new/huodong_notice");
-        huodong_notice panelUi = m_panel.GetComponent<huodong_notice>();
+        huodong_notice panelUi = AddPanel<huodong_notice>("ui_new/huodong_notice");
         SetBackground(panelUi.texture_bg, m_opts[0]);
         panelUi.btn_reward.gameObject.SetActive(false);
         Transform desc = m_panel.transform.Find("notice_desc_item");
@@ -28,20 +25,5 @@ public class HuodongItemNotice : HuodongItem
     public override void UpdateHint()
     {
         ui.sprite_hint.gameObject.SetActive(false);
-    }
-
-    public override void DestroyMe()
-    {
-        base.DestroyMe();
-        DestroyPanel();
-    }
-
-    public override void DestroyPanel()
-    {
-        if (m_panel != null)
-        {
-            Destroy(m_panel);
-            m_panel = null;
-        }
     }
 }

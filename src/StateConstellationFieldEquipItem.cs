@@ -11,26 +11,15 @@ public class StateConstellationFieldEquipItem : MonoBehaviour
 
     public void InitEquipData(List<Card2pb.Equip> row)
     {
-        for (int i = 0; i < CellCount; i++)
-        {
-            GameObject cell = Cell(i);
-            if (cell == null)
-            {
-                continue;
-            }
-            bool has = i < row.Count && row[i] != null;
-            cell.SetActive(has);
-            if (!has)
-            {
-                continue;
-            }
-            Card2pb.Equip equip = row[i];
-            Icons.Get(cell).Init(new RewardInfo(equip));
-            GenericHelper.NGUIOnClickSound(cell, go => StateConstellationField.share.OnBtnClickEquip(equip));
-        }
+        InitRow(row, equip => new RewardInfo(equip), equip => StateConstellationField.share.OnBtnClickEquip(equip));
     }
 
     public void InitEquipGoodsData(List<Card2pb.EquipGoods> row)
+    {
+        InitRow(row, goods => new RewardInfo(goods), goods => StateConstellationField.share.OnBtnClickGoods(goods));
+    }
+
+    private void InitRow<T>(List<T> row, System.Func<T, RewardInfo> reward, System.Action<T> onClick) where T : class
     {
         for (int i = 0; i < CellCount; i++)
         {
@@ -45,9 +34,9 @@ public class StateConstellationFieldEquipItem : MonoBehaviour
             {
                 continue;
             }
-            Card2pb.EquipGoods goods = row[i];
-            Icons.Get(cell).Init(new RewardInfo(goods));
-            GenericHelper.NGUIOnClickSound(cell, go => StateConstellationField.share.OnBtnClickGoods(goods));
+            T data = row[i];
+            Icons.Get(cell).Init(reward(data));
+            GenericHelper.NGUIOnClickSound(cell, go => onClick(data));
         }
     }
 

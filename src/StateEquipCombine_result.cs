@@ -52,19 +52,6 @@ public class StateEquipCombine_result : WidgetState
 		}
 	}
 
-	public override void OnLeave()
-	{
-		if (null != this.mUIRoot)
-		{
-			UnityEngine.Object.Destroy(this.mUIRoot);
-			this.mUIRoot = null;
-		}
-	}
-
-	public override void OnUpdate()
-	{
-	}
-
 	public override void OnBackKey(Action leftAction = null, Action rightAction = null)
 	{
 		this.OnBtnClose(null);

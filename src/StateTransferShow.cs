@@ -41,17 +41,4 @@ public class StateTransferShow : TempState
         GenericHelper.NGUIOnClickSound(ui.btn_confrim.gameObject, go => DestroyMe());
         GenericHelper.NGUIOnClickSound(ui.but_cancel.gameObject, go => DestroyMe());
     }
-
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
 }

@@ -27,19 +27,6 @@ public class TStateBinding : TempState
         WidgetStateBackKey.Attach(gameObject, OnBackKey);
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

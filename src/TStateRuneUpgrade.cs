@@ -30,17 +30,4 @@ public class TStateRuneUpgrade : TempState
         GenericHelper.NGUIOnClickSound(ui.btn_close.gameObject, go => DestroyMe());
         GenericHelper.NGUIOnClickSound(ui.but_cancel.gameObject, go => DestroyMe());
     }
-
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
 }

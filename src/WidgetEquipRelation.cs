@@ -33,19 +33,6 @@ public class WidgetEquipRelation : WidgetState
         ShowRelation(EquipRelationType.STRENGTHEN);
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

@@ -28,19 +28,6 @@ public class WidgetGoodsList : WidgetState
         FillGrid(mUIRoot, goods, OnPick);
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

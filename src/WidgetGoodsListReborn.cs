@@ -50,19 +50,6 @@ public class WidgetGoodsListReborn : WidgetState
         WidgetGoodsList.FillGrid(mUIRoot, goods, OnPick);
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

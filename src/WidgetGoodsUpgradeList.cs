@@ -54,19 +54,6 @@ public class WidgetGoodsUpgradeList : WidgetState
         }
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

@@ -99,19 +99,11 @@ public class WidgetStateAdventure : WidgetState
 
     public override void OnLeave()
     {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
+        base.OnLeave();
         if (StateMainStage.share != null)
         {
             StateMainStage.share.ShowHero();
         }
-    }
-
-    public override void OnUpdate()
-    {
     }
 
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)

@@ -69,19 +69,11 @@ public class WidgetStateFunds : WidgetState
 
     public override void OnLeave()
     {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
+        base.OnLeave();
         if (StateMainStage.share != null)
         {
             StateMainStage.share.ShowHero();
         }
-    }
-
-    public override void OnUpdate()
-    {
     }
 
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
@@ -144,7 +136,7 @@ public class WidgetStateFunds : WidgetState
             }
             GameObject row = NGUITools.AddChild(parent, template.gameObject);
             row.SetActive(true);
-            SetLabel(row, "label_name", info.conditon_config != null ? TStateChatNoticeNew.onNoticeChange(info.conditon_config.content) : string.Empty);
+            HuodongItem.SetRowLabel(row, "label_name", info.conditon_config != null ? TStateChatNoticeNew.onNoticeChange(info.conditon_config.content) : string.Empty);
             var rewards = global::RewardInfo.Convert(info.reward);
             Transform icon = row.transform.Find("icon");
             if (icon != null && rewards.Count > 0)
@@ -156,7 +148,7 @@ public class WidgetStateFunds : WidgetState
             {
                 int idx = i;
                 HuodongItem.ReceiveStatus status = (HuodongItem.ReceiveStatus)info.status;
-                SetLabel(btn.gameObject, "Label", status == HuodongItem.ReceiveStatus.Received ? MLString.Text_YiLingQu : MLString.Text_LingQu);
+                HuodongItem.SetRowLabel(btn.gameObject, "Label", status == HuodongItem.ReceiveStatus.Received ? MLString.Text_YiLingQu : MLString.Text_LingQu);
                 GenericHelper.NGUIOnClickSound(btn.gameObject, go => OnReward(idx, status));
             }
         }
@@ -183,17 +175,7 @@ public class WidgetStateFunds : WidgetState
         {
             return;
         }
-        GetOperRewardRequest request = new GetOperRewardRequest();
-        request.id = mFund.id;
-        request.reward_key = idx;
-        WWWRequestHelper.SendRequest2<GetOperRewardRequest, GetOperRewardResponse>(WWWURL.getOperReward, request, response =>
-        {
-            if (response.status)
-            {
-                RewardShow.NoteOwnRewardCard(response.reward);
-                RewardShow.Create(mUIRoot).Init(response.reward, UpdateUI);
-            }
-        }, true, true, 100f);
+        HuodongItem.ClaimOperReward(mFund.id, idx, response => RewardShow.Create(mUIRoot).Init(response.reward, UpdateUI));
     }
 
     private void OnBtnBuy(GameObject go)
@@ -234,15 +216,5 @@ public class WidgetStateFunds : WidgetState
     private void OnBtnClose(GameObject go)
     {
         DestroyMe();
-    }
-
-    private static void SetLabel(GameObject row, string name, string text)
-    {
-        Transform t = row.transform.Find(name);
-        UILabel label = t != null ? t.GetComponent<UILabel>() : null;
-        if (label != null)
-        {
-            label.text = text;
-        }
     }
 }

@@ -32,19 +32,6 @@ public class WidgetStateSkillUpgrade : WidgetState
         GenericHelper.NGUIOnClickSound(ui.btn_close.gameObject, go => DestroyMe());
     }
 
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
     public override void OnBackKey(Action leftAction = null, Action rightAction = null)
     {
         DestroyMe();

@@ -45,19 +45,6 @@ public class WidgetStateWorldBossWarning : WidgetState
 		GenericHelper.NGUIOnClickSound(this.ui.btn_right.gameObject, new UIEventListener.VoidDelegate(this.OnBtnGo), string.Empty);
 	}
 
-	public override void OnLeave()
-	{
-		if (null != this.mUIRoot)
-		{
-			UnityEngine.Object.Destroy(this.mUIRoot);
-			this.mUIRoot = null;
-		}
-	}
-
-	public override void OnUpdate()
-	{
-	}
-
 	public override void OnBackKey(Action leftAction = null, Action rightAction = null)
 	{
 		this.OnBtnClose(null);

@@ -145,22 +145,14 @@ public static partial class Api
 		{
 			Player p = c.P;
 			var r = new sendAllPhysicalResponse();
-			foreach (long id in c.Req<sendAllPhysicalRequest>().f_id_list)
-			{
-				r.f_id_list.Add(id);
-				r.status_list.Add(SendGift(p, id));
-			}
+			ForEachFriend(c.Req<sendAllPhysicalRequest>().f_id_list, r.f_id_list, r.status_list, id => SendGift(p, id));
 			return r;
 		});
 		On("Friend/receiveAllPhysical", c =>
 		{
 			Player p = c.P;
 			var r = new receiveAllPhysicalResponse();
-			foreach (long id in c.Req<receiveAllPhysicalRequest>().f_id_list)
-			{
-				r.f_id_list.Add(id);
-				r.status_list.Add(TakeGift(p, id));
-			}
+			ForEachFriend(c.Req<receiveAllPhysicalRequest>().f_id_list, r.f_id_list, r.status_list, id => TakeGift(p, id));
 			return r;
 		});
 
@@ -281,6 +273,18 @@ public static partial class Api
 			GiftsWaiting(f);
 		}
 		return 1;
+	}
+
+	/// <summary>
+	/// The send-all / take-all answers: each friend's id with the status of its gift.
+	/// </summary>
+	static void ForEachFriend(List<long> ids, List<long> idsOut, List<int> statuses, Func<long, int> gift)
+	{
+		foreach (long id in ids)
+		{
+			idsOut.Add(id);
+			statuses.Add(gift(id));
+		}
 	}
 
 	static int TakeGift(Player p, long id)
