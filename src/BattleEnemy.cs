@@ -5,12 +5,9 @@ using UnityEngine;
 /// is alerted, tells its group and fights (skill, attack or chase). Without a target it walks back
 /// to its spawn point. ResetAlert (the player changed hero) makes it look for a target again.
 /// </summary>
-public class BattleEnemy : BattlePlayer
+public class BattleEnemy : BattleAIUnit
 {
-    private const float RepathTime = 0.5f;
-
     private bool mAlert;
-    private float mRepathTimer;
 
     public int stroy_enemy_id
     {
@@ -25,18 +22,8 @@ public class BattleEnemy : BattlePlayer
 
     public override void AILoop()
     {
-        if (!BattleStatus.AiEnable || !IsLive())
+        if (!CanThinkAndMove())
         {
-            return;
-        }
-        if (BattleStatus.isRealtime && isRemotePlayer)
-        {
-            return;
-        }
-        mRepathTimer -= Time.deltaTime;
-        if (runtimeData.owner != null)
-        {
-            UpdateSummonAI();
             return;
         }
         if (czoneid != 0 && czoneid != BattleDataHelper.Instance.zoneID)
@@ -50,29 +37,14 @@ public class BattleEnemy : BattlePlayer
                 mAlert = true;
                 TellFoundEnemies(LockTarget);
             }
-            if (CallSkill(false))
-            {
-                return;
-            }
-            if (CallAttack())
-            {
-                return;
-            }
-            if (mRepathTimer <= 0f)
-            {
-                mRepathTimer = RepathTime;
-                SetAIDestination(LockTarget.get_transform.position, runtimeData.get_move_speed(), -1, false, false, true);
-                ToStateMoveForward(true, false);
-            }
+            FightLockTarget();
             return;
         }
         mAlert = false;
         if (spawn != null && mRepathTimer <= 0f && !HasPath()
             && Vector3.Distance(spawn.getTransform.position, get_transform.position) > spawn.radius)
         {
-            mRepathTimer = RepathTime;
-            SetAIDestination(spawn.getTransform.position, runtimeData.get_move_speed(), -1, false, false, true);
-            ToStateMoveForward(true, false);
+            WalkTo(spawn.getTransform.position);
         }
     }
 }

@@ -6,27 +6,14 @@ using UnityEngine;
 /// not led by hand follow the controlled hero. The controlled hero in manual play only fights what
 /// the player locked or what is already within reach.
 /// </summary>
-public class BattleNPC : BattlePlayer
+public class BattleNPC : BattleAIUnit
 {
-    private const float RepathTime = 0.5f;
     private const float FollowDistance = 3f;
-
-    private float mRepathTimer;
 
     public override void AILoop()
     {
-        if (!BattleStatus.AiEnable || !IsLive())
+        if (!CanThinkAndMove())
         {
-            return;
-        }
-        if (BattleStatus.isRealtime && isRemotePlayer)
-        {
-            return;
-        }
-        mRepathTimer -= Time.deltaTime;
-        if (runtimeData.owner != null)
-        {
-            UpdateSummonAI();
             return;
         }
         if (HasStrategyTarget)
@@ -43,20 +30,7 @@ public class BattleNPC : BattlePlayer
         float range = manual && !CheckLockTarget ? runtimeData.attack_range : runtimeData.view;
         if (FindOneAttackTarget(this, range))
         {
-            if (CallSkill(false))
-            {
-                return;
-            }
-            if (CallAttack())
-            {
-                return;
-            }
-            if (mRepathTimer <= 0f)
-            {
-                mRepathTimer = RepathTime;
-                SetAIDestination(LockTarget.get_transform.position, runtimeData.get_move_speed(), -1, false, false, true);
-                ToStateMoveForward(true, false);
-            }
+            FightLockTarget();
             return;
         }
 
@@ -64,9 +38,7 @@ public class BattleNPC : BattlePlayer
         if (!isControl && leader != null && leader.IsLive() && mRepathTimer <= 0f
             && Vector3.Distance(leader.get_transform.position, get_transform.position) > FollowDistance)
         {
-            mRepathTimer = RepathTime;
-            SetAIDestination(leader.followPos(this, 1f), runtimeData.get_move_speed(), -1, false, false, true);
-            ToStateMoveForward(true, false);
+            WalkTo(leader.followPos(this, 1f));
         }
     }
 }

@@ -2,7 +2,7 @@
 /// A mechanism (turret) of the stage: it never moves, but casts its skills and attacks any unit of
 /// the other side in view.
 /// </summary>
-public class JiGuan : BattlePlayer
+public class JiGuan : BattleAIUnit
 {
     public override bool IsNormalEnemy()
     {
@@ -11,11 +11,7 @@ public class JiGuan : BattlePlayer
 
     public override void AILoop()
     {
-        if (!BattleStatus.AiEnable || !IsLive())
-        {
-            return;
-        }
-        if (BattleStatus.isRealtime && isRemotePlayer)
+        if (!CanThink())
         {
             return;
         }

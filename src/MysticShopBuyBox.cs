@@ -1,3 +1,4 @@
+using System;
 using Card2pb;
 using UnityEngine;
 
@@ -100,27 +101,25 @@ public class MysticShopBuyBox : MonoBehaviour
         {
             drawRewards bought = mDrawReward;
             request.id = mIndex;
-            WWWRequestHelper.SendRequest2<ShopBuyRequest, PublicResponse>(WWWURL.buyBallonStone, request, response =>
-            {
-                gameObject.SetActive(false);
-                if (response.status && mShop != null)
-                {
-                    mShop.ShowReward(bought);
-                }
-            });
+            Buy(WWWURL.buyBallonStone, request, () => mShop.ShowReward(bought));
         }
         else if (mItem != null)
         {
             ShopBaseItem bought = mItem;
             request.id = bought.id;
-            WWWRequestHelper.SendRequest2<ShopBuyRequest, PublicResponse>(WWWURL.getShopBuy, request, response =>
-            {
-                gameObject.SetActive(false);
-                if (response.status && mShop != null)
-                {
-                    mShop.ShowReward(bought);
-                }
-            });
+            Buy(WWWURL.getShopBuy, request, () => mShop.ShowReward(bought));
         }
+    }
+
+    private void Buy(string url, ShopBuyRequest request, Action showReward)
+    {
+        WWWRequestHelper.SendRequest2<ShopBuyRequest, PublicResponse>(url, request, response =>
+        {
+            gameObject.SetActive(false);
+            if (response.status && mShop != null)
+            {
+                showReward();
+            }
+        });
     }
 }

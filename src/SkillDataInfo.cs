@@ -132,19 +132,28 @@ public class SkillDataInfo
 	/// </summary>
 	public void SetProperty(string name, float value)
 	{
-		FieldInfo field = GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
+		SetNumericField(this, name, value);
+	}
+
+	/// <summary>
+	/// SetProperty of the skill infos (this and SkillEffectInfo): the public numeric field of
+	/// target named name gets value.
+	/// </summary>
+	internal static void SetNumericField(object target, string name, float value)
+	{
+		FieldInfo field = target.GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
 		if (field == null || field.FieldType == typeof(string) || !field.FieldType.IsPrimitive)
 		{
-			Logger.Out("SkillDataInfo.SetProperty: no numeric field " + name, LogLevel.ERROR);
+			Logger.Out(target.GetType().Name + ".SetProperty: no numeric field " + name, LogLevel.ERROR);
 			return;
 		}
 		if (field.FieldType == typeof(bool))
 		{
-			field.SetValue(this, value != 0f);
+			field.SetValue(target, value != 0f);
 		}
 		else
 		{
-			field.SetValue(this, Convert.ChangeType(value, field.FieldType));
+			field.SetValue(target, Convert.ChangeType(value, field.FieldType));
 		}
 	}
 

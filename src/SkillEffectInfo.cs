@@ -1,6 +1,3 @@
-using System;
-using System.Reflection;
-
 /// <summary>
 /// One effect (buff, debuff, damage over time, control) a skill applies; the values are rates or amounts of the attributes they are named after.
 /// </summary>
@@ -144,19 +141,6 @@ public class SkillEffectInfo
 	/// </summary>
 	public void SetProperty(string name, float value)
 	{
-		FieldInfo field = GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
-		if (field == null || field.FieldType == typeof(string) || !field.FieldType.IsPrimitive)
-		{
-			Logger.Out("SkillEffectInfo.SetProperty: no numeric field " + name, LogLevel.ERROR);
-			return;
-		}
-		if (field.FieldType == typeof(bool))
-		{
-			field.SetValue(this, value != 0f);
-		}
-		else
-		{
-			field.SetValue(this, Convert.ChangeType(value, field.FieldType));
-		}
+		SkillDataInfo.SetNumericField(this, name, value);
 	}
 }

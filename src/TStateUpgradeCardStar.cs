@@ -42,17 +42,4 @@ public class TStateUpgradeCardStar : TempState
         ui.label_zuigaoxingji.gameObject.SetActive(top);
         GenericHelper.NGUIOnClickSound(ui.but_cancel.gameObject, go => DestroyMe());
     }
-
-    public override void OnLeave()
-    {
-        if (mUIRoot != null)
-        {
-            Destroy(mUIRoot);
-            mUIRoot = null;
-        }
-    }
-
-    public override void OnUpdate()
-    {
-    }
 }

@@ -3,7 +3,7 @@
 /// attacks, if it has any) on what is in view. It takes its damage locally even in real-time
 /// battles (see BattlePlayer.Damage).
 /// </summary>
-public class Totem : BattlePlayer
+public class Totem : BattleAIUnit
 {
     public override bool IsNormalEnemy()
     {
@@ -12,11 +12,7 @@ public class Totem : BattlePlayer
 
     public override void AILoop()
     {
-        if (!BattleStatus.AiEnable || !IsLive())
-        {
-            return;
-        }
-        if (BattleStatus.isRealtime && isRemotePlayer)
+        if (!CanThink())
         {
             return;
         }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// within the skill's range, it springs that skill at its own position. Traps do not move, attack
 /// or count as enemies to beat.
 /// </summary>
-public class Trap : BattlePlayer
+public class Trap : BattleAIUnit
 {
     public override bool IsNormalEnemy()
     {
@@ -14,11 +14,7 @@ public class Trap : BattlePlayer
 
     public override void AILoop()
     {
-        if (!BattleStatus.AiEnable || !IsLive())
-        {
-            return;
-        }
-        if (BattleStatus.isRealtime && isRemotePlayer)
+        if (!CanThink())
         {
             return;
         }

@@ -6,6 +6,7 @@ using UnityEngine;
 /// One of the player's heroes: the server's record (UserCard) and what the client works out from
 /// it and the game tables: its stats from each source, fight points, and what can be improved.
 /// </summary>
+[ProtoBuf.ProtoContract]
 public class UserCardData : UserCard
 {
 	// Stat sources; get_* take a mask of them (511 is all, 1 the hero's own base).
@@ -179,10 +180,7 @@ public class UserCardData : UserCard
 			isFakeData = other.isFakeData;
 			teamState = other.teamState;
 		}
-		mCardEquips = null;
-		mSkillsAttr = null;
-		mCachedFightPoint = -1;
-		mServantFightPointCache = -1;
+		ClearCaches();
 	}
 
 	/// <summary>
@@ -197,6 +195,11 @@ public class UserCardData : UserCard
 		color = info.color;
 		upgrade = info.upgrade;
 		position = info.position;
+		ClearCaches();
+	}
+
+	private void ClearCaches()
+	{
 		mCardEquips = null;
 		mSkillsAttr = null;
 		mCachedFightPoint = -1;
@@ -531,9 +534,19 @@ public class UserCardData : UserCard
 		return (skill_level_1 + skill_level_2 + skill_level_3 + skill_level_4 + awaken_skill_level) * 20;
 	}
 
+	private int StatsFightPoint(int mask)
+	{
+		return EquipData.FightPoint(GetAttributes(mask, 1f, 1f, 1f, 1f, 1f));
+	}
+
+	private int TotalFightPoint(int mask)
+	{
+		return StatsFightPoint(mask) + SkillPoints() + CardEquips.ExtentFightPoint;
+	}
+
 	public int BaseFightPoint
 	{
-		get { return EquipData.FightPoint(GetAttributes(SourceBase | SourceAdvance | SourceTitle | SourceTeam | SourceGoods, 1f, 1f, 1f, 1f, 1f)); }
+		get { return StatsFightPoint(SourceBase | SourceAdvance | SourceTitle | SourceTeam | SourceGoods); }
 	}
 
 	public int EquipFightPoint
@@ -541,7 +554,7 @@ public class UserCardData : UserCard
 		get
 		{
 			int without = BaseFightPoint;
-			int with = EquipData.FightPoint(GetAttributes(SourceBase | SourceAdvance | SourceTitle | SourceTeam | SourceGoods | SourceEquip, 1f, 1f, 1f, 1f, 1f));
+			int with = StatsFightPoint(SourceBase | SourceAdvance | SourceTitle | SourceTeam | SourceGoods | SourceEquip);
 			return with - without + CardEquips.ExtentFightPoint;
 		}
 	}
@@ -574,7 +587,7 @@ public class UserCardData : UserCard
 	{
 		get
 		{
-			mCachedFightPoint = EquipData.FightPoint(GetAttributes(SourceAll, 1f, 1f, 1f, 1f, 1f)) + SkillPoints() + CardEquips.ExtentFightPoint;
+			mCachedFightPoint = TotalFightPoint(SourceAll);
 			return mCachedFightPoint;
 		}
 	}
@@ -589,7 +602,7 @@ public class UserCardData : UserCard
 	/// </summary>
 	public int FightPointNoTeam
 	{
-		get { return EquipData.FightPoint(GetAttributes(SourceAll & ~SourceTeam, 1f, 1f, 1f, 1f, 1f)) + SkillPoints() + CardEquips.ExtentFightPoint; }
+		get { return TotalFightPoint(SourceAll & ~SourceTeam); }
 	}
 
 	/// <summary>
@@ -787,26 +800,12 @@ public class UserCardData : UserCard
 
 	public bool HasAnyEquipCanUpgrade()
 	{
-		foreach (UserEquipData ue in GetAllEquips())
-		{
-			if (EquipData.CanStrengthUpgrade(ue))
-			{
-				return true;
-			}
-		}
-		return false;
+		return GetAllEquips().Exists(EquipData.CanStrengthUpgrade);
 	}
 
 	public bool HasAnyEquipCanStarUp()
 	{
-		foreach (UserEquipData ue in GetAllEquips())
-		{
-			if (ue.CanStarUp())
-			{
-				return true;
-			}
-		}
-		return false;
+		return GetAllEquips().Exists(ue => ue.CanStarUp());
 	}
 
 	/// <summary>

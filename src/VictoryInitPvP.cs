@@ -1,28 +1,15 @@
-using System.Collections;
 using Card2pb;
-using UnityEngine;
 
 /// <summary>
 /// Reports an arena win (ChallengeMatch/pvpSettlement, or peakArenaSettlement for the peak arena)
 /// and then shows the rank change.
 /// </summary>
-public class VictoryInitPvP : SceneState
+public class VictoryInitPvP : VictoryInitReport
 {
     private int mPrevRank;
 
-    public override void OnEnter()
+    protected override void Report()
     {
-        GenericHelper.CreateUIEffects("uistatus_zdsl", 3f);
-        StartCoroutine(Report());
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
-    private IEnumerator Report()
-    {
-        yield return new WaitForSeconds(0.5f);
         PvpRequest request = new PvpRequest();
         request.player_id = GameRuntimeData.currentPVP;
         request.victory = true;

@@ -1,25 +1,12 @@
-using System.Collections;
 using Card2pb;
-using UnityEngine;
 
 /// <summary>
 /// Reports a rob-star win (SociatyRobStar/robPvpBattle, victory 1) and shows the stars robbed.
 /// </summary>
-public class VictoryInitRob : SceneState
+public class VictoryInitRob : VictoryInitReport
 {
-    public override void OnEnter()
+    protected override void Report()
     {
-        GenericHelper.CreateUIEffects("uistatus_zdsl", 3f);
-        StartCoroutine(Report());
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
-    private IEnumerator Report()
-    {
-        yield return new WaitForSeconds(0.5f);
         RobPvpBattleRequest request = new RobPvpBattleRequest();
         request.player_id = (int)GameRuntimeData.RobStarEnemyId;
         request.victory = 1;

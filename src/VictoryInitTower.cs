@@ -1,25 +1,12 @@
-using System.Collections;
 using Card2pb;
-using UnityEngine;
 
 /// <summary>
 /// Reports a cleared tower floor (Story/crossTower), shows its reward, then goes back to the tower.
 /// </summary>
-public class VictoryInitTower : SceneState
+public class VictoryInitTower : VictoryInitReport
 {
-    public override void OnEnter()
+    protected override void Report()
     {
-        GenericHelper.CreateUIEffects("uistatus_zdsl", 3f);
-        StartCoroutine(Report());
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
-    private IEnumerator Report()
-    {
-        yield return new WaitForSeconds(0.5f);
         StoryCleanRequest request = new StoryCleanRequest();
         request.story_id = GameRuntimeData.currentStage;
         WWWRequestHelper.SendRequest2<StoryCleanRequest, StoryCleanResponse>(WWWURL.crossTower, request, r =>

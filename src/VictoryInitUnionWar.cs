@@ -1,26 +1,13 @@
-using System.Collections;
 using Card2pb;
-using UnityEngine;
 
 /// <summary>
 /// Reports a guild war win (Sociaty/battle, or Sociaty/newBattle in the new guild war) and shows
 /// the construction and morale it brought.
 /// </summary>
-public class VictoryInitUnionWar : SceneState
+public class VictoryInitUnionWar : VictoryInitReport
 {
-    public override void OnEnter()
+    protected override void Report()
     {
-        GenericHelper.CreateUIEffects("uistatus_zdsl", 3f);
-        StartCoroutine(Report());
-    }
-
-    public override void OnUpdate()
-    {
-    }
-
-    private IEnumerator Report()
-    {
-        yield return new WaitForSeconds(0.5f);
         if (BattleStatus.battleType == BattleType.NewUnionWar)
         {
             BattleStatus.IsNewUnionWarWin = true;

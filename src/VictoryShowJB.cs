@@ -6,7 +6,7 @@ using UnityEngine;
 /// experience won; the values are set before entering. After a battle OK leaves it; after a sweep
 /// from the treasure entry (isSaodang) OK closes the result and runs closeAction.
 /// </summary>
-public class VictoryShowJB : SceneState
+public class VictoryShowJB : VictoryShowWin
 {
     public int hiswaves;
     public int curwaves;
@@ -15,12 +15,8 @@ public class VictoryShowJB : SceneState
     public bool isSaodang;
     public Action closeAction;
 
-    protected uiroot_win_pve_2d ui;
-
-    public override void OnEnter()
+    protected override void Show()
     {
-        CreateUIRoot("uiroot_win_pve_2d");
-        ui = uiroot.GetComponent<uiroot_win_pve_2d>();
         ui.widget_arenawin_1.SetActive(false);
         ui.widget_chuangguanwin_1.SetActive(true);
         chuangguanwin win = ui.widget_chuangguanwin_1.GetComponent<chuangguanwin>();
@@ -30,16 +26,6 @@ public class VictoryShowJB : SceneState
         win.label_money.text = golds.ToString();
         win.label_exp.text = exps.ToString();
         GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, OnOk);
-    }
-
-    public override void OnLeave()
-    {
-        base.OnLeave();
-        ui = null;
-    }
-
-    public override void OnUpdate()
-    {
     }
 
     private void OnOk(GameObject go)
@@ -56,7 +42,7 @@ public class VictoryShowJB : SceneState
         }
         else
         {
-            StateBattleManager.share.QuitBattle(StateBattleManager.SceneAfterQuit.DefaultScene);
+            QuitBattle(go);
         }
     }
 }

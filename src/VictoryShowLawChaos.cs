@@ -6,27 +6,13 @@ using UnityEngine;
 /// Win screen of the law-versus-chaos battle (prefab uiroot_win_pve_2d): the rewards the report
 /// of the win brought (VictoryInitLawChaos). OK leaves the battle.
 /// </summary>
-public class VictoryShowLawChaos : SceneState
+public class VictoryShowLawChaos : VictoryShowWin
 {
-    protected uiroot_win_pve_2d ui;
-
-    public override void OnEnter()
+    protected override void Show()
     {
-        CreateUIRoot("uiroot_win_pve_2d");
-        ui = uiroot.GetComponent<uiroot_win_pve_2d>();
         List<RandRewardDetail> rewards = VictoryInitLawChaos.share != null ? VictoryInitLawChaos.share.lawchaosrewardlist : null;
         ShowDrops(ui, rewards);
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, go => StateBattleManager.share.QuitBattle(StateBattleManager.SceneAfterQuit.DefaultScene));
-    }
-
-    public override void OnLeave()
-    {
-        base.OnLeave();
-        ui = null;
-    }
-
-    public override void OnUpdate()
-    {
+        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
     }
 
     /// <summary>

@@ -405,7 +405,7 @@ public class SocialTests
 		});
 		Sync();
 		OpenFriends();
-		Assert.False(GuideManager.Share.IsGuiding);
+		Until(() => !GuideManager.Share.IsGuiding, "the first tutorial's end (stage 1101 cleared)", 10);
 		// the prompt shows once a session (the login sets these)
 		StateMainStage.share.Show_FaceBook_1 = StateMainStage.share.Show_FaceBook_2 = true;
 		Click(Friend + "/btn_close");
