@@ -806,8 +806,8 @@ public class StateScoreRing : SceneState
 
     private void InitRewarHeroPanel()
     {
-        GameObject goPicHero = GenericHelper.FindChildByName(ui.btn__reward_hero_info.gameObject, "pic_hero");
-        GameObject goPicItem = GenericHelper.FindChildByName(ui.btn__reward_hero_info.gameObject, "pic_item");
+        GameObject goPicHero = GenericHelper.FindChildByName(ui.btn__reward_hero_info.gameObject, "pic_hero", true);
+        GameObject goPicItem = GenericHelper.FindChildByName(ui.btn__reward_hero_info.gameObject, "pic_item", true);
         goPicHero.SetActive(false);
         goPicItem.SetActive(true);
 

@@ -2,24 +2,29 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// A fight with the guild boss ends: the boss's damage was counted by the guild boss screen's
-/// challenge, so the result is shown straight away.
+/// A fight with the guild boss ends (it always counts as won): the damage the battle counted is
+/// reported (Sociaty/challengeBoss), then the result is shown.
 /// </summary>
 public class VictoryInitUnionBoss : SceneState
 {
     public override void OnEnter()
     {
         GenericHelper.CreateUIEffects("uistatus_zdsl", 3f);
-        StartCoroutine(Show());
+        StartCoroutine(Report());
     }
 
     public override void OnUpdate()
     {
     }
 
-    private IEnumerator Show()
+    private IEnumerator Report()
     {
         yield return new WaitForSeconds(0.5f);
-        StateBattleVictory.share.ToVictoryShowUnionBoss();
+        Card2pb.ChallengeBossRequest request = new Card2pb.ChallengeBossRequest();
+        request.damage = StateUnionBoss.BossDamage;
+        WWWRequestHelper.SendRequest2<Card2pb.ChallengeBossRequest, Card2pb.ChallengeBossResponse>(WWWURL.unionbosschallengeboss, request, r =>
+        {
+            StateBattleVictory.share.ToVictoryShowUnionBoss();
+        });
     }
 }

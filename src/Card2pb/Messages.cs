@@ -334,6 +334,7 @@ namespace Card2pb
 	[ProtoBuf.ProtoContract]
 	public class ChallengeBossRequest : ProtoBuf.Extensible
 	{
+		[ProtoBuf.ProtoMember(1)] public int damage;
 		public ChallengeBossRequest(){}
 	}
 }

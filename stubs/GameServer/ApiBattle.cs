@@ -23,6 +23,7 @@ public static partial class Api
 			StoryStage stage = Stage(q.story_id);
 			ZhiXian tries = TriesFor(p, stage, 1);
 			p.PayStamina(stage.cost);
+			SpendEventTries(p, stage, 1);
 			if (tries != null)
 				tries.times++;
 			var r = new CrossStoryResponse();
@@ -81,6 +82,7 @@ public static partial class Api
 			int count = Math.Max(1, Math.Min(10, q.count));
 			ZhiXian tries = TriesFor(p, stage, count);
 			p.PayStamina(stage.cost * count);
+			SpendEventTries(p, stage, count);
 			if (tries != null)
 				tries.times += count;
 			int tickets = Math.Min(count, p.ItemCount(GameInfoDatabase.sweepTicketItemID));
@@ -175,7 +177,11 @@ public static partial class Api
 			RobAttacks[p.U.id] = q.battle_type;     // the attack chosen (1-3), not a line-up
 		if (type == "1" || type == "2")
 			return RealTimeProperty(p, q, r);
-		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
+		if (type == "score_pvp_battle")
+			PayVigor(p, q.battle_type);     // the attack chosen (1-2), not a line-up
+		if (type == "sociaty_boss")
+			BossFightBegun.Add(p.U.id);     // its damage comes with Sociaty/challengeBoss after the battle
+		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : type == "sociaty_boss" && p.U.sociatybossline.Count > 0 ? p.U.sociatybossline : type == "score_pvp_battle" ? ScoreLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
 		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine")
 		{
 			Player other = World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);
@@ -190,6 +196,10 @@ public static partial class Api
 		}
 		StoryStage stage = Tables.Story.storyStage.Find(s => s.id == (int)q.enemy_id) ?? Tables.Story.storyStage[0];
 		r.storyProperty = StageProperty(p, stage);
+		if (type == "sociaty_boss")
+			foreach (SceneProperty sc in r.storyProperty.sceneProperty)
+				foreach (EnemyPoint ep in sc.enemyPoint)
+					ep.enemyProperty.ForEach(e => e.wave = 0);     // the guild boss stands from the start, no waves
 		return r;
 	}
 

@@ -1,8 +1,9 @@
 // Stand-in for the game server's guild ("sociaty") endpoints: the guild list, founding one,
 // applying (the residents' guild takes anyone at once), the members' roll, accepting and firing,
 // jobs and leaving, the buildings, the tree, the academy's donations and the day's guild boss
-// (calling and inspiring). A member's view of the guild travels as attached info (userSociaty,
-// userSociatyPersonal, sociatyLeaguerInfo, userSociatyInstitute, userSociatyBoss).
+// (calling, inspiring, the fights and quick attacks against it, its damage rankings). A member's
+// view of the guild travels as attached info (userSociaty, userSociatyPersonal,
+// sociatyLeaguerInfo, userSociatyInstitute, userSociatyBoss).
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -26,6 +27,8 @@ public static partial class Api
 		// the day's guild boss (hidden until called) and each member's fights against it
 		public readonly UserSociatyBossSetting Boss = new UserSociatyBossSetting { id = BossId, level = 1, keep_time = 7200, log = string.Empty };
 		public readonly Dictionary<long, SociatyBossPersonalData> BossFights = new Dictionary<long, SociatyBossPersonalData>();
+		// each member's damage to the day's boss, all fights together (the boss's damage ranking)
+		public readonly Dictionary<long, int> BossDamage = new Dictionary<long, int>();
 		public long InspiredUntil;
 		// the rob-star war: the stars the guild holds (its members' own at the start) and each
 		// member's stars left to be robbed
@@ -57,6 +60,10 @@ public static partial class Api
 	const int DonateWait = 3600, DonateLimit = 7200, ClearDonateGems = 500;
 	// the guild boss (an enemy of the story tables) and how long an inspiring lasts
 	const int BossId = 3000030, BossInspireSeconds = 600;
+	// the boss's story stage (the client's StateUnionBoss.RealFight), the item that buys a fight
+	// once the day's free ones are used (its CheckCost), and the players whose fight has begun
+	const int BossStage = 20140, BossTicket = 200002;
+	public static readonly HashSet<long> BossFightBegun = new HashSet<long>();
 	// the rob-star map's guilds a page; each player's chosen attack (1-3) of the rob-star battle
 	// under way and the day the player's tries were last given
 	const int RobMapSlots = 6;
@@ -398,6 +405,44 @@ public static partial class Api
 			Show(g);
 			return new PublicErrorCodeResponse { error = 1 };
 		});
+		On("Sociaty/challengeBoss", c =>
+		{
+			// a blow at the day's boss: after a fight begun on its stage, the damage the battle counted;
+			// else the quick attack, which repeats the last fight's damage. Each costs one of the day's
+			// free fights, then a ticket. 1 hit, 2 the boss fell (it comes back a level up at full
+			// life), 4 no fight left, 7 the boss is not out
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			SociatyBossPersonalData mine = BossData(g, p);
+			bool fought = BossFightBegun.Remove(p.U.id);
+			int damage = fought ? Math.Max(0, c.Req<ChallengeBossRequest>().damage) : mine.current_damage;
+			if (g.Boss.boss_state != CurrentStateType.SHOW_BOSS || damage <= 0 && !fought)
+				return new ChallengeBossResponse { error = 7 };
+			if (mine.times >= Tables.Config.sociatyBossConfig.free_times)
+			{
+				if (p.ItemCount(BossTicket) <= 0)
+					return new ChallengeBossResponse { error = 4 };
+				p.UseItems(BossTicket, 1);
+			}
+			mine.times++;
+			mine.current_damage = damage;
+			int total;
+			g.BossDamage.TryGetValue(p.U.id, out total);
+			g.BossDamage[p.U.id] = total + damage;
+			long life = BossLife(), left = life * g.Boss.hp_rate / 10000 - damage;
+			int error = 1;
+			if (left <= 0)
+			{
+				g.Boss.level++;
+				g.Boss.hp_rate = 10000;
+				error = 2;
+				g.Log(p.U.nickname + " defeated the guild boss.");
+			}
+			else
+				g.Boss.hp_rate = (int)Math.Max(1, left * 10000 / life);
+			Show(g);
+			return new ChallengeBossResponse { damage = damage, error = error, reward = new RandReward() };
+		});
 		On("Sociaty/updateBoss", c =>
 		{
 			Show(GuildOf(c.P));
@@ -509,6 +554,8 @@ public static partial class Api
 		p.D.userSociatyInstitute.Clear();
 		p.D.userSociatyBoss.boss = null;
 		p.D.userSociatyBoss.personal_data = null;
+		p.D.userSociatyBoss.personal_rank.Clear();
+		p.D.userSociatyBoss.sociaty_rank.Clear();
 		p.D.sociatyLeaguerInfo.Clear();
 		if (g.Members.Count == 0)
 			Guilds.Remove(g);
@@ -538,8 +585,16 @@ public static partial class Api
 	{
 		SociatyBossPersonalData d;
 		if (!g.BossFights.TryGetValue(p.U.id, out d))
-			g.BossFights[p.U.id] = d = new SociatyBossPersonalData { times = Tables.Config.sociatyBossConfig.free_times };
+			g.BossFights[p.U.id] = d = new SociatyBossPersonalData();
 		return d;
+	}
+
+	// the boss's full life as the battle gives it: its enemy's life grown by its level on the stage
+	static long BossLife()
+	{
+		StoryEnemy se = Tables.Story.storyEnemy.Find(x => x.story_id == BossStage && x.enemy_id == BossId);
+		Enemy e = Tables.Story.enemy.Find(x => x.id == BossId);
+		return e == null ? 1 : Math.Max(1L, (long)(e.life + e.life_grow * (se == null ? 0 : se.enemy_level)));
 	}
 
 	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum each day)
@@ -639,6 +694,19 @@ public static partial class Api
 				time = (int)World.Now, fight_point = m.FightPoint(), total_construct = (int)m.U.sociaty_construct,
 			};
 		}
+		// the boss's rankings: the members by their damage, the area's guilds by how far their boss is beaten
+		var personal = new List<UserSociatyBossPersonalRank>();
+		foreach (KeyValuePair<long, int> kv in g.BossDamage)
+		{
+			SociatyLeaguerInfo l;
+			if (roll.TryGetValue(kv.Key, out l))
+				personal.Add(new UserSociatyBossPersonalRank { user_id = kv.Key, damage = kv.Value, nickname = l.nickname, head = l.head, job = l.job, level = l.level, vip = l.vip });
+		}
+		personal.Sort((a, b) => b.damage.CompareTo(a.damage));
+		var guilds = new List<UserSociatyBossSociatyRank>();
+		foreach (Guild o in Guilds.FindAll(x => x.Area == g.Area && x.BossDamage.Count > 0))
+			guilds.Add(new UserSociatyBossSociatyRank { sociaty_id = o.Info.id, name = o.Info.name, icon = o.Info.icon, boss_level = o.Boss.level, hp_rate = o.Boss.hp_rate });
+		guilds.Sort((a, b) => a.boss_level != b.boss_level ? b.boss_level.CompareTo(a.boss_level) : a.hp_rate.CompareTo(b.hp_rate));
 		foreach (long id in g.Members)
 		{
 			Player m = World.FindPlayer(id);
@@ -658,6 +726,10 @@ public static partial class Api
 			m.D.userSociatyTree.exp = g.TreeExp;
 			m.D.userSociatyBoss.boss = g.Boss;
 			m.D.userSociatyBoss.personal_data = BossData(g, m);
+			m.D.userSociatyBoss.personal_rank.Clear();
+			m.D.userSociatyBoss.personal_rank.AddRange(personal);
+			m.D.userSociatyBoss.sociaty_rank.Clear();
+			m.D.userSociatyBoss.sociaty_rank.AddRange(guilds);
 			m.D.userSociatyInstitute.Clear();
 			foreach (KeyValuePair<int, UserSociatyInstitute> kv in g.Institute)
 				m.D.userSociatyInstitute[kv.Key] = kv.Value;

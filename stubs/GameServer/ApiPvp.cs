@@ -1,4 +1,5 @@
-// Stand-in for the game server's PvP seasons, the peak arena and the HTTP side of real-time PvP.
+// Stand-in for the game server's PvP seasons, the peak arena, the score ring and the HTTP side of
+// real-time PvP.
 // Each day the arena, the 3v3 teams, the guild boss and the guild war are open from midnight to
 // midnight (the windows the adventure menu checks). The peak arena ranks, across the areas, the
 // top PeakEntryRank of each area's arena; they challenge those ranked near them, beating one
@@ -14,6 +15,69 @@ public static partial class Api
 
 	static void RegisterPvp()
 	{
+		On("Player/getPvpScore", c =>
+		{
+			Vigor(c.P);
+			ScoreRanks(c.P);
+			return new PublicResponse { status = true };
+		});
+		On("ChallengeMatch/updateVigorCoolingTime", c =>
+		{
+			Vigor(c.P);
+			return new PublicResponse();
+		});
+		On("ChallengeMatch/randPvpScorePlayer", c =>
+		{
+			// another player of the area with the heroes of his score-ring line-up (area_name carries
+			// a title id for the client; none)
+			Player p = c.P, o = Npc.Opponent(p);
+			Vigor(p);
+			var r = new RandPvpScoreResponse
+			{
+				id = (int)o.U.id, area = o.Area, area_name = string.Empty, name = o.U.nickname,
+				level = o.U.level, dan = o.U.pvp_dan, fight_point = o.FightPoint(),
+			};
+			foreach (Lineup l in ScoreLine(o))
+			{
+				UserCardData u;
+				if (o.D.userCard.TryGetValue(l.id, out u))
+					r.userCard.Add(u);
+			}
+			return r;
+		});
+		On("ChallengeMatch/scorePvpBattle", c =>
+		{
+			ScorePvpBattleRequest q = c.Req<ScorePvpBattleRequest>();
+			return ScoreFight(c.P, q.battle_type, q.victory == 1);
+		});
+		On("ChallengeMatch/scorePvpGroupRank", c =>
+		{
+			// the area's players who scored, by the day's points (type 1) or the week's (type 2)
+			Player p = c.P;
+			bool week = c.Req<scorePvpGroupRankRequest>().type == 2;
+			List<Player> all = new List<Player>(World.PlayersOf(p.Area)).FindAll(o => (week ? o.U.scorepvp_week_integral : o.U.scorepvp_day_integral) > 0);
+			all.Sort((a, b) => week ? b.U.scorepvp_week_integral.CompareTo(a.U.scorepvp_week_integral) : b.U.scorepvp_day_integral.CompareTo(a.U.scorepvp_day_integral));
+			var r = new scorePvpGroupRankResponse { status = true };
+			for (int i = 0; i < all.Count; i++)
+			{
+				Player o = all[i];
+				r.scorepvprankdata.Add(new PlayerContainer
+				{
+					id = o.U.id, area = o.Area, name = o.U.nickname, head = o.U.head, level = o.U.level, fight_point = o.FightPoint(),
+					pvp_dan = o.U.pvp_dan, rank = i + 1, score = week ? o.U.scorepvp_week_integral : o.U.scorepvp_day_integral,
+					sociaty_name = o.D.userSociaty == null ? string.Empty : o.D.userSociaty.name ?? string.Empty,
+				});
+			}
+			return r;
+		});
+		On("ChallengeMatch/pvpScoreCross", c =>
+		{
+			// the sweep: the attack's vigor, and a won fight without a battle
+			Player p = c.P;
+			int type = c.Req<PvpScoreCrossRequest>().type;
+			PayVigor(p, type);
+			return ScoreFight(p, type, true);
+		});
 		On("ChallengeMatch/getPeakArenaUserInfo", c =>
 		{
 			Player p = c.P;
@@ -186,10 +250,106 @@ public static partial class Api
 		return r;
 	}
 
+	// the score ring: a season a week (Monday to Sunday), each day open from midnight to midnight;
+	// vigor (up to pvpScoreConfig.max_vigor) comes back one each vigor_cd; an attack costs its
+	// type's vigor; a win scores ScoreWin a point of vigor spent and grows the winning streak, a loss
+	// breaks it. The dan (1 up) is the highest of the pvpScore table the week's score reached; crossing a
+	// score of the group's milestones (rewardPvpScoreArena type 3, group 2 type 4) gives its reward.
+	const int ScoreWin = 10;
+	static readonly Dictionary<long, long> VigorSince = new Dictionary<long, long>();
+
+	public static List<Lineup> ScoreLine(Player p)
+	{
+		return p.U.pvpscoreline.Count > 0 ? p.U.pvpscoreline : p.U.storyline;
+	}
+
+	static BossBattleType ScoreAttack(int type)
+	{
+		return Tables.Config.pvpScoreConfig.battle_type.Find(b => b.type == type) ?? new BossBattleType { type = type, vigor = 1 };
+	}
+
+	// the vigor come back since the last look, and the seconds until it is full (vigor_colling)
+	static void Vigor(Player p)
+	{
+		PvpScoreConfig cfg = Tables.Config.pvpScoreConfig;
+		long since;
+		if (!VigorSince.TryGetValue(p.U.id, out since))
+		{
+			p.U.vigor = cfg.max_vigor;
+			since = World.Now;
+		}
+		if (p.U.vigor < cfg.max_vigor && cfg.vigor_cd > 0)
+		{
+			int back = (int)Math.Min(cfg.max_vigor - p.U.vigor, (World.Now - since) / cfg.vigor_cd);
+			p.U.vigor += back;
+			since += back * cfg.vigor_cd;
+		}
+		if (p.U.vigor >= cfg.max_vigor)
+			since = World.Now;
+		VigorSince[p.U.id] = since;
+		p.U.vigor_colling = p.U.vigor >= cfg.max_vigor ? 0 : (int)((cfg.max_vigor - p.U.vigor) * cfg.vigor_cd - (World.Now - since));
+	}
+
+	public static void PayVigor(Player p, int type)
+	{
+		Vigor(p);
+		int cost = ScoreAttack(type).vigor;
+		if (p.U.vigor < cost)
+			throw new Refuse("not enough vigor");
+		if (p.U.vigor >= Tables.Config.pvpScoreConfig.max_vigor)
+			VigorSince[p.U.id] = World.Now;
+		p.U.vigor -= cost;
+		Vigor(p);
+	}
+
+	static ScorePvpBattleResponse ScoreFight(Player p, int type, bool won)
+	{
+		int add = won ? ScoreWin * ScoreAttack(type).vigor : 0;
+		int before = p.U.scorepvp_week_integral;
+		p.U.scorepvp_winning_streak = won ? p.U.scorepvp_winning_streak + 1 : 0;
+		p.U.scorepvp_day_integral += add;
+		p.U.scorepvp_week_integral += add;
+		foreach (PvpScore d in Tables.Base.pvpScore)
+			if (d.score <= p.U.scorepvp_week_integral && d.level > p.U.pvp_dan)
+				p.U.pvp_dan = d.level;
+		int milestones = p.U.scorepvp_group == 2 ? 4 : 3;
+		foreach (RewardPvpScoreArena m in Tables.Base.rewardPvpScoreArena)
+			if (m.type == milestones && before < m.dan && m.dan <= p.U.scorepvp_week_integral)
+				p.Give(Player.RewardDetails(m.reward_id));
+		ScoreRanks(p);
+		return new ScorePvpBattleResponse { add_score = add, status = 1 };
+	}
+
+	// the day's and the week's rank of the area's players who scored
+	static void ScoreRanks(Player me)
+	{
+		var all = new List<Player>(World.PlayersOf(me.Area));
+		foreach (Player p in all)
+		{
+			p.U.scorepvp_day_rank = p.U.scorepvp_day_integral <= 0 ? 0 : 1 + all.FindAll(o => o.U.scorepvp_day_integral > p.U.scorepvp_day_integral).Count;
+			p.U.scorepvp_week_rank = p.U.scorepvp_week_integral <= 0 ? 0 : 1 + all.FindAll(o => o.U.scorepvp_week_integral > p.U.scorepvp_week_integral).Count;
+		}
+	}
+
 	public static void OpenSeasons(Player p)
 	{
 		int start = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
 		int end = start + 86400;
+		DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+		int season = System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Today);
+		if (p.U.scorepvp_season != season)
+		{
+			p.U.scorepvp_season = season;
+			p.U.scorepvp_week_integral = 0;
+			p.U.scorepvp_winning_streak = 0;
+			p.U.pvp_dan = 1;
+		}
+		p.U.season_desc = monday.ToString("yyyy/MM/dd") + "-" + monday.AddDays(6).ToString("yyyy/MM/dd");
+		p.U.scorepvp_start_time = start;
+		p.U.scorepvp_end_time = end;
+		p.U.scorepvp_day_integral = 0;
+		if (p.U.scorepvp_group == 0)
+			p.U.scorepvp_group = 1;
 		p.U.arena_start_time = start;
 		p.U.arena_end_time = end;
 		p.U.pvp3v3_start_time = start;

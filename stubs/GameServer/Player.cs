@@ -206,6 +206,7 @@ public class Player
 			}
 		}
 		Api.GiftsWaiting(this);
+		Api.EventStages(this);
 	}
 
 	public FreeDrawTimes FreeDraws(int dropId)

@@ -268,6 +268,84 @@ public class GuildTests
 		Settle();
 	}
 
+	// The boss fight (job 80): the battle on the boss's stage counts its damage, which the server
+	// takes off the boss's life; the quick attack then repeats that damage, no battle; the damage
+	// ranking lists the member with both blows.
+	[Fact]
+	public void FightingTheBossWoundsItAndTheQuickAttackRepeatsTheBlow()
+	{
+		const string Boss = "Union_Boss_2d(Clone)";
+		const string Win = "uiroot_win_pve_2d(Clone)/widget_arenawin_1/label_1a";
+		Api.Guild g = OwnGuild(0);
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Click(Boss + "/btn_callboss");
+		Click(Boss + "/btn_realcallboss");
+		Until(() => Label(Boss + "/label_boss_bloodpercent") == "100.00%", "the boss's life shown");
+		Click(Boss + "/btn_match");
+		Until(() => Find(Win) != null && Label(Win) != string.Empty, "the fight's result", 60f);
+		Card2pb.SociatyBossPersonalData mine = g.BossFights[Me.U.id];
+		Assert.True(mine.current_damage > 0);
+		Assert.Equal(mine.current_damage.ToString(), Label(Win));
+		Assert.Equal(1, mine.times);
+		int hp = g.Boss.hp_rate;
+		Assert.True(hp < 10000);
+		Settle();
+
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Until(() => Label(Boss + "/label_my_rank") == "1", "the player first of the damage ranking");
+		Click(Boss + "/btn_quick_match");
+		Until(() => mine.times == 2, "the quick attack");
+		Assert.Equal(2 * mine.current_damage, g.BossDamage[Me.U.id]);
+		Assert.True(g.Boss.hp_rate < hp);
+		Settle();
+		Wait(2.5f);
+		Click(Boss + "/btn_damagerank");
+		WaitState("StateUnionBossRank");
+		const string Row = "ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_0/";
+		Until(() => Label(Row + "Label_boss_damage") == (2 * mine.current_damage).ToString(), "the player's damage in the ranking");
+		Assert.Equal(Me.U.nickname, Label(Row + "Label_PlayerName"));
+	}
+
+	// Once the day's free fights are used, each blow at the boss takes a ticket; without one the
+	// screen sends none.
+	[Fact]
+	public void AfterTheFreeFightsEachBlowTakesATicket()
+	{
+		const string Boss = "Union_Boss_2d(Clone)";
+		Api.Guild g = OwnGuild(0);
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Click(Boss + "/btn_callboss");
+		Click(Boss + "/btn_realcallboss");
+		Until(() => g.BossFights.ContainsKey(Me.U.id), "the boss called");
+		int free = Tables.Config.sociatyBossConfig.free_times;
+		Card2pb.SociatyBossPersonalData mine = g.BossFights[Me.U.id];
+		OnServer(p =>
+		{
+			mine.times = free;
+			mine.current_damage = 100;
+			p.AddItem(200002, 1 - p.ItemCount(200002));
+		});
+		Sync();
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Click(Boss + "/btn_quick_match");
+		Until(() => mine.times == free + 1, "the blow");
+		Assert.Equal(0, Me.ItemCount(200002));
+		Assert.True(g.Boss.hp_rate < 10000);
+		Settle();
+		Wait(2.5f);
+		Click(Boss + "/btn_quick_match");
+		Settle();
+		Assert.Equal(free + 1, mine.times);
+	}
+
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
 	// for one star; the fight spends a try, and a win moves the star to the player's guild.
 	[Fact]

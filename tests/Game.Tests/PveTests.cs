@@ -142,3 +142,194 @@ public class PveTests
 		}
 	}
 }
+
+public class PveTowerTests
+{
+	const string Tower = "ui_tower_2d(Clone)/";
+
+	// Job 63: the tower from the city shows the highest floor cleared; its next floor is fought, and
+	// the win climbs the tower (the server's record), brings the floor's spoils, and leads back to
+	// the tower, which now shows the floor won.
+	[Fact]
+	public void AFloorWonClimbsTheTower()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.farm_exp = 7000001;
+			p.U.farm_level = 7000001;
+			p.U.farm_thief_number = 0;
+		});
+		Sync();
+		Click("btn_tower");
+		WaitState("StateTower");
+		Until(() => Label(Tower + "label_wavecount") == "1", "the tower's floor");
+		int money = Me.U.money;
+		Click(Tower + "btn_attack");
+		Until(() => InState("StateBattleMain"), "the battle", 60);
+		BattleTests.FightUntil(() => Find("ui_rewardshow(Clone)/btn_ok") != null, "the floor's spoils");
+		Assert.Equal(7000002, Me.U.farm_exp);
+		Assert.Equal(7000002, Me.U.farm_level);
+		Assert.True(Me.U.money > money);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		WaitState("StateTower", 60);
+		Until(() => Label(Tower + "label_wavecount") == "2", "the floor won");
+	}
+
+	// Job 63: a floor's treasure waits until it is opened (once: the floor's boss reward); a reset
+	// takes the climb back to the foot of the tower, the first of the day free; a player without VIP
+	// has no second one, which the tower refuses without asking the server.
+	[Fact]
+	public void TheTreasureOpensOnceAndAResetIsFreeOnceADay()
+	{
+		EnsureMainMenu();
+		int vip = 0, robStar = 0;
+		OnServer(p =>
+		{
+			vip = p.U.vip;
+			robStar = p.U.rob_star;
+			p.U.vip = 0;
+			p.U.rob_star = 0;
+			p.U.farm_exp = 7000003;
+			p.U.farm_level = 7000003;
+			p.U.farm_thief_number = 1;
+		});
+		try
+		{
+			Sync();
+			Click("btn_tower");
+			WaitState("StateTower");
+			long money = Me.U.money, gems = Me.U.gem;
+			Click(Tower + "btn_treasure");
+			WaitFor("ui_rewardshow(Clone)/btn_ok");
+			Assert.Equal(0, Me.U.farm_thief_number);
+			Assert.Equal(money + 500, Me.U.money);
+			Click("ui_rewardshow(Clone)/btn_ok");
+			Settle();
+
+			gems = Me.U.gem;
+			Click(Tower + "btn_reset");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			Until(() => Me.U.farm_exp == 7000000, "the reset");
+			Assert.Equal(gems, Me.U.gem);
+			Assert.Equal(1, Me.U.rob_star);
+			Settle();
+			Click(Tower + "btn_reset");
+			Frames(5);
+			Assert.Null(Find("ui_widget_warning_box2(Clone)/btn_right"));
+			Assert.Equal(1, Me.U.rob_star);
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				p.U.vip = vip;
+				p.U.rob_star = robStar;
+			});
+		}
+	}
+
+	// Job 63: after a reset the floors up to the highest ever cleared are swept at once: each floor
+	// brings its spoils, a row each on the result, and the climb goes on from the highest floor.
+	[Fact]
+	public void TheSweepClearsTheFloorsUpToTheHighestCleared()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.farm_exp = 7000000;
+			p.U.farm_level = 7000002;
+			p.U.farm_thief_number = 0;
+		});
+		Sync();
+		Click("btn_tower");
+		WaitState("StateTower");
+		long money = Me.U.money;
+		Click(Tower + "btn_refresh");
+		WaitFor("ui_widget_sweep_result(Clone)/Scroll View/Item_2");
+		Assert.Null(Find("ui_widget_sweep_result(Clone)/Scroll View/Item_3"));
+		Assert.Equal(7000002, Me.U.farm_exp);
+		Assert.Equal(money + 400, Me.U.money);
+		Click("ui_widget_sweep_result(Clone)/Btn_Close");
+		Until(() => Find("ui_widget_sweep_result(Clone)") == null, "the result to close");
+		Assert.Equal("T-3", Label(Tower + "label_rewarddesc"));
+	}
+}
+
+public class PveEventTests
+{
+	const string Events = "ui_widget_events_story(Clone)/";
+
+	// Job 61: adventure > trial lists the event chapters with the day's tries left; a chapter opens
+	// its stage's info, and a win there spends one of the day's tries (the server's record, shown
+	// again in the list).
+	[Fact]
+	public void AnEventStageWonSpendsOneOfTheDaysTries()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			Api.EventStages(p);
+			p.AP = 60;
+		});
+		Sync();
+		Click("btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_trial");
+		string row = Events + "scrollview_proving_trial/chapter_grid/ui_proving_trial_scrollitem(Clone)/";
+		WaitFor(row + "label_name");
+		Assert.Equal("Trial of Steel", Label(row + "label_name"));
+		Click(row.TrimEnd('/'));
+		WaitFor(PveTests.StageInfo + "Label_title");
+		Assert.Equal("3", Label(PveTests.StageInfo + "Label_LeftTime"));
+		BattleTests.StartBattle();
+		BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
+		Assert.Equal(2, Me.U.activitystage.Find(a => a.id == 2001).lavetime);
+		BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateMainStage");
+		WaitFor(row + "label_name");
+		Click(row.TrimEnd('/'));
+		Until(() => Label(PveTests.StageInfo + "Label_LeftTime") == "2", "the tries left");
+		// back to the list, and from there to the city
+		Click(PveTests.StageInfo + "Btn_Return");
+		WaitFor(row + "label_name");
+		Click(Events + "btn_back");
+		Until(() => Find(Events + "btn_back") == null, "the list to close");
+	}
+
+	// Job 61: with none of the day's tries left the stage's fight is refused with a box before any
+	// request: no battle, the stamina stays.
+	[Fact]
+	public void AnEventStageWithoutTriesLeftIsNotFought()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			Api.EventStages(p);
+			p.U.activitystage.Find(a => a.id == 2001).lavetime = 0;
+			p.AP = 60;
+		});
+		try
+		{
+			Sync();
+			Click("btn_fight");
+			Click("ui_widget_adventure_battle_menu(Clone)/btn_trial");
+			string row = Events + "scrollview_proving_trial/chapter_grid/ui_proving_trial_scrollitem(Clone)";
+			WaitFor(row + "/label_name");
+			Click(row);
+			WaitFor(PveTests.StageInfo + "Label_title");
+			Assert.Equal("0", Label(PveTests.StageInfo + "Label_LeftTime"));
+			Click(PveTests.StageInfo + "RightInfoRoot/Btn_Fight");
+			Click("ui_widget_warning_box(Clone)/btn_ok");
+			Settle();
+			Assert.False(InState("StateBattleManager"));
+			Assert.Equal(60, Me.AP);
+			Click(PveTests.StageInfo + "Btn_Return");
+			WaitFor(row + "/label_name");
+			Click(Events + "btn_back");
+			Until(() => Find(Events + "btn_back") == null, "the list to close");
+		}
+		finally
+		{
+			OnServer(p => Api.EventStages(p));
+		}
+	}
+}

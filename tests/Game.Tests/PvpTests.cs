@@ -46,6 +46,33 @@ public class PvpTests
 		Until(() => Find(Box) == null, "the message box to close");
 	}
 
+	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
+	// the area; the attack costs its vigor, a won fight scores points and counts the winning streak,
+	// a lost one scores none and breaks it.
+	[Fact]
+	public void AScoreRingFightCostsVigorAndScoresAWin()
+	{
+		const string Ring = "uiroot_scorering(Clone)", Ring2 = "uiroot_scorering_2(Clone)";
+		EnsureMainMenu();
+		Click("ui_scene_main_menu(Clone)/btn_pointsrace");
+		WaitState("StateScoreRing");
+		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
+		Settle();
+		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
+		Until(() => Label(Ring + "/label_jingli") == vigor + "/" + Tables.Config.pvpScoreConfig.max_vigor, "the player's vigor shown");
+		Click(Ring + "/btn_match");
+		WaitState("StateScoreRing2");
+		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
+		BattleStatus.scorePvpResponse = null;
+		Click(Ring2 + "/button_attack");
+		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
+		Assert.Equal(vigor - Tables.Config.pvpScoreConfig.battle_type[0].vigor, Me.U.vigor);
+		bool won = InState("StateBattleVictory");
+		Until(() => Me.U.scorepvp_winning_streak == (won ? streak + 1 : 0), "the fight reported");
+		Assert.Equal(week + (won ? 10 * Tables.Config.pvpScoreConfig.battle_type[0].vigor : 0), Me.U.scorepvp_week_integral);
+		Settle();
+	}
+
 	[Fact]
 	public void ArenaListsTheThreeRankedAboveThePlayer()
 	{
