@@ -17,7 +17,7 @@ public class CrusadeDiffItem : MonoBehaviour
         item.mType = type;
         item.mStartPopUp = startPopUp;
         item.mEndPopUp = endPopUp;
-        GenericHelper.NGUIOnClickSound(go, item.OnClick);
+        GenericHelper.NGUIOnClickSound(go, item.OnItemClick);
         return item;
     }
 
@@ -40,7 +40,7 @@ public class CrusadeDiffItem : MonoBehaviour
         return challenge;
     }
 
-    private void OnClick(GameObject go)
+    private void OnItemClick(GameObject go)
     {
         // A difficulty the server keeps no record of is not open to the player yet.
         if (Challenge() == null)

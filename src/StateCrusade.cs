@@ -185,7 +185,7 @@ public class StateCrusade : SceneState
 	public void SetDifficultyShowUI(bool bShow)
 	{
 		ui.btn_hero.gameObject.SetActive(bShow);
-		GameObject btn_home = GenericHelper.FindChildByName (mUIRoot, "Btn_Home");
+		GameObject btn_home = GenericHelper.FindChildByName (mUIRoot, "Btn_Home", true);
 		btn_home.SetActive (!bShow);
 
 		ui.pgo_map.gameObject.SetActive(bShow);

@@ -1004,9 +1004,9 @@ public class StateUnionWarBattle : SceneState
 	}
 	private void UpdateBattleEventPanel()
 	{
-		GameObject goitem = GenericHelper.FindChildByName(ui.gameObject, "event_item");
+		GameObject goitem = GenericHelper.FindChildByName(ui.gameObject, "event_item", true);
 		goitem.SetActive(false);
-		GameObject goitemtable = GenericHelper.FindChildByName(ui.gameObject, "Table");
+		GameObject goitemtable = GenericHelper.FindChildByName(ui.gameObject, "Table", true);
 		if (goitemtable == null)
 			return;
 		// Old rows are destroyed but the list is never cleared, so it keeps growing with destroyed

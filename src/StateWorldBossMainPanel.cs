@@ -1084,10 +1084,10 @@ public class StateWorldBossMainPanel : SceneState
                     foreach (Card2pb.BattleLog log in r.worldboss.battle_attack)
                     {
                         GameObject go1 = NGUITools.AddChild(ui.pgo_currentboss_table.gameObject, ui.widget_currentbossrecorditem);
-                        UILabel label_index = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_index");
-                        UILabel label_helpername = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_helpername");
-                        UILabel label_damage = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_damage");
-                        UILabel label_mvp = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_mvp");
+                        UILabel label_index = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_index", true);
+                        UILabel label_helpername = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_helpername", true);
+                        UILabel label_damage = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_damage", true);
+                        UILabel label_mvp = GenericHelper.FindChildWidgetByName<UILabel>(go1, "Label_mvp", true);
                         CurrentBossRecordItem bi = new CurrentBossRecordItem(index, log.nickname, log.attack, label_index, label_helpername, label_damage);
                         go1.SetActive(true);
                         listcurrentbossitem.Add(go1);

@@ -192,7 +192,7 @@ public class WorldBossShareItem : MonoBehaviour
             // A TimeSpan format like hh:mm:ss wraps hours past a day, so only times below 24 hours
             // display fully.
             TimeSpan ts = new TimeSpan(0, 0, seconds);
-            ui.label_disappeartime.text = string.Format("{0:hh:mm:ss}", ts);
+            ui.label_disappeartime.text = string.Format("{0:hh\\:mm\\:ss}", ts);
         }
     }
 

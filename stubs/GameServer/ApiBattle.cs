@@ -59,6 +59,7 @@ public static partial class Api
 				done.star_condition = new List<int>(q.star_condition);
 			}
 			r.reward.Add(RewardUtils.Convert(got));
+			FindBox(p, stage, first);
 			p.Progress(2);
 			return r;
 		});
@@ -177,15 +178,24 @@ public static partial class Api
 			RobAttacks[p.U.id] = q.battle_type;     // the attack chosen (1-3), not a line-up
 		if (type == "1" || type == "2")
 			return RealTimeProperty(p, q, r);
+		if (type == "world_boss")
+			return WorldBossProperty(p, q, r);
+		if (type == "challenge")
+			return CrusadeProperty(p, q, r);
 		if (type == "score_pvp_battle")
 			PayVigor(p, q.battle_type);     // the attack chosen (1-2), not a line-up
 		if (type == "sociaty_boss")
 			BossFightBegun.Add(p.U.id);     // its damage comes with Sociaty/challengeBoss after the battle
-		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : type == "sociaty_boss" && p.U.sociatybossline.Count > 0 ? p.U.sociatybossline : type == "score_pvp_battle" ? ScoreLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
-		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine")
+		if (type == "sociaty_battle")
+			BeginWarFight(p, q.enemy_id);     // a guild war fight: its win comes with Sociaty/battle
+		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : type == "sociaty_boss" && p.U.sociatybossline.Count > 0 ? p.U.sociatybossline : type == "sociaty_battle" && p.U.sociatybattleline.Count > 0 ? p.U.sociatybattleline : type == "score_pvp_battle" ? ScoreLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
+		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine" || type == "sociaty_battle")
 		{
-			Player other = World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);
-			List<Lineup> line = other.U.pvpdefendline.Count > 0 ? other.U.pvpdefendline : other.U.storyline;
+			List<Lineup> line = null;
+			Player other = type == "battle_mine" ? MineDefender(p, (int)q.enemy_id, out line) : World.FindPlayer(q.enemy_id) ?? Npc.Opponent(p);
+			if (other == null)
+				return new BattleCardsPropertyResponse { status = 2 };     // the mine (enemy_id) was left meanwhile
+			line = line ?? (other.U.pvpdefendline.Count > 0 ? other.U.pvpdefendline : other.U.storyline);
 			r.playerProperty.AddRange(Heroes(other, line));
 			r.enemy_id = other.U.id;
 			r.enemy_name = other.U.nickname;

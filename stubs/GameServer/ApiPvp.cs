@@ -357,7 +357,7 @@ public static partial class Api
 		p.D.userSociatyBoss.start_time = start;
 		p.D.userSociatyBoss.end_time = end;
 		if (p.D.userSociatyBattle == null)
-			p.D.userSociatyBattle = new UserSociatyBattle();
+			p.D.userSociatyBattle = new UserSociatyBattle { scene = new UserSociatyBattleScene(), personal = new UserSociatyBattlePersonal() };     // the guild war screen reads them at once
 		p.D.userSociatyBattle.start_time = start;
 		p.D.userSociatyBattle.end_time = end;
 	}

@@ -107,6 +107,7 @@ public class HeroesTests
 	{
 		Set(Aldric, c => { c.level = 1; c.exp = 0; });
 		OnServer(p => { p.AddItem(200011, 10 - p.ItemCount(200011)); p.AddItem(200010, -p.ItemCount(200010)); });
+		Sync();
 		OpenHero(Aldric);
 		OpenTab("Toggle_1", "StateHeroTrainInfo");
 		Click("ui_panel_hero_train(Clone)/btn_one_key_upgrade");

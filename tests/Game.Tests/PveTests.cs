@@ -1,5 +1,6 @@
 // Tests of the PvE jobs (jobs.md §9): the story map and its stage info, through the game's own
 // screens and the server stand-in, and the rules they rest on.
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using static GameHarness;
@@ -21,7 +22,7 @@ public class PveTests
 		WaitFor(StageInfo + "Label_title");
 	}
 
-	static void OpenMap()
+	internal static void OpenMap()
 	{
 		EnsureMainMenu();
 		Click("btn_fight");
@@ -330,6 +331,80 @@ public class PveEventTests
 		finally
 		{
 			OnServer(p => Api.EventStages(p));
+		}
+	}
+}
+
+public class PveBoxTests
+{
+	const string Box = PveTests.StageSelect + "mbox/";
+
+	// Job 60: a chapter's first star box opens once the chapter has its stars (5): a tap brings its
+	// reward (pack 11: 2,000 gold, 10 gems) once; the open box takes no second claim.
+	[Fact]
+	public void AChapterStarBoxOpensOnceWithTheChaptersStars()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (int id in new[] { 1101, 1102 })
+			{
+				Card2pb.UserStory done;
+				if (!p.D.userStory.TryGetValue(id, out done))
+					p.D.userStory[id] = done = new Card2pb.UserStory { story_id = id };
+				done.score = 3;
+			}
+			p.D.userStoryChapterReward.Remove(1);
+		});
+		Sync();
+		long money = Me.U.money, gems = Me.U.gem;
+		PveTests.OpenMap();
+		Click(PveTests.StageSelect + "widget_starrewarditem_1");
+		WaitFor("ui_rewardshow(Clone)");
+		Assert.Equal(new[] { 1 }, Me.D.userStoryChapterReward[1].box);
+		Assert.Equal(money + 2000, Me.U.money);
+		Assert.Equal(gems + 10, Me.U.gem);
+		Click(PveTests.StageSelect + "widget_starrewarditem_1");
+		Wait(1f);
+		Assert.Equal(money + 2000, Me.U.money);
+	}
+
+	// Job 60: a magic box found on a boss stage's first clear is offered on the story map; asked,
+	// the player's friend opens it, and a tap on it brings the magic box table's reward.
+	[Fact]
+	public void AFriendOpensTheMagicBoxFoundOnTheMap()
+	{
+		EnsureMainMenu();
+		const long friend = -60;
+		OnServer(p =>
+		{
+			// the box comes with the first clear of the chapter's boss stage
+			foreach (int id in new[] { 1101, 1102, 1103, 1104 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
+			p.Friends[friend] = new Player.FriendState();
+			p.U.boxinfo = null;
+			Api.FindBox(p, Tables.Story.storyStage.Find(s => s.id == 1104), true);
+		});
+		try
+		{
+			Sync();
+			int money = Me.U.money;
+			PveTests.OpenMap();
+			Assert.Contains("magic box", Label("panel_find_mbox/Label_msg"));
+			Click("panel_find_mbox/button_ok");
+			Until(() => Me.U.boxinfo.player_count == 1, "the friend's help");
+			Until(() => Label(Box + "time") == MLString.Text00129, "the open box");
+			Click(Box + "button_icon");
+			WaitFor("ui_magicbox_reward(Clone)");
+			Assert.Equal(0, Me.U.boxinfo.box_id);
+			Assert.Equal(money + 5000, Me.U.money);
+			Assert.NotNull(WithLabel("ui_magicbox_reward(Clone)/ScrollView_Content/GiftItemRoot", "5000"));
+			Click("ui_magicbox_reward(Clone)/Btn_Close");
+		}
+		finally
+		{
+			OnServer(p => { p.Friends.Remove(friend); p.U.boxinfo = new Card2pb.BoxInfo(); });
 		}
 	}
 }

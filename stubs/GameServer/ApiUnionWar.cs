@@ -1,0 +1,312 @@
+// Stand-in for the game server's classic guild war (job 81): each day from sociatyBattleConfig's
+// start_hour for keep_time seconds a guild is paired with another guild the server has (its own
+// area's first); the war's state travels as attached info (userSociatyBattle,
+// userSociatyBattleFullInfo: both guilds with their members' line-ups). A member fights the
+// opponent's member drawn for them (their defence line-up); a won fight, a sweep of one beaten
+// before, or a bomb brings the guild morale and construction and is kept as the war's event.
+using System;
+using System.Collections.Generic;
+using Card2pb;
+
+public static partial class Api
+{
+	public class War
+	{
+		public Guild A, B;
+		public int Start;
+		public readonly List<UserSociatyBattleEvent> Events = new List<UserSociatyBattleEvent>();
+		public readonly Dictionary<long, UserSociatyBattlePersonal> Personal = new Dictionary<long, UserSociatyBattlePersonal>();
+		public readonly Dictionary<int, int> Morale = new Dictionary<int, int>();
+		public readonly Dictionary<int, int> Construct = new Dictionary<int, int>();
+		// when each member's next fight comes back
+		public readonly Dictionary<long, long> RecoverAt = new Dictionary<long, long>();
+
+		public Guild Other(Guild g)
+		{
+			return g == A ? B : A;
+		}
+	}
+
+	// the fights a member holds at most (the client shows the recovery timer below it)
+	public const int WarTimes = 5;
+	public static readonly List<War> Wars = new List<War>();
+	// the opponent of each member's fight begun on the battle screen and not yet reported
+	public static readonly Dictionary<long, long> WarFightBegun = new Dictionary<long, long>();
+
+	static void RegisterUnionWar()
+	{
+		On("Sociaty/updateBattle", c =>
+		{
+			ShowWar(c.P);
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/getSociatyBattleOpponentInfo", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			War w = WarOf(g);
+			p.D.userSociatyBattleFullInfo = w == null ? new UserSociatyBattleFullInfo()
+				: new UserSociatyBattleFullInfo { status = 1, mySociaty = Lineups(g), opponentSociaty = Lineups(w.Other(g)) };
+			ShowWar(p);
+			return new PublicResponse { status = true };
+		});
+		On("Sociaty/refreshPlayer", c =>
+		{
+			// 1 drawn, 2 not enough gold for another draw, 3 no one to fight; need_refresh 0 keeps the
+			// member drawn unless the player has beaten them since
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			War w = WarOf(g);
+			if (w == null)
+				return new SociatyBattleRefreshPlayerResponse { error = 3 };
+			UserSociatyBattlePersonal mine = WarPersonal(w, p);
+			List<long> theirs = w.Other(g).Members;
+			bool keep = c.Req<SociatyBattleRefreshPlayerRequest>().need_refresh == 0 && theirs.Contains(mine.current_player) && !Beaten(w, p.U.id, mine.current_player);
+			if (!keep)
+			{
+				var pick = theirs.FindAll(id => id != mine.current_player);
+				if (pick.Count == 0)
+					pick = theirs;
+				if (pick.Count == 0)
+					return new SociatyBattleRefreshPlayerResponse { error = 3 };
+				if (c.Req<SociatyBattleRefreshPlayerRequest>().need_refresh != 0)
+				{
+					List<int> prices = Tables.Config.sociatyBattleConfig.refresh_player_money;
+					int price = prices.Count == 0 ? 0 : prices[Math.Min(mine.refresh_player_times, prices.Count - 1)];
+					if (p.U.money < price)
+						return new SociatyBattleRefreshPlayerResponse { error = 2 };
+					p.Pay(price, 0);
+					mine.refresh_player_times++;
+				}
+				mine.current_player = (int)pick[World.Rng.Next(pick.Count)];
+			}
+			ShowWar(p);
+			Guild other = w.Other(g);
+			UserSociatyBattlePersonal enemy = WarPersonal(w, World.FindPlayer(mine.current_player));
+			return new SociatyBattleRefreshPlayerResponse { error = 1, winning_streak = enemy.winning_streak, morale = Count(w.Morale, other), construct = Count(w.Construct, other) };
+		});
+		On("Sociaty/battle", c =>
+		{
+			// the end of a fight begun on the battle screen, or a win by a sweep (one beaten before
+			// without a bomb, a fight used, quick_battle_vip) or by a bomb (one of the player's, else
+			// gems). 1 counted, 2 not enough gems, 3 refused
+			Player p = c.P;
+			SociatyBattleRequest q = c.Req<SociatyBattleRequest>();
+			Guild g = GuildOf(p);
+			War w = WarOf(g);
+			SociatyBattleConfig cfg = Tables.Config.sociatyBattleConfig;
+			if (w == null || !Running(w) || !w.Other(g).Members.Contains(q.enemy_id))
+				return new SociatyBattleResponse { error = 3 };
+			UserSociatyBattlePersonal mine = WarPersonal(w, p);
+			long begun;
+			bool fought = WarFightBegun.TryGetValue(p.U.id, out begun) && begun == q.enemy_id && q.use_bomb == 0;
+			if (fought)
+				WarFightBegun.Remove(p.U.id);
+			if (q.is_win != 1)
+			{
+				// a lost fight brings nothing and ends the winning streak
+				if (!fought)
+					return new SociatyBattleResponse { error = 3 };
+				mine.winning_streak = 0;
+				w.Events.Add(new UserSociatyBattleEvent { from_uid = p.U.id, to_uid = q.enemy_id, time = (int)World.Now, from_sociaty_id = g.Info.id, from_sociaty_area = g.Area });
+				ShowWar(p);
+				return new SociatyBattleResponse { error = 1 };
+			}
+			if (!fought && q.use_bomb == 1)
+			{
+				if (mine.bomb_cd > 0)
+					return new SociatyBattleResponse { error = 3 };
+				if (mine.bomb_count > 0)
+					mine.bomb_count--;
+				else
+				{
+					int price = cfg.buy_bomb_diamond.Count == 0 ? 0 : cfg.buy_bomb_diamond[Math.Min(mine.use_bomb_times, cfg.buy_bomb_diamond.Count - 1)];
+					if (p.U.gem < price)
+						return new SociatyBattleResponse { error = 2 };
+					p.Pay(0, price);
+				}
+				mine.use_bomb_times++;
+			}
+			else if (!fought)
+			{
+				if (mine.times < 1 || p.U.vip < cfg.quick_battle_vip || !w.Events.Exists(e => e.from_uid == p.U.id && e.to_uid == q.enemy_id && e.is_win == 1 && e.use_bomb == 0))
+					return new SociatyBattleResponse { error = 3 };
+				UseWarFight(w, p);
+			}
+			mine.winning_streak++;
+			w.Events.Add(new UserSociatyBattleEvent
+			{
+				from_uid = p.U.id, to_uid = q.enemy_id, is_win = 1, use_bomb = q.use_bomb, time = (int)World.Now,
+				from_sociaty_id = g.Info.id, from_sociaty_area = g.Area, winning_streak = mine.winning_streak,
+			});
+			w.Morale[g.Info.id] = Count(w.Morale, g) + cfg.morale;
+			w.Construct[g.Info.id] = Count(w.Construct, g) + cfg.construct;
+			g.Info.construct += cfg.construct;
+			p.U.sociaty_construct += cfg.construct;
+			ShowWar(p);
+			return new SociatyBattleResponse { error = 1, construct = cfg.construct, morale = cfg.morale, damage = cfg.morale };
+		});
+	}
+
+	/// <summary>
+	/// A fight against a member of the opponent begins (the battle's getBattleCardsProperty type
+	/// "sociaty_battle"): it uses one of the player's fights; its end comes with Sociaty/battle.
+	/// </summary>
+	public static void BeginWarFight(Player p, long enemy)
+	{
+		War w = WarOf(GuildOf(p));
+		if (w == null)
+			throw new Refuse("no guild war");
+		if (WarPersonal(w, p).times < 1)
+			throw new Refuse("no guild war fight left");
+		UseWarFight(w, p);
+		WarFightBegun[p.U.id] = enemy;
+	}
+
+	/// <summary>
+	/// The guild's war of the day (from sociatyBattleConfig.start_hour for keep_time seconds): the
+	/// one it is in, else a new one against the first other guild of its area (then of any area)
+	/// not at war. Null when there is no other guild.
+	/// </summary>
+	public static War WarOf(Guild g)
+	{
+		int start = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds() + 3600 * Tables.Config.sociatyBattleConfig.start_hour;
+		Wars.RemoveAll(x => x.Start != start || !Guilds.Contains(x.A) || !Guilds.Contains(x.B));
+		War w = Wars.Find(x => x.A == g || x.B == g);
+		if (w != null)
+			return w;
+		Predicate<Guild> free = o => o != g && !Wars.Exists(x => x.A == o || x.B == o);
+		Guild other = Guilds.Find(o => free(o) && o.Area == g.Area) ?? Guilds.Find(free);
+		if (other == null)
+			return null;
+		w = new War { A = g, B = other, Start = start };
+		Wars.Add(w);
+		return w;
+	}
+
+	static bool Running(War w)
+	{
+		return World.Now < w.Start + Tables.Config.sociatyBattleConfig.keep_time;
+	}
+
+	static int Count(Dictionary<int, int> byGuild, Guild g)
+	{
+		int n;
+		return byGuild.TryGetValue(g.Info.id, out n) ? n : 0;
+	}
+
+	static bool Beaten(War w, long by, long whom)
+	{
+		return w.Events.Exists(e => e.from_uid == by && e.to_uid == whom && e.is_win == 1);
+	}
+
+	// the member's counters; fights used come back one each recover_time up to WarTimes
+	static UserSociatyBattlePersonal WarPersonal(War w, Player p)
+	{
+		UserSociatyBattlePersonal d;
+		if (p == null)
+			return new UserSociatyBattlePersonal();
+		if (!w.Personal.TryGetValue(p.U.id, out d))
+			w.Personal[p.U.id] = d = new UserSociatyBattlePersonal { times = WarTimes, bomb_count = Tables.Config.sociatyBattleConfig.original_bomb_count };
+		int recover = Math.Max(1, Tables.Config.sociatyBattleConfig.recover_time);
+		long at;
+		if (d.times < WarTimes && !w.RecoverAt.ContainsKey(p.U.id))
+			w.RecoverAt[p.U.id] = World.Now + recover;
+		while (d.times < WarTimes && w.RecoverAt.TryGetValue(p.U.id, out at) && at <= World.Now)
+		{
+			d.times++;
+			w.RecoverAt[p.U.id] = at + recover;
+		}
+		if (d.times >= WarTimes)
+			w.RecoverAt.Remove(p.U.id);
+		d.free_times_recover_time = w.RecoverAt.TryGetValue(p.U.id, out at) ? (int)(at - World.Now) : 0;
+		return d;
+	}
+
+	static void UseWarFight(War w, Player p)
+	{
+		WarPersonal(w, p).times--;
+		WarPersonal(w, p);
+	}
+
+	// a side of the war as userSociatyBattle gives it
+	static UserSociatyBattleMySociaty Side(War w, Guild g)
+	{
+		Guild other = w == null ? null : w.Other(g);
+		var s = new UserSociatyBattleMySociaty { id = g.Info.id, area = g.Area, sociatyName = g.Info.name, opponent = other == null ? 0 : other.Info.id, opponentArea = other == null ? 0 : other.Area };
+		foreach (long id in g.Members)
+			s.lineup.Add(id);
+		if (w != null)
+		{
+			s.morale = Count(w.Morale, g);
+			foreach (UserSociatyBattleEvent e in w.Events)
+				if (e.from_sociaty_id == g.Info.id)
+					s.winHistory.Add(e.is_win);
+		}
+		return s;
+	}
+
+	// a guild's members with the heroes of their defence line-up (else their story's)
+	static SociatyBattleSociatyInfo Lineups(Guild g)
+	{
+		var line = new SociatyBattleOneLineup();
+		foreach (long id in g.Members)
+		{
+			Player m = World.FindPlayer(id);
+			if (m == null)
+				continue;
+			var u = new SociatyBattleUserInfo { user_id = (int)id, nickname = m.U.nickname, head = m.U.head, level = m.U.level, vip = m.U.vip, fight_point = m.FightPoint() };
+			foreach (Lineup l in m.U.pvpdefendline.Count > 0 ? m.U.pvpdefendline : m.U.storyline)
+			{
+				UserCardData h;
+				if (m.D.userCard.TryGetValue(l.id, out h))
+					u.cards.Add(new UserCard { id = h.id, user_id = id, card_id = h.card_id, level = h.level, color = h.color, upgrade = h.upgrade, position = l.position });
+			}
+			line.users.Add(u);
+		}
+		return new SociatyBattleSociatyInfo { lineup = line };
+	}
+
+	static bool SameMembers(SociatyBattleSociatyInfo side, Guild g)
+	{
+		if (side == null || side.lineup == null || side.lineup.users.Count != g.Members.Count)
+			return false;
+		return side.lineup.users.TrueForAll(u => g.Members.Contains(u.user_id));
+	}
+
+	/// <summary>
+	/// The player's view of the war: its state (1 running, 2 over: the guild with more morale won;
+	/// 0 no opponent), both sides, the player's counters and the war's events.
+	/// </summary>
+	static void ShowWar(Player p)
+	{
+		Guild g = GuildOf(p);
+		War w = WarOf(g);
+		UserSociatyBattle b = p.D.userSociatyBattle ?? (p.D.userSociatyBattle = new UserSociatyBattle());
+		var scene = new UserSociatyBattleScene { startTime = w == null ? (int)World.Now : w.Start, bigDragon = new SociatyBattleDragon(), littleDragon = new SociatyBattleDragon() };
+		b.scene = scene;
+		b.mySociaty = Side(w, g);
+		b.events.Clear();
+		if (w == null)
+		{
+			b.opponentSociaty = null;
+			b.personal = new UserSociatyBattlePersonal();
+			return;
+		}
+		Guild other = w.Other(g);
+		// both sides' members as the client holds them, fetched again once either side changed
+		UserSociatyBattleFullInfo full = p.D.userSociatyBattleFullInfo;
+		if (full != null && full.status == 1 && (!SameMembers(full.mySociaty, g) || !SameMembers(full.opponentSociaty, other)))
+			p.D.userSociatyBattleFullInfo = new UserSociatyBattleFullInfo();
+		scene.battleState = Running(w) ? 1 : 2;
+		if (scene.battleState == 2)
+		{
+			Guild won = Count(w.Morale, g) >= Count(w.Morale, other) ? g : other;
+			scene.winner = won.Info.id;
+			scene.winnerArea = won.Area;
+		}
+		b.opponentSociaty = Side(w, other);
+		b.personal = WarPersonal(w, p);
+		b.events.AddRange(w.Events);
+	}
+}

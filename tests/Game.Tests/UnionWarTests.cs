@@ -1,0 +1,97 @@
+// Tests of the classic guild war (jobs.md §12 job 81): from the main city's adventure menu into
+// the war against another guild, a fight against its member drawn, and back with the result.
+using Xunit;
+using static GameHarness;
+
+public class UnionWarTests
+{
+	const string City = "ui_scene_main_menu(Clone)";
+	const string Battle = "uiroot_union_war_battle(Clone)";
+
+	// The player chairs a guild of their own; the area's residents' guild is the opponent.
+	static Api.Guild OwnGuild()
+	{
+		EnsureMainMenu();
+		Api.Guild made = null;
+		OnServer(p =>
+		{
+			if (p.U.sociaty_id > 0)
+				Api.Leave(Api.GuildOf(p), p);
+			Api.JoinAfter.Remove(p.U.id);
+			made = Api.Found(p.Area, "Comets " + p.U.id + "-" + Api.Guilds.Count, "1", p);
+			Api.Join(made, p, Api.JobChairman);
+		});
+		Sync();
+		return made;
+	}
+
+	static void OpenWarBattle()
+	{
+		EnsureMainMenu();
+		Click(City + "/btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_union_war");
+		WaitState("StateUnionWarPrepare");
+		Click("ui_union_war_prepare(Clone)/pgo_btn_enter");
+		WaitState("StateUnionBattleMain");
+		Click("ui_union_war_main(Clone)/btn_create_fightenemy");
+		WaitState("StateUnionWarBattle");
+		Settle();
+	}
+
+	[Fact]
+	public void AFightAgainstTheOpponentsMemberIsKeptAsTheWarsResult()
+	{
+		Api.Guild own = OwnGuild();
+		OpenWarBattle();
+		Api.War war = Api.WarOf(own);
+		Api.Guild theirs = war.Other(own);
+		Card2pb.UserSociatyBattlePersonal mine = war.Personal[Me.U.id];
+		long enemy = mine.current_player;
+		Assert.Contains(enemy, theirs.Members);
+		Until(() => Label(Battle + "/label_ename") == World.FindPlayer(enemy).U.nickname, "the member drawn shown");
+		int times = mine.times;
+
+		Click(Battle + "/pgo_anchor2_01/button_attack");
+		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
+		bool won = InState("StateBattleVictory");
+		Until(() => war.Events.Count > 0, "the fight's end reported");
+		Settle();
+		Assert.Equal(times - 1, mine.times);
+		Assert.Single(war.Events);
+		Assert.Equal(enemy, war.Events[0].to_uid);
+		Assert.Equal(won ? 1 : 0, war.Events[0].is_win);
+		Assert.Equal(won ? 1 : 0, mine.winning_streak);
+		if (won)
+		{
+			var cfg = Tables.Config.sociatyBattleConfig;
+			Assert.Equal(cfg.morale, war.Morale[own.Info.id]);
+			Assert.Equal(cfg.construct, own.Info.construct);
+			Until(() => Label("label_2a") == cfg.construct.ToString(), "the construction won shown");
+			Assert.Equal(cfg.morale.ToString(), Label("label_1a"));
+			Click("btn_ok");
+		}
+		else
+			Click("btn_continue");
+		WaitState("StateUnionBattleMain");
+		Settle();
+	}
+
+	// With no fight left the attack offers to buy more and begins no fight.
+	[Fact]
+	public void WithoutFightsLeftTheAttackBeginsNoFight()
+	{
+		Api.Guild own = OwnGuild();
+		OpenWarBattle();
+		Card2pb.UserSociatyBattlePersonal mine = Api.WarOf(own).Personal[Me.U.id];
+		OnServer(p => mine.times = 0);
+		Sync();
+		Until(() => StateUnionwar.share.leavetime == 0, "no fight left shown");
+		Click(Battle + "/pgo_anchor2_01/button_attack");
+		WaitFor("ui_widget_warning_box2(Clone)");
+		Settle();
+		Assert.True(InState("StateUnionWarBattle"));
+		Assert.False(Api.WarFightBegun.ContainsKey(Me.U.id));
+		Assert.Equal(0, mine.times);
+		Click("ui_widget_warning_box2(Clone)/btn_left");
+	}
+}

@@ -1,0 +1,74 @@
+// Tests of the world boss (jobs.md §9 job 65): from the adventure menu's raid button to the
+// player's boss, a fight with it and back, through the game's own screens and the server stand-in.
+using System;
+using Xunit;
+using static GameHarness;
+
+public class WorldBossTests
+{
+	const string Panel = "uiroot_WorldBossMainPanel(Clone)/";
+	const string Item = Panel + "grid_bossshare/widget_worldbossshareitem(Clone)/";
+
+	static void OpenBoss()
+	{
+		EnsureMainMenu();
+		Click("ui_scene_main_menu(Clone)/btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_raid");
+		WaitState("StateWorldBossMainPanel");
+		Until(() => Find(Item + "btn_gotokillboss") != null, "the player's boss listed");
+		Settle();
+		Click(Item + "btn_gotokillboss");
+		Until(() => Label(Panel + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
+	}
+
+	static int Life()
+	{
+		return int.Parse(Label(Panel + "label_boss_bloodpercent").Split('/')[0]);
+	}
+
+	// The attack costs its kind's vigor; the battle reports the boss's life left, the server keeps
+	// the boss's life lower and scores the damage; back on the panel the boss shows less life.
+	[Fact]
+	public void AnAttackCostsVigorAndLowersTheBossLife()
+	{
+		OpenBoss();
+		int life = Life(), score = Me.U.worldboss_score;
+		OnServer(p => p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor);
+		Sync();
+		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		BattleTests.FightUntil(() => InState("StateBattleFail"), "the fight's end");
+		Assert.Equal(Tables.Config.sociatyMineConfig.max_mine_vigor - Tables.Config.worldBossConfig.battle_type[0].vigor, Me.U.mine_vigor);
+		Until(() => Find("battle_fail(Clone)/widget_matchwinfail_1/label_1b") != null && Label("battle_fail(Clone)/widget_matchwinfail_1/label_1b").Length > 0, "the score shown");
+		Assert.True(Me.U.worldboss_score > score, "the damage scored");
+		Click("battle_fail(Clone)/btn_continue");
+		Frames(2);
+		// the finder of an unshared boss is asked to share it with his friends
+		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+		WaitState("StateWorldBossMainPanel", 60f);
+		Until(() => Find(Item + "btn_gotokillboss") != null, "the boss listed again");
+		Settle();
+		Click(Item + "btn_gotokillboss");
+		Until(() => Label(Panel + "label_boss_bloodpercent").Contains("/") && Life() < life, "the boss's life lower");
+		Settle();
+	}
+
+	// Without the vigor an attack costs, no fight begins and nothing is paid.
+	[Fact]
+	public void NoVigorNoFight()
+	{
+		OpenBoss();
+		OnServer(p => p.U.mine_vigor = 0);
+		Sync();
+		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Frames(30);
+		Settle();
+		Assert.True(InState("StateWorldBossMainPanel"));
+		Assert.Equal(0, Me.U.mine_vigor);
+		while (Find("ui_widget_warning_box2(Clone)/btn_left") != null)
+		{
+			Click("ui_widget_warning_box2(Clone)/btn_left");
+			Frames(2);
+		}
+	}
+}
