@@ -404,8 +404,10 @@ public class SocialTests
 				p.D.userStory[1101] = new Card2pb.UserStory { story_id = 1101, score = 3 };
 		});
 		Sync();
-		OpenFriends();
+		// the main city, entered anew, ends the first tutorial of a player past stage 1101
+		EnsureMainMenu();
 		Until(() => !GuideManager.Share.IsGuiding, "the first tutorial's end (stage 1101 cleared)", 10);
+		OpenFriends();
 		// the prompt shows once a session (the login sets these)
 		StateMainStage.share.Show_FaceBook_1 = StateMainStage.share.Show_FaceBook_2 = true;
 		Click(Friend + "/btn_close");
