@@ -16,14 +16,6 @@ public class HeroesTests
 	// The lead of the law side and the two heroes every new player gets (server.json "start").
 	const int Seraphine = 6003, Aldric = 1001, Lyra = 1002;
 
-	// Runs frames until the client has read every answer it asked for (their callbacks run a frame
-	// after the data), so no answer reaches a screen the test has already left.
-	static void Settle()
-	{
-		Until(() => WWWManager.share.request_cout == 0 && TStateNetworkWaiting.Instance == null, "the answers read");
-		Frames(2);
-	}
-
 	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
 	static void Refresh()
 	{

@@ -11,14 +11,6 @@ public class HubsTests
 	const string Confirm = "ui_widget_warning_box2(Clone)";
 	const string Tip = "ui_widget_warning_box(Clone)";
 
-	// Runs frames until the client has read every answer it asked for (their callbacks run a frame
-	// after the data), so no answer reaches a screen the test has already left.
-	static void Settle()
-	{
-		Until(() => WWWManager.share.request_cout == 0 && TStateNetworkWaiting.Instance == null, "the answers read");
-		Frames(2);
-	}
-
 	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
 	static void Refresh()
 	{
