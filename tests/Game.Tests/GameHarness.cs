@@ -178,6 +178,7 @@ public static class GameHarness
 	public static void Click(string path)
 	{
 		WaitFor(path, 10f);
+		Unblocked();
 		sCommands.Click(path);
 	}
 
@@ -185,7 +186,14 @@ public static class GameHarness
 	public static void Click(GameObject go)
 	{
 		Start();
+		Unblocked();
 		sCommands.Click(go);
+	}
+
+	// A player's tap waits while the game's waiting box covers the screen for a request.
+	static void Unblocked()
+	{
+		Until(() => TStateNetworkWaiting.Instance == null || WWWManager.share == null || WWWManager.share.request_cout == 0, "the waiting box's end");
 	}
 
 	/// <summary>

@@ -406,6 +406,9 @@ public class SocialTests
 		Sync();
 		// the main city, entered anew, ends the first tutorial of a player past stage 1101
 		EnsureMainMenu();
+		// a relogin of an earlier test rolls a running guide back to none and leaves IsGuiding set
+		if (GuideManager.Share.GetCurrentGuide() == GuideType.Null)
+			GuideManager.Share.IsGuiding = false;
 		Until(() => !GuideManager.Share.IsGuiding, "the first tutorial's end (stage 1101 cleared)", 10);
 		OpenFriends();
 		// the prompt shows once a session (the login sets these)
