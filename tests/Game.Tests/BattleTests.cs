@@ -54,7 +54,7 @@ public class BattleTests
 	}
 
 	// A button of the result screens, once the screen has wired it (after its opening animation).
-	static void ClickWired(string path)
+	internal static void ClickWired(string path)
 	{
 		Until(() => Find(path) != null && Find(path).GetComponents<UIEventListener>().Any(l => l.onClick != null), "the button " + path);
 		Click(path);

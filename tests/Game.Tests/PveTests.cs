@@ -46,7 +46,8 @@ public class PveTests
 		Assert.NotNull(Find(StageInfo + "LeftInfoRoot/Obj_RewardItem/r_1/RewardItem"));
 		Click(StageInfo + "Btn_Close");
 		Until(() => Find(StageInfo + "Label_title") == null, "the stage info to close");
-		if (!Me.D.userStory.ContainsKey(1103))
+		StageInfo third = GameRuntimeData.StoryInfo.GetStageInfo(1103);
+		if (third == null || !third.IsPass)
 			Assert.Null(Find("stages/point04"));
 	}
 

@@ -68,10 +68,10 @@ public class UnionWarTests
 			Assert.Equal(cfg.construct, own.Info.construct);
 			Until(() => Label("label_2a") == cfg.construct.ToString(), "the construction won shown");
 			Assert.Equal(cfg.morale.ToString(), Label("label_1a"));
-			Click("btn_ok");
+			BattleTests.ClickWired("btn_ok");
 		}
 		else
-			Click("btn_continue");
+			BattleTests.ClickWired("btn_continue");
 		WaitState("StateUnionBattleMain");
 		Settle();
 	}
