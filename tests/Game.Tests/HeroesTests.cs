@@ -16,21 +16,13 @@ public class HeroesTests
 	// The lead of the law side and the two heroes every new player gets (server.json "start").
 	const int Seraphine = 6003, Aldric = 1001, Lyra = 1002;
 
-	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
-	static void Refresh()
-	{
-		bool done = false;
-		WWWRequestHelper.SendRequest2<PublicResponse>(WWWURL.updateUserTimeAll, r => done = true);
-		Until(() => done, "the refresh");
-	}
-
 	// Changes the hero on the server and lets the client see it.
 	static UserCardData Set(int cardId, System.Action<UserCardData> change)
 	{
 		if (Me == null)
 			EnsureMainMenu();
 		OnServer(p => change(p.FindCard(cardId) ?? p.AddCard(cardId)));
-		Refresh();
+		Sync();
 		return Me.FindCard(cardId);
 	}
 
@@ -127,7 +119,7 @@ public class HeroesTests
 	{
 		Set(Lyra, c => { c.level = 1; c.exp = 0; });
 		OnServer(p => { p.AddItem(200010, 2 - p.ItemCount(200010)); p.AddItem(200011, -p.ItemCount(200011)); });
-		Refresh();
+		Sync();
 		OpenHero(Lyra);
 		Click(Hero + "/btn_detail");
 		WaitState("StateHeroInfo");
@@ -149,7 +141,7 @@ public class HeroesTests
 	{
 		Set(Lyra, c => { c.level = 3; c.skill_level_1 = 1; });
 		OnServer(p => p.U.money = 20000);
-		Refresh();
+		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_2", "StateHeroSkillNormal");
 		int cost = Tables.Base.skillLevel.Find(x => x.skill_id == 10021 && x.level == 2).gold;
@@ -171,7 +163,7 @@ public class HeroesTests
 	{
 		Set(Lyra, c => { c.color = 1; c.level = 19; c.rune_1 = c.rune_2 = c.rune_3 = c.rune_4 = 0; });
 		OnServer(p => { for (int id = 300011; id <= 300014; id++) p.AddRune(id, 1 - p.RuneCount(id)); p.U.money = 20000; });
-		Refresh();
+		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_3", "StateHeroRune");
 
@@ -204,7 +196,7 @@ public class HeroesTests
 	{
 		Set(Seraphine, c => c.upgrade = 1);
 		OnServer(p => { p.AddCardScrap(Seraphine, 10 - p.CardScrapCount(Seraphine)); p.U.money = 20000; p.U.crystal = 0; });
-		Refresh();
+		Sync();
 		OpenHero(Seraphine);
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Assert.Equal("10/10", Label("upgrade_box(Clone)/label_stone"));
@@ -219,7 +211,7 @@ public class HeroesTests
 
 		// the third star takes 20 shards: 15 and 5 crystals do
 		OnServer(p => { p.AddCardScrap(Seraphine, 15); p.U.crystal = 5; });
-		Refresh();
+		Sync();
 		OpenHero(Seraphine);
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Click("upgrade_box(Clone)/btn_upgrade_star");
@@ -235,7 +227,7 @@ public class HeroesTests
 	{
 		Set(Aldric, c => c.upgrade = 1);
 		OnServer(p => { p.AddCardScrap(Aldric, 3 - p.CardScrapCount(Aldric)); p.U.crystal = 0; });
-		Refresh();
+		Sync();
 		OpenHero(Aldric);
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Click("upgrade_box(Clone)/btn_upgrade_star");
@@ -261,7 +253,7 @@ public class HeroesTests
 			}
 			p.AddCardScrap(Brom, 30 - p.CardScrapCount(Brom));
 		});
-		Refresh();
+		Sync();
 		Click("btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_hero");
 		WaitState("StateHero");
@@ -312,7 +304,7 @@ public class HeroesTests
 		Set(Morgath, c => c.upgrade = 1);
 		Set(Seraphine, c => c.upgrade = 4);
 		OnServer(p => p.AddItem(GameInfoDatabase.StarTransferCardID, 3 - p.ItemCount(GameInfoDatabase.StarTransferCardID)));
-		Refresh();
+		Sync();
 		OpenHero(Seraphine);
 		Click(Hero + "/btn_transfer");
 		WaitState("StateHeroTransfer");
@@ -346,7 +338,7 @@ public class HeroesTests
 			p.U.formation_level = 1;
 			p.U.money = 20000;
 		});
-		Refresh();
+		Sync();
 		Click("btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_party");
 		WaitState("StateTeam");
@@ -368,7 +360,7 @@ public class HeroesTests
 		Lineup support = Me.U.storyline.Single(l => l.position > 10);
 		Assert.Equal(Me.FindCard(Nyx).id, support.id);
 		OnServer(p => p.U.level = 1);
-		Refresh();
+		Sync();
 	}
 
 	// Jobs 15 and 31: the heroes of the line-up stand each in a cell of their own (a new player's

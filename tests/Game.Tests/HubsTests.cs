@@ -11,14 +11,6 @@ public class HubsTests
 	const string Confirm = "ui_widget_warning_box2(Clone)";
 	const string Tip = "ui_widget_warning_box(Clone)";
 
-	// Asks the server for the player's data as the client's own refresh does, and waits for the answer.
-	static void Refresh()
-	{
-		bool done = false;
-		WWWRequestHelper.SendRequest2<PublicResponse>(WWWURL.updateUserTimeAll, r => done = true);
-		Until(() => done, "the refresh");
-	}
-
 	[Fact]
 	public void MainCityShowsThePlayer()
 	{
@@ -42,7 +34,7 @@ public class HubsTests
 	{
 		EnsureMainMenu();
 		OnServer(p => { p.U.gem = 500; p.AP = 10; p.U.buy_action_less_num = p.Vip().buy_action_point; p.AddItem(103001, 1 - p.ItemCount(103001)); });
-		Refresh();
+		Sync();
 		int price = Tables.Config.baseConfig.buyActionPrice[0];
 
 		Click("top_bar/bodyPoint/add_bodyPoint");
@@ -66,7 +58,7 @@ public class HubsTests
 	{
 		EnsureMainMenu();
 		OnServer(p => { p.U.gem = 5; p.AP = 10; p.U.buy_action_less_num = p.Vip().buy_action_point; });
-		Refresh();
+		Sync();
 		Click("top_bar/bodyPoint/add_bodyPoint");
 		Click("ui_widget_buy_stamina_box(Clone)/btn_right");
 		WaitFor(Confirm);
@@ -75,7 +67,7 @@ public class HubsTests
 		Assert.Equal(5, Me.U.gem);
 		Click(Confirm + "/btn_left");
 		OnServer(p => p.U.gem = 500);
-		Refresh();
+		Sync();
 	}
 
 	[Fact]
@@ -83,7 +75,7 @@ public class HubsTests
 	{
 		EnsureMainMenu();
 		OnServer(p => { p.U.gem = 500; p.U.exchange_gold_count = 0; });
-		Refresh();
+		Sync();
 		long gold = Me.U.money;
 		Click("top_bar/money/add_money");
 		Assert.Equal("10", Label("ui_widget_alchemy(Clone)/label_result_gem"));
