@@ -1,16 +1,17 @@
 // Stand-in for the game server's crusade ("12 palaces"). A run (UserChallenge, one a difficulty)
 // goes through twelve palaces; each is held by another player of the area (his defence line-up),
-// the weakest first. Status: 0 the palace's enemy waits, 4 the palace is won (march on), 3 all
-// twelve are won. The life left of both sides (percent, ChallengeCard.hp) carries over from fight
-// to fight until the run is restarted; fallen heroes stay out. A palace won gives
-// CrusadeGold x palace gold and CrusadeCoin x palace crusade coins.
+// the weakest first. Status: 0 the palace's enemy waits, 1 the palace is won and its chest waits,
+// 2 the merchant waits (at the run's shop palaces, UserChallenge.shop_step, after the chest), 4 on
+// to the next palace (march on), 3 all twelve are won. The life left of both sides (percent,
+// ChallengeCard.hp) carries over from fight to fight until the run is restarted; fallen heroes stay
+// out. A palace's chest holds CrusadeGold x palace gold and CrusadeCoin x palace crusade coins.
 using System;
 using System.Collections.Generic;
 using Card2pb;
 
 public static partial class Api
 {
-	const int CrusadeRefreshes = 3, CrusadeGold = 500, CrusadeCoin = 10;
+	const int CrusadeRefreshes = 3, CrusadeGold = 500, CrusadeCoin = 10, CrusadeShops = 2;
 
 	static void RegisterCrusade()
 	{
@@ -59,6 +60,30 @@ public static partial class Api
 			ChallengeResultRequest q = c.Req<ChallengeResultRequest>();
 			return new PublicResponse { status = CrusadeResult(c.P, q.rank, q.type, q.cards) };
 		});
+		On("ChallengeMatch/challengeReward", c =>
+		{
+			// the won palace's chest opened: its gold and coins, then the merchant or the march
+			Player p = c.P;
+			UserChallenge uc = Crusade(p, c.Req<ChallengeRestartRequest>().rank);
+			if (uc == null || uc.status != 1)
+				return new PublicResponse();
+			p.U.money += CrusadeGold * uc.batch;
+			p.U.challenge_coin += CrusadeCoin * uc.batch;
+			if (uc.shop_step.Contains(uc.batch))
+				uc.status = 2;
+			else
+				PalacePassed(uc);
+			return new PublicResponse { status = true };
+		});
+		On("ChallengeMatch/challengeMove", c =>
+		{
+			// the merchant left behind
+			UserChallenge uc = Crusade(c.P, c.Req<ChallengeRestartRequest>().rank);
+			if (uc == null || uc.status != 2)
+				return new PublicResponse();
+			PalacePassed(uc);
+			return new PublicResponse { status = true };
+		});
 	}
 
 	/// <summary>
@@ -83,11 +108,31 @@ public static partial class Api
 
 	static UserChallenge NewRun(Player p, int passed)
 	{
-		return new UserChallenge
+		var uc = new UserChallenge
 		{
 			status = 0, batch = 1, passed = passed, refresh_num = CrusadeRefreshes, sweep_voucher_num = 1,
 			enemy_info = CrusadeEnemy(p, 1, 0),
 		};
+		// the merchant waits at a few palaces, drawn for each run
+		while (uc.shop_step.Count < CrusadeShops)
+		{
+			int palace = World.Rng.Next(1, StateCrusade.MAX_WAVE + 1);
+			if (!uc.shop_step.Contains(palace))
+				uc.shop_step.Add(palace);
+		}
+		return uc;
+	}
+
+	// on to the next palace, or the run done after the twelfth
+	static void PalacePassed(UserChallenge uc)
+	{
+		if (uc.batch >= StateCrusade.MAX_WAVE)
+		{
+			uc.status = 3;
+			uc.passed++;
+		}
+		else
+			uc.status = 4;
 	}
 
 	/// <summary>
@@ -121,13 +166,21 @@ public static partial class Api
 
 	/// <summary>
 	/// A fight's outcome. Won (type 1, the heroes' life left; type 2 a march past a palace already
-	/// beaten in an earlier run): the palace's rewards, the next palace to march to (or the run
-	/// done). Lost (type 0, the enemies' life left): the heroes who fought have fallen.
+	/// beaten in an earlier run): the palace's chest waits. Lost (type 0, the enemies' life left):
+	/// the heroes who fought have fallen.
 	/// </summary>
 	public static bool CrusadeResult(Player p, int rank, int type, List<ChallengeCard> cards)
 	{
 		UserChallenge uc = Crusade(p, rank);
-		if (uc == null || uc.status != 0 || (type == 2 && uc.passed == 0))
+		if (uc == null || (type == 2 && uc.passed == 0))
+			return false;
+		if (type == 2 && uc.status == 4)
+		{
+			// a sweep marches on by itself (no challengeStart)
+			uc.batch++;
+			uc.status = 0;
+		}
+		if (uc.status != 0)
 			return false;
 		if (type == 0)
 		{
@@ -144,16 +197,8 @@ public static partial class Api
 		}
 		if (type == 1)
 			uc.user_cards = Keep(uc.user_cards, cards);
-		p.U.money += CrusadeGold * uc.batch;
-		p.U.challenge_coin += CrusadeCoin * uc.batch;
 		uc.enemy_cards.Clear();
-		if (uc.batch >= StateCrusade.MAX_WAVE)
-		{
-			uc.status = 3;
-			uc.passed++;
-		}
-		else
-			uc.status = 4;
+		uc.status = 1;
 		return true;
 	}
 

@@ -1,5 +1,5 @@
-// Tests of the crusade (jobs.md §9 job 64, "12 palaces"): the life it carries over from fight to
-// fight, through the client's own requests and the server stand-in.
+// Tests of the crusade (jobs.md §9 job 64, "12 palaces"), through the game's own screens from the
+// main city and the server stand-in, and the life it carries over from fight to fight.
 using System.Linq;
 using Card2pb;
 using Xunit;
@@ -7,6 +7,64 @@ using static GameHarness;
 
 public class CrusadeTests
 {
+	const string Crusade = "uiroot_crusade(Clone)", Box2 = "ui_widget_warning_box2(Clone)/btn_right";
+
+	// Job 64: the adventure menu's twelve palaces open the crusade at the first palace. Its holder,
+	// left with a hundredth of his life (set on the server, so the fight is won), is beaten; the
+	// palace's chest brings its gold and coins, the merchant waiting there opens the crusade shop
+	// and is left behind, and the march goes on to the second palace.
+	[Fact]
+	public void APalaceWonHasItsChestAndMerchantAndIsMarchedPast()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.challengeline.Clear();
+			p.U.challengeline.AddRange(p.U.storyline.Select(l => new Lineup { id = l.id, position = l.position, site = l.site }));
+			p.D.userChallenge.Remove(1);
+		});
+		Sync();
+		Click("ui_scene_main_menu(Clone)/btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
+		WaitState("SubStateCrusadeSelDiffculty");
+		UserChallenge run = Me.D.userChallenge[1];
+		OnServer(p =>
+		{
+			run.shop_step.Clear();
+			run.shop_step.Add(1);
+			run.enemy_cards.AddRange(run.enemy_info.userCard.Select(c => new ChallengeCard { id = c.card_id, hp = 1 }));
+		});
+		Sync();
+		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
+		WaitState("SubStateCrusadeEnemy");
+		Until(() => Label(Crusade + "/label_name") == run.enemy_info.name, "the palace's holder");
+		Click(Crusade + "/btn_attack");
+		// asked about places left empty in the line-up: fight all the same
+		Until(() => InState("StateBattleManager") || Find(Box2) != null, "the fight");
+		if (Find(Box2) != null)
+			Click(Box2);
+		BattleTests.FightUntil(() => InState("SubStateCrusadeTreasure"), "the palace won");
+		Assert.Equal(1, run.status);
+		long money = Me.U.money;
+		int coin = Me.U.challenge_coin;
+		Click(Crusade + "/btn_treasure");
+		WaitState("SubStateCrusadeShop");
+		Assert.Equal(money + 500, Me.U.money);
+		Assert.Equal(coin + 10, Me.U.challenge_coin);
+		Click(Crusade + "/obj_shop_item_1");
+		WaitState("ChallengeStore");
+		Until(() => Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view") != null && Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").GetComponentsInChildren<BaseShopItem>().Any(), "the crusade shop's goods");
+		Click("ui_scene_arena_shop(Clone)/btn_close");
+		WaitState("SubStateCrusadeShop");
+		Click(Crusade + "/obj_shop_item_3");
+		WaitState("SubStateCrusadeMarch");
+		Click(Crusade + "/btn_march");
+		WaitState("SubStateCrusadeEnemy");
+		Assert.Equal(2, run.batch);
+		Until(() => Find(Crusade + "/pgo_map/stage1/checkmark_clear") != null && Find(Crusade + "/pgo_map/stage2/highlight") != null, "palace 1 passed on the map");
+		Settle();
+	}
+
 	// The life left carries over: a lost fight keeps the enemies' life, as a share of the life they
 	// entered with, and fells the heroes who fought; the next fight brings each at the life kept and
 	// leaves the fallen out. A restart brings everyone back.
