@@ -119,18 +119,19 @@ public static class GameHarness
 	}
 
 	/// <summary>
-	/// Runs frames until the condition holds, at most timeout seconds of wall time. A short sleep
-	/// per frame lets the game's own threads (downloads, TCP) and the server go on.
+	/// Runs frames until the condition holds, at most timeout seconds of wall time and of game time
+	/// both (a busy machine runs fewer frames a second). A short sleep per frame lets the game's own
+	/// threads (downloads, TCP) and the server go on.
 	/// </summary>
 	public static void Until(Func<bool> condition, string what, float timeout = 30f)
 	{
 		Start();
 		var clock = Stopwatch.StartNew();
-		while (!condition())
+		for (int frames = 0; !condition(); frames++)
 		{
 			if (PlayerLoop.QuitRequested)
 				throw new InvalidOperationException("the game quit (Application.Quit) while waiting for " + what + "\n" + Recent());
-			if (clock.Elapsed.TotalSeconds > timeout)
+			if (clock.Elapsed.TotalSeconds > timeout && frames > timeout * 30)
 				throw new TimeoutException("waited " + timeout + " s for " + what + "; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
 			Frames(1);
 			Thread.Sleep(1);

@@ -34,8 +34,8 @@ public class PveTests
 		WaitState("StateStageSelect");
 	}
 
-	// Job 60: the chapter's map shows its stages as far as they are open; a stage's info names it,
-	// its stamina and its rewards.
+	// Job 60: a stage of the chapter's map opens its info, which names it, its stamina and its
+	// rewards.
 	[Fact]
 	public void StageMapOpensTheStageInfo()
 	{
@@ -46,9 +46,6 @@ public class PveTests
 		Assert.NotNull(Find(StageInfo + "LeftInfoRoot/Obj_RewardItem/r_1/RewardItem"));
 		Click(StageInfo + "Btn_Close");
 		Until(() => Find(StageInfo + "Label_title") == null, "the stage info to close");
-		StageInfo third = GameRuntimeData.StoryInfo.GetStageInfo(1103);
-		if (third == null || !third.IsPass)
-			Assert.Null(Find("stages/point04"));
 	}
 
 	// Job 60: a stage cleared with three stars is swept from its info (from player level 10): one

@@ -185,7 +185,7 @@ public class PvpTests
 
 	// The ladder as the game goes back to it after its battle (the mode window offers only the 3v3
 	// ladders), with the player's first heroes in the ladder line-up.
-	static void OpenLadder()
+	internal static void OpenLadder()
 	{
 		EnsureMainMenu();
 		OnServer(p =>
@@ -200,7 +200,7 @@ public class PvpTests
 		WaitState("StateArenaMatching");
 	}
 
-	static void LeaveLadder()
+	internal static void LeaveLadder()
 	{
 		ClientManager.Get.CloseConnection();
 		EnsureMainMenu();

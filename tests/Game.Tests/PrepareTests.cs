@@ -1,0 +1,55 @@
+// Tests of the battle prepare screen (job 68, StateBattlePrepare): the line-up of a mode changed
+// by tapping heroes and saved on the way back, from the real-time ladder's matching screen.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class PrepareTests
+{
+	const string Prepare = "ui_scene_battleprepare(Clone)";
+
+	// The list's item of a hero, as the player finds it among the others.
+	static GameObject Item(int id)
+	{
+		return WaitFor(Prepare + "/ScrollViewHero/TableHero").GetComponentsInChildren<ChuangGuanCardItem>().First(x => x.GetUserCard().id == id).gameObject;
+	}
+
+	[Fact]
+	public void ALadderLineupChangedOnThePrepareScreenIsSavedOnTheWayBack()
+	{
+		// a fourth hero for the change (the ladder's line-up takes the first three); the screen's
+		// back button is hidden between the first two stages' clears
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			if (p.FindCard(1004) == null)
+				p.AddCard(1004);
+			if (p.D.userStory.ContainsKey(1101) && !p.D.userStory.ContainsKey(1102))
+				p.D.userStory[1102] = new Card2pb.UserStory { story_id = 1102, score = 1 };
+		});
+		PvpTests.OpenLadder();
+		try
+		{
+			int second = Me.U.pvponlineline.Single(l => l.position == 2).id;
+			int other = Me.D.userCard.Values.First(c => !Me.U.pvponlineline.Exists(l => Me.Card(l.id).card_id == c.card_id)).id;
+			Click("uiroot_arena_matching(Clone)/btn_modify");
+			WaitState("StateBattlePrepare");
+
+			// the second hero out of its slot, another into the slot it left
+			Click(Item(second));
+			Click(Item(other));
+			Click(Prepare + "/but_back");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			WaitState("StateArenaMatching");
+			Settle();
+			Assert.Equal(other, Me.U.pvponlineline.Single(l => l.position == 2).id);
+			Assert.DoesNotContain(Me.U.pvponlineline, l => l.id == second);
+			Assert.Equal(3, Me.U.pvponlineline.Count);
+		}
+		finally
+		{
+			PvpTests.LeaveLadder();
+		}
+	}
+}
