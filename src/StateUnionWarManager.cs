@@ -49,9 +49,9 @@ public class StateUnionWarManager : Scene2State
 		// All DOTween tweens are cleared before the states are released, so no tween callback runs
 		// against released UI.
 		DOTween.Clear();
-		if (current != null)
+		if (Current != null)
 		{
-			current.OnLeave();
+			Current.OnLeave();
 		}
 		Current = null;
 		foreach (BaseState2 state in stateList.Values)

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Result of the treasure hunt (relay): the wave reached against the best one, and the gold and
 /// experience won; the values are set before entering. After a battle OK leaves it; after a sweep
-/// from the treasure entry (isSaodang) OK closes the result and runs closeAction.
+/// from the treasure entry (isSaodang) OK closes the result, runs closeAction and shows the entry
+/// again (StateTreasureEntry.showSdFinish).
 /// </summary>
 public class VictoryShowJB : VictoryShowWin
 {
@@ -38,6 +39,10 @@ public class VictoryShowJB : VictoryShowWin
             if (close != null)
             {
                 close();
+            }
+            if (StateTreasureEntry.share != null)
+            {
+                StateTreasureEntry.share.showSdFinish();
             }
         }
         else

@@ -13,9 +13,9 @@ public static partial class Api
 		On("Battle/getBattleCardsProperty", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
 		On("BattleRealTime/getUserCardInfo", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
 
-		// a stage cleared: its stamina (and one of the day's tries of an elite stage), the rewards
-		// fixed when the battle began, first-clear rewards once, experience for the player and the
-		// heroes who fought, and its stars
+		// a stage cleared: its stamina (and one of the day's tries of an elite stage or a boss dream),
+		// the rewards fixed when the battle began, first-clear rewards once, experience for the player
+		// and the heroes who fought, and its stars
 		On("Story/cross", c =>
 		{
 			Player p = c.P;
@@ -24,6 +24,7 @@ public static partial class Api
 			ZhiXian tries = TriesFor(p, stage, 1);
 			p.PayStamina(stage.cost);
 			SpendEventTries(p, stage, 1);
+			SpendBossDream(p, stage, 1);
 			if (tries != null)
 				tries.times++;
 			var r = new CrossStoryResponse();
@@ -84,11 +85,15 @@ public static partial class Api
 			ZhiXian tries = TriesFor(p, stage, count);
 			p.PayStamina(stage.cost * count);
 			SpendEventTries(p, stage, count);
+			SpendBossDream(p, stage, count);
 			if (tries != null)
 				tries.times += count;
 			int tickets = Math.Min(count, p.ItemCount(GameInfoDatabase.sweepTicketItemID));
-			p.UseItems(GameInfoDatabase.sweepTicketItemID, tickets);
-			p.Pay(0, (count - tickets) * Tables.Config.baseConfig.clean_story_gem);
+			if (!IsBossDream(stage))     // a boss dream's sweep is paid with its tries alone
+			{
+				p.UseItems(GameInfoDatabase.sweepTicketItemID, tickets);
+				p.Pay(0, (count - tickets) * Tables.Config.baseConfig.clean_story_gem);
+			}
 			var r = new StoryCleanResponse { status = true, otherReward = new RandReward() };
 			for (int i = 0; i < count; i++)
 			{
@@ -178,17 +183,25 @@ public static partial class Api
 			RobAttacks[p.U.id] = q.battle_type;     // the attack chosen (1-3), not a line-up
 		if (type == "1" || type == "2")
 			return RealTimeProperty(p, q, r);
+		if (type == "18")
+			return TeamProperty(p, q, r);     // a real-time 3v3 team battle, or a friend invited to one
 		if (type == "world_boss")
 			return WorldBossProperty(p, q, r);
 		if (type == "challenge")
 			return CrusadeProperty(p, q, r);
+		if (type == "story" && IsGoldRushStage((int)q.enemy_id))
+			return GoldRushProperty(p, q, r);
+		if (type == "story" && BossDreamFight(p, q, r))
+			return r;
 		if (type == "score_pvp_battle")
 			PayVigor(p, q.battle_type);     // the attack chosen (1-2), not a line-up
 		if (type == "sociaty_boss")
 			BossFightBegun.Add(p.U.id);     // its damage comes with Sociaty/challengeBoss after the battle
-		if (type == "sociaty_battle")
+		if (type == "sociaty_battle" && q.battle_type > 0)
+			BeginNewWarFight(p, q);     // a new guild war fight (1, 2 the strike): its end comes with Sociaty/newBattle
+		else if (type == "sociaty_battle")
 			BeginWarFight(p, q.enemy_id);     // a guild war fight: its win comes with Sociaty/battle
-		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : type == "sociaty_boss" && p.U.sociatybossline.Count > 0 ? p.U.sociatybossline : type == "sociaty_battle" && p.U.sociatybattleline.Count > 0 ? p.U.sociatybattleline : type == "score_pvp_battle" ? ScoreLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
+		r.myProperty.AddRange(Heroes(p, type == "sociaty_rob_star" ? RobLine(p) : type == "sociaty_boss" && p.U.sociatybossline.Count > 0 ? p.U.sociatybossline : type == "sociaty_battle" ? WarLine(p) : type == "score_pvp_battle" ? ScoreLine(p) : q.battle_type > 0 ? LineupOf(p, q.battle_type) : p.U.storyline));
 		if (type == "player" || type == "friend" || type == "peak_arena_player" || type == "score_pvp_battle" || type == "sociaty_rob_star" || type == "battle_mine" || type == "sociaty_battle")
 		{
 			List<Lineup> line = null;

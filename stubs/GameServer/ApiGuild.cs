@@ -557,6 +557,12 @@ public static partial class Api
 		p.D.userSociatyBoss.personal_rank.Clear();
 		p.D.userSociatyBoss.sociaty_rank.Clear();
 		p.D.sociatyLeaguerInfo.Clear();
+		if (p.D.userSociatyBattle != null)
+		{
+			// the view of the guild's war goes with the guild
+			p.D.userSociatyBattle.mySociaty = new UserSociatyBattleMySociaty();
+			p.D.userSociatyBattle.opponentSociaty = null;
+		}
 		if (g.Members.Count == 0)
 			Guilds.Remove(g);
 		else

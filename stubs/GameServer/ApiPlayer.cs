@@ -202,7 +202,11 @@ public static partial class Api
 		});
 
 		// rankings of the players of the area: level, fight points, story stars
-		On("LeadBoard/getRank", c => Ranking(c.P, c.Req<LeadBoardRequest>().kind));
+		On("LeadBoard/getRank", c =>
+		{
+			int kind = c.Req<LeadBoardRequest>().kind;
+			return kind == 19 || kind == 20 ? NewWarRanking(c.P, kind) : Ranking(c.P, kind);     // 19, 20: the new guild war's
+		});
 		On("LeadBoard/getPeakArenaRank", c => Ranking(c.P, 0));
 		On("LeadBoard/getLineup", c =>
 		{
@@ -349,9 +353,15 @@ public static partial class Api
 		var players = new List<Player>(World.PlayersOf(me.Area));
 		if (!players.Contains(me))
 			players.Add(me);
-		// the boards (LeadBoardKind): 1 arena rank, 2 fight points, 4 story stars, 5 friends' intimacy; else level
+		// the boards (LeadBoardKind): 1 arena rank, 2 fight points, 4 story stars, 5 friends' intimacy,
+		// 10 the gold rush waves of the week (those who ran it); else level
 		if (kind == 1)
 			players = ArenaPlayers(me);
+		else if (kind == GoldRushBoard)
+		{
+			players.RemoveAll(o => GoldRushWeekWave(o) == 0);
+			players.Sort((a, b) => GoldRushWeekWave(b).CompareTo(GoldRushWeekWave(a)));
+		}
 		else
 			players.Sort((a, b) => kind == 2 ? b.FightPoint().CompareTo(a.FightPoint())
 				: kind == 4 ? Stars(b).CompareTo(Stars(a))
@@ -362,6 +372,7 @@ public static partial class Api
 		{
 			LeadBoardUser u = players[i].BoardUser(i + 1);
 			u.intimacy = Intimacy(players[i]);
+			u.gold_rush_week_wave = GoldRushWeekWave(players[i]);
 			r.users.Add(u);
 			if (players[i] == me)
 				r.own = u;

@@ -360,5 +360,6 @@ public static partial class Api
 			p.D.userSociatyBattle = new UserSociatyBattle { scene = new UserSociatyBattleScene(), personal = new UserSociatyBattlePersonal() };     // the guild war screen reads them at once
 		p.D.userSociatyBattle.start_time = start;
 		p.D.userSociatyBattle.end_time = end;
+		GoldRushDay(p, start);
 	}
 }

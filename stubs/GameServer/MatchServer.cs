@@ -3,8 +3,14 @@
 // stream (a protobuf message); an answer carries its request's key (see src/UnityNet/NetPacket.cs).
 // 1v1: PVPRequest pairs two waiting players in a room (or, after a few seconds alone, gives a
 // robot match), PVPReady starts the room when all its players are ready, and the battle messages
-// (pvpSyncData, updateBattle, pvpResult) go to the other side; leaving tells the other side
-// pvpPlayerLost. 3v3: teams (Team_*), matched against another team when they start.
+// (pvpSyncData, pvpResult) go to the other side, updateBattle to every player of the room, the
+// sender too (BattleNetView changes life as the updates come back); leaving tells the other side
+// pvpPlayerLost. 3v3: teams (Team_*) of up to three, a leader with members who joined and
+// friends he invited (whose part his client plays); a starting team meets another starting team
+// of its type, or after a few seconds alone a robot team (whose part its captain's client plays).
+// In the room each member's data (Team_SyncData) goes to the others, every updateBattle to all;
+// the server counts the damage and kills it reports and the towers' life (TowerLife of
+// Team_StartBattle): the side whose tower falls loses (pvpResult, Team_BattleResult).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,12 +38,27 @@ public static class MatchServer
 	{
 		public int Id;
 		public readonly List<Conn> Players = new List<Conn>();
+		// 3v3: team 1 and team 2 (null for a robot team, Robot its user id once its data came),
+		// their towers' enemy ids and life left, and each player's damage and kills
+		public Team[] Sides;
+		public int[] Towers;
+		public int[] TowerLife;
+		public long Robot;
+		public readonly Dictionary<long, TeamBattleResult> Tally = new Dictionary<long, TeamBattleResult>();
+	}
+
+	class Starting
+	{
+		public Team Team;
+		public TeamStartBattleRequest Q;
+		public DateTime Since;
 	}
 
 	static readonly object Lock = new object();
 	static readonly List<Conn> Conns = new List<Conn>();
 	static readonly List<Conn> Waiting = new List<Conn>();
 	static readonly List<Team> Teams = new List<Team>();
+	static readonly List<Starting> StartingTeams = new List<Starting>();
 	// who won the last real-time battle of each player (read once by ChallengeMatch/chestNum)
 	static readonly Dictionary<long, bool> Verdicts = new Dictionary<long, bool>();
 	static int sNextRoom = 1;
@@ -213,13 +234,34 @@ public static class MatchServer
 				}
 				goto case "pvpSyncData";
 			case "pvpSyncData":
-			case "updateBattle":
-			case "Team_SyncData":
 			case "Team_BattleNotification":
 				if (c.Room != null)
 					foreach (Conn p in c.Room.Players)
 						if (p != c)
 							Send(p, key, stream);
+				break;
+			case "updateBattle":
+				if (c.Room == null)
+					break;
+				Room battle = c.Room;
+				foreach (Conn p in battle.Players.ToArray())
+					Send(p, key, stream);
+				if (battle.Sides != null)
+					Count(battle, Parse<BattleUpdate>(stream));
+				break;
+			case "Team_SyncData":
+				// a member's data to the others; the data the captain sends for a friend or the
+				// robot team goes to him as well
+				if (c.Room == null)
+					break;
+				PVPSyncData d = Parse<PVPSyncData>(stream);
+				if (c.Room.Sides != null && Array.FindIndex(c.Room.Sides, t => t != null && Seat(t, d.user_id) != null) < 0)
+					c.Room.Robot = d.user_id;
+				if (c.Room.Sides != null && d.cards.Count > 0)
+					Result(c.Room, d.user_id).CardID = (int)d.cards[0].id;
+				foreach (Conn p in c.Room.Players)
+					if (p.Uid != d.user_id)
+						Send(p, key, stream);
 				break;
 			default:
 				HandleTeam(c, key, stream);
@@ -256,7 +298,8 @@ public static class MatchServer
 	}
 
 	/// <summary>
-	/// One waiting alone for RobotAfterSeconds gets a robot: enemy id 0, room 1.
+	/// One waiting alone for RobotAfterSeconds gets a robot: enemy id 0, room 1; a team, a robot
+	/// team.
 	/// </summary>
 	static void MatchRobots()
 	{
@@ -273,6 +316,12 @@ public static class MatchServer
 					c.Room = null;
 					Send(c, "PVPRequest", new PVPResponse { group_id = 1, pvp_enemy_id = 0, room_id = 1, randseed = World.Rng.Next(1, int.MaxValue) });
 				}
+				foreach (Starting s in StartingTeams.ToArray())
+					if ((DateTime.UtcNow - s.Since).TotalSeconds >= RobotAfterSeconds)
+					{
+						StartingTeams.Remove(s);
+						Open(s, null);
+					}
 			}
 		}
 	}
@@ -283,15 +332,20 @@ public static class MatchServer
 		Waiting.Remove(c);
 		if (c.Room != null)
 		{
-			foreach (Conn p in c.Room.Players)
-				if (p != c)
+			// the other side wins once the last of this side left (a team's members stay on)
+			Room room = c.Room;
+			room.Players.Remove(c);
+			c.Room = null;
+			if (room.Sides == null || !room.Players.Exists(p => p.Team == c.Team))
+			{
+				foreach (Conn p in room.Players)
 				{
 					Send(p, "pvpPlayerLost", new byte[0]);
 					Verdicts[p.Uid] = true;
 					p.Room = null;
 				}
-			Verdicts[c.Uid] = false;
-			c.Room = null;
+				Verdicts[c.Uid] = false;
+			}
 		}
 		if (c.Team != null)
 			QuitTeam(c);
@@ -309,6 +363,14 @@ public static class MatchServer
 			yield return t.Member2;
 	}
 
+	static Member Seat(Team t, long uid)
+	{
+		foreach (Member m in Members(t))
+			if (m.UserID == uid)
+				return m;
+		return null;
+	}
+
 	static List<Conn> ConnsOf(Team t)
 	{
 		return Conns.FindAll(x => x.Team == t);
@@ -317,15 +379,42 @@ public static class MatchServer
 	static void Broadcast(Team t)
 	{
 		foreach (Conn p in ConnsOf(t))
-			Send(p, "Team_Update", t);
+			Send(p, "Team_Update", new TeamResponse { Team = t });
 	}
 
+	/// <summary>
+	/// The user ids of uid's team (none when he is in no team).
+	/// </summary>
+	public static List<long> TeamOf(long uid)
+	{
+		lock (Lock)
+		{
+			var ids = new List<long>();
+			Conn c = Conns.Find(x => x.Uid == uid && x.Team != null);
+			if (c != null)
+				foreach (Member m in Members(c.Team))
+					ids.Add(m.UserID);
+			return ids;
+		}
+	}
+
+	// A leaving leader hands the team to the first member who joined himself; the friends he
+	// invited leave with him.
 	static void QuitTeam(Conn c)
 	{
 		Team t = c.Team;
 		c.Team = null;
+		if (t.StartBattle == 1)
+		{
+			StartingTeams.RemoveAll(s => s.Team == t);
+			t.StartBattle = 0;
+		}
 		if (t.Leader != null && t.Leader.UserID == c.Uid)
 		{
+			if (t.Member1 != null && t.Member1.IsFriend)
+				t.Member1 = null;
+			if (t.Member2 != null && t.Member2.IsFriend)
+				t.Member2 = null;
 			t.Leader = t.Member1 ?? t.Member2;
 			if (t.Member1 == t.Leader)
 				t.Member1 = null;
@@ -342,19 +431,22 @@ public static class MatchServer
 			Broadcast(t);
 	}
 
+	// Answers with an ErrorCode above 1 are refusals (the client takes 0 and 1 as done): 201 no
+	// such team or not its leader, 202 no free seat or the team is fighting, 203 below its level.
 	static void HandleTeam(Conn c, string key, byte[] stream)
 	{
 		switch (key)
 		{
 			case "Team_GetList":
-				Send(c, key, Teams.FindAll(t => t.StartBattle == 0));
+				Send(c, key, Teams);
 				break;
 			case "Team_Create":
 			{
 				TeamCreateRequest q = Parse<TeamCreateRequest>(stream);
 				if (c.Team != null)
 					QuitTeam(c);
-				var t = new Team { ID = sNextTeam++, Leader = q.Me, MinLevel = q.MinLevel, TeamType = q.TeamType, Seq = Teams.Count + 1 };
+				var t = new Team { ID = sNextTeam, Seq = (int)sNextTeam, Leader = q.Me, MinLevel = q.MinLevel, TeamType = q.TeamType };
+				sNextTeam++;
 				Teams.Add(t);
 				c.Team = t;
 				Send(c, key, new TeamResponse { Team = t });
@@ -364,9 +456,10 @@ public static class MatchServer
 			{
 				TeamJoinRequest q = Parse<TeamJoinRequest>(stream);
 				Team t = Teams.Find(x => x.ID == q.TeamID);
-				if (t == null || (t.Member1 != null && t.Member2 != null) || t.StartBattle != 0)
+				int refused = t == null ? 201 : t.Member1 != null && t.Member2 != null || t.StartBattle != 0 ? 202 : q.Me.UserLevel < t.MinLevel ? 203 : 0;
+				if (refused != 0)
 				{
-					Send(c, key, new TeamResponse { ErrorCode = 1 });
+					Send(c, key, new TeamResponse { ErrorCode = refused });
 					break;
 				}
 				if (c.Team != null)
@@ -404,21 +497,25 @@ public static class MatchServer
 			}
 			case "Team_Invite":
 			{
+				// a friend takes the seat the leader picked (1 or 2, else the first free one)
 				TeamInviteRequest q = Parse<TeamInviteRequest>(stream);
 				Team t = c.Team;
-				Conn friend = q.Friend == null ? null : Conns.Find(x => x.Uid == q.Friend.UserID);
-				if (t == null || friend == null)
+				if (t == null || t.Leader.UserID != c.Uid || q.Friend == null)
 				{
-					Send(c, key, new TeamResponse { ErrorCode = 1, Team = t });
+					Send(c, key, new TeamResponse { ErrorCode = 201, Team = t });
 					break;
 				}
-				if (friend.Team != null)
-					QuitTeam(friend);
-				if (q.Position == 2 || t.Member1 != null)
-					t.Member2 = q.Friend;
-				else
+				int seat = q.Position == 1 || q.Position == 2 ? q.Position : t.Member1 == null ? 1 : 2;
+				if ((seat == 1 ? t.Member1 : t.Member2) != null || Seat(t, q.Friend.UserID) != null || t.StartBattle != 0)
+				{
+					Send(c, key, new TeamResponse { ErrorCode = 202, Team = t });
+					break;
+				}
+				q.Friend.IsFriend = true;
+				if (seat == 1)
 					t.Member1 = q.Friend;
-				friend.Team = t;
+				else
+					t.Member2 = q.Friend;
 				Send(c, key, new TeamResponse { Team = t });
 				Broadcast(t);
 				break;
@@ -426,38 +523,23 @@ public static class MatchServer
 			case "Team_StartBattle":
 			{
 				Team t = c.Team;
-				if (t == null)
+				if (t == null || t.Leader.UserID != c.Uid || t.StartBattle != 0)
 				{
-					Send(c, key, new TeamResponse { ErrorCode = 1 });
+					Send(c, key, new TeamResponse { ErrorCode = 201, Team = t });
 					break;
 				}
+				var s = new Starting { Team = t, Q = Parse<TeamStartBattleRequest>(stream), Since = DateTime.UtcNow };
 				t.StartBattle = 1;
 				Send(c, key, new TeamResponse { Team = t });
-				Team enemy = Teams.Find(x => x != t && x.StartBattle == 1 && x.TeamType == t.TeamType);
-				if (enemy == null)
+				Broadcast(t);
+				Starting first = StartingTeams.Find(x => x.Team.TeamType == t.TeamType);
+				if (first == null)
 				{
-					// no other team starting: the team fights a mirror of robots
-					var room1 = new Room { Id = sNextRoom++ };
-					room1.Players.AddRange(ConnsOf(t));
-					foreach (Conn p in room1.Players)
-					{
-						p.Room = room1;
-						Send(p, "Team_Match", new MatchResponse { EnemyTeam = RobotTeam(t), RoomID = room1.Id, TeamNo = 1 });
-					}
-					t.StartBattle = 2;
+					StartingTeams.Add(s);
 					break;
 				}
-				var room = new Room { Id = sNextRoom++ };
-				room.Players.AddRange(ConnsOf(t));
-				room.Players.AddRange(ConnsOf(enemy));
-				foreach (Conn p in room.Players)
-				{
-					p.Room = room;
-					bool first = p.Team == enemy;
-					Send(p, "Team_Match", new MatchResponse { EnemyTeam = first ? t : enemy, RoomID = room.Id, TeamNo = first ? 1 : 2 });
-				}
-				t.StartBattle = 2;
-				enemy.StartBattle = 2;
+				StartingTeams.Remove(first);
+				Open(first, t);
 				break;
 			}
 			default:
@@ -466,21 +548,106 @@ public static class MatchServer
 		}
 	}
 
-	static Team RobotTeam(Team like)
+	/// <summary>
+	/// The room of a team battle: the team that waited first is team 1 (its towers as it asked),
+	/// the other team 2; no other team makes a robot team (no EnemyTeam).
+	/// </summary>
+	static void Open(Starting first, Team second)
 	{
-		var t = new Team { ID = -like.ID, TeamType = like.TeamType, StartBattle = 2 };
-		int n = 0;
-		foreach (Member m in Members(like))
+		var room = new Room { Id = sNextRoom++, Sides = new[] { first.Team, second } };
+		room.Towers = new[] { first.Q.Team1TowerID, first.Q.Team2TowerID };
+		room.TowerLife = new[] { Math.Max(1, first.Q.TowerLife), Math.Max(1, first.Q.TowerLife) };
+		for (int i = 0; i < 2; i++)
 		{
-			var r = new Member { UserID = -(1000 + n), UserName = "Robot " + (n + 1), CardID = m.CardID, UserLevel = m.UserLevel, AreaID = m.AreaID };
-			if (n == 0)
-				t.Leader = r;
-			else if (n == 1)
-				t.Member1 = r;
-			else
-				t.Member2 = r;
-			n++;
+			if (room.Sides[i] == null)
+				continue;
+			room.Sides[i].StartBattle = 2;
+			foreach (Member m in Members(room.Sides[i]))
+				Result(room, m.UserID).CardID = m.CardID;
+			foreach (Conn p in ConnsOf(room.Sides[i]))
+			{
+				room.Players.Add(p);
+				p.Room = room;
+				p.Ready = false;
+				Send(p, "Team_Match", new MatchResponse { EnemyTeam = room.Sides[1 - i], RoomID = room.Id, TeamNo = i + 1 });
+			}
 		}
-		return t;
+	}
+
+	static TeamBattleResult Result(Room room, long uid)
+	{
+		TeamBattleResult r;
+		if (!room.Tally.TryGetValue(uid, out r))
+			room.Tally[uid] = r = new TeamBattleResult { UserID = uid };
+		return r;
+	}
+
+	// What a battle update tells (BattleNetView's entries: the action's byte, then for a damage
+	// (4) or a death (6) the attacker's user and card id, and a damage's amount): the attacker's
+	// damage and kills, and the damage to a tower; a fallen tower ends the battle.
+	static void Count(Room room, BattleUpdate update)
+	{
+		foreach (BattleUpdate.CardUpdate u in update.cards)
+		{
+			byte[] d = u.data;
+			if (d == null || d.Length < 9 || (d[0] != 4 && d[0] != 6) || room.Sides == null)
+				continue;
+			TeamBattleResult attacker = Result(room, BitConverter.ToInt64(d, 1));
+			int tower = Array.IndexOf(room.Towers, (int)u.card_id);
+			if (d[0] == 6)
+				attacker.KillNum++;
+			else if (d.Length >= 21)
+			{
+				int damage = BitConverter.ToInt32(d, 17);
+				attacker.TotalDamage += damage;
+				if (tower >= 0)
+					room.TowerLife[tower] -= damage;
+			}
+			if (tower >= 0 && (d[0] == 6 || room.TowerLife[tower] <= 0))
+			{
+				End(room, 1 - tower);
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The battle's end: each side's players in seat order (three rows a side), the winning side,
+	/// each player's verdict; the teams are back in their rooms.
+	/// </summary>
+	static void End(Room room, int winner)
+	{
+		var finish = new TeamBattleFinish { TeamNo = winner + 1 };
+		TeamBattleResult top = null;
+		for (int i = 0; i < 2; i++)
+		{
+			var ids = new List<long>();
+			if (room.Sides[i] != null)
+				foreach (Member m in Members(room.Sides[i]))
+					ids.Add(m.UserID);
+			else if (room.Robot != 0)
+				ids.Add(room.Robot);
+			for (int n = 0; n < 3; n++)
+			{
+				TeamBattleResult r = n < ids.Count ? Result(room, ids[n]) : new TeamBattleResult();
+				finish.Results.Add(r);
+				if (top == null || r.TotalDamage > top.TotalDamage)
+					top = r;
+			}
+		}
+		top.IsMVP = top.TotalDamage > 0;
+		long winnerId = room.Sides[winner] == null ? room.Robot : room.Sides[winner].Leader != null ? room.Sides[winner].Leader.UserID : 0;
+		foreach (Conn p in room.Players)
+		{
+			Send(p, "Team_BattleResult", finish);
+			Send(p, "pvpResult", new BattlePVPFinish.Result { winner_id = winnerId });
+			Verdicts[p.Uid] = p.Team == room.Sides[winner];
+			p.Room = null;
+		}
+		room.Players.Clear();
+		foreach (Team t in room.Sides)
+			if (t != null)
+				t.StartBattle = 0;
+		room.Sides = null;
 	}
 }

@@ -148,6 +148,7 @@ public class Player
 		long now = World.Now;
 		U.current_time = (int)now;
 		Api.JoinWait(this);
+		Api.FairCards(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)
 		{
@@ -181,8 +182,9 @@ public class Player
 		U.buy_action_less_num = v.buy_action_point;
 		U.exchange_gold_count = 0;
 		U.is_sign = 0;
-		U.boss_dream_num = v.boss_dream_num;
+		U.boss_dream_num = 0;     // the boss dream's tries used today (the VIP's boss_dream_num is what it may buy)
 		U.boss_dream_buy_num = 0;
+		U.boss_dream_buy_price = Api.BossDreamGem;
 		U.arena_less_num = Tables.Config.baseConfig.pvpRankMaxDailyTimes;
 		U.login_bonus_refresh_time = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds().ToString();
 		mFreeDraws.Clear();

@@ -21,6 +21,7 @@ public static class FirstScene
 		if (FileManager.Get().GetBytes(SkillConfigInfo.binary_skill_data) != null)
 			SkillConfigInfo.Share().LoadSkillConfig();
 		Store.Init();
+		BattleStatus.Init();
 		ClientManager.Create();
 		Alarmer.Attach(go);
 		AudioListenerObject.Create();

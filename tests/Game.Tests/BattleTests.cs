@@ -109,7 +109,16 @@ public class BattleTests
 	[Fact]
 	public void PlayerCastsAHerosSkillWhenItsEnergyIsFull()
 	{
-		PveTests.OpenStage("point01");
+		// the chapter's boss (its fourth stage) stands long enough for the skill to fill
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (int id in new[] { 1101, 1102, 1103 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new UserStory { story_id = id, score = 1 };
+		});
+		Sync();
+		PveTests.OpenStage("point04");
 		StartBattle();
 		BattlePlayer hero = BattleManager.share.playerlist.First(p => p.runtimeData.position == 2);
 		SkillData skill = hero.runtimeData.skillList[0];

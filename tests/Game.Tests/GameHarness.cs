@@ -191,10 +191,12 @@ public static class GameHarness
 		sCommands.Click(go);
 	}
 
-	// A player's tap waits while the game's waiting box covers the screen for a request.
+	// A player's tap waits while the game's waiting box covers the screen for a request (its count of
+	// requests; a box of its own, such as the ladder's matching, counts none).
 	static void Unblocked()
 	{
-		Until(() => TStateNetworkWaiting.Instance == null || WWWManager.share == null || WWWManager.share.request_cout == 0, "the waiting box's end");
+		var count = typeof(TStateNetworkWaiting).GetField("count", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Until(() => TStateNetworkWaiting.Instance == null || (int)count.GetValue(TStateNetworkWaiting.Instance) <= 0, "the waiting box's end");
 	}
 
 	/// <summary>

@@ -30,8 +30,10 @@ public class UnionWarTests
 		EnsureMainMenu();
 		Click(City + "/btn_fight");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_union_war");
-		WaitState("StateUnionWarPrepare");
-		Click("ui_union_war_prepare(Clone)/pgo_btn_enter");
+		// a guild already paired in a war goes straight to it
+		Until(() => InState("StateUnionWarPrepare") || InState("StateUnionBattleMain"), "the war's screen");
+		if (InState("StateUnionWarPrepare"))
+			Click("ui_union_war_prepare(Clone)/pgo_btn_enter");
 		WaitState("StateUnionBattleMain");
 		Click("ui_union_war_main(Clone)/btn_create_fightenemy");
 		WaitState("StateUnionWarBattle");

@@ -1,0 +1,214 @@
+// Tests of the real-time 3v3 teams (job 74): the fair mode from the adventure menu, a team made on
+// the match server and joined by two residents over their own sockets, its match against a robot
+// team, the battle and its end when a member's hits bring the enemy tower down.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using GameProto;
+using UnityNet;
+using UnityEngine;
+using Xunit;
+using static GameHarness;
+
+public class TeamTests
+{
+	const string Ui = "uiroot_realtime3v3(Clone)/";
+
+	// A member's client on the match server (NetPacket over a plain socket, read on its own thread).
+	sealed class Mate : IDisposable
+	{
+		readonly TcpClient mTcp = new TcpClient("127.0.0.1", Port + 1);
+		readonly List<KeyValuePair<string, byte[]>> mGot = new List<KeyValuePair<string, byte[]>>();
+		public Player P;
+		public Card2pb.PlayerProperty Hero;
+
+		public Mate(Player p)
+		{
+			P = p;
+			OnServer(_ => Hero = Api.TeamHeroes(p)[0]);
+			Hero.position = 1;
+			new System.Threading.Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						byte[] head = Read(4);
+						NetPacket packet = NetPacket.FromBody(Read((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]));
+						lock (mGot)
+							mGot.Add(new KeyValuePair<string, byte[]>(packet.key, packet.ReadStream()));
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}) { IsBackground = true }.Start();
+			Send("login", new LoginRequest { id = p.U.id, userName = p.U.nickname, area_id = p.Area, version = 6 });
+		}
+
+		public Member Me
+		{
+			get { return new Member { UserID = P.U.id, UserName = P.U.nickname, UserLevel = P.U.level, UserIcon = P.U.head, AreaID = P.Area, CardID = Hero.card_id }; }
+		}
+
+		public void Send<T>(string key, T message)
+		{
+			var packet = new NetPacket();
+			packet.BeginWrite(key);
+			packet.WriteStream(JPParser.GameProtoSerialize(message));
+			packet.EncodeHeader();
+			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
+		}
+
+		// The first message of that key (and passing the test) come since the last one taken.
+		public T Receive<T>(string key, Func<T, bool> ok = null)
+		{
+			T found = default(T);
+			Until(() =>
+			{
+				lock (mGot)
+					for (int i = 0; i < mGot.Count; i++)
+					{
+						if (mGot[i].Key != key)
+							continue;
+						T m = JPParser.GameProtoDeserialize<T>(mGot[i].Value);
+						if (ok != null && !ok(m))
+							continue;
+						found = m;
+						mGot.RemoveRange(0, i + 1);
+						return true;
+					}
+				return false;
+			}, P.U.nickname + "'s " + key);
+			return found;
+		}
+
+		byte[] Read(int n)
+		{
+			var buf = new byte[n];
+			for (int got = 0; got < n; )
+			{
+				int r = mTcp.GetStream().Read(buf, got, n - got);
+				if (r <= 0)
+					throw new EndOfStreamException();
+				got += r;
+			}
+			return buf;
+		}
+
+		public void Dispose()
+		{
+			mTcp.Close();
+		}
+	}
+
+	// The adventure menu's PvP button, the fair 3v3 mode (open all day; its stage cleared).
+	static void Open()
+	{
+		EnsureMainMenu();
+		OnServer(p => p.D.userStory[1203] = new Card2pb.UserStory { story_id = 1203, score = 3 });
+		Sync();
+		Click("ui_scene_main_menu(Clone)/btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_pvp");
+		Click("ui_widget_pvp_mode(Clone)/btn_3v3_fair_enter");
+		WaitState("StateRealTime");
+	}
+
+	[Fact]
+	public void ATeamOfThreeBeatsTheRobotTeamWhenItsTowerFalls()
+	{
+		Open();
+		var mates = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).Select(p => new Mate(p)).ToList();
+		try
+		{
+			Click(Ui + "btn_team_create");
+			Until(() => Label(Ui + "label_player1") == Me.U.nickname, "the team made");
+			foreach (Mate m in mates)
+			{
+				m.Send("Team_GetList", new TeamGetListRequest());
+				Team team = m.Receive<List<Team>>("Team_GetList").Single(t => t.Leader.UserID == Me.U.id);
+				m.Send("Team_Join", new TeamJoinRequest { TeamID = team.ID, Me = m.Me });
+				Assert.Equal(0, m.Receive<TeamResponse>("Team_Join").ErrorCode);
+			}
+			Until(() => Label(Ui + "label_player3") == mates[1].P.U.nickname, "both members in the team");
+
+			Click(Ui + "btn_start_battle");
+			long robot = 0;
+			foreach (Mate m in mates)
+			{
+				MatchResponse match = m.Receive<MatchResponse>("Team_Match");
+				Assert.Null(match.EnemyTeam);
+				var data = new PVPSyncData { user_id = m.P.U.id, nick_name = m.P.U.nickname, user_area = m.P.Area, user_level = m.P.U.level };
+				data.pvpPlayerPropertyData.Add(JPParser.ProtoRuntimeSerialize(m.Hero));
+				data.cards.Add(new CardData { id = m.Hero.card_id, level = m.Hero.level, life = m.Hero.life, main = true });
+				m.Send("Team_SyncData", data);
+				m.Send("PVPReady", new PVPReadyRequest { room_id = match.RoomID });
+				robot = m.Receive<PVPSyncData>("Team_SyncData", d => d.user_id != Me.U.id && mates.All(x => x.P.U.id != d.user_id)).user_id;
+			}
+			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
+			Assert.Equal(robot, TeamSyncDataHandler.EnemyTeamLeaderID());
+
+			// the first member's hero hits the enemy tower for all its life
+			Card2pb.Enemy tower = GameInfoDatabase.FindEnemy(BattleStatus.Team2TowerID);
+			int life = (int)(tower.life + tower.life_grow * BattleStatus.TowerLevel);
+			var hit = new MemoryStream();
+			using (var w = new BinaryWriter(hit))
+			{
+				w.Write((byte)4);
+				w.Write(mates[0].P.U.id);
+				w.Write((long)mates[0].Hero.card_id);
+				w.Write(life);
+				w.Write(0);
+				w.Write(false);
+			}
+			var update = new BattleUpdate { index = 1 };
+			update.cards.Add(new BattleUpdate.CardUpdate { user_id = robot, card_id = BattleStatus.Team2TowerID, data = hit.ToArray() });
+			mates[0].Send("updateBattle", update);
+
+			Until(() => InState("StateBattleVictory"), "the battle won", 60f);
+			TeamBattleFinish finish = StateRealTimeAnalyzing.mTeamBattleFinish;
+			Assert.Equal(1, finish.TeamNo);
+			Assert.Equal(new[] { Me.U.id, mates[0].P.U.id, mates[1].P.U.id, robot }, finish.Results.Take(4).Select(r => r.UserID));
+			Until(() => InState("VictoryShowRT"), "the win shown");
+			Click("uiroot_win_pve_2d(Clone)/btn_ok");
+			WaitState("StateRealTimeAnalyzing");
+			Assert.True(int.Parse(Label("uiroot_realtime3v3_analyzing(Clone)/label_ownharm")) >= life, "the team's damage shown");
+		}
+		finally
+		{
+			mates.ForEach(m => m.Dispose());
+			ClientManager.Get.CloseConnection();
+			EnsureMainMenu();
+		}
+	}
+
+	// A team already in its match takes no one in: the join is refused and the game says so.
+	[Fact]
+	public void ATeamInItsMatchTakesNoOneIn()
+	{
+		EnsureMainMenu();
+		using (var m = new Mate(World.PlayersOf(Me.Area).First(p => p.Acc.IsNpc)))
+		{
+			try
+			{
+				m.Send("Team_Create", new TeamCreateRequest { Me = m.Me, TeamType = 1 });
+				m.Receive<TeamResponse>("Team_Create");
+				m.Send("Team_StartBattle", new TeamStartBattleRequest { TowerLife = 1 });
+				Assert.Equal(1, m.Receive<TeamResponse>("Team_StartBattle").Team.StartBattle);
+				Open();
+				GameObject row = null;
+				Until(() => (row = WithLabel(Ui + "grid_team", m.P.U.nickname)) != null, "the team listed");
+				Click(row.transform.Find("btn_join").gameObject);
+				WaitFor("ui_widget_warning_box(Clone)");
+				Assert.Empty(MatchServer.TeamOf(Me.U.id));
+			}
+			finally
+			{
+				ClientManager.Get.CloseConnection();
+				EnsureMainMenu();
+			}
+		}
+	}
+}
