@@ -60,14 +60,16 @@ public class BattleTests
 		Click(path);
 	}
 
-	// Leaves a result screen by its button; a level gained shows its box on the way to the map.
-	internal static void LeaveTo(string button, string state)
+	// Leaves a result screen by its button for one of the states; a level gained shows its box on
+	// the way to the map.
+	internal static void LeaveTo(string button, params string[] states)
 	{
 		ClickWired(button);
-		Until(() => InState(state) || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, state);
+		string what = string.Join(" or ", states);
+		Until(() => states.Any(InState) || Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null, what);
 		if (Find("root_warningbox_PlayerLevelUp(Clone)/btn_ok") != null)
 			Click("root_warningbox_PlayerLevelUp(Clone)/btn_ok");
-		WaitState(state);
+		Until(() => states.Any(InState), what);
 	}
 
 	static List<BattlePlayer> Enemies()
@@ -127,7 +129,8 @@ public class BattleTests
 		Click("abright/player2/skill_button_1");
 		Until(() => skill.energy == 0, "the cast");
 		FightUntil(() => InState("VictoryShowPvE") || InState("StateBattleFail"), "the battle's end");
-		LeaveTo(InState("VictoryShowPvE") ? Win + "btn_leave" : Fail + "btn_continue", "StateStageSelect");
+		// a tutorial that this win begins leads back to the main city instead (VictoryShowPvE.CheckGuide)
+		LeaveTo(InState("VictoryShowPvE") ? Win + "btn_leave" : Fail + "btn_continue", "StateStageSelect", "StateMainStage");
 	}
 
 	// Job 71: a line-up too weak loses (one hero against the chapter's boss and his scouts, within

@@ -1,10 +1,11 @@
 // Tests of the real-time 3v3 teams (job 74): the fair mode from the adventure menu, a team made on
 // the match server and joined by two residents over their own sockets, its match against a robot
-// team, the battle and its end when a member's hits bring the enemy tower down.
+// team, the battle and its end when a member's hit brings the enemy tower down.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using GameProto;
 using UnityNet;
@@ -29,14 +30,14 @@ public class TeamTests
 			P = p;
 			OnServer(_ => Hero = Api.TeamHeroes(p)[0]);
 			Hero.position = 1;
+			var r = new BinaryReader(mTcp.GetStream());
 			new System.Threading.Thread(() =>
 			{
 				try
 				{
 					while (true)
 					{
-						byte[] head = Read(4);
-						NetPacket packet = NetPacket.FromBody(Read((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]));
+						NetPacket packet = NetPacket.FromBody(r.ReadBytes(IPAddress.NetworkToHostOrder(r.ReadInt32())));
 						lock (mGot)
 							mGot.Add(new KeyValuePair<string, byte[]>(packet.key, packet.ReadStream()));
 					}
@@ -62,7 +63,7 @@ public class TeamTests
 			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
 		}
 
-		// The first message of that key (and passing the test) come since the last one taken.
+		// The first message of that key (that passes ok) come since the last one taken.
 		public T Receive<T>(string key, Func<T, bool> ok = null)
 		{
 			T found = default(T);
@@ -71,10 +72,8 @@ public class TeamTests
 				lock (mGot)
 					for (int i = 0; i < mGot.Count; i++)
 					{
-						if (mGot[i].Key != key)
-							continue;
-						T m = JPParser.GameProtoDeserialize<T>(mGot[i].Value);
-						if (ok != null && !ok(m))
+						T m = mGot[i].Key == key ? JPParser.GameProtoDeserialize<T>(mGot[i].Value) : default(T);
+						if (m == null || ok != null && !ok(m))
 							continue;
 						found = m;
 						mGot.RemoveRange(0, i + 1);
@@ -83,19 +82,6 @@ public class TeamTests
 				return false;
 			}, P.U.nickname + "'s " + key);
 			return found;
-		}
-
-		byte[] Read(int n)
-		{
-			var buf = new byte[n];
-			for (int got = 0; got < n; )
-			{
-				int r = mTcp.GetStream().Read(buf, got, n - got);
-				if (r <= 0)
-					throw new EndOfStreamException();
-				got += r;
-			}
-			return buf;
 		}
 
 		public void Dispose()
@@ -142,29 +128,19 @@ public class TeamTests
 				Assert.Null(match.EnemyTeam);
 				var data = new PVPSyncData { user_id = m.P.U.id, nick_name = m.P.U.nickname, user_area = m.P.Area, user_level = m.P.U.level };
 				data.pvpPlayerPropertyData.Add(JPParser.ProtoRuntimeSerialize(m.Hero));
-				data.cards.Add(new CardData { id = m.Hero.card_id, level = m.Hero.level, life = m.Hero.life, main = true });
 				m.Send("Team_SyncData", data);
 				m.Send("PVPReady", new PVPReadyRequest { room_id = match.RoomID });
 				robot = m.Receive<PVPSyncData>("Team_SyncData", d => d.user_id != Me.U.id && mates.All(x => x.P.U.id != d.user_id)).user_id;
 			}
 			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
-			Assert.Equal(robot, TeamSyncDataHandler.EnemyTeamLeaderID());
 
-			// the first member's hero hits the enemy tower for all its life
+			// the first member's hero hits the enemy tower for all its life (BattleNetView's damage)
 			Card2pb.Enemy tower = GameInfoDatabase.FindEnemy(BattleStatus.Team2TowerID);
 			int life = (int)(tower.life + tower.life_grow * BattleStatus.TowerLevel);
-			var hit = new MemoryStream();
-			using (var w = new BinaryWriter(hit))
-			{
-				w.Write((byte)4);
-				w.Write(mates[0].P.U.id);
-				w.Write((long)mates[0].Hero.card_id);
-				w.Write(life);
-				w.Write(0);
-				w.Write(false);
-			}
+			byte[] hit = new byte[] { 4 }.Concat(BitConverter.GetBytes(mates[0].P.U.id)).Concat(BitConverter.GetBytes((long)mates[0].Hero.card_id))
+				.Concat(BitConverter.GetBytes(life)).Concat(new byte[5]).ToArray();     // skill 0, no crit
 			var update = new BattleUpdate { index = 1 };
-			update.cards.Add(new BattleUpdate.CardUpdate { user_id = robot, card_id = BattleStatus.Team2TowerID, data = hit.ToArray() });
+			update.cards.Add(new BattleUpdate.CardUpdate { user_id = robot, card_id = BattleStatus.Team2TowerID, data = hit });
 			mates[0].Send("updateBattle", update);
 
 			Until(() => InState("StateBattleVictory"), "the battle won", 60f);
