@@ -5,7 +5,8 @@ using UnityEngine;
 /// The guild lobby (prefab ui_new/ui_unionlobby), a child of the main menu: the guild's name, level
 /// and buildings, and the doors to the guild screens (hall, tree, academy, shop, boss, wars, mine
 /// cart battle, rob star). A guild screen runs as the lobby's child; going back ends it
-/// (ToNull) and shows the lobby again.
+/// (ToNull) and shows the lobby again. The children outlive the lobby's leaving: a battle's end
+/// comes back to the same war manager (StateBattleManager, NewUnionWarHelper.RequestBattle).
 /// </summary>
 public class StateUnionLobby : SceneState
 {
@@ -66,7 +67,6 @@ public class StateUnionLobby : SceneState
     public override void OnLeave()
     {
         base.OnLeave();
-        RemoveChildren();
         ui = null;
         Event_Info_Panel = null;
         // The guild screens with a 3D view (boss, war) switch the 3D camera off when they close;

@@ -659,7 +659,7 @@ public class WidgetStateLevelSelect : WidgetState
 	bool IsHardDiffUnlock(int storyid)
 	{
 		StageInfo stage = GameRuntimeData.StoryInfo.GetStageInfo (storyid);
-		if (stage != null && stage.IsPass) {
+		if (stage.IsPass) {
 			return true;
 		}
 

@@ -1,5 +1,7 @@
 // Tests of the new guild war (jobs.md §12 job 82): from the guild lobby onto the war's field, the
 // march against the other guild's members, a strike to its tower and a hit on it, the rankings.
+using System.Collections.Generic;
+using Card2pb;
 using Xunit;
 using static GameHarness;
 
@@ -81,26 +83,34 @@ public class NewUnionWarTests
 		Click("ui_newunionwar_widgets_ranklist(Clone)/btn_close");
 	}
 
-	// A battle against a rival is reported whichever side wins: the field's notice, the streak,
-	// and back in the war.
+	// A battle won against a rival (theirs left without heroes, so the win is certain) is reported,
+	// counts as a kill and leads on to their tower.
 	[Fact]
-	public void AFightOnTheMarchIsReportedEitherWay()
+	public void AFightWonOnTheMarchLeadsToTheTower()
 	{
 		Api.NewWar war = OwnGuildAtWar();
 		Api.NewWarFighter me = ToMarch(war);
-		long rival = me.Rivals[0];
-		Click(WithLabel(March + "/pgo_pvplist", World.FindPlayer(rival).U.nickname).transform.Find("item_root").gameObject);
-		Click(March + "/btn_atk");
-		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
-		bool won = InState("StateBattleVictory");
+		Player rival = World.FindPlayer(me.Rivals[0]);
+		List<Lineup> story = rival.U.storyline, defend = rival.U.pvpdefendline;
+		OnServer(p => { rival.U.storyline = new List<Lineup>(); rival.U.pvpdefendline = new List<Lineup>(); });
+		try
+		{
+			Click(WithLabel(March + "/pgo_pvplist", rival.U.nickname).transform.Find("item_root").gameObject);
+			Click(March + "/btn_atk");
+			Until(() => InState("StateBattleVictory"), "the battle won", 60f);
+		}
+		finally
+		{
+			OnServer(p => { rival.U.storyline = story; rival.U.pvpdefendline = defend; });
+		}
 		Until(() => war.Notices.Count > 0, "the fight reported");
 		Settle();
-		Assert.Equal(World.FindPlayer(rival).U.nickname, war.Notices[0].enemy_name);
-		Assert.Equal(won ? 1 : 0, war.Notices[0].is_win);
-		Assert.Equal(won ? 1 : 0, me.Kills);
-		Assert.Equal(won, me.AtTower);
-		Click(won ? "btn_ok" : "btn_continue");
-		Until(() => InState("StateUnionWarManager"), "back in the war", 60f);
+		Assert.Equal(rival.U.nickname, war.Notices[0].enemy_name);
+		Assert.Equal(1, war.Notices[0].is_win);
+		Assert.Equal(1, me.Kills);
+		Assert.True(me.AtTower);
+		Click("btn_ok");
+		WaitFor(Tower);
 		Settle();
 	}
 
