@@ -5,7 +5,8 @@ using UnityNet;
 
 /// <summary>
 /// Network view of a real-time battle. Units this client owns (CheckValid: its own heroes and
-/// their summons; units of no user belong to the host, the lowest user id of our side) report
+/// their summons, in 3v3 those whose ControllerID is its user, as the captain's for the robot team
+/// and invited friends; units of no user belong to the host, the lowest user id of our side) report
 /// their actions here; End sends them once a frame as one "updateBattle" packet (BattleUpdate).
 /// The match server relays every packet to every client, the sender included. On arrival, moves,
 /// attacks, skills and triggers are played by the units other clients own; damage, heal and death
@@ -44,7 +45,9 @@ public class BattleNetView : NetworkHandler
         }
         if (data.user_id != 0)
         {
-            return data.user_id == me;
+            // In 3v3 the captain drives the robot team and his invited friends (ControllerID).
+            bool team = BattleStatus.battleType == BattleType.RealTime3v3 || BattleStatus.battleType == BattleType.RealTime3v3_Strength;
+            return (team ? data.ControllerID : data.user_id) == me;
         }
         return IsHost(me);
     }

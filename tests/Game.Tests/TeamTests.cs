@@ -1,6 +1,7 @@
 // Tests of the real-time 3v3 teams (job 74): the fair mode from the adventure menu, a team made on
 // the match server and joined by two residents over their own sockets, its match against a robot
-// team, the battle and its end when a member's hit brings the enemy tower down.
+// team (whose heroes the captain's client drives), the battle and its end when a member's hit brings
+// the enemy tower down.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -133,6 +134,8 @@ public class TeamTests
 				robot = m.Receive<PVPSyncData>("Team_SyncData", d => d.user_id != Me.U.id && mates.All(x => x.P.U.id != d.user_id)).user_id;
 			}
 			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
+			// the captain's client drives the robot team: its heroes fight
+			Until(() => BattleManager.share.enemylist.Exists(u => u != null && u.runtimeData.playerCard != null && u.currentState is PlayerStateAttack), "the robot heroes attacking", 60f);
 
 			// the first member's hero hits the enemy tower for all its life (BattleNetView's damage)
 			Card2pb.Enemy tower = GameInfoDatabase.FindEnemy(BattleStatus.Team2TowerID);
