@@ -181,10 +181,10 @@ public static partial class Api
 		string type = q.type ?? "story";
 		if (type == "sociaty_rob_star")
 			RobAttacks[p.U.id] = q.battle_type;     // the attack chosen (1-3), not a line-up
+		if (type == "18" || type == "2" && (q.enemy_id > 1 || MatchServer.InTeamBattle(p.U.id)))
+			return TeamProperty(p, q, r);     // a real-time 3v3 team battle (fair, or strength), or a friend invited to one
 		if (type == "1" || type == "2")
 			return RealTimeProperty(p, q, r);
-		if (type == "18")
-			return TeamProperty(p, q, r);     // a real-time 3v3 team battle, or a friend invited to one
 		if (type == "world_boss")
 			return WorldBossProperty(p, q, r);
 		if (type == "challenge")

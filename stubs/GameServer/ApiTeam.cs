@@ -1,8 +1,9 @@
 // Stand-in for the game server's part of the real-time 3v3 teams (the teams themselves are on the
 // match server): the fair mode's heroes (pvp_user_card: a copy of each of the player's heroes,
-// under its id), and both sides of a team battle (BattleRealTime/getUserCardInfo type "18"): the
-// player's 3v3 line-up, and against a robot team (enemy_id 1) a resident of the area who is not in
-// the player's team, or an invited friend (enemy_id his id), with theirs.
+// under its id), and both sides of a team battle (BattleRealTime/getUserCardInfo type "18" fair,
+// "2" strength from a team): the player's 3v3 line-up (strength: his real-time one), and against a
+// robot team (enemy_id 1) a resident of the area who is not in the player's team, or an invited
+// friend (enemy_id his id), with theirs.
 using System.Collections.Generic;
 using Card2pb;
 
@@ -17,16 +18,17 @@ public static partial class Api
 
 	/// <summary>
 	/// The heroes a player fights a team battle with: his 3v3 line-up (or the real-time one, or
-	/// the story's).
+	/// the story's); in the strength mode his real-time one (or the story's).
 	/// </summary>
-	public static List<PlayerProperty> TeamHeroes(Player p)
+	public static List<PlayerProperty> TeamHeroes(Player p, bool strength = false)
 	{
-		return Heroes(p, p.U.pvponline3v3line.Count > 0 ? p.U.pvponline3v3line : p.U.pvponlineline.Count > 0 ? p.U.pvponlineline : p.U.storyline);
+		return Heroes(p, !strength && p.U.pvponline3v3line.Count > 0 ? p.U.pvponline3v3line : p.U.pvponlineline.Count > 0 ? p.U.pvponlineline : p.U.storyline);
 	}
 
 	static BattleCardsPropertyResponse TeamProperty(Player p, BattleCardsPropertyRequest q, BattleCardsPropertyResponse r)
 	{
-		r.myProperty.AddRange(TeamHeroes(p));
+		bool strength = q.type == "2";
+		r.myProperty.AddRange(TeamHeroes(p, strength));
 		Player other = World.FindPlayer(q.enemy_id);
 		if (q.enemy_id == 1)
 		{
@@ -36,7 +38,7 @@ public static partial class Api
 		}
 		if (other == null)
 			return r;
-		r.playerProperty.AddRange(TeamHeroes(other));
+		r.playerProperty.AddRange(TeamHeroes(other, strength));
 		r.enemy_id = other.U.id;
 		r.enemy_name = other.U.nickname;
 		r.enemy_area = other.Area;

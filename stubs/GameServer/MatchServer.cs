@@ -398,6 +398,15 @@ public static class MatchServer
 		}
 	}
 
+	/// <summary>
+	/// Whether uid is in a team battle's room.
+	/// </summary>
+	public static bool InTeamBattle(long uid)
+	{
+		lock (Lock)
+			return Conns.Exists(x => x.Uid == uid && x.Room != null && x.Room.Sides != null);
+	}
+
 	// A leaving leader hands the team to the first member who joined himself; the friends he
 	// invited leave with him.
 	static void QuitTeam(Conn c)

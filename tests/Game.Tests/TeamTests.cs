@@ -1,7 +1,7 @@
-// Tests of the real-time 3v3 teams (job 74): the fair mode from the adventure menu, a team made on
-// the match server and joined by two residents over their own sockets, its match against a robot
-// team (whose heroes the captain's client drives), the battle and its end when a member's hit brings
-// the enemy tower down.
+// Tests of the real-time 3v3 teams (job 74): the fair and the strength mode from the adventure menu,
+// a team made on the match server and joined by two residents over their own sockets, its match
+// against a robot team (whose heroes the captain's client drives), the battle and its end when a
+// member's hit brings the enemy tower down.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,10 +26,10 @@ public class TeamTests
 		public Player P;
 		public Card2pb.PlayerProperty Hero;
 
-		public Mate(Player p)
+		public Mate(Player p, bool strength = false)
 		{
 			P = p;
-			OnServer(_ => Hero = Api.TeamHeroes(p)[0]);
+			OnServer(_ => Hero = Api.TeamHeroes(p, strength)[0]);
 			Hero.position = 1;
 			var r = new BinaryReader(mTcp.GetStream());
 			new System.Threading.Thread(() =>
@@ -91,23 +91,36 @@ public class TeamTests
 		}
 	}
 
-	// The adventure menu's PvP button, the fair 3v3 mode (open all day; its stage cleared).
-	static void Open()
+	// The adventure menu's PvP button, a 3v3 mode (open all day; its stage cleared).
+	static void Open(bool strength = false)
 	{
 		EnsureMainMenu();
-		OnServer(p => p.D.userStory[1203] = new Card2pb.UserStory { story_id = 1203, score = 3 });
+		int stage = strength ? 2407 : 1203;
+		OnServer(p => p.D.userStory[stage] = new Card2pb.UserStory { story_id = stage, score = 3 });
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_fight");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_pvp");
-		Click("ui_widget_pvp_mode(Clone)/btn_3v3_fair_enter");
-		WaitState("StateRealTime");
+		Click("ui_widget_pvp_mode(Clone)/btn_3v3_" + (strength ? "strength" : "fair") + "_enter");
+		WaitState(strength ? "StrengthRealTime" : "StateRealTime");
 	}
 
 	[Fact]
 	public void ATeamOfThreeBeatsTheRobotTeamWhenItsTowerFalls()
 	{
-		Open();
-		var mates = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).Select(p => new Mate(p)).ToList();
+		BeatTheRobotTeam(false);
+	}
+
+	// The strength mode (each with his real-time line-up): the robot team is none of the mates.
+	[Fact]
+	public void AStrengthTeamBeatsTheRobotTeamToo()
+	{
+		BeatTheRobotTeam(true);
+	}
+
+	static void BeatTheRobotTeam(bool strength)
+	{
+		Open(strength);
+		var mates = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).Select(p => new Mate(p, strength)).ToList();
 		try
 		{
 			Click(Ui + "btn_team_create");
@@ -134,6 +147,7 @@ public class TeamTests
 				robot = m.Receive<PVPSyncData>("Team_SyncData", d => d.user_id != Me.U.id && mates.All(x => x.P.U.id != d.user_id)).user_id;
 			}
 			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
+			Assert.Equal(strength ? BattleType.RealTime3v3_Strength : BattleType.RealTime3v3, BattleStatus.battleType);
 			// the captain's client drives the robot team: its heroes fight
 			Until(() => BattleManager.share.enemylist.Exists(u => u != null && u.runtimeData.playerCard != null && u.currentState is PlayerStateAttack), "the robot heroes attacking", 60f);
 
