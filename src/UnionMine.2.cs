@@ -194,10 +194,10 @@ public class UnionMineTruck : MonoBehaviour
 
 
         //高亮自己
-        GameObject pgo_hightlight = GenericHelper.FindChildByName(this.gameObject,"highlight");
+        GameObject pgo_hightlight = GenericHelper.FindChildByName(this.gameObject,"highlight",true);
         pgo_hightlight.SetActive(minecar.user_id==GameRuntimeData.userinfo.id);
 
-        GameObject smokefx = GenericHelper.FindChildByName(ui.gameObject,"fx_smoke");
+        GameObject smokefx = GenericHelper.FindChildByName(ui.gameObject,"fx_smoke",true);
         smokefx.SetActive( hp <= 0 );
     }
 

@@ -828,9 +828,7 @@ public class UnionMine : SceneState
 
             TimeSpan t = new TimeSpan(0, 0, CountdownTimer.Seconds);
 
-            // For a TimeSpan, "{0:hh:mm:ss}" uses standard format items that need escaped colons
-            // ("hh\:mm\:ss"); written as here, formatting can throw a FormatException.
-            string timestr = string.Format("{0:hh:mm:ss}", t);
+            string timestr = string.Format("{0:hh\\:mm\\:ss}", t);
 
             ui.label_minetruckstart.text = string.Format(MLString.TextYunSongZhong + "\n" + timestr, new object[] { });
         }
@@ -850,7 +848,7 @@ public class UnionMine : SceneState
 
             TimeSpan t = new TimeSpan(0, 0, Seconds);
 
-            string timestr = string.Format("{0:hh:mm:ss}", t);
+            string timestr = string.Format("{0:hh\\:mm\\:ss}", t);
 
             ui.label_left_time.text = timestr;
         }

@@ -1,0 +1,146 @@
+// Tests of the guild mine-cart battle (jobs.md §12 job 83): from the guild lobby into the mine, a
+// cart rolled, re-rolled and sent with three drivers, a hit on a resident's cart, the ranking.
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+using static GameHarness;
+
+public class MineCartTests
+{
+	const string Mine = "uiroot_union_mine(Clone)";
+
+	// The player chairs a guild of their own, with full vigor, gems, three heroes and no cart out.
+	static Api.Guild OwnGuild()
+	{
+		EnsureMainMenu();
+		Api.Guild made = null;
+		OnServer(p =>
+		{
+			if (p.U.sociaty_id > 0)
+				Api.Leave(Api.GuildOf(p), p);
+			Api.JoinAfter.Remove(p.U.id);
+			made = Api.Found(p.Area, "Carters " + p.U.id + "-" + Api.Guilds.Count, "1", p);
+			Api.Join(made, p, Api.JobChairman);
+			p.U.gem += 100;
+			p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
+			while (p.D.userCard.Count < 3)
+				p.AddCard(Tables.Base.card[p.D.userCard.Count].id);
+		});
+		Sync();
+		return made;
+	}
+
+	// The battle's days are the operator's (none in the data, as leaving a guild waits for the
+	// battle's end): on all day while a test runs, as the server and the client read them.
+	static void InBattle(System.Action test)
+	{
+		SociatyMineConfig data = Tables.Config.sociatyMineConfig;
+		List<int> days = data.battle_start_day;
+		int start = data.battle_start_time, length = data.battle_duration_time;
+		try
+		{
+			Battle(new List<int> { 0, 1, 2, 3, 4, 5, 6 }, 0, 86400);
+			test();
+		}
+		finally
+		{
+			Battle(days, start, length);
+		}
+	}
+
+	static void Battle(List<int> days, int start, int length)
+	{
+		OnServer(p =>
+		{
+			foreach (SociatyMineConfig cfg in new[] { Tables.Config.sociatyMineConfig, GameInfoDatabase.gameinfoConfig.sociatyMineConfig })
+			{
+				cfg.battle_start_day = days;
+				cfg.battle_start_time = start;
+				cfg.battle_duration_time = length;
+			}
+		});
+	}
+
+	static void OpenMine()
+	{
+		EnsureMainMenu();
+		Click("ui_scene_main_menu(Clone)/btn_union");
+		WaitState("StateUnionLobby");
+		Click("ui_unionlobby(Clone)/btn_mineloader");
+		WaitState("UnionMine");
+		Settle();
+	}
+
+	static UnionMineTruck CartOf(long user)
+	{
+		UnionMineTruck found = null;
+		Until(() => (found = Find(Mine).GetComponentsInChildren<UnionMineTruck>().FirstOrDefault(t => t.minecar.user_id == user)) != null, "the cart on the map");
+		return found;
+	}
+
+	static UnionMineTruck ResidentsCart()
+	{
+		Click(Mine + "/widget_cannon_02");
+		Api.Guild residents = Api.Guilds.First(g => g.Area == Me.Area && g.Info.name == "Border Wardens");
+		return CartOf(residents.Info.chairman);
+	}
+
+	[Fact]
+	public void ACartSentWithThreeDriversTakesTheRoadAndAHitOnAResidentsCartScores()
+	{
+		InBattle(() =>
+		{
+			Api.Guild own = OwnGuild();
+			OpenMine();
+			Click(Mine + "/btn_start");
+			WaitFor(Mine + "/pgo_select_cart");
+			long gem = Me.U.gem;
+			Click(Mine + "/btn_refresh_truck");
+			Settle();
+			Assert.Equal(gem - Tables.Config.sociatyMineConfig.refresh_card_cost, Me.U.gem);
+			int car = Api.CartRolls[Me.U.id][0];
+
+			Click(Mine + "/btn_go");
+			WaitFor(Mine + "/pgo_cart_driver");
+			for (int i = 0; i < 3; i++)
+				Click(Find(Mine + "/pgo_tablehero").GetComponentsInChildren<UnionMineHeroItem>()[i].gameObject);
+			Click(Mine + "/button_confirmdriver");
+			UnionMineTruck mine = CartOf(Me.U.id);
+			Assert.Equal(car, mine.minecar.car_id);
+			Assert.Equal(own.Info.id, mine.minecar.sociaty_id);
+
+			// the cannon's sword on a resident's cart: a vigor point for its life
+			UnionMineTruck theirs = ResidentsCart();
+			int vigor = Me.U.mine_vigor, hit = theirs.minecar.attack_hp;
+			Click(theirs.gameObject);
+			Until(() => theirs.minecar.attack_hp > hit, "the hit shown on the cart");
+			Assert.Equal(vigor - 1, Me.U.mine_vigor);
+
+			Click(Mine + "/btn_rank");
+			Until(() => WithLabel("ui_minewar_ranklist(Clone)/wrap_ranklist_item", Me.U.nickname) != null, "the player in the ranking");
+			Click("ui_minewar_ranklist(Clone)/btn_close");
+			Click(Mine + "/but_back");
+			WaitState("StateUnionLobby");
+		});
+	}
+
+	// Without vigor a hit is refused and takes no life.
+	[Fact]
+	public void WithoutVigorAHitTakesNoLife()
+	{
+		InBattle(() =>
+		{
+			OwnGuild();
+			OpenMine();
+			OnServer(p => p.U.mine_vigor = 0);
+			Sync();
+			UnionMineTruck theirs = ResidentsCart();
+			int hit = theirs.minecar.attack_hp;
+			Click(theirs.gameObject);
+			WaitFor("ui_widget_warning_box(Clone)");
+			Settle();
+			Assert.Equal(hit, theirs.minecar.attack_hp);
+			Assert.Equal(0, Me.U.mine_vigor);
+		});
+	}
+}
