@@ -230,12 +230,20 @@ public static partial class Api
 	/// One kind of item used n times: experience to a hero, gold, stamina, a chest (with its key),
 	/// a gift box.
 	/// </summary>
+	// the vigor potion of the world boss and the mine-cart battle (StateMoshenLeaving, UnionMine)
+	const int VigorPotion = 200113;
+
 	static void UseItem(Player p, int itemId, int num, int useId, RandReward got)
 	{
 		Item item = Tables.Base.item.Find(x => x.id == itemId);
 		if (item == null)
 			throw new Refuse("no such item");
 		p.UseItems(itemId, num);
+		if (itemId == VigorPotion)
+		{
+			p.U.mine_vigor += item.object_id * num;
+			return;
+		}
 		switch (item.type)
 		{
 			case 3:

@@ -49,7 +49,7 @@ public class BossDreamTests
 		Assert.Equal(1, Me.U.boss_dream_num);
 		Assert.True(Me.D.userStory[Chief].score >= 1);
 		Assert.Equal(1, Me.D.userActivity[Mission].currentTime);
-		Click("uiroot_win_pve_2d(Clone)/btn_ok");
+		BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 		WaitState("StateBossDream", 60);
 		// the win opened the next stage, which is selected
 		Assert.Equal("Dream of the Lich", Label(Ui + "label_stagename"));

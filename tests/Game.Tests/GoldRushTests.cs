@@ -32,7 +32,7 @@ public class GoldRushTests
 		UserGoldRush g = Me.D.userGoldRush;
 		Assert.Equal(1, g.times);
 		Assert.StartsWith(g.today_max_wave + "/", Label(Win + "widget_chuangguanwin_1/label_level"));
-		Click(Win + "btn_ok");
+		BattleTests.ClickWired(Win + "btn_ok");
 		WaitState("StateTreasureEntry", 60);
 		Assert.Equal("1/2", Label(Entry + "label_match_times"));
 

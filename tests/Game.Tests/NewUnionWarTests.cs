@@ -109,7 +109,7 @@ public class NewUnionWarTests
 		Assert.Equal(1, war.Notices[0].is_win);
 		Assert.Equal(1, me.Kills);
 		Assert.True(me.AtTower);
-		Click("btn_ok");
+		BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 		WaitFor(Tower);
 		Settle();
 	}

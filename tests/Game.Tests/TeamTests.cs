@@ -165,7 +165,7 @@ public class TeamTests
 			Assert.Equal(1, finish.TeamNo);
 			Assert.Equal(new[] { Me.U.id, mates[0].P.U.id, mates[1].P.U.id, robot }, finish.Results.Take(4).Select(r => r.UserID));
 			Until(() => InState("VictoryShowRT"), "the win shown");
-			Click("uiroot_win_pve_2d(Clone)/btn_ok");
+			BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 			WaitState("StateRealTimeAnalyzing");
 			Assert.True(int.Parse(Label("uiroot_realtime3v3_analyzing(Clone)/label_ownharm")) >= life, "the team's damage shown");
 		}

@@ -70,10 +70,10 @@ public class UnionWarTests
 			Assert.Equal(cfg.construct, own.Info.construct);
 			Until(() => Label("label_2a") == cfg.construct.ToString(), "the construction won shown");
 			Assert.Equal(cfg.morale.ToString(), Label("label_1a"));
-			BattleTests.ClickWired("btn_ok");
+			BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 		}
 		else
-			BattleTests.ClickWired("btn_continue");
+			BattleTests.ClickWired("battle_fail(Clone)/btn_continue");
 		WaitState("StateUnionBattleMain");
 		Settle();
 	}

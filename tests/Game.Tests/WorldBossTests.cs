@@ -53,7 +53,8 @@ public class WorldBossTests
 		Settle();
 	}
 
-	// Without the vigor an attack costs, no fight begins and nothing is paid.
+	// Without the vigor an attack costs, no fight begins and nothing is paid; with a vigor potion
+	// the attack offers to use it, which gives its vigor back.
 	[Fact]
 	public void NoVigorNoFight()
 	{
@@ -70,5 +71,13 @@ public class WorldBossTests
 			Click("ui_widget_warning_box2(Clone)/btn_left");
 			Frames(2);
 		}
+
+		OnServer(p => p.Give(RewardType.Item, 200113, 1));
+		Sync();
+		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Click("btn_use_confirm");
+		Until(() => Me.U.mine_vigor == 5, "the potion's vigor");
+		Assert.Equal(0, Me.ItemCount(200113));
+		Settle();
 	}
 }
