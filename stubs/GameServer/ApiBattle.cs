@@ -97,9 +97,7 @@ public static partial class Api
 			var r = new StoryCleanResponse { status = true, otherReward = new RandReward() };
 			for (int i = 0; i < count; i++)
 			{
-				List<RandRewardDetail> got = Player.RewardDetails(stage.global_reward_id);
-				p.Give(got);
-				r.reward.Add(RewardUtils.Convert(got));
+				r.reward.Add(GiveReward(p, stage.global_reward_id));
 			}
 			p.AddExp(stage.cost * 10 * count);
 			r.otherReward.exp = stage.cost * 10 * count;

@@ -28,10 +28,8 @@ public static partial class Api
 			p.U.farm_level = Math.Max(p.U.farm_level, stage.id);
 			if (stage.boss_reward_id > 0)
 				p.U.farm_thief_number = 1;
-			List<RandRewardDetail> got = Player.RewardDetails(stage.global_reward_id);
-			p.Give(got);
 			var r = new StoryCleanResponse { status = true };
-			r.reward.Add(RewardUtils.Convert(got));
+			r.reward.Add(GiveReward(p, stage.global_reward_id));
 			return r;
 		});
 		// the treasure of the floor last cleared
@@ -41,10 +39,8 @@ public static partial class Api
 			if (p.U.farm_thief_number <= 0)
 				return new StoryCleanResponse();
 			p.U.farm_thief_number = 0;
-			List<RandRewardDetail> got = Player.RewardDetails(Stage(TowerFloor(p)).boss_reward_id);
-			p.Give(got);
 			var r = new StoryCleanResponse { status = true };
-			r.reward.Add(RewardUtils.Convert(got));
+			r.reward.Add(GiveReward(p, Stage(TowerFloor(p)).boss_reward_id));
 			return r;
 		});
 		// back to the foot of the tower: the first reset of the day is free, the others cost gems,
@@ -71,9 +67,7 @@ public static partial class Api
 			var r = new StoryCleanResponse { status = true };
 			for (int id = TowerFloor(p) + 1; id <= p.U.farm_level; id++)
 			{
-				List<RandRewardDetail> got = Player.RewardDetails(Stage(id).global_reward_id);
-				p.Give(got);
-				r.reward.Add(RewardUtils.Convert(got));
+				r.reward.Add(GiveReward(p, Stage(id).global_reward_id));
 				p.U.farm_exp = id;
 			}
 			return r;
@@ -112,6 +106,14 @@ public static partial class Api
 		if (a.lavetime < count)
 			throw new Refuse("no tries left today");
 		a.lavetime -= count;
+	}
+
+	// The spoils of a reward row given to the player, as an answer lists them.
+	static RandReward GiveReward(Player p, int rewardId)
+	{
+		List<RandRewardDetail> got = Player.RewardDetails(rewardId);
+		p.Give(got);
+		return RewardUtils.Convert(got);
 	}
 
 	static int TowerFloor(Player p)

@@ -39,8 +39,6 @@ namespace UnityEngine
 			s_buttons[button] = Phase.Queued;
 		}
 
-		public static bool GetKey(KeyCode key) => s_keys.TryGetValue(key, out Phase p) && p == Phase.Down;
-		public static bool GetKeyDown(KeyCode key) => s_keys.TryGetValue(key, out Phase p) && p == Phase.Down;
 		public static bool GetKeyUp(KeyCode key) => s_keys.TryGetValue(key, out Phase p) && p == Phase.Up;
 		public static bool GetMouseButton(int button) => s_buttons.TryGetValue(button, out Phase p) && p == Phase.Down;
 		public static bool GetMouseButtonDown(int button) => s_buttons.TryGetValue(button, out Phase p) && p == Phase.Down;

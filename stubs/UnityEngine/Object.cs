@@ -17,8 +17,6 @@ namespace UnityEngine
 			set { m_name = value; }
 		}
 
-		public int GetInstanceID() => m_id;
-
 		public static implicit operator bool(Object o) => !IsNull(o);
 
 		public static bool operator ==(Object x, Object y)

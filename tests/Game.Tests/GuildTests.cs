@@ -102,6 +102,20 @@ public class GuildTests
 		return made;
 	}
 
+	const string Boss = "Union_Boss_2d(Clone)";
+
+	// The chairman of a new guild calls its boss from the lobby's boss door.
+	static Api.Guild CallBoss()
+	{
+		Api.Guild g = OwnGuild(0);
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_forbidmagic");
+		WaitState("StateUnionBoss");
+		Click(Boss + "/btn_callboss");
+		Click(Boss + "/btn_realcallboss");
+		return g;
+	}
+
 	static void OpenHall(string tab)
 	{
 		OpenGuild("StateUnionLobby");
@@ -248,7 +262,6 @@ public class GuildTests
 	[Fact]
 	public void TheChairmanCallsTheBossAndInspiresTheGuild()
 	{
-		const string Boss = "Union_Boss_2d(Clone)";
 		Api.Guild g = OwnGuild(0);
 		OnServer(p => p.U.gem += 100);
 		Sync();
@@ -274,14 +287,8 @@ public class GuildTests
 	[Fact]
 	public void FightingTheBossWoundsItAndTheQuickAttackRepeatsTheBlow()
 	{
-		const string Boss = "Union_Boss_2d(Clone)";
 		const string Win = "uiroot_win_pve_2d(Clone)/widget_arenawin_1/label_1a";
-		Api.Guild g = OwnGuild(0);
-		OpenGuild("StateUnionLobby");
-		Click(Lobby + "/btn_forbidmagic");
-		WaitState("StateUnionBoss");
-		Click(Boss + "/btn_callboss");
-		Click(Boss + "/btn_realcallboss");
+		Api.Guild g = CallBoss();
 		Until(() => Label(Boss + "/label_boss_bloodpercent") == "100.00%", "the boss's life shown");
 		Click(Boss + "/btn_match");
 		Until(() => Find(Win) != null && Label(Win) != string.Empty, "the fight's result", 60f);
@@ -315,13 +322,7 @@ public class GuildTests
 	[Fact]
 	public void AfterTheFreeFightsEachBlowTakesATicket()
 	{
-		const string Boss = "Union_Boss_2d(Clone)";
-		Api.Guild g = OwnGuild(0);
-		OpenGuild("StateUnionLobby");
-		Click(Lobby + "/btn_forbidmagic");
-		WaitState("StateUnionBoss");
-		Click(Boss + "/btn_callboss");
-		Click(Boss + "/btn_realcallboss");
+		Api.Guild g = CallBoss();
 		Until(() => g.BossFights.ContainsKey(Me.U.id), "the boss called");
 		int free = Tables.Config.sociatyBossConfig.free_times;
 		Card2pb.SociatyBossPersonalData mine = g.BossFights[Me.U.id];

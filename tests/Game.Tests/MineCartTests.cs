@@ -12,22 +12,13 @@ public class MineCartTests
 	// The player chairs a guild of their own, with full vigor, gems, three heroes and no cart out.
 	static Api.Guild OwnGuild()
 	{
-		EnsureMainMenu();
-		Api.Guild made = null;
-		OnServer(p =>
+		return UnionWarTests.OwnGuild((p, g) =>
 		{
-			if (p.U.sociaty_id > 0)
-				Api.Leave(Api.GuildOf(p), p);
-			Api.JoinAfter.Remove(p.U.id);
-			made = Api.Found(p.Area, "Carters " + p.U.id + "-" + Api.Guilds.Count, "1", p);
-			Api.Join(made, p, Api.JobChairman);
 			p.U.gem += 100;
 			p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
 			while (p.D.userCard.Count < 3)
 				p.AddCard(Tables.Base.card[p.D.userCard.Count].id);
 		});
-		Sync();
-		return made;
 	}
 
 	// The battle's days are the operator's (none in the data, as leaving a guild waits for the

@@ -16,19 +16,11 @@ public class NewUnionWarTests
 	// area's residents' guild (or another) is the opponent.
 	static Api.NewWar OwnGuildAtWar()
 	{
-		EnsureMainMenu();
-		Api.Guild made = null;
-		OnServer(p =>
+		Api.Guild made = UnionWarTests.OwnGuild((p, g) =>
 		{
-			if (p.U.sociaty_id > 0)
-				Api.Leave(Api.GuildOf(p), p);
-			Api.JoinAfter.Remove(p.U.id);
-			made = Api.Found(p.Area, "Larks " + p.U.id + "-" + Api.Guilds.Count, "1", p);
-			Api.Join(made, p, Api.JobChairman);
-			made.Info.construct = Tables.Config.sociatyBattleConfig.construct;
+			g.Info.construct = Tables.Config.sociatyBattleConfig.construct;
 			p.U.gem += 1000;
 		});
-		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_union");
 		Click("ui_unionlobby(Clone)/btn_newunionwar");
 		WaitState("StateUnionWarManager");

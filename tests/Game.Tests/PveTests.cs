@@ -146,22 +146,28 @@ public class PveTowerTests
 {
 	const string Tower = "ui_tower_2d(Clone)/";
 
+	// The tower from the main city, with the floor last cleared and the highest one ever cleared.
+	static void OpenTower(int cleared, int highest)
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.U.farm_exp = cleared;
+			p.U.farm_level = highest;
+			p.U.farm_thief_number = 0;
+		});
+		Sync();
+		Click("btn_tower");
+		WaitState("StateTower");
+	}
+
 	// Job 63: the tower from the city shows the highest floor cleared; its next floor is fought, and
 	// the win climbs the tower (the server's record), brings the floor's spoils, and leads back to
 	// the tower, which now shows the floor won.
 	[Fact]
 	public void AFloorWonClimbsTheTower()
 	{
-		EnsureMainMenu();
-		OnServer(p =>
-		{
-			p.U.farm_exp = 7000001;
-			p.U.farm_level = 7000001;
-			p.U.farm_thief_number = 0;
-		});
-		Sync();
-		Click("btn_tower");
-		WaitState("StateTower");
+		OpenTower(7000001, 7000001);
 		Until(() => Label(Tower + "label_wavecount") == "1", "the tower's floor");
 		int money = Me.U.money;
 		Click(Tower + "btn_attack");
@@ -233,16 +239,7 @@ public class PveTowerTests
 	[Fact]
 	public void TheSweepClearsTheFloorsUpToTheHighestCleared()
 	{
-		EnsureMainMenu();
-		OnServer(p =>
-		{
-			p.U.farm_exp = 7000000;
-			p.U.farm_level = 7000002;
-			p.U.farm_thief_number = 0;
-		});
-		Sync();
-		Click("btn_tower");
-		WaitState("StateTower");
+		OpenTower(7000000, 7000002);
 		long money = Me.U.money;
 		Click(Tower + "btn_refresh");
 		WaitFor("ui_widget_sweep_result(Clone)/Scroll View/Item_2");

@@ -227,6 +227,16 @@ public class PvpTests
 		}
 	}
 
+	// A message (NetPacket) sent on the match server's socket as the game sends it.
+	internal static void Packet<T>(TcpClient tcp, string key, T message)
+	{
+		var packet = new NetPacket();
+		packet.BeginWrite(key);
+		packet.WriteStream(JPParser.GameProtoSerialize(message));
+		packet.EncodeHeader();
+		tcp.GetStream().Write(packet.data, 0, packet.data.Length);
+	}
+
 	// A second player on the match server, speaking its messages (NetPacket) over a plain socket;
 	// what it receives is read on its own thread while the game runs its frames.
 	sealed class Rival : IDisposable
@@ -241,11 +251,7 @@ public class PvpTests
 
 		public void Send<T>(string key, T message)
 		{
-			var packet = new NetPacket();
-			packet.BeginWrite(key);
-			packet.WriteStream(JPParser.GameProtoSerialize(message));
-			packet.EncodeHeader();
-			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
+			Packet(mTcp, key, message);
 		}
 
 		// Runs the game's frames until a message of that key came (earlier ones of other keys are dropped).

@@ -57,11 +57,7 @@ public class TeamTests
 
 		public void Send<T>(string key, T message)
 		{
-			var packet = new NetPacket();
-			packet.BeginWrite(key);
-			packet.WriteStream(JPParser.GameProtoSerialize(message));
-			packet.EncodeHeader();
-			mTcp.GetStream().Write(packet.data, 0, packet.data.Length);
+			PvpTests.Packet(mTcp, key, message);
 		}
 
 		// The first message of that key (that passes ok) come since the last one taken.

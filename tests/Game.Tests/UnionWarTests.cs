@@ -8,8 +8,9 @@ public class UnionWarTests
 	const string City = "ui_scene_main_menu(Clone)";
 	const string Battle = "uiroot_union_war_battle(Clone)";
 
-	// The player chairs a guild of their own; the area's residents' guild is the opponent.
-	static Api.Guild OwnGuild()
+	// The player chairs a guild of their own (and what more a test sets on the server); the area's
+	// residents' guild is the opponent.
+	internal static Api.Guild OwnGuild(System.Action<Player, Api.Guild> more = null)
 	{
 		EnsureMainMenu();
 		Api.Guild made = null;
@@ -20,6 +21,7 @@ public class UnionWarTests
 			Api.JoinAfter.Remove(p.U.id);
 			made = Api.Found(p.Area, "Comets " + p.U.id + "-" + Api.Guilds.Count, "1", p);
 			Api.Join(made, p, Api.JobChairman);
+			more?.Invoke(p, made);
 		});
 		Sync();
 		return made;

@@ -138,16 +138,6 @@ public abstract class UITweener : MonoBehaviour
 		Update();
 	}
 
-	public void PlayForward()
-	{
-		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
 	// Back to the start value (the end value when playing in reverse); the delay counts again.
 	public void ResetToBeginning()
 	{
