@@ -422,14 +422,24 @@ public static partial class Api
 			p.Give(r.reward);
 			return r;
 		});
+		// one treasure by its id, or with is_all every unworn, never-raised one of that colour
 		On("EquipGoods/equipGoodsDismantling", c =>
 		{
 			Player p = c.P;
-			UserEquipGoods goods = p.Goods(c.Req<FragmentSynthesisRequest>().equip_id);
-			if (goods.card_id > 0)
-				throw new Refuse("take it off first");
-			p.D.userEquipGoods.Remove(goods.id);
-			var r = new FragmentSynthesisResponse { reward = new RandReward { money = 1000 + 500 * goods.level } };
+			FragmentSynthesisRequest q = c.Req<FragmentSynthesisRequest>();
+			var sold = new List<UserEquipGoods>();
+			if (q.is_all > 0)
+				sold = new List<UserEquipGoods>(p.D.userEquipGoods.Values).FindAll(g => g.card_id == 0 && g.level == 1 && g.exp == 0 && g.breach_level == 0 && GoodsInfo(g).color == q.is_all);
+			else
+				sold.Add(p.Goods(q.equip_id));
+			var r = new FragmentSynthesisResponse { reward = new RandReward() };
+			foreach (UserEquipGoods goods in sold)
+			{
+				if (goods.card_id > 0)
+					throw new Refuse("take it off first");
+				p.D.userEquipGoods.Remove(goods.id);
+				r.reward.money += 1000 + 500 * goods.level;
+			}
 			p.Give(r.reward);
 			return r;
 		});

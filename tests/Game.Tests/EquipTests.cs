@@ -325,7 +325,7 @@ public class EquipTests
 	}
 
 	[Fact]
-	public void BreakingDownEquipmentGivesItsGoldAndShards()
+	public void BreakingDownEquipmentAndSellingAColourOfTreasuresGiveTheirGold()
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
@@ -337,6 +337,23 @@ public class EquipTests
 		Until(() => !Me.D.userEquip.ContainsKey(mithril.id), "the weapon broken down");
 		Assert.Equal(money + Tables.Equip.equip.Find(x => x.id == MithrilSword).sell_price, Me.U.money);
 		Assert.True(Me.EquipScrapCount(MithrilSword) > shards);
+		// every unworn, never-raised blue treasure sold at once (is_all), the raised one kept
+		OnServer(p =>
+		{
+			foreach (UserEquipGoods g in p.D.userEquipGoods.Values.ToList())
+				p.D.userEquipGoods.Remove(g.id);
+			p.Give(RewardType.EquipGoods, Chalice, 3);
+			p.D.userEquipGoods.Values.First().level = 2;
+		});
+		Sync();
+		money = Me.U.money;
+		Click("ui_scene_backpack(Clone)/btn_goods");
+		Click("ui_scene_backpack(Clone)/btn_allsell");
+		Click("ui_scene_backpack(Clone)/btn_blue");
+		Click("ui_scene_backpack(Clone)/btn_right");
+		Click(WaitFor(Confirm));
+		Until(() => Me.D.userEquipGoods.Count == 1, "the blue treasures sold");
+		Assert.Equal(money + 2 * 1500, Me.U.money);
 	}
 
 	[Fact]
