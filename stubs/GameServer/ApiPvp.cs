@@ -124,6 +124,7 @@ public static partial class Api
 			int before = p.U.peak_arena_rank;
 			if (p.U.arena_less_num > 0)
 				p.U.arena_less_num--;
+			p.ArenaCoolEnd = World.Now + 300;
 			p.D.userInfo.arena_colling = 300;
 			if (q.victory && other != null && other.U.peak_arena_rank > 0 && other.U.peak_arena_rank < before)
 			{

@@ -199,6 +199,7 @@ public static partial class Api
 		{
 			Player p = c.P;
 			p.Pay(0, Tables.Config.baseConfig.clearPvpRankCdPrice);
+			p.ArenaCoolEnd = 0;
 			p.D.userInfo.arena_colling = 0;
 			return new PublicResponse { status = true };
 		});
@@ -370,6 +371,7 @@ public static partial class Api
 		Player other = World.FindPlayer(q.player_id);
 		if (p.U.arena_less_num > 0)
 			p.U.arena_less_num--;
+		p.ArenaCoolEnd = World.Now + 300;
 		p.D.userInfo.arena_colling = 300;
 		int before = p.U.arena_rank;
 		if (q.victory && other != null && other.U.arena_rank < p.U.arena_rank)

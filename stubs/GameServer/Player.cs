@@ -47,6 +47,10 @@ public class Player
 	public readonly Dictionary<long, FriendState> Friends = new Dictionary<long, FriendState>();
 	public readonly HashSet<long> Applicants = new HashSet<long>();
 	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
+	/// <summary>
+	/// When the arena's challenge cooldown ends (arena_colling is what is left of it).
+	/// </summary>
+	public long ArenaCoolEnd;
 	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
 	Dictionary<string, string> mSent = new Dictionary<string, string>();
 	int mNextId = 1;
@@ -147,6 +151,7 @@ public class Player
 	{
 		long now = World.Now;
 		U.current_time = (int)now;
+		U.arena_colling = (int)Math.Max(0, ArenaCoolEnd - now);
 		Api.JoinWait(this);
 		Api.FairCards(this);
 		int day = DateTime.Now.DayOfYear;

@@ -94,7 +94,8 @@ public class PvpTests
 	public void ALostChallengeIsSpentAndRecorded()
 	{
 		OpenArena();
-		OnServer(p => p.D.userInfo.arena_colling = 0);
+		OnServer(p => p.ArenaCoolEnd = 0);
+		Sync();
 		Until(() => GameRuntimeData.userinfo.arena_colling == 0, "no cooldown");
 		int left = Me.U.arena_less_num, rank = Me.U.arena_rank, records = Me.ArenaRecords.Count;
 		string name = Label(Slot(1) + "/label_desc");
@@ -107,7 +108,7 @@ public class PvpTests
 		Assert.Equal(rank, Me.U.arena_rank);
 		Assert.False(Me.ArenaRecords[0].status);
 		Assert.Equal(name, Me.ArenaRecords[0].name);
-		Assert.True(Me.D.userInfo.arena_colling > 0);
+		Assert.InRange(Me.ArenaCoolEnd - World.Now, 290, 300);
 
 		Click("battle_fail(Clone)/btn_continue");
 		Click("uiroot_battle_analyzing(Clone)/btn_ok");
@@ -115,6 +116,10 @@ public class PvpTests
 		Click(Arena + "/btn_record");
 		Until(() => WithLabel(Arena + "/record/record_grid", name) != null, "the fight in the record");
 		Click(Arena + "/record/button_close_record");
+		// five minutes on, the cooldown has run out
+		OnServer(p => p.ArenaCoolEnd -= 300);
+		Sync();
+		Until(() => GameRuntimeData.userinfo.arena_colling == 0, "the cooldown run out");
 	}
 
 	[Fact]
@@ -174,7 +179,7 @@ public class PvpTests
 	[Fact]
 	public void ClearingTheChallengeCooldownCostsGems()
 	{
-		OnServer(p => p.D.userInfo.arena_colling = 300);
+		OnServer(p => p.ArenaCoolEnd = World.Now + 300);
 		OpenArena();
 		Until(() => GameRuntimeData.userinfo.arena_colling > 0, "the cooldown");
 		long gem = Me.U.gem;
