@@ -5,16 +5,29 @@
 // attack costs the vigor of its kind (worldBossConfig.battle_type; UserInfo.mine_vigor, one point
 // back every mine_vigor_cd seconds up to max_mine_vigor) and multiplies the heroes' damage by its
 // type. The battle reports the boss's life left (WorldBossBattleRequest.attack): the damage is
-// what it had when the fight began less that. Damage scores (one point a hundred); the first hit
-// and the kill earn the row's rewards; a dead or expired boss is gone.
+// what it had when the fight began less that. Damage scores (one point a hundred); the kill earns
+// the row's kill reward; a dead or expired boss is gone. A killed boss stays in the lists of
+// those who hit it as a reward row, taken once each (WorldBoss/getWorldBossReward): every one's
+// sun reward, and the MVP's (most damage) and first hitter's rewards to them.
 using System;
 using System.Collections.Generic;
 using Card2pb;
 
 public static partial class Api
 {
+	/// <summary>
+	/// A killed boss whose rewards some of its fighters have still to take.
+	/// </summary>
+	class KilledBoss
+	{
+		public WorldBossInfo Boss;
+		public long Mvp, First;
+		public HashSet<long> Due = new HashSet<long>();
+	}
+
 	const int BossScoreDivisor = 100;
-	static readonly Dictionary<long, WorldBossInfo> WorldBosses = new Dictionary<long, WorldBossInfo>();
+	public static readonly Dictionary<long, WorldBossInfo> WorldBosses = new Dictionary<long, WorldBossInfo>();
+	static readonly List<KilledBoss> KilledBosses = new List<KilledBoss>();
 	// the boss's life when a player's fight with it began, by fighter
 	static readonly Dictionary<long, int> BossFightLife = new Dictionary<long, int>();
 	static readonly Dictionary<long, long> BossVigorTime = new Dictionary<long, long>();
@@ -29,6 +42,29 @@ public static partial class Api
 			var r = new GetFriendWorldBossResponse();
 			foreach (WorldBossInfo b in BossesOf(p))
 				r.friendworldboss.Add(b);
+			foreach (KilledBoss k in KilledBosses)
+				if (k.Due.Contains(p.U.id))
+					r.rewardworldboss.Add(new RewardWorldBoss { id = k.Boss.id, player_id = k.Boss.user_id });
+			return r;
+		});
+		// a reward row ("finder-boss id"): the sun reward, and the MVP's and first hit's if they are the player's
+		On("WorldBoss/getWorldBossReward", c =>
+		{
+			Player p = c.P;
+			string key = c.Req<WorldBossRewardRequest>().boss_type ?? string.Empty;
+			KilledBoss k = KilledBosses.Find(x => x.Due.Contains(p.U.id) && x.Boss.user_id + "-" + x.Boss.id == key);
+			var r = new WorldBossRewardResponse();
+			if (k == null)
+				return r;
+			k.Due.Remove(p.U.id);
+			if (k.Due.Count == 0)
+				KilledBosses.Remove(k);
+			WorldBoss row = GameInfoDatabase.FindWorldBoss(k.Boss.id);
+			r.sun_reward = BossReward(p, row.sun_reward);
+			if (k.Mvp == p.U.id)
+				r.mvp_reward = BossReward(p, row.mvp_reward);
+			if (k.First == p.U.id)
+				r.first_knife_reward = BossReward(p, row.first_knife_reward);
 			return r;
 		});
 		On("WorldBoss/getWorldBoss", c =>
@@ -134,8 +170,6 @@ public static partial class Api
 		WorldBoss row = GameInfoDatabase.FindWorldBoss(b.id);
 		int total = BossLife(row);
 		int life = Math.Max(0, (int)Math.Round(total * b.attack_hp) - damage);
-		if (b.battle_log.Count == 0 && damage > 0)
-			r.first_knife_reward = BossReward(p, row.first_knife_reward);
 		b.battle_log.Add(new BattleLog { uid = (int)p.U.id, nickname = p.U.nickname, attack = damage, type = type, time = (int)World.Now });
 		BattleLog mine = b.battle_attack.Find(l => l.uid == p.U.id);
 		if (mine == null)
@@ -148,6 +182,16 @@ public static partial class Api
 		{
 			r.kill_reward = BossReward(p, row.kill_reward);
 			WorldBosses.Remove(finder);
+			var k = new KilledBoss { Boss = b, First = b.battle_log.Find(l => l.attack > 0).uid };
+			BattleLog mvp = b.battle_attack[0];
+			foreach (BattleLog l in b.battle_attack)
+			{
+				k.Due.Add(l.uid);
+				if (l.attack > mvp.attack)
+					mvp = l;
+			}
+			k.Mvp = mvp.uid;
+			KilledBosses.Add(k);
 		}
 		return r;
 	}

@@ -1,6 +1,7 @@
 // Tests of the world boss (jobs.md §9 job 65): from the adventure menu's raid button to the
 // player's boss, a fight with it and back, through the game's own screens and the server stand-in.
 using System;
+using System.Linq;
 using Xunit;
 using static GameHarness;
 
@@ -51,6 +52,38 @@ public class WorldBossTests
 		Click(Item + "btn_gotokillboss");
 		Until(() => Label(Panel + "label_boss_bloodpercent").Contains("/") && Life() < life, "the boss's life lower");
 		Settle();
+
+		// a quick attack kills it; its reward row pays the sun, MVP and first hit rewards, once
+		OnServer(p =>
+		{
+			p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
+			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 10);
+			Api.WorldBosses[p.U.id].attack_hp = 0.00001f;
+		});
+		Sync();
+		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Until(() => !Api.WorldBosses.ContainsKey(Me.U.id), "the boss killed");
+		Card2pb.WorldBoss row = GameInfoDatabase.FindWorldBoss(1);
+		int gold = 0;
+		foreach (int id in new[] { row.sun_reward, row.mvp_reward, row.first_knife_reward })
+			gold += Player.RewardDetails(id).Where(d => d.type == (int)RewardType.Gold).Sum(d => d.object_num);
+		if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+			Click("ui_rewardshow(Clone)/btn_ok");
+		long money = Me.U.money;
+		Until(() => RewardRow() != null, "the reward row");
+		Settle();
+		Click(RewardRow().transform.Find("btn_worldbossrewarditem").gameObject);
+		Until(() => Me.U.money == money + gold, "the rewards paid");
+		Settle();
+		Assert.Null(RewardRow());
+	}
+
+	// a killed boss's row: its life shown as 0 of the whole
+	static UnityEngine.GameObject RewardRow()
+	{
+		WorldBossShareItem row = WaitFor(Panel + "grid_bossshare").GetComponentsInChildren<WorldBossShareItem>()
+			.FirstOrDefault(i => i.transform.Find("label_progress").GetComponent<UILabel>().text.StartsWith("0/"));
+		return row == null ? null : row.gameObject;
 	}
 
 	// Without the vigor an attack costs, no fight begins and nothing is paid; with a vigor potion
