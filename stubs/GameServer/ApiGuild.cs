@@ -24,6 +24,9 @@ public static partial class Api
 		public readonly List<UserSociatyHistory> History = new List<UserSociatyHistory>();
 		// the guild's tree: grows with the members' watering up to ten levels a level of its building
 		public int TreeLevel = 1, TreeExp;
+		// the members' waterings of the tree, which open its three boxes, and the latest as its notes
+		public int Waterings;
+		public readonly List<Presentation> TreeNotes = new List<Presentation>();
 		// the day's guild boss (hidden until called) and each member's fights against it
 		public readonly UserSociatyBossSetting Boss = new UserSociatyBossSetting { id = BossId, level = 1, keep_time = 7200, log = string.Empty };
 		public readonly Dictionary<long, SociatyBossPersonalData> BossFights = new Dictionary<long, SociatyBossPersonalData>();
@@ -326,7 +329,32 @@ public static partial class Api
 			me.gold_water_tree_cd = (int)Math.Max(0, after[0] - World.Now);
 			me.gem_water_tree_cd = (int)Math.Max(0, after[1] - World.Now);
 			g.Log(p.U.nickname + " watered the guild tree.");
+			g.Waterings++;
+			g.TreeNotes.Insert(0, new Presentation { name = p.U.nickname, reward = exp + " exp", type = 2 });
+			if (g.TreeNotes.Count > 50)
+				g.TreeNotes.RemoveAt(50);
 			Show(g);
+			return r;
+		});
+		On("Sociaty/getPresentation", c => new PresentationResponse { arr = GuildOf(c.P).TreeNotes });
+		// box num (1-3) of the tree opens at num times the band's size in waterings, once for each member
+		On("Sociaty/getTreeReward", c =>
+		{
+			Player p = c.P;
+			Guild g = GuildOf(p);
+			int num = c.Req<GetTreeRewardRequest>().num;
+			SociatyBasic b = Tables.Base.sociatyBasic.Find(x => x.level == g.Levels[0]);
+			int[] taken = { p.U.sociaty_tree_reward1, p.U.sociaty_tree_reward2, p.U.sociaty_tree_reward3 };
+			if (b == null || num < 1 || num > 3 || taken[num - 1] != 0 || g.Waterings < BandSize(g) * num)
+				return new SociatyEverydayRewardResponse();
+			if (num == 1)
+				p.U.sociaty_tree_reward1 = 1;
+			else if (num == 2)
+				p.U.sociaty_tree_reward2 = 1;
+			else
+				p.U.sociaty_tree_reward3 = 1;
+			var r = new SociatyEverydayRewardResponse { reward = Player.Reward(num == 1 ? b.reward : num == 2 ? b.reward2 : b.reward3) };
+			p.Give(r.reward);
 			return r;
 		});
 		On("Sociaty/instituteLevelUp", c =>
@@ -641,6 +669,22 @@ public static partial class Api
 		return 10000 + 8000 * (level - 1);
 	}
 
+	/// <summary>
+	/// The band's size from the academy's skills 1 (lead the band) and 2, as the client's
+	/// StateUnionAcademy.GetUnionVolume reckons it.
+	/// </summary>
+	static int BandSize(Guild g)
+	{
+		SociatyInstitute lead = Tables.Base.sociatyInstitute.Find(x => x.id == 1), more = Tables.Base.sociatyInstitute.Find(x => x.id == 2);
+		UserSociatyInstitute l, m;
+		int leadLevel = g.Institute.TryGetValue(1, out l) ? l.level : 0;
+		if (lead == null)
+			return 20;
+		if (more != null && g.Institute.TryGetValue(2, out m) && m.level >= 1)
+			return (int)((m.level - 1) * more.grow + lead.initial + (leadLevel - 1) * lead.grow);
+		return (int)(leadLevel > 0 ? (leadLevel - 1) * lead.grow + lead.initial : lead.initial);
+	}
+
 	// the tree's experience from one level to the next (as the tree screen shows it)
 	static int TreeExpToNext(int level)
 	{
@@ -729,6 +773,7 @@ public static partial class Api
 			if (m.U.instituteCd == null)
 				m.U.instituteCd = new InstituteCd();
 			m.D.userSociatyTree.level = g.TreeLevel;
+			m.U.sociaty_tree_cn = g.Waterings;
 			m.D.userSociatyTree.exp = g.TreeExp;
 			m.D.userSociatyBoss.boss = g.Boss;
 			m.D.userSociatyBoss.personal_data = BossData(g, m);

@@ -191,7 +191,7 @@ public class GuildTests
 	public void WateringTheTreeWithGoldGrowsItAndThenWaits()
 	{
 		Api.Guild g = OwnGuild(0);
-		OnServer(p => p.U.money += 20000);
+		OnServer(p => { p.U.money += 20000; p.U.sociaty_tree_reward1 = 0; g.Waterings = 19; });
 		Sync();
 		long money = Me.U.money;
 		int exp = g.TreeExp;
@@ -203,6 +203,10 @@ public class GuildTests
 		Assert.Equal(money - Tables.Config.sociatyTreeConfig.gold_water_cost, Me.U.money);
 		Assert.Equal(10, g.Info.construct);
 		Until(() => GameRuntimeData.GameUserInfo.userSociatyPersonal.gold_water_tree_cd > 0, "the wait shown");
+		// the notes list the watering; the guild's twentieth opens the first box (a band of 20)
+		Until(() => Find("ui_union_tree(Clone)").GetComponentsInChildren<UILabel>().Count(l => l.name == "Label_text") == 1, "the watering noted");
+		Assert.Equal(20, GameRuntimeData.userinfo.sociaty_tree_cn);
+		Assert.True(UnionTree.TreeHintCondition());
 
 		// the gold watering waits an hour
 		Wait(3f);
