@@ -37,6 +37,8 @@ public static partial class Api
 		// member's stars left to be robbed
 		public int Stars = -1;
 		public readonly Dictionary<long, int> RobbedStars = new Dictionary<long, int>();
+		// the morale of each of its classic wars, by the war's start
+		public readonly Dictionary<int, int> WarScores = new Dictionary<int, int>();
 		// the academy's skills by id, shared by the members
 		public readonly Dictionary<int, UserSociatyInstitute> Institute = new Dictionary<int, UserSociatyInstitute>();
 
@@ -536,6 +538,36 @@ public static partial class Api
 			r.reward.money = 1000 * stars;
 			p.Give(r.reward);
 			own.Log(p.U.nickname + " robbed " + stars + " stars from " + theirs.Info.name + ".");
+			return r;
+		});
+		// the area's guilds by the stars they hold
+		On("SociatyRobStar/getRobRank", c =>
+		{
+			List<Guild> all = Guilds.FindAll(x => x.Area == c.P.Area);
+			all.Sort((a, b) => RobConfig(b).sociatyStarNum.CompareTo(RobConfig(a).sociatyStarNum));
+			var r = new GetRobRankResponse();
+			for (int i = 0; i < all.Count; i++)
+				r.rank.Add(new RobRank { rank = i + 1, sociaty_name = all[i].Info.name, level = all[i].Levels[0], score = RobConfig(all[i]).sociatyStarNum });
+			return r;
+		});
+		// the area's players by their damage to their guild's boss
+		On("LeadBoard/getSociatyBossAttackRank", c =>
+		{
+			var r = new LeadBoardResponse();
+			foreach (Guild g in Guilds.FindAll(x => x.Area == c.P.Area))
+				foreach (KeyValuePair<long, int> kv in g.BossDamage)
+				{
+					Player m = World.FindPlayer(kv.Key);
+					if (m == null || m.U.sociaty_id != g.Info.id)
+						continue;
+					LeadBoardUser u = m.BoardUser(0);
+					u.damage = kv.Value;
+					u.sociaty_name = g.Info.name;
+					r.users.Add(u);
+				}
+			r.users.Sort((a, b) => b.damage.CompareTo(a.damage));
+			for (int i = 0; i < r.users.Count; i++)
+				r.users[i].rank = i + 1;
 			return r;
 		});
 		On("Sociaty/leave", c =>

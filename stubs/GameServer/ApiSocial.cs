@@ -192,6 +192,20 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
+		// the profile's bind: the account takes the name and password given (a name no other
+		// account has), by which any device logs in to it from then on
+		On("Account/accountBind", c =>
+		{
+			Account a = c.P.Acc;
+			RegisterRequest q = c.Req<RegisterRequest>();
+			Account other = World.ByName(q.name ?? string.Empty);
+			if (string.IsNullOrEmpty(q.name) || string.IsNullOrEmpty(q.password) || (other != null && other != a))
+				return new PublicResponse();
+			a.Name = q.name;
+			a.Password = q.password;
+			return new PublicResponse { status = true };
+		});
+
 		// arena: the area's players hold ranks; beating someone ranked above takes their rank
 		On("ChallengeMatch/getPvpUserInfo", c => ArenaList(c.P));
 		On("ChallengeMatch/pvpSettlement", c => new PublicResponse { status = Settle(c.P, c.Req<PvpRequest>()) });

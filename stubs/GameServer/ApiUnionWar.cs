@@ -40,6 +40,29 @@ public static partial class Api
 			ShowWar(c.P);
 			return new PublicResponse { status = true };
 		});
+		// the week's ranking: the area's guilds by the morale of their wars since Monday
+		On("LeadBoard/getSociatyBattleRank", c =>
+		{
+			Player p = c.P;
+			long monday = new DateTimeOffset(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7))).ToUnixTimeSeconds();
+			Func<Guild, int> week = g =>
+			{
+				int sum = 0;
+				foreach (KeyValuePair<int, int> kv in g.WarScores)
+					sum += kv.Key >= monday ? kv.Value : 0;
+				return sum;
+			};
+			List<Guild> all = Guilds.FindAll(g => g.Area == p.Area && week(g) > 0);
+			all.Sort((a, b) => week(b).CompareTo(week(a)));
+			var r = new SociatyBattleRankResponse { status = true, self = new SociatyBattleRankSociatyInfo() };
+			foreach (Guild g in all)
+			{
+				r.info.Add(new SociatyBattleRankSociatyInfo { name = g.Info.name });
+				if (g.Info.id == p.U.sociaty_id)
+					r.self = r.info[r.info.Count - 1];
+			}
+			return r;
+		});
 		On("Sociaty/getSociatyBattleOpponentInfo", c =>
 		{
 			Player p = c.P;
@@ -140,6 +163,7 @@ public static partial class Api
 				from_sociaty_id = g.Info.id, from_sociaty_area = g.Area, winning_streak = mine.winning_streak,
 			});
 			w.Morale[g.Info.id] = Count(w.Morale, g) + cfg.morale;
+			g.WarScores[w.Start] = Count(w.Morale, g);
 			w.Construct[g.Info.id] = Count(w.Construct, g) + cfg.construct;
 			g.Info.construct += cfg.construct;
 			p.U.sociaty_construct += cfg.construct;

@@ -352,6 +352,24 @@ public class SocialTests
 		Until(() => Label("ui_widget_userinfo_base(Clone)/label_nickname") == name, "the new name shown");
 		Assert.Equal(name, Me.U.nickname);
 		Assert.Equal(gems - Me.U.farm_land, Me.U.gem);
+
+		// binding the account: a name another account has is refused, a free one taken with its password
+		string taken = "taken" + DateTime.Now.Ticks % 100000, bound = "bound" + DateTime.Now.Ticks % 100000;
+		Account mine = World.ByName(AccountName);
+		OnServer(p => World.Create(taken, "secret12"));
+		Click("ui_widget_userinfo_base(Clone)/but_binding");
+		Type("panel_binding(Clone)/input_username", taken);
+		Type("panel_binding(Clone)/input_pw", "secret12");
+		Type("panel_binding(Clone)/input_pw1", "secret12");
+		Click("panel_binding(Clone)/button_binding");
+		Click(Box);
+		Assert.Equal(AccountName, mine.Name);
+		Type("panel_binding(Clone)/input_username", bound);
+		Click("panel_binding(Clone)/button_binding");
+		Until(() => GameRuntimeData.isBinding && Find("panel_binding(Clone)") == null, "the account bound");
+		Assert.Equal(bound, mine.Name);
+		Assert.Equal("secret12", mine.Password);
+		OnServer(p => { mine.Name = AccountName; mine.Password = AccountPassword; });
 		Click("ui_widget_userinfo_base(Clone)/btn_close");
 	}
 
