@@ -14,6 +14,8 @@ public static partial class Api
 {
 	const int SevenDayPointsPerTarget = 10;
 	const int SevenDayPoints = 50;
+	// the lucky wheel's free spins a day and its ticket (the item its buttons show)
+	const int LuckyWheelFree = 1, LuckyWheelTicket = 900121;
 
 	/// <summary>
 	/// When each player's seven days began (the first answer to them).
@@ -120,6 +122,49 @@ public static partial class Api
 			FundsBought.Add(FundKey(p, o));
 			Events(p);
 			return new PublicResponse { status = true };
+		});
+
+		// the lucky wheel: type 1 a spin (a free one of the day, else a ticket), 2 ten (ten tickets);
+		// code 1 turned (key the slot of the last prize), 2 not enough tickets, 4 closed
+		On("Operations/getLuckyWheelReward", c =>
+		{
+			Player p = c.P;
+			LuckyWheel w = p.U.luckywheel;
+			Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
+			List<Card2pb.RewardInfo> slots = o == null ? null : o.reward_info.FindAll(r => r.condition_desc == "wheel");
+			if (w == null || slots == null || slots.Count == 0 || w.end_time <= World.Now)
+				return new GetLuckyWheelRewardResponse { code = 4 };
+			int spins = c.Req<GetLuckyWheelRewardRequest>().type == 2 ? 10 : 1;
+			if (spins == 1 && w.free_use < w.free_times)
+				w.free_use++;
+			else if (p.ItemCount(LuckyWheelTicket) >= spins)
+				p.UseItems(LuckyWheelTicket, spins);
+			else
+				return new GetLuckyWheelRewardResponse { code = 2 };
+			var r = new GetLuckyWheelRewardResponse { code = 1 };
+			for (int i = 0; i < spins; i++)
+			{
+				r.key = World.Rng.Next(slots.Count);
+				r.reward.Add(slots[r.key].reward);
+				p.Give(slots[r.key].reward);
+			}
+			foreach (ScoreInfo s in w.score_info)
+				if (w.score < s.score && w.score + spins >= s.score)
+				{
+					r.score_reward = s.reward;
+					p.Give(s.reward);
+				}
+			w.score += spins;
+			return r;
+		});
+		On("Operations/getLuckyWheelRankRewardInfo", c =>
+		{
+			var r = new GetLuckyWheelRankRewardInfoResponse();
+			Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
+			if (o != null)
+				foreach (Card2pb.RewardInfo i in o.reward_info.FindAll(x => x.condition_desc == "rank"))
+					r.reward.Add(new LuckyWheelRankReward { desc = i.config.Count > 0 ? i.config[0] : "Top " + i.times, reward = i.reward });
+			return r;
 		});
 
 		// seven-day targets: a target's reward once it is done, and the final reward at full points
@@ -382,6 +427,35 @@ public static partial class Api
 		// 1 not paid yet, 2 to take
 		p.U.oper_status.first_pay_reward = PayGiftState(p, (int)HuodongId.FirstTopupGift);
 		p.U.oper_status.vip_reward = PayGiftState(p, (int)HuodongId.SecondTopupGift);
+		Wheel(p);
+		// the marquee (TStateChatNoticeNew) shows the announcements shown on the events screen; the
+		// client takes the text once, and it comes again with each login
+		var news = new List<string>();
+		foreach (Operation o in Tables.Data.operations)
+			if (o.type == (int)HuodongType.Notice && o.is_show == 1)
+				news.Add(o.title + ": " + o.desc);
+		p.U.notice = string.Join("   ", news);
+	}
+
+	/// <summary>
+	/// The lucky wheel of the event of type 7 (HuodongType.Turntable), for as long as the event
+	/// lasts: its reward_info entries are the wheel's slots (condition_desc "wheel"), the points
+	/// rewards (a point a spin; "score", times the points) and the ranking's rewards ("rank", times
+	/// the places, config[0] their text). LuckyWheelFree spins a day, else a ticket a spin.
+	/// </summary>
+	static void Wheel(Player p)
+	{
+		Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
+		if (o == null || p.U.luckywheel != null)
+			return;
+		var w = new LuckyWheel { end_time = o.endTime > 0 ? o.endTime : (int)World.Now + 30 * 86400, free_times = LuckyWheelFree, gem_cost = 1, gem_cost_ten = 10 };
+		foreach (Card2pb.RewardInfo r in o.reward_info)
+			if (r.condition_desc == "wheel")
+				w.reward_info.Add(r.reward);
+			else if (r.condition_desc == "score")
+				w.score_info.Add(new ScoreInfo { score = r.times, reward = r.reward });
+		w.score_info.Sort((a, b) => a.score.CompareTo(b.score));
+		p.U.luckywheel = w;
 	}
 
 	static int Progress(Player p, Operation o, Card2pb.RewardInfo r, int rechargedToday)

@@ -348,6 +348,11 @@ public static partial class Api
 		return n;
 	}
 
+	static int WheelPoints(Player p)
+	{
+		return p.U.luckywheel == null ? 0 : p.U.luckywheel.score;
+	}
+
 	static int Intimacy(Player p)
 	{
 		int n = 0;
@@ -362,7 +367,7 @@ public static partial class Api
 		if (!players.Contains(me))
 			players.Add(me);
 		// the boards (LeadBoardKind): 1 arena rank, 2 fight points, 4 story stars, 5 friends' intimacy,
-		// 10 the gold rush waves of the week (those who ran it); else level
+		// 10 the gold rush waves of the week (those who ran it), 12 the lucky wheel's points; else level
 		if (kind == 1)
 			players = ArenaPlayers(me);
 		else if (kind == GoldRushBoard)
@@ -374,6 +379,7 @@ public static partial class Api
 			players.Sort((a, b) => kind == 2 ? b.FightPoint().CompareTo(a.FightPoint())
 				: kind == 4 ? Stars(b).CompareTo(Stars(a))
 				: kind == 5 ? Intimacy(b).CompareTo(Intimacy(a))
+				: kind == 12 ? WheelPoints(b).CompareTo(WheelPoints(a))
 				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
 		var r = new LeadBoardResponse();
 		for (int i = 0; i < players.Count; i++)
@@ -381,6 +387,7 @@ public static partial class Api
 			LeadBoardUser u = players[i].BoardUser(i + 1);
 			u.intimacy = Intimacy(players[i]);
 			u.gold_rush_week_wave = GoldRushWeekWave(players[i]);
+			u.lucky_wheel_rank = WheelPoints(players[i]);
 			r.users.Add(u);
 			if (players[i] == me)
 				r.own = u;

@@ -202,6 +202,8 @@ public class Player
 		if (U.fortune_info != null)
 			U.fortune_info.fortune_times = 0;
 		U.starfortune_left_time = 0;
+		if (U.luckywheel != null)
+			U.luckywheel.free_use = 0;
 		foreach (KeyValuePair<long, FriendState> f in Friends)
 		{
 			f.Value.Sent = false;

@@ -364,6 +364,13 @@ public class GuildTests
 		WaitState("UnionRobStar");
 		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
 		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
+		// the ranking lists the area's guilds with the stars each holds
+		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";
+		Click(Rob + "/btn_star_rank");
+		Until(() => WithLabel(Rank, own.Info.name) != null && WithLabel(Rank, theirs.Info.name) != null, "the guilds ranked");
+		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
+		Assert.Equal(left.ToString(), WithLabel(Rank, theirs.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
+		Click("ui_robstar_ranklist(Clone)/btn_close");
 		Click(WithLabel(Rob, "Border Wardens"));
 		Until(() => WithLabel(Rob + "/grid_unionmember", "Orla") != null, "the guild's members");
 		Click(WithLabel(Rob + "/grid_unionmember", "Orla").transform.Find("btn_challenge").gameObject);

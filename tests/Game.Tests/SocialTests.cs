@@ -1,6 +1,7 @@
 // Tests of the social jobs (jobs.md §7: friends, chat, mail, leaderboards, profile), through the
 // game's own screens from the main city.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -187,6 +188,21 @@ public class SocialTests
 		Click("panel_chat_new(Clone)/button_send");
 		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the line in the world channel");
 		Click("panel_chat_new(Clone)/button_close");
+
+		// the server's announcement crosses the marquee (open from stage 1106, which the data lacks:
+		// the game's own [Debug] AutoUnlock opens it), sent again with the next login's data
+		Card2pb.Operation news = Tables.Data.operations.First(o => o.type == 1 && o.is_show == 1);
+		Config.Get().GetIni().ReadLines(new List<string> { "[Debug]", "AutoUnlock=true" });
+		try
+		{
+			OnServer(p => p.ResendAll());
+			Sync();
+			Until(() => Find("ui_panel_marquee(Clone)") != null && Label("ui_panel_marquee(Clone)/Anchor/noticeLabel") == news.title + ": " + news.desc, "the notice on the marquee");
+		}
+		finally
+		{
+			Config.Get().GetIni().ReadLines(new List<string> { "[Debug]", "AutoUnlock=false" });
+		}
 	}
 
 	[Fact]
