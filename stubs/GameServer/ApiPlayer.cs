@@ -376,11 +376,16 @@ public static partial class Api
 			players.Sort((a, b) => GoldRushWeekWave(b).CompareTo(GoldRushWeekWave(a)));
 		}
 		else
-			players.Sort((a, b) => kind == 2 ? b.FightPoint().CompareTo(a.FightPoint())
+		{
+			var fight = new Dictionary<Player, int>();
+			if (kind == 2)
+				players.ForEach(o => fight[o] = o.FightPoint());
+			players.Sort((a, b) => kind == 2 ? fight[b].CompareTo(fight[a])
 				: kind == 4 ? Stars(b).CompareTo(Stars(a))
 				: kind == 5 ? Intimacy(b).CompareTo(Intimacy(a))
 				: kind == 12 ? WheelPoints(b).CompareTo(WheelPoints(a))
 				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
+		}
 		var r = new LeadBoardResponse();
 		for (int i = 0; i < players.Count; i++)
 		{

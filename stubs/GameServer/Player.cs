@@ -2,6 +2,10 @@
 // (GameUserInfo) plus the rules that change it (paying, rewards, experience, stamina).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Loader;
 using Card2pb;
 
 public class Player
@@ -320,19 +324,40 @@ public class Player
 	}
 
 	/// <summary>
-	/// A rough strength of the player's story team (the client computes the exact one).
+	/// The fight points of the player's story team as the client reckons them (its
+	/// GameRuntimeData.GetFightPoint, which the main city shows): worked out by a copy of the game's
+	/// assembly of its own (its statics hold this player's data and the tables, apart from any
+	/// client in the process).
 	/// </summary>
 	public int FightPoint()
 	{
-		int fp = 0;
-		foreach (Lineup l in U.storyline)
+		lock (sGameLock)
 		{
-			UserCardData c;
-			if (D.userCard.TryGetValue(l.id, out c))
-				fp += 300 + c.level * 60 + c.upgrade * 400 + c.color * 250 + (c.skill_level_1 + c.skill_level_2 + c.skill_level_3 + c.skill_level_4) * 20;
+			if (sGame == null)
+			{
+				sGame = new AssemblyLoadContext("fight points").LoadFromAssemblyPath(typeof(GameRuntimeData).Assembly.Location);
+				Type db = sGame.GetType("GameInfoDatabase");
+				foreach (KeyValuePair<string, object> t in new Dictionary<string, object> { { "info", Tables.Base }, { "info_story", Tables.Story }, { "rewards", Tables.Reward }, { "gameinfoConfig", Tables.Config }, { "equip", Tables.Equip } })
+					using (var ms = new MemoryStream(Http.Serialize(t.Value)))
+						db.GetField(t.Key).SetValue(null, ProtoBuf.Serializer.NonGeneric.Deserialize(db.GetField(t.Key).FieldType, ms));
+				// the skills' names come from the text table, which the server has none of
+				Type texts = sGame.GetType("edStr");
+				object noTexts = RuntimeHelpers.GetUninitializedObject(texts);
+				texts.GetField("strdic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(noTexts, new Dictionary<string, string>());
+				texts.GetField("Inst").SetValue(null, noTexts);
+				object skills = sGame.GetType("SkillConfigInfo").GetMethod("Share").Invoke(null, null);
+				if (Tables.SkillData.Length > 0)
+					using (var br = new BinaryReader(new MemoryStream(Tables.SkillData)))
+						skills.GetType().GetMethod("Deserialize", new[] { typeof(BinaryReader) }).Invoke(skills, new object[] { br });
+			}
+			Type rt = sGame.GetType("GameRuntimeData");
+			rt.GetField("gameUserInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, World.FromJson(World.Json(D), sGame.GetType("GameUserInfo")));
+			return (int)rt.GetMethod("GetFightPoint").Invoke(null, new[] { Enum.ToObject(sGame.GetType("GroupType"), (int)GroupType.group_chuangguan), (object)true });
 		}
-		return fp;
 	}
+
+	static readonly object sGameLock = new object();
+	static Assembly sGame;
 
 	public LeadBoardUser BoardUser(int rank)
 	{

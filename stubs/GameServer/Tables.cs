@@ -82,6 +82,10 @@ public static class Tables
 	static readonly Dictionary<string, byte[]> sPackage = new Dictionary<string, byte[]>();
 	static byte[] sIndex;
 	public static int PackageVersion;
+	/// <summary>
+	/// The skill data as the client reads it (bsd.bin), empty without the file.
+	/// </summary>
+	public static byte[] SkillData = new byte[0];
 
 	public static void Load(string dir)
 	{
@@ -180,7 +184,7 @@ public static class Tables
 				}
 				else if (rel == "bsd.json")
 				{
-					bytes = SkillFile.Binary(File.ReadAllText(file));
+					bytes = SkillData = SkillFile.Binary(File.ReadAllText(file));
 					rel = SkillConfigInfo.binary_skill_data;
 				}
 				byte[] md5 = MD5.HashData(bytes);

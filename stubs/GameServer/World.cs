@@ -144,6 +144,11 @@ public static class World
 		return JsonSerializer.Deserialize<T>(json, sJson);
 	}
 
+	public static object FromJson(string json, Type type)
+	{
+		return JsonSerializer.Deserialize(json, type, sJson);
+	}
+
 	/// <summary>
 	/// An entry of one of the player's dictionaries ("userItem.200010"), which an empty value removes.
 	/// </summary>
