@@ -1,5 +1,5 @@
-// Stand-in for the player's device: commands read one a line (tree, click, type, key, wait, quit) drive the frame
-// loop of the engine stand-in and print what the screens show.
+// Stand-in for the player's device: commands read one a line (tree, click, hold, drag, type, key, wait, quit)
+// drive the frame loop of the engine stand-in and print what the screens show.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -34,10 +34,10 @@ public sealed class Commands
 				return false;
 			case "wait":
 				float seconds;
-				if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+				if (!Seconds(rest, out seconds))
 					mOut.WriteLine("wait: seconds?");
 				else
-					RunFrames(Math.Max(1, (int)Math.Round(seconds * FramesPerSecond)));
+					RunFrames(Frames(seconds));
 				break;
 			case "key":
 				KeyCode key;
@@ -55,11 +55,21 @@ public sealed class Commands
 			case "click":
 				Click(Next(rest, out rest));
 				break;
+			case "hold":
+				string held = Next(rest, out rest);
+				if (!Seconds(rest, out seconds))
+					mOut.WriteLine("hold: seconds?");
+				else
+					Hold(held, seconds);
+				break;
+			case "drag":
+				Drag(Next(rest, out rest), Next(rest, out rest));
+				break;
 			case "type":
 				Type(Next(rest, out rest), rest);
 				break;
 			default:
-				mOut.WriteLine("commands: tree [path], click <path>, type <path> <text>, key <KeyCode>, wait <seconds>, quit");
+				mOut.WriteLine("commands: tree [path], click <path>, hold <path> <seconds>, drag <path> <path>, type <path> <text>, key <KeyCode>, wait <seconds>, quit");
 				break;
 		}
 		return !PlayerLoop.QuitRequested;
@@ -82,6 +92,58 @@ public sealed class Commands
 		RunFrames(1);
 	}
 
+	// Holds a finger on the object at path for so many seconds (NGUI's press, frames, its release); false
+	// when there is none.
+	public bool Hold(string path, float seconds)
+	{
+		GameObject go = Find(path);
+		if (go == null) return false;
+		Input.PointerDown(ScreenPoint(go));
+		UICamera.Press(go);
+		RunFrames(Frames(seconds));
+		Input.PointerUp();
+		UICamera.Release();
+		RunFrames(1);
+		return true;
+	}
+
+	// Puts a finger down on the first object's point of the screen, moves it over frames to the second's
+	// and lifts it there; false when either is missing.
+	public bool Drag(string from, string to)
+	{
+		GameObject a = Find(from), b = Find(to);
+		if (a == null || b == null) return false;
+		Vector2 p = ScreenPoint(a), q = ScreenPoint(b);
+		Input.PointerDown(p);
+		UICamera.Press(a);
+		RunFrames(1);
+		const int steps = 10;
+		for (int i = 1; i <= steps; i++)
+		{
+			Vector2 next = p + (q - p) * (i / (float)steps);
+			UICamera.Drag(next - (Vector2)Input.mousePosition);
+			Input.PointerMove(next);
+			RunFrames(1);
+		}
+		RunFrames(Frames(0.2f));
+		Input.PointerUp();
+		UICamera.Release();
+		RunFrames(2);
+		return true;
+	}
+
+	// Where the object is seen on the screen, through the camera of its own part of the scene (the
+	// nearest camera on an ancestor or an ancestor's child, so a 3D screen's own camera).
+	public static Vector2 ScreenPoint(GameObject go)
+	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+			for (int c = -1; c < t.childCount; c++)
+				foreach (Camera cam in (c < 0 ? t : t.GetChild(c)).GetComponents<Camera>())
+					if (cam.enabled && cam.gameObject.activeInHierarchy)
+						return cam.WorldToScreenPoint(go.transform.position);
+		return new Vector2(Screen.width / 2f, Screen.height / 2f);
+	}
+
 	// Sets the value of the UIInput at path and runs a frame; false when there is none.
 	public bool Type(string path, string text)
 	{
@@ -96,6 +158,16 @@ public sealed class Commands
 		input.value = text;
 		RunFrames(1);
 		return true;
+	}
+
+	int Frames(float seconds)
+	{
+		return Math.Max(1, (int)Math.Round(seconds * (FramesPerSecond > 0 ? FramesPerSecond : 30)));
+	}
+
+	static bool Seconds(string text, out float seconds)
+	{
+		return float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds);
 	}
 
 	// Frames keep the device's pace (30 a second of wall time): the game's own threads (downloads)
@@ -156,42 +228,62 @@ public sealed class Commands
 	}
 
 	// An active object by path from a scene root ("ngui_root/2d/x"), or else by a path starting
-	// at any object (so "x" alone finds the first active object named x).
+	// at any object (so "x" alone finds the first active object named x). A step "x#n" is the n-th
+	// (from 1) of the active siblings named x.
 	public GameObject Find(string path, bool report = true)
 	{
 		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 		GameObject found = null;
 		if (parts.Length > 0)
 		{
+			var roots = new List<Transform>();
 			foreach (GameObject root in PlayerLoop.Roots)
-				if ((found = Descend(root.transform, parts, 0)) != null) break;
-			if (found == null)
-				foreach (GameObject root in PlayerLoop.Roots)
-					if ((found = Anywhere(root.transform, parts)) != null) break;
+				roots.Add(root.transform);
+			found = Descend(roots, parts, 0) ?? Anywhere(roots, parts);
 		}
 		if (found == null && report) mOut.WriteLine("no active object at " + path);
 		return found;
 	}
 
-	static GameObject Descend(Transform t, string[] parts, int i)
+	// The path's end below the objects of one level that its step i names.
+	static GameObject Descend(List<Transform> level, string[] parts, int i)
 	{
-		if (!t.gameObject.activeInHierarchy || t.name != parts[i]) return null;
-		if (i == parts.Length - 1) return t.gameObject;
-		for (int c = 0; c < t.childCount; c++)
+		foreach (Transform t in Step(level, parts[i]))
 		{
-			GameObject g = Descend(t.GetChild(c), parts, i + 1);
+			GameObject g = i == parts.Length - 1 ? t.gameObject : Descend(Children(t), parts, i + 1);
 			if (g != null) return g;
 		}
 		return null;
 	}
 
-	static GameObject Anywhere(Transform t, string[] parts)
+	static GameObject Anywhere(List<Transform> level, string[] parts)
 	{
-		if (!t.gameObject.activeInHierarchy) return null;
-		GameObject g = Descend(t, parts, 0);
-		for (int c = 0; g == null && c < t.childCount; c++)
-			g = Anywhere(t.GetChild(c), parts);
-		return g;
+		List<Transform> named = Step(level, parts[0]);
+		foreach (Transform t in level)
+		{
+			if (!t.gameObject.activeInHierarchy) continue;
+			GameObject g = !named.Contains(t) ? null : parts.Length == 1 ? t.gameObject : Descend(Children(t), parts, 1);
+			if ((g = g ?? Anywhere(Children(t), parts)) != null) return g;
+		}
+		return null;
+	}
+
+	// The active objects of a level that a step names: all named x for "x", the n-th of them for "x#n".
+	static List<Transform> Step(List<Transform> level, string step)
+	{
+		int n = 0, hash = step.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(step.Substring(hash + 1), out n)) step = step.Substring(0, hash);
+		List<Transform> named = level.FindAll(t => t.gameObject.activeInHierarchy && t.name == step);
+		if (n == 0) return named;
+		return n <= named.Count ? named.GetRange(n - 1, 1) : new List<Transform>();
+	}
+
+	static List<Transform> Children(Transform t)
+	{
+		var children = new List<Transform>();
+		for (int c = 0; c < t.childCount; c++)
+			children.Add(t.GetChild(c));
+		return children;
 	}
 
 	void Tree(string path)
@@ -214,19 +306,21 @@ public sealed class Commands
 		return sb.ToString();
 	}
 
-	// GetComponents (not GetComponent) so that looking adds nothing to a placeholder object.
-	static void Print(Transform t, int depth, StringBuilder sb)
+	// GetComponents (not GetComponent) so that looking adds nothing to a placeholder object. A name
+	// that active siblings share gets its number among them ("x#2").
+	static void Print(Transform t, int depth, StringBuilder sb, string number = "")
 	{
-		sb.Append(' ', depth * 2).Append(t.name);
+		sb.Append(' ', depth * 2).Append(t.name).Append(number);
 		foreach (UILabel label in t.GetComponents<UILabel>())
 			sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
 		foreach (UIInput input in t.GetComponents<UIInput>())
 			sb.Append(" [input \"").Append(input.value).Append("\"]");
 		sb.AppendLine();
-		for (int c = 0; c < t.childCount; c++)
+		List<Transform> children = Children(t).FindAll(c => c.gameObject.activeSelf);
+		foreach (Transform child in children)
 		{
-			Transform child = t.GetChild(c);
-			if (child.gameObject.activeSelf) Print(child, depth + 1, sb);
+			List<Transform> named = children.FindAll(c => c.name == child.name);
+			Print(child, depth + 1, sb, named.Count > 1 ? "#" + (named.IndexOf(child) + 1) : "");
 		}
 	}
 }

@@ -1,13 +1,15 @@
-// Stand-in for NGUI's UICamera: the UI's event side. Touches come from the host: Click(go) is one tap
-// on an object (OnSelect, OnPress(true), OnPress(false), OnClick sent to it, as NGUI sends them);
-// Notify sends any other event. Raycast finds the topmost enabled collider under a screen point.
+// Stand-in for NGUI's UICamera: the UI's event side. Touches come from the host: Press(go), Drag(delta)
+// and Release() are a finger put on an object, moved and lifted (OnSelect, OnPress, OnDrag, OnClick
+// sent to it, as NGUI sends them); Notify sends any other event. Raycast finds the topmost enabled
+// collider under a screen point.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
 	static readonly List<UICamera> list = new List<UICamera>();
-	static GameObject mSelected;
+	static GameObject mSelected, mPressed;
+	static bool mDragged;
 
 	public static Camera currentCamera;
 	public static GameObject hoveredObject;
@@ -34,9 +36,9 @@ public class UICamera : MonoBehaviour
 		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
-	// One tap of the player's finger on the object; false when the object can't be touched (inactive,
-	// or its collider is off).
-	public static bool Click(GameObject go)
+	// A finger put on the object: OnSelect (when another was selected) and OnPress(true), as NGUI sends
+	// them; false when the object can't be touched (inactive, or its collider is off).
+	public static bool Press(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
 		Collider c = NGUITools.Own<Collider>(go);
@@ -56,10 +58,27 @@ public class UICamera : MonoBehaviour
 			if (was != null) Notify(was, "OnSelect", false);
 			Notify(go, "OnSelect", true);
 		}
+		mPressed = go;
+		mDragged = false;
 		Notify(go, "OnPress", true);
-		Notify(go, "OnPress", false);
-		Notify(go, "OnClick", null);
 		return true;
+	}
+
+	// The pressed finger moved by delta (pixels): OnDrag to the pressed object.
+	public static void Drag(Vector2 delta)
+	{
+		mDragged = true;
+		lastTouchPosition += delta;
+		Notify(mPressed, "OnDrag", delta);
+	}
+
+	// The finger lifted: OnPress(false) to the pressed object, then OnClick when it was not dragged.
+	public static void Release()
+	{
+		GameObject go = mPressed;
+		mPressed = null;
+		Notify(go, "OnPress", false);
+		if (!mDragged) Notify(go, "OnClick", null);
 	}
 
 	// Hovers the topmost (by panel and widget depth) enabled collider under the screen point.
