@@ -22,6 +22,17 @@ public class HeroItem4Team : HeroItemBase
         Select();
     }
 
+    // A finger put on the tile takes the hero out of the list: StateTeam shows its model under the
+    // finger, to be dragged onto a cell, unless the hero is placed already or the grid is full.
+    void OnPress(bool pressed)
+    {
+        StateTeam team = StateTeam.share;
+        if (pressed && team != null && team.current == null && !team.isMainChar(gameObject) && !team.isMax())
+        {
+            team.CreateModel(gameObject);
+        }
+    }
+
     public void Select()
     {
         SetActive("sprite_select", userCardData != null && GameRuntimeData.currentUserCardData == userCardData);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +15,9 @@ public class HeroModel : MonoBehaviour
 
 	private UserCardData mUserCardData;
 	private string mModelName;
+
+	// The hero each loaded model shows, so that a slot taking over another's model takes its hero too.
+	private static readonly Dictionary<GameObject, UserCardData> sHeroes = new Dictionary<GameObject, UserCardData>();
 
 	public UserCardData UserCardData
 	{
@@ -55,6 +59,15 @@ public class HeroModel : MonoBehaviour
 	public void InitTeam(UserCardData ucd, int index, Action onLoaded = null)
 	{
 		Init(ucd, index);
+		// The team screen picks a slot's model by a ray on the targetplayer layer, at a box about two
+		// units tall from its feet, as the game's other model screens give theirs.
+		if (model != null)
+		{
+			GenericHelper.SetLayer(model, "targetplayer");
+			BoxCollider box = model.AddComponent<BoxCollider>();
+			box.size = new Vector3(1, 2, 1);
+			box.center = new Vector3(0, 1, 0);
+		}
 		if (onLoaded != null)
 		{
 			onLoaded();
@@ -80,6 +93,7 @@ public class HeroModel : MonoBehaviour
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localRotation = Quaternion.Euler(0f, index >= 2 ? 180f : 0f, 0f);
 		SetModel(go);
+		sHeroes[go] = mUserCardData;
 	}
 
 	private void SetModel(GameObject go)
@@ -94,11 +108,17 @@ public class HeroModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes over another slot's model instance (see ClearModel on that slot).
+	/// Takes over another slot's model instance and its hero (see ClearModel on that slot).
 	/// </summary>
 	public void ChangeMode(GameObject other)
 	{
 		SetModel(other);
+		UserCardData ucd = null;
+		if (other != null && sHeroes.TryGetValue(other, out ucd))
+		{
+			mUserCardData = ucd;
+			userCardId = ucd != null ? ucd.id : 0;
+		}
 		if (other != null)
 		{
 			other.transform.SetParent(transform);
@@ -121,6 +141,7 @@ public class HeroModel : MonoBehaviour
 	{
 		if (model != null)
 		{
+			sHeroes.Remove(model);
 			Destroy(model);
 		}
 		model = null;

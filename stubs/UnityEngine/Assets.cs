@@ -46,7 +46,8 @@ namespace UnityEngine
 
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
 		// ("-path": it starts inactive; "path:Type": with that component; "path:Type.field=value": with that
-		// field's value), for code that walks the children by name; the rest are made on demand.
+		// field's or property's value, a vector as x,y,z; "path:layer=name": on that layer), for code that
+		// walks the children by name or casts rays at them; the rest are made on demand.
 		static void Sketch(GameObject go, string path)
 		{
 			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
@@ -64,6 +65,11 @@ namespace UnityEngine
 				{
 					string[] setting = parts[i].Split('=');
 					string name = setting[0].Trim(), field = null;
+					if (name == "layer")
+					{
+						child.layer = LayerMask.NameToLayer(setting[1].Trim());
+						continue;
+					}
 					if (setting.Length == 2 && name.LastIndexOf('.') > 0)
 					{
 						field = name.Substring(name.LastIndexOf('.') + 1);
@@ -72,11 +78,22 @@ namespace UnityEngine
 					Type t = ComponentType(name);
 					Component c = t != null ? child.GetComponent(t) : null;
 					System.Reflection.FieldInfo f = c != null && field != null ? t.GetField(field) : null;
+					System.Reflection.PropertyInfo p = c != null && field != null && f == null ? t.GetProperty(field) : null;
 					if (f != null)
-						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, setting[1].Trim())
-							: Convert.ChangeType(setting[1].Trim(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						f.SetValue(c, Value(f.FieldType, setting[1].Trim()));
+					else if (p != null)
+						p.SetValue(c, Value(p.PropertyType, setting[1].Trim()));
 				}
 			}
+		}
+
+		static object Value(Type type, string text)
+		{
+			var culture = System.Globalization.CultureInfo.InvariantCulture;
+			if (type.IsEnum) return Enum.Parse(type, text);
+			if (type != typeof(Vector3)) return Convert.ChangeType(text, type, culture);
+			string[] v = text.Split(',');
+			return new Vector3(float.Parse(v[0], culture), float.Parse(v[1], culture), float.Parse(v[2], culture));
 		}
 
 		static Type ComponentType(string name)
