@@ -98,6 +98,7 @@ public sealed class Commands
 	{
 		GameObject go = Find(path);
 		if (go == null) return false;
+		Lift();
 		Input.PointerDown(ScreenPoint(go));
 		UICamera.Press(go);
 		RunFrames(Frames(seconds));
@@ -114,6 +115,7 @@ public sealed class Commands
 		GameObject a = Find(from), b = Find(to);
 		if (a == null || b == null) return false;
 		Vector2 p = ScreenPoint(a), q = ScreenPoint(b);
+		Lift();
 		Input.PointerDown(p);
 		UICamera.Press(a);
 		RunFrames(1);
@@ -130,6 +132,13 @@ public sealed class Commands
 		UICamera.Release();
 		RunFrames(2);
 		return true;
+	}
+
+	// Runs frames until the finger of the last tap is off the screen, so a new one comes down alone.
+	void Lift()
+	{
+		while (Input.touchCount > 0 && !PlayerLoop.QuitRequested)
+			RunFrames(1);
 	}
 
 	// Where the object is seen on the screen, through the camera of its own part of the scene (the

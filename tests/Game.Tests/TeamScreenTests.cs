@@ -1,4 +1,5 @@
 // Tests of the team screen's grid (job 31): heroes moved by a finger's drag of their 3D models.
+using System.Collections.Generic;
 using System.Linq;
 using Card2pb;
 using UnityEngine;
@@ -16,19 +17,41 @@ public class TeamScreenTests
 		WaitState("StateTeam");
 	}
 
+	static void Drag(string from, string to)
+	{
+		new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(from, to);
+	}
+
+	static void SaveTeam()
+	{
+		Click("ui_scene_team(Clone)/btn_back");
+		WaitState("StateMainStage");
+		Settle();
+	}
+
+	// The line-up as it was before the test, for the tests after it.
+	static void Restore(List<Lineup> line)
+	{
+		OnServer(p =>
+		{
+			p.U.storyline.Clear();
+			p.U.storyline.AddRange(line);
+		});
+		Sync();
+	}
+
 	// Job 31: a hero of the line-up dragged onto an empty cell stands there after a relogin.
 	[Fact]
 	public void AHeroDraggedToAnEmptyCellStaysThereAfterARelogin()
 	{
 		EnsureMainMenu();
-		Lineup lead = Me.U.storyline.First(l => l.position == 1);
-		int empty = Enumerable.Range(1, 9).First(site => Me.U.storyline.All(l => l.position > 9 || l.site != site));
+		var line = Me.U.storyline.ToList();
+		Lineup lead = line.First(l => l.position == 1);
+		int empty = Enumerable.Range(1, 9).First(site => line.All(l => l.position > 9 || l.site != site));
 		OpenTeam();
 		string model = WaitFor(Grid + (lead.site - 1)).GetComponent<HeroModel>().model.name;
-		new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Grid + (lead.site - 1) + "/" + model, Grid + (empty - 1));
-		Click("ui_scene_team(Clone)/btn_back");
-		WaitState("StateMainStage");
-		Settle();
+		Drag(Grid + (lead.site - 1) + "/" + model, Grid + (empty - 1));
+		SaveTeam();
 		Assert.Equal(empty, Me.U.storyline.Single(l => l.id == lead.id).site);
 
 		Click("ui_scene_main_menu(Clone)/texture_player");
@@ -39,7 +62,34 @@ public class TeamScreenTests
 		OpenTeam();
 		Assert.NotNull(WaitFor(Grid + (empty - 1) + "/" + model));
 		Assert.Null(Find(Grid + (lead.site - 1) + "/" + model));
-		Click("ui_scene_team(Clone)/btn_back");
-		WaitState("StateMainStage");
+		SaveTeam();
+		Restore(line);
+	}
+
+	// A hero pressed in the list comes out as a model; dropped on an empty cell, it joins the line-up
+	// (one of three left free for it).
+	[Fact]
+	public void AHeroDraggedFromTheListOntoAnEmptyCellJoinsTheLineup()
+	{
+		const int Nyx = 1004;
+		EnsureMainMenu();
+		var line = Me.U.storyline.ToList();
+		OnServer(p =>
+		{
+			if (p.FindCard(Nyx) == null)
+				p.AddCard(Nyx);
+			p.U.storyline.RemoveAll(l => l.position > 9 || l.id == p.FindCard(Nyx).id);
+			while (p.U.storyline.Count > 2)
+				p.U.storyline.RemoveAt(p.U.storyline.Count - 1);
+		});
+		Sync();
+		int empty = Enumerable.Range(1, 9).First(site => Me.U.storyline.All(l => l.site != site));
+		OpenTeam();
+		List<HeroItem4Team> tiles = WaitFor("Grid_Hero").GetComponentsInChildren<HeroItem4Team>().ToList();
+		Drag("Grid_Hero/pgo_hero_item(Clone)#" + (tiles.FindIndex(h => h.userCardData.card_id == Nyx) + 1), Grid + (empty - 1));
+		SaveTeam();
+		Assert.Equal(3, Me.U.storyline.Count);
+		Assert.Equal(empty, Me.U.storyline.Single(l => l.id == Me.FindCard(Nyx).id).site);
+		Restore(line);
 	}
 }
