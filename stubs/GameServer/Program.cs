@@ -2,7 +2,8 @@
 // game-info tables) on 127.0.0.1:<port> and the real-time PvP messages over TCP on <port>+1.
 //   dotnet run --project stubs/GameServer -- 8080
 //   dotnet run --project stubs/GameServer -- --write-config src/StreamingAssets
-//     (encrypts <dir>/config.txt into <dir>/config.ini, the form Config reads)
+//     (encrypts <dir>/config.txt into <dir>/config.ini, the form Config reads, and writes the text
+//     tables <dir>/GameInfo/package/text_*.txt as <dir>/text_*.bin, read until the data package is in)
 using System;
 using System.IO;
 using System.Text;
@@ -28,6 +29,7 @@ public static class Program
 
 	/// <summary>
 	/// config.ini is the UTF-8 text of config.txt encrypted with XXTEA under Config's key.
+	/// The text tables are written as the server writes them into the data package.
 	/// </summary>
 	static int WriteConfig(string dir)
 	{
@@ -35,6 +37,8 @@ public static class Program
 		byte[] key = Encoding.UTF8.GetBytes("CONFIG_SCRAMBLE_KEY_PLACEHOLDER");
 		File.WriteAllBytes(Path.Combine(dir, "config.ini"), Xxtea.XXTEA.Encrypt(plain, key));
 		Console.WriteLine("wrote " + Path.Combine(dir, "config.ini"));
+		foreach (string txt in Directory.GetFiles(Path.Combine(dir, "GameInfo", "package"), "text_*.txt"))
+			File.WriteAllBytes(Path.Combine(dir, Path.GetFileNameWithoutExtension(txt) + ".bin"), Tables.TextTable(File.ReadAllLines(txt)));
 		return 0;
 	}
 }

@@ -213,7 +213,7 @@ public static class Tables
 	/// <summary>
 	/// A text table as edStr reads it: "EDS ", the table list, the count, then key and text pairs.
 	/// </summary>
-	static byte[] TextTable(string[] lines)
+	internal static byte[] TextTable(string[] lines)
 	{
 		var pairs = new List<KeyValuePair<string, string>>();
 		foreach (string line in lines)
