@@ -27,7 +27,7 @@ public class PvpTests
 			Until(() => StateArenaPVP.share.peakArenaresponse != null, "the peak arena's list");
 			Click(Arena + "/btn_normal_arena");
 		}
-		Until(() => !string.IsNullOrEmpty(Label(Slot(1) + "/label_desc")), "the arena's opponents");
+		Until(() => !GameRuntimeData.IsTopArena && !string.IsNullOrEmpty(Label(Slot(1) + "/label_desc")), "the arena's opponents");
 	}
 
 	static string Slot(int n)
