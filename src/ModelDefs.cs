@@ -1293,6 +1293,7 @@ public enum UserProductType
     NotUsed =3,
     Disable = 4,
     DrawCard = 5,
+    // the gift packs' products, kept out of the gem list (type 0); WidgetGiftItem2 matches them as 4
     Recharge = 4
 }
 

@@ -337,6 +337,25 @@ public static partial class Api
 					r.status = 2;
 				p.U.operations.Add(mine);
 			}
+		// the lucky wheel's screen reads the player's wheel, made from the wheel event: "spin" (free
+		// spins a day, the gems of a spin and of ten), the "wheel" slots in order, the "score" marks
+		Operation turntable = p.U.operations.Find(x => x != null && x.type == (int)HuodongType.Turntable);
+		if (turntable != null && p.U.luckywheel == null)
+		{
+			var w = new LuckyWheel { end_time = turntable.endTime };
+			foreach (Card2pb.RewardInfo r in turntable.reward_info)
+				if (r.condition_desc == "spin")
+				{
+					w.free_times = r.times;
+					w.gem_cost = r.now_price;
+					w.gem_cost_ten = r.original_price;
+				}
+				else if (r.condition_desc == "wheel")
+					w.reward_info.Add(r.reward);
+				else if (r.condition_desc == "score")
+					w.score_info.Add(new ScoreInfo { score = r.times, reward = r.reward });
+			p.U.luckywheel = w;
+		}
 		if (p.U.oper_status == null)
 			p.U.oper_status = new OperStatus();
 		int[] day;

@@ -3,7 +3,8 @@
 // the area's mine for mine_time seconds; others hit it (vigor, or a bomb) for score and origin
 // stones, its owner cheers it; a cart that arrives pays its owner for the life it kept and its
 // guild the score. The area's residents keep their own carts on the road. The battle runs in
-// the configured window (sociatyMineConfig); each day's is a new one.
+// the configured window (sociatyMineConfig), outside which no cart is re-rolled or sent; each
+// day's is a new one.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -41,6 +42,8 @@ public static partial class Api
 		On("SociatyMineBattle/refreshCar", c =>
 		{
 			Player p = c.P;
+			if (!CartWarOn())
+				throw new Refuse("the mine is closed");
 			p.Pay(0, Tables.Config.sociatyMineConfig.refresh_card_cost);
 			return Rolled(p, true);
 		});

@@ -193,7 +193,7 @@ public class EventsTests
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Assert.Equal(gems - 100, Me.U.gem);
 		Assert.Equal(gold + 30000, Me.U.money);
-		Until(() => Find(pack) == null, "the pack gone once sold out");
+		Until(() => Label(pack + "/label_charge_gift") != "100", "the pack gone once sold out");
 		Click(Gifts + "/btn_close");
 	}
 

@@ -130,10 +130,13 @@ public class GuildTests
 		Guildless();
 		OnServer(p => Api.Join(Residents(), p, Api.JobMember));
 		Sync();
-		OpenHall("Toggle_2");
-		Click(Hall + "/btn_quitunion");
-		Click("ui_widget_warning_box2(Clone)/btn_right");
-		Until(() => Me.U.sociaty_id == 0, "the player to leave");
+		MineCartTests.Open(false, () =>
+		{
+			OpenHall("Toggle_2");
+			Click(Hall + "/btn_quitunion");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			Until(() => Me.U.sociaty_id == 0, "the player to leave");
+		});
 		Assert.DoesNotContain(Me.U.id, Residents().Members);
 		Assert.True(Me.U.join_sociaty_cd > 0);
 		if (Find(Box) != null)

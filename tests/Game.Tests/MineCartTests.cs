@@ -21,16 +21,22 @@ public class MineCartTests
 		});
 	}
 
-	// The battle's days are the operator's (none in the data, as leaving a guild waits for the
-	// battle's end): on all day while a test runs, as the server and the client read them.
+	// The battle runs two evening hours on the data's days: while a test runs, on all day (or, for
+	// a test that leaves a guild, which waits for the battle's end, off), as the server and the
+	// client read it.
 	static void InBattle(System.Action test)
+	{
+		Open(true, test);
+	}
+
+	internal static void Open(bool open, System.Action test)
 	{
 		SociatyMineConfig data = Tables.Config.sociatyMineConfig;
 		List<int> days = data.battle_start_day;
 		int start = data.battle_start_time, length = data.battle_duration_time;
 		try
 		{
-			Battle(new List<int> { 0, 1, 2, 3, 4, 5, 6 }, 0, 86400);
+			Battle(open ? new List<int> { 0, 1, 2, 3, 4, 5, 6 } : new List<int>(), 0, 86400);
 			test();
 		}
 		finally
