@@ -50,8 +50,8 @@ public static partial class Api
 		{
 			LoginRequest q = c.Req<LoginRequest>();
 			var r = new LoginResponse();
-			Account a = World.ByName(q.name ?? string.Empty);
-			if (a == null || a.Password != q.password)
+			Account a = string.IsNullOrEmpty(q.name) ? ChannelAccount(q) : World.ByName(q.name);
+			if (a == null || !string.IsNullOrEmpty(q.name) && a.Password != q.password)
 				return r;
 			a.Session = World.NewSession();
 			a.Current = null;

@@ -1,7 +1,8 @@
 // Stand-in for Unity's player loop, and the host's hook into it (not a Unity API): the host builds its
 // scene, then calls RunFrame() once per frame. A frame advances Time by a fixed 1/30 s, finishes the
-// AsyncOperations asked for before it, runs pending Starts, FixedUpdate, Update, Invokes, coroutines,
-// LateUpdate, end-of-frame coroutines and the due Destroys. Roots lists the scene's top objects;
+// AsyncOperations asked for before it, delivers the channel SDKs' messages, runs pending Starts,
+// FixedUpdate, Update, Invokes, coroutines, LateUpdate, end-of-frame coroutines and the due
+// Destroys. Roots lists the scene's top objects;
 // LogWriter receives Debug output (null: silent); QuitRequested is set by Application.Quit.
 using System;
 using System.Collections.Generic;
@@ -34,6 +35,7 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 			AsyncOperation.RunPending();
+			ChannelSdk.Deliver();
 			Behaviour[] all = s_behaviours.ToArray();
 			foreach (Behaviour b in all)
 				if (b.m_onEnableCalled && !b.m_started && !b.m_destroyed)

@@ -1,10 +1,9 @@
+// Stand-in for the device's billing plug-in behind PurchaseManager (its native store bridge). There
+// is no store on this player, so no payment can start (CanPayment is false and purchases stay
+// unpaid); its native dialog is written to the log and reports its closing to PurchaseManager as
+// the device's would.
 using UnityEngine;
 
-/// <summary>
-/// Bridge to the device's store. There is no store on this player, so no payment can start
-/// (CanPayment is false and purchases stay unpaid); its dialogs are shown in the game and report
-/// their closing to PurchaseManager as the device's would.
-/// </summary>
 public static class NativePurchaseBridge
 {
 	private static string sPublicKey;
@@ -46,13 +45,11 @@ public static class NativePurchaseBridge
 
 	public static void OpenDialog(string title, string message)
 	{
-		MessageBoxMgr.instance.PopTip(title, message, () =>
+		Debug.Log("store dialog: " + title + ": " + message);
+		GameObject manager = GameObject.Find("PurchaseManager");
+		if (manager != null)
 		{
-			GameObject manager = GameObject.Find("PurchaseManager");
-			if (manager != null)
-			{
-				manager.SendMessage("OnCloseNativeDialog", string.Empty, SendMessageOptions.DontRequireReceiver);
-			}
-		});
+			manager.SendMessage("OnCloseNativeDialog", string.Empty, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }
