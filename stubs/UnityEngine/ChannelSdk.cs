@@ -86,6 +86,7 @@ namespace UnityEngine
 
 		static void Send(string objectName, string method, string message)
 		{
+			Debug.Log("channel SDK: UnitySendMessage(" + objectName + ", " + method + ", " + message + ")");
 			s_messages.Enqueue(new[] { objectName, method, message });
 		}
 
