@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data.Ini;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;

@@ -2,14 +2,14 @@ using System.IO;
 using System.Text;
 
 /// <summary>
-/// Text files the game keeps under the documents folder (UserSetting files are
+/// Text files the game keeps under the documents folder (UserSetting files, in its UserSetting folder, are
 /// UserSettingPath + user id + "_" + part number).
 /// </summary>
 public class GameSaveLoadMng
 {
 	public static string UserSettingPath
 	{
-		get { return Path.Combine(AppInfo.Get().GetPath("documents"), "usersetting_"); }
+		get { return Path.Combine(AppInfo.Get().GetPath("documents"), "UserSetting", "usersetting_"); }
 	}
 
 	public static void saveStringToFile(string data, string path)

@@ -430,7 +430,7 @@ public class GuideManager : MonoBehaviour {
         {
             try
             {
-                sdataFromServer = JsonMapper.ToObject<GuideManagerSaveData>(str_SaveData);
+                sdataFromServer = JsonMapperExt.ToObject<GuideManagerSaveData>(str_SaveData);
             }
             catch (Exception)
             {
@@ -494,7 +494,7 @@ public class GuideManager : MonoBehaviour {
 
             try
             {
-                gmSaveData = JsonMapper.ToObject<GuideManagerSaveData>(SaveData);
+                gmSaveData = JsonMapperExt.ToObject<GuideManagerSaveData>(SaveData);
             }
             catch (Exception)
             {

@@ -125,10 +125,10 @@ public class StateFormat : SceneState
         for (int i = 0; i < 5; ++i) //更新游侠显示
         {
             GameObject parentslot = GenericHelper.FindChildByName(mUIRoot, "Hero_Slot_" + i);
-            UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des");
-            GameObject hmin = GenericHelper.FindChildByName(parentslot, "Hero_Minion1");
+            UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des", true);
+            GameObject hmin = GenericHelper.FindChildByName(parentslot, "Hero_Minion1", true);
 
-            var UITextureSprite_vocation = GenericHelper.FindChildWidgetByName<UISprite>(hmin, "frame_level");
+            var UITextureSprite_vocation = GenericHelper.FindChildWidgetByName<UISprite>(hmin, "frame_level", true);
             var Label_level = UITextureSprite_vocation.transform.Find("level").GetComponent<UILabel>();
             // The buff text always comes from the support hero in slot i. cardData is replaced by
             // the main hero below only for the badge, and then only while ismain is true.
@@ -221,11 +221,11 @@ public class StateFormat : SceneState
         GameObject gh = null;
         if (heroindex == 1)
         {
-            gh = GenericHelper.FindChildByName(parent, "Hero_Minion1");
+            gh = GenericHelper.FindChildByName(parent, "Hero_Minion1", true);
         }
         else if (heroindex == 2)
         {
-            gh = GenericHelper.FindChildByName(parent, "Hero_Minion2");
+            gh = GenericHelper.FindChildByName(parent, "Hero_Minion2", true);
         }
         else
         {
@@ -248,23 +248,23 @@ public class StateFormat : SceneState
             GenericHelper.NGUIOnClickSound(roleItem, new UIEventListener.VoidDelegate(OnClickIconChangeSlave), string.Empty);
         }
 
-        GameObject addlock = GenericHelper.FindChildByName(gh, "add_lock"); //等级。红色的下阴影
-        UILabel lock_level_label = GenericHelper.FindChildWidgetByName<UILabel>(gh, "lock_level_label");
-        UISprite sprite_vocation = GenericHelper.FindChildWidgetByName<UISprite>(gh, "Sprite_vocation");
-        GameObject objectLevel = GenericHelper.FindChildByName(gh, "frame_level");
-        UILabel labelLevel = GenericHelper.FindChildWidgetByName<UILabel>(objectLevel, "level");
-        UISprite spritebq = GenericHelper.FindChildWidgetByName<UISprite>(gh, "Sprite_Zhujiang");
+        GameObject addlock = GenericHelper.FindChildByName(gh, "add_lock", true); //等级。红色的下阴影
+        UILabel lock_level_label = GenericHelper.FindChildWidgetByName<UILabel>(gh, "lock_level_label", true);
+        UISprite sprite_vocation = GenericHelper.FindChildWidgetByName<UISprite>(gh, "Sprite_vocation", true);
+        GameObject objectLevel = GenericHelper.FindChildByName(gh, "frame_level", true);
+        UILabel labelLevel = GenericHelper.FindChildWidgetByName<UILabel>(objectLevel, "level", true);
+        UISprite spritebq = GenericHelper.FindChildWidgetByName<UISprite>(gh, "Sprite_Zhujiang", true);
 
-        UILabel labelPrefix = GenericHelper.FindChildWidgetByName<UILabel>(roleItem, "label_prefix");
-        UISprite life_bar = GenericHelper.FindChildWidgetByName<UISprite>(parent, "life_bar");
+        UILabel labelPrefix = GenericHelper.FindChildWidgetByName<UILabel>(roleItem, "label_prefix", true);
+        UISprite life_bar = GenericHelper.FindChildWidgetByName<UISprite>(parent, "life_bar", true);
 
-        UISprite spriteEmpty = GenericHelper.FindChildWidgetByName<UISprite>(roleItem, "sprite_empty");
+        UISprite spriteEmpty = GenericHelper.FindChildWidgetByName<UISprite>(roleItem, "sprite_empty", true);
 
-        GameObject addsprite = GenericHelper.FindChildByName(gh, "SpriteAdd");
+        GameObject addsprite = GenericHelper.FindChildByName(gh, "SpriteAdd", true);
         addsprite.SetActive(true);
         addlock.SetActive(false);
 
-        GameObject roleIcon = GenericHelper.FindChildByName(roleItem, "gadget_icon");
+        GameObject roleIcon = GenericHelper.FindChildByName(roleItem, "gadget_icon", true);
 
         Icons icon = Icons.Get(roleIcon);
 
@@ -734,10 +734,10 @@ public class StateFormat : SceneState
             for (int i = 0; i < 5; i++)
             {
                 GameObject parentslot = GenericHelper.FindChildByName(mUIRoot, "Hero_Slot_" + i);
-                GameObject hero_1 = GenericHelper.FindChildByName(parentslot, "Hero_1");
+                GameObject hero_1 = GenericHelper.FindChildByName(parentslot, "Hero_1", true);
                 hero_1.SetActive(false);
-                GameObject hero_Minion1 = GenericHelper.FindChildByName(parentslot, "Hero_Minion1");
-                GameObject hero_Minion2 = GenericHelper.FindChildByName(parentslot, "Hero_Minion2");
+                GameObject hero_Minion1 = GenericHelper.FindChildByName(parentslot, "Hero_Minion1", true);
+                GameObject hero_Minion2 = GenericHelper.FindChildByName(parentslot, "Hero_Minion2", true);
                 SetHeroIcon(parentslot, 1, i);
                 if (mBattleType == BattleType.Crusade)
                 {
@@ -750,7 +750,7 @@ public class StateFormat : SceneState
 
                 ShowHPBarForNewUnionWar(parentslot, i, true);
 
-                UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des");
+                UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des", true);
                 if (mBattleType != BattleType.Crusade)
                 {
                     if (slavecarddata[i] == null)
@@ -798,15 +798,15 @@ public class StateFormat : SceneState
             for (int i = 0; i < 5; i++)     //副将
             {
                 GameObject parentslot = GenericHelper.FindChildByName(mUIRoot, "Hero_Slot_" + i);
-                GameObject hero_1 = GenericHelper.FindChildByName(parentslot, "Hero_1");
+                GameObject hero_1 = GenericHelper.FindChildByName(parentslot, "Hero_1", true);
                 hero_1.SetActive(false);
-                GameObject hero_Minion1 = GenericHelper.FindChildByName(parentslot, "Hero_Minion1");
-                GameObject hero_Minion2 = GenericHelper.FindChildByName(parentslot, "Hero_Minion2");
+                GameObject hero_Minion1 = GenericHelper.FindChildByName(parentslot, "Hero_Minion1", true);
+                GameObject hero_Minion2 = GenericHelper.FindChildByName(parentslot, "Hero_Minion2", true);
                 SetHeroIcon(parentslot, 1, i, false);
                 SetHeroIcon(parentslot, 2, i, true);
                 ShowHPBarForNewUnionWar(parentslot, i, false);
 
-                UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des");
+                UILabel desc = GenericHelper.FindChildWidgetByName<UILabel>(parentslot, "minion_buff_des", true);
                 {
                     if (slavecarddata[i] == null)
                     {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Card2pb;
+using StateName = SceneStateName.StateName;
 
 public class WidgetStateMission : WidgetState
 {

@@ -302,7 +302,7 @@ public class WidgetStateRecharge : WidgetState
     void OnBtnTab(GameObject go)
     {
         UISprite tabBackground1 = GenericHelper.FindChildWidgetByName<UISprite>(btnTab, "Background");
-        UISprite tabBackground2 = GenericHelper.FindChildWidgetByName<UISprite>(btnTab2, "Background");
+        UISprite tabBackground2 = GenericHelper.FindChildWidgetByName<UISprite>(btnTab2, "Background", true);
         if (go == btnTab)
         {
             ui.label_title.text = MLString.Text00320;

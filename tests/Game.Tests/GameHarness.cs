@@ -3,6 +3,7 @@
 // builds it, and the frames run until what a test waits for holds. See /work/tools/notes/harness.md.
 using System;
 using System.Collections.Generic;
+using System.Data.Ini;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;

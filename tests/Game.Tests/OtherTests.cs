@@ -118,6 +118,9 @@ public class OtherTests
 			Sync();
 			string saved = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(Me.U.guide));
 			Assert.Contains("{\"ID\":11,\"Num\":1,\"Finish\":true}", saved);
+			// read back as a relogin does
+			GuideManager.Share.Reset();
+			Assert.True(GuideManager.Share.IsGroupFinish(GuideType.Guide_2ndChuangGuan_GoDrawCard));
 		}
 		finally
 		{

@@ -37,8 +37,13 @@ public class PrepareTests
 			WaitState("StateBattlePrepare");
 
 			// the second hero out of its slot, another into the slot it left
+			// while editing, the slot shows it empty and the power drops, then it shows the other
+			string power = Label(Prepare + "/label_power");
 			Click(Item(second));
+			Assert.Null(Find(Prepare + "/Hero_Slot_1/Hero_Minion1/heroitem_1/gadget_icon"));
+			Assert.NotEqual(power, Label(Prepare + "/label_power"));
 			Click(Item(other));
+			Assert.NotNull(Find(Prepare + "/Hero_Slot_1/Hero_Minion1/heroitem_1/gadget_icon"));
 			Click(Prepare + "/but_back");
 			Click("ui_widget_warning_box2(Clone)/btn_right");
 			WaitState("StateArenaMatching");

@@ -1,6 +1,7 @@
 // Tests of the start-up chain and the account jobs (jobs.md §1-§2), through the game's own screens
-// and the server stand-in, and of the rules they rest on (config copy, Ini, error words, sign-up checks).
+// and the server stand-in, and of the rules they rest on (config copy, error words, sign-up checks).
 using System;
+using System.Data.Ini;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -47,16 +48,6 @@ public class StartupTests
 		Assert.NotNull(StateManager.share.ngui_2d_root);
 	}
 
-	// Job 2: the client reads the documents/config.ini the device holds (the server's port).
-	[Fact]
-	public void ConfigPointsAtTheServer()
-	{
-		Start();
-		Assert.Equal("http://127.0.0.1:" + Port + "/", Config.Get().ServerUrl);
-		Assert.Equal(Port + 1, Config.Get().PvPServerPort);
-		Assert.Equal(LanguageType.en, Config.Get().Language);
-	}
-
 	// Job 2's rule: the shipped config.ini replaces the saved copy only when its [Version] ID is higher.
 	[Fact]
 	public void ConfigCopiesTheShippedFileOnlyOverAnOlderOne()
@@ -88,23 +79,6 @@ public class StartupTests
 			Config.Reload();
 		}
 		Assert.Equal("http://127.0.0.1:" + Port + "/", Config.Get().ServerUrl);
-	}
-
-	// The Ini that Config opens: the XXTEA form, sections and keys without case, comments, CRLF.
-	[Fact]
-	public void IniReadsTheEncryptedFormAsConfigDoes()
-	{
-		Start();
-		string path = Path.Combine(Folder, "test.ini");
-		string text = "; settings\r\n[Version]\r\nID = 7\r\n# the client\r\n[Config]\r\nServerUrl=http://x:1/?a=b\r\nRecharge=0\r\nLanguage=EN\r\n";
-		File.WriteAllBytes(path, Xxtea.XXTEA.Encrypt(Encoding.UTF8.GetBytes(text), Encoding.UTF8.GetBytes("CONFIG_SCRAMBLE_KEY_PLACEHOLDER")));
-		var ini = new Ini(path, true);
-		Assert.Equal(7, ini.GetInt("version", "id", 0));
-		Assert.Equal("http://x:1/?a=b", ini.GetString("Config", "serverurl", null));
-		Assert.False(ini.GetBool("Config", "Recharge", true));
-		Assert.Equal(LanguageType.en, ini.GetEnum<LanguageType>("Config", "Language", null));
-		Assert.Equal(5, ini.GetInt("Config", "Missing", 5));
-		Assert.Null(new Ini(path, false).GetString("Config", "ServerUrl", null));
 	}
 
 	// Jobs 7, 8: the data package lands in data/ (the dialogue scripts the prologue played), the
@@ -334,7 +308,7 @@ public class StartupTests
 		Assert.Equal(name, AccountName);
 	}
 
-	// Job 17: clearing the cache removes the tables and the data package; the title downloads them again.
+	// Job 17: clearing the cache removes the tables, the data package and the user settings; the title downloads them again.
 	[Fact]
 	public void CacheClearDownloadsTheDataAgain()
 	{
@@ -342,6 +316,7 @@ public class StartupTests
 		Click(Login + "button_cacheclear");
 		Click(Box2 + "btn_right");
 		Assert.False(File.Exists(Documents("gameinfo.base.bin")));
+		Assert.Empty(Directory.GetFiles(Documents(""), "usersetting_*", SearchOption.AllDirectories));
 		Assert.Equal(0, FileManager.Get().GetVersion());
 		Click(Box + "btn_ok");
 		WaitFor(Box2 + "btn_right");

@@ -71,6 +71,18 @@ public class StoreTests
 		Until(() => Find("ui_widget_recharge(Clone)") == null, "the recharge screen to close");
 	}
 
+	// Job 45: the main city's VIP button opens the VIP page, whose tab leads to the pack list.
+	[Fact]
+	public void TheVipButtonLeadsToThePackList()
+	{
+		Ready();
+		Click("ui_scene_main_menu(Clone)/btn_vip");
+		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
+		Click("ui_widget_recharge(Clone)/Btn_Tab");
+		Until(() => Pack("60") != null, "the pack list");
+		CloseRecharge();
+	}
+
 	[Fact]
 	public void GemsArriveOnlyOnceTheStoreHasPaid()
 	{

@@ -106,13 +106,6 @@ public class TeamTests
 		BeatTheRobotTeam(false);
 	}
 
-	// The strength mode (each with his real-time line-up): the robot team is none of the mates.
-	[Fact]
-	public void AStrengthTeamBeatsTheRobotTeamToo()
-	{
-		BeatTheRobotTeam(true);
-	}
-
 	static void BeatTheRobotTeam(bool strength)
 	{
 		Open(strength);

@@ -1,6 +1,7 @@
-// Stand-in for the game's own addition to LitJson's JsonMapper (SetObjectValue), which the
-// LitJson package lacks: sets the member at a dotted path ("userInfo.gold", "cards.12") of an
-// object tree to a value given as JSON, walking fields, properties and dictionary keys.
+// Stand-in for the game's own additions to LitJson's JsonMapper, which the LitJson package lacks:
+// SetObjectValue sets the member at a dotted path ("userInfo.gold", "cards.12") of an object tree to
+// a value given as JSON, walking fields, properties and dictionary keys; ToObject reads a record
+// whose dictionaries have keys of another type than string (Dictionary<int, T>), as the game's copy did.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -78,6 +79,13 @@ namespace LitJson
 			return false;
 		}
 
+		public static T ToObject<T>(string json) where T : new()
+		{
+			T obj = new T();
+			Populate(obj, json);
+			return obj;
+		}
+
 		// A record the client holds already (a hero, an item) takes the members the JSON names, so the
 		// object the screens keep (GameRuntimeData.currentUserCardData...) is the one brought up to date.
 		static void Populate(object target, string json)
@@ -92,6 +100,12 @@ namespace LitJson
 		{
 			if (type == typeof(string) && (json == null || !json.StartsWith("\"")))
 				return json;
+			if (json.StartsWith("{") && typeof(IDictionary).IsAssignableFrom(type) && type.IsGenericType && type.GetGenericArguments()[0] != typeof(string))
+			{
+				var dict = (IDictionary)Activator.CreateInstance(type);
+				Populate(dict, json);
+				return dict;
+			}
 			if (json.StartsWith("{") || json.StartsWith("["))
 				return JsonMapper.ToObject(json, type);
 			// A plain value (5, true, "text") is read as the one element of a list.

@@ -77,13 +77,15 @@ public class UIWrapContent : MonoBehaviour
 		}
 	}
 
-	// On a blank prefab (where Find makes the missing child) the rows the view shows are made; rows
-	// the prefab holds already (its sketch) are the list's own, as in NGUI.
+	// On a blank prefab (where Find makes the missing child) the rows the view shows are made, no more
+	// than lie within half their span of the view's centre (a further row would wrap to the top at
+	// once and take the first index again); rows the prefab holds already (its sketch) are the list's
+	// own, as in NGUI.
 	void MakeRows()
 	{
 		if (itemSize <= 0 || (mTrans.childCount > 0 && mTrans.GetChild(0).name != "Item 0")) return;
 		float view = mHorizontal ? mPanel.width : mPanel.height;
-		int wanted = Mathf.CeilToInt(view / itemSize) + 1;
+		int wanted = Mathf.FloorToInt(view / itemSize) + 1;
 		if (minIndex != maxIndex) wanted = Mathf.Min(wanted, maxIndex - minIndex + 1);
 		for (int n = mTrans.childCount; n < wanted; ++n)
 			if (mTrans.Find("Item " + n) == null) break;
