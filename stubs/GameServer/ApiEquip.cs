@@ -155,7 +155,6 @@ public static partial class Api
 			SetJewel(e, slot, gem.id, exp);
 			return new PublicIntResponse { status = 1 };
 		});
-		On("Equip/synthesisJewel", c => new PublicIntResponse { status = 1 });
 
 		// refining (purple and orange equipment of quality 7 and up): stones (washStoneID, orange:
 		// washOrangeStoneID) roll a bonus for one hero or one race: a stat of the washing table, in

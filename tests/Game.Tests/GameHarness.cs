@@ -1,6 +1,6 @@
 // The one game of the test process: the server stand-in on a free port, a fresh working folder
 // (a fresh device) whose documents/config.ini points the client at it, the first scene as the host
-// builds it, and the frames run until what a test waits for holds. See /work/tools/notes/harness.md.
+// builds it, and the frames run until what a test waits for holds.
 using System;
 using System.Collections.Generic;
 using System.Data.Ini;
@@ -314,6 +314,30 @@ public static class GameHarness
 	public static void ToMainMenu()
 	{
 		EnsureMainMenu();
+	}
+
+	/// <summary>Closes the reward boxes left open (a later WaitFor would take one for the test's own).</summary>
+	public static void CloseRewardBoxes()
+	{
+		Until(() =>
+		{
+			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
+				Click("ui_rewardshow(Clone)/btn_ok");
+			Wait(0.2f);
+			return Find("ui_rewardshow(Clone)") == null;
+		}, "the reward boxes closed");
+	}
+
+	/// <summary>After a summon: each tap ends a showcase; the last goes back to the summon screen.</summary>
+	public static void BackToTheSummonScreen()
+	{
+		Until(() =>
+		{
+			if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
+				Click("ui_scene_get_card(Clone)/btn_yes");
+			Wait(0.5f);
+			return InState("StateDrawCard");
+		}, "back on the summon screen");
 	}
 
 	static readonly string[] NewPlayerStates = { "StateSplashScreen", "StateStartup", "StatePrologue", "StateSelectLawChaos", "StateInputName", "StateSelectHero" };

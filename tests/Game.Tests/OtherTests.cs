@@ -101,13 +101,7 @@ public class OtherTests
 			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_DrawCard), "the guide to a summon");
 			Click(WaitFor("ui_widget_calling_tab_hero_2d(Clone)/btn_usestoneonce"));
 			WaitState("StateGetCard");
-			Until(() =>
-			{
-				if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
-					Click("ui_scene_get_card(Clone)/btn_yes");
-				Wait(0.5f);
-				return InState("StateDrawCard");
-			}, "back on the summon screen");
+			BackToTheSummonScreen();
 			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_Back), "the guide back");
 			Assert.NotNull(Find("guide_linkobject/Arrow(Clone)"));
 
@@ -196,12 +190,7 @@ public class OtherTests
 		Click(Pray + "/panel_player/btn_get");
 		Until(() => Me.U.money == gold + 2000 * f.fortune_level, "the reward on the server");
 		WaitFor("ui_rewardshow(Clone)");
-		Until(() =>
-		{
-			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
-				Click("ui_rewardshow(Clone)/btn_ok");
-			return Find("ui_rewardshow(Clone)") == null;
-		}, "the reward boxes closed");
+		CloseRewardBoxes();
 
 		// taken: a second claim gives nothing
 		Click(Pray + "/panel_player/btn_get");

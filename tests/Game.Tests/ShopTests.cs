@@ -9,18 +9,6 @@ using static GameHarness;
 
 public class ShopTests
 {
-	// Reward boxes left open (a later WaitFor would take one for this test's own).
-	static void CloseRewardBoxes()
-	{
-		Until(() =>
-		{
-			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
-				Click("ui_rewardshow(Clone)/btn_ok");
-			Wait(0.2f);
-			return Find("ui_rewardshow(Clone)") == null;
-		}, "the reward boxes closed");
-	}
-
 	static void Ready(long gem = 2000)
 	{
 		EnsureMainMenu();
@@ -52,14 +40,7 @@ public class ShopTests
 		WaitState("StateGetCard");
 		Assert.Equal(2000 - 100, Me.U.gem);
 		Assert.True(HeroWorth() > worth);
-		// each tap ends a showcase; the last goes back to the summon screen
-		Until(() =>
-		{
-			if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
-				Click("ui_scene_get_card(Clone)/btn_yes");
-			Wait(0.5f);
-			return InState("StateDrawCard");
-		}, "back on the summon screen");
+		BackToTheSummonScreen();
 	}
 
 	[Fact]
@@ -105,13 +86,7 @@ public class ShopTests
 		{
 			OnServer(p => Tables.Data.draw_pool = pool);
 		}
-		Until(() =>
-		{
-			if (Find("ui_scene_get_card(Clone)/btn_yes") != null)
-				Click("ui_scene_get_card(Clone)/btn_yes");
-			Wait(0.5f);
-			return InState("StateDrawCard");
-		}, "back on the summon screen");
+		BackToTheSummonScreen();
 		int mails = Me.Mails.Count;
 		Click("ui_widget_calling_tab_hero_2d(Clone)/texture_5starpraise");
 		BattleStatus.fivestarpraise_starttime -= 10;

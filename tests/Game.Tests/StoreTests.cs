@@ -53,18 +53,6 @@ public class StoreTests
 		CloseRewardBoxes();
 	}
 
-	// Reward boxes left open (a later WaitFor would take one for this test's own).
-	static void CloseRewardBoxes()
-	{
-		Until(() =>
-		{
-			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
-				Click("ui_rewardshow(Clone)/btn_ok");
-			Wait(0.2f);
-			return Find("ui_rewardshow(Clone)") == null;
-		}, "the reward boxes closed");
-	}
-
 	static void CloseRecharge()
 	{
 		Click("ui_widget_recharge(Clone)/Btn_Close");
