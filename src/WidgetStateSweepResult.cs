@@ -1,71 +1,14 @@
 using Card2pb;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Result dialog of a story sweep (ui_new/ui_widget_sweep_result). One SweepResultItem row per
-/// sweep run of the StoryCleanResponse, plus a row for the extra reward, revealed one after the
-/// other. Tapping a row sets isskipsweep, which skips the remaining waits. Closing runs the
-/// callback given to Create.
+/// Result dialog of a story sweep: one SweepResultItem row per sweep run, numbered from 1 (see
+/// WidgetStateSweepResultBase).
 /// </summary>
-public class WidgetStateSweepResult : WidgetState
+public class WidgetStateSweepResult : WidgetStateSweepResultBase
 {
-	/// <summary>
-	/// What one row shows: its number, experience, gold and the other rewards as icons.
-	/// </summary>
-	public class RewardInfo
-	{
-		public int mIndex;
-
-		public int mExp;
-
-		public int mGoldCount;
-
-		public List<RandRewardDetail> detaillist = new List<RandRewardDetail>();
-
-		/// <summary>
-		/// Experience and gold go to the labels; the rest of the reward becomes the icon list.
-		/// </summary>
-		public RewardInfo(int index, RandReward reward)
-		{
-			this.mIndex = index;
-			if (reward == null)
-			{
-				return;
-			}
-			this.mExp = (reward.userExp > 0) ? reward.userExp : reward.exp;
-			this.mGoldCount = reward.money;
-			foreach (RandRewardDetail detail in RewardUtils.Convert(reward))
-			{
-				RewardType type = (RewardType)detail.type;
-				if (type == RewardType.Gold || type == RewardType.Exp || type == RewardType.UserExp)
-				{
-					continue;
-				}
-				this.detaillist.Add(detail);
-			}
-		}
-	}
-
-	/// <summary>
-	/// Set by a tap on a row: the rows still to come are shown without waits.
-	/// </summary>
-	public static bool isskipsweep;
-
-	private const float RowSpacing = 10f;
-
-	private StoryCleanResponse mResponse;
-
-	private ui_widget_sweep_result ui;
-
-	private GameObject mItemTemplate;
-
-	private UIScrollView mScrollView;
-
-	private List<SweepResultItem> mItems = new List<SweepResultItem>();
-
 	public static WidgetStateSweepResult Create(GameObject parentObj, SceneState state, StoryCleanResponse response, Action<int> callback)
 	{
 		WidgetStateSweepResult widget = WidgetState.CreateWidget<WidgetStateSweepResult>(state, parentObj, response, callback);
@@ -73,95 +16,8 @@ public class WidgetStateSweepResult : WidgetState
 		return widget;
 	}
 
-	public override void OnEnter()
+	protected override Component InitRow(GameObject go, RewardInfo info, out int height)
 	{
-		WidgetStateSweepResult.isskipsweep = false;
-		this.mResponse = (StoryCleanResponse)this.m_data;
-		this.CreateUI();
-	}
-
-	public override void OnLeave()
-	{
-		if (null != this.mUIRoot)
-		{
-			UnityEngine.Object.Destroy(this.mUIRoot);
-		}
-	}
-
-	public override void OnUpdate()
-	{
-	}
-
-	public override void OnBackKey(Action leftAction = null, Action rightAction = null)
-	{
-		this.OnBtnClose(null);
-	}
-
-	private void CreateUI()
-	{
-		base.CreateUIRoot(ResNameUI.ui_widget_sweep_result);
-		this.ui = this.mUIRoot.GetComponent<ui_widget_sweep_result>();
-		GameObject btnClose = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Close", false);
-		if (btnClose != null)
-		{
-			GenericHelper.NGUIOnClickSound(btnClose, new UIEventListener.VoidDelegate(this.OnBtnClose), string.Empty);
-		}
-		if (this.ui != null && this.ui.mltext_saodangwancheng != null)
-		{
-			this.ui.mltext_saodangwancheng.gameObject.SetActive(false);
-		}
-		if (this.ui != null && this.ui.mltext_ewaijiangli != null)
-		{
-			this.ui.mltext_ewaijiangli.gameObject.SetActive(false);
-		}
-		Transform scroll = this.mUIRoot.transform.Find("Scroll View");
-		if (scroll == null)
-		{
-			return;
-		}
-		this.mScrollView = scroll.GetComponent<UIScrollView>();
-		Transform item = scroll.Find("Item");
-		if (item == null)
-		{
-			return;
-		}
-		this.mItemTemplate = item.gameObject;
-		this.mItemTemplate.SetActive(false);
-		this.BuildRows();
-		base.StartCoroutine(this.PlayRows());
-	}
-
-	private void BuildRows()
-	{
-		if (this.mResponse == null)
-		{
-			return;
-		}
-		float y = this.mItemTemplate.transform.localPosition.y;
-		for (int i = 0; i < this.mResponse.reward.Count; i++)
-		{
-			y = this.AddRow(new WidgetStateSweepResult.RewardInfo(i + 1, this.mResponse.reward[i]), y);
-		}
-		RandReward other = this.mResponse.otherReward;
-		if (other != null && RewardUtils.Convert(other).Count > 0)
-		{
-			this.AddRow(new WidgetStateSweepResult.RewardInfo(this.mResponse.reward.Count + 1, other), y);
-			if (this.ui != null && this.ui.mltext_ewaijiangli != null)
-			{
-				this.ui.mltext_ewaijiangli.gameObject.SetActive(true);
-			}
-		}
-	}
-
-	/// <summary>
-	/// Clones the row template at height y and returns the height of the next row.
-	/// </summary>
-	private float AddRow(WidgetStateSweepResult.RewardInfo info, float y)
-	{
-		GameObject go = NGUITools.AddChild(this.mItemTemplate.transform.parent.gameObject, this.mItemTemplate);
-		go.name = "Item_" + info.mIndex;
-		go.transform.localPosition = new Vector3(this.mItemTemplate.transform.localPosition.x, y, 0f);
-		go.SetActive(true);
 		SweepResultItem row = go.GetComponent<SweepResultItem>();
 		if (row == null)
 		{
@@ -169,43 +25,18 @@ public class WidgetStateSweepResult : WidgetState
 		}
 		bool huodongDouble = WidgetStateSweepChoice.share != null && WidgetStateSweepChoice.share.doublehuodongitemtypelist.Count > 0;
 		row.Init(info, huodongDouble);
-		this.mItems.Add(row);
-		return y - (float)row.Height - RowSpacing;
+		height = row.Height;
+		return row;
 	}
 
-	private IEnumerator PlayRows()
+	protected override IEnumerator ShowRow(Component row, bool immediately)
 	{
-		// Rows build their widgets in Start, so one frame passes before the first is revealed.
-		yield return new WaitForEndOfFrame();
-		for (int i = 0; i < this.mItems.Count; i++)
+		SweepResultItem item = (SweepResultItem)row;
+		if (!immediately)
 		{
-			SweepResultItem row = this.mItems[i];
-			if (row == null)
-			{
-				continue;
-			}
-			if (WidgetStateSweepResult.isskipsweep)
-			{
-				row.ShowResultImmediately();
-			}
-			else
-			{
-				yield return base.StartCoroutine(row.PlayAnimation());
-			}
+			return item.PlayAnimation();
 		}
-		if (this.ui != null && this.ui.mltext_saodangwancheng != null)
-		{
-			this.ui.mltext_saodangwancheng.gameObject.SetActive(true);
-		}
-		if (this.mScrollView != null)
-		{
-			this.mScrollView.ResetPosition();
-		}
-	}
-
-	private void OnBtnClose(GameObject go)
-	{
-		WidgetStateSweepResult.isskipsweep = false;
-		this.DestroyMe();
+		item.ShowResultImmediately();
+		return null;
 	}
 }
