@@ -98,7 +98,7 @@ public class BattleTests
 		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
 		// the player's experience of the stage (ten a stamina point), and the heroes' of its rewards
 		Assert.Equal("60", Label(Win + "label_exp"));
-		Until(() => Label(Win + "widget_lvuphero_1/label_exp") == "+10", "the heroes' experience");
+		Until(() => Label(Win + "widget_lvuphero_1/label_exp") == "+500", "the heroes' experience");
 		// the drops but gold and experience, their group moved onto the anchor of their count: a
 		// first clear brings gems and two items, a replay the stage's one item
 		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_3" : "pgo_anchor_1") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));

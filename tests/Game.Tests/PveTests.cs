@@ -55,11 +55,14 @@ public class PveTests
 	public void AThreeStarStageIsSweptWithATicket()
 	{
 		EnsureMainMenu();
-		int level = 0;
+		int level = 0, exp = 0;
 		OnServer(p =>
 		{
 			level = p.U.level;
-			p.U.level = System.Math.Max(10, level);
+			exp = p.U.exp;
+			// a level whose next asks more than the sweep's experience, so no level-up adds stamina
+			p.U.level = System.Math.Max(20, level);
+			p.U.exp = 0;
 			p.D.userStory[1101] = new Card2pb.UserStory { story_id = 1101, score = 3 };
 			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
 			p.AP = 60;
@@ -81,7 +84,7 @@ public class PveTests
 		}
 		finally
 		{
-			OnServer(p => p.U.level = level);
+			OnServer(p => { p.U.level = level; p.U.exp = exp; });
 		}
 	}
 
