@@ -171,4 +171,27 @@ public class BattleTests
 			});
 		}
 	}
+
+	// Job 71: once stage 1105 is cleared the battle shows its pause button; its box's leave button
+	// ends the fight at once and goes back to the map, the stage left as it was.
+	[Fact]
+	public void AFightIsLeftByItsPauseButton()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (int id in new[] { 1101, 1102, 1103, 1104, 1105 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new UserStory { story_id = id, score = 1 };
+		});
+		Sync();
+		PveTests.OpenStage("point04");
+		int score = Me.D.userStory[1104].score;
+		StartBattle();
+		Until(() => StateBattleMain.share.get_status == StateBattleMain.Status.GamePlay, "the fight under way");
+		Click("root_battle_new02(Clone)/but_playstop");
+		Click(WaitFor("root_warningbox_Pause(Clone)/but_1"));
+		WaitState("StateStageSelect");
+		Assert.Equal(score, Me.D.userStory[1104].score);
+	}
 }
