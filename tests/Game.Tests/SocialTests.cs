@@ -263,7 +263,7 @@ public class SocialTests
 	}
 
 	// The leaderboards open once stage 1104 is cleared (baseConfig.leadboard_stage_id). A clear
-	// given here is taken back after the test (it opens chapter 2 for the later tests).
+	// given here is taken back after the test (it opens the stages after it for the later tests).
 	static bool OpenRanks()
 	{
 		EnsureMainMenu();
