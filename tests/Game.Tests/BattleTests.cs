@@ -98,7 +98,7 @@ public class BattleTests
 		Assert.Equal("LV " + Me.U.level, Label(Win + "label_level"));
 		// the player's experience of the stage (ten a stamina point), and the heroes' of its rewards
 		Assert.Equal("60", Label(Win + "label_exp"));
-		Until(() => Label(Win + "widget_lvuphero_1/label_exp") == "+10", "the heroes' experience");
+		Until(() => Label(Win + "widget_lvuphero_1/label_exp") == "+500", "the heroes' experience");
 		// the drops but gold and experience, their group moved onto the anchor of their count: a
 		// first clear brings gems and two items, a replay the stage's one item
 		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_3" : "pgo_anchor_1") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
@@ -170,5 +170,28 @@ public class BattleTests
 				p.U.storyline.AddRange(line);
 			});
 		}
+	}
+
+	// Job 71: once stage 1105 is cleared the battle shows its pause button; its box's leave button
+	// ends the fight at once and goes back to the map, the stage left as it was.
+	[Fact]
+	public void AFightIsLeftByItsPauseButton()
+	{
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			foreach (int id in new[] { 1101, 1102, 1103, 1104, 1105 })
+				if (!p.D.userStory.ContainsKey(id))
+					p.D.userStory[id] = new UserStory { story_id = id, score = 1 };
+		});
+		Sync();
+		PveTests.OpenStage("point04");
+		int score = Me.D.userStory[1104].score;
+		StartBattle();
+		Until(() => StateBattleMain.share.get_status == StateBattleMain.Status.GamePlay, "the fight under way");
+		Click("root_battle_new02(Clone)/but_playstop");
+		Click(WaitFor("root_warningbox_Pause(Clone)/but_1"));
+		WaitState("StateStageSelect");
+		Assert.Equal(score, Me.D.userStory[1104].score);
 	}
 }

@@ -53,22 +53,22 @@ public class StoreTests
 		CloseRewardBoxes();
 	}
 
-	// Reward boxes left open (a later WaitFor would take one for this test's own).
-	static void CloseRewardBoxes()
-	{
-		Until(() =>
-		{
-			if (Find("ui_rewardshow(Clone)/btn_ok") != null)
-				Click("ui_rewardshow(Clone)/btn_ok");
-			Wait(0.2f);
-			return Find("ui_rewardshow(Clone)") == null;
-		}, "the reward boxes closed");
-	}
-
 	static void CloseRecharge()
 	{
 		Click("ui_widget_recharge(Clone)/Btn_Close");
 		Until(() => Find("ui_widget_recharge(Clone)") == null, "the recharge screen to close");
+	}
+
+	// Job 45: the main city's VIP button opens the VIP page, whose tab leads to the pack list.
+	[Fact]
+	public void TheVipButtonLeadsToThePackList()
+	{
+		Ready();
+		Click("ui_scene_main_menu(Clone)/btn_vip");
+		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
+		Click("ui_widget_recharge(Clone)/Btn_Tab");
+		Until(() => Pack("60") != null, "the pack list");
+		CloseRecharge();
 	}
 
 	[Fact]
