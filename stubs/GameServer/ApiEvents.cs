@@ -14,8 +14,8 @@ public static partial class Api
 {
 	const int SevenDayPointsPerTarget = 10;
 	const int SevenDayPoints = 50;
-	// the lucky wheel's free spins a day and its ticket (the item its buttons show)
-	const int LuckyWheelFree = 1, LuckyWheelTicket = 900121;
+	// the lucky wheel's ticket (the item its buttons show)
+	const int LuckyWheelTicket = 900121;
 
 	/// <summary>
 	/// When each player's seven days began (the first answer to them).
@@ -124,29 +124,31 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
-		// the lucky wheel: type 1 a spin (a free one of the day, else a ticket), 2 ten (ten tickets);
-		// code 1 turned (key the slot of the last prize), 2 not enough tickets, 4 closed
+		// the lucky wheel (the player's, made from the wheel event): type 1 a spin (a free one of the
+		// day, else a ticket, else its gems), 2 ten (ten tickets, else their gems); the event's
+		// "score" marks pay as the spins pass them. Code 1 turned (key the slot of the last prize),
+		// 2 neither tickets nor gems enough, 4 closed
 		On("Operations/getLuckyWheelReward", c =>
 		{
 			Player p = c.P;
 			LuckyWheel w = p.U.luckywheel;
-			Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
-			List<Card2pb.RewardInfo> slots = o == null ? null : o.reward_info.FindAll(r => r.condition_desc == "wheel");
-			if (w == null || slots == null || slots.Count == 0 || w.end_time <= World.Now)
+			if (w == null || w.reward_info.Count == 0 || w.end_time <= World.Now)
 				return new GetLuckyWheelRewardResponse { code = 4 };
-			int spins = c.Req<GetLuckyWheelRewardRequest>().type == 2 ? 10 : 1;
+			int spins = c.Req<GetLuckyWheelRewardRequest>().type == 2 ? 10 : 1, gems = spins == 1 ? w.gem_cost : w.gem_cost_ten;
 			if (spins == 1 && w.free_use < w.free_times)
 				w.free_use++;
 			else if (p.ItemCount(LuckyWheelTicket) >= spins)
 				p.UseItems(LuckyWheelTicket, spins);
+			else if (p.U.gem >= gems)
+				p.Pay(0, gems);
 			else
 				return new GetLuckyWheelRewardResponse { code = 2 };
 			var r = new GetLuckyWheelRewardResponse { code = 1 };
 			for (int i = 0; i < spins; i++)
 			{
-				r.key = World.Rng.Next(slots.Count);
-				r.reward.Add(slots[r.key].reward);
-				p.Give(slots[r.key].reward);
+				r.key = World.Rng.Next(w.reward_info.Count);
+				r.reward.Add(w.reward_info[r.key]);
+				p.Give(w.reward_info[r.key]);
 			}
 			foreach (ScoreInfo s in w.score_info)
 				if (w.score < s.score && w.score + spins >= s.score)
@@ -157,13 +159,14 @@ public static partial class Api
 			w.score += spins;
 			return r;
 		});
+		// the ranking's rewards: the wheel event's "rank" entries (times the place, their text the condition's)
 		On("Operations/getLuckyWheelRankRewardInfo", c =>
 		{
 			var r = new GetLuckyWheelRankRewardInfoResponse();
 			Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
 			if (o != null)
 				foreach (Card2pb.RewardInfo i in o.reward_info.FindAll(x => x.condition_desc == "rank"))
-					r.reward.Add(new LuckyWheelRankReward { desc = i.config.Count > 0 ? i.config[0] : "Top " + i.times, reward = i.reward });
+					r.reward.Add(new LuckyWheelRankReward { desc = i.conditon_config != null ? i.conditon_config.content : i.times.ToString(), reward = i.reward });
 			return r;
 		});
 
@@ -446,7 +449,6 @@ public static partial class Api
 		// 1 not paid yet, 2 to take
 		p.U.oper_status.first_pay_reward = PayGiftState(p, (int)HuodongId.FirstTopupGift);
 		p.U.oper_status.vip_reward = PayGiftState(p, (int)HuodongId.SecondTopupGift);
-		Wheel(p);
 		// the marquee (TStateChatNoticeNew) shows the announcements shown on the events screen; the
 		// client takes the text once, and it comes again with each login
 		var news = new List<string>();
@@ -454,27 +456,6 @@ public static partial class Api
 			if (o.type == (int)HuodongType.Notice && o.is_show == 1)
 				news.Add(o.title + ": " + o.desc);
 		p.U.notice = string.Join("   ", news);
-	}
-
-	/// <summary>
-	/// The lucky wheel of the event of type 7 (HuodongType.Turntable), for as long as the event
-	/// lasts: its reward_info entries are the wheel's slots (condition_desc "wheel"), the points
-	/// rewards (a point a spin; "score", times the points) and the ranking's rewards ("rank", times
-	/// the places, config[0] their text). LuckyWheelFree spins a day, else a ticket a spin.
-	/// </summary>
-	static void Wheel(Player p)
-	{
-		Operation o = Tables.Data.operations.Find(x => x.type == (int)HuodongType.Turntable);
-		if (o == null || p.U.luckywheel != null)
-			return;
-		var w = new LuckyWheel { end_time = o.endTime > 0 ? o.endTime : (int)World.Now + 30 * 86400, free_times = LuckyWheelFree, gem_cost = 1, gem_cost_ten = 10 };
-		foreach (Card2pb.RewardInfo r in o.reward_info)
-			if (r.condition_desc == "wheel")
-				w.reward_info.Add(r.reward);
-			else if (r.condition_desc == "score")
-				w.score_info.Add(new ScoreInfo { score = r.times, reward = r.reward });
-		w.score_info.Sort((a, b) => a.score.CompareTo(b.score));
-		p.U.luckywheel = w;
 	}
 
 	static int Progress(Player p, Operation o, Card2pb.RewardInfo r, int rechargedToday)
