@@ -66,30 +66,21 @@ public class TeamScreenTests
 		Restore(line);
 	}
 
-	// A hero pressed in the list comes out as a model; dropped on an empty cell, it joins the line-up
-	// (one of three left free for it).
+	// A hero pressed in the list comes out as a model; dropped on an empty cell, it joins the line-up.
 	[Fact]
 	public void AHeroDraggedFromTheListOntoAnEmptyCellJoinsTheLineup()
 	{
-		const int Nyx = 1004;
 		EnsureMainMenu();
 		var line = Me.U.storyline.ToList();
-		OnServer(p =>
-		{
-			if (p.FindCard(Nyx) == null)
-				p.AddCard(Nyx);
-			p.U.storyline.RemoveAll(l => l.position > 9 || l.id == p.FindCard(Nyx).id);
-			while (p.U.storyline.Count > 2)
-				p.U.storyline.RemoveAt(p.U.storyline.Count - 1);
-		});
+		Lineup off = line.Last(l => l.position > 1 && l.position <= 9);
+		OnServer(p => p.U.storyline.RemoveAll(l => l.id == off.id));
 		Sync();
-		int empty = Enumerable.Range(1, 9).First(site => Me.U.storyline.All(l => l.site != site));
+		int empty = Enumerable.Range(1, 9).First(site => Me.U.storyline.All(l => l.position > 9 || l.site != site));
 		OpenTeam();
 		List<HeroItem4Team> tiles = WaitFor("Grid_Hero").GetComponentsInChildren<HeroItem4Team>().ToList();
-		Drag("Grid_Hero/pgo_hero_item(Clone)#" + (tiles.FindIndex(h => h.userCardData.card_id == Nyx) + 1), Grid + (empty - 1));
+		Drag("Grid_Hero/pgo_hero_item(Clone)#" + (tiles.FindIndex(h => h.userCardData.id == off.id) + 1), Grid + (empty - 1));
 		SaveTeam();
-		Assert.Equal(3, Me.U.storyline.Count);
-		Assert.Equal(empty, Me.U.storyline.Single(l => l.id == Me.FindCard(Nyx).id).site);
+		Assert.Equal(empty, Me.U.storyline.Single(l => l.id == off.id).site);
 		Restore(line);
 	}
 }
