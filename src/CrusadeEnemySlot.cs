@@ -37,8 +37,10 @@ public class CrusadeEnemySlot : MonoBehaviour
         }
         mModel = model;
         mHeroImage.Show();
-        SetActive("enemy_hp", alive);
-        SetActive("sprite_died", !alive);
+        // Both marks stay active: the scenes look them up among the active children to place them.
+        SetActive("enemy_hp", true);
+        SetActive("sprite_died", true);
+        transform.Find("sprite_died").GetComponent<UISprite>().enabled = !alive;
     }
 
     public void SetHp(float rate)

@@ -146,10 +146,13 @@ public class PveTowerTests
 {
 	const string Tower = "ui_tower_2d(Clone)/";
 
-	// The tower from the main city, with the floor last cleared and the highest one ever cleared.
+	// The tower from the main city, with the floor last cleared and the highest one ever cleared;
+	// its enemies are placed without an exception.
 	static void OpenTower(int cleared, int highest)
 	{
+		const string Mark = "-- to the tower --";
 		EnsureMainMenu();
+		System.Console.WriteLine(Mark);
 		OnServer(p =>
 		{
 			p.U.farm_exp = cleared;
@@ -159,6 +162,9 @@ public class PveTowerTests
 		Sync();
 		Click("btn_tower");
 		WaitState("StateTower");
+		Wait(1);
+		string log = Recent(400);
+		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
 	}
 
 	// Job 63: the tower from the city shows the highest floor cleared; its next floor is fought, and
