@@ -989,9 +989,9 @@ public class StateScoreRing2 : SceneState
 			sprite_pos.gameObject.SetActive(false);
 		}
 
-		GameObject pgoMinion = GenericHelper.FindChildByName(heroitem, "minion");
+		GameObject pgoMinion = GenericHelper.FindChildByName(heroitem, "minion", true);
 		pgoMinion.SetActive(false);
-		GameObject pgoMinionIcon = GenericHelper.FindChildByName(heroitem, "min_icon");
+		GameObject pgoMinionIcon = GenericHelper.FindChildByName(heroitem, "min_icon", true);
 		Icons minIconData = Icons.Get(pgoMinionIcon);
 
 		foreach (var lineup in GameRuntimeData.userinfo.pvpscoreline)
@@ -1037,9 +1037,9 @@ public class StateScoreRing2 : SceneState
 			sprite_pos.gameObject.SetActive(false);
 		}
 
-		GameObject pgoMinion = GenericHelper.FindChildByName(heroitem, "minion");
+		GameObject pgoMinion = GenericHelper.FindChildByName(heroitem, "minion", true);
 		pgoMinion.gameObject.SetActive(false);
-		GameObject pgoMinionIcon = GenericHelper.FindChildByName(heroitem, "min_icon");
+		GameObject pgoMinionIcon = GenericHelper.FindChildByName(heroitem, "min_icon", true);
 		Icons minIconData = Icons.Get(pgoMinionIcon);
 
 		foreach (var lineup in BattleStatus.ScoreRingEnemy.userCard)

@@ -47,8 +47,8 @@ public class PvpTests
 	}
 
 	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
-	// the area; the attack costs its vigor, a won fight scores points and counts the winning streak,
-	// a lost one scores none and breaks it.
+	// the area, the change button another; the attack costs its vigor, a won fight scores points and
+	// counts the winning streak, a lost one scores none and breaks it.
 	[Fact]
 	public void AScoreRingFightCostsVigorAndScoresAWin()
 	{
@@ -63,6 +63,14 @@ public class PvpTests
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
+		// another opponent, whose heroes are shown without an exception
+		const string Mark = "-- another opponent --";
+		Console.WriteLine(Mark);
+		var first = BattleStatus.ScoreRingEnemy;
+		Click(Ring2 + "/button_change");
+		Until(() => BattleStatus.ScoreRingEnemy != first && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the other opponent shown");
+		string log = Recent(400);
+		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
 		BattleStatus.scorePvpResponse = null;
 		Click(Ring2 + "/button_attack");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
