@@ -48,15 +48,15 @@ public class UnionBossRankItem : MonoBehaviour
         LabelVip = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_vip");
         LabelPlayerLevel = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_level");
         TexPlayericon = GenericHelper.FindChildWidgetByName<UITexture>(this.gameObject, "texture_icon");
-        TexRank = GenericHelper.FindChildWidgetByName<UISprite>(this.gameObject, "Sprite_Rank");
+        TexRank = GenericHelper.FindChildWidgetByName<UISprite>(this.gameObject, "Sprite_Rank", true);
         LabelBossDamage = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_boss_damage");
-        Label_RankNum = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_RankNum");
+        Label_RankNum = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_RankNum", true);
         Label_Name = GenericHelper.FindChildWidgetByName<UILabel>(this.gameObject, "Label_PlayerName");
-        emblemcover = GenericHelper.FindChildByName(this.gameObject, "emblem_cover");
-        btn_head = GenericHelper.FindChildByName(this.gameObject, "btn_head");
+        emblemcover = GenericHelper.FindChildByName(this.gameObject, "emblem_cover", true);
+        btn_head = GenericHelper.FindChildByName(this.gameObject, "btn_head", true);
         bg_0 = GenericHelper.FindChildWidgetByName<UISprite>(this.gameObject, "bg_0");
         bg_self = GenericHelper.FindChildByName(this.gameObject, "bg_self");
-        TexRankNum = GenericHelper.FindChildWidgetByName<UITexture>(this.gameObject, "texture_RankNum");
+        TexRankNum = GenericHelper.FindChildWidgetByName<UITexture>(this.gameObject, "texture_RankNum", true);
         if (Config.Get().Language == LanguageType.en)
         {
             // English text needs the name label moved; other languages keep the prefab position.

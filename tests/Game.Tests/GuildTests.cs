@@ -290,7 +290,7 @@ public class GuildTests
 
 	// The boss fight (job 80): the battle on the boss's stage counts its damage, which the server
 	// takes off the boss's life; the quick attack then repeats that damage, no battle; the damage
-	// ranking lists the member with both blows.
+	// ranking lists the member with both blows, its guild tab the guild.
 	[Fact]
 	public void FightingTheBossWoundsItAndTheQuickAttackRepeatsTheBlow()
 	{
@@ -322,6 +322,8 @@ public class GuildTests
 		const string Row = "ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_0/";
 		Until(() => Label(Row + "Label_boss_damage") == (2 * mine.current_damage).ToString(), "the player's damage in the ranking");
 		Assert.Equal(Me.U.nickname, Label(Row + "Label_PlayerName"));
+		Click("ui_union_boss_rank(Clone)/btn_2");
+		Until(() => Label(Row + "Label_PlayerName") == g.Info.name, "the guild first of the guild ranking");
 	}
 
 	// Once the day's free fights are used, each blow at the boss takes a ticket; without one the
