@@ -957,11 +957,11 @@ public class StateBattleFail : SceneState
             }
             dropItem.SetActive(true);
 
-            item0 = GenericHelper.FindChildByName(dropItem, "item0");
-            item1 = GenericHelper.FindChildByName(dropItem, "item1");
-            item2 = GenericHelper.FindChildByName(dropItem, "item2");
-            item3 = GenericHelper.FindChildByName(dropItem, "item3");
-            item4 = GenericHelper.FindChildByName(dropItem, "item4");
+            item0 = GenericHelper.FindChildByName(dropItem, "item0", true);
+            item1 = GenericHelper.FindChildByName(dropItem, "item1", true);
+            item2 = GenericHelper.FindChildByName(dropItem, "item2", true);
+            item3 = GenericHelper.FindChildByName(dropItem, "item3", true);
+            item4 = GenericHelper.FindChildByName(dropItem, "item4", true);
 
             item0.SetActive(false);
             item1.SetActive(false);

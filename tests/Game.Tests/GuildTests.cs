@@ -356,31 +356,58 @@ public class GuildTests
 		Assert.Equal(free + 1, mine.times);
 	}
 
+	const string Rob = "ui_rob_star(Clone)";
+
+	// The rob-star map of the area's guilds, from the guild lobby.
+	static void RobStarMap()
+	{
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_robstar");
+		WaitState("UnionRobStar");
+		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
+	}
+
+	// From the map, a member of the residents' guild challenged for one star and fought.
+	static void RobStarFight(string member)
+	{
+		Click(WithLabel(Rob, "Border Wardens"));
+		Until(() => WithLabel(Rob + "/grid_unionmember", member) != null, "the guild's members");
+		Click(WithLabel(Rob + "/grid_unionmember", member).transform.Find("btn_challenge").gameObject);
+		BattleStatus.RobPvpBattleResponse = null;
+		Click(Rob + "/btn_robstar3");
+		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
+		Until(() => BattleStatus.RobPvpBattleResponse != null, "the fight reported");
+	}
+
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
 	// for one star; the fight spends a try, and a win moves the star to the player's guild.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
-		const string Rob = "ui_rob_star(Clone)";
 		Api.Guild own = OwnGuild(0);
 		Api.Guild theirs = Residents();
-		OpenGuild("StateUnionLobby");
-		Click(Lobby + "/btn_robstar");
-		WaitState("UnionRobStar");
-		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
+		RobStarMap();
 		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
-		Click(WithLabel(Rob, "Border Wardens"));
-		Until(() => WithLabel(Rob + "/grid_unionmember", "Orla") != null, "the guild's members");
-		Click(WithLabel(Rob + "/grid_unionmember", "Orla").transform.Find("btn_challenge").gameObject);
-		BattleStatus.RobPvpBattleResponse = null;
-		Click(Rob + "/btn_robstar3");
-		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
-		Until(() => BattleStatus.RobPvpBattleResponse != null, "the fight reported");
+		RobStarFight("Orla");
 		int won = InState("StateBattleVictory") ? 1 : 0;
 		Assert.Equal(won, BattleStatus.RobPvpBattleResponse.addStarNum);
 		Assert.Equal(tries - 1, Me.U.rob_star);
 		Assert.Equal(ours + won, own.Stars);
 		Assert.Equal(left - won, theirs.Stars);
 		Settle();
+	}
+
+	// A rob-star fight lost (to Bram, far above a new player's heroes): the defeat's continue leads
+	// to the fight's analysis, and that back to the map.
+	[Fact]
+	public void ALostRobStarFightLeavesByContinue()
+	{
+		OwnGuild(0);
+		RobStarMap();
+		RobStarFight("Bram");
+		Assert.True(InState("StateBattleFail"));
+		BattleTests.LeaveTo("battle_fail(Clone)/btn_continue", "StateBattleAnalyzing");
+		Click("uiroot_battle_analyzing(Clone)/btn_ok");
+		WaitState("UnionRobStar");
 	}
 }
