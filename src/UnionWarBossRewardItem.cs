@@ -24,11 +24,11 @@ public class UnionWarBossRewardItem : MonoBehaviour
         // the index goes out of range.
         List<RandRewardDetail> rewardlist = GameInfoDatabase.FindReward(arena.reward_id);
 
-        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0");
-        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1");
-        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2");
-        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3");
-        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4");
+        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0", true);
+        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1", true);
+        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2", true);
+        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3", true);
+        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4", true);
         
         infollist.Clear();
 
