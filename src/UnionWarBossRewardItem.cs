@@ -53,8 +53,8 @@ public class UnionWarBossRewardItem : MonoBehaviour
             // state the prefab or an earlier fill left it in.
             foreach (RandRewardDetail tmp in rewardlist)
             {
-                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image");
-                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image");
+                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image", true);
+                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image", true);
                 RewardInfo info = new RewardInfo(tmp);
 
                 if (info.ImageIsTexture)
@@ -68,7 +68,7 @@ public class UnionWarBossRewardItem : MonoBehaviour
                     spritereward.gameObject.SetActive(true);
                 }
 
-                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount");
+                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount", true);
                 // infollist index matches the slot index, which Ontips relies on when it maps a
                 // slot name back to its reward.
                 infollist.Add(info);

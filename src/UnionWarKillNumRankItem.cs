@@ -50,8 +50,8 @@ public class UnionWarKillNumRankItem : MonoBehaviour
             int len = 0;
             foreach (RandRewardDetail tmp in rewardlist)
             {
-                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image");
-                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image");
+                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image", true);
+                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image", true);
                 RewardInfo info = new RewardInfo(tmp);
 
                 if (info.ImageIsTexture)
@@ -65,7 +65,7 @@ public class UnionWarKillNumRankItem : MonoBehaviour
                     spritereward.gameObject.SetActive(true);
                 }
 
-                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount");
+                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount", true);
                 // Kept parallel to the slots; Ontips looks rewards up by slot position.
                 infollist.Add(info);
                 labelnum.text = (info.ObjectNum).ToString();

@@ -24,10 +24,10 @@ public class UnionWarKillStraightRankItem : MonoBehaviour
         List<RandRewardDetail> rewardlist = GameInfoDatabase.FindReward(arena.reward_id);
 
         // Only four slots exist here, so a reward list longer than four goes out of range.
-        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "pgo_item0");
-        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "pgo_item1");
-        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "pgo_item2");
-        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "pgo_item3");
+        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "pgo_item0", true);
+        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "pgo_item1", true);
+        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "pgo_item2", true);
+        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "pgo_item3", true);
 
         infollist.Clear();
 
@@ -48,8 +48,8 @@ public class UnionWarKillStraightRankItem : MonoBehaviour
             int len = 0;
             foreach (RandRewardDetail tmp in rewardlist)
             {
-                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image");
-                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image");
+                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image", true);
+                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image", true);
                 RewardInfo info = new RewardInfo(tmp);
 
                 if (info.ImageIsTexture)
@@ -63,7 +63,7 @@ public class UnionWarKillStraightRankItem : MonoBehaviour
                     spritereward.gameObject.SetActive(true);
                 }
 
-                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount");
+                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount", true);
                 // Index kept in step with the slot so Ontips can map pgo_itemN to infollist[N].
                 infollist.Add(info);
                 labelnum.text = (info.ObjectNum).ToString();
