@@ -24,11 +24,11 @@ public class UnionWarKillNumRankItem : MonoBehaviour
         // Rewards fill slots item0 to item4 in order, so the list can hold at most five.
         List<RandRewardDetail> rewardlist = GameInfoDatabase.FindReward(arena.reward_id);
 
-        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0");
-        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1");
-        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2");
-        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3");
-        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4");
+        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0", true);
+        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1", true);
+        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2", true);
+        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3", true);
+        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4", true);
         
         infollist.Clear();
 
@@ -50,8 +50,8 @@ public class UnionWarKillNumRankItem : MonoBehaviour
             int len = 0;
             foreach (RandRewardDetail tmp in rewardlist)
             {
-                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image");
-                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image");
+                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image", true);
+                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image", true);
                 RewardInfo info = new RewardInfo(tmp);
 
                 if (info.ImageIsTexture)
@@ -65,7 +65,7 @@ public class UnionWarKillNumRankItem : MonoBehaviour
                     spritereward.gameObject.SetActive(true);
                 }
 
-                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount");
+                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount", true);
                 // Kept parallel to the slots; Ontips looks rewards up by slot position.
                 infollist.Add(info);
                 labelnum.text = (info.ObjectNum).ToString();
