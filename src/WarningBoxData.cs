@@ -17,8 +17,9 @@ public class WarningBoxData
 	public BOX_TYPE BoxType;
 	public string head = string.Empty;
 	public string body = string.Empty;
-	public string Button1String = string.Empty;
-	public string Button2String = string.Empty;
+	// The captions a box shows when its caller names none: cancel on the left, OK on the right.
+	public string Button1String = MLString.Text_QuXiao;
+	public string Button2String = MLString.Text_QueDing;
 	public string Button3String = string.Empty;
 	public Action Btn1Action;
 	public Action Btn2Action;
