@@ -1,6 +1,6 @@
-// Test of a channel's sign-in (jobs.md job 13, §15): with config's Platform set to a channel, the
-// game's platform helper logs in through the channel SDK (its stand-in answers OnLoginFinish) and
-// the server takes the channel's user as an account of its own.
+// Tests of the channels (jobs.md job 13, §15, and job 48): with config's Platform set to a channel,
+// the game's platform helper logs in through the channel SDK (its stand-in answers OnLoginFinish)
+// and the server takes the channel's user as an account of its own; useuro's rewarded ads pay.
 using System;
 using System.IO;
 using System.Reflection;
@@ -54,6 +54,44 @@ public class ChannelTests
 			Type("panel_login(Clone)/input_pw", password);
 			Click("panel_login(Clone)/button_ok");
 			EnsureMainMenu();
+		}
+	}
+
+	// Job 48: under useuro a player past stage 1103 is offered an ad; its prompt shows the ad's reward,
+	// and the ad watched pays it once.
+	[Fact]
+	public void AWatchedAdPaysItsRewardOnce()
+	{
+		EnsureMainMenu();
+		string path = Path.Combine(AppInfo.Get().GetPath("documents"), "config.ini");
+		byte[] saved = File.ReadAllBytes(path);
+		try
+		{
+			SetPlatform("useuro", saved);
+			OnServer(p =>
+			{
+				foreach (int id in new[] { 1101, 1102, 1103 })
+					if (!p.D.userStory.ContainsKey(id))
+						p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
+			});
+			Sync();
+			ToMainMenu();
+			int ad = Me.U.question_id;
+			long gem = Me.U.gem;
+			int reward = Player.RewardDetails(99999991 + ad)[0].object_num;
+			Click("ui_scene_main_menu(Clone)/btn_ad");
+			Until(() => Label("ui_widget_ad(Clone)/Sprite_bak/ad_reward_1(Clone)/icon/label_number_normal") == reward.ToString(), "the ad's reward shown");
+			Click("ui_widget_ad(Clone)/btn_right");
+			Until(() => Me.U.question_id == ad + 1, "the ad's reward paid");
+			Wait(2f);
+			Settle();
+			Assert.Equal(ad + 1, Me.U.question_id);
+			Assert.Equal(gem + reward, Me.U.gem);
+		}
+		finally
+		{
+			SetPlatform("None", saved);
+			ToMainMenu();
 		}
 	}
 }
