@@ -210,7 +210,7 @@ public class StateCrusade : SceneState
 	{
 		for(int i=1; i<=5; i++)
 		{
-			GameObject slot_0 = GenericHelper.FindChildByName(ui.obj_3d_root, "hero_slot_"+i);
+			GameObject slot_0 = GenericHelper.FindChildByName(ui.obj_3d_root, "hero_slot_"+i, true);
 			if(slot_0 != null)
 			{
 				slot_0.SetActive(bShow);
