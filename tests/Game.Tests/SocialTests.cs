@@ -1,6 +1,7 @@
 // Tests of the social jobs (jobs.md §7: friends, chat, mail, leaderboards, profile), through the
 // game's own screens from the main city.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -187,6 +188,21 @@ public class SocialTests
 		Click("panel_chat_new(Clone)/button_send");
 		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the line in the world channel");
 		Click("panel_chat_new(Clone)/button_close");
+
+		// the server's announcement crosses the marquee (open from stage 1106, which the data lacks:
+		// the game's own [Debug] AutoUnlock opens it), sent again with the next login's data
+		Card2pb.Operation news = Tables.Data.operations.First(o => o.type == 1 && o.is_show == 1);
+		Config.Get().GetIni().ReadLines(new List<string> { "[Debug]", "AutoUnlock=true" });
+		try
+		{
+			OnServer(p => p.ResendAll());
+			Sync();
+			Until(() => Find("ui_panel_marquee(Clone)") != null && Label("ui_panel_marquee(Clone)/Anchor/noticeLabel") == news.title + ": " + news.desc, "the notice on the marquee");
+		}
+		finally
+		{
+			Config.Get().GetIni().ReadLines(new List<string> { "[Debug]", "AutoUnlock=false" });
+		}
 	}
 
 	[Fact]
@@ -263,7 +279,7 @@ public class SocialTests
 	}
 
 	// The leaderboards open once stage 1104 is cleared (baseConfig.leadboard_stage_id). A clear
-	// given here is taken back after the test (it opens chapter 2 for the later tests).
+	// given here is taken back after the test (it opens the stages after it for the later tests).
 	static bool OpenRanks()
 	{
 		EnsureMainMenu();
@@ -309,6 +325,8 @@ public class SocialTests
 		Click("RankList(Clone)/btn_2");
 		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).Take(2).ToArray();
 		Until(() => RankName(1) == byFight[0] && RankName(2) == byFight[1], "the fight point board");
+		// the player's own row agrees with the main city (the client's own reckoning)
+		Until(() => Label("RankList(Clone)/widget_ranklistitem_self/label_rankdependence") == GameRuntimeData.GetFightPoint(GroupType.group_chuangguan).ToString(), "the player's fight points");
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
 		WaitFor("panel_player_info(Clone)");
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
