@@ -24,11 +24,11 @@ public class UnionWarBossRewardItem : MonoBehaviour
         // the index goes out of range.
         List<RandRewardDetail> rewardlist = GameInfoDatabase.FindReward(arena.reward_id);
 
-        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0");
-        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1");
-        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2");
-        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3");
-        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4");
+        GameObject item_0 = GenericHelper.FindChildByName(this.gameObject, "item0", true);
+        GameObject item_1 = GenericHelper.FindChildByName(this.gameObject, "item1", true);
+        GameObject item_2 = GenericHelper.FindChildByName(this.gameObject, "item2", true);
+        GameObject item_3 = GenericHelper.FindChildByName(this.gameObject, "item3", true);
+        GameObject item_4 = GenericHelper.FindChildByName(this.gameObject, "item4", true);
         
         infollist.Clear();
 
@@ -53,8 +53,8 @@ public class UnionWarBossRewardItem : MonoBehaviour
             // state the prefab or an earlier fill left it in.
             foreach (RandRewardDetail tmp in rewardlist)
             {
-                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image");
-                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image");
+                UITexture texturereward = GenericHelper.FindChildWidgetByName<UITexture>(itemintetory[len], "Texture_image", true);
+                UISprite spritereward = GenericHelper.FindChildWidgetByName<UISprite>(itemintetory[len], "sprite_image", true);
                 RewardInfo info = new RewardInfo(tmp);
 
                 if (info.ImageIsTexture)
@@ -68,7 +68,7 @@ public class UnionWarBossRewardItem : MonoBehaviour
                     spritereward.gameObject.SetActive(true);
                 }
 
-                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount");
+                UILabel labelnum = GenericHelper.FindChildWidgetByName<UILabel>(itemintetory[len], "amount", true);
                 // infollist index matches the slot index, which Ontips relies on when it maps a
                 // slot name back to its reward.
                 infollist.Add(info);
