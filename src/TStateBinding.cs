@@ -65,6 +65,8 @@ public class TStateBinding : TempState
             if (response.status)
             {
                 GameRuntimeData.isBinding = true;
+                // the device logs in by the bound name from now on, as after a sign-up
+                GameInfoDatabase.SetAccountInfo(name, pw);
                 DestroyMe();
             }
             else

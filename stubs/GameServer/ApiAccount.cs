@@ -63,6 +63,7 @@ public static partial class Api
 			r.notice = new Notice { title = "Welcome", content = Tables.Data.notice };
 			r.platform_id = a.Uid.ToString();
 			r.access_token = a.Session;
+			r.is_bind = a.Bound;
 			return r;
 		});
 

@@ -258,6 +258,7 @@ public static partial class Api
 	// score of the group's milestones (rewardPvpScoreArena type 3, group 2 type 4) gives its reward.
 	const int ScoreWin = 10;
 	static readonly Dictionary<long, long> VigorSince = new Dictionary<long, long>();
+	static readonly Dictionary<long, int> ScoreWeek = new Dictionary<long, int>();
 
 	public static List<Lineup> ScoreLine(Player p)
 	{
@@ -337,10 +338,12 @@ public static partial class Api
 		int start = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
 		int end = start + 86400;
 		DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
-		int season = System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Today);
-		if (p.U.scorepvp_season != season)
+		int week = System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Today), was;
+		// the season the client reads its reward rows by (rewardPvpScoreArena.season): the tables'
+		p.U.scorepvp_season = Tables.Base.rewardPvpScoreArena.Count > 0 ? Tables.Base.rewardPvpScoreArena[0].season : 0;
+		if (!ScoreWeek.TryGetValue(p.U.id, out was) || was != week)
 		{
-			p.U.scorepvp_season = season;
+			ScoreWeek[p.U.id] = week;
 			p.U.scorepvp_week_integral = 0;
 			p.U.scorepvp_winning_streak = 0;
 			p.U.pvp_dan = 1;

@@ -203,6 +203,7 @@ public static partial class Api
 				return new PublicResponse();
 			a.Name = q.name;
 			a.Password = q.password;
+			a.Bound = true;
 			return new PublicResponse { status = true };
 		});
 

@@ -22,6 +22,7 @@ public class Account
 	public string MigrationId;
 	public string MigrationPassword;
 	public bool IsNpc;
+	public bool Bound;
 }
 
 public static class World

@@ -58,6 +58,8 @@ public class PvpTests
 		WaitState("StateScoreRing");
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
 		Settle();
+		// the group's milestones, which the victory screen shows, are those of the season sent
+		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
 		Until(() => Label(Ring + "/label_jingli") == vigor + "/" + Tables.Config.pvpScoreConfig.max_vigor, "the player's vigor shown");
 		Click(Ring + "/btn_match");

@@ -387,7 +387,9 @@ public class SocialTests
 		Until(() => GameRuntimeData.isBinding && Find("panel_binding(Clone)") == null, "the account bound");
 		Assert.Equal(bound, mine.Name);
 		Assert.Equal("secret12", mine.Password);
-		OnServer(p => { mine.Name = AccountName; mine.Password = AccountPassword; });
+		Assert.Equal(bound, GameInfoDatabase.loginInfo.name);
+		OnServer(p => { mine.Name = AccountName; mine.Password = AccountPassword; mine.Bound = false; });
+		GameInfoDatabase.SetAccountInfo(AccountName, AccountPassword);
 		Click("ui_widget_userinfo_base(Clone)/btn_close");
 	}
 
