@@ -437,11 +437,11 @@ public class StateBattleFail : SceneState
 			ui_real.pgo_degree_change.gameObject.SetActive(false);
 			dropitem.SetActive(false);
 			
-			var item0 = GenericHelper.FindChildByName(dropitem, "item0");
-			var item1 = GenericHelper.FindChildByName(dropitem, "item1");
-			var item2 = GenericHelper.FindChildByName(dropitem, "item2");
-			var item3 = GenericHelper.FindChildByName(dropitem, "item3");
-			var item4 = GenericHelper.FindChildByName(dropitem, "item4");
+			var item0 = GenericHelper.FindChildByName(dropitem, "item0", true);
+			var item1 = GenericHelper.FindChildByName(dropitem, "item1", true);
+			var item2 = GenericHelper.FindChildByName(dropitem, "item2", true);
+			var item3 = GenericHelper.FindChildByName(dropitem, "item3", true);
+			var item4 = GenericHelper.FindChildByName(dropitem, "item4", true);
 
 			item0.SetActive (false);
 			item1.SetActive (false);
@@ -457,11 +457,11 @@ public class StateBattleFail : SceneState
 			ui_real.label_real_change.gameObject.SetActive(true);
 			StateRealDegreeChange.Create(StateMainMenu.share,StateManager.share.ngui_top_panel).InitUI(BattleStatus.RealTimeResponse.add_score);
 			
-		    item0 = GenericHelper.FindChildByName(dropitem, "item0");
-			item1 = GenericHelper.FindChildByName(dropitem, "item1");
-			item2 = GenericHelper.FindChildByName(dropitem, "item2");
-			item3 = GenericHelper.FindChildByName(dropitem, "item3");
-			item4 = GenericHelper.FindChildByName(dropitem, "item4");
+		    item0 = GenericHelper.FindChildByName(dropitem, "item0", true);
+			item1 = GenericHelper.FindChildByName(dropitem, "item1", true);
+			item2 = GenericHelper.FindChildByName(dropitem, "item2", true);
+			item3 = GenericHelper.FindChildByName(dropitem, "item3", true);
+			item4 = GenericHelper.FindChildByName(dropitem, "item4", true);
 			
 			item0.SetActive (false);
 			item1.SetActive (false);
@@ -837,11 +837,11 @@ public class StateBattleFail : SceneState
 				
 					needtimes.gameObject.SetActive(false);
 					
-					item0 = GenericHelper.FindChildByName(dropitem, "item0");
-					item1 = GenericHelper.FindChildByName(dropitem, "item1");
-					item2 = GenericHelper.FindChildByName(dropitem, "item2");
-					item3 = GenericHelper.FindChildByName(dropitem, "item3");
-					item4 = GenericHelper.FindChildByName(dropitem, "item4");
+					item0 = GenericHelper.FindChildByName(dropitem, "item0", true);
+					item1 = GenericHelper.FindChildByName(dropitem, "item1", true);
+					item2 = GenericHelper.FindChildByName(dropitem, "item2", true);
+					item3 = GenericHelper.FindChildByName(dropitem, "item3", true);
+					item4 = GenericHelper.FindChildByName(dropitem, "item4", true);
 					
 
 					item0.SetActive (false);

@@ -39,6 +39,9 @@ public static partial class Api
 			Player p = c.P;
 			BossVigor(p);
 			OwnBoss(p);
+			// the reward group the client reads the boss's score rewards by (rewardPvpScoreArena type 3)
+			if (p.U.worldboss_group == 0)
+				p.U.worldboss_group = 1;
 			var r = new GetFriendWorldBossResponse();
 			foreach (WorldBossInfo b in BossesOf(p))
 				r.friendworldboss.Add(b);
