@@ -150,8 +150,8 @@ public class HuodongItemTurntable : HuodongItem
 		UILabel timerefresh_label = GenericHelper.FindChildWidgetByName<UILabel>(mTurntablePanel, "label_lefttime");
 		timerefresh_label.text = string.Format(MLString.TurnTableTimeRefresh, strlefttime);
 
-		UILabel remanid_free = GenericHelper.FindChildWidgetByName<UILabel>(mTurntablePanel, "Label_btnfree");
-		UILabel remanid_gem = GenericHelper.FindChildWidgetByName<UILabel>(mTurntablePanel, "Label_btnfreestone");
+		UILabel remanid_free = GenericHelper.FindChildWidgetByName<UILabel>(mTurntablePanel, "Label_btnfree", true);
+		UILabel remanid_gem = GenericHelper.FindChildWidgetByName<UILabel>(mTurntablePanel, "Label_btnfreestone", true);
 
 		int free = wheel.free_times - wheel.free_use;
 		remanid_free.text = MLString.freehero;
@@ -240,7 +240,7 @@ public class HuodongItemTurntable : HuodongItem
 
 	void InitItem(GameObject item, Card2pb.RandRewardDetail detail)
 	{
-		UISprite light = GenericHelper.FindChildWidgetByName<UISprite>(item, "light");
+		UISprite light = GenericHelper.FindChildWidgetByName<UISprite>(item, "light", true);
 		light.gameObject.SetActive(false);
 
 		if(detail == null)
@@ -637,7 +637,7 @@ public class HuodongItemTurntable : HuodongItem
 					// rest starts at 0, so the first glow lights at once.
 					int lightid = UnityEngine.Random.Range(1, 47);
 					GameObject go = GenericHelper.FindChildByName(casino_light,string.Format("cl{0:D2}",lightid));
-					fx_glow = GenericHelper.FindChildByName(go, "fx_glow");
+					fx_glow = GenericHelper.FindChildByName(go, "fx_glow", true);
 					fx_glow.SetActive(true);
 				}
 			}else{

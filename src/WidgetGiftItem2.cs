@@ -81,7 +81,7 @@ public class WidgetGiftItem2 : MonoBehaviour
 			// slots added in Init.
 			for (int i = 0; i < Rewardlist.Count; i++)
 			{
-				GameObject gameObject = GenericHelper.FindChildByName(rewardsGo[i], "icon");
+				GameObject gameObject = GenericHelper.FindChildByName(rewardsGo[i], "icon", true);
 				rewardsGo[i].SetActive(true);
 				Icons icons = Icons.Get(gameObject);
 				icons.Init(Rewardlist[i]);

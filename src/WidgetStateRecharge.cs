@@ -532,8 +532,8 @@ public class WidgetStateRecharge : WidgetState
     /// </summary>
     void InitVipInfoItem(GameObject itemobj, string desc, int prenum, int curnum)
     {
-        GameObject NewIcon = GenericHelper.FindChildByName(itemobj, "new");
-        UILabel mLabelVipInfo = GenericHelper.FindChildWidgetByName<UILabel>(itemobj, "desc");
+        GameObject NewIcon = GenericHelper.FindChildByName(itemobj, "new", true);
+        UILabel mLabelVipInfo = GenericHelper.FindChildWidgetByName<UILabel>(itemobj, "desc", true);
         mLabelVipInfo.text = desc;
         NewIcon.SetActive(false);
         if (prenum < 0)
@@ -821,12 +821,12 @@ public class WidgetStateRecharge : WidgetState
         GameObject mDayGiftObj = GenericHelper.FindChildByName(pgo_vip, "daygift");
         GameObject mVipGiftObj1 = GenericHelper.FindChildByName(mDayGiftObj, "vipgift");
         UISprite mGiftSprite1 = GenericHelper.FindChildWidgetByName<UISprite>(mVipGiftObj1, "giftbox");
-        GameObject mBtnGet = GenericHelper.FindChildByName(mDayGiftObj, "Btn_get");
-        UISprite mgetSprite = GenericHelper.FindChildWidgetByName<UISprite>(mBtnGet, "Background");
-        UILabel mgetLabel = GenericHelper.FindChildWidgetByName<UILabel>(mBtnGet, "label_get");
+        GameObject mBtnGet = GenericHelper.FindChildByName(mDayGiftObj, "Btn_get", true);
+        UISprite mgetSprite = GenericHelper.FindChildWidgetByName<UISprite>(mBtnGet, "Background", true);
+        UILabel mgetLabel = GenericHelper.FindChildWidgetByName<UILabel>(mBtnGet, "label_get", true);
         UILabel vipDescLabel = GenericHelper.FindChildWidgetByName<UILabel>(mDayGiftObj, "label_desc");
         UILabel vipNameLabel = GenericHelper.FindChildWidgetByName<UILabel>(mDayGiftObj, "label_name");
-        GameObject mGetedObj = GenericHelper.FindChildByName(mDayGiftObj, "mltext_alreadget");
+        GameObject mGetedObj = GenericHelper.FindChildByName(mDayGiftObj, "mltext_alreadget", true);
 
         // Gift icons are named by two-digit tier. Tier 3 gives "vip0103" and "vip0203".
         mGiftSprite1.spriteName = string.Format("vip01{0:D2}", index);
@@ -840,13 +840,13 @@ public class WidgetStateRecharge : WidgetState
         GameObject mSpGiftObj = GenericHelper.FindChildByName(pgo_vip, "spgift");
         GameObject mVipGiftObj2 = GenericHelper.FindChildByName(mSpGiftObj, "vipgift");
         UISprite mGiftSprite2 = GenericHelper.FindChildWidgetByName<UISprite>(mVipGiftObj2, "giftbox");
-        GameObject mBtnBuy = GenericHelper.FindChildByName(mSpGiftObj, "Btn_buy");
-        UISprite mbuySprite = GenericHelper.FindChildWidgetByName<UISprite>(mBtnBuy, "Background");
-        UILabel mBtnLabel = GenericHelper.FindChildWidgetByName<UILabel>(mBtnBuy, "label_buy");
+        GameObject mBtnBuy = GenericHelper.FindChildByName(mSpGiftObj, "Btn_buy", true);
+        UISprite mbuySprite = GenericHelper.FindChildWidgetByName<UISprite>(mBtnBuy, "Background", true);
+        UILabel mBtnLabel = GenericHelper.FindChildWidgetByName<UILabel>(mBtnBuy, "label_buy", true);
         GameObject mPriceSaleObj = GenericHelper.FindChildByName(mSpGiftObj, "price_sale");
         UILabel vipNameLabel2 = GenericHelper.FindChildWidgetByName<UILabel>(mSpGiftObj, "label_name");
         UILabel mLabelBuyTimes = GenericHelper.FindChildWidgetByName<UILabel>(mSpGiftObj, "label_buytimes");
-        GameObject mBoughtObj = GenericHelper.FindChildByName(mSpGiftObj, "mltext_alreadbuy");
+        GameObject mBoughtObj = GenericHelper.FindChildByName(mSpGiftObj, "mltext_alreadbuy", true);
         
         mGiftSprite2.spriteName = string.Format("vip02{0:D2}", index);
         GenericHelper.NGUIOnClickSound(mVipGiftObj2, OnSpVipGift);
