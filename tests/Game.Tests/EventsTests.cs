@@ -130,6 +130,26 @@ public class EventsTests
 			p.U.vip = vip;
 		});
 		Sync();
+
+		// the lucky wheel's tab, and the day's free spin (the client asks to see a ticket held)
+		const string Mark = "-- the lucky wheel --";
+		OnServer(p =>
+		{
+			p.U.luckywheel.free_use = 0;
+			p.Give(RewardType.Item, 900121, 1);
+		});
+		Sync();
+		System.Console.WriteLine(Mark);
+		Click(City + "/btn_gonggao");
+		Until(() => (tab = WithLabel(Events + "/grid_left", "Lucky Wheel")) != null, "the lucky wheel");
+		Click(tab);
+		Click("huodong_lucky_event(Clone)/btn_free");
+		WaitFor("ui_rewardshow(Clone)", 60);
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Assert.Equal("20", Label("huodong_lucky_event(Clone)/Label_btnfreestone"));
+		string log = Recent(400);
+		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
+		Click(Events + "/btn_close");
 	}
 
 	[Fact]
@@ -195,6 +215,11 @@ public class EventsTests
 		Assert.Equal(gold + 30000, Me.U.money);
 		Until(() => Label(pack + "/label_charge_gift") != "100", "the pack gone once sold out");
 		Click(Gifts + "/btn_close");
+
+		// the second gift button's pack draws its rewards' icons
+		Click(City + "/btn_gift2");
+		Until(() => Label("ui_widget_gift2(Clone)/grid_gift/widget_giftitem(Clone)/pgo_reward_1/icon/label_tip") == "20000", "the second pack's first reward");
+		Click("ui_widget_gift2(Clone)/btn_close");
 	}
 
 	[Fact]

@@ -59,13 +59,19 @@ public class StoreTests
 		Until(() => Find("ui_widget_recharge(Clone)") == null, "the recharge screen to close");
 	}
 
-	// Job 45: the main city's VIP button opens the VIP page, whose tab leads to the pack list.
+	// Job 45: the main city's VIP button opens the VIP page, whose daily gift is taken (the page,
+	// built again, shows it taken) and whose tab leads to the pack list.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
 		Ready();
+		OnServer(p => p.U.operations.Find(o => o.id == 63).reward_info[p.U.vip].status = 1);
+		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_vip");
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
+		Click("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get");
+		Click("ui_rewardshow(Clone)/btn_ok");
+		Assert.False(Find("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get").GetComponent<BoxCollider>().enabled);
 		Click("ui_widget_recharge(Clone)/Btn_Tab");
 		Until(() => Pack("60") != null, "the pack list");
 		CloseRecharge();
