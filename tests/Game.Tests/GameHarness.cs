@@ -287,7 +287,7 @@ public static class GameHarness
 			}
 		}
 		var clock = Stopwatch.StartNew();
-		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null || Find("ui_rewardshow(Clone)/btn_ok") != null)
+		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null || Find("ui_rewardshow(Clone)/btn_ok") != null || Find(LevelUpOk) != null)
 		{
 			if (PlayerLoop.QuitRequested || clock.Elapsed.TotalSeconds > 120)
 				throw new TimeoutException((PlayerLoop.QuitRequested ? "the game quit; " : "") + "no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
@@ -340,6 +340,10 @@ public static class GameHarness
 		}, "back on the summon screen");
 	}
 
+	// The box of a level gained, which a reward's exp opens once its reward box is closed (a
+	// mission's, a bounty's) and which stays over every screen until answered.
+	public const string LevelUpOk = "root_warningbox_PlayerLevelUp(Clone)/btn_ok";
+
 	static readonly string[] NewPlayerStates = { "StateSplashScreen", "StateStartup", "StatePrologue", "StateSelectLawChaos", "StateInputName", "StateSelectHero" };
 
 	// One step of the way from the splash screen to the main city, by what the screen shows; false
@@ -354,6 +358,8 @@ public static class GameHarness
 			return Act("ui_widget_maintenance_box(Clone)/btn_ok");
 		if (Find("ui_rewardshow(Clone)/btn_ok") != null)
 			return Act("ui_rewardshow(Clone)/btn_ok");
+		if (Find(LevelUpOk) != null)
+			return Act(LevelUpOk);
 		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
 			return Act("panel_login(Clone)/button_fastlogin");
 		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)

@@ -229,7 +229,8 @@ public class PvpTests
 			Until(() => InState("StateBattleMain"), "the robot battle", 30f);
 			Assert.Equal(BattleType.RealTime1v1, BattleStatus.battleType);
 			Assert.False(BattleStatus.isRealtime);
-			Assert.Contains(World.PlayersOf(Me.Area), p => p.Acc.IsNpc && p.U.nickname == BattleStatus.pvpUserData.nick_name);
+			// the robot plays one of the area's other residents (a player of another test's account among them)
+			Assert.Contains(World.PlayersOf(Me.Area), p => p != Me && p.U.nickname == BattleStatus.pvpUserData.nick_name);
 			Assert.NotEmpty(BattleStatus.battleInfo.playerProperty);
 			Assert.Equal(Me.U.pvponlineline.Count, BattleStatus.battleInfo.myProperty.Count);
 			Until(() => InState("StateBattleFail") || InState("StateBattleVictory"), "the battle's end", 60f);
