@@ -196,8 +196,13 @@ public static class GameHarness
 	// requests; a box of its own, such as the ladder's matching, counts none).
 	static void Unblocked()
 	{
+		Until(() => !Blocked(), "the waiting box's end");
+	}
+
+	static bool Blocked()
+	{
 		var count = typeof(TStateNetworkWaiting).GetField("count", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		Until(() => TStateNetworkWaiting.Instance == null || (int)count.GetValue(TStateNetworkWaiting.Instance) <= 0, "the waiting box's end");
+		return TStateNetworkWaiting.Instance != null && (int)count.GetValue(TStateNetworkWaiting.Instance) > 0;
 	}
 
 	/// <summary>
@@ -350,6 +355,9 @@ public static class GameHarness
 	// when there is nothing to do but wait.
 	static bool NewPlayerStep()
 	{
+		// no tap while the waiting box covers the screen (a login typed in by a test is on its way)
+		if (Blocked())
+			return false;
 		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
 			return Act("ui_widget_warning_box2(Clone)/" + (InState("StateLoadingCheckData") ? "btn_right" : "btn_left"));
 		if (Find("ui_widget_warning_box(Clone)/btn_ok") != null)
