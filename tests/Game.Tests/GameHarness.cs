@@ -196,8 +196,13 @@ public static class GameHarness
 	// requests; a box of its own, such as the ladder's matching, counts none).
 	static void Unblocked()
 	{
+		Until(() => !Blocked(), "the waiting box's end");
+	}
+
+	static bool Blocked()
+	{
 		var count = typeof(TStateNetworkWaiting).GetField("count", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		Until(() => TStateNetworkWaiting.Instance == null || (int)count.GetValue(TStateNetworkWaiting.Instance) <= 0, "the waiting box's end");
+		return TStateNetworkWaiting.Instance != null && (int)count.GetValue(TStateNetworkWaiting.Instance) > 0;
 	}
 
 	/// <summary>
@@ -287,7 +292,7 @@ public static class GameHarness
 			}
 		}
 		var clock = Stopwatch.StartNew();
-		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null || Find("ui_rewardshow(Clone)/btn_ok") != null)
+		while (!InMainCity() || Find("ui_widget_warning_box2(Clone)") != null || Find("ui_widget_warning_box(Clone)") != null || Find("ui_rewardshow(Clone)/btn_ok") != null || Find(LevelUpOk) != null)
 		{
 			if (PlayerLoop.QuitRequested || clock.Elapsed.TotalSeconds > 120)
 				throw new TimeoutException((PlayerLoop.QuitRequested ? "the game quit; " : "") + "no main city; states: " + string.Join(" > ", CurrentStates) + "\n" + Recent());
@@ -340,12 +345,19 @@ public static class GameHarness
 		}, "back on the summon screen");
 	}
 
+	// The box of a level gained, which a reward's exp opens once its reward box is closed (a
+	// mission's, a bounty's) and which stays over every screen until answered.
+	public const string LevelUpOk = "root_warningbox_PlayerLevelUp(Clone)/btn_ok";
+
 	static readonly string[] NewPlayerStates = { "StateSplashScreen", "StateStartup", "StatePrologue", "StateSelectLawChaos", "StateInputName", "StateSelectHero" };
 
 	// One step of the way from the splash screen to the main city, by what the screen shows; false
 	// when there is nothing to do but wait.
 	static bool NewPlayerStep()
 	{
+		// no tap while the waiting box covers the screen (a login typed in by a test is on its way)
+		if (Blocked())
+			return false;
 		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
 			return Act("ui_widget_warning_box2(Clone)/" + (InState("StateLoadingCheckData") ? "btn_right" : "btn_left"));
 		if (Find("ui_widget_warning_box(Clone)/btn_ok") != null)
@@ -354,6 +366,8 @@ public static class GameHarness
 			return Act("ui_widget_maintenance_box(Clone)/btn_ok");
 		if (Find("ui_rewardshow(Clone)/btn_ok") != null)
 			return Act("ui_rewardshow(Clone)/btn_ok");
+		if (Find(LevelUpOk) != null)
+			return Act(LevelUpOk);
 		if (InState("StateLogin") && Find("panel_login(Clone)/button_fastlogin") != null)
 			return Act("panel_login(Clone)/button_fastlogin");
 		if (Find("dialog_model_2d(Clone)/button_fullscreen") != null)
