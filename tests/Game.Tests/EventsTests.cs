@@ -143,9 +143,14 @@ public class EventsTests
 		Click(City + "/btn_gonggao");
 		Until(() => (tab = WithLabel(Events + "/grid_left", "Lucky Wheel")) != null, "the lucky wheel");
 		Click(tab);
+		int score = Me.U.luckywheel.score, tickets = Me.ItemCount(900121);
 		Click("huodong_lucky_event(Clone)/btn_free");
 		WaitFor("ui_rewardshow(Clone)", 60);
 		Click("ui_rewardshow(Clone)/btn_ok");
+		// it turned for a prize and a point, on the free spin: the ticket stays
+		Assert.Equal(score + 1, Me.U.luckywheel.score);
+		Assert.Equal(1, Me.U.luckywheel.free_use);
+		Assert.Equal(tickets, Me.ItemCount(900121));
 		Assert.Equal("20", Label("huodong_lucky_event(Clone)/Label_btnfreestone"));
 		string log = Recent(400);
 		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));

@@ -364,7 +364,7 @@ public class MissionsTests
 	}
 
 	[Fact]
-	public void AnEventsGiftIsTakenOnceALevelRewardWaitsForTheLevelAndTheWheelTurns()
+	public void AnEventsGiftIsTakenOnceAndALevelRewardWaitsForTheLevel()
 	{
 		EnsureMainMenu();
 		OnServer(p =>
@@ -395,16 +395,6 @@ public class MissionsTests
 		Until(() => EventReward(403, 0).status == 0, "the level 5 reward");
 		Assert.Equal(gold + 8000 + 5000, Me.U.money);
 		Click("ui_rewardshow(Clone)/btn_ok");
-
-		// the lucky wheel: the day's free spin (the client asks for a ticket in hand) turns it for a prize and a point
-		OnServer(p => { p.U.luckywheel.free_use = 0; p.Give(RewardType.Item, 900121, 1); });
-		Sync();
-		OpenEvent("Lucky Wheel");
-		int score = Me.U.luckywheel.score;
-		Click("huodong_lucky_event(Clone)/btn_free");
-		Until(() => Me.U.luckywheel.score == score + 1, "the wheel turned");
-		Assert.Equal(1, Me.U.luckywheel.free_use);
-		Assert.Equal(1, Me.ItemCount(900121));
 		Click(Events + "/btn_close");
 	}
 
