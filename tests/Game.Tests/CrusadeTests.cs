@@ -35,15 +35,14 @@ public class CrusadeTests
 			run.enemy_cards.AddRange(run.enemy_info.userCard.Select(c => new ChallengeCard { id = c.card_id, hp = 1 }));
 		});
 		Sync();
-		const string Mark = "-- the first palace --";
-		System.Console.WriteLine(Mark);
-		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
-		WaitState("SubStateCrusadeEnemy");
-		Until(() => Label(Crusade + "/label_name") == run.enemy_info.name, "the palace's holder");
-		// his heroes stand in the enemy places, placed without an exception
-		WaitFor(Crusade + "/obj_3d_root/hero_slot_1/enemy_hp");
-		string log = Recent(400);
-		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
+		NoException(() =>
+		{
+			Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
+			WaitState("SubStateCrusadeEnemy");
+			Until(() => Label(Crusade + "/label_name") == run.enemy_info.name, "the palace's holder");
+			// his heroes stand in the enemy places, placed without an exception
+			WaitFor(Crusade + "/obj_3d_root/hero_slot_1/enemy_hp");
+		});
 		Click(Crusade + "/btn_attack");
 		// asked about places left empty in the line-up: fight all the same
 		Until(() => InState("StateBattleManager") || Find(Box2) != null, "the fight");

@@ -130,31 +130,6 @@ public class EventsTests
 			p.U.vip = vip;
 		});
 		Sync();
-
-		// the lucky wheel's tab, and the day's free spin (the client asks to see a ticket held)
-		const string Mark = "-- the lucky wheel --";
-		OnServer(p =>
-		{
-			p.U.luckywheel.free_use = 0;
-			p.Give(RewardType.Item, 900121, 1);
-		});
-		Sync();
-		System.Console.WriteLine(Mark);
-		Click(City + "/btn_gonggao");
-		Until(() => (tab = WithLabel(Events + "/grid_left", "Lucky Wheel")) != null, "the lucky wheel");
-		Click(tab);
-		int score = Me.U.luckywheel.score, tickets = Me.ItemCount(900121);
-		Click("huodong_lucky_event(Clone)/btn_free");
-		WaitFor("ui_rewardshow(Clone)", 60);
-		Click("ui_rewardshow(Clone)/btn_ok");
-		// it turned for a prize and a point, on the free spin: the ticket stays
-		Assert.Equal(score + 1, Me.U.luckywheel.score);
-		Assert.Equal(1, Me.U.luckywheel.free_use);
-		Assert.Equal(tickets, Me.ItemCount(900121));
-		Assert.Equal("20", Label("huodong_lucky_event(Clone)/Label_btnfreestone"));
-		string log = Recent(400);
-		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
-		Click(Events + "/btn_close");
 	}
 
 	[Fact]
@@ -218,7 +193,7 @@ public class EventsTests
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Assert.Equal(gems - 100, Me.U.gem);
 		Assert.Equal(gold + 30000, Me.U.money);
-		Until(() => Label(pack + "/label_charge_gift") != "100", "the pack gone once sold out");
+		Until(() => WithLabel(Gifts + "/grid_gift", "Adventurer's Pack") == null, "the pack gone once sold out");
 		Click(Gifts + "/btn_close");
 
 		// the second gift button's pack draws its rewards' icons

@@ -257,6 +257,19 @@ public static class GameHarness
 		return sLog == null ? string.Empty : sLog.Tail(lines);
 	}
 
+	static int sMarks;
+
+	/// <summary>Runs the steps and fails if the game logged an exception meanwhile (one its frames caught and went on from).</summary>
+	public static void NoException(Action steps)
+	{
+		string mark = "-- steps " + ++sMarks + " --";
+		Console.WriteLine(mark);
+		steps();
+		string log = Recent(400);
+		Assert.True(log.Contains(mark), mark + " is past the log's last 400 lines");
+		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(mark)));
+	}
+
 	// The chat's poll (a request every 10 s of game time) would fill the tail.
 	static bool Noise(string line)
 	{

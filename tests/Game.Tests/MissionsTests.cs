@@ -364,7 +364,7 @@ public class MissionsTests
 	}
 
 	[Fact]
-	public void AnEventsGiftIsTakenOnceAndALevelRewardWaitsForTheLevel()
+	public void AnEventsGiftIsTakenOnceALevelRewardWaitsForTheLevelAndTheWheelTurns()
 	{
 		EnsureMainMenu();
 		OnServer(p =>
@@ -395,6 +395,23 @@ public class MissionsTests
 		Until(() => EventReward(403, 0).status == 0, "the level 5 reward");
 		Assert.Equal(gold + 8000 + 5000, Me.U.money);
 		Click("ui_rewardshow(Clone)/btn_ok");
+
+		// the lucky wheel: the day's free spin (the client asks to see a ticket held) turns it for a
+		// prize and a point, the ticket kept, without an exception
+		OnServer(p => { p.U.luckywheel.free_use = 0; p.Give(RewardType.Item, 900121, 1); });
+		Sync();
+		int score = Me.U.luckywheel.score, tickets = Me.ItemCount(900121);
+		NoException(() =>
+		{
+			OpenEvent("Lucky Wheel");
+			Click("huodong_lucky_event(Clone)/btn_free");
+			WaitFor("ui_rewardshow(Clone)", 60);
+			Click("ui_rewardshow(Clone)/btn_ok");
+		});
+		Assert.Equal(score + 1, Me.U.luckywheel.score);
+		Assert.Equal(1, Me.U.luckywheel.free_use);
+		Assert.Equal(tickets, Me.ItemCount(900121));
+		Assert.Equal("20", Label("huodong_lucky_event(Clone)/Label_btnfreestone"));
 		Click(Events + "/btn_close");
 	}
 

@@ -153,9 +153,7 @@ public class PveTowerTests
 	// its enemies are placed without an exception.
 	static void OpenTower(int cleared, int highest)
 	{
-		const string Mark = "-- to the tower --";
 		EnsureMainMenu();
-		System.Console.WriteLine(Mark);
 		OnServer(p =>
 		{
 			p.U.farm_exp = cleared;
@@ -163,11 +161,12 @@ public class PveTowerTests
 			p.U.farm_thief_number = 0;
 		});
 		Sync();
-		Click("btn_tower");
-		WaitState("StateTower");
-		Wait(1);
-		string log = Recent(400);
-		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
+		NoException(() =>
+		{
+			Click("btn_tower");
+			WaitState("StateTower");
+			Wait(1);
+		});
 	}
 
 	// Job 63: the tower from the city shows the highest floor cleared; its next floor is fought, and

@@ -66,13 +66,12 @@ public class PvpTests
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
 		// another opponent, whose heroes are shown without an exception
-		const string Mark = "-- another opponent --";
-		Console.WriteLine(Mark);
 		var first = BattleStatus.ScoreRingEnemy;
-		Click(Ring2 + "/button_change");
-		Until(() => BattleStatus.ScoreRingEnemy != first && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the other opponent shown");
-		string log = Recent(400);
-		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
+		NoException(() =>
+		{
+			Click(Ring2 + "/button_change");
+			Until(() => BattleStatus.ScoreRingEnemy != first && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the other opponent shown");
+		});
 		BattleStatus.scorePvpResponse = null;
 		Click(Ring2 + "/button_attack");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
@@ -118,18 +117,19 @@ public class PvpTests
 		Assert.Equal(rank, Me.U.arena_rank);
 		Assert.False(Me.ArenaRecords[0].status);
 		Assert.Equal(name, Me.ArenaRecords[0].name);
-		Assert.InRange(Me.ArenaCoolEnd - World.Now, 290, 300);
 
 		Click("battle_fail(Clone)/btn_continue");
 		Click("uiroot_battle_analyzing(Clone)/btn_ok");
 		WaitState("StateArenaPVP");
+		// the arena counts down its five minutes' cooldown
+		Until(() => ("" + Label(Arena + "/label_challenge_cd")).StartsWith("04:5"), "the cooldown shown");
 		Click(Arena + "/btn_record");
 		Until(() => WithLabel(Arena + "/record/record_grid", name) != null, "the fight in the record");
 		Click(Arena + "/record/button_close_record");
 		// five minutes on, the cooldown has run out
 		OnServer(p => p.ArenaCoolEnd -= 300);
 		Sync();
-		Until(() => GameRuntimeData.userinfo.arena_colling == 0, "the cooldown run out");
+		Until(() => Label(Arena + "/label_challenge_cd") == left - 1 + "/" + Tables.Config.baseConfig.pvpRankMaxDailyTimes, "the cooldown run out");
 	}
 
 	[Fact]

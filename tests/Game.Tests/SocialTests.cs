@@ -325,8 +325,10 @@ public class SocialTests
 		Click("RankList(Clone)/btn_2");
 		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).Take(2).ToArray();
 		Until(() => RankName(1) == byFight[0] && RankName(2) == byFight[1], "the fight point board");
-		// the player's own row agrees with the main city (the client's own reckoning)
-		Until(() => Label("RankList(Clone)/widget_ranklistitem_self/label_rankdependence") == GameRuntimeData.GetFightPoint(GroupType.group_chuangguan).ToString(), "the player's fight points");
+		// the player's own row agrees with the main city's fight points
+		string city = Label("ui_scene_main_menu(Clone)/label_fight_point");
+		Assert.NotNull(city);
+		Until(() => Label("RankList(Clone)/widget_ranklistitem_self/label_rankdependence") == city, "the player's fight points");
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
 		WaitFor("panel_player_info(Clone)");
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
