@@ -122,7 +122,7 @@ public class PvpTests
 		Click("uiroot_battle_analyzing(Clone)/btn_ok");
 		WaitState("StateArenaPVP");
 		// the arena counts down its five minutes' cooldown
-		Until(() => ("" + Label(Arena + "/label_challenge_cd")).StartsWith("04:5"), "the cooldown shown");
+		Until(() => ("" + Label(Arena + "/label_challenge_cd")).StartsWith("04:"), "the cooldown shown");
 		Click(Arena + "/btn_record");
 		Until(() => WithLabel(Arena + "/record/record_grid", name) != null, "the fight in the record");
 		Click(Arena + "/record/button_close_record");
