@@ -109,7 +109,7 @@ public static partial class Api
 			p.U.nickname = name;
 			p.U.spirit_type = q.card_id == 2003 ? -1 : 1;
 			UserCardData lead = p.AddCard(q.card_id);
-			p.U.head = q.card_id.ToString();
+			p.U.head = lead.Card.image;
 			// a cell of the team grid each: the lead in the middle, the others beside him
 			int[] sites = { 5, 4, 6, 2, 8 };
 			p.U.storyline.Add(new Lineup { id = lead.id, position = 1, site = sites[0] });

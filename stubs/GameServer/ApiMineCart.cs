@@ -42,8 +42,9 @@ public static partial class Api
 		On("SociatyMineBattle/refreshCar", c =>
 		{
 			Player p = c.P;
+			// while the war is not running no cart is re-rolled and nothing is charged
 			if (!CartWarOn())
-				throw new Refuse("the mine is closed");
+				return new GetSociatyMineInfoResponse();
 			p.Pay(0, Tables.Config.sociatyMineConfig.refresh_card_cost);
 			return Rolled(p, true);
 		});
@@ -53,7 +54,7 @@ public static partial class Api
 			Guild g = GuildOf(p);
 			CartWar w = CartWarOf(p.Area);
 			if (!CartWarOn())
-				throw new Refuse("the mine is closed");
+				return new GetSociatyMineInfoResponse();
 			if (w.Carts.Exists(x => x.Owner == p))
 				throw new Refuse("your cart is on the road");
 			var ids = new HashSet<int>();

@@ -193,9 +193,11 @@ public static partial class Api
 		On("Player/replaceHead", c =>
 		{
 			Player p = c.P;
+			// a head is the texture the client shows: a system head (headConfig), an owned hero's
+			// image or the account's own picture, as the avatar window lists them
 			string head = c.Req<replaceNameRequest>().Name ?? string.Empty;
-			int cardId;
-			if (!int.TryParse(head, out cardId) || p.FindCard(cardId) == null)
+			if (head.Length == 0 || !Tables.Config.baseConfig.headConfig.Exists(h => h.name == head) && head != p.U.head_url
+				&& !Tables.Base.card.Exists(x => x.image == head && p.FindCard(x.id) != null))
 				return new PublicIntResponse { status = 2 };
 			p.U.head = head;
 			return new PublicIntResponse { status = 1 };
@@ -212,8 +214,11 @@ public static partial class Api
 		{
 			LeadBoardLineupRequest q = c.Req<LeadBoardLineupRequest>();
 			Player other = World.FindPlayer(q.user_id) ?? c.P;
-			// the player cards read it from the player's data (GameUserInfo.userLeadBoardUser)
-			c.P.D.userLeadBoardUser = other.BoardUser(0);
+			// the player's place on the board of that kind (-1 off it); the player cards read it
+			// from the player's data (GameUserInfo.userLeadBoardUser)
+			LeadBoardResponse board = q.kind == 19 || q.kind == 20 ? NewWarRanking(c.P, q.kind) : Ranking(c.P, q.kind);
+			LeadBoardUser row = board.users.Find(u => u.user_id == other.U.id);
+			c.P.D.userLeadBoardUser = other.BoardUser(row == null ? -1 : row.rank);
 			return new LeadBoardLineupResponse { user = c.P.D.userLeadBoardUser };
 		});
 	}

@@ -35,7 +35,7 @@ public static class Npc
 					p.U.storyline.Add(line);
 					p.U.pvpdefendline.Add(new Lineup { id = hero.id, position = k + 1, site = 2 * k + 3 });
 				}
-				p.U.head = p.D.userCard.Count > 0 ? cards[i % cards.Count].ToString() : string.Empty;
+				p.U.head = p.D.userCard.Count > 0 ? Tables.Base.card[i % cards.Count].image : string.Empty;
 				Api.Guild guild = Api.Guilds.Find(g => g.Area == area.id);
 				if (guild == null)
 					Api.Join(Api.Found(area.id, "Border Wardens", "1", p), p, Api.JobChairman);

@@ -340,10 +340,10 @@ public class Player
 				foreach (KeyValuePair<string, object> t in new Dictionary<string, object> { { "info", Tables.Base }, { "info_story", Tables.Story }, { "rewards", Tables.Reward }, { "gameinfoConfig", Tables.Config }, { "equip", Tables.Equip } })
 					using (var ms = new MemoryStream(Http.Serialize(t.Value)))
 						db.GetField(t.Key).SetValue(null, ProtoBuf.Serializer.NonGeneric.Deserialize(db.GetField(t.Key).FieldType, ms));
-				// the skills' names come from the text table, which the server has none of
+				// the skills' names come from the text table the server ships (the package's text_en)
 				Type texts = sGame.GetType("edStr");
 				object noTexts = RuntimeHelpers.GetUninitializedObject(texts);
-				texts.GetField("strdic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(noTexts, new Dictionary<string, string>());
+				texts.GetField("strdic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(noTexts, new Dictionary<string, string>(Tables.Texts));
 				texts.GetField("Inst").SetValue(null, noTexts);
 				object skills = sGame.GetType("SkillConfigInfo").GetMethod("Share").Invoke(null, null);
 				if (Tables.SkillData.Length > 0)
@@ -364,7 +364,7 @@ public class Player
 		var u = new LeadBoardUser
 		{
 			user_id = U.id, name = U.nickname, level = U.level, vip = U.vip, head = U.head, rank = rank, area = Area,
-			fight_point = FightPoint(), story_star = Api.Stars(this), pvp_dan = U.pvp_dan,
+			fight_point = U.fight_point = FightPoint(), story_star = Api.Stars(this), pvp_dan = U.pvp_dan,
 		};
 		foreach (Lineup l in U.storyline)
 		{

@@ -86,6 +86,10 @@ public static class Tables
 	/// The skill data as the client reads it (bsd.bin), empty without the file.
 	/// </summary>
 	public static byte[] SkillData = new byte[0];
+	/// <summary>
+	/// The English text table of the package (text_en), by key.
+	/// </summary>
+	public static readonly Dictionary<string, string> Texts = new Dictionary<string, string>();
 
 	public static void Load(string dir)
 	{
@@ -179,7 +183,7 @@ public static class Tables
 				string rel = Path.GetRelativePath(roots[r], file).Replace('\\', '/');
 				if (Path.GetFileName(rel).StartsWith("text_") && rel.EndsWith(".txt"))
 				{
-					bytes = TextTable(File.ReadAllLines(file));
+					bytes = TextTable(File.ReadAllLines(file), rel == "text_en.txt" ? Texts : null);
 					rel = rel.Substring(0, rel.Length - 4) + ".bin";
 				}
 				else if (rel == "bsd.json")
@@ -217,7 +221,7 @@ public static class Tables
 	/// <summary>
 	/// A text table as edStr reads it: "EDS ", the table list, the count, then key and text pairs.
 	/// </summary>
-	internal static byte[] TextTable(string[] lines)
+	internal static byte[] TextTable(string[] lines, Dictionary<string, string> keep = null)
 	{
 		var pairs = new List<KeyValuePair<string, string>>();
 		foreach (string line in lines)
@@ -226,6 +230,8 @@ public static class Tables
 			if (line.StartsWith("#") || eq <= 0)
 				continue;
 			pairs.Add(new KeyValuePair<string, string>(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Replace("\\n", "\n")));
+			if (keep != null)
+				keep[pairs[pairs.Count - 1].Key] = pairs[pairs.Count - 1].Value;
 		}
 		using (var ms = new MemoryStream())
 		{

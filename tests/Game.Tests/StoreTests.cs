@@ -60,7 +60,7 @@ public class StoreTests
 	}
 
 	// Job 45: the main city's VIP button opens the VIP page, whose daily gift is taken (the page,
-	// built again, shows it taken) and whose tab leads to the pack list.
+	// built again, shows it taken, the next tier's not) and whose tab leads to the pack list.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
@@ -71,6 +71,10 @@ public class StoreTests
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
 		Click("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get");
 		Click("ui_rewardshow(Clone)/btn_ok");
+		WaitFor("ui_widget_recharge(Clone)/pgo_vip/daygift/mltext_alreadget");
+		// the next tier's gift, not reached, is not shown taken
+		Click("ui_widget_recharge(Clone)/pgo_vip/Btn_RightArrow");
+		Until(() => Find("ui_widget_recharge(Clone)/pgo_vip/daygift/mltext_alreadget") == null, "the next tier's gift not taken");
 		Assert.False(Find("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get").GetComponent<BoxCollider>().enabled);
 		Click("ui_widget_recharge(Clone)/Btn_Tab");
 		Until(() => Pack("60") != null, "the pack list");
