@@ -330,6 +330,7 @@ public class SocialTests
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
 		WaitFor("panel_player_info(Clone)");
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
+		Until(() => Label("panel_player_info(Clone)/label_rank") == "1", "the player's place on the card");
 		Click("panel_player_info(Clone)/btn_close");
 		Click("RankList(Clone)/btn_7");
 		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
