@@ -372,6 +372,13 @@ public class SocialTests
 		Assert.Equal(name, Me.U.nickname);
 		Assert.Equal(gems - Me.U.farm_land, Me.U.gem);
 
+		// a listed avatar is taken: the profile shows the player's head
+		Click("ui_widget_userinfo_base(Clone)/btn_change_icon");
+		Click("ui_widget_userinfo_icon(Clone)/Table/icon_scroll_item(Clone)/icon(Clone)#2");
+		Until(() => GameRuntimeData.userinfo.head == "head02", "the avatar taken");
+		Assert.Equal("head02", Me.U.head);
+		Click("ui_widget_userinfo_icon(Clone)/btn_back");
+
 		// binding the account: a name another account has is refused, a free one taken with its password
 		string taken = "taken" + DateTime.Now.Ticks % 100000, bound = "bound" + DateTime.Now.Ticks % 100000;
 		Account mine = World.ByName(AccountName);
