@@ -332,6 +332,7 @@ public class SocialTests
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
 		WaitFor("panel_player_info(Clone)");
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
+		Until(() => Label("panel_player_info(Clone)/label_rank") == "1", "the player's place on the card");
 		Click("panel_player_info(Clone)/btn_close");
 		Click("RankList(Clone)/btn_7");
 		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
@@ -372,6 +373,13 @@ public class SocialTests
 		Until(() => Label("ui_widget_userinfo_base(Clone)/label_nickname") == name, "the new name shown");
 		Assert.Equal(name, Me.U.nickname);
 		Assert.Equal(gems - Me.U.farm_land, Me.U.gem);
+
+		// a listed avatar is taken: the profile shows the player's head
+		Click("ui_widget_userinfo_base(Clone)/btn_change_icon");
+		Click("ui_widget_userinfo_icon(Clone)/Table/icon_scroll_item(Clone)/icon(Clone)#2");
+		Until(() => GameRuntimeData.userinfo.head == "head02", "the avatar taken");
+		Assert.Equal("head02", Me.U.head);
+		Click("ui_widget_userinfo_icon(Clone)/btn_back");
 
 		// binding the account: a name another account has is refused, a free one taken with its password
 		string taken = "taken" + DateTime.Now.Ticks % 100000, bound = "bound" + DateTime.Now.Ticks % 100000;
