@@ -90,6 +90,7 @@ public class Player
 		u.gem = 500;
 		AP = MaxStamina();
 		u.head = string.Empty;
+		u.guide = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("empty")); // no guide progress yet (GuideManager.InitDataFromServer)
 		u.update_http_offset_time = 10;
 		u.formation_level = 1;
 		u.fpoint = 5; // the hero-shard trades left (StateEquipCombine)
