@@ -220,7 +220,8 @@ public static class MatchServer
 				c.Ready = true;
 				if (c.Room == null || c.Room.Players.TrueForAll(p => p.Ready))
 				{
-					var ready = new PVPReadyResponse { packet_index = 0, timeStamp = (int)World.Now };
+					// timeStamp: the battle's length in seconds (BattleStatus.pvpTime, the battle clock)
+					var ready = new PVPReadyResponse { packet_index = 0, timeStamp = (int)Tables.Config.baseConfig.warriors_time };
 					foreach (Conn p in c.Room != null ? c.Room.Players : new List<Conn> { c })
 						Send(p, key, ready);
 				}
