@@ -319,7 +319,7 @@ public static partial class Api
 			if (m.type == milestones && before < m.dan && m.dan <= p.U.scorepvp_week_integral)
 				p.Give(Player.RewardDetails(m.reward_id));
 		ScoreRanks(p);
-		return new ScorePvpBattleResponse { add_score = add, status = 1 };
+		return new ScorePvpBattleResponse { add_score = add, status = won ? 0 : 1 }; // 0 a win, 1 a loss (StateScoreRing2.SweepItem)
 	}
 
 	// the day's and the week's rank of the area's players who scored
