@@ -572,7 +572,7 @@ public static partial class Api
 
 	/// <summary>
 	/// A treasure's stats at its level: the base stat and a quarter of it a level above 1 (the
-	/// upgrade screen's formula); its bonus for its hero is the breach level's.
+	/// upgrade screen's formula); its bonus for its hero is its own plus the breach level's.
 	/// </summary>
 	public static void GoodsStats(UserEquipGoods g)
 	{
@@ -585,8 +585,8 @@ public static partial class Api
 		g.life = info.life * grow;
 		EquipGoodsConfig b = Tables.Equip.equipGoodsConfig.Find(x => x.equip_goods_id == g.equip_goods_id && x.level == g.breach_level);
 		// the bare stat: the battle adds "_rate" to it (GoodsEffectAttr), as the goods' screens take it off fetters_attr (EquipData)
-		g.attr_name = b != null ? b.attr : (info.fetters_attr ?? string.Empty).Replace("_rate", string.Empty);
-		g.attr_value = b != null ? b.attr_value : info.attr_value;
+		g.attr_name = (info.fetters_attr ?? string.Empty).Replace("_rate", string.Empty);
+		g.attr_value = info.attr_value + (b != null ? b.attr_value : 0);
 	}
 
 	const int DrillId = 200003;
