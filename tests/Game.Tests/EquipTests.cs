@@ -307,10 +307,14 @@ public class EquipTests
 		OpenGoods();
 		Click("ui_scene_goods(Clone)/btn_advanced");
 		WaitState("StateGoodsAdvanced");
+		string power = Label("ui_panel_goods_advanced(Clone)/label_fightpoint");
 		Click("ui_panel_goods_advanced(Clone)/btn_advanced");
 		Until(() => Me.Goods(Lead.goods).breach_level == 1, "the breakthrough");
 		Assert.Equal(money - next.gold, Me.U.money);
 		Assert.Single(Me.D.userEquipGoods);
+		// the treasure keeps its own bonus and adds the breach row's: the power shown rises
+		Until(() => Label("ui_panel_goods_advanced(Clone)/label_fightpoint") != power, "the power shown again");
+		Assert.True(int.Parse(Label("ui_panel_goods_advanced(Clone)/label_fightpoint").Split(' ').Last()) > int.Parse(power.Split(' ').Last()));
 	}
 
 	// The backpack from the main city on a tab, with the cell of the thing chosen.

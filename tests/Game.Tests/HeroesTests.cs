@@ -182,9 +182,13 @@ public class HeroesTests
 		Click(Tip + "/btn_ok");
 
 		Set(Lyra, c => c.level = 20);
+		int attack = ClientHero(Lyra).physical_atk;
 		Click("panel_rune(Clone)/btn_rune_upgrade");
 		Click(Confirm);
 		Until(() => ServerHero(Lyra).color == 2, "quality 2");
+		// the quality's flat points (cardAdvance) on the hero's attack
+		Until(() => ClientHero(Lyra).physical_atk > attack, "the quality's attack");
+		Assert.Equal(attack + (int)Tables.Base.cardAdvance.Find(a => a.card_id == Lyra && a.color == 2).attack_add, ClientHero(Lyra).physical_atk);
 		Settle();
 		Assert.Equal(0, ServerHero(Lyra).rune_1);
 		Assert.Equal(20000 - Tables.Config.colorUpgradeConfig[0], Me.U.money);

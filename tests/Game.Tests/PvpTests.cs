@@ -80,6 +80,9 @@ public class PvpTests
 		bool won = InState("StateBattleVictory");
 		Until(() => Me.U.scorepvp_winning_streak == (won ? streak + 1 : 0), "the fight reported");
 		Assert.Equal(week + (won ? 10 * Tables.Config.pvpScoreConfig.battle_type[0].vigor : 0), Me.U.scorepvp_week_integral);
+		// the answer's status as the ring reads it (StateScoreRing2: 0 a win, 1 a loss)
+		Until(() => BattleStatus.scorePvpResponse != null, "the fight's answer");
+		Assert.Equal(won ? 0 : 1, BattleStatus.scorePvpResponse.status);
 		Settle();
 	}
 
