@@ -79,6 +79,8 @@ public class HuodongItem : MonoBehaviour
 
     public void UpdatePanel()
     {
+        // a claim's answer replaces the player's events, so the panel reads them anew
+        m_opts = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.id == huodongInfo.huodongID);
         UpdateUI();
     }
 

@@ -106,6 +106,12 @@ public class MysticShopBuyBox : MonoBehaviour
         else if (mItem != null)
         {
             ShopBaseItem bought = mItem;
+            Shop shop = GameInfoDatabase.FindShop(bought.id);
+            if (mRefreshType == (int)ShopRefreshType.The12PalaceShopRefreshType && shop != null && GameRuntimeData.userinfo.challenge_coin < shop.price)
+            {
+                FloatTextBox.Create(string.Format(MLString.current_lack, MLString.Text00017));
+                return;
+            }
             request.id = bought.id;
             Buy(WWWURL.getShopBuy, request, () => mShop.ShowReward(bought));
         }

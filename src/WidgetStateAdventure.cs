@@ -82,6 +82,8 @@ public class WidgetStateAdventure : WidgetState
         {
             mEntries.Add(new Entry("ui_widget_adventure_battle_menu_mltext_adventure_menu_trial", AdventureType.AdvTrial,
                 () => StateMainStage.share.ToEventStory()));
+            mEntries.Add(new Entry("ui_widget_trial_boss_mltext_BossMengJing", AdventureType.AdvBossDream,
+                () => StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.BossDream)));
             mEntries.Add(new Entry("ui_widget_adventure_battle_menu_mltext_adventure_menu_12palace", AdventureType.AdvCrusade,
                 () => WWWRequestHelper.SendRequest2<Card2pb.PublicResponse>(WWWURL.getChallenge, r => StateManager.share.ToCrusade())));
             mEntries.Add(new Entry("ui_widget_adventure_battle_menu_mltext_adventure_menu_raid", AdventureType.AdvWorldBoss,
