@@ -82,6 +82,14 @@ public class VictoryShowMissionReward : SceneState
         {
             drop.SetActive(false);
         }
+        // the bounty's exp and gold, and the player's name
+        BountyTasks task = GameRuntimeData.userinfo.bounty_task.Find(s => s.id == GameRuntimeData.currentMissionRewardId);
+        if (task != null && task.reward != null)
+        {
+            ui_chuangguan.label_exp.text = task.reward.exp.ToString();
+            ui_chuangguan.label_money.text = task.reward.money.ToString();
+        }
+        ui_chuangguan.label_playername.text = GameRuntimeData.userinfo.nickname;
     }
 
     void OnButOK(GameObject go)
