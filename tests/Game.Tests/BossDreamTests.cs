@@ -71,6 +71,14 @@ public class BossDreamTests
 		Assert.Equal(gem - Api.BossDreamGem, Me.U.gem);
 		Click(Ui + "btn_back");
 		WaitState("StateMainStage");
+		// the adventure hub's page after the trial leads there too
+		Click("ui_scene_main_menu(Clone)/btn_pve");
+		Click("ui_widget_adventure(Clone)/btn_right");
+		Assert.Equal("Boss dream", Label("ui_widget_adventure(Clone)/label_adv_name"));
+		Click("ui_widget_adventure(Clone)/btn_enter");
+		WaitState("StateBossDream");
+		Click(Ui + "btn_back");
+		WaitState("StateMainStage");
 	}
 
 	// With the day's tries used and the VIP level's buys made, neither a fight nor a buy begins.

@@ -60,6 +60,13 @@ public class CrusadeTests
 		Click(Crusade + "/obj_shop_item_1");
 		WaitState("ChallengeStore");
 		Until(() => Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view") != null && Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").GetComponentsInChildren<BaseShopItem>().Any(), "the crusade shop's goods");
+		// a buy the coins cannot pay is not sent: the game's not-enough text shows
+		OnServer(p => p.U.challenge_coin = 0);
+		Sync();
+		Click("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view/grid_shop/ui_arena_shop_item(Clone)#1/btn_buy");
+		Click("ui_panel_buy_box(Clone)/btn_confirm");
+		Until(() => Label("ui_floatTextBox(Clone)/label_text") == "Not enough Challenge coins.", "the not-enough text");
+		Click("ui_panel_buy_box(Clone)/btn_cancel");
 		Click("ui_scene_arena_shop(Clone)/btn_close");
 		WaitState("SubStateCrusadeShop");
 		Click(Crusade + "/obj_shop_item_3");

@@ -235,7 +235,15 @@ public class MissionsTests
 		Assert.Equal(gold + Me.U.bounty_task[1].reward.money, Me.U.money);
 		Assert.Equal(90, Me.U.gem);
 		Click("ui_rewardshow(Clone)/btn_ok");
-		Click(Mission + "/btn_close");
+
+		// a bounty's battle won: its win screen shows the bounty's exp and gold and the player's name
+		BountyTasks relic = Me.U.bounty_task[2];
+		Click(Row(Mission + "/grid_missionreward", "Lost Relic").transform.Find("Btn_Goto_Reward").gameObject);
+		BattleTests.FightUntil(() => InState("VictoryShowMissionReward"), "the bounty won");
+		const string Win = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
+		Assert.Equal(relic.reward.exp + "/" + relic.reward.money + "/" + Me.U.nickname, Label(Win + "label_exp") + "/" + Label(Win + "label_money") + "/" + Label(Win + "label_playername"));
+		BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
+		WaitState("StateMainStage", 60);
 	}
 
 	const string Seven = "ui_7days_mission_new(Clone)";
@@ -379,6 +387,7 @@ public class MissionsTests
 		Until(() => EventReward(402, 0).status == 0, "the gift taken");
 		Assert.Equal(gold + 8000, Me.U.money);
 		Click("ui_rewardshow(Clone)/btn_ok");
+		Until(() => Label("huodong_single_event(Clone)/btn_reward/Label") == "Claimed", "the gift's row redrawn");
 		Click("huodong_single_event(Clone)/btn_reward");
 		Wait(1f);
 		Assert.Equal(gold + 8000, Me.U.money);
