@@ -94,6 +94,7 @@ public class SocialTests
 		Until(() => Me.AP == ap + 1, "the friend's stamina");
 		Press(row, "btn_give");
 		Until(() => Me.Friends[npc.U.id].Sent, "the stamina sent");
+		Until(() => FriendRow(name).GetComponentsInChildren<UILabel>().Any(l => System.Text.RegularExpressions.Regex.IsMatch(l.text, @"^Next stamina gift: \d+ hours$")), "the next gift's hours");
 		Assert.True(npc.Friends[Me.U.id].GiftFromThem);
 
 		Press(row, "frame");
