@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Victory screen for bounty missions: reuses the story victory layout but hides every hero, star,
-/// drop and navigation widget and leaves only the OK button.
+/// drop and navigation widget and leaves the OK button, the bounty's exp and gold and the player's name.
 /// </summary>
 public class VictoryShowMissionReward : SceneState
 {
