@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Victory screen for bounty missions: reuses the story victory layout but hides every hero, star,
-/// drop and navigation widget and leaves only the OK button.
+/// drop and navigation widget and leaves the OK button, the bounty's exp and gold and the player's name.
 /// </summary>
 public class VictoryShowMissionReward : SceneState
 {
@@ -82,6 +82,14 @@ public class VictoryShowMissionReward : SceneState
         {
             drop.SetActive(false);
         }
+        // the bounty's exp and gold, and the player's name
+        BountyTasks task = GameRuntimeData.userinfo.bounty_task.Find(s => s.id == GameRuntimeData.currentMissionRewardId);
+        if (task != null && task.reward != null)
+        {
+            ui_chuangguan.label_exp.text = task.reward.exp.ToString();
+            ui_chuangguan.label_money.text = task.reward.money.ToString();
+        }
+        ui_chuangguan.label_playername.text = GameRuntimeData.userinfo.nickname;
     }
 
     void OnButOK(GameObject go)
