@@ -378,7 +378,7 @@ public class StateBackpack : SceneState {
 
             UILabel label_info_sell_btn = ui.label_info_sell_btn;
             UILabel label_info_sell = ui.label_info_sell;
-            UISprite background = GenericHelper.FindChildWidgetByName<UISprite>(btn_detail, "background");
+            UISprite background = GenericHelper.FindChildWidgetByName<UISprite>(btn_detail, "background", true);
             background.spriteName = "new_all_zr_ann1";
             switch (item.itemType) {
                 case BackpackSortType.SoulStone:

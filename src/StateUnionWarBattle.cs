@@ -495,7 +495,7 @@ public class StateUnionWarBattle : SceneState
 		{
 			maskIcon.gameObject.SetActive(false);
 		}
-		GameObject minionitem = GenericHelper.FindChildByName(heroitem, "minion");
+		GameObject minionitem = GenericHelper.FindChildByName(heroitem, "minion", true);
 		minionitem.gameObject.SetActive(false);
 		GameObject miniconobj = GenericHelper.FindChildByName(heroitem, "min_icon");
 		Icons  miniconplayer = Icons.Get(miniconobj);

@@ -14,8 +14,8 @@ public class UnionwarEvent : MonoBehaviour
     }
     public void InitEventItemUI(UnionwareventStr str)
     {
-        UILabel time = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "Label_event_item");
-        UILabel content = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "content");
+        UILabel time = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "Label_event_item", true);
+        UILabel content = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "content", true);
         // mtime is Unix seconds; the row shows only hours and minutes, so events on different days
         // look alike.
         DateTime dateTime = MyTime.ConvertUnixTimeToDateTime(str.mtime);
