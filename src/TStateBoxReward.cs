@@ -222,7 +222,7 @@ public class TStateBoxReward : TempState
 				WWWURL.game_url + "Sociaty/getTreeReward", req, (r) => {
 					OnBtnClose(null);
 
-					RewardShow.Create(mUIRoot, false, false,string.Format(MLString.Text_ChargeReward, unionlevel)).Init(r.reward, null);
+					RewardShow.Create(uiParent, false, false,string.Format(MLString.Text_ChargeReward, unionlevel)).Init(r.reward, null);
 				}
 			);
 		}

@@ -217,6 +217,14 @@ public class GuildTests
 		Wait(2f);
 		Assert.Equal(exp + 20, g.TreeExp);
 		Assert.Equal(money - Tables.Config.sociatyTreeConfig.gold_water_cost, Me.U.money);
+
+		// the first box claimed shows its reward box
+		Click("ui_union_tree(Clone)/btn_fruit");
+		Click(WaitFor("ui_boxRewardShow(Clone)/Btn_Get"));
+		Until(() => Me.U.sociaty_tree_reward1 == 1, "the box claimed");
+		Wait(1f);
+		Assert.NotNull(Find("ui_rewardshow(Clone)"));
+		CloseRewardBoxes();
 	}
 
 	// The academy (job 79): a member new to the guild waits before donating; a donation pays gold
