@@ -463,7 +463,8 @@ public static partial class Api
 	/// <summary>
 	/// An equipment's stat is its site's stat (weapon attack, helm defence, armour life, boots
 	/// magic defence, ring crit, amulet magic attack) at its quality; each strengthen level adds a
-	/// tenth of that base (the rule EquipData.GetUpgradeData shows), each star another tenth.
+	/// tenth of that base (the rule EquipData.GetUpgradeData shows), each star its star row's skill
+	/// (thousandths) of the whole, as the star-up screen shows it.
 	/// </summary>
 	public static void EquipStats(UserEquip e)
 	{
@@ -471,7 +472,9 @@ public static partial class Api
 		if (info == null)
 			return;
 		int q = Math.Max(1, info.quality);
-		float grow = (1f + 0.1f * e.strengthen) * (1f + 0.1f * e.star);
+		float grow = 1f + 0.1f * e.strengthen;
+		foreach (EquipStarConfig s in Tables.Equip.equipStarConfig.FindAll(x => x.startequip == info.site && x.endequip == info.color && x.star < e.star))
+			grow *= 1f + s.skill / 1000f;
 		e.physical_atk = info.site == 1 ? (int)(40 * q * grow) : 0;
 		e.physical_def = info.site == 2 ? (int)(25 * q * grow) : 0;
 		e.life = info.site == 3 ? (int)(200 * q * grow) : 0;

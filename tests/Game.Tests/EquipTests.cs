@@ -154,7 +154,10 @@ public class EquipTests
 		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
-		Click(WaitFor("ui_starupShow(Clone)/btn_ok"));
+		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
+		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
+		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
+		Click(ok);
 	}
 
 	[Fact]
