@@ -43,6 +43,7 @@ public class WidgetGoodsList : WidgetState
             if (response.status)
             {
                 eventid = goods.id;
+                StateGoodsInfo.share.UpdateUI();
                 DestroyMe();
             }
         }, true, true, 100f);
