@@ -1771,6 +1771,7 @@ public class StateEquipEnchase : StateEquipTab
               {
                   GameRuntimeData.currentUserCardData.CardEquips.Calc();
                   UpdateUpgradePanel();
+                  UpdateGemSlot(currentslot.gameObject);
                   StateEquipNew.share.OnEquipInfoChange();
 
                   ui.fx_level_up.SetActive(false);

@@ -183,7 +183,7 @@ public class EquipTests
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
-		OnServer(p => { p.AddJewel(500011, 1); p.AddItem(200003, 1); });
+		OnServer(p => { p.AddJewel(500011, 2); p.AddItem(200003, 1); });
 		Sync();
 		OpenEquip();
 		WearWeapon();
@@ -202,6 +202,14 @@ public class EquipTests
 		Click("ui_panel_equip_enchase_new(Clone)/btn_drill");
 		Until(() => mithril.jewel_2 == 0, "the second socket drilled");
 		Assert.Equal(drills - Tables.Config.equipJewelConfig.purple_drill_2, Me.ItemCount(200003));
+
+		// the socketed gem fed with the other: the socket panel names its next level
+		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_autochoose");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade_confirm");
+		Until(() => mithril.jewel_1 == 500012, "the gem a level up");
+		Until(() => Label("ui_panel_equip_enchase_new(Clone)/label_gem_name") == GameInfoDatabase.FindJewel(500012).name(), "the new gem named");
 	}
 
 	[Fact]
