@@ -97,5 +97,15 @@ public class UnionWarTests
 		Assert.False(Api.WarFightBegun.ContainsKey(Me.U.id));
 		Assert.Equal(0, mine.times);
 		Click("ui_widget_warning_box2(Clone)/btn_left");
+
+		// the enemy changed twice, each member drawn shown by name
+		OnServer(p => p.U.money += 10000);
+		Sync();
+		for (int i = 0; i < 2; i++)
+		{
+			long before = mine.current_player;
+			Click(Battle + "/button_change");
+			Until(() => mine.current_player != before && Label(Battle + "/label_ename") == World.FindPlayer(mine.current_player).U.nickname, "another member drawn and shown");
+		}
 	}
 }
