@@ -154,7 +154,10 @@ public class EquipTests
 		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
-		Click(WaitFor("ui_starupShow(Clone)/btn_ok"));
+		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
+		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
+		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
+		Click(ok);
 	}
 
 	[Fact]
@@ -180,7 +183,7 @@ public class EquipTests
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
-		OnServer(p => { p.AddJewel(500011, 1); p.AddItem(200003, 1); });
+		OnServer(p => { p.AddJewel(500011, 2); p.AddItem(200003, 1); });
 		Sync();
 		OpenEquip();
 		WearWeapon();
@@ -199,6 +202,14 @@ public class EquipTests
 		Click("ui_panel_equip_enchase_new(Clone)/btn_drill");
 		Until(() => mithril.jewel_2 == 0, "the second socket drilled");
 		Assert.Equal(drills - Tables.Config.equipJewelConfig.purple_drill_2, Me.ItemCount(200003));
+
+		// the socketed gem fed with the other: the socket panel names its next level
+		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_autochoose");
+		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade_confirm");
+		Until(() => mithril.jewel_1 == 500012, "the gem a level up");
+		Until(() => Label("ui_panel_equip_enchase_new(Clone)/label_gem_name") == GameInfoDatabase.FindJewel(500012).name(), "the new gem named");
 	}
 
 	[Fact]
@@ -277,6 +288,7 @@ public class EquipTests
 		Click("ui_panel_goods_info(Clone)/btn_equip");
 		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
 		Until(() => Lead.goods > 0 && Find("goods_list(Clone)") == null, "a treasure worn");
+		Assert.NotEqual(MLString.Text00091, Label("ui_panel_goods_info(Clone)/label_name"));
 		UserEquipGoods worn = Me.Goods(Lead.goods);
 		Click("ui_scene_goods(Clone)/btn_upgrade");
 		WaitState("StateGoodsUpgrade");
