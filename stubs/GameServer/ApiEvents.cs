@@ -317,7 +317,7 @@ public static partial class Api
 		Events(p);
 		Card2pb.RewardInfo info = o.reward_info[key];
 		if (info.condition_desc == "pack")
-			return BuyPack(p, info);
+			return BuyPack(p, o, info);
 		if (info.status == (int)HuodongItem.ReceiveStatus.Received)
 			return null;
 		if (info.status != (int)HuodongItem.ReceiveStatus.Receivable)
@@ -336,21 +336,28 @@ public static partial class Api
 
 	/// <summary>
 	/// A gift pack of the gift screens (WidgetGiftItem, conditon_config.pay = OperationPayType):
-	/// one for gems is bought here, up to times (current_times counts them); one for real money
+	/// one for gems is bought here, up to Packs (current_times counts them); one for real money
 	/// only through the store, which never pays here.
 	/// </summary>
-	static RandReward BuyPack(Player p, Card2pb.RewardInfo info)
+	static RandReward BuyPack(Player p, Operation o, Card2pb.RewardInfo info)
 	{
 		ConditionConfig cfg = info.conditon_config ?? new ConditionConfig();
 		if (cfg.pay != (int)OperationPayType.Gem)
 			throw new Refuse("no payment has been received");
-		if (info.current_times >= info.times || p.U.level < cfg.lv || p.U.vip < cfg.vip)
+		if (info.current_times >= Packs(o, info) || p.U.level < cfg.lv || p.U.vip < cfg.vip)
 			return null;
 		p.Pay(0, info.now_price);
 		p.Give(info.reward);
 		info.current_times++;
 		Events(p);
 		return info.reward;
+	}
+
+	// how many of a pack one buys: its times, but once each in the VIP gift, whose times is the
+	// tier's VIP level (WidgetStateRecharge.OnBtnBuy)
+	static int Packs(Operation o, Card2pb.RewardInfo info)
+	{
+		return o.type == (int)HuodongType.VIP ? 1 : info.times;
 	}
 
 	// a reward that waits for a payment: a recharge, a VIP level, or a fund not bought
@@ -430,7 +437,7 @@ public static partial class Api
 				{
 					// bought, not earned: to take while some are left, for gems only
 					bool gems = r.conditon_config != null && r.conditon_config.pay == (int)OperationPayType.Gem;
-					r.status = !gems ? 2 : r.current_times < r.times ? 1 : 0;
+					r.status = !gems ? 2 : r.current_times < Packs(o, r) ? 1 : 0;
 					continue;
 				}
 				if (r.condition_desc == "online")

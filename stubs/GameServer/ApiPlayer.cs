@@ -361,6 +361,10 @@ public static partial class Api
 		return n;
 	}
 
+	// a board lists its first fifty (the events' rank rewards, e.g. operation 224, cover them); the
+	// player's own place is given beyond them too
+	const int BoardSize = 50;
+
 	static LeadBoardResponse Ranking(Player me, int kind)
 	{
 		var players = new List<Player>(World.PlayersOf(me.Area));
@@ -393,7 +397,8 @@ public static partial class Api
 			u.intimacy = Intimacy(players[i]);
 			u.gold_rush_week_wave = GoldRushWeekWave(players[i]);
 			u.lucky_wheel_rank = WheelPoints(players[i]);
-			r.users.Add(u);
+			if (i < BoardSize)
+				r.users.Add(u);
 			if (players[i] == me)
 				r.own = u;
 		}
