@@ -60,7 +60,8 @@ public class StoreTests
 	}
 
 	// Job 45: the main city's VIP button opens the VIP page, whose daily gift is taken (the page,
-	// built again, shows it taken) and whose tab leads to the pack list.
+	// built again, shows it taken) and whose special gift of the player's tier is bought for gems,
+	// and whose tab leads to the pack list.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
@@ -72,6 +73,11 @@ public class StoreTests
 		Click("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get");
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Assert.False(Find("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get").GetComponent<BoxCollider>().enabled);
+		long gem = Me.U.gem;
+		int price = Me.U.operations.Find(o => o.id == 35).reward_info[Me.U.vip].now_price;
+		Click("ui_widget_recharge(Clone)/pgo_vip/spgift/Btn_buy");
+		Until(() => Me.U.gem == gem - price, "the special gift paid in gems");
+		Click("ui_rewardshow(Clone)/btn_ok");
 		Click("ui_widget_recharge(Clone)/Btn_Tab");
 		Until(() => Pack("60") != null, "the pack list");
 		CloseRecharge();
