@@ -100,8 +100,9 @@ public class BattleTests
 		Assert.Equal("60", Label(Win + "label_exp"));
 		Until(() => Label(Win + "widget_lvuphero_1/label_exp") == "+500", "the heroes' experience");
 		// the drops but gold and experience, their group moved onto the anchor of their count: a
-		// first clear brings gems and two items, a replay the stage's one item
-		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_3" : "pgo_anchor_1") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
+		// first clear brings gems and four drops, a replay the stage's three (an item, a rune and
+		// hero shards)
+		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_5" : "pgo_anchor_3") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
 		LeaveTo(Win + "btn_leave", "StateStageSelect");
 		Assert.NotNull(WaitFor("stages/point02", 10));
 	}
