@@ -60,7 +60,8 @@ public class StoreTests
 	}
 
 	// Job 45: the main city's VIP button opens the VIP page, whose daily gift is taken (the page,
-	// built again, shows it taken, the next tier's not) and whose tab leads to the pack list.
+	// built again, shows it taken, the next tier's not) and whose special gift of the player's tier
+	// is bought for gems, and whose tab leads to the pack list.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
@@ -72,6 +73,11 @@ public class StoreTests
 		Click("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get");
 		Click("ui_rewardshow(Clone)/btn_ok");
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip/daygift/mltext_alreadget");
+		long gem = Me.U.gem;
+		int price = Me.U.operations.Find(o => o.id == 35).reward_info[Me.U.vip].now_price;
+		Click("ui_widget_recharge(Clone)/pgo_vip/spgift/Btn_buy");
+		Until(() => Me.U.gem == gem - price, "the special gift paid in gems");
+		Click("ui_rewardshow(Clone)/btn_ok");
 		// the next tier's gift, not reached, is not shown taken
 		Click("ui_widget_recharge(Clone)/pgo_vip/Btn_RightArrow");
 		Until(() => Find("ui_widget_recharge(Clone)/pgo_vip/daygift/mltext_alreadget") == null, "the next tier's gift not taken");
