@@ -682,7 +682,7 @@ public class UserCardData : UserCard
 		}
 		if (!GameInfoDatabase.IsSkillUnlock(index, color))
 		{
-			tips = MLString.Skill_UnlockTip;
+			tips = string.Format(MLString.Skill_UnlockTip, GameConfig.GetColorString(GameConfig.GetQualityOfSkillUnlock(index)));
 			return false;
 		}
 		int skillId = GetSkillIdByIndex(index);
