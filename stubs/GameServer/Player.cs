@@ -343,9 +343,9 @@ public class Player
 						db.GetField(t.Key).SetValue(null, ProtoBuf.Serializer.NonGeneric.Deserialize(db.GetField(t.Key).FieldType, ms));
 				// the skills' names come from the text table the server ships (the package's text_en)
 				Type texts = sGame.GetType("edStr");
-				object noTexts = RuntimeHelpers.GetUninitializedObject(texts);
-				texts.GetField("strdic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(noTexts, new Dictionary<string, string>(Tables.Texts));
-				texts.GetField("Inst").SetValue(null, noTexts);
+				object textTable = RuntimeHelpers.GetUninitializedObject(texts);
+				texts.GetField("strdic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(textTable, new Dictionary<string, string>(Tables.Texts));
+				texts.GetField("Inst").SetValue(null, textTable);
 				object skills = sGame.GetType("SkillConfigInfo").GetMethod("Share").Invoke(null, null);
 				if (Tables.SkillData.Length > 0)
 					using (var br = new BinaryReader(new MemoryStream(Tables.SkillData)))
