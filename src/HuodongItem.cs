@@ -63,7 +63,7 @@ public class HuodongItem : MonoBehaviour
         huodongInfo = info;
         m_parentUI = parentUI;
         ui = GetComponent<huodongname>();
-        m_opts = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.id == info.huodongID);
+        ReadOperations();
         if (m_opts.Count > 0)
         {
             ui.label_name.text = TStateChatNoticeNew.onNoticeChange(m_opts[0].title);
@@ -80,8 +80,13 @@ public class HuodongItem : MonoBehaviour
     public void UpdatePanel()
     {
         // a claim's answer replaces the player's events, so the panel reads them anew
-        m_opts = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.id == huodongInfo.huodongID);
+        ReadOperations();
         UpdateUI();
+    }
+
+    private void ReadOperations()
+    {
+        m_opts = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.id == huodongInfo.huodongID);
     }
 
     /// <summary>

@@ -107,14 +107,47 @@ public class MysticShopBuyBox : MonoBehaviour
         {
             ShopBaseItem bought = mItem;
             Shop shop = GameInfoDatabase.FindShop(bought.id);
-            if (mRefreshType == (int)ShopRefreshType.The12PalaceShopRefreshType && shop != null && GameRuntimeData.userinfo.challenge_coin < shop.price)
+            string lack = shop != null ? Lack(shop.price) : null;
+            if (lack != null)
             {
-                FloatTextBox.Create(string.Format(MLString.current_lack, MLString.Text00017));
+                FloatTextBox.Create(lack);
                 return;
             }
             request.id = bought.id;
             Buy(WWWURL.getShopBuy, request, () => mShop.ShowReward(bought));
         }
+    }
+
+    /// <summary>
+    /// The game's not-enough text when the shop's own currency cannot pay the price (each shop
+    /// pays in the currency its refresh type names), or null when it can.
+    /// </summary>
+    private string Lack(int price)
+    {
+        UserInfo user = GameRuntimeData.userinfo;
+        switch ((ShopRefreshType)mRefreshType)
+        {
+            case ShopRefreshType.BasicShopRefreshType:
+                return user.money < price ? MLString.Text_JinBiBuZu : null;
+            case ShopRefreshType.PvpShopRefreshType:
+                return Lack(user.stardust, price, MLString.Text00015);
+            case ShopRefreshType.The12PalaceShopRefreshType:
+                return Lack(user.challenge_coin, price, MLString.Text00017);
+            case ShopRefreshType.MatchShopRefreshType:
+                return Lack(user.medal, price, MLString.Text_RongYuXunZhang);
+            case ShopRefreshType.UnionShopRefreshType:
+                return Lack(user.sociaty_construct, price, MLString.gonghuibi);
+            case ShopRefreshType.SummonShopRefreshType:
+                return Lack(user.crystal, price, MLString.Ballon_StongName);
+            case ShopRefreshType.CrystalMineRefreshType:
+                return Lack(GameRuntimeData.GetItemCount(GameInfoDatabase.OriginStoneID), price, MLString.MineBattleShopText);
+        }
+        return null;
+    }
+
+    private static string Lack(long have, int price, string currency)
+    {
+        return have < price ? string.Format(MLString.current_lack, currency) : null;
     }
 
     private void Buy(string url, ShopBuyRequest request, Action showReward)

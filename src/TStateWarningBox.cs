@@ -29,7 +29,7 @@ public class TStateWarningBox : TempState
         if (box != null)
         {
             ui.label_content.text = box.body;
-            ui.label_ok.text = string.IsNullOrEmpty(box.Button1String) ? MLString.Text_QueDing : box.Button1String;
+            ui.label_ok.text = string.IsNullOrEmpty(box.Button1Named) ? MLString.Text_QueDing : box.Button1Named;
         }
         else
         {

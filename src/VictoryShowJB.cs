@@ -19,13 +19,11 @@ public class VictoryShowJB : VictoryShowWin
     protected override void Show()
     {
         ui.widget_arenawin_1.SetActive(false);
-        ui.widget_chuangguanwin_1.SetActive(true);
-        chuangguanwin win = ui.widget_chuangguanwin_1.GetComponent<chuangguanwin>();
-        win.pgo_hero.SetActive(false);
-        win.label_playername.text = GameRuntimeData.userinfo.nickname;
-        win.label_level.text = string.Format("{0}/{1}", curwaves, Math.Max(curwaves, hiswaves));
-        win.label_money.text = golds.ToString();
-        win.label_exp.text = exps.ToString();
+        chuangguanwin win = VictoryShowLawChaos.ShowBlock(ui);
+        VictoryShowLawChaos.ShowLabel(win.label_playername, GameRuntimeData.userinfo.nickname);
+        VictoryShowLawChaos.ShowLabel(win.label_level, string.Format("{0}/{1}", curwaves, Math.Max(curwaves, hiswaves)));
+        VictoryShowLawChaos.ShowLabel(win.label_money, golds.ToString());
+        VictoryShowLawChaos.ShowLabel(win.label_exp, exps.ToString());
         GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, OnOk);
     }
 

@@ -16,28 +16,63 @@ public class VictoryShowLawChaos : VictoryShowWin
     }
 
     /// <summary>
-    /// Fills the six drop slots of the win screen's reward block (up to six rewards); the block is
-    /// hidden when there is nothing to show. The other win screens use it too.
+    /// Fills the six drop slots of the win screen's reward block, each with its count (up to six
+    /// rewards), on the bare block (ShowBlock); the block is hidden when there is nothing to show.
+    /// The other win screens use it too.
     /// </summary>
     public static void ShowDrops(uiroot_win_pve_2d ui, List<RandRewardDetail> rewards)
     {
-        chuangguanwin win = ui.widget_chuangguanwin_1.GetComponent<chuangguanwin>();
-        bool any = rewards != null && rewards.Count > 0;
-        ui.widget_chuangguanwin_1.SetActive(any);
-        if (!any)
+        if (rewards == null || rewards.Count == 0)
         {
+            ui.widget_chuangguanwin_1.SetActive(false);
             return;
         }
-        win.pgo_hero.SetActive(false);
+        chuangguanwin win = ShowBlock(ui);
         GameObject[] slots = { win.widget_dropitem_01, win.widget_dropitem_02, win.widget_dropitem_03, win.widget_dropitem_04, win.widget_dropitem_05, win.widget_dropitem_06 };
-        for (int i = 0; i < slots.Length; i++)
+        for (int i = 0; i < slots.Length && i < rewards.Count; i++)
         {
-            bool has = i < rewards.Count;
-            slots[i].SetActive(has);
-            if (has)
+            slots[i].SetActive(true);
+            Icons icon = Icons.Get(slots[i].GetComponent<dropitem>().pgo_icon);
+            icon.Init(rewards[i]);
+            icon.ShowObjectNum();
+        }
+    }
+
+    /// <summary>
+    /// Shows the stage-clear block with nothing in it, as the bounty win does: the story win's
+    /// buttons (their handlers are its own), stars, hero slots, drop slots (with their double and
+    /// trial marks) and the player's labels are hidden; a win shows the labels it fills (ShowLabel)
+    /// and its drops.
+    /// </summary>
+    public static chuangguanwin ShowBlock(uiroot_win_pve_2d ui)
+    {
+        ui.widget_chuangguanwin_1.SetActive(true);
+        chuangguanwin win = ui.widget_chuangguanwin_1.GetComponent<chuangguanwin>();
+        string[] names = { "btn_leave", "btn_replay", "btn_next", "btn_maincity", "star", "double", "dian" };
+        foreach (Transform t in ui.widget_chuangguanwin_1.GetComponentsInChildren<Transform>(true))
+        {
+            if (System.Array.IndexOf(names, t.name) >= 0)
             {
-                Icons.Get(slots[i]).Init(rewards[i]);
+                t.gameObject.SetActive(false);
             }
         }
+        GameObject[] hidden =
+        {
+            win.pgo_hero, win.fx_start_word01, win.fx_start_word02, win.fx_start_word03,
+            win.widget_lvuphero_1, win.widget_lvuphero_2, win.widget_lvuphero_3, win.widget_lvuphero_4, win.widget_lvuphero_5,
+            win.widget_dropitem_01, win.widget_dropitem_02, win.widget_dropitem_03, win.widget_dropitem_04, win.widget_dropitem_05, win.widget_dropitem_06,
+            win.label_exp.gameObject, win.label_level.gameObject, win.label_money.gameObject, win.label_playername.gameObject, win.texture_player.gameObject
+        };
+        foreach (GameObject go in hidden)
+        {
+            go.SetActive(false);
+        }
+        return win;
+    }
+
+    public static void ShowLabel(UILabel label, string text)
+    {
+        label.gameObject.SetActive(true);
+        label.text = text;
     }
 }

@@ -17,8 +17,14 @@ public class WarningBoxData
 	public BOX_TYPE BoxType;
 	public string head = string.Empty;
 	public string body = string.Empty;
-	// The captions a box shows when its caller names none: cancel on the left, OK on the right.
-	public string Button1String = MLString.Text_QuXiao;
+	private string mButton1String;
+	// The captions a two-button box shows when its caller names none: cancel on the left, OK on the
+	// right. A one-button box (TStateWarningBox) reads OK when its caller names no caption.
+	public string Button1String
+	{
+		get { return mButton1String ?? MLString.Text_QuXiao; }
+		set { mButton1String = value; }
+	}
 	public string Button2String = MLString.Text_QueDing;
 	public string Button3String = string.Empty;
 	public Action Btn1Action;
@@ -30,4 +36,12 @@ public class WarningBoxData
 	/// Values the level-up box shows (see PlayerLevelUp).
 	/// </summary>
 	public Dictionary<string, int> playerInfoDic;
+
+	/// <summary>
+	/// The caption the caller named for the first button, or null.
+	/// </summary>
+	public string Button1Named
+	{
+		get { return mButton1String; }
+	}
 }

@@ -49,6 +49,12 @@ public class BossDreamTests
 		Assert.Equal(1, Me.U.boss_dream_num);
 		Assert.True(Me.D.userStory[Chief].score >= 1);
 		Assert.Equal(1, Me.D.userActivity[Mission].currentTime);
+		// the win shows the drops with their counts, and none of the story win's buttons or labels
+		const string Block = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
+		Assert.Equal(RewardUtils.Convert(BattleStatus.CrossStoryResponse.reward[0])[0].object_num.ToString(), Label(Block + "pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
+		Assert.Null(Find(Block + "btn_leave"));
+		Assert.Null(Find(Block + "label_exp"));
+		Assert.Null(Find(Block + "widget_lvuphero_1"));
 		BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 		WaitState("StateBossDream", 60);
 		// the win opened the next stage, which is selected

@@ -288,7 +288,7 @@ public class EquipTests
 		Click("ui_panel_goods_info(Clone)/btn_equip");
 		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
 		Until(() => Lead.goods > 0 && Find("goods_list(Clone)") == null, "a treasure worn");
-		Assert.NotEqual(MLString.Text00091, Label("ui_panel_goods_info(Clone)/label_name"));
+		Assert.Equal("Dawn Chalice", Label("ui_panel_goods_info(Clone)/label_name"));
 		UserEquipGoods worn = Me.Goods(Lead.goods);
 		Click("ui_scene_goods(Clone)/btn_upgrade");
 		WaitState("StateGoodsUpgrade");

@@ -32,6 +32,10 @@ public class GoldRushTests
 		UserGoldRush g = Me.D.userGoldRush;
 		Assert.Equal(1, g.times);
 		Assert.StartsWith(g.today_max_wave + "/", Label(Win + "widget_chuangguanwin_1/label_level"));
+		// no drop slots, hero slots or buttons of the story win
+		Assert.Null(Find(Win + "widget_chuangguanwin_1/pgo_dropitem/widget_dropitem_01"));
+		Assert.Null(Find(Win + "widget_chuangguanwin_1/btn_leave"));
+		Assert.Null(Find(Win + "widget_chuangguanwin_1/widget_lvuphero_1"));
 		BattleTests.ClickWired(Win + "btn_ok");
 		WaitState("StateTreasureEntry", 60);
 		Assert.Equal("1/2", Label(Entry + "label_match_times"));

@@ -121,6 +121,35 @@ public class MineCartTests
 		});
 	}
 
+	// The battle ends while the player is on the mine: a re-roll and a cart sent after it are
+	// answered with no cart and charge nothing; the player stays on the mine screen.
+	[Fact]
+	public void ARerollOrACartSentOnTheClosedMineKeepsTheMineScreen()
+	{
+		InBattle(() =>
+		{
+			OwnGuild();
+			OpenMine();
+			Click(Mine + "/btn_start");
+			WaitFor(Mine + "/pgo_select_cart");
+			Battle(new List<int>(), 0, 0);
+			long gem = Me.U.gem;
+			Click(Mine + "/btn_refresh_truck");
+			Settle();
+			Click(Mine + "/btn_go");
+			WaitFor(Mine + "/pgo_cart_driver");
+			for (int i = 0; i < 3; i++)
+				Click(Find(Mine + "/pgo_tablehero").GetComponentsInChildren<UnionMineHeroItem>()[i].gameObject);
+			Click(Mine + "/button_confirmdriver");
+			Settle();
+			Assert.True(InState("UnionMine"));
+			Assert.Null(Find("ui_widget_warning_box(Clone)"));
+			Assert.Equal(gem, Me.U.gem);
+			Click(Mine + "/but_back");
+			WaitState("StateUnionLobby");
+		});
+	}
+
 	// Without vigor a hit is refused and takes no life.
 	[Fact]
 	public void WithoutVigorAHitTakesNoLife()

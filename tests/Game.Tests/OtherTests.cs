@@ -70,27 +70,27 @@ public class OtherTests
 		Assert.Equal(Me.U.nickname, Label("ui_scene_main_menu(Clone)/label_username"));
 	}
 
-	// Job 88: a player who has not cleared stage 1101 nor done the first-summon tutorial (guide
-	// group 11, guide.json) is led by an arrow to the summons, to one summon and back; the group
-	// then counts as done, locally and in the guide data every request carries to the server.
+	// Job 88: a new player (signed up on this device) is led in the first session by an arrow to
+	// the summons, to one summon and back (the first-summon tutorial, guide group 11, guide.json);
+	// the group then counts as done, locally and in the guide data every request carries to the
+	// server. Then back to the device's account.
 	[Fact]
-	public void TheFirstSummonTutorialLeadsToASummonAndBack()
+	public void ANewPlayersGuideLeadsToASummonAndBackInTheFirstSession()
 	{
 		EnsureMainMenu();
-		Card2pb.UserStory cleared = null;
-		OnServer(p =>
-		{
-			p.D.userStory.TryGetValue(1101, out cleared);
-			p.D.userStory.Remove(1101);
-			p.U.gem = Math.Max(p.U.gem, 1000);
-			p.U.level = Math.Max(p.U.level, 30);
-		});
+		string name = AccountName, password = AccountPassword;
+		LogOut();
 		try
 		{
-			Sync();
-			GuideManager.Share.RemoveGroupFromSave(11);
-			GuideManager.Share.ClearCurrentGuide();
-			StateManager.share.ToMainMenu(StateMainMenu.MainMenuType.MainStage);
+			Click("panel_login(Clone)/button_singup");
+			Type("panel_singup(Clone)/input_username", "guide" + Port);
+			Type("panel_singup(Clone)/input_pw1", "secret12");
+			Type("panel_singup(Clone)/input_pw2", "secret12");
+			Click("panel_singup(Clone)/button_singup");
+			WaitState("StateEnterGame");
+			Click("panel_entergame(Clone)/button_enter");
+			EnsureMainMenu();
+			Assert.Equal("guide" + Port, AccountName);
 			Until(() => GuideManager.Share.IsCurrentGuide(GuideType.Guide_2ndChuangGuan_GoDrawCard), "the guide to the summons");
 			GameObject link = WaitFor("guide_linkobject");
 			Assert.NotNull(Find("guide_linkobject/Arrow(Clone)"));
@@ -118,14 +118,24 @@ public class OtherTests
 		}
 		finally
 		{
-			OnServer(p =>
-			{
-				if (cleared != null)
-					p.D.userStory[1101] = cleared;
-			});
-			Sync();
-			ToMainMenu();
+			// back to the device's account, whom the other tests play
+			LogOut();
+			Type("panel_login(Clone)/input_username", name);
+			Type("panel_login(Clone)/input_pw", password);
+			Click("panel_login(Clone)/button_ok");
+			WaitState("StateEnterGame");
+			EnsureMainMenu();
 		}
+	}
+
+	// The player's way to the title: the portrait, log out, OK.
+	static void LogOut()
+	{
+		EnsureMainMenu();
+		Click("ui_scene_main_menu(Clone)/texture_player");
+		Click("ui_widget_userinfo_base(Clone)/but_logout");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		WaitState("StateLogin");
 	}
 
 	// The way to the star fortune: the day's Stargazer mission, its "go" button (the mission is set
@@ -219,6 +229,9 @@ public class OtherTests
 		OnServer(p => { p.U.starfortune_left_time = 0; p.U.fortune_info.fortune_times = limit; });
 		Sync();
 		Click(Pray + "/panel_player/btn_pray");
+		WaitFor("ui_widget_warning_box(Clone)/btn_ok");
+		// a one-button box whose caller names no caption reads OK
+		Assert.Equal("OK", Label("ui_widget_warning_box(Clone)/label_ok"));
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Assert.Equal(limit, Me.U.fortune_info.fortune_times);
 		Assert.Equal(5, Me.U.fortune_info.fortune_star_id);

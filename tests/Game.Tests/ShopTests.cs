@@ -115,6 +115,17 @@ public class ShopTests
 		BaseShopItem cell = null;
 		Until(() => (cell = WaitFor("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").GetComponentsInChildren<BaseShopItem>().FirstOrDefault()) != null, "the shop's goods");
 		Shop row = Tables.Base.shop.Find(x => x.id == cell.GetId());
+		// a buy the gold cannot pay is not sent: the game's not-enough text, and the shop stays
+		OnServer(p => p.U.money = row.price - 1);
+		Sync();
+		Click(cell.transform.Find("btn_buy").gameObject);
+		Click(WaitFor("ui_panel_buy_box(Clone)/btn_confirm"));
+		Until(() => Label("ui_floatTextBox(Clone)/label_text") == "Not enough gold.", "the not-enough text");
+		Assert.True(InState("StateMystcShop"));
+		Assert.Equal(0, Me.U.mysteryshop.Find(x => x.id == row.id).is_shop);
+		Click("ui_panel_buy_box(Clone)/btn_cancel");
+		OnServer(p => p.U.money = 200000);
+		Sync();
 		long money = Me.U.money;
 		int had = Me.ItemCount((int)row.itemid);
 		Click(cell.transform.Find("btn_buy").gameObject);

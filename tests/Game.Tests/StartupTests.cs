@@ -101,14 +101,9 @@ public class StartupTests
 	[Fact]
 	public void LogoutReturnsToTheTitle()
 	{
-		const string Mark = "-- logging out --";
 		EnsureMainMenu();
-		Console.WriteLine(Mark);
-		LogOut();
 		// nothing of the main city (top bar, profile) goes on running on the data just reset
-		string log = Recent(400);
-		Assert.Contains(Mark, log);
-		Assert.DoesNotContain("Exception", log.Substring(log.LastIndexOf(Mark)));
+		NoException(LogOut);
 		Assert.Null(GameRuntimeData.GameUserInfo);
 		Assert.False(GameRuntimeData.enterGame);
 		Assert.Equal("v" + Config.Get().Version + " " + Config.Get().BuildTime, Label("ui_scene_startup(Clone)/Anchor/label_version"));
