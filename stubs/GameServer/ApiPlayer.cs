@@ -92,11 +92,15 @@ public static partial class Api
 			return ChatSince(p, info.time - 1);
 		});
 
-		// mail: a welcome letter with a gift at the start; mail id 0 takes every gift
+		// mail: a welcome letter with a gift at the start; mail id 0 takes every gift. As the client
+		// keeps it (WidgetStateMail, MailItem), a mail read is kept mailSaveTime from its reading
+		// (r_time), a gift until it is claimed, and a claimed gift leaves the box.
 		On("Mail/get", c =>
 		{
+			Player p = c.P;
+			p.Mails.RemoveAll(m => m.is_read && m.type != 2 && World.Now - m.r_time > Tables.Config.baseConfig.mailSaveTime);
 			var r = new MailInfoResponse();
-			r.user_mail.AddRange(c.P.Mails);
+			r.user_mail.AddRange(p.Mails);
 			return r;
 		});
 		On("Mail/getMailById", c =>
@@ -106,6 +110,7 @@ public static partial class Api
 			if (m != null && !m.is_read)
 			{
 				m.is_read = true;
+				m.r_time = (int)World.Now;
 				p.U.new_mail = Math.Max(0, p.U.new_mail - 1);
 			}
 			return new PublicResponse { status = m != null };
@@ -117,17 +122,14 @@ public static partial class Api
 			var r = new MailRewardReceiveResponse { reward = new RandReward() };
 			foreach (UserMail m in p.Mails)
 			{
-				if ((id != 0 && m.id != id) || m.is_receiver || m.reward == null)
+				if ((id != 0 && m.id != id) || m.type != 2)
 					continue;
 				p.Give(m.reward);
 				foreach (RandRewardDetail d in RewardUtils.Convert(m.reward))
-					RewardUtils.AddReward(Details(r.reward), d);
-				m.is_receiver = true;
-				m.is_read = true;
-				m.r_time = (int)World.Now;
+					Merge(r.reward, d);
 				r.mailids.Add(m.id);
 			}
-			r.reward = RewardUtils.Convert(Details(r.reward));
+			p.Mails.RemoveAll(m => r.mailids.Contains(m.id));
 			r.status = r.mailids.Count > 0 ? 1 : 0;
 			p.U.new_mail = p.Mails.FindAll(m => !m.is_read).Count;
 			return r;
@@ -136,7 +138,7 @@ public static partial class Api
 		{
 			Player p = c.P;
 			int id = c.Req<MaildelRequest>().mail_id;
-			int removed = p.Mails.RemoveAll(m => (id == 0 || m.id == id) && (m.is_receiver || m.reward == null || RewardUtils.Convert(m.reward).Count == 0));
+			int removed = p.Mails.RemoveAll(m => (id == 0 || m.id == id) && m.type != 2);
 			p.U.new_mail = p.Mails.FindAll(m => !m.is_read).Count;
 			return new PublicResponse { status = removed > 0 };
 		});
@@ -180,6 +182,7 @@ public static partial class Api
 			return r;
 		});
 
+		// titles: owned once earned (Titles), one of them worn
 		On("Player/setTitle", c =>
 		{
 			Player p = c.P;
@@ -193,10 +196,10 @@ public static partial class Api
 		On("Player/replaceHead", c =>
 		{
 			Player p = c.P;
-			// a head is the texture the client shows: a system head (headConfig), an owned hero's
-			// image or the account's own picture, as the avatar window lists them
+			// a head is the texture the client shows: a system head (headConfig) or an owned hero's
+			// image, as the avatar window lists them
 			string head = c.Req<replaceNameRequest>().Name ?? string.Empty;
-			if (head.Length == 0 || !Tables.Config.baseConfig.headConfig.Exists(h => h.name == head) && head != p.U.head_url
+			if (head.Length == 0 || !Tables.Config.baseConfig.headConfig.Exists(h => h.name == head)
 				&& !Tables.Base.card.Exists(x => x.image == head && p.FindCard(x.id) != null))
 				return new PublicIntResponse { status = 2 };
 			p.U.head = head;
@@ -204,11 +207,7 @@ public static partial class Api
 		});
 
 		// rankings of the players of the area: level, fight points, story stars
-		On("LeadBoard/getRank", c =>
-		{
-			int kind = c.Req<LeadBoardRequest>().kind;
-			return kind == 19 || kind == 20 ? NewWarRanking(c.P, kind) : Ranking(c.P, kind);     // 19, 20: the new guild war's
-		});
+		On("LeadBoard/getRank", c => Board(c.P, c.Req<LeadBoardRequest>().kind));
 		On("LeadBoard/getPeakArenaRank", c => Ranking(c.P, 0));
 		On("LeadBoard/getLineup", c =>
 		{
@@ -216,11 +215,30 @@ public static partial class Api
 			Player other = World.FindPlayer(q.user_id) ?? c.P;
 			// the player's place on the board of that kind (-1 off it); the player cards read it
 			// from the player's data (GameUserInfo.userLeadBoardUser)
-			LeadBoardResponse board = q.kind == 19 || q.kind == 20 ? NewWarRanking(c.P, q.kind) : Ranking(c.P, q.kind);
-			LeadBoardUser row = board.users.Find(u => u.user_id == other.U.id);
+			LeadBoardUser row = Board(c.P, q.kind).users.Find(u => u.user_id == other.U.id);
 			c.P.D.userLeadBoardUser = other.BoardUser(row == null ? -1 : row.rank);
 			return new LeadBoardLineupResponse { user = c.P.D.userLeadBoardUser };
 		});
+	}
+
+	static LeadBoardResponse Board(Player me, int kind)
+	{
+		return kind == 19 || kind == 20 ? NewWarRanking(me, kind) : Ranking(me, kind);     // 19, 20: the new guild war's
+	}
+
+	/// <summary>
+	/// Gives the titles whose condition is met. A title's condition is the achievement (task) whose
+	/// text its own repeats (content, the condition the title window shows), met when the
+	/// achievement's count reaches its time.
+	/// </summary>
+	public static void Titles(Player p)
+	{
+		foreach (Title t in Tables.Base.title)
+		{
+			Task task = Tables.Base.task.Find(x => x.describe == t.content);
+			if (task != null && GrowCount(p, task) >= task.time && !p.U.every_bought_id.Contains(t.id))
+				p.U.every_bought_id.Add(t.id);
+		}
 	}
 
 	static int Int(JsonElement e, string name)
@@ -288,11 +306,6 @@ public static partial class Api
 		RandReward merged = RewardUtils.Convert(list);
 		foreach (System.Reflection.FieldInfo f in typeof(RandReward).GetFields())
 			f.SetValue(into, f.GetValue(merged));
-	}
-
-	static List<RandRewardDetail> Details(RandReward r)
-	{
-		return RewardUtils.Convert(r);
 	}
 
 	/// <summary>

@@ -159,6 +159,7 @@ public class Player
 		U.arena_colling = (int)Math.Max(0, ArenaCoolEnd - now);
 		Api.JoinWait(this);
 		Api.FairCards(this);
+		Api.Titles(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)
 		{
@@ -367,6 +368,8 @@ public class Player
 			user_id = U.id, name = U.nickname, level = U.level, vip = U.vip, head = U.head, rank = rank, area = Area,
 			fight_point = U.fight_point = FightPoint(), story_star = Api.Stars(this), pvp_dan = U.pvp_dan,
 		};
+		Api.Guild g = Api.Guilds.Find(x => x.Info.id == U.sociaty_id);
+		u.sociaty_name = g == null ? string.Empty : g.Info.name;
 		foreach (Lineup l in U.storyline)
 		{
 			UserCardData c;

@@ -237,22 +237,43 @@ public class SocialTests
 		return row;
 	}
 
+	// Job 51: a gift claimed leaves the box, on the server as on the client, and a letter read is
+	// kept mailSaveTime (seven days) from its reading: after a relogin the gift stays gone and the
+	// letter tells its days.
 	[Fact]
-	public void AMailsGiftIsClaimedAndTheMailLeavesTheBox()
+	public void AClaimedGiftStaysGoneAndAReadLetterKeepsItsDaysAfterARelogin()
 	{
 		EnsureMainMenu();
-		string title = "Gift " + DateTime.Now.Ticks;
-		OnServer(p => p.SendMail("The Council", title, "For you.", new Card2pb.RandReward { money = 1234 }));
+		string title = "Gift " + DateTime.Now.Ticks, letter = "Letter " + DateTime.Now.Ticks;
+		OnServer(p =>
+		{
+			p.SendMail("The Council", title, "For you.", new Card2pb.RandReward { money = 1234 });
+			p.SendMail("The Council", letter, "Read me.", null);
+		});
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
+		Press(MailRow(letter), "Btn_mail");
+		Assert.Equal(letter, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		Click("ui_widget_mailbox_mail(Clone)/Btn_Close");
 		Press(MailRow(title), "Btn_mail");
 		Assert.Equal(title, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
 		long gold = Me.U.money;
 		Click("ui_widget_mailbox_mail(Clone)/Btn_GetGift");
 		Until(() => Me.U.money == gold + 1234, "the gift's gold");
 		Until(() => WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", title) == null, "the mail gone from the list");
-		Assert.True(Me.Mails.Find(m => m.title == title).is_receiver);
 		Click("ui_rewardshow(Clone)/btn_ok");
+		Click("ui_widget_mail(Clone)/Btn_Close");
+
+		Click("ui_scene_main_menu(Clone)/texture_player");
+		Click("ui_widget_userinfo_base(Clone)/but_logout");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		WaitState("StateLogin");
+		EnsureMainMenu();
+		Click("ui_scene_main_menu(Clone)/btn_mailbox");
+		GameObject row = MailRow(letter);
+		// seven days from its reading, less the seconds since
+		Assert.Contains(row.GetComponentsInChildren<UILabel>().First(l => l.name == "Label_time").text, new[] { "7 d", "6 d23 h" });
+		Assert.Null(WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", title));
 		Click("ui_widget_mail(Clone)/Btn_Close");
 	}
 
@@ -322,7 +343,14 @@ public class SocialTests
 	static void Boards()
 	{
 		Click("RankList(Clone)/btn_1");
-		Until(() => RankName(1) == World.PlayersOf(Me.Area).Where(p => p.U.arena_rank > 0).OrderBy(p => p.U.arena_rank).First().U.nickname, "the arena board");
+		Player top = World.PlayersOf(Me.Area).Where(p => p.U.arena_rank > 0).OrderBy(p => p.U.arena_rank).First();
+		Until(() => RankName(1) == top.U.nickname, "the arena board");
+		// a guild member's card names the guild
+		Api.Guild topGuild = Api.Guilds.Find(g => g.Info.id == top.U.sociaty_id);
+		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/btn_head");
+		Until(() => Label("panel_player_info(Clone)/label_name") == top.U.nickname, "the arena leader's card");
+		Assert.Equal(topGuild == null ? string.Empty : topGuild.Info.name, Label("panel_player_info(Clone)/label_union"));
+		Click("panel_player_info(Clone)/btn_close");
 		Click("RankList(Clone)/btn_2");
 		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).Take(2).ToArray();
 		Until(() => RankName(1) == byFight[0] && RankName(2) == byFight[1], "the fight point board");
@@ -404,26 +432,56 @@ public class SocialTests
 		Click("ui_widget_userinfo_base(Clone)/btn_close");
 	}
 
+	// Job 53: a title is earned by its condition (the first: level 5, reached by a stage's win),
+	// worn from the owned tab, and its row shows its one stat (no "+0" for its empty slots).
 	[Fact]
-	public void AnOwnedTitleIsWorn()
+	public void ATitleEarnedByPlayIsWorn()
 	{
+		EnsureMainMenu();
+		int level = 0, exp = 0;
 		OnServer(p =>
 		{
-			if (!p.U.every_bought_id.Contains(1))
-				p.U.every_bought_id.Add(1);
+			level = p.U.level;
+			exp = p.U.exp;
+			p.U.level = 4;
+			p.U.exp = 0;
+			p.U.every_bought_id.Remove(1);
 			p.U.draw5 = 0;
 		});
-		Sync();
-		OpenProfile();
-		Click("ui_widget_userinfo_base(Clone)/but_title");
-		Click("ui_widget_title(Clone)/btn_yongyou");
-		GameObject row = null;
-		Until(() => (row = WithLabel("ui_widget_title(Clone)/wrap_list_own", "Newcomer")) != null, "the owned title");
-		Press(row, "btn_status");
-		Until(() => GameRuntimeData.userinfo.draw5 == 1, "the title worn");
-		Assert.Equal(1, Me.U.draw5);
-		Click("ui_widget_title(Clone)/btn_close");
-		Click("ui_widget_userinfo_base(Clone)/btn_close");
+		try
+		{
+			Sync();
+			PveTests.OpenStage("point01");
+			BattleTests.StartBattle();
+			BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
+			BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateStageSelect", "StateMainStage");
+			Assert.True(Me.U.level >= 5);
+			Sync();
+			Assert.Contains(1, GameRuntimeData.userinfo.every_bought_id);
+			OpenProfile();
+			Click("ui_widget_userinfo_base(Clone)/but_title");
+			Click("ui_widget_title(Clone)/btn_yongyou");
+			GameObject row = null;
+			Until(() => (row = WithLabel("ui_widget_title(Clone)/wrap_list_own", "Reach level 5.")) != null, "the earned title");
+			Assert.Equal("Life+100\n", row.GetComponent<own_titleitem>().label_attr.text);
+			Press(row, "btn_status");
+			Until(() => GameRuntimeData.userinfo.draw5 == 1, "the title worn");
+			Assert.Equal(1, Me.U.draw5);
+			Click("ui_widget_title(Clone)/btn_close");
+			Click("ui_widget_userinfo_base(Clone)/btn_close");
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				if (level > p.U.level)
+				{
+					p.U.level = level;
+					p.U.exp = exp;
+				}
+			});
+			Sync();
+		}
 	}
 
 	[Fact]
