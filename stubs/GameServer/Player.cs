@@ -105,13 +105,17 @@ public class Player
 		Tick();
 	}
 
+	/// <summary>
+	/// A mail: a gift (type 2) when it brings something. Its r_time, from which the mailbox tells the
+	/// days it is kept (MailItem.SetDeleteTime), is its arrival until it is read (Mail/getMailById).
+	/// </summary>
 	public void SendMail(string sender, string title, string content, RandReward reward)
 	{
 		int id = NewId();
 		Mails.Insert(0, new UserMail
 		{
 			id = id, sender_name = sender, title = title, content = content, reward = reward,
-			type = reward != null && RewardUtils.Convert(reward).Count > 0 ? 2 : 1, s_time = (int)World.Now,
+			type = reward != null && RewardUtils.Convert(reward).Count > 0 ? 2 : 1, s_time = (int)World.Now, r_time = (int)World.Now,
 		});
 		U.new_mail++;
 	}

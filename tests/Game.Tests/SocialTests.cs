@@ -238,8 +238,8 @@ public class SocialTests
 	}
 
 	// Job 51: a gift claimed leaves the box, on the server as on the client, and a letter read is
-	// kept mailSaveTime (seven days) from its reading: after a relogin the gift stays gone and the
-	// letter tells its days.
+	// kept mailSaveTime (seven days) from its reading, not its arrival: after a relogin the gift
+	// stays gone and the letter tells its days.
 	[Fact]
 	public void AClaimedGiftStaysGoneAndAReadLetterKeepsItsDaysAfterARelogin()
 	{
@@ -249,6 +249,8 @@ public class SocialTests
 		{
 			p.SendMail("The Council", title, "For you.", new Card2pb.RandReward { money = 1234 });
 			p.SendMail("The Council", letter, "Read me.", null);
+			// the letter came three days ago
+			p.Mails[0].s_time = p.Mails[0].r_time -= 3 * 86400;
 		});
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
