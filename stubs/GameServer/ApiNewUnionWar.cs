@@ -422,8 +422,6 @@ public static partial class Api
 		for (int i = 0; i < players.Count; i++)
 		{
 			LeadBoardUser u = players[i].BoardUser(i + 1);
-			Guild side = Guilds.Find(x => x.Info.id == players[i].U.sociaty_id);
-			u.sociaty_name = side == null ? string.Empty : side.Info.name;
 			u.sociaty_score = n == null ? 0 : Fighter(n, players[i]).Score;
 			u.sociaty_kill_num = n == null ? 0 : Fighter(n, players[i]).Kills;
 			r.users.Add(u);

@@ -294,6 +294,8 @@ public class SocialTests
 		Assert.Contains(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
 		Click("ui_widget_mail(Clone)/Btn_Onekey");
 		WaitFor("ui_rewardshow(Clone)");
+		// the box shows what the gifts brought
+		Assert.NotNull(Find("ui_rewardshow(Clone)/pgo_item_icon_1(Clone)"));
 		Assert.DoesNotContain(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Until(() => WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", "Two") == null, "the claimed mails gone");
