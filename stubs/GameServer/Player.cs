@@ -105,13 +105,17 @@ public class Player
 		Tick();
 	}
 
+	/// <summary>
+	/// A mail: a gift (type 2) when it brings something. Its r_time, from which the mailbox tells the
+	/// days it is kept (MailItem.SetDeleteTime), is its arrival until it is read (Mail/getMailById).
+	/// </summary>
 	public void SendMail(string sender, string title, string content, RandReward reward)
 	{
 		int id = NewId();
 		Mails.Insert(0, new UserMail
 		{
 			id = id, sender_name = sender, title = title, content = content, reward = reward,
-			type = reward != null && RewardUtils.Convert(reward).Count > 0 ? 2 : 1, s_time = (int)World.Now,
+			type = reward != null && RewardUtils.Convert(reward).Count > 0 ? 2 : 1, s_time = (int)World.Now, r_time = (int)World.Now,
 		});
 		U.new_mail++;
 	}
@@ -159,6 +163,7 @@ public class Player
 		U.arena_colling = (int)Math.Max(0, ArenaCoolEnd - now);
 		Api.JoinWait(this);
 		Api.FairCards(this);
+		Api.Titles(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)
 		{
@@ -367,6 +372,8 @@ public class Player
 			user_id = U.id, name = U.nickname, level = U.level, vip = U.vip, head = U.head, rank = rank, area = Area,
 			fight_point = U.fight_point = FightPoint(), story_star = Api.Stars(this), pvp_dan = U.pvp_dan,
 		};
+		Api.Guild g = Api.Guilds.Find(x => x.Info.id == U.sociaty_id);
+		u.sociaty_name = g == null ? string.Empty : g.Info.name;
 		foreach (Lineup l in U.storyline)
 		{
 			UserCardData c;
