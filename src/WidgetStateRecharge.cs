@@ -883,7 +883,7 @@ public class WidgetStateRecharge : WidgetState
                     mgetLabel.text = MLString.Text_LingQu;
                     mBtnGet.GetComponent<BoxCollider>().enabled = true;
                 }
-                else if (m_curDayReward.receive == HuodongItem.ReceiveStatus.Received)
+                else if (m_curDayReward.receive == HuodongItem.ReceiveStatus.Ceased)
                 {
                     mBtnGet.SetActive(false);
                     mGetedObj.SetActive(true);

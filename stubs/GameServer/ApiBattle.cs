@@ -10,8 +10,10 @@ public static partial class Api
 {
 	static void RegisterBattle()
 	{
-		On("Battle/getBattleCardsProperty", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
-		On("BattleRealTime/getUserCardInfo", c => BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
+		// each answer is also the player's userBattleCardsPropertyResponse, which the client
+		// (BattleManager.JsonResponse) reads for an answer without his heroes, such as a refusal's status
+		On("Battle/getBattleCardsProperty", c => c.P.D.userBattleCardsPropertyResponse = BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
+		On("BattleRealTime/getUserCardInfo", c => c.P.D.userBattleCardsPropertyResponse = BattleProperty(c.P, c.Req<BattleCardsPropertyRequest>()));
 
 		// a stage cleared: its stamina (and one of the day's tries of an elite stage or a boss dream),
 		// the rewards fixed when the battle began, first-clear rewards once, experience for the player

@@ -318,7 +318,7 @@ public static partial class Api
 		Card2pb.RewardInfo info = o.reward_info[key];
 		if (info.condition_desc == "pack")
 			return BuyPack(p, o, info);
-		if (info.status == (int)HuodongItem.ReceiveStatus.Received)
+		if (info.status == Taken(o))
 			return null;
 		if (info.status != (int)HuodongItem.ReceiveStatus.Receivable)
 		{
@@ -327,7 +327,7 @@ public static partial class Api
 			return null;
 		}
 		p.Give(info.reward);
-		info.status = (int)HuodongItem.ReceiveStatus.Received;
+		info.status = Taken(o);
 		if (info.condition_desc == "online")
 			OnlineSince[p.U.id] = World.Now;
 		Events(p);
@@ -375,12 +375,12 @@ public static partial class Api
 
 	/// <summary>
 	/// The events of server.json, each player's copy with the state of its rewards (HuodongItem.ReceiveStatus:
-	/// 0 taken, 1 to take, 2 not yet), counted from the player's real progress by each reward's
-	/// condition_desc against its times: "gift" at once, "level", "login" (days since the first
-	/// login), "sign" (sign-in days), "vip", "recharge" (gems bought with real money), "dayrecharge"
-	/// (the same, today), "fund" (the level, once the fund is bought), "online" (times seconds of play
-	/// since the last online reward, the first reward not taken only), "pack" (a gift pack: bought,
-	/// see BuyPack); any other never.
+	/// 0 taken, 1 to take, 2 not yet; the VIP daily gift's other way, see Taken), counted from the
+	/// player's real progress by each reward's condition_desc against its times: "gift" at once,
+	/// "level", "login" (days since the first login), "sign" (sign-in days), "vip", "recharge" (gems
+	/// bought with real money), "dayrecharge" (the same, today), "fund" (the level, once the fund is
+	/// bought), "online" (times seconds of play since the last online reward, the first reward not
+	/// taken only), "pack" (a gift pack: bought, see BuyPack); any other never.
 	/// </summary>
 	static void Events(Player p)
 	{
@@ -389,7 +389,7 @@ public static partial class Api
 			{
 				Operation mine = ProtoBuf.Serializer.DeepClone(o);
 				foreach (Card2pb.RewardInfo r in mine.reward_info)
-					r.status = 2;
+					r.status = 2 - Taken(mine);
 				p.U.operations.Add(mine);
 			}
 		// the lucky wheel's screen reads the player's wheel, made from the wheel event: "spin" (free
@@ -431,7 +431,7 @@ public static partial class Api
 			{
 				if (newDay && o.type == (int)HuodongType.dayrecharge)
 					r.status = 2;
-				if (r.status == 0)
+				if (r.status == Taken(o))
 					continue;
 				if (r.condition_desc == "pack")
 				{
@@ -449,7 +449,7 @@ public static partial class Api
 					continue;
 				}
 				r.current_times = Progress(p, o, r, p.U.recharge_num - day[1]);
-				r.status = r.current_times >= r.times && r.times > 0 ? 1 : 2;
+				r.status = r.current_times >= r.times && r.times > 0 ? 1 : 2 - Taken(o);
 			}
 		}
 		// the first and second top-up gifts (StateMainStage, WidgetStateFirstRecharge): 0 taken,
@@ -463,6 +463,13 @@ public static partial class Api
 			if (o.type == (int)HuodongType.Notice && o.is_show == 1)
 				news.Add(o.title + ": " + o.desc);
 		p.U.notice = string.Join("   ", news);
+	}
+
+	// the status of a reward taken: 0, but 2 for the VIP daily gift (63), whose page reads 2 as
+	// claimed and 0 as neither claimed nor to take (WidgetStateRecharge.SetVIPInfo)
+	static int Taken(Operation o)
+	{
+		return o.id == (int)HuodongId.VIPGift ? (int)HuodongItem.ReceiveStatus.Ceased : (int)HuodongItem.ReceiveStatus.Received;
 	}
 
 	static int Progress(Player p, Operation o, Card2pb.RewardInfo r, int rechargedToday)

@@ -73,7 +73,7 @@ public static partial class Api
 	// under way and the day the player's tries were last given
 	const int RobMapSlots = 6;
 	public static readonly Dictionary<long, int> RobAttacks = new Dictionary<long, int>();
-	static readonly Dictionary<long, long> RobDay = new Dictionary<long, long>();
+	public static readonly Dictionary<long, long> RobDay = new Dictionary<long, long>();
 
 	static void RegisterGuild()
 	{

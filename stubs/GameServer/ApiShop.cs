@@ -271,6 +271,9 @@ public static partial class Api
 		r.DrawList.Add(new DrawList { drop_id = DrawHero, drop_type = 1, title = "Hero Summon", icon = "hero", price_type = 2, sale_one = 100, sale_ten = 900, stepup_count = 10, visible_one = true, visible_ten = true, remain_count_one = -1, remain_count_ten = -1 });
 		r.DrawList.Add(new DrawList { drop_id = DrawEquip, drop_type = 1, title = "Forge Summon", icon = "equip", price_type = 1, sale_one = 10000, sale_ten = 90000, stepup_count = 10, visible_one = true, visible_ten = true, remain_count_one = -1, remain_count_ten = -1 });
 		r.DrawList.Add(new DrawList { drop_id = DrawItems, drop_type = 2, title = "Supply Summon", icon = "gold", price_type = 1, sale_one = 5000, sale_ten = 45000, stepup_count = 10, visible_one = true, visible_ten = true, remain_count_one = -1, remain_count_ten = -1 });
+		// no summon has a time limit: its end is past the client's no-limit year (DrawCardTabBase)
+		foreach (DrawList list in r.DrawList)
+			list.end_time = new DateTimeOffset(2200, 1, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds();
 		// each summon's tab shows the draw pool's heroes: the client builds a hero tab for every draw
 		// type (StateDrawCard), and each draw's own goods are listed in its line-up (Card/getDrawLineup)
 		foreach (DrawList list in r.DrawList)

@@ -366,9 +366,16 @@ public class GuildTests
 
 	const string Rob = "ui_rob_star(Clone)";
 
-	// The rob-star map of the area's guilds, from the guild lobby.
+	// The rob-star map of the area's guilds, from the guild lobby, on a new day (the day's tries not
+	// given yet; the tower's resets, which share their field, may have taken them).
 	static void RobStarMap()
 	{
+		OnServer(p =>
+		{
+			Api.RobDay.Remove(p.U.id);
+			p.U.rob_star = 0;
+		});
+		Sync();
 		OpenGuild("StateUnionLobby");
 		Click(Lobby + "/btn_robstar");
 		WaitState("UnionRobStar");
@@ -388,13 +395,16 @@ public class GuildTests
 	}
 
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
-	// for one star; the fight spends a try, and a win moves the star to the player's guild.
+	// for one star; the fight spends a try, and a win moves the star to the player's guild. On a new
+	// day the map shows the day's tries before its first rob.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
 		Api.Guild own = OwnGuild(0);
 		Api.Guild theirs = Residents();
 		RobStarMap();
+		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
+		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
 		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";

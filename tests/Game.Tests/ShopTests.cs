@@ -29,6 +29,8 @@ public class ShopTests
 		return Me.D.userCard.Count * 1000 + Me.D.userCardScrap.Values.Sum(s => s.number);
 	}
 
+	// Summon (job 42): a summon of one takes its gems and gives a hero or shards; its tab, without a
+	// time limit, shows no summon period.
 	[Fact]
 	public void ASummonOfOneTakesItsGemsAndGivesAHeroOrShards()
 	{
@@ -36,6 +38,9 @@ public class ShopTests
 		int worth = HeroWorth();
 		Click("btn_drawcard");
 		WaitState("StateDrawCard");
+		const string Schedule = "ui_widget_calling_tab_hero_2d(Clone)/widget_schedule/mltext_schedule";
+		WaitFor(Schedule);
+		Assert.Equal(string.Empty, Label(Schedule));
 		Click(WaitFor("ui_widget_calling_tab_hero_2d(Clone)/btn_usestoneonce"));
 		WaitState("StateGetCard");
 		Assert.Equal(2000 - 100, Me.U.gem);

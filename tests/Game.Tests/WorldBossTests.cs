@@ -9,6 +9,7 @@ public class WorldBossTests
 {
 	const string Panel = "uiroot_WorldBossMainPanel(Clone)/";
 	const string Item = Panel + "grid_bossshare/widget_worldbossshareitem(Clone)/";
+	const string Boss = Panel + "pgo_world_currentboss_panel/";
 
 	static void OpenBoss()
 	{
@@ -19,12 +20,12 @@ public class WorldBossTests
 		Until(() => Find(Item + "btn_gotokillboss") != null, "the player's boss listed");
 		Settle();
 		Click(Item + "btn_gotokillboss");
-		Until(() => Label(Panel + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
+		Until(() => Label(Boss + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
 	}
 
 	static int Life()
 	{
-		return int.Parse(Label(Panel + "label_boss_bloodpercent").Split('/')[0]);
+		return int.Parse(Label(Boss + "label_boss_bloodpercent").Split('/')[0]);
 	}
 
 	// The attack costs its kind's vigor; the battle reports the boss's life left, the server keeps
@@ -36,7 +37,7 @@ public class WorldBossTests
 		int life = Life(), score = Me.U.worldboss_score;
 		OnServer(p => p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor);
 		Sync();
-		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
 		BattleTests.FightUntil(() => InState("StateBattleFail"), "the fight's end");
 		Assert.Equal(Tables.Config.sociatyMineConfig.max_mine_vigor - Tables.Config.worldBossConfig.battle_type[0].vigor, Me.U.mine_vigor);
 		Until(() => Find("battle_fail(Clone)/widget_matchwinfail_1/label_1b") != null && Label("battle_fail(Clone)/widget_matchwinfail_1/label_1b").Length > 0, "the score shown");
@@ -50,7 +51,7 @@ public class WorldBossTests
 		Until(() => Find(Item + "btn_gotokillboss") != null, "the boss listed again");
 		Settle();
 		Click(Item + "btn_gotokillboss");
-		Until(() => Label(Panel + "label_boss_bloodpercent").Contains("/") && Life() < life, "the boss's life lower");
+		Until(() => Label(Boss + "label_boss_bloodpercent").Contains("/") && Life() < life, "the boss's life lower");
 		Settle();
 
 		// a quick attack kills it; its reward row pays the sun, MVP and first hit rewards, once
@@ -61,7 +62,7 @@ public class WorldBossTests
 			Api.WorldBosses[p.U.id].attack_hp = 0.00001f;
 		});
 		Sync();
-		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
 		Until(() => !Api.WorldBosses.ContainsKey(Me.U.id), "the boss killed");
 		Card2pb.WorldBoss row = GameInfoDatabase.FindWorldBoss(1);
 		int gold = 0;
@@ -76,6 +77,28 @@ public class WorldBossTests
 		Until(() => Me.U.money == money + gold, "the rewards paid");
 		Settle();
 		Assert.Null(RewardRow());
+	}
+
+	// A boss killed by another while its panel is open: the attack is refused with the game's own
+	// tip (the refusal's status), the player stays on the boss screen and keeps his vigor.
+	[Fact]
+	public void AnAttackOnABossKilledMeanwhileShowsTheTip()
+	{
+		OpenBoss();
+		int vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
+		OnServer(p =>
+		{
+			p.U.mine_vigor = vigor;
+			Api.WorldBosses.Remove(p.U.id);
+		});
+		Sync();
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Until(() => Find("ui_widget_warning_box(Clone)/label_content") != null, "the tip");
+		Assert.Equal(MLString.TextNoCurrentWorldBoss, Label("ui_widget_warning_box(Clone)/label_content"));
+		Assert.True(InState("StateWorldBossMainPanel"));
+		Assert.Equal(vigor, Me.U.mine_vigor);
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Settle();
 	}
 
 	// a killed boss's row: its life shown as 0 of the whole
@@ -94,7 +117,7 @@ public class WorldBossTests
 		OpenBoss();
 		OnServer(p => p.U.mine_vigor = 0);
 		Sync();
-		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
 		Frames(30);
 		Settle();
 		Assert.True(InState("StateWorldBossMainPanel"));
@@ -107,7 +130,7 @@ public class WorldBossTests
 
 		OnServer(p => p.Give(RewardType.Item, 200113, 1));
 		Sync();
-		Click(Panel + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
 		Click("btn_use_confirm");
 		Until(() => Me.U.mine_vigor == 5, "the potion's vigor");
 		Assert.Equal(0, Me.ItemCount(200113));
