@@ -17,6 +17,7 @@ public static partial class Api
 	{
 		On("Player/getPvpScore", c =>
 		{
+			ScoreTeam(c.P);
 			Vigor(c.P);
 			ScoreRanks(c.P);
 			return new PublicResponse { status = true };
@@ -31,11 +32,12 @@ public static partial class Api
 			// another player of the area with the heroes of his score-ring line-up (area_name carries
 			// a title id for the client; none)
 			Player p = c.P, o = Npc.Opponent(p);
+			ScoreTeam(p);
 			Vigor(p);
 			var r = new RandPvpScoreResponse
 			{
 				id = (int)o.U.id, area = o.Area, area_name = string.Empty, name = o.U.nickname,
-				level = o.U.level, dan = o.U.pvp_dan, fight_point = o.FightPoint(),
+				level = o.U.level, dan = o.U.pvp_dan, fight_point = ScorePower(o),
 			};
 			foreach (Lineup l in ScoreLine(o))
 			{
@@ -72,11 +74,16 @@ public static partial class Api
 		});
 		On("ChallengeMatch/pvpScoreCross", c =>
 		{
-			// the sweep: the attack's vigor, and a won fight without a battle
+			// the sweep: the attack's vigor, and a fight without a battle, won with the odds
+			// (pvpScoreCross.win_rand) of the power ratio the ring shows (StateScoreRing2.GetSuspectResultStr)
 			Player p = c.P;
-			int type = c.Req<PvpScoreCrossRequest>().type;
-			PayVigor(p, type);
-			return ScoreFight(p, type, true);
+			PvpScoreCrossRequest q = c.Req<PvpScoreCrossRequest>();
+			Player other = World.FindPlayer(q.enemyid);
+			if (other == null)
+				throw new Refuse("no such rival");
+			PayVigor(p, q.type);
+			PvpScoreCross odds = ScoreOdds(p.FightPoint(GroupType.group_scoreorworldboss), ScorePower(other), q.type);
+			return ScoreFight(p, q.type, odds != null && World.Rng.Next(10000) < odds.win_rand);
 		});
 		On("ChallengeMatch/getPeakArenaUserInfo", c =>
 		{
@@ -254,8 +261,9 @@ public static partial class Api
 	// the score ring: a season a week (Monday to Sunday), each day open from midnight to midnight;
 	// vigor (up to pvpScoreConfig.max_vigor) comes back one each vigor_cd; an attack costs its
 	// type's vigor; a win scores ScoreWin a point of vigor spent and grows the winning streak, a loss
-	// breaks it. The dan (1 up) is the highest of the pvpScore table the week's score reached; crossing a
-	// score of the group's milestones (rewardPvpScoreArena type 3, group 2 type 4) gives its reward.
+	// breaks it; a sweep is won with the odds of the power ratio (pvpScoreCross). The dan (1 up) is
+	// the highest of the pvpScore table the week's score reached; crossing a score of the group's
+	// milestones (rewardPvpScoreArena type 3, group 2 type 4) gives its reward.
 	const int ScoreWin = 10;
 	static readonly Dictionary<long, long> VigorSince = new Dictionary<long, long>();
 	static readonly Dictionary<long, int> ScoreWeek = new Dictionary<long, int>();
@@ -263,6 +271,14 @@ public static partial class Api
 	public static List<Lineup> ScoreLine(Player p)
 	{
 		return p.U.pvpscoreline.Count > 0 ? p.U.pvpscoreline : p.U.storyline;
+	}
+
+	// the ring's team (which its screens show and its power is reckoned by) starts as the story team
+	static void ScoreTeam(Player p)
+	{
+		if (p.U.pvpscoreline.Count == 0)
+			foreach (Lineup l in p.U.storyline)
+				p.U.pvpscoreline.Add(new Lineup { id = l.id, position = l.position, site = l.site });
 	}
 
 	static BossBattleType ScoreAttack(int type)
@@ -304,6 +320,27 @@ public static partial class Api
 		Vigor(p);
 	}
 
+	// a rival's power: that of the heroes he fights the score ring with (ScoreLine)
+	static int ScorePower(Player o)
+	{
+		return o.FightPoint(o.U.pvpscoreline.Count > 0 ? GroupType.group_scoreorworldboss : GroupType.group_chuangguan);
+	}
+
+	/// <summary>
+	/// The pvpScoreCross row of an attack as the ring reads it: the player's power taken at the
+	/// type's fight_point_rate (ten-thousandths), over the rival's, in ten-thousandths, within the
+	/// row's bounds (both exclusive); past ten times the rival's, the sure row (win_rand 10000).
+	/// </summary>
+	static PvpScoreCross ScoreOdds(int mine, int rival, int type)
+	{
+		int f = (int)(ScoreAttack(type).fight_point_rate / 10000f * mine);
+		int rate = (int)((float)f / (float)rival * 10000);
+		PvpScoreCross cross = Tables.Base.pvpScoreCross.Find(x => x.min_fight < rate && x.max_fight > rate);
+		if (cross == null && rate > 100000)
+			cross = Tables.Base.pvpScoreCross.Find(x => x.win_rand == 10000);
+		return cross;
+	}
+
 	static ScorePvpBattleResponse ScoreFight(Player p, int type, bool won)
 	{
 		int add = won ? ScoreWin * ScoreAttack(type).vigor : 0;
@@ -319,7 +356,15 @@ public static partial class Api
 			if (m.type == milestones && before < m.dan && m.dan <= p.U.scorepvp_week_integral)
 				p.Give(Player.RewardDetails(m.reward_id));
 		ScoreRanks(p);
-		return new ScorePvpBattleResponse { add_score = add, status = won ? 0 : 1 }; // 0 a win, 1 a loss (StateScoreRing2.SweepItem)
+		var r = new ScorePvpBattleResponse { add_score = add, status = won ? 0 : 1 }; // 0 a win, 1 a loss (StateScoreRing2.SweepItem)
+		// a streak reaching a row of the streak rewards (rewardArena type 15, dan the wins in a row) pays it
+		RewardArena streak = won ? Tables.Base.rewardArena.Find(a => a.type == 15 && a.dan == p.U.scorepvp_winning_streak) : null;
+		if (streak != null)
+		{
+			r.winning_streak_reward = Player.Reward(streak.reward_id);
+			p.Give(r.winning_streak_reward);
+		}
+		return r;
 	}
 
 	// the day's and the week's rank of the area's players who scored

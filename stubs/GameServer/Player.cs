@@ -325,12 +325,12 @@ public class Player
 	}
 
 	/// <summary>
-	/// The fight points of the player's story team as the client reckons them (its
+	/// The fight points of the player's story team (or the group's) as the client reckons them (its
 	/// GameRuntimeData.GetFightPoint, which the main city shows): worked out by a copy of the game's
 	/// assembly of its own (its statics hold this player's data and the tables, apart from any
 	/// client in the process).
 	/// </summary>
-	public int FightPoint()
+	public int FightPoint(GroupType group = GroupType.group_chuangguan)
 	{
 		lock (sGameLock)
 		{
@@ -353,7 +353,7 @@ public class Player
 			}
 			Type rt = sGame.GetType("GameRuntimeData");
 			rt.GetField("gameUserInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, World.FromJson(World.Json(D), sGame.GetType("GameUserInfo")));
-			return (int)rt.GetMethod("GetFightPoint").Invoke(null, new[] { Enum.ToObject(sGame.GetType("GroupType"), (int)GroupType.group_chuangguan), (object)true });
+			return (int)rt.GetMethod("GetFightPoint").Invoke(null, new[] { Enum.ToObject(sGame.GetType("GroupType"), (int)group), (object)true });
 		}
 	}
 

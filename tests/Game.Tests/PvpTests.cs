@@ -46,13 +46,45 @@ public class PvpTests
 		Until(() => Find(Box) == null, "the message box to close");
 	}
 
+	const string Ring = "uiroot_scorering(Clone)", Ring2 = "uiroot_scorering_2(Clone)";
+
+	// The score ring's second screen with a rival shown.
+	static void OpenScoreRing()
+	{
+		EnsureMainMenu();
+		OnServer(p => p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor);
+		Click("ui_scene_main_menu(Clone)/btn_pointsrace");
+		WaitState("StateScoreRing");
+		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
+		Settle();
+		Click(Ring + "/btn_match");
+		WaitState("StateScoreRing2");
+		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
+	}
+
+	// A sweep (full vigor first), its answer and the next rival read: whether the ring shows it won,
+	// by its result or, past the group's last milestone, by the points it shows gained alone.
+	static bool SweepShownWon()
+	{
+		Click(Ring2 + "/btn_close_gain01");
+		OnServer(p => p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor);
+		var rival = BattleStatus.ScoreRingEnemy;
+		Click(Ring2 + "/button_attack3");
+		Until(() => BattleStatus.ScoreRingEnemy != rival, "the sweep's answer and the next rival");
+		Settle();
+		if (Find(Ring2 + "/pgo_gain01") != null)
+			return Label(Ring2 + "/label_sweepgainscore01") != "0";
+		Assert.NotNull(Find(Ring2 + "/pgo_gain02"));
+		return Label(Ring2 + "/label_sweep_result") == MLString.TextScoreringWin;
+	}
+
 	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
-	// the area, the change button another; the attack costs its vigor, a won fight scores points and
-	// counts the winning streak, a lost one scores none and breaks it.
+	// the area, the change button another, each with the odds of each attack from the table; the
+	// attack costs its vigor, a won fight scores points and counts the winning streak, a lost one
+	// scores none and breaks it; the ring shows a sweep's result as the server scored it.
 	[Fact]
 	public void AScoreRingFightCostsVigorAndScoresAWin()
 	{
-		const string Ring = "uiroot_scorering(Clone)", Ring2 = "uiroot_scorering_2(Clone)";
 		EnsureMainMenu();
 		Click("ui_scene_main_menu(Clone)/btn_pointsrace");
 		WaitState("StateScoreRing");
@@ -72,17 +104,78 @@ public class PvpTests
 			Click(Ring2 + "/button_change");
 			Until(() => BattleStatus.ScoreRingEnemy != first && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the other opponent shown");
 		});
-		BattleStatus.scorePvpResponse = null;
+		Assert.Contains(Label(Ring2 + "/label_winrate3"), Tables.Base.pvpScoreCross.Select(x => x.desc_en));
+		// a sweep: the result the ring shows is the one the server scored
+		bool shown = SweepShownWon(), scored = Me.U.scorepvp_week_integral > week;
+		Assert.Equal(scored ? streak + 1 : 0, Me.U.scorepvp_winning_streak);
+		Assert.Equal(scored, shown);
+		vigor = Me.U.vigor;
+		week = Me.U.scorepvp_week_integral;
+		streak = Me.U.scorepvp_winning_streak;
 		Click(Ring2 + "/button_attack");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
 		Assert.Equal(vigor - Tables.Config.pvpScoreConfig.battle_type[0].vigor, Me.U.vigor);
 		bool won = InState("StateBattleVictory");
 		Until(() => Me.U.scorepvp_winning_streak == (won ? streak + 1 : 0), "the fight reported");
 		Assert.Equal(week + (won ? 10 * Tables.Config.pvpScoreConfig.battle_type[0].vigor : 0), Me.U.scorepvp_week_integral);
-		// the answer's status as the ring reads it (StateScoreRing2: 0 a win, 1 a loss)
-		Until(() => BattleStatus.scorePvpResponse != null, "the fight's answer");
-		Assert.Equal(won ? 0 : 1, BattleStatus.scorePvpResponse.status);
 		Settle();
+	}
+
+	// The sweep is won with the odds the ring shows for the two powers (pvpScoreCross.win_rand, the
+	// player's power at the sweep's fight_point_rate): one weak hero against the area's teams shows
+	// the lowest odds, and loses; heroes far past the rival show a sure win, and the win that brings
+	// the streak to a row of the streak rewards (rewardArena type 15) pays that row.
+	[Fact]
+	public void ASweepGoesByTheRingsOddsAndAReachedStreakPays()
+	{
+		OpenScoreRing();
+		List<Card2pb.Lineup> team = new List<Card2pb.Lineup>(Me.U.pvpscoreline);
+		var levels = team.ToDictionary(l => l.id, l => Me.D.userCard[l.id].level);
+		Card2pb.PvpScoreCross low = Tables.Base.pvpScoreCross.OrderBy(x => x.win_rand).First(), sure = Tables.Base.pvpScoreCross.Find(x => x.win_rand == 10000);
+		try
+		{
+			OnServer(p =>
+			{
+				p.U.pvpscoreline.RemoveRange(1, p.U.pvpscoreline.Count - 1);
+				p.D.userCard[team[0].id].level = 1;
+			});
+			Sync();
+			Click(Ring2 + "/button_change");
+			Until(() => Label(Ring2 + "/label_winrate3") == low.desc_en, "the lowest odds shown");
+			bool lost = false;
+			for (int i = 0; i < 10 && !lost; i++)
+				lost = !SweepShownWon();
+			Assert.True(lost, "ten sweeps at " + low.win_rand + " in 10000 all won");
+
+			Card2pb.RewardArena row = Tables.Base.rewardArena.Where(a => a.type == 15).OrderBy(a => a.dan).First();
+			OnServer(p =>
+			{
+				p.U.pvpscoreline.Clear();
+				p.U.pvpscoreline.AddRange(team);
+				foreach (Card2pb.Lineup l in team)
+					p.D.userCard[l.id].level = 1000;
+				p.U.scorepvp_winning_streak = row.dan - 1;
+			});
+			Sync();
+			Click(Ring2 + "/button_change");
+			Until(() => Label(Ring2 + "/label_winrate3") == sure.desc_en, "a sure win shown");
+			int money = Me.U.money;
+			Assert.True(SweepShownWon());
+			Assert.Equal(row.dan, Me.U.scorepvp_winning_streak);
+			Assert.Equal(string.Format(MLString.scoreringvictorytimesinfo, row.dan), Label(Ring2 + "/label_markreward"));
+			Assert.Equal(money + Tables.Reward.randRewardDetail.Where(d => d.reward_id == row.reward_id && d.type == 1).Sum(d => d.object_num), Me.U.money);
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				p.U.pvpscoreline.Clear();
+				p.U.pvpscoreline.AddRange(team);
+				foreach (Card2pb.Lineup l in team)
+					p.D.userCard[l.id].level = levels[l.id];
+			});
+			Sync();
+		}
 	}
 
 	[Fact]
