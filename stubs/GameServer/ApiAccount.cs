@@ -126,10 +126,11 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
-		// data migration: the old device issues an id and sets a password; the new one takes over
+		// data migration: the old device issues an id and sets a password; the new one takes over.
+		// The screen issues from the title too, after a register only (no area chosen): the session's account.
 		On("Account/issueMigration", c =>
 		{
-			Account a = c.P.Acc;
+			Account a = SessionAccount(c);
 			// the client takes an id of 13 characters exactly (WidgetStateMigrationData)
 			if (a.MigrationId == null)
 				a.MigrationId = (a.Uid * 7919 % 1000000007).ToString("D13");
@@ -138,7 +139,7 @@ public static partial class Api
 		On("Account/registMigration", c =>
 		{
 			RegistMigrationRequest q = c.Req<RegistMigrationRequest>();
-			Account a = c.P.Acc;
+			Account a = SessionAccount(c);
 			if (string.IsNullOrEmpty(q.migration_pw))
 				return new RegistMigrationResponse { error_code = 11 };
 			if (q.migration_id != a.MigrationId)
@@ -157,6 +158,14 @@ public static partial class Api
 			a.MigrationPassword = null;
 			return new ExecuteMigrationResponse { name = a.Name, pw = a.Password };
 		});
+	}
+
+	static Account SessionAccount(Ctx c)
+	{
+		Account a = World.BySession(c.Session);
+		if (a == null)
+			throw new Refuse("relogin");
+		return a;
 	}
 
 	/// <summary>

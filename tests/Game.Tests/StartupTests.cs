@@ -273,34 +273,37 @@ public class StartupTests
 		Until(() => InState("StateMainStage") && Me.Area == home, "the first area's main city");
 	}
 
-	// Job 16: an id and password issued on one account take that account to another device
-	// (here: the device after it signed up another account).
+	// Job 16: from the title, a device with a saved account issues an id and password, page by page
+	// (each page's controls under it); they take that account to another device (here: the device
+	// after it signed up another account).
 	[Fact]
 	public void MigrationTakesTheAccountOver()
 	{
-		EnsureMainMenu();
+		const string Mig = "ui_data_migration(Clone)/";
+		LogOut();
 		string name = AccountName;
-		Click("ui_scene_main_menu(Clone)/texture_player");
-		Click("ui_widget_userinfo_base(Clone)/btn_takeover");
-		Click("ui_data_migration(Clone)/btn_1_issue");
-		Until(() => Label("ui_data_migration(Clone)/label_2_id") != "", "the migration id");
-		string id = Label("ui_data_migration(Clone)/label_2_id");
-		Type("ui_data_migration(Clone)/input_2_pw_1", "moveme12");
-		Type("ui_data_migration(Clone)/input_2_pw_2", "moveme12");
-		Click("ui_data_migration(Clone)/btn_2_regist");
-		Until(() => Label("ui_data_migration(Clone)/label_3_pass") == "moveme12", "the confirmation");
+		Click(Login + "button_data");
+		Click(Mig + "pgo_1_firstselect/btn_1_issue");
+		Until(() => !string.IsNullOrEmpty(Label(Mig + "pgo_2_setpass/label_2_id")), "the migration id");
+		string id = Label(Mig + "pgo_2_setpass/label_2_id");
+		Type(Mig + "pgo_2_setpass/input_2_pw_1", "moveme12");
+		Type(Mig + "pgo_2_setpass/input_2_pw_2", "moveme12");
+		Click(Mig + "pgo_2_setpass/btn_2_regist");
+		Until(() => Label(Mig + "pgo_3_confirm/label_3_pass") == "moveme12", "the confirmation");
 		Assert.Equal(id, World.ByName(name).MigrationId);
-		Click("ui_data_migration(Clone)/btn_3_confirm");
+		Click(Mig + "pgo_3_confirm/btn_3_confirm");
+		Until(() => !InState("StateLogin"), "the way back to the title");
 		WaitState("StateLogin");
 		GameInfoDatabase.SetAccountInfo("other" + Port, "other123");
 		Click(Login + "button_data");
-		Click("ui_data_migration(Clone)/btn_1_migration");
-		Type("ui_data_migration(Clone)/input_5_id", id);
-		Type("ui_data_migration(Clone)/input_5_pw", "moveme12");
-		Click("ui_data_migration(Clone)/btn_5_confirm");
-		Click("ui_data_migration(Clone)/btn_6_yes");
+		Click(Mig + "pgo_1_firstselect/btn_1_migration");
+		Type(Mig + "pgo_5_input/input_5_id", id);
+		Type(Mig + "pgo_5_input/input_5_pw", "moveme12");
+		Click(Mig + "pgo_5_input/btn_5_confirm");
+		Click(Mig + "pgo_6_takeover/btn_6_yes");
 		Until(() => GameInfoDatabase.loginInfo.name == name, "the account taken over");
-		Click("ui_data_migration(Clone)/btn_7_yes");
+		Click(Mig + "pgo_7_finished/btn_7_yes");
+		Until(() => !InState("StateLogin"), "the way back to the title");
 		WaitState("StateLogin");
 		Assert.Equal(name, Find(Login + "input_username").GetComponent<UIInput>().value);
 		Assert.Null(World.ByName(name).MigrationPassword);
