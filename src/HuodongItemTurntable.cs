@@ -88,8 +88,8 @@ public class HuodongItemTurntable : HuodongItem
 		InitRewardBox();
 
 		//init rank
-		GameObject rank = GenericHelper.FindChildByName(mTurntablePanel, "ui_lucky_rank");
-		UILabel _mark = GenericHelper.FindChildWidgetByName<UILabel>(rank, "label_WoDePaiMing");
+		GameObject rank = GenericHelper.FindChildByName(mTurntablePanel, "ui_lucky_rank", true);
+		UILabel _mark = GenericHelper.FindChildWidgetByName<UILabel>(rank, "label_WoDePaiMing", true);
 		_mark.text = string.Empty;
 
 		GameObject rank_btn = GenericHelper.FindChildByName(mTurntablePanel, "btn_ranklist");
@@ -1044,7 +1044,7 @@ public class HuodongItemTurntable : HuodongItem
 	{
 		usersRankIsGeted = false;
 		RewardRankIsGeted = false;
-		GameObject rank = GenericHelper.FindChildByName(mTurntablePanel, "ui_lucky_rank");
+		GameObject rank = GenericHelper.FindChildByName(mTurntablePanel, "ui_lucky_rank", true);
 		rank.SetActive(true);
 		GameObject p = GenericHelper.FindChildByName(rank, "btn_close");
 		GenericHelper.NGUIOnClickSound(p, OnRankBtnClose);
@@ -1339,7 +1339,7 @@ public class HuodongItemTurntable : HuodongItem
 	//tishi
 	void OnBtnHelp(GameObject go)
 	{
-		GameObject rules = GenericHelper.FindChildByName(mTurntablePanel, "Pgo_rule");
+		GameObject rules = GenericHelper.FindChildByName(mTurntablePanel, "Pgo_rule", true);
 		rules.SetActive(true);
 		GameObject btnrulesclose = GenericHelper.FindChildByName(rules, "btn_close_rule");
 		GenericHelper.NGUIOnClickSound(btnrulesclose, OnBtnruleclose);
