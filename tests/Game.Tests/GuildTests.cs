@@ -298,7 +298,8 @@ public class GuildTests
 
 	// The boss fight (job 80): the battle on the boss's stage counts its damage, which the server
 	// takes off the boss's life; the quick attack then repeats that damage, no battle; the damage
-	// ranking lists the member with both blows, its guild tab the guild.
+	// ranking lists the member with both blows and a member who has not fought with none, its guild
+	// tab the guild.
 	[Fact]
 	public void FightingTheBossWoundsItAndTheQuickAttackRepeatsTheBlow()
 	{
@@ -325,13 +326,19 @@ public class GuildTests
 		Assert.True(g.Boss.hp_rate < hp);
 		Settle();
 		Wait(2.5f);
+		Player kestrel = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Kestrel");
+		OnServer(p => Api.Join(g, kestrel, Api.JobMember));
+		Sync();
 		Click(Boss + "/btn_damagerank");
 		WaitState("StateUnionBossRank");
 		const string Row = "ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_0/";
 		Until(() => Label(Row + "Label_boss_damage") == (2 * mine.current_damage).ToString(), "the player's damage in the ranking");
 		Assert.Equal(Me.U.nickname, Label(Row + "Label_PlayerName"));
+		Assert.Equal("Kestrel", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_PlayerName"));
+		Assert.Equal("0", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_boss_damage"));
 		Click("ui_union_boss_rank(Clone)/btn_2");
 		Until(() => Label(Row + "Label_PlayerName") == g.Info.name, "the guild first of the guild ranking");
+		OnServer(p => Api.Leave(g, kestrel));
 	}
 
 	// Once the day's free fights are used, each blow at the boss takes a ticket; without one the
