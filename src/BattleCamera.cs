@@ -123,11 +123,12 @@ public class BattleCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// PvP intro: three seconds over the middle of the field.
+    /// PvP intro: three seconds over the middle of the field; then the view follows the controlled
+    /// hero (main), who may walk away from it (the real-time 3v3's joystick).
     /// </summary>
     public void ToStatePVPStart()
     {
-        Focus(null, distance_to_main, 3f, ToStateIdle);
+        Focus(null, distance_to_main, 3f, ToStateMain);
     }
 
     /// <summary>

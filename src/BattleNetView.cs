@@ -9,9 +9,9 @@ using UnityNet;
 /// and invited friends; units of no user belong to the host, the lowest user id of our side) report
 /// their actions here; End sends them once a frame as one "updateBattle" packet (BattleUpdate).
 /// The match server relays every packet to every client, the sender included. On arrival, moves,
-/// attacks, skills and triggers are played by the units other clients own; damage, heal and death
-/// are applied on every client, since life changes only this way. The owner of a unit that takes a
-/// lethal hit reports its death.
+/// attacks, skills and triggers are played by the units other clients own, and moves by the owner's
+/// too (a real-time move is only sent); damage, heal and death are applied on every client, since
+/// life changes only this way. The owner of a unit that takes a lethal hit reports its death.
 /// </summary>
 public class BattleNetView : NetworkHandler
 {
@@ -206,8 +206,10 @@ public class BattleNetView : NetworkHandler
                 ApplyDeath(p, r);
                 return;
         }
-        // The owner has already played its own unit's action.
-        if (CheckValid(p))
+        // The owner has already played its own unit's action, but a move: in real time a unit's
+        // move is only sent (SetAIDestination, ToStateMoveForward), and its owner walks it as the
+        // move comes back.
+        if (CheckValid(p) && action != Action.Move)
         {
             return;
         }

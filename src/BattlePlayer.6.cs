@@ -69,7 +69,7 @@ public partial class BattlePlayer : BasePlayer
 
     /// <summary>
     /// Heroes stand at their site around the zone's start point, summons by their owner, enemies
-    /// at their spawn point; a unit given a position keeps it.
+    /// and our buildings at their spawn point; a unit given a position keeps it.
     /// </summary>
     protected virtual void SetupPositionFromSpawn()
     {
@@ -82,7 +82,7 @@ public partial class BattlePlayer : BasePlayer
             pos = owner.get_transform.position + owner.get_transform.right;
             euler = owner.get_transform.eulerAngles;
         }
-        else if (side == WhichSide.Self)
+        else if (side == WhichSide.Self && runtimeData.get_ai_type() != EnemyAIType.OurBuilding)
         {
             mSpawn = LevelManager.share.FindTransporter(BattleDataHelper.Instance.zoneID, BattleDataHelper.Instance.playerSpawnID);
             if (mSpawn != null)

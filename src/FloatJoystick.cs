@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// On-screen joystick of real-time 3v3 (share): it appears where the finger goes down, and while
 /// the finger is dragged away from that point it reports the drag angle (degrees, 0 to the right,
-/// counter-clockwise) to its callbacks each frame.
+/// counter-clockwise) to its callbacks each frame, and keeps it as Angle (null while not dragged).
 /// </summary>
 public class FloatJoystick : MonoBehaviour
 {
@@ -18,6 +18,8 @@ public class FloatJoystick : MonoBehaviour
     private bool mShow;
     private bool mDown;
     private Vector3 mOrigin;
+
+    public float? Angle { get; private set; }
 
     public static FloatJoystick Create()
     {
@@ -55,6 +57,7 @@ public class FloatJoystick : MonoBehaviour
 
     void Update()
     {
+        Angle = null;
         if (!mShow)
         {
             return;
@@ -78,6 +81,7 @@ public class FloatJoystick : MonoBehaviour
             return;
         }
         float angle = (float)(System.Math.Atan2(d.y, d.x) * 180.0 / System.Math.PI);
+        Angle = angle;
         foreach (OnPress callback in mCallbacks)
         {
             callback(angle);

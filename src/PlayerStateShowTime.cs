@@ -1,3 +1,5 @@
+using System.Collections;
+
 /// <summary>
 /// Heroes' bow after a won battle: the win clip once, then the victory pose and, the battle still
 /// on its main state, the result screen (the first hero to finish leads on). Without AutoFinish the
@@ -23,11 +25,19 @@ public class PlayerStateShowTime : PlayerState
         if (AutoFinish && mTime >= mEndTime)
         {
             mPlayer.ToStateVictory();
-            StateBattleManager manager = StateBattleManager.share;
-            if (manager != null && manager.current is StateBattleMain)
-            {
-                manager.ToBattleVictory();
-            }
+            StartCoroutine(LeadOn());
+        }
+    }
+
+    // The result screen in the next frame, so that the battle's update this bow runs in is not
+    // left half done (StateBattleMain reads its UI after the heroes' update).
+    private IEnumerator LeadOn()
+    {
+        yield return null;
+        StateBattleManager manager = StateBattleManager.share;
+        if (manager != null && manager.current is StateBattleMain)
+        {
+            manager.ToBattleVictory();
         }
     }
 }

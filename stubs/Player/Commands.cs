@@ -63,13 +63,19 @@ public sealed class Commands
 					Hold(held, seconds);
 				break;
 			case "drag":
-				Drag(Next(rest, out rest), Next(rest, out rest));
+				string from = Next(rest, out rest), to = Next(rest, out rest);
+				if (rest.Length == 0)
+					Drag(from, to);
+				else if (!Seconds(rest, out seconds))
+					mOut.WriteLine("drag: seconds?");
+				else
+					Drag(from, to, seconds);
 				break;
 			case "type":
 				Type(Next(rest, out rest), rest);
 				break;
 			default:
-				mOut.WriteLine("commands: tree [path], click <path>, hold <path> <seconds>, drag <path> <path>, type <path> <text>, key <KeyCode>, wait <seconds>, quit");
+				mOut.WriteLine("commands: tree [path], click <path>, hold <path> <seconds>, drag <path> <path> [seconds], type <path> <text>, key <KeyCode>, wait <seconds>, quit");
 				break;
 		}
 		return !PlayerLoop.QuitRequested;
@@ -109,12 +115,13 @@ public sealed class Commands
 	}
 
 	// Puts a finger down on the first object's point of the screen, moves it over frames to the second's
-	// and lifts it there; false when either is missing.
-	public bool Drag(string from, string to)
+	// and lifts it there, after holding it there so many seconds (as a thumb holds a joystick); false
+	// when either is missing.
+	public bool Drag(string from, string to, float hold = 0f)
 	{
 		GameObject a = Find(from), b = Find(to);
 		if (a == null || b == null) return false;
-		Vector2 p = ScreenPoint(a), q = ScreenPoint(b);
+		Vector2 p = ScreenPoint(a), q = OnScreen(p, ScreenPoint(b));
 		Lift();
 		Input.PointerDown(p);
 		UICamera.Press(a);
@@ -127,11 +134,22 @@ public sealed class Commands
 			Input.PointerMove(next);
 			RunFrames(1);
 		}
-		RunFrames(Frames(0.2f));
+		RunFrames(Frames(0.2f + hold));
 		Input.PointerUp();
 		UICamera.Release();
 		RunFrames(2);
 		return true;
+	}
+
+	// The point on the way from p to q where the way leaves the screen, if q is off it (a finger stays
+	// on the glass).
+	static Vector2 OnScreen(Vector2 p, Vector2 q)
+	{
+		Vector2 d = q - p;
+		float t = 1f;
+		if (d.x != 0f) t = Math.Min(t, ((d.x > 0f ? Screen.width - 1 : 0) - p.x) / d.x);
+		if (d.y != 0f) t = Math.Min(t, ((d.y > 0f ? Screen.height - 1 : 0) - p.y) / d.y);
+		return p + d * Math.Max(0f, t);
 	}
 
 	// Runs frames until the finger of the last tap is off the screen, so a new one comes down alone.
@@ -142,7 +160,9 @@ public sealed class Commands
 	}
 
 	// Where the object is seen on the screen, through the camera of its own part of the scene (the
-	// nearest camera on an ancestor or an ancestor's child, so a 3D screen's own camera).
+	// nearest camera on an ancestor or an ancestor's child, so a 3D screen's own camera), or else
+	// through a camera that is not the UI root's (whose cameras see the UI's layers only): a battle's
+	// units, seen by the battle's camera.
 	public static Vector2 ScreenPoint(GameObject go)
 	{
 		for (Transform t = go.transform; t != null; t = t.parent)
@@ -150,6 +170,10 @@ public sealed class Commands
 				foreach (Camera cam in (c < 0 ? t : t.GetChild(c)).GetComponents<Camera>())
 					if (cam.enabled && cam.gameObject.activeInHierarchy)
 						return cam.WorldToScreenPoint(go.transform.position);
+		StateManager ui = StateManager.share;
+		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType<Camera>())
+			if (cam.enabled && cam.gameObject.activeInHierarchy && (ui == null || cam != ui.ngui_2d_camera && cam != ui.ngui_3d_camera))
+				return cam.WorldToScreenPoint(go.transform.position);
 		return new Vector2(Screen.width / 2f, Screen.height / 2f);
 	}
 

@@ -47,8 +47,9 @@ namespace UnityEngine
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
 		// ("-path": it starts inactive; "path:Type": with that component; "path:Type.field=value": with that
 		// field's or property's value, a vector as x,y,z; "path:layer=name": on that layer), for code that
-		// walks the children by name or casts rays at them; the rest are made on demand.
-		static void Sketch(GameObject go, string path)
+		// walks the children by name or casts rays at them; the rest are made on demand. A blank scene's
+		// sketch is the one of its name (the markers a map holds where the code looks for them).
+		internal static void Sketch(GameObject go, string path)
 		{
 			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
 			if (!File.Exists(file)) return;

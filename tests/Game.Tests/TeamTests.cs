@@ -1,7 +1,7 @@
 // Tests of the real-time 3v3 teams (job 74): the fair and the strength mode from the adventure menu,
 // a team made on the match server and joined by two residents over their own sockets, its match
-// against a robot team (whose heroes the captain's client drives), the battle and its end when a
-// member's hit brings the enemy tower down.
+// against a robot team (whose heroes the captain's client drives), the battle (its clock, the
+// player's hero led by the joystick) and its end when a member's hit brings the enemy tower down.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +17,12 @@ using static GameHarness;
 public class TeamTests
 {
 	const string Ui = "uiroot_realtime3v3(Clone)/";
+	const string Time = "root_battle_new02(Clone)/label_time";
+
+	static string Clock(int seconds)
+	{
+		return string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
+	}
 
 	// A member's client on the match server (NetPacket over a plain socket, read on its own thread).
 	sealed class Mate : IDisposable
@@ -137,6 +143,18 @@ public class TeamTests
 			}
 			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
 			Assert.Equal(strength ? BattleType.RealTime3v3_Strength : BattleType.RealTime3v3, BattleStatus.battleType);
+			// the clock shows the battle's length (PVPReady's timeStamp) and counts it down once the fight is on
+			int length = (int)GameInfoDatabase.gameinfoConfig.baseConfig.warriors_time;
+			Assert.Equal(Clock(length), Label(Time));
+			Until(() => StateBattleMain.share.get_status == StateBattleMain.Status.GamePlay, "the fight on");
+			// the player's thumb held on the joystick towards his team's tower walks his hero there
+			BattlePlayer hero = BattleManager.share.controllerPlayer;
+			Vector3 ours = BattleManager.share.ownTeamPlayer.get_transform.position;
+			float before = Vector3.Distance(hero.get_transform.position, ours);
+			new Commands(Console.Out) { FramesPerSecond = 0 }.Drag("ngui_root/2d/FloatJoystick", "battle players/player." + BattleManager.share.ownTeamPlayer.card.card_id, 1f);
+			Assert.True(Vector3.Distance(hero.get_transform.position, ours) < before - 2f, "the hero walked to his tower");
+			Wait(4);
+			Assert.Contains(Label(Time), new[] { Clock(length - 5), Clock(length - 6) });
 			// the captain's client drives the robot team: its heroes fight
 			Until(() => BattleManager.share.enemylist.Exists(u => u != null && u.runtimeData.playerCard != null && u.currentState is PlayerStateAttack), "the robot heroes attacking", 60f);
 

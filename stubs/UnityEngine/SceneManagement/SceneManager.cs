@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.SceneManagement.SceneManager: the scene files are not here, so a
 // loaded scene is a blank placeholder root named after the scene, holding what a new Unity scene
-// holds (a camera and a light); a single load first removes what DontDestroyOnLoad does not keep.
+// holds (a camera and a light) and what the scene's sketch (StreamingAssets/Prefabs/<scene>.txt)
+// lists; a single load first removes what DontDestroyOnLoad does not keep.
 namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
@@ -26,6 +27,7 @@ namespace UnityEngine.SceneManagement
 			light.AddComponent<Light>();
 			light.transform.SetParent(root.transform, false);
 			root.m_placeholder = true;
+			Assets.Sketch(root, sceneName);
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
