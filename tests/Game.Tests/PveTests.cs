@@ -22,6 +22,15 @@ public class PveTests
 		WaitFor(StageInfo + "Label_title");
 	}
 
+	// The map reopens the info of the stage last chosen (left open, or fought from it): closed.
+	static void CloseStageInfo()
+	{
+		if (Find(StageInfo + "Btn_Close") == null)
+			return;
+		Click(StageInfo + "Btn_Close");
+		Until(() => Find(StageInfo + "Label_title") == null, "the stage info to close");
+	}
+
 	internal static void OpenMap()
 	{
 		EnsureMainMenu();
@@ -85,6 +94,51 @@ public class PveTests
 		finally
 		{
 			OnServer(p => { p.U.level = level; p.U.exp = exp; });
+		}
+	}
+
+	// Job 60: a far stage of the second chapter (2407) has its battle map: it is fought to its end
+	// and left to the map.
+	[Fact]
+	public void AFarStageOfTheSecondChapterIsFoughtAndLeft()
+	{
+		EnsureMainMenu();
+		var added = new List<int>();
+		int level = 0;
+		OnServer(p =>
+		{
+			// the second chapter opens at player level 5
+			level = p.U.level;
+			p.U.level = System.Math.Max(5, level);
+			foreach (int id in new[] { 1101, 1102, 1103, 1104, 1105, 1106, 2101, 2102, 2103, 2104, 2404, 2407 })
+				if (!p.D.userStory.ContainsKey(id))
+				{
+					p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
+					added.Add(id);
+				}
+		});
+		try
+		{
+			Sync();
+			Click("btn_fight");
+			Click("ui_widget_adventure_battle_menu(Clone)/btn_quest");
+			Click(WaitFor("ChapterRoot/Chapter_2/ActiveObj/Btn_2"));
+			WaitState("StateStageSelect");
+			CloseStageInfo();
+			OpenStage("point06", false);
+			Assert.Equal("The Black Tower", Label(StageInfo + "Label_title"));
+			BattleTests.StartBattle();
+			BattleTests.FightUntil(() => InState("VictoryShowPvE") || InState("StateBattleFail"), "the battle's end");
+			BattleTests.LeaveTo(InState("VictoryShowPvE") ? BattleTests.Win + "btn_leave" : "battle_fail(Clone)/btn_continue", "StateStageSelect");
+			CloseStageInfo();
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				p.U.level = level;
+				added.ForEach(id => p.D.userStory.Remove(id));
+			});
 		}
 	}
 
