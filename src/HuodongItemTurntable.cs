@@ -1049,13 +1049,13 @@ public class HuodongItemTurntable : HuodongItem
 		GameObject p = GenericHelper.FindChildByName(rank, "btn_close");
 		GenericHelper.NGUIOnClickSound(p, OnRankBtnClose);
 
-		GameObject wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_score");
+		GameObject wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_score", true);
 		wrap_list_item_score = wrap9.GetComponent<UIWrapContent>();
 	
-		wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_scorereward");
+		wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_scorereward", true);
 		wrap_list_item_scorereward = wrap9.GetComponent<UIWrapContent>();
 
-		wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_newscorereward");
+		wrap9 = GenericHelper.FindChildByName(rank, "wrap_list_item_newscorereward", true);
 		wrap_list_item_newscorereward = wrap9.GetComponent<UIWrapContent>();
 		UpdatePlayerRank();
 	}
@@ -1239,8 +1239,8 @@ public class HuodongItemTurntable : HuodongItem
 		GameObject reward_btn = GenericHelper.FindChildByName(rank, "btn_reward");
 		GameObject markreward_btn = GenericHelper.FindChildByName(rank, "btn_markReward");
 
-		GameObject rank_check = GenericHelper.FindChildByName(rank_btn, "checkmark");
-		GameObject reward_check = GenericHelper.FindChildByName(reward_btn, "checkmark");
+		GameObject rank_check = GenericHelper.FindChildByName(rank_btn, "checkmark", true);
+		GameObject reward_check = GenericHelper.FindChildByName(reward_btn, "checkmark", true);
 		GameObject markreward_check = GenericHelper.FindChildByName(markreward_btn, "checkmark");
 		
 		rank_check.SetActive(false);

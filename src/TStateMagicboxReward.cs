@@ -42,6 +42,7 @@ public class TStateMagicboxReward : TempState
 
     public override void OnLeave()
     {
+        base.OnLeave();
     }
 
     public override void OnUpdate()
@@ -162,6 +163,7 @@ public class TStateMagicboxReward : TempState
     void OnBtnClose(GameObject go)
     {
         gameObject.SetActive(false);
+        DestroyMe();
     }
 
     void OnBtnGetGift(GameObject go)

@@ -424,6 +424,26 @@ public class MissionsTests
 		Click(Events + "/btn_close");
 	}
 
+	// The wheel's ranking opens on its score rewards, hiding the other lists and their tabs' marks;
+	// closed, it opens again.
+	[Fact]
+	public void TheWheelsRankingOpensAgainAfterAClose()
+	{
+		EnsureMainMenu();
+		const string Rank = "huodong_lucky_event(Clone)/ui_lucky_rank";
+		NoException(() =>
+		{
+			OpenEvent("Lucky Wheel");
+			for (int i = 0; i < 2; i++)
+			{
+				Click("huodong_lucky_event(Clone)/btn_ranklist");
+				Until(() => Find(Rank + "/wrap_list_item_newscorereward/row1") != null, "the score rewards");
+				Click(Rank + "/btn_close");
+			}
+		});
+		Click(Events + "/btn_close");
+	}
+
 	[Fact]
 	public void TheSignInEventSignsOnceADay()
 	{

@@ -404,6 +404,7 @@ public class PveBoxTests
 			Assert.Equal(money + 5000, Me.U.money);
 			Assert.NotNull(WithLabel("ui_magicbox_reward(Clone)/ScrollView_Content/GiftItemRoot", "5000"));
 			Click("ui_magicbox_reward(Clone)/Btn_Close");
+			Until(() => Find("ui_magicbox_reward(Clone)") == null, "the reward window to close");
 		}
 		finally
 		{
