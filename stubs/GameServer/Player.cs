@@ -337,6 +337,19 @@ public class Player
 	/// </summary>
 	public int FightPoint(GroupType group = GroupType.group_chuangguan)
 	{
+		return FightPoint(group, null);
+	}
+
+	/// <summary>
+	/// The power of the player's heroes of that line-up, reckoned as the client reckons a line-up's.
+	/// </summary>
+	public int FightPoint(List<Lineup> line)
+	{
+		return FightPoint(GroupType.group_pvponline, line);
+	}
+
+	int FightPoint(GroupType group, List<Lineup> line)
+	{
 		lock (sGameLock)
 		{
 			if (sGame == null)
@@ -357,7 +370,15 @@ public class Player
 						skills.GetType().GetMethod("Deserialize", new[] { typeof(BinaryReader) }).Invoke(skills, new object[] { br });
 			}
 			Type rt = sGame.GetType("GameRuntimeData");
-			rt.GetField("gameUserInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, World.FromJson(World.Json(D), sGame.GetType("GameUserInfo")));
+			object info = World.FromJson(World.Json(D), sGame.GetType("GameUserInfo"));
+			if (line != null)
+			{
+				// the line-up as the real-time one, which group_pvponline reads
+				object user = info.GetType().GetField("userInfo").GetValue(info);
+				FieldInfo online = user.GetType().GetField("pvponlineline");
+				online.SetValue(user, World.FromJson(World.Json(line), online.FieldType));
+			}
+			rt.GetField("gameUserInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, info);
 			return (int)rt.GetMethod("GetFightPoint").Invoke(null, new[] { Enum.ToObject(sGame.GetType("GroupType"), (int)group), (object)true });
 		}
 	}
