@@ -213,7 +213,9 @@ public class RewardShow : MonoBehaviour
 			{
 				info.Mark = "new";
 			}
-			Icons.Get(go).Init(info);
+			Icons icon = Icons.Get(go);
+			icon.ShowObjectNum();
+			icon.Init(info);
 			mIcons.Add(go);
 		}
 		UIGrid uiGrid = grid.GetComponent<UIGrid>();
