@@ -3,8 +3,9 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Debug statistics of a battle: damage dealt per attacking card and taken per defending card,
-/// with the owners' names of the PvP line-ups; OutputHit logs the table and starts a new one.
+/// Statistics of a battle: damage dealt per attacking card and taken per defending card, with the
+/// owners' names of the PvP line-ups, and each side's damage for the damage screen (SideDamage);
+/// OutputHit logs the table and starts a new one.
 /// </summary>
 public class BattleStatistic
 {
@@ -13,6 +14,10 @@ public class BattleStatistic
     private Dictionary<long, string> mNames = new Dictionary<long, string>();
     private Dictionary<long, long> mDealt = new Dictionary<long, long>();
     private Dictionary<long, long> mTaken = new Dictionary<long, long>();
+    // Damage each side took in the battle under way (its BattleManager), for the damage screen.
+    private BattleManager mBattle;
+    private long mSelfTaken;
+    private long mEnemyTaken;
 
     public static BattleStatistic Get
     {
@@ -42,7 +47,33 @@ public class BattleStatistic
         if (defender != null)
         {
             Add(mTaken, defender.card_id, damage);
+            if (mBattle != BattleManager.share)
+            {
+                mBattle = BattleManager.share;
+                mSelfTaken = 0;
+                mEnemyTaken = 0;
+            }
+            if (defender.side == BasePlayer.WhichSide.Enemy)
+            {
+                mEnemyTaken += damage;
+            }
+            else
+            {
+                mSelfTaken += damage;
+            }
         }
+    }
+
+    /// <summary>
+    /// The damage side dealt in the battle under way: what the other side took.
+    /// </summary>
+    public long SideDamage(BasePlayer.WhichSide side)
+    {
+        if (mBattle != BattleManager.share)
+        {
+            return 0;
+        }
+        return side == BasePlayer.WhichSide.Self ? mEnemyTaken : mSelfTaken;
     }
 
     public void OutputHit()

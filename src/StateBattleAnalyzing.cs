@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Last screen after an arena, score ring, rob or mine battle (prefab uiroot_battle_analyzing):
-/// OK leaves the battle for the screen the battle type returns to.
+/// our side's damage in the battle just fought, the bar its share of both sides' damage; OK leaves
+/// the battle for the screen the battle type returns to.
 /// </summary>
 public class StateBattleAnalyzing : SceneState
 {
@@ -14,8 +15,10 @@ public class StateBattleAnalyzing : SceneState
         mQuit = false;
         CreateUIRoot("uiroot_battle_analyzing");
         ui = uiroot.GetComponent<uiroot_battle_analyzing>();
-        ui.label_dmg.text = string.Empty;
-        ui.sprite_bar.fillAmount = 1f;
+        long own = BattleStatistic.Get.SideDamage(BasePlayer.WhichSide.Self);
+        long enemy = BattleStatistic.Get.SideDamage(BasePlayer.WhichSide.Enemy);
+        ui.label_dmg.text = own.ToString();
+        ui.sprite_bar.fillAmount = own + enemy > 0 ? (float)own / (own + enemy) : 0f;
         GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, OnOk);
     }
 

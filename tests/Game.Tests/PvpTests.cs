@@ -215,6 +215,9 @@ public class PvpTests
 		Assert.Equal(name, Me.ArenaRecords[0].name);
 
 		Click("battle_fail(Clone)/btn_continue");
+		// the damage screen: our damage, and the bar its share of both sides' (the enemy's won)
+		float bar = Find("uiroot_battle_analyzing(Clone)/sprite_bar").GetComponent<UISprite>().fillAmount;
+		Assert.True(int.Parse(Label("uiroot_battle_analyzing(Clone)/label_dmg")) > 0 && bar > 0f && bar < 1f, "damage shown, bar " + bar);
 		Click("uiroot_battle_analyzing(Clone)/btn_ok");
 		WaitState("StateArenaPVP");
 		// the arena counts down its five minutes' cooldown
