@@ -292,10 +292,11 @@ public class SocialTests
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
 		MailRow("Two");
 		Assert.Contains(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
+		int gold = Me.Mails.Where(m => !m.is_receiver && m.reward != null).Sum(m => m.reward.money);
 		Click("ui_widget_mail(Clone)/Btn_Onekey");
 		WaitFor("ui_rewardshow(Clone)");
-		// the box shows what the gifts brought
-		Assert.NotNull(Find("ui_rewardshow(Clone)/pgo_item_icon_1(Clone)"));
+		// the box shows what the gifts brought: the gold with its amount
+		Assert.NotNull(WithLabel("ui_rewardshow(Clone)", gold.ToString()));
 		Assert.DoesNotContain(Me.Mails, m => !m.is_receiver && m.reward != null && RewardUtils.Convert(m.reward).Count > 0);
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Until(() => WithLabel("ui_widget_mail(Clone)/Scroll View/GridList", "Two") == null, "the claimed mails gone");
