@@ -459,7 +459,8 @@ public class WidgetStateAdventureMenu : WidgetState
     }
 
     /// <summary>
-    /// If chapter 2 is missing or locked, jump straight into chapter 1 and disable this menu's
+    /// If chapter 2 is missing or locked, jump straight into chapter 1 of the kept difficulty (101
+    /// hard, 201 very hard, as the map's chapters are numbered) and disable this menu's
     /// colliders so no second tap lands during the change. Otherwise open the level select as a
     /// popup.
     /// </summary>
@@ -471,7 +472,7 @@ public class WidgetStateAdventureMenu : WidgetState
             if (chapter == null || !chapter.IsUnlock())
             {
                 GenericHelper.SetEnableBoxCollider(mUIRoot, false);
-                WidgetStateLevelSelect.ToStageSelectDirect(1, hideAdventrueMenu);
+                WidgetStateLevelSelect.ToStageSelectDirect(1 + StateStageSelect.InHardDiff * 100, hideAdventrueMenu);
             }
             else
             {

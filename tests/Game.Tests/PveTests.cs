@@ -175,6 +175,9 @@ public class PveTests
 			BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
 			Assert.Equal(1, Me.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times);
 			BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateStageSelect");
+			// the city's quest button (the second chapter locked) opens the chapter of the mode kept
+			OpenMap();
+			Until(() => Label(StageSelect + "label_title") == "The Border Keeps (hard)", "the hard chapter kept");
 
 			OnServer(p => p.U.zhixian.Find(z => z.chapter_id == 101 && z.stage_id == 1).times = 3);
 			Sync();
