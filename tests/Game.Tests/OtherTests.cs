@@ -79,7 +79,7 @@ public class OtherTests
 	{
 		EnsureMainMenu();
 		string name = AccountName, password = AccountPassword;
-		LogOut();
+		StartupTests.LogOut();
 		try
 		{
 			Click("panel_login(Clone)/button_singup");
@@ -119,23 +119,11 @@ public class OtherTests
 		finally
 		{
 			// back to the device's account, whom the other tests play
-			LogOut();
-			Type("panel_login(Clone)/input_username", name);
-			Type("panel_login(Clone)/input_pw", password);
-			Click("panel_login(Clone)/button_ok");
+			StartupTests.LogOut();
+			StartupTests.LogIn(name, password);
 			WaitState("StateEnterGame");
 			EnsureMainMenu();
 		}
-	}
-
-	// The player's way to the title: the portrait, log out, OK.
-	static void LogOut()
-	{
-		EnsureMainMenu();
-		Click("ui_scene_main_menu(Clone)/texture_player");
-		Click("ui_widget_userinfo_base(Clone)/but_logout");
-		Click("ui_widget_warning_box2(Clone)/btn_right");
-		WaitState("StateLogin");
 	}
 
 	// The way to the star fortune: the day's Stargazer mission, its "go" button (the mission is set

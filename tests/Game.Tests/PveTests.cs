@@ -43,20 +43,6 @@ public class PveTests
 		WaitState("StateStageSelect");
 	}
 
-	// Job 60: a stage of the chapter's map opens its info, which names it, its stamina and its
-	// rewards.
-	[Fact]
-	public void StageMapOpensTheStageInfo()
-	{
-		OpenStage("point01");
-		Assert.Equal("The Border Keeps", Label(StageSelect + "label_title"));
-		Assert.Equal("The Ford", Label(StageInfo + "Label_title"));
-		Assert.Equal("-6", Label(StageInfo + "RightInfoRoot/EnergyNum"));
-		Assert.NotNull(Find(StageInfo + "LeftInfoRoot/Obj_RewardItem/r_1/RewardItem"));
-		Click(StageInfo + "Btn_Close");
-		Until(() => Find(StageInfo + "Label_title") == null, "the stage info to close");
-	}
-
 	// Job 60: a stage cleared with three stars is swept from its info (from player level 10): one
 	// sweep spends a sweep ticket and the stage's stamina and brings its spoils at once, which the
 	// result screen lists.
@@ -97,10 +83,10 @@ public class PveTests
 		}
 	}
 
-	// Job 60: a far stage of the second chapter (2407) has its battle map: it is fought to its end
-	// and left to the map.
+	// Job 60: a far stage of the second chapter's map (2407) opens its info, which names it, its
+	// stamina and its rewards; it has its battle map: it is fought to its end and left to the map.
 	[Fact]
-	public void AFarStageOfTheSecondChapterIsFoughtAndLeft()
+	public void AFarStageOfTheSecondChapterOpensItsInfoAndIsFoughtAndLeft()
 	{
 		EnsureMainMenu();
 		var added = new List<int>();
@@ -126,7 +112,10 @@ public class PveTests
 			WaitState("StateStageSelect");
 			CloseStageInfo();
 			OpenStage("point06", false);
+			Assert.Equal("The Ash Fields", Label(StageSelect + "label_title"));
 			Assert.Equal("The Black Tower", Label(StageInfo + "Label_title"));
+			Assert.Equal("-6", Label(StageInfo + "RightInfoRoot/EnergyNum"));
+			Assert.NotNull(Find(StageInfo + "LeftInfoRoot/Obj_RewardItem/r_1/RewardItem"));
 			BattleTests.StartBattle();
 			BattleTests.FightUntil(() => InState("VictoryShowPvE") || InState("StateBattleFail"), "the battle's end");
 			BattleTests.LeaveTo(InState("VictoryShowPvE") ? BattleTests.Win + "btn_leave" : "battle_fail(Clone)/btn_continue", "StateStageSelect");

@@ -266,10 +266,7 @@ public class SocialTests
 		Click("ui_rewardshow(Clone)/btn_ok");
 		Click("ui_widget_mail(Clone)/Btn_Close");
 
-		Click("ui_scene_main_menu(Clone)/texture_player");
-		Click("ui_widget_userinfo_base(Clone)/but_logout");
-		Click("ui_widget_warning_box2(Clone)/btn_right");
-		WaitState("StateLogin");
+		StartupTests.LogOut();
 		EnsureMainMenu();
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
 		GameObject row = MailRow(letter);

@@ -16,7 +16,7 @@ public class StartupTests
 	const string Box2 = "ui_widget_warning_box2(Clone)/";
 
 	// The player's way to the title: the portrait, log out, OK.
-	static void LogOut()
+	internal static void LogOut()
 	{
 		EnsureMainMenu();
 		Click("ui_scene_main_menu(Clone)/texture_player");
@@ -25,7 +25,7 @@ public class StartupTests
 		WaitState("StateLogin");
 	}
 
-	static void LogIn(string name, string password)
+	internal static void LogIn(string name, string password)
 	{
 		Type(Login + "input_username", name);
 		Type(Login + "input_pw", password);
