@@ -396,7 +396,7 @@ public class GuildTests
 		Until(() => WithLabel(Rob + "/grid_unionmember", member) != null, "the guild's members");
 		Click(WithLabel(Rob + "/grid_unionmember", member).transform.Find("btn_challenge").gameObject);
 		BattleStatus.RobPvpBattleResponse = null;
-		Click(Rob + "/btn_robstar3");
+		Click(Rob + "/pgo_member_info/btn_robstar3");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
 		Until(() => BattleStatus.RobPvpBattleResponse != null, "the fight reported");
 	}
@@ -420,6 +420,13 @@ public class GuildTests
 		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
 		Assert.Equal(left.ToString(), WithLabel(Rank, theirs.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
 		Click("ui_robstar_ranklist(Clone)/btn_close");
+		// a member of the player's own guild: the tip, and no panel to rob him from
+		Click(Rob + "/btn_research");
+		Until(() => WithLabel(Rob + "/grid_unionmember", Me.U.nickname) != null, "the own guild's members");
+		Click(WithLabel(Rob + "/grid_unionmember", Me.U.nickname).transform.Find("btn_challenge").gameObject);
+		Until(() => Label(Box + "/label_content") == MLString.RobOwnSideStarTip, "the own-side tip");
+		Click(Box + "/btn_ok");
+		Assert.Null(Find(Rob + "/pgo_member_info"));
 		RobStarFight("Orla");
 		int won = InState("StateBattleVictory") ? 1 : 0;
 		Assert.Equal(won, BattleStatus.RobPvpBattleResponse.addStarNum);
