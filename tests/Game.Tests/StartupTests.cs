@@ -286,6 +286,7 @@ public class StartupTests
 		Click(Mig + "pgo_2_setpass/btn_2_regist");
 		Until(() => Label(Mig + "pgo_3_confirm/label_3_pass") == "moveme12", "the confirmation");
 		Assert.Equal(id, World.ByName(name).MigrationId);
+		Assert.Null(Find(Mig + "pgo_3_confirm/btn_3_cancel"));
 		Click(Mig + "pgo_3_confirm/btn_3_confirm");
 		Until(() => !InState("StateLogin"), "the way back to the title");
 		WaitState("StateLogin");
