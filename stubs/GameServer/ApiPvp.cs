@@ -10,7 +10,7 @@ using Card2pb;
 
 public static partial class Api
 {
-	const int PeakEntryRank = 3, PeakTopCount = 3, LadderWin = 20, LadderLoss = 10;
+	internal const int PeakEntryRank = 3, PeakTopCount = 3, LadderWin = 20, LadderLoss = 10;
 	static readonly Dictionary<long, List<PvpFightRecordContainer>> PeakRecords = new Dictionary<long, List<PvpFightRecordContainer>>();
 
 	static void RegisterPvp()

@@ -10,7 +10,8 @@
 // of its type, or after a few seconds alone a robot team (whose part its captain's client plays).
 // In the room each member's data (Team_SyncData) goes to the others, every updateBattle to all;
 // the server counts the damage and kills it reports and the towers' life (TowerLife of
-// Team_StartBattle): the side whose tower falls loses (pvpResult, Team_BattleResult).
+// Team_StartBattle): the side whose tower falls loses (pvpResult, Team_BattleResult); at the
+// battle's length (PVPReady's timeStamp) the room closes with no winner (Team_BattleResult).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,7 @@ public static class MatchServer
 		public TcpClient Tcp;
 		public NetworkStream Stream;
 		public long Uid;
+		public Player Player;
 		public string Name = string.Empty;
 		public Room Room;
 		public Team Team;
@@ -44,6 +46,7 @@ public static class MatchServer
 		public int[] Towers;
 		public int[] TowerLife;
 		public long Robot;
+		public DateTime Ends = DateTime.MaxValue;
 		public readonly Dictionary<long, TeamBattleResult> Tally = new Dictionary<long, TeamBattleResult>();
 	}
 
@@ -175,15 +178,18 @@ public static class MatchServer
 	{
 		LoginRequest q = Parse<LoginRequest>(stream);
 		bool ok;
+		Player player;
 		lock (Http.Lock)
 		{
 			Account a = World.BySession(q.sessionid);
 			ok = string.IsNullOrEmpty(q.sessionid) || (a != null && a.Current != null && a.Current.U.id == q.id);
+			player = World.FindPlayer(q.id);
 		}
 		lock (Lock)
 		{
 			Api.Log("tcp " + q.id + " login");
 			c.Uid = q.id;
+			c.Player = player;
 			c.Name = q.userName ?? string.Empty;
 			Send(c, "login", new LoginResponse { status = ok ? LoginResponse.Status.SUCCESS : LoginResponse.Status.MISMATCH });
 		}
@@ -222,6 +228,8 @@ public static class MatchServer
 				{
 					// timeStamp: the battle's length in seconds (BattleStatus.pvpTime, the battle clock)
 					var ready = new PVPReadyResponse { packet_index = 0, timeStamp = (int)Tables.Config.baseConfig.warriors_time };
+					if (c.Room != null && c.Room.Sides != null)
+						c.Room.Ends = DateTime.UtcNow.AddSeconds(ready.timeStamp);
 					foreach (Conn p in c.Room != null ? c.Room.Players : new List<Conn> { c })
 						Send(p, key, ready);
 				}
@@ -300,7 +308,7 @@ public static class MatchServer
 
 	/// <summary>
 	/// One waiting alone for RobotAfterSeconds gets a robot: enemy id 0, room 1; a team, a robot
-	/// team.
+	/// team. A team battle at its length ends with no winner.
 	/// </summary>
 	static void MatchRobots()
 	{
@@ -323,6 +331,9 @@ public static class MatchServer
 						StartingTeams.Remove(s);
 						Open(s, null);
 					}
+				foreach (Conn c in Conns.ToArray())
+					if (c.Room != null && c.Room.Sides != null && DateTime.UtcNow >= c.Room.Ends)
+						End(c.Room, -1);
 			}
 		}
 	}
@@ -623,7 +634,8 @@ public static class MatchServer
 
 	/// <summary>
 	/// The battle's end: each side's players in seat order (three rows a side), the winning side,
-	/// each player's verdict; the teams are back in their rooms.
+	/// each player's verdict and score change (as ChallengeMatch/chestNum takes it); the teams are
+	/// back in their rooms. At the battle's length (winner -1) no side wins and no score changes.
 	/// </summary>
 	static void End(Room room, int winner)
 	{
@@ -646,12 +658,18 @@ public static class MatchServer
 			}
 		}
 		top.IsMVP = top.TotalDamage > 0;
-		long winnerId = room.Sides[winner] == null ? room.Robot : room.Sides[winner].Leader != null ? room.Sides[winner].Leader.UserID : 0;
+		foreach (Conn p in room.Players)
+			if (winner >= 0 && p.Player != null)
+				Result(room, p.Uid).Score = p.Team == room.Sides[winner] ? Api.LadderWin : -Math.Min(Api.LadderLoss, p.Player.U.pvp_integral);
 		foreach (Conn p in room.Players)
 		{
 			Send(p, "Team_BattleResult", finish);
-			Send(p, "pvpResult", new BattlePVPFinish.Result { winner_id = winnerId });
-			Verdicts[p.Uid] = p.Team == room.Sides[winner];
+			if (winner >= 0)
+			{
+				Team side = room.Sides[winner];
+				Send(p, "pvpResult", new BattlePVPFinish.Result { winner_id = side == null ? room.Robot : side.Leader != null ? side.Leader.UserID : 0 });
+				Verdicts[p.Uid] = p.Team == side;
+			}
 			p.Room = null;
 		}
 		room.Players.Clear();

@@ -1,7 +1,8 @@
 // Tests of the real-time 3v3 teams (job 74): the fair and the strength mode from the adventure menu,
 // a team made on the match server and joined by two residents over their own sockets, its match
 // against a robot team (whose heroes the captain's client drives), the battle (its clock, the
-// player's hero led by the joystick) and its end when a member's hit brings the enemy tower down.
+// player's hero led by the joystick) and its end when a member's hit brings the enemy tower down,
+// then a second battle that ends on the clock.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -116,19 +117,11 @@ public class TeamTests
 	{
 		Open(strength);
 		var mates = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).Select(p => new Mate(p, strength)).ToList();
-		try
+		double full = Tables.Config.baseConfig.warriors_time;
+		// The leader starts the battle; the members in the room send their heroes and are ready: the
+		// robot team's user id once the battle is on.
+		long Start()
 		{
-			Click(Ui + "btn_team_create");
-			Until(() => Label(Ui + "label_player1") == Me.U.nickname, "the team made");
-			foreach (Mate m in mates)
-			{
-				m.Send("Team_GetList", new TeamGetListRequest());
-				Team team = m.Receive<List<Team>>("Team_GetList").Single(t => t.Leader.UserID == Me.U.id);
-				m.Send("Team_Join", new TeamJoinRequest { TeamID = team.ID, Me = m.Me });
-				Assert.Equal(0, m.Receive<TeamResponse>("Team_Join").ErrorCode);
-			}
-			Until(() => Label(Ui + "label_player3") == mates[1].P.U.nickname, "both members in the team");
-
 			Click(Ui + "btn_start_battle");
 			long robot = 0;
 			foreach (Mate m in mates)
@@ -142,6 +135,23 @@ public class TeamTests
 				robot = m.Receive<PVPSyncData>("Team_SyncData", d => d.user_id != Me.U.id && mates.All(x => x.P.U.id != d.user_id)).user_id;
 			}
 			Until(() => InState("StateBattleMain") && BattleManager.share.enemyTeamPlayer != null && BattleManager.share.winner == BattleManager.Winner.NoResult, "the battle", 60f);
+			return robot;
+		}
+
+		try
+		{
+			Click(Ui + "btn_team_create");
+			Until(() => Label(Ui + "label_player1") == Me.U.nickname, "the team made");
+			foreach (Mate m in mates)
+			{
+				m.Send("Team_GetList", new TeamGetListRequest());
+				Team team = m.Receive<List<Team>>("Team_GetList").Single(t => t.Leader.UserID == Me.U.id);
+				m.Send("Team_Join", new TeamJoinRequest { TeamID = team.ID, Me = m.Me });
+				Assert.Equal(0, m.Receive<TeamResponse>("Team_Join").ErrorCode);
+			}
+			Until(() => Label(Ui + "label_player3") == mates[1].P.U.nickname, "both members in the team");
+
+			long robot = Start();
 			Assert.Equal(strength ? BattleType.RealTime3v3_Strength : BattleType.RealTime3v3, BattleStatus.battleType);
 			// the clock shows the battle's length (PVPReady's timeStamp) and counts it down once the fight is on
 			int length = (int)GameInfoDatabase.gameinfoConfig.baseConfig.warriors_time;
@@ -175,9 +185,22 @@ public class TeamTests
 			BattleTests.ClickWired("uiroot_win_pve_2d(Clone)/btn_ok");
 			WaitState("StateRealTimeAnalyzing");
 			Assert.True(int.Parse(Label("uiroot_realtime3v3_analyzing(Clone)/label_ownharm")) >= life, "the team's damage shown");
+			Assert.Equal("60", Label("uiroot_realtime3v3_analyzing(Clone)/label_ownscore"));     // +20 each
+
+			// a battle that no tower ends: its room closes at its length, a loss for both with no score
+			BattleTests.ClickWired("uiroot_realtime3v3_analyzing(Clone)/btn_ok");
+			Until(() => InState("StateRealTime") && Label(Ui + "label_player3") == mates[1].P.U.nickname, "back in the team");
+			Tables.Config.baseConfig.warriors_time = 3;
+			Start();
+			Until(() => InState("StateBattleFail") && !MatchServer.InTeamBattle(Me.U.id), "the battle's end on the clock");
+			Wait(1);
+			BattleTests.ClickWired("battle_fail(Clone)/btn_continue");
+			WaitState("StateRealTimeAnalyzing");
+			Assert.Equal("0", Label("uiroot_realtime3v3_analyzing(Clone)/label_ownscore"));
 		}
 		finally
 		{
+			Tables.Config.baseConfig.warriors_time = full;
 			mates.ForEach(m => m.Dispose());
 			ClientManager.Get.CloseConnection();
 			EnsureMainMenu();
