@@ -109,9 +109,6 @@ public static partial class Api
 			if (p != null)
 			{
 				p.Tick();
-				// a guild member's rob-star tries of the day, which its screen shows before its first answer
-				if (p.U.sociaty_id > 0)
-					RobTries(p);
 				string guide;
 				if (form.TryGetValue("guide", out guide) && !string.IsNullOrEmpty(guide))
 					p.U.guide = guide;

@@ -70,10 +70,10 @@ public static partial class Api
 	const int BossStage = 20140, BossTicket = 200002;
 	public static readonly HashSet<long> BossFightBegun = new HashSet<long>();
 	// the rob-star map's guilds a page; each player's chosen attack (1-3) of the rob-star battle
-	// under way and the day the player's tries were last given
+	// under way and the players given their tries since their day began
 	const int RobMapSlots = 6;
 	public static readonly Dictionary<long, int> RobAttacks = new Dictionary<long, int>();
-	public static readonly Dictionary<long, long> RobDay = new Dictionary<long, long>();
+	static readonly HashSet<long> RobGiven = new HashSet<long>();
 
 	static void RegisterGuild()
 	{
@@ -520,15 +520,16 @@ public static partial class Api
 			RobPvpBattleRequest q = c.Req<RobPvpBattleRequest>();
 			var r = new RobPvpBattleResponse { reward = new RandReward() };
 			Guild own = GuildOf(p);
-			if (RobTries(p) <= 0)
+			Player other = World.FindPlayer(q.player_id);
+			Guild theirs = other == null ? null : Guilds.Find(x => x.Info.id == other.U.sociaty_id);
+			// a rob on the player's own guild is refused before a try is taken
+			if (theirs == own || RobTries(p) <= 0)
 				return r;
 			p.U.rob_star--;
 			int attack;
 			RobAttacks.TryGetValue(p.U.id, out attack);
 			RobAttacks.Remove(p.U.id);
-			Player other = World.FindPlayer(q.player_id);
-			Guild theirs = other == null ? null : Guilds.Find(x => x.Info.id == other.U.sociaty_id);
-			if (q.victory != 1 || theirs == null || theirs == own || attack < 1 || attack > 3)
+			if (q.victory != 1 || theirs == null || attack < 1 || attack > 3)
 				return r;
 			int stars = Math.Min(4 - attack, MemberStars(theirs, other.U.id));
 			theirs.RobbedStars[other.U.id] = MemberStars(theirs, other.U.id) - stars;
@@ -663,15 +664,22 @@ public static partial class Api
 		return e == null ? 1 : Math.Max(1L, (long)(e.life + e.life_grow * (se == null ? 0 : se.enemy_level)));
 	}
 
-	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum each day)
+	/// <summary>
+	/// A new day of the player's (Player.DailyReset): rob_star, the field the tower reads as its
+	/// resets used today, none used, until the rob-star screen gives the day's tries in it.
+	/// </summary>
+	public static void NewRobDay(Player p)
+	{
+		RobGiven.Remove(p.U.id);
+		p.U.rob_star = 0;
+	}
+
+	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum a day), given where
+	// the rob-star screen is used
 	static int RobTries(Player p)
 	{
-		long day = World.Now / 86400, last;
-		if (!RobDay.TryGetValue(p.U.id, out last) || last != day)
-		{
-			RobDay[p.U.id] = day;
+		if (RobGiven.Add(p.U.id))
 			p.U.rob_star = Tables.Config.sociatyRobStarConfig.robStarNum;
-		}
 		return p.U.rob_star;
 	}
 

@@ -373,15 +373,12 @@ public class GuildTests
 
 	const string Rob = "ui_rob_star(Clone)";
 
-	// The rob-star map of the area's guilds, from the guild lobby, on a new day (the day's tries not
-	// given yet; the tower's resets, which share their field, may have taken them).
+	// The rob-star map of the area's guilds, from the guild lobby, on a new day: the client's refresh
+	// finds the player's day past, and its answer brings the new day's (the tower's resets, which
+	// share their field with the day's tries, none used).
 	static void RobStarMap()
 	{
-		OnServer(p =>
-		{
-			Api.RobDay.Remove(p.U.id);
-			p.U.rob_star = 0;
-		});
+		OnServer(p => p.U.now_day--);
 		Sync();
 		OpenGuild("StateUnionLobby");
 		Click(Lobby + "/btn_robstar");
@@ -389,12 +386,15 @@ public class GuildTests
 		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
 	}
 
-	// From the map, a member of the residents' guild challenged for one star and fought.
-	static void RobStarFight(string member)
+	// From the map, a member of the residents' guild (or another) challenged for one star and
+	// fought; a member of the player's own guild shows its tip and stays chosen.
+	static void RobStarFight(string member, string guild = "Border Wardens")
 	{
-		Click(WithLabel(Rob, "Border Wardens"));
+		Click(WithLabel(Rob, guild));
 		Until(() => WithLabel(Rob + "/grid_unionmember", member) != null, "the guild's members");
 		Click(WithLabel(Rob + "/grid_unionmember", member).transform.Find("btn_challenge").gameObject);
+		if (Find(Box) != null)
+			CloseBox();
 		BattleStatus.RobPvpBattleResponse = null;
 		Click(Rob + "/btn_robstar3");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
@@ -402,17 +402,19 @@ public class GuildTests
 	}
 
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
-	// for one star; the fight spends a try, and a win moves the star to the player's guild. On a new
-	// day the map shows the day's tries before its first rob.
+	// for one star; the fight spends a try, and a win moves the star to the player's guild. A fight
+	// on a member of the player's own guild takes none, and on a new day the screen shows the day's
+	// tries before its first rob.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
 		Api.Guild own = OwnGuild(0);
 		Api.Guild theirs = Residents();
+		Player wren = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Wren");
+		OnServer(p => Api.Join(own, wren, Api.JobMember));
 		RobStarMap();
 		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
-		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
-		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
+		int ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
 		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";
 		Click(Rob + "/btn_star_rank");
@@ -420,10 +422,19 @@ public class GuildTests
 		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
 		Assert.Equal(left.ToString(), WithLabel(Rank, theirs.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
 		Click("ui_robstar_ranklist(Clone)/btn_close");
+		RobStarFight("Wren", own.Info.name);
+		Assert.Equal(0, BattleStatus.RobPvpBattleResponse.addStarNum);
+		Assert.Equal(ours, own.Stars);
+		BattleTests.LeaveTo(InState("StateBattleVictory") ? "uiroot_win_pve_2d(Clone)/btn_ok" : "battle_fail(Clone)/btn_continue", "StateBattleAnalyzing");
+		Click("uiroot_battle_analyzing(Clone)/btn_ok");
+		WaitState("UnionRobStar");
+		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
+		OnServer(p => Api.Leave(own, wren));
+		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
 		RobStarFight("Orla");
 		int won = InState("StateBattleVictory") ? 1 : 0;
 		Assert.Equal(won, BattleStatus.RobPvpBattleResponse.addStarNum);
-		Assert.Equal(tries - 1, Me.U.rob_star);
+		Assert.Equal(all - 1, Me.U.rob_star);
 		Assert.Equal(ours + won, own.Stars);
 		Assert.Equal(left - won, theirs.Stars);
 		Settle();

@@ -245,18 +245,21 @@ public class PveTowerTests
 
 	// Job 63: a floor's treasure waits until it is opened (once: the floor's boss reward); a reset
 	// takes the climb back to the foot of the tower, the first of the day free; a player without VIP
-	// has no second one, which the tower refuses without asking the server.
+	// has no second one, which the tower refuses without asking the server. A guild member's tower
+	// on a new day (the client's refresh finds the player's day past) shows the day's reset.
 	[Fact]
 	public void TheTreasureOpensOnceAndAResetIsFreeOnceADay()
 	{
 		EnsureMainMenu();
-		int vip = 0, robStar = 0;
+		int vip = 0;
+		Api.Guild joined = null;
 		OnServer(p =>
 		{
 			vip = p.U.vip;
-			robStar = p.U.rob_star;
 			p.U.vip = 0;
-			p.U.rob_star = 0;
+			if (p.U.sociaty_id == 0)
+				Api.Join(joined = Api.Guilds.First(g => g.Area == p.Area), p, Api.JobMember);
+			p.U.now_day--;
 			p.U.farm_exp = 7000003;
 			p.U.farm_level = 7000003;
 			p.U.farm_thief_number = 1;
@@ -273,6 +276,8 @@ public class PveTowerTests
 			Assert.Equal(money + 500, Me.U.money);
 			Click("ui_rewardshow(Clone)/btn_ok");
 			Settle();
+			Until(() => Label(Tower + "label_reset_time") != string.Empty, "the resets shown");
+			Assert.Equal("1/1", Label(Tower + "label_reset_time"));
 
 			gems = Me.U.gem;
 			Click(Tower + "btn_reset");
@@ -280,6 +285,7 @@ public class PveTowerTests
 			Until(() => Me.U.farm_exp == 7000000, "the reset");
 			Assert.Equal(gems, Me.U.gem);
 			Assert.Equal(1, Me.U.rob_star);
+			Until(() => Label(Tower + "label_reset_time") == "0/1", "the day's reset used");
 			Settle();
 			Click(Tower + "btn_reset");
 			Frames(5);
@@ -291,7 +297,8 @@ public class PveTowerTests
 			OnServer(p =>
 			{
 				p.U.vip = vip;
-				p.U.rob_star = robStar;
+				if (joined != null)
+					Api.Leave(joined, p);
 			});
 		}
 	}
