@@ -6,9 +6,10 @@
 // back every mine_vigor_cd seconds up to max_mine_vigor) and multiplies the heroes' damage by its
 // type. The battle reports the boss's life left (WorldBossBattleRequest.attack): the damage is
 // what it had when the fight began less that. Damage scores (one point a hundred); the kill earns
-// the row's kill reward; a dead or expired boss is gone. A killed boss stays in the lists of
-// those who hit it as a reward row, taken once each (WorldBoss/getWorldBossReward): every one's
-// sun reward, and the MVP's (most damage) and first hitter's rewards to them.
+// the row's kill reward; a dead or expired boss is gone (its finder finds the next once its time
+// is up). A killed boss stays in the lists of those who hit it as a reward row, taken once each
+// (WorldBoss/getWorldBossReward): every one's sun reward, and the MVP's (most damage) and first
+// hitter's rewards to them.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -184,7 +185,6 @@ public static partial class Api
 		if (life == 0)
 		{
 			r.kill_reward = BossReward(p, row.kill_reward);
-			WorldBosses.Remove(finder);
 			var k = new KilledBoss { Boss = b, First = b.battle_log.Find(l => l.attack > 0).uid };
 			BattleLog mvp = b.battle_attack[0];
 			foreach (BattleLog l in b.battle_attack)
@@ -225,7 +225,8 @@ public static partial class Api
 
 	/// <summary>
 	/// The player's boss, alive and not expired (the row's delay_time after it was found); null
-	/// when there is none.
+	/// when there is none. A killed boss keeps its finder's place until that time, so an attack on
+	/// it is answered as killed (not as one on a boss found after it).
 	/// </summary>
 	static WorldBossInfo LiveBoss(long finder)
 	{
@@ -233,17 +234,18 @@ public static partial class Api
 		if (!WorldBosses.TryGetValue(finder, out b))
 			return null;
 		WorldBoss row = GameInfoDatabase.FindWorldBoss(b.id);
-		if (row == null || b.attack_hp <= 0 || World.Now - b.time >= row.delay_time)
+		if (row == null || World.Now - b.time >= row.delay_time)
 		{
 			WorldBosses.Remove(finder);
 			return null;
 		}
-		return b;
+		return b.attack_hp > 0 ? b : null;
 	}
 
 	static void OwnBoss(Player p)
 	{
-		if (LiveBoss(p.U.id) != null || Tables.Base.worldboss.Count == 0)
+		LiveBoss(p.U.id);
+		if (WorldBosses.ContainsKey(p.U.id) || Tables.Base.worldboss.Count == 0)
 			return;
 		WorldBosses[p.U.id] = new WorldBossInfo
 		{

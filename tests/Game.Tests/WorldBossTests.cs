@@ -1,6 +1,7 @@
 // Tests of the world boss (jobs.md §9 job 65): from the adventure menu's raid button to the
 // player's boss, a fight with it and back, through the game's own screens and the server stand-in.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using static GameHarness;
@@ -11,7 +12,8 @@ public class WorldBossTests
 	const string Item = Panel + "grid_bossshare/widget_worldbossshareitem(Clone)/";
 	const string Boss = Panel + "pgo_world_currentboss_panel/";
 
-	static void OpenBoss()
+	// the player's boss (or the one of the finder named) from the list
+	static void OpenBoss(string finder = null)
 	{
 		EnsureMainMenu();
 		Click("ui_scene_main_menu(Clone)/btn_fight");
@@ -19,7 +21,7 @@ public class WorldBossTests
 		WaitState("StateWorldBossMainPanel");
 		Until(() => Find(Item + "btn_gotokillboss") != null, "the player's boss listed");
 		Settle();
-		Click(Item + "btn_gotokillboss");
+		Click(finder == null ? Find(Item + "btn_gotokillboss") : WithLabel(Panel + "grid_bossshare", finder).transform.Find("btn_gotokillboss").gameObject);
 		Until(() => Label(Boss + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
 	}
 
@@ -63,7 +65,7 @@ public class WorldBossTests
 		});
 		Sync();
 		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
-		Until(() => !Api.WorldBosses.ContainsKey(Me.U.id), "the boss killed");
+		Until(() => Api.WorldBosses[Me.U.id].attack_hp == 0, "the boss killed");
 		Card2pb.WorldBoss row = GameInfoDatabase.FindWorldBoss(1);
 		int gold = 0;
 		foreach (int id in new[] { row.sun_reward, row.mvp_reward, row.first_knife_reward })
@@ -77,19 +79,32 @@ public class WorldBossTests
 		Until(() => Me.U.money == money + gold, "the rewards paid");
 		Settle();
 		Assert.Null(RewardRow());
+		// the killed boss keeps the finder's place until its time is up
+		OnServer(p => Api.WorldBosses[p.U.id].time -= row.delay_time);
 	}
 
-	// A boss killed by another while its panel is open: the attack is refused with the game's own
-	// tip (the refusal's status), the player stays on the boss screen and keeps his vigor.
+	// A friend's shared boss killed by its finder, who then looks at his bosses, while the player has
+	// it open: the attack is refused with the game's own tip for a boss gone (the refusal's status),
+	// the player stays on the boss screen and keeps his vigor.
 	[Fact]
 	public void AnAttackOnABossKilledMeanwhileShowsTheTip()
 	{
-		OpenBoss();
+		Player finder = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Kestrel");
+		OnServer(p =>
+		{
+			p.Friends[finder.U.id] = new Player.FriendState();
+			finder.Friends[p.U.id] = new Player.FriendState();
+			Api.WorldBosses[finder.U.id] = new Card2pb.WorldBossInfo { id = 1, user_id = (int)finder.U.id, user_name = finder.U.nickname, attack_hp = 1f, time = (int)World.Now, is_share = 1 };
+		});
+		OpenBoss(finder.U.nickname);
 		int vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
 		OnServer(p =>
 		{
 			p.U.mine_vigor = vigor;
-			Api.WorldBosses.Remove(p.U.id);
+			Api.WorldBosses[finder.U.id].attack_hp = 0f;
+			finder.Acc.Current = finder;
+			finder.Acc.Session = World.NewSession();
+			Api.Handle("WorldBoss/getFriendWorldBoss", new Dictionary<string, string> { { "session", finder.Acc.Session } }, new byte[0]);
 		});
 		Sync();
 		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
@@ -99,6 +114,12 @@ public class WorldBossTests
 		Assert.Equal(vigor, Me.U.mine_vigor);
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Settle();
+		OnServer(p =>
+		{
+			p.Friends.Remove(finder.U.id);
+			finder.Friends.Remove(p.U.id);
+			finder.Acc.Session = null;
+		});
 	}
 
 	// a killed boss's row: its life shown as 0 of the whole
