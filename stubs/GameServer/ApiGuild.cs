@@ -473,6 +473,12 @@ public static partial class Api
 			Show(g);
 			return new ChallengeBossResponse { damage = damage, error = error, reward = new RandReward() };
 		});
+		// the hall's minute ping: the roll again, each member's time his last answer (Player.Tick)
+		On("Sociaty/updateLeaguerTime", c =>
+		{
+			Show(GuildOf(c.P));
+			return new PublicResponse { status = true };
+		});
 		On("Sociaty/updateBoss", c =>
 		{
 			Show(GuildOf(c.P));
@@ -781,7 +787,7 @@ public static partial class Api
 			roll[id] = new SociatyLeaguerInfo
 			{
 				user_id = id, nickname = m.U.nickname, head = m.U.head, vip = m.U.vip, level = m.U.level, job = g.Jobs[id],
-				time = (int)World.Now, fight_point = m.FightPoint(), total_construct = (int)m.U.sociaty_construct,
+				time = m.U.current_time, fight_point = m.FightPoint(), total_construct = (int)m.U.sociaty_construct,
 			};
 		}
 		// the boss's rankings: the members by their damage, the area's guilds by how far their boss is beaten

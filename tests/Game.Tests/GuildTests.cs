@@ -187,6 +187,16 @@ public class GuildTests
 		Until(() => g.Members.Contains(wren.U.id), "Wren to join");
 		Assert.Equal(g.Info.id, wren.U.sociaty_id);
 		Assert.Empty(g.Applicants);
+
+		// the members tab, after the hall's minute ping: each member's time is his last answer, Wren's
+		// three hours ago
+		OnServer(p => wren.U.current_time = (int)World.Now - 3 * 3600);
+		Click(Hall + "/Toggle_2");
+		Wait(61f);
+		string rows = Hall + "/Member_Info_Panel/Scroll View/wrap_list_item";
+		System.Func<string, string> time = name => WithLabel(rows, name).GetComponentsInChildren<UILabel>().First(l => l.name == "text_offline_time").text;
+		Until(() => WithLabel(rows, "Wren") != null && time("Wren") == string.Format(MLString.union_offlinehour, 3), "Wren idle");
+		Assert.Equal(MLString.union_online, time(Me.U.nickname));
 		OnServer(p => Api.Leave(g, wren));
 	}
 
