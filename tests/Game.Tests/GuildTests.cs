@@ -187,6 +187,16 @@ public class GuildTests
 		Until(() => g.Members.Contains(wren.U.id), "Wren to join");
 		Assert.Equal(g.Info.id, wren.U.sociaty_id);
 		Assert.Empty(g.Applicants);
+
+		// the members tab, after the hall's minute ping: each member's time is his last answer, Wren's
+		// three hours ago
+		OnServer(p => wren.U.current_time = (int)World.Now - 3 * 3600);
+		Click(Hall + "/Toggle_2");
+		Wait(61f);
+		string rows = Hall + "/Member_Info_Panel/Scroll View/wrap_list_item";
+		System.Func<string, string> time = name => WithLabel(rows, name).GetComponentsInChildren<UILabel>().First(l => l.name == "text_offline_time").text;
+		Until(() => WithLabel(rows, "Wren") != null && time("Wren") == string.Format(MLString.union_offlinehour, 3), "Wren idle");
+		Assert.Equal(MLString.union_online, time(Me.U.nickname));
 		OnServer(p => Api.Leave(g, wren));
 	}
 
@@ -373,15 +383,12 @@ public class GuildTests
 
 	const string Rob = "ui_rob_star(Clone)";
 
-	// The rob-star map of the area's guilds, from the guild lobby, on a new day (the day's tries not
-	// given yet; the tower's resets, which share their field, may have taken them).
+	// The rob-star map of the area's guilds, from the guild lobby, on a new day: the client's refresh
+	// finds the player's day past, and its answer brings the new day's (the tower's resets, which
+	// share their field with the day's tries, none used).
 	static void RobStarMap()
 	{
-		OnServer(p =>
-		{
-			Api.RobDay.Remove(p.U.id);
-			p.U.rob_star = 0;
-		});
+		OnServer(p => p.U.now_day--);
 		Sync();
 		OpenGuild("StateUnionLobby");
 		Click(Lobby + "/btn_robstar");
@@ -402,8 +409,9 @@ public class GuildTests
 	}
 
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
-	// for one star; the fight spends a try, and a win moves the star to the player's guild. On a new
-	// day the map shows the day's tries before its first rob.
+	// for one star; the fight spends a try, and a win moves the star to the player's guild. A member
+	// of the player's own guild can't be robbed, and on a new day the screen shows the day's tries
+	// before its first rob.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
@@ -411,8 +419,7 @@ public class GuildTests
 		Api.Guild theirs = Residents();
 		RobStarMap();
 		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
-		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
-		int tries = Me.U.rob_star, ours = own.Stars, left = theirs.Stars;
+		int ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
 		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";
 		Click(Rob + "/btn_star_rank");
@@ -427,10 +434,11 @@ public class GuildTests
 		Until(() => Label(Box + "/label_content") == MLString.RobOwnSideStarTip, "the own-side tip");
 		Click(Box + "/btn_ok");
 		Assert.Null(Find(Rob + "/pgo_member_info"));
+		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		RobStarFight("Orla");
 		int won = InState("StateBattleVictory") ? 1 : 0;
 		Assert.Equal(won, BattleStatus.RobPvpBattleResponse.addStarNum);
-		Assert.Equal(tries - 1, Me.U.rob_star);
+		Assert.Equal(all - 1, Me.U.rob_star);
 		Assert.Equal(ours + won, own.Stars);
 		Assert.Equal(left - won, theirs.Stars);
 		Settle();
