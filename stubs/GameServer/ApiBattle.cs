@@ -40,19 +40,7 @@ public static partial class Api
 				spoils = Spoils(stage);
 			p.PendingSpoils.Remove(stage.id);
 			got.AddRange(spoils);
-			// the experience of the rewards (type Exp) goes to each hero who fought, as the victory
-			// screen shows it; the player's own (UserExp) to the player
-			p.Give(got.FindAll(d => d.type != (int)RewardType.Exp));
-			int heroExp = 0;
-			foreach (RandRewardDetail d in got)
-				if (d.type == (int)RewardType.Exp)
-					heroExp += d.object_num;
-			foreach (Lineup l in p.U.storyline)
-			{
-				UserCardData hero;
-				if (heroExp > 0 && p.D.userCard.TryGetValue(l.id, out hero))
-					p.CardExp(hero, heroExp);
-			}
+			GiveSpoils(p, got);
 			if (done == null)
 				p.D.userStory[stage.id] = done = new UserStory { story_id = stage.id };
 			int stars = Math.Max(1, Math.Min(3, q.score));
@@ -74,7 +62,8 @@ public static partial class Api
 		});
 
 		// sweeping: a stage cleared with three stars, again count times at once, each with a sweep
-		// ticket (or gems) and the stage's stamina
+		// ticket (or gems) and the stage's stamina; a row each of the stage's spoils, their hero
+		// experience to the line-up as a won fight's, and the player's own in the extra row
 		On("Story/clean", c =>
 		{
 			Player p = c.P;
@@ -99,10 +88,12 @@ public static partial class Api
 			var r = new StoryCleanResponse { status = true, otherReward = new RandReward() };
 			for (int i = 0; i < count; i++)
 			{
-				r.reward.Add(GiveReward(p, stage.global_reward_id));
+				List<RandRewardDetail> got = Player.RewardDetails(stage.global_reward_id);
+				GiveSpoils(p, got);
+				r.reward.Add(RewardUtils.Convert(got));
 			}
 			p.AddExp(stage.cost * 10 * count);
-			r.otherReward.exp = stage.cost * 10 * count;
+			r.otherReward.userExp = stage.cost * 10 * count;
 			return r;
 		});
 		// the day's tries of a stage again, at the price of the refresh table 11 for the resets done
@@ -160,6 +151,26 @@ public static partial class Api
 		List<RandRewardDetail> spoils = Player.RewardDetails(stage.global_reward_id);
 		spoils.Add(new RandRewardDetail { type = (int)RewardType.UserExp, object_num = stage.cost * 10 });
 		return spoils;
+	}
+
+	/// <summary>
+	/// A stage's spoils given: the experience of the rewards (type Exp) to each hero of the story
+	/// line-up, as the victory screen and a sweep's rows show it; the rest, the player's own
+	/// experience (UserExp) among it, to the player.
+	/// </summary>
+	static void GiveSpoils(Player p, List<RandRewardDetail> got)
+	{
+		p.Give(got.FindAll(d => d.type != (int)RewardType.Exp));
+		int heroExp = 0;
+		foreach (RandRewardDetail d in got)
+			if (d.type == (int)RewardType.Exp)
+				heroExp += d.object_num;
+		foreach (Lineup l in p.U.storyline)
+		{
+			UserCardData hero;
+			if (heroExp > 0 && p.D.userCard.TryGetValue(l.id, out hero))
+				p.CardExp(hero, heroExp);
+		}
 	}
 
 	static StoryStage Stage(int storyId)

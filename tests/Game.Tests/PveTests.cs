@@ -65,6 +65,8 @@ public class PveTests
 	{
 		EnsureMainMenu();
 		int level = 0, exp = 0;
+		UserCardData hero = null;
+		int[] was = null;
 		OnServer(p =>
 		{
 			level = p.U.level;
@@ -72,6 +74,11 @@ public class PveTests
 			// a level whose next asks more than the sweep's experience, so no level-up adds stamina
 			p.U.level = System.Math.Max(20, level);
 			p.U.exp = 0;
+			// a hero of the story line-up at level 1, to rise with the sweep's hero experience
+			hero = p.D.userCard[p.U.storyline[0].id];
+			was = new[] { hero.level, hero.exp };
+			hero.level = 1;
+			hero.exp = 0;
 			p.D.userStory[1101] = new Card2pb.UserStory { story_id = 1101, score = 3 };
 			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
 			p.AP = 60;
@@ -90,10 +97,13 @@ public class PveTests
 			Assert.True(Me.U.money > money);
 			// the sweep's row: the stage's spoils, its gold among them
 			Until(() => Label("ui_widget_sweep_result(Clone)/Scroll View/Item_1/Obj_TextInfo/Label_Gold") == "200", "the sweep's gold");
+			// its experience to the line-up's heroes, the player's own (ten a stamina point) to him
+			Assert.True(hero.level > 1);
+			Assert.Equal(60, Me.U.exp);
 		}
 		finally
 		{
-			OnServer(p => { p.U.level = level; p.U.exp = exp; });
+			OnServer(p => { p.U.level = level; p.U.exp = exp; hero.level = was[0]; hero.exp = was[1]; });
 		}
 	}
 
