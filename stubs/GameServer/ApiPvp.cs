@@ -30,8 +30,15 @@ public static partial class Api
 		On("ChallengeMatch/randPvpScorePlayer", c =>
 		{
 			// another player of the area with the heroes of his score-ring line-up (area_name carries
-			// a title id for the client; none)
+			// a title id for the client; none); a change of rival (type 2) is free once a day
+			// (pvp_score_refresh_time the changes made), then costs cost_coins gems
 			Player p = c.P, o = Npc.Opponent(p);
+			if (c.Req<RandPvpScoreRequest>().type == 2)
+			{
+				if (p.U.pvp_score_refresh_time > 0)
+					p.Pay(0, Tables.Config.pvpScoreConfig.cost_coins);
+				p.U.pvp_score_refresh_time++;
+			}
 			ScoreTeam(p);
 			Vigor(p);
 			var r = new RandPvpScoreResponse
@@ -397,6 +404,7 @@ public static partial class Api
 		p.U.scorepvp_start_time = start;
 		p.U.scorepvp_end_time = end;
 		p.U.scorepvp_day_integral = 0;
+		p.U.pvp_score_refresh_time = 0;
 		if (p.U.scorepvp_group == 0)
 			p.U.scorepvp_group = 1;
 		p.U.arena_start_time = start;

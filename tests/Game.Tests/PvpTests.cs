@@ -94,16 +94,24 @@ public class PvpTests
 		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
 		Until(() => Label(Ring + "/label_jingli") == vigor + "/" + Tables.Config.pvpScoreConfig.max_vigor, "the player's vigor shown");
+		OnServer(p => p.U.pvp_score_refresh_time = 0);
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
-		// another opponent, whose heroes are shown without an exception
+		// another opponent, whose heroes are shown without an exception: the day's first change is
+		// free, the next costs the gems the screen shows
+		long gem = Me.U.gem;
 		var first = BattleStatus.ScoreRingEnemy;
 		NoException(() =>
 		{
 			Click(Ring2 + "/button_change");
 			Until(() => BattleStatus.ScoreRingEnemy != first && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the other opponent shown");
 		});
+		Assert.Equal(gem, Me.U.gem);
+		var second = BattleStatus.ScoreRingEnemy;
+		Click(Ring2 + "/button_change");
+		Until(() => BattleStatus.ScoreRingEnemy != second, "a third opponent");
+		Assert.Equal(gem - int.Parse(Label(Ring2 + "/label_changeenemy_cost")), Me.U.gem);
 		Assert.Contains(Label(Ring2 + "/label_winrate3"), Tables.Base.pvpScoreCross.Select(x => x.desc_en));
 		// a sweep: the result the ring shows is the one the server scored
 		bool shown = SweepShownWon(), scored = Me.U.scorepvp_week_integral > week;
