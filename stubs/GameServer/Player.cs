@@ -189,7 +189,7 @@ public class Player
 	}
 
 	/// <summary>
-	/// What the day allows anew: purchases, exchanges, sign-in, prayers.
+	/// What the day allows anew: purchases, exchanges, sign-in, prayers, the VIP daily gift.
 	/// </summary>
 	void DailyReset()
 	{
@@ -226,6 +226,11 @@ public class Player
 		}
 		Api.GiftsWaiting(this);
 		Api.EventStages(this);
+		// the VIP daily gift taken is to take again (Api.Events counts each tier anew)
+		Operation gift = U.operations.Find(o => o != null && o.id == (int)HuodongId.VIPGift);
+		if (gift != null)
+			foreach (Card2pb.RewardInfo r in gift.reward_info)
+				r.status = 0;
 	}
 
 	public FreeDrawTimes FreeDraws(int dropId)

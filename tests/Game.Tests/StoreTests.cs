@@ -59,14 +59,18 @@ public class StoreTests
 		Until(() => Find("ui_widget_recharge(Clone)") == null, "the recharge screen to close");
 	}
 
-	// Job 45: the main city's VIP button opens the VIP page, whose daily gift is taken (the page,
-	// built again, shows it taken, the next tier's not) and whose special gift of the player's tier
-	// is bought for gems, and whose tab leads to the pack list.
+	// Job 45: the main city's VIP button opens the VIP page, whose daily gift, taken on a day gone,
+	// is taken again on a new day (the page, built again, shows it taken, the next tier's not) and
+	// whose special gift of the player's tier is bought for gems, and whose tab leads to the pack list.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
 		Ready();
-		OnServer(p => p.U.operations.Find(o => o.id == 63).reward_info[p.U.vip].status = 1);
+		OnServer(p =>
+		{
+			p.U.operations.Find(o => o.id == 63).reward_info[p.U.vip].status = 2;
+			p.U.now_day = 0;     // the day the player was last seen: gone
+		});
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_vip");
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
