@@ -86,14 +86,14 @@ public static partial class Api
 				p.Pay(0, (count - tickets) * Tables.Config.baseConfig.clean_story_gem);
 			}
 			var r = new StoryCleanResponse { status = true, otherReward = new RandReward() };
+			p.AddExp(stage.cost * 10 * count);     // first, as a won fight's: the heroes' cap is the player's new level's
+			r.otherReward.userExp = stage.cost * 10 * count;
 			for (int i = 0; i < count; i++)
 			{
 				List<RandRewardDetail> got = Player.RewardDetails(stage.global_reward_id);
 				GiveSpoils(p, got);
 				r.reward.Add(RewardUtils.Convert(got));
 			}
-			p.AddExp(stage.cost * 10 * count);
-			r.otherReward.userExp = stage.cost * 10 * count;
 			return r;
 		});
 		// the day's tries of a stage again, at the price of the refresh table 11 for the resets done
