@@ -79,6 +79,10 @@ public static partial class Api
 				a.Players[area] = p = new Player(a, area);
 			a.Current = p;
 			a.LastArea = area;
+			// brought up to date, as every request of the player's is (Api.Handle): the first of a new
+			// day resets it, and the day's countdown the client reads (daojishi) is the new day's, not
+			// run out (its refresh, sent before this answer's callback, would log the client out)
+			p.Tick();
 			p.ResendAll();
 			var r = new SelectAreaResponse();
 			r.random_nickname = RandomName();

@@ -97,7 +97,7 @@ public class StartupTests
 	}
 
 	// Jobs 4, 5, 9, 18: logging out from the profile resets the player's data and brings the title
-	// with the version label, then the login screen (the base platform's own).
+	// with the version label, then the login screen (the base platform's own); a login on a new day.
 	[Fact]
 	public void LogoutReturnsToTheTitle()
 	{
@@ -108,6 +108,15 @@ public class StartupTests
 		Assert.False(GameRuntimeData.enterGame);
 		Assert.Equal("v" + Config.Get().Version + " " + Config.Get().BuildTime, Label("ui_scene_startup(Clone)/Anchor/label_version"));
 		Assert.Equal(AccountName, Find(Login + "input_username").GetComponent<UIInput>().value);
+		// back as the first request of a new day: in, with the day's resets from the first answer on
+		// (the sign-in open again)
+		OnServer(p => { p.U.now_day--; p.U.is_sign = 1; });
+		NoException(() =>
+		{
+			Click(Login + "button_fastlogin");
+			Until(() => InState("StateMainStage"), "the main city");
+		});
+		Assert.Equal(0, GameRuntimeData.userinfo.is_sign);
 		EnsureMainMenu();
 	}
 
