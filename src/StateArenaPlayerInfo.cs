@@ -145,7 +145,7 @@ public class StateArenaPlayerInfo : SceneState
                 // small icon
                 GameObject go2 = GenericHelper.FindChildByName(hero, "min_icon");
                 Icons icon2 = Icons.Get(go2);
-                GameObject minions = GenericHelper.FindChildByName(hero, "minion");
+                GameObject minions = GenericHelper.FindChildByName(hero, "minion", true);
                 minions.SetActive(false);
                 // Scans every card for the one sitting at this hero's servant position and shows
                 // it as the small minion icon. If several cards match, the last match wins.

@@ -161,6 +161,23 @@ public class StateConstellationPage : SceneState
 			ui.label_casting_voice.text = string.Empty;
 		}
 		
+		SetRace();
+		var bg = GenericHelper.FindChildByName (mUIRoot, "bg",false);
+		var renderer = bg.GetComponent<MeshRenderer> ();
+		renderer.material.mainTexture = ResManager.LoadTexture("image/adventure_bg");
+		
+		Starobj = GenericHelper.FindChildByName (mUIRoot, "StarObj", true);
+		SetStar();
+		
+		GetUsercard();
+		
+		CreateSkillButton();
+		
+		CreateHeroImage();
+	}
+
+	private void SetRace()
+	{
 		var Race = GenericHelper.FindChildByName (mUIRoot, "Race",true);
 		var bgsprite = Race.GetComponentInChildren<UISprite> ();
 		var textlabel = Race.GetComponentInChildren<UILabel> ();
@@ -187,18 +204,6 @@ public class StateConstellationPage : SceneState
 				break;
 			}
 		}
-		var bg = GenericHelper.FindChildByName (mUIRoot, "bg",false);
-		var renderer = bg.GetComponent<MeshRenderer> ();
-		renderer.material.mainTexture = ResManager.LoadTexture("image/adventure_bg");
-		
-		Starobj = GenericHelper.FindChildByName (mUIRoot, "StarObj", true);
-		SetStar();
-		
-		GetUsercard();
-		
-		CreateSkillButton();
-		
-		CreateHeroImage();
 	}
 
 	/// <summary>
@@ -230,6 +235,7 @@ public class StateConstellationPage : SceneState
 		var desc = GenericHelper.FindChildWidgetByName<UILabel> (mUIRoot, "Labeldesc");
 		desc.text = currenthero.desc ();
 		SetGrowth();
+		SetRace();
 		
 		// Runs after currenthero changes so userCardData tracks the newly shown hero.
 		GetUsercard();

@@ -399,8 +399,11 @@ public class HeroesTests
 		string first = cells[0].Card.name();
 		Assert.Equal(first, Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
 		Assert.Equal(cells[0].Card.desc(), Label("ui_scene_constellation_page(Clone)/Labeldesc"));
+		string race = Label("ui_scene_constellation_page(Clone)/Race");
 		Click("ui_scene_constellation_page(Clone)/ButtonNext");
 		Until(() => Label("ui_scene_constellation_page(Clone)/LabelHeroName") != first, "the next hero");
 		Assert.Equal(cells[1].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
+		// the next hero of another race shows his own
+		Assert.NotEqual(race, Label("ui_scene_constellation_page(Clone)/Race"));
 	}
 }

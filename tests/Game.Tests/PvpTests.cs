@@ -197,6 +197,10 @@ public class PvpTests
 			Player p = World.PlayersOf(Me.Area).Single(x => x.U.nickname == name);
 			Assert.True(p.U.arena_rank < mine || mine <= 3, name + " ranks " + p.U.arena_rank + ", the player " + mine);
 			Assert.NotEqual(Me, p);
+			// each rival's info, opened one after the other on the screen, shows all his heroes
+			Click(Slot(n) + "/button_fight_" + (n - 1));
+			Assert.Equal(p.BoardUser(0).cards.Count(c => c.position <= 5), Enumerable.Range(0, 5).Count(i => Find(Arena + "/player_info/hero_item_" + i) != null));
+			Click(Arena + "/player_info/button_close_playerinfo");
 		}
 		Assert.Equal(Me.U.arena_less_num + "/" + Tables.Config.baseConfig.pvpRankMaxDailyTimes, Label(Arena + "/label_challenge_cd"));
 	}
