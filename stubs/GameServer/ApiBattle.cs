@@ -61,16 +61,20 @@ public static partial class Api
 			return new PublicResponse { status = true };
 		});
 
-		// sweeping: a stage cleared with three stars, again count times at once, each with a sweep
-		// ticket (or gems) and the stage's stamina; a row each of the stage's spoils, their hero
-		// experience to the line-up as a won fight's, and the player's own in the extra row
+		// sweeping: a stage cleared with three stars (with fewer, as the client allows: an is_challenge
+		// 2 stage, or VIP on and the player's VIP level at the first with clean_allow), again count
+		// times at once, each with a sweep ticket (or gems) and the stage's stamina; a row each of
+		// the stage's spoils, their hero experience to the line-up as a won fight's, and the
+		// player's own in the extra row
 		On("Story/clean", c =>
 		{
 			Player p = c.P;
 			StoryCleanRequest q = c.Req<StoryCleanRequest>();
 			StoryStage stage = Stage(q.story_id);
 			UserStory done;
-			if (!p.D.userStory.TryGetValue(stage.id, out done) || done.score < 3)
+			Vip allow = Tables.Base.vip.Find(v => v.clean_allow > 0);
+			if (!p.D.userStory.TryGetValue(stage.id, out done) || done.score < 3 && stage.is_challenge != 2
+				&& (Tables.Config.baseConfig.enable_vip <= 0 || allow == null || p.U.vip < allow.vip))
 				return new StoryCleanResponse();
 			int count = Math.Max(1, Math.Min(10, q.count));
 			ZhiXian tries = TriesFor(p, stage, count);

@@ -11,7 +11,7 @@ public static partial class Api
 {
 	const int TowerBase = 7000000;
 	const int TowerResetGem = 50;
-	static readonly Dictionary<long, long> TowerDay = new Dictionary<long, long>();
+	public static readonly Dictionary<long, long> TowerDay = new Dictionary<long, long>();
 
 	static void RegisterPve()
 	{
@@ -121,14 +121,14 @@ public static partial class Api
 		return Math.Max(TowerBase, p.U.farm_exp);
 	}
 
-	// a new day gives the resets back
+	// a new day gives the first reset's price back (its resets used, rob_star, none: the player's
+	// new day's, Player.DailyReset)
 	static void TowerToday(Player p)
 	{
 		long day = World.Now / 86400, last;
 		if (TowerDay.TryGetValue(p.U.id, out last) && last == day)
 			return;
 		TowerDay[p.U.id] = day;
-		p.U.rob_star = 0;
 		p.U.first_bullet = TowerResetGem;
 	}
 }

@@ -457,4 +457,30 @@ public class GuildTests
 		Click("uiroot_battle_analyzing(Clone)/btn_ok");
 		WaitState("UnionRobStar");
 	}
+
+	// Rob star and the tower (jobs 84, 63): on a new day the rob-star screen gives the day's tries
+	// in the field the tower keeps its resets in; a floor won after it (the tower's first request of
+	// the day) leaves them, and the member still robs.
+	[Fact]
+	public void ATowerFloorWonLeavesTheDaysRobs()
+	{
+		OwnGuild(0);
+		OnServer(p => Api.TowerDay.Remove(p.U.id));
+		RobStarMap();
+		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
+		Click(Rob + "/btn_research");
+		Until(() => Label(Rob + "/label_rob_times") == string.Format(MLString.Rob_PerTimes, all, all), "the day's robs");
+		PveTowerTests.OpenTower(7000001, 7000001);
+		Click("ui_tower_2d(Clone)/btn_attack");
+		Until(() => InState("StateBattleMain"), "the battle", 60);
+		BattleTests.FightUntil(() => Find("ui_rewardshow(Clone)/btn_ok") != null, "the floor's spoils");
+		Click("ui_rewardshow(Clone)/btn_ok");
+		WaitState("StateTower", 60);
+		Until(() => Label("ui_tower_2d(Clone)/label_wavecount") == "2", "the floor won");
+		OpenGuild("StateUnionLobby");
+		Click(Lobby + "/btn_robstar");
+		Until(() => WithLabel(Rob, "Border Wardens") != null, "the guilds' map");
+		RobStarFight("Orla");
+		Assert.Equal(all - 1, Me.U.rob_star);
+	}
 }

@@ -207,7 +207,7 @@ public class PveTowerTests
 
 	// The tower from the main city, with the floor last cleared and the highest one ever cleared;
 	// its enemies are placed without an exception.
-	static void OpenTower(int cleared, int highest)
+	internal static void OpenTower(int cleared, int highest)
 	{
 		EnsureMainMenu();
 		OnServer(p =>
@@ -248,7 +248,8 @@ public class PveTowerTests
 	// Job 63: a floor's treasure waits until it is opened (once: the floor's boss reward); a reset
 	// takes the climb back to the foot of the tower, the first of the day free; a player without VIP
 	// has no second one, which the tower refuses without asking the server. A guild member's tower
-	// on a new day (the client's refresh finds the player's day past) shows the day's reset.
+	// on a new day (the client's refresh finds the player's day past) shows the day's reset, the
+	// one used the day before given back.
 	[Fact]
 	public void TheTreasureOpensOnceAndAResetIsFreeOnceADay()
 	{
@@ -261,6 +262,7 @@ public class PveTowerTests
 			p.U.vip = 0;
 			if (p.U.sociaty_id == 0)
 				Api.Join(joined = Api.Guilds.First(g => g.Area == p.Area), p, Api.JobMember);
+			p.U.rob_star = 1;
 			p.U.now_day--;
 			p.U.farm_exp = 7000003;
 			p.U.farm_level = 7000003;
@@ -329,37 +331,64 @@ public class PveEventTests
 
 	// Job 61: adventure > trial lists the event chapters with the day's tries left; a chapter opens
 	// its stage's info, and a win there spends one of the day's tries (the server's record, shown
-	// again in the list).
+	// again in the list). The trial has no star rules: won with fewer than 3 stars, it is swept by a
+	// player whose VIP level (0) reaches the VIP table's clean_allow one, with a ticket and a try.
 	[Fact]
 	public void AnEventStageWonSpendsOneOfTheDaysTries()
 	{
 		EnsureMainMenu();
+		int vip = 0, level = 0, exp = 0;
 		OnServer(p =>
 		{
 			Api.EventStages(p);
 			p.AP = 60;
+			vip = p.U.vip;
+			level = p.U.level;
+			exp = p.U.exp;
+			// sweeps from level 10; at 20 neither the win's nor the sweep's experience levels up
+			p.U.vip = 0;
+			p.U.level = System.Math.Max(20, level);
+			p.U.exp = 0;
+			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
 		});
-		Sync();
-		Click("btn_fight");
-		Click("ui_widget_adventure_battle_menu(Clone)/btn_trial");
-		string row = Events + "scrollview_proving_trial/chapter_grid/ui_proving_trial_scrollitem(Clone)/";
-		WaitFor(row + "label_name");
-		Assert.Equal("Trial of Steel", Label(row + "label_name"));
-		Click(row.TrimEnd('/'));
-		WaitFor(PveTests.StageInfo + "Label_title");
-		Assert.Equal("3", Label(PveTests.StageInfo + "Label_LeftTime"));
-		BattleTests.StartBattle();
-		BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
-		Assert.Equal(2, Me.U.activitystage.Find(a => a.id == 2001).lavetime);
-		BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateMainStage");
-		WaitFor(row + "label_name");
-		Click(row.TrimEnd('/'));
-		Until(() => Label(PveTests.StageInfo + "Label_LeftTime") == "2", "the tries left");
-		// back to the list, and from there to the city
-		Click(PveTests.StageInfo + "Btn_Return");
-		WaitFor(row + "label_name");
-		Click(Events + "btn_back");
-		Until(() => Find(Events + "btn_back") == null, "the list to close");
+		try
+		{
+			Sync();
+			Click("btn_fight");
+			Click("ui_widget_adventure_battle_menu(Clone)/btn_trial");
+			string row = Events + "scrollview_proving_trial/chapter_grid/ui_proving_trial_scrollitem(Clone)/";
+			WaitFor(row + "label_name");
+			Assert.Equal("Trial of Steel", Label(row + "label_name"));
+			Click(row.TrimEnd('/'));
+			WaitFor(PveTests.StageInfo + "Label_title");
+			Assert.Equal("3", Label(PveTests.StageInfo + "Label_LeftTime"));
+			BattleTests.StartBattle();
+			BattleTests.FightUntil(() => InState("VictoryShowPvE"), "the victory");
+			Assert.Equal(2, Me.U.activitystage.Find(a => a.id == 2001).lavetime);
+			BattleTests.LeaveTo(BattleTests.Win + "btn_leave", "StateMainStage");
+			WaitFor(row + "label_name");
+			Click(row.TrimEnd('/'));
+			Until(() => Label(PveTests.StageInfo + "Label_LeftTime") == "2", "the tries left");
+			Assert.True(Me.D.userStory[200101].score < 3);
+			int tickets = Me.ItemCount(GameInfoDatabase.sweepTicketItemID);
+			Click(PveTests.StageInfo + "RightInfoRoot/Btn_Sweep");
+			Click("ui_widget_sweep_choice(Clone)/Btn_Sweep1");
+			WaitFor("ui_widget_sweep_result(Clone)/Scroll View/Item_1");
+			Assert.Equal(1, Me.U.activitystage.Find(a => a.id == 2001).lavetime);
+			Assert.Equal(tickets - 1, Me.ItemCount(GameInfoDatabase.sweepTicketItemID));
+			Click("ui_widget_sweep_result(Clone)/Btn_Close");
+			Click("ui_widget_sweep_choice(Clone)/Btn_Close");
+			Until(() => Label(PveTests.StageInfo + "Label_LeftTime") == "1", "the try swept");
+			// back to the list, and from there to the city
+			Click(PveTests.StageInfo + "Btn_Return");
+			WaitFor(row + "label_name");
+			Click(Events + "btn_back");
+			Until(() => Find(Events + "btn_back") == null, "the list to close");
+		}
+		finally
+		{
+			OnServer(p => { p.U.vip = vip; p.U.level = level; p.U.exp = exp; });
+		}
 	}
 
 	// Job 61: with none of the day's tries left the stage's fight is refused with a box before any
