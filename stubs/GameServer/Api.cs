@@ -137,6 +137,9 @@ public static partial class Api
 		if (player != null)
 		{
 			Missions(player);
+			// the guild's roll as its members are now (names, levels, last answers)
+			if (player.U.sociaty_id > 0)
+				Show(GuildOf(player));
 			answer.attached = player.Changes();
 		}
 		Log((player != null ? player.U.id + " " : string.Empty) + path + " -> " + note

@@ -87,16 +87,13 @@ public static partial class Api
 	}
 
 	/// <summary>
-	/// The player's run at a difficulty (begun on first sight), the crusade open all day, and a
-	/// crusade line-up (his story line-up until he sets one); null for a difficulty there isn't.
+	/// The player's run at a difficulty (begun on first sight) and a crusade line-up (his story
+	/// line-up until he sets one); null for a difficulty there isn't.
 	/// </summary>
 	static UserChallenge Crusade(Player p, int rank)
 	{
 		if (rank <= (int)StateCrusade.DifficultyType.NONE || rank >= (int)StateCrusade.DifficultyType.MAX)
 			return null;
-		long start = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
-		p.U.challenge_start_time = start;
-		p.U.challenge_end_time = start + 86400;
 		if (p.U.challengeline.Count == 0)
 			foreach (Lineup l in p.U.storyline)
 				p.U.challengeline.Add(new Lineup { id = l.id, position = l.position, site = l.site });

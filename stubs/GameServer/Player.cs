@@ -201,6 +201,8 @@ public class Player
 		U.boss_dream_buy_num = 0;
 		U.boss_dream_buy_price = Api.BossDreamGem;
 		U.arena_less_num = Tables.Config.baseConfig.pvpRankMaxDailyTimes;
+		U.challenge_start_time = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();     // the crusade open all day
+		U.challenge_end_time = U.challenge_start_time + 86400;
 		Api.NewRobDay(this);
 		U.login_bonus_refresh_time = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds().ToString();
 		mFreeDraws.Clear();

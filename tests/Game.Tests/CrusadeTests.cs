@@ -9,10 +9,10 @@ public class CrusadeTests
 {
 	const string Crusade = "uiroot_crusade(Clone)", Box2 = "ui_widget_warning_box2(Clone)/btn_right";
 
-	// Job 64: the adventure menu's twelve palaces open the crusade at the first palace. Its holder,
-	// left with a hundredth of his life (set on the server, so the fight is won), is beaten; the
-	// palace's chest brings its gold and coins, the merchant waiting there opens the crusade shop
-	// and is left behind, and the march goes on to the second palace.
+	// Job 64: the adventure menu's twelve palaces open the crusade at the first palace (on the day
+	// after a run too). Its holder, left with a hundredth of his life (set on the server, so the
+	// fight is won), is beaten; the palace's chest brings its gold and coins, the merchant waiting
+	// there opens the crusade shop and is left behind, and the march goes on to the second palace.
 	[Fact]
 	public void APalaceWonHasItsChestAndMerchantAndIsMarchedPast()
 	{
@@ -23,6 +23,9 @@ public class CrusadeTests
 			p.U.challengeline.AddRange(p.U.storyline.Select(l => new Lineup { id = l.id, position = l.position, site = l.site }));
 			p.D.userChallenge.Remove(1);
 		});
+		// a run begun the day before: the new day's answer brings the day's window
+		Send<PublicResponse>(WWWURL.getChallenge);
+		OnServer(p => { p.U.now_day--; p.U.challenge_start_time -= 86400; p.U.challenge_end_time -= 86400; });
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_fight");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");

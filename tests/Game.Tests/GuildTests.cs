@@ -187,15 +187,17 @@ public class GuildTests
 		Until(() => g.Members.Contains(wren.U.id), "Wren to join");
 		Assert.Equal(g.Info.id, wren.U.sociaty_id);
 		Assert.Empty(g.Applicants);
+		CloseBox();
 
-		// the members tab, after the hall's minute ping: each member's time is his last answer, Wren's
-		// three hours ago
+		// the members tab: each member's time is his last answer, Wren's three hours ago, as the roll
+		// is when sent (no guild action or minute ping since)
 		OnServer(p => wren.U.current_time = (int)World.Now - 3 * 3600);
+		Sync();
 		Click(Hall + "/Toggle_2");
-		Wait(61f);
 		string rows = Hall + "/Member_Info_Panel/Scroll View/wrap_list_item";
 		System.Func<string, string> time = name => WithLabel(rows, name).GetComponentsInChildren<UILabel>().First(l => l.name == "text_offline_time").text;
-		Until(() => WithLabel(rows, "Wren") != null && time("Wren") == string.Format(MLString.union_offlinehour, 3), "Wren idle");
+		Until(() => WithLabel(rows, "Wren") != null, "the members");
+		Assert.Equal(string.Format(MLString.union_offlinehour, 3), time("Wren"));
 		Assert.Equal(MLString.union_online, time(Me.U.nickname));
 		OnServer(p => Api.Leave(g, wren));
 	}
@@ -250,7 +252,7 @@ public class GuildTests
 		{
 			p.U.money += 10000;
 			p.U.gem += 500;
-			p.U.instituteCd.cd = 0;
+			p.U.instituteCd.cd = (int)World.Now + 600;     // ten minutes on the wait, so two donations make it two hours at the third tap
 		});
 		Sync();
 		long money = Me.U.money, gem = Me.U.gem;
