@@ -193,7 +193,7 @@ public class TeamTests
 			Tables.Config.baseConfig.warriors_time = 3;
 			Start();
 			Until(() => InState("StateBattleFail") && !MatchServer.InTeamBattle(Me.U.id), "the battle's end on the clock");
-			Wait(1);
+			Until(() => StateRealTimeAnalyzing.mTeamBattleFinish != finish, "the clock-end result");
 			BattleTests.ClickWired("battle_fail(Clone)/btn_continue");
 			WaitState("StateRealTimeAnalyzing");
 			Assert.Equal("0", Label("uiroot_realtime3v3_analyzing(Clone)/label_ownscore"));
