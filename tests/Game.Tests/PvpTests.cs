@@ -52,7 +52,12 @@ public class PvpTests
 	static void OpenScoreRing()
 	{
 		EnsureMainMenu();
-		OnServer(p => p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor);
+		// full vigor, and the gems of two paid changes of rival whatever the tests before left
+		OnServer(p =>
+		{
+			p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor;
+			p.U.gem = Math.Max(p.U.gem, 2 * Tables.Config.pvpScoreConfig.cost_coins);
+		});
 		Click("ui_scene_main_menu(Clone)/btn_pointsrace");
 		WaitState("StateScoreRing");
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
@@ -94,7 +99,12 @@ public class PvpTests
 		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
 		Until(() => Label(Ring + "/label_jingli") == vigor + "/" + Tables.Config.pvpScoreConfig.max_vigor, "the player's vigor shown");
-		OnServer(p => p.U.pvp_score_refresh_time = 0);
+		// the day's changes not made yet, and the gems of the paid one whatever the tests before left
+		OnServer(p =>
+		{
+			p.U.pvp_score_refresh_time = 0;
+			p.U.gem = Math.Max(p.U.gem, Tables.Config.pvpScoreConfig.cost_coins);
+		});
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
