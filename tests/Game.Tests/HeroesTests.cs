@@ -279,6 +279,8 @@ public class HeroesTests
 	public void RebirthTakesGemsAndGivesBackThePotions()
 	{
 		Set(Aldric, c => { c.level = 5; c.exp = 0; c.color = 1; });
+		OnServer(p => p.U.gem = System.Math.Max(p.U.gem, 20));     // the price, whatever the tests before left
+		Sync();
 		int exp = Enumerable.Range(1, 4).Sum(lv => GameConfig.GetCardLevelEXP(lv));
 		long gems = Me.U.gem;
 		int potions = Me.ItemCount(200010);

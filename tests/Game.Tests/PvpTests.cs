@@ -310,7 +310,12 @@ public class PvpTests
 	[Fact]
 	public void ClearingTheChallengeCooldownCostsGems()
 	{
-		OnServer(p => p.ArenaCoolEnd = World.Now + 300);
+		EnsureMainMenu();
+		OnServer(p =>
+		{
+			p.ArenaCoolEnd = World.Now + 300;
+			p.U.gem = Math.Max(p.U.gem, Tables.Config.baseConfig.clearPvpRankCdPrice);     // whatever the tests before left
+		});
 		OpenArena();
 		Until(() => GameRuntimeData.userinfo.arena_colling > 0, "the cooldown");
 		long gem = Me.U.gem;

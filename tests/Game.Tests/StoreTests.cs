@@ -70,6 +70,7 @@ public class StoreTests
 		{
 			p.U.operations.Find(o => o.id == 63).reward_info[p.U.vip].status = 2;
 			p.U.now_day = 0;     // the day the player was last seen: gone
+			p.U.gem = System.Math.Max(p.U.gem, p.U.operations.Find(o => o.id == 35).reward_info[p.U.vip].now_price);
 		});
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_vip");
