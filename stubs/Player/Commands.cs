@@ -85,17 +85,10 @@ public sealed class Commands
 	// device feels it as a tap (a touch), as a phone does.
 	public bool Click(string path)
 	{
-		GameObject go = Find(path, false, Tappable) ?? Find(path);
+		GameObject go = Find(path);
 		if (go == null) return false;
 		Click(go);
 		return true;
-	}
-
-	// A device's tap passes an object whose collider is switched off to the one it covers.
-	static bool Tappable(GameObject go)
-	{
-		Collider[] c = go.GetComponents<Collider>();
-		return c.Length == 0 || c[0].enabled;
 	}
 
 	public void Click(GameObject go)
@@ -269,10 +262,9 @@ public sealed class Commands
 
 	// An active object by path from a scene root ("ngui_root/2d/x"), or else by a path starting
 	// at any object (so "x" alone finds the first active object named x). A step "x#n" is the n-th
-	// (from 1) of the active siblings named x. Where several objects match, the first that accept takes.
-	public GameObject Find(string path, bool report = true, Func<GameObject, bool> accept = null)
+	// (from 1) of the active siblings named x.
+	public GameObject Find(string path, bool report = true)
 	{
-		accept = accept ?? (g => true);
 		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 		GameObject found = null;
 		if (parts.Length > 0)
@@ -280,31 +272,31 @@ public sealed class Commands
 			var roots = new List<Transform>();
 			foreach (GameObject root in PlayerLoop.Roots)
 				roots.Add(root.transform);
-			found = Descend(roots, parts, 0, accept) ?? Anywhere(roots, parts, accept);
+			found = Descend(roots, parts, 0) ?? Anywhere(roots, parts);
 		}
 		if (found == null && report) mOut.WriteLine("no active object at " + path);
 		return found;
 	}
 
 	// The path's end below the objects of one level that its step i names.
-	static GameObject Descend(List<Transform> level, string[] parts, int i, Func<GameObject, bool> accept)
+	static GameObject Descend(List<Transform> level, string[] parts, int i)
 	{
 		foreach (Transform t in Step(level, parts[i]))
 		{
-			GameObject g = i < parts.Length - 1 ? Descend(Children(t), parts, i + 1, accept) : accept(t.gameObject) ? t.gameObject : null;
+			GameObject g = i == parts.Length - 1 ? t.gameObject : Descend(Children(t), parts, i + 1);
 			if (g != null) return g;
 		}
 		return null;
 	}
 
-	static GameObject Anywhere(List<Transform> level, string[] parts, Func<GameObject, bool> accept)
+	static GameObject Anywhere(List<Transform> level, string[] parts)
 	{
 		List<Transform> named = Step(level, parts[0]);
 		foreach (Transform t in level)
 		{
 			if (!t.gameObject.activeInHierarchy) continue;
-			GameObject g = !named.Contains(t) ? null : parts.Length > 1 ? Descend(Children(t), parts, 1, accept) : accept(t.gameObject) ? t.gameObject : null;
-			if ((g = g ?? Anywhere(Children(t), parts, accept)) != null) return g;
+			GameObject g = !named.Contains(t) ? null : parts.Length == 1 ? t.gameObject : Descend(Children(t), parts, 1);
+			if ((g = g ?? Anywhere(Children(t), parts)) != null) return g;
 		}
 		return null;
 	}
