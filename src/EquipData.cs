@@ -291,20 +291,32 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// Fight points of equipment goods: its level's bonus (attr_value in units of 10000 of the
-	/// stat named by attr_name) taken on a level-1 hero's base of 1000.
+	/// Fight points of equipment goods: its own stats at its level (the attacks, defences and life
+	/// the goods screens list) and its level's bonus (attr_value in units of 10000 of the stat
+	/// named by attr_name) taken on a level-1 hero's base of 1000.
 	/// </summary>
 	public static int FightPoint(UserEquipGoods goods, string attrName, int attrValue)
 	{
-		if (goods == null || string.IsNullOrEmpty(attrName))
+		if (goods == null)
 		{
 			return 0;
 		}
 		CardAttributes a = new CardAttributes();
-		a.Add(attrName.Replace("_rate", string.Empty), attrValue * 1000f / 10000f);
+		a.physical_atk = goods.physical_atk;
+		a.magic_atk = goods.magic_atk;
+		a.physical_def = goods.physical_def;
+		a.magic_def = goods.magic_def;
+		a.life = goods.life;
+		if (!string.IsNullOrEmpty(attrName))
+		{
+			a.Add(attrName.Replace("_rate", string.Empty), attrValue * 1000f / 10000f);
+		}
 		return FightPoint(a);
 	}
 
+	/// <summary>
+	/// Fight points of a goods template: its level-1 stats and its bonus, as a copy's above.
+	/// </summary>
 	public static int FightPoint(EquipGoods goods)
 	{
 		if (goods == null)
@@ -312,7 +324,15 @@ public class EquipData
 			return 0;
 		}
 		CardAttributes a = new CardAttributes();
-		a.Add(goods.fetters_attr.Replace("_rate", string.Empty), goods.attr_value * 1000f / 10000f);
+		a.physical_atk = goods.physical_atk;
+		a.magic_atk = goods.magic_atk;
+		a.physical_def = goods.physical_def;
+		a.magic_def = goods.magic_def;
+		a.life = goods.life;
+		if (!string.IsNullOrEmpty(goods.fetters_attr))
+		{
+			a.Add(goods.fetters_attr.Replace("_rate", string.Empty), goods.attr_value * 1000f / 10000f);
+		}
 		return FightPoint(a);
 	}
 

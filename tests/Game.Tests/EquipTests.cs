@@ -88,7 +88,10 @@ public class EquipTests
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
+		OnServer(p => p.EquipSets.Remove(p.FindCard(Seraphine).id));
 		OpenEquip();
+		Click("ui_panel_equip_main(Clone)/button_load_solution");
+		Until(() => Label("ui_floatTextBox(Clone)/label_text") == "No equipment set is saved.", "the no-set tip");
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
 		Click("ui_panel_equip_main(Clone)/button_save_solution");
@@ -292,12 +295,15 @@ public class EquipTests
 		UserEquipGoods worn = Me.Goods(Lead.goods);
 		Click("ui_scene_goods(Clone)/btn_upgrade");
 		WaitState("StateGoodsUpgrade");
+		string power = Label("ui_panel_goods_upgrade(Clone)/label_fightpoint");
 		Click("ui_panel_goods_upgrade(Clone)/btn_onekey_add");
 		Click("ui_panel_goods_upgrade(Clone)/btn_add");
 		// two copies of level 1 (50 experience each, 5 add_exp x level 1 more) take it from level 1 to 3
 		Until(() => worn.level == 3, "the treasure fed up to level 3");
 		Assert.Single(Me.D.userEquipGoods);
 		Until(() => Label("ui_panel_goods_upgrade(Clone)/label_level_info") == "3", "the level shown");
+		// its own stats rose with the level, and so does its power
+		Assert.True(int.Parse(Label("ui_panel_goods_upgrade(Clone)/label_fightpoint").Split(' ').Last()) > int.Parse(power.Split(' ').Last()));
 	}
 
 	[Fact]
