@@ -214,14 +214,19 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Jobs 14, 15: another area from the server list is a new player there: the prologue, the
+	// Jobs 14, 15: a session's first server screen shows the server's notice, all of which its
+	// close button hides; another area from the server list is a new player there: the prologue, the
 	// chaos side, a name (one taken there is refused), the lead hero, the main city.
 	[Fact]
 	public void AnotherAreaStartsANewPlayer()
 	{
 		LogOut();
+		StateEnterGame.servernoticeshowed = false;    // as in a new session
 		LogIn(AccountName, AccountPassword);
 		WaitState("StateEnterGame");
+		Assert.Contains(Tables.Data.notice, Tree("panel_entergame(Clone)/pgo_servernotice"));
+		Click("panel_entergame(Clone)/pgo_servernotice/btn_close");
+		Assert.DoesNotContain(Tables.Data.notice, Tree("panel_entergame(Clone)"));
 		int home = World.ByName(AccountName).LastArea;
 		int area = home == 1 ? 2 : 1;
 		string areaName = World.Areas().Find(a => a.id == area).name;
