@@ -678,7 +678,7 @@ public class StateBackpack : SceneState {
         GameObject yao = GenericHelper.FindChildByName(pgoTreasurebox, "treasurekey_icon");
         tong.SetActive(true);
         yao.SetActive(true);
-        GameObject pgotreasureNoKeybox = GenericHelper.FindChildByName(pgoTreasurebox, "treasureNoKeybox_icon");
+        GameObject pgotreasureNoKeybox = GenericHelper.FindChildByName(pgoTreasurebox, "treasureNoKeybox_icon", true);
         pgotreasureNoKeybox.SetActive(false);
         //打开一次的按钮
         GenericHelper.NGUIOnClickSound(ui.button_openonce.gameObject, go => {
@@ -895,7 +895,7 @@ public class StateBackpack : SceneState {
         GenericHelper.NGUIOnClickSound(CloseBtnReward, OnCloseTreasureRewardPanel);
 
 
-        m_RewardItemPrefab = GenericHelper.FindChildByName(ui.pgo_reward, "reward_item");
+        m_RewardItemPrefab = GenericHelper.FindChildByName(ui.pgo_reward, "reward_item", true);
 
         // The template cell stays hidden; only its clones are shown.
         if(m_RewardItemPrefab!=null)

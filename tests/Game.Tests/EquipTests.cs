@@ -12,7 +12,7 @@ public class EquipTests
 	const string Equip = "ui_scene_equip(Clone)";
 	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
 	const string Tip = "ui_widget_warning_box(Clone)";
-	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001;
+	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001, Chest = 200050, Key = 200051;
 
 	// Levels, gold and the stones the equipment screens need (they unlock from level 10 to 18).
 	static void Ready()
@@ -335,9 +335,14 @@ public class EquipTests
 		Click("btn_backpack");
 		WaitState("StateBackpack");
 		Click("ui_scene_backpack(Clone)/" + tab);
+		Click(Cell(which).gameObject);
+	}
+
+	static BackpackScrollItem Cell(System.Func<BackpackItem, bool> which)
+	{
 		BackpackScrollItem cell = null;
 		Until(() => (cell = WaitFor("ui_scene_backpack(Clone)/pgo_bag_table").GetComponentsInChildren<BackpackScrollItem>().FirstOrDefault(c => c.mItem != null && which(c.mItem))) != null, "the thing's cell");
-		Click(cell.gameObject);
+		return cell;
 	}
 
 	[Fact]
@@ -396,17 +401,30 @@ public class EquipTests
 		Sync();
 	}
 
+	// Job 41: food is eaten for stamina; chests open with their keys one after another, each with
+	// its reward box and the list shown again with one fewer.
 	[Fact]
-	public void FoodIsEatenFromTheBackpackForStamina()
+	public void FoodIsEatenAndChestsOpenedFromTheBackpack()
 	{
 		Ready();
-		OnServer(p => { p.AddItem(RoastLeg, 2); p.AP = 0; });
+		OnServer(p => { p.AddItem(RoastLeg, 2); p.AP = 0; p.AddItem(Chest, 2); p.AddItem(Key, 2); });
 		Sync();
 		int legs = Me.ItemCount(RoastLeg);
 		OpenBackpack("btn_props", i => i.item != null && i.item.id == RoastLeg);
 		Click("ui_scene_backpack(Clone)/btn_detail");
 		Until(() => Me.ItemCount(RoastLeg) == legs - 1, "a leg eaten");
 		Assert.Equal(Tables.Base.item.Find(x => x.id == RoastLeg).object_id, Me.AP);
+		for (int left = Me.ItemCount(Chest) - 1, opened = 0; opened < 2; opened++, left--)
+			NoException(() =>
+			{
+				Click(Cell(i => i.item != null && i.item.id == Chest).gameObject);
+				Click("ui_scene_backpack(Clone)/btn_detail");
+				Click("ui_scene_backpack(Clone)/button_openonce");
+				Until(() => WaitFor("ui_scene_backpack(Clone)/pgo_bag_table").GetComponentsInChildren<BackpackScrollItem>().Where(c => c.mItem != null && c.mItem.item != null && c.mItem.item.id == Chest).Sum(c => c.mItem.number) == left, "the list with one chest fewer");
+				Assert.NotNull(Find("ui_scene_backpack(Clone)/pgo_reward/grid/reward_item(Clone)"));
+				Click("ui_scene_backpack(Clone)/pgo_reward/btn_close");
+				Click("ui_scene_backpack(Clone)/pgo_selltreasure_box/button_closetreasureboxpanel");
+			});
 	}
 
 	// Job 39, shards: the shard tab stays shut until stage 2404 is cleared; then a full set of
