@@ -95,13 +95,14 @@ public static partial class Api
 	}
 
 	/// <summary>
-	/// count of the day's tries of an event stage's chapter, spent; refused when too few are left.
+	/// count of the day's tries of a trial stage (is_challenge 2, ChallengeType.Test: its chapter's
+	/// activitystage, where the sweep choice reads them), spent; refused when too few are left.
 	/// Other stages have none to spend.
 	/// </summary>
 	static void SpendEventTries(Player p, StoryStage stage, int count)
 	{
 		Activitystage a = p.U.activitystage.Find(x => x.id == stage.chapter_id);
-		if (stage.chapter_id <= 2000 || stage.chapter_id >= 3000 || a == null)
+		if (stage.is_challenge != (int)ChallengeType.Test || a == null)
 			return;
 		if (a.lavetime < count)
 			throw new Refuse("no tries left today");

@@ -331,22 +331,20 @@ public class PveEventTests
 
 	// Job 61: adventure > trial lists the event chapters with the day's tries left; a chapter opens
 	// its stage's info, and a win there spends one of the day's tries (the server's record, shown
-	// again in the list). The trial has no star rules: won with fewer than 3 stars, it is swept by a
-	// player whose VIP level (0) reaches the VIP table's clean_allow one, with a ticket and a try.
+	// again in the list). The trial (is_challenge 2) has no star rules: won with fewer than 3 stars,
+	// it is swept, with a ticket and a try.
 	[Fact]
 	public void AnEventStageWonSpendsOneOfTheDaysTries()
 	{
 		EnsureMainMenu();
-		int vip = 0, level = 0, exp = 0;
+		int level = 0, exp = 0;
 		OnServer(p =>
 		{
 			Api.EventStages(p);
 			p.AP = 60;
-			vip = p.U.vip;
 			level = p.U.level;
 			exp = p.U.exp;
 			// sweeps from level 10; at 20 neither the win's nor the sweep's experience levels up
-			p.U.vip = 0;
 			p.U.level = System.Math.Max(20, level);
 			p.U.exp = 0;
 			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
@@ -387,21 +385,28 @@ public class PveEventTests
 		}
 		finally
 		{
-			OnServer(p => { p.U.vip = vip; p.U.level = level; p.U.exp = exp; });
+			OnServer(p => { p.U.level = level; p.U.exp = exp; });
 		}
 	}
 
-	// Job 61: with none of the day's tries left the stage's fight is refused with a box before any
-	// request: no battle, the stamina stays.
+	// Job 61: with none of the day's tries left the stage (won before) is neither swept, with the
+	// sweep choice's tip, nor fought, with a box, before any request: no battle, no logout, the
+	// stamina and the ticket stay.
 	[Fact]
 	public void AnEventStageWithoutTriesLeftIsNotFought()
 	{
 		EnsureMainMenu();
+		int level = 0;
 		OnServer(p =>
 		{
 			Api.EventStages(p);
 			p.U.activitystage.Find(a => a.id == 2001).lavetime = 0;
 			p.AP = 60;
+			level = p.U.level;
+			p.U.level = System.Math.Max(10, level);
+			if (!p.D.userStory.ContainsKey(200101))
+				p.D.userStory[200101] = new Card2pb.UserStory { story_id = 200101, score = 1 };
+			p.Give(RewardType.Item, GameInfoDatabase.sweepTicketItemID, 1);
 		});
 		try
 		{
@@ -413,6 +418,17 @@ public class PveEventTests
 			Click(row);
 			WaitFor(PveTests.StageInfo + "Label_title");
 			Assert.Equal("0", Label(PveTests.StageInfo + "Label_LeftTime"));
+			int tickets = Me.ItemCount(GameInfoDatabase.sweepTicketItemID);
+			Click(PveTests.StageInfo + "RightInfoRoot/Btn_Sweep");
+			System.Console.WriteLine("-- the sweep at 0 --");
+			Click("ui_widget_sweep_choice(Clone)/Btn_Sweep1");
+			Until(() => Label("ui_floatTextBox(Clone)/label_text") == "No tries left today. ", "the tip");
+			Settle();
+			string log = Recent(100);
+			Assert.DoesNotContain("Story/clean", log.Substring(log.LastIndexOf("-- the sweep at 0 --")));
+			Assert.Null(Find("ui_widget_warning_box(Clone)"));
+			Assert.Equal(tickets, Me.ItemCount(GameInfoDatabase.sweepTicketItemID));
+			Click("ui_widget_sweep_choice(Clone)/Btn_Close");
 			Click(PveTests.StageInfo + "RightInfoRoot/Btn_Fight");
 			Click("ui_widget_warning_box(Clone)/btn_ok");
 			Settle();
@@ -425,7 +441,7 @@ public class PveEventTests
 		}
 		finally
 		{
-			OnServer(p => Api.EventStages(p));
+			OnServer(p => { Api.EventStages(p); p.U.level = level; });
 		}
 	}
 }
