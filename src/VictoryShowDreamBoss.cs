@@ -13,6 +13,6 @@ public class VictoryShowDreamBoss : VictoryShowWin
         VictoryShowLawChaos.ShowDrops(ui, response != null && response.reward.Count > 0 ? RewardUtils.Convert(response.reward[0]) : null);
         GameRuntimeData.BossDreamCurrentStoryStageid = GameRuntimeData.currentStage;
         GameRuntimeData.IsBossDreamJumpToNextStage = true;
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
+        ShowOk(QuitBattle);
     }
 }

@@ -24,7 +24,7 @@ public class VictoryShowJB : VictoryShowWin
         VictoryShowLawChaos.ShowLabel(win.label_level, string.Format("{0}/{1}", curwaves, Math.Max(curwaves, hiswaves)));
         VictoryShowLawChaos.ShowLabel(win.label_money, golds.ToString());
         VictoryShowLawChaos.ShowLabel(win.label_exp, exps.ToString());
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, OnOk);
+        ShowOk(OnOk);
     }
 
     private void OnOk(GameObject go)

@@ -12,7 +12,7 @@ public class VictoryShowLawChaos : VictoryShowWin
     {
         List<RandRewardDetail> rewards = VictoryInitLawChaos.share != null ? VictoryInitLawChaos.share.lawchaosrewardlist : null;
         ShowDrops(ui, rewards);
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
+        ShowOk(QuitBattle);
     }
 
     /// <summary>

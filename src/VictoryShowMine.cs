@@ -9,6 +9,6 @@ public class VictoryShowMine : VictoryShowWin
     protected override void Show()
     {
         VictoryShowLawChaos.ShowDrops(ui, null);
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, go => StateBattleManager.share.ToBattleAnalyzing());
+        ShowOk(go => StateBattleManager.share.ToBattleAnalyzing());
     }
 }

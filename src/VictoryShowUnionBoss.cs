@@ -8,6 +8,6 @@ public class VictoryShowUnionBoss : VictoryShowWin
     {
         arenawin win = ShowFirstLine(MLString.union_boss_BenCiShangHai, StateUnionBoss.BossDamage.ToString());
         win.label_title_2.gameObject.SetActive(false);
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
+        ShowOk(QuitBattle);
     }
 }

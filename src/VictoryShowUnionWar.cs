@@ -13,6 +13,6 @@ public class VictoryShowUnionWar : VictoryShowWin
         win.label_title_2.text = MLString.HuoDeGongHuiGongXian;
         win.label_2a.text = construct.ToString();
         win.label_2b.text = string.Empty;
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
+        ShowOk(QuitBattle);
     }
 }

@@ -37,6 +37,16 @@ public abstract class VictoryShowWin : SceneState
         return win;
     }
 
+    /// <summary>
+    /// Shows the root OK, which the prefab starts hidden (the stage-clear win has its own buttons),
+    /// and binds it, as the first commit's win screens that use it do.
+    /// </summary>
+    protected void ShowOk(UIEventListener.VoidDelegate onOk)
+    {
+        ui.btn_ok.gameObject.SetActive(true);
+        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, onOk);
+    }
+
     protected static void QuitBattle(GameObject go)
     {
         StateBattleManager.share.QuitBattle(StateBattleManager.SceneAfterQuit.DefaultScene);

@@ -10,6 +10,6 @@ public class VictoryShowWorldBoss : VictoryShowWin
         win.label_title_2.text = MLString.Score;
         win.label_2a.text = BattleStatus.worldBossResponse != null ? "+" + BattleStatus.worldBossResponse.add_score : string.Empty;
         win.label_2b.text = string.Empty;
-        GenericHelper.NGUIOnClickSound(ui.btn_ok.gameObject, QuitBattle);
+        ShowOk(QuitBattle);
     }
 }

@@ -103,6 +103,8 @@ public class BattleTests
 		// first clear brings gems and four drops, a replay the stage's three (an item, a rune and
 		// hero shards)
 		Assert.Equal(first ? "20" : "1", Label(Win + (first ? "pgo_anchor_5" : "pgo_anchor_3") + "/pgo_dropitem/widget_dropitem_01/pgo_icon/label_number_normal"));
+		// the stage's own buttons lead on; the root OK, which nothing here binds, is not shown
+		Assert.Null(Find("uiroot_win_pve_2d(Clone)/btn_ok"));
 		LeaveTo(Win + "btn_leave", "StateStageSelect");
 		Assert.NotNull(WaitFor("stages/point02", 10));
 	}
