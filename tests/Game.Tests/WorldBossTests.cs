@@ -83,6 +83,44 @@ public class WorldBossTests
 		OnServer(p => Api.WorldBosses[p.U.id].time -= row.delay_time);
 	}
 
+	// A friend who kills a shared boss in a fight reads on the win the damage of that fight (the
+	// life the boss began it with, which the server takes off it); the win's OK leads back to the
+	// bosses, where the killed boss's reward row waits.
+	[Fact]
+	public void AFriendWhoKillsASharedBossReadsTheDamage()
+	{
+		const string Win = "uiroot_win_pve_2d(Clone)/";
+		EnsureMainMenu();
+		Player finder = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Kestrel");
+		OnServer(p =>
+		{
+			p.Friends[finder.U.id] = new Player.FriendState();
+			finder.Friends[p.U.id] = new Player.FriendState();
+			Api.WorldBosses[finder.U.id] = new Card2pb.WorldBossInfo { id = 1, user_id = (int)finder.U.id, user_name = finder.U.nickname, attack_hp = 0.02f, time = (int)World.Now, is_share = 1 };
+		});
+		OpenBoss(finder.U.nickname);
+		OnServer(p => p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor);
+		Sync();
+		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
+		BattleTests.FightUntil(() => InState("VictoryShowWorldBoss"), "the boss killed");
+		int damage = Api.WorldBosses[finder.U.id].battle_log.Single(l => l.uid == Me.U.id).attack;
+		Assert.True(damage > 0);
+		Assert.Equal(damage.ToString(), Label(Win + "widget_arenawin_1/label_1a"));
+		BattleTests.ClickWired(Win + "btn_ok");
+		WaitState("StateWorldBossMainPanel", 60f);
+		CloseRewardBoxes();
+		Until(() => RewardRow() != null, "the reward row");
+		Settle();
+		Click(RewardRow().transform.Find("btn_worldbossrewarditem").gameObject);
+		Until(() => RewardRow() == null, "the reward taken");
+		Settle();
+		OnServer(p =>
+		{
+			p.Friends.Remove(finder.U.id);
+			finder.Friends.Remove(p.U.id);
+		});
+	}
+
 	// A friend's shared boss killed by its finder, who then looks at his bosses, while the player has
 	// it open: the attack is refused with the game's own tip for a boss gone (the refusal's status),
 	// the player stays on the boss screen and keeps his vigor.
