@@ -91,13 +91,7 @@ public class WorldBossTests
 	{
 		const string Win = "uiroot_win_pve_2d(Clone)/";
 		EnsureMainMenu();
-		Player finder = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Kestrel");
-		OnServer(p =>
-		{
-			p.Friends[finder.U.id] = new Player.FriendState();
-			finder.Friends[p.U.id] = new Player.FriendState();
-			Api.WorldBosses[finder.U.id] = new Card2pb.WorldBossInfo { id = 1, user_id = (int)finder.U.id, user_name = finder.U.nickname, attack_hp = 0.02f, time = (int)World.Now, is_share = 1 };
-		});
+		Player finder = FriendSharing(0.02f);
 		OpenBoss(finder.U.nickname);
 		OnServer(p => p.U.mine_vigor = Tables.Config.sociatyMineConfig.max_mine_vigor);
 		Sync();
@@ -121,19 +115,26 @@ public class WorldBossTests
 		});
 	}
 
-	// A friend's shared boss killed by its finder, who then looks at his bosses, while the player has
-	// it open: the attack is refused with the game's own tip for a boss gone (the refusal's status),
-	// the player stays on the boss screen and keeps his vigor.
-	[Fact]
-	public void AnAttackOnABossKilledMeanwhileShowsTheTip()
+	// Kestrel made the player's friend, sharing a boss with the part of its life given.
+	static Player FriendSharing(float life)
 	{
 		Player finder = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Kestrel");
 		OnServer(p =>
 		{
 			p.Friends[finder.U.id] = new Player.FriendState();
 			finder.Friends[p.U.id] = new Player.FriendState();
-			Api.WorldBosses[finder.U.id] = new Card2pb.WorldBossInfo { id = 1, user_id = (int)finder.U.id, user_name = finder.U.nickname, attack_hp = 1f, time = (int)World.Now, is_share = 1 };
+			Api.WorldBosses[finder.U.id] = new Card2pb.WorldBossInfo { id = 1, user_id = (int)finder.U.id, user_name = finder.U.nickname, attack_hp = life, time = (int)World.Now, is_share = 1 };
 		});
+		return finder;
+	}
+
+	// A friend's shared boss killed by its finder, who then looks at his bosses, while the player has
+	// it open: the attack is refused with the game's own tip for a boss gone (the refusal's status),
+	// the player stays on the boss screen and keeps his vigor.
+	[Fact]
+	public void AnAttackOnABossKilledMeanwhileShowsTheTip()
+	{
+		Player finder = FriendSharing(1f);
 		OpenBoss(finder.U.nickname);
 		int vigor = Tables.Config.sociatyMineConfig.max_mine_vigor;
 		OnServer(p =>
