@@ -112,7 +112,7 @@ public class GuildTests
 		Click(Lobby + "/btn_forbidmagic");
 		WaitState("StateUnionBoss");
 		Click(Boss + "/btn_callboss");
-		Click(Boss + "/btn_realcallboss");
+		Click(Boss + "/pgo_callboss_panel/btn_realcallboss");
 		return g;
 	}
 
@@ -284,8 +284,8 @@ public class GuildTests
 		Settle();
 	}
 
-	// The guild boss (job 80): the chairman calls the day's boss, which then shows at full life;
-	// inspiring the guild against it costs gems.
+	// The guild boss (job 80): the chairman calls the day's boss from its call panel, which then
+	// shows at full life; inspiring the guild against it, from the encourage panel, costs gems.
 	[Fact]
 	public void TheChairmanCallsTheBossAndInspiresTheGuild()
 	{
@@ -296,13 +296,16 @@ public class GuildTests
 		OpenGuild("StateUnionLobby");
 		Click(Lobby + "/btn_forbidmagic");
 		WaitState("StateUnionBoss");
+		Assert.DoesNotContain("but_ok", Tree(Boss));
+		Assert.DoesNotContain("btn_realcallboss", Tree(Boss));
 		Click(Boss + "/btn_callboss");
-		Click(Boss + "/btn_realcallboss");
+		Click(Boss + "/pgo_callboss_panel/btn_realcallboss");
 		Until(() => g.Boss.boss_state == CurrentStateType.SHOW_BOSS, "the boss called");
 		Until(() => Label(Boss + "/label_boss_bloodpercent") == "100.00%", "the boss's life shown");
 
 		Click(Boss + "/btn_encourage");
-		Click(Boss + "/but_ok");
+		Assert.Equal(Tables.Config.sociatyBossConfig.inspire_gem[0].ToString(), Label(Boss + "/pgo_encourage_panel/label_cost_1000"));
+		Click(Boss + "/pgo_encourage_panel/but_ok");
 		Until(() => Me.U.gem == gem - Tables.Config.sociatyBossConfig.inspire_gem[0], "the gems paid");
 		Assert.Equal(1, g.BossFights[Me.U.id].inspire_times);
 		Settle();
