@@ -608,6 +608,7 @@ public static partial class Api
 		foreach (Guild other in Guilds)
 			other.Applicants.Remove(p.U.id);
 		p.U.sociaty_id = g.Info.id;
+		RobTries(p);
 		Show(g);
 	}
 
@@ -671,17 +672,20 @@ public static partial class Api
 	}
 
 	/// <summary>
-	/// A new day of the player's (Player.DailyReset): rob_star, the field the tower reads as its
-	/// resets used today, none used, until the rob-star screen gives the day's tries in it.
+	/// A new day of the player's (Player.DailyReset): a guild member's rob_star holds the day's
+	/// rob-star tries, which the rob-star screen shows as it opens, before its first answer; another
+	/// player's, the field the tower reads as its resets used today, none used.
 	/// </summary>
 	public static void NewRobDay(Player p)
 	{
 		RobGiven.Remove(p.U.id);
 		p.U.rob_star = 0;
+		if (p.U.sociaty_id > 0)
+			RobTries(p);
 	}
 
-	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum a day), given where
-	// the rob-star screen is used
+	// the player's rob-star tries left today (sociatyRobStarConfig.robStarNum a day), given once a
+	// day: at a member's new day, on joining a guild, or where the rob-star screen is used
 	static int RobTries(Player p)
 	{
 		if (RobGiven.Add(p.U.id))

@@ -122,7 +122,7 @@ public static partial class Api
 		return Math.Max(TowerBase, p.U.farm_exp);
 	}
 
-	// a new day gives the first reset's price back (its resets used, rob_star, none: the player's
+	// a new day gives the first reset's price back (its resets used, rob_star, are the player's
 	// new day's, Player.DailyReset)
 	static void TowerToday(Player p)
 	{

@@ -413,7 +413,7 @@ public class GuildTests
 	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
 	// for one star; the fight spends a try, and a win moves the star to the player's guild. A member
 	// of the player's own guild can't be robbed, and on a new day the screen shows the day's tries
-	// before its first rob.
+	// as it opens.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
@@ -421,6 +421,7 @@ public class GuildTests
 		Api.Guild theirs = Residents();
 		RobStarMap();
 		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
+		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		int ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
 		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";

@@ -247,21 +247,21 @@ public class PveTowerTests
 
 	// Job 63: a floor's treasure waits until it is opened (once: the floor's boss reward); a reset
 	// takes the climb back to the foot of the tower, the first of the day free; a player without VIP
-	// has no second one, which the tower refuses without asking the server. A guild member's tower
-	// on a new day (the client's refresh finds the player's day past) shows the day's reset, the
-	// one used the day before given back.
+	// has no second one, which the tower refuses without asking the server. The tower on a new day
+	// (the client's refresh finds the player's day past) of a player without a guild (a member's day
+	// brings the rob-star tries in the same field) shows the day's reset, the one used the day
+	// before given back.
 	[Fact]
 	public void TheTreasureOpensOnceAndAResetIsFreeOnceADay()
 	{
 		EnsureMainMenu();
 		int vip = 0;
-		Api.Guild joined = null;
 		OnServer(p =>
 		{
 			vip = p.U.vip;
 			p.U.vip = 0;
-			if (p.U.sociaty_id == 0)
-				Api.Join(joined = Api.Guilds.First(g => g.Area == p.Area), p, Api.JobMember);
+			if (p.U.sociaty_id > 0)
+				Api.Leave(Api.GuildOf(p), p);
 			p.U.rob_star = 1;
 			p.U.now_day--;
 			p.U.farm_exp = 7000003;
@@ -298,12 +298,7 @@ public class PveTowerTests
 		}
 		finally
 		{
-			OnServer(p =>
-			{
-				p.U.vip = vip;
-				if (joined != null)
-					Api.Leave(joined, p);
-			});
+			OnServer(p => p.U.vip = vip);
 		}
 	}
 
