@@ -291,13 +291,6 @@ public static partial class Api
 		return new SociatyBattleSociatyInfo { lineup = line };
 	}
 
-	static bool SameMembers(SociatyBattleSociatyInfo side, Guild g)
-	{
-		if (side == null || side.lineup == null || side.lineup.users.Count != g.Members.Count)
-			return false;
-		return side.lineup.users.TrueForAll(u => g.Members.Contains(u.user_id));
-	}
-
 	/// <summary>
 	/// The player's view of the war: its state (1 running, 2 over: the guild with more morale won;
 	/// 0 no opponent), both sides, the player's counters and the war's events.
@@ -318,10 +311,9 @@ public static partial class Api
 			return;
 		}
 		Guild other = w.Other(g);
-		// both sides' members as the client holds them, fetched again once either side changed
-		UserSociatyBattleFullInfo full = p.D.userSociatyBattleFullInfo;
-		if (full != null && full.status == 1 && (!SameMembers(full.mySociaty, g) || !SameMembers(full.opponentSociaty, other)))
-			p.D.userSociatyBattleFullInfo = new UserSociatyBattleFullInfo();
+		// both sides' members as the client holds them, read again from their current data
+		if (p.D.userSociatyBattleFullInfo != null && p.D.userSociatyBattleFullInfo.status == 1)
+			p.D.userSociatyBattleFullInfo = new UserSociatyBattleFullInfo { status = 1, mySociaty = Lineups(g), opponentSociaty = Lineups(other) };
 		scene.battleState = Running(w) ? 1 : 2;
 		if (scene.battleState == 2)
 		{

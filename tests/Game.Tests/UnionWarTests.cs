@@ -78,6 +78,15 @@ public class UnionWarTests
 			BattleTests.ClickWired("battle_fail(Clone)/btn_continue");
 		WaitState("StateUnionBattleMain");
 		Settle();
+
+		// a rename and levels since the members were fetched: the kill ranking shows them after the screen's update
+		OnServer(p => { p.U.nickname = "Ravenmoor" + p.U.id; p.U.level += 8; });
+		Wait(11);
+		Settle();
+		Click("ui_union_war(Clone)/btn_newrank");
+		const string Rows = "ui_unionwar_ranklist(Clone)/wrap_weeklist_item";
+		Until(() => WithLabel(Rows, Me.U.nickname) != null, "the new name in the kill ranking");
+		Assert.Equal(Me.U.level.ToString(), WithLabel(Rows, Me.U.nickname).transform.Find("label_level").GetComponent<UILabel>().text);
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.
