@@ -389,8 +389,7 @@ public class GuildTests
 	const string Rob = "ui_rob_star(Clone)";
 
 	// The rob-star map of the area's guilds, from the guild lobby, on a new day: the client's refresh
-	// finds the player's day past, and its answer brings the new day's (the tower's resets, which
-	// share their field with the day's tries, none used).
+	// finds the player's day past, and its answer brings the new day's rob tries.
 	static void RobStarMap()
 	{
 		OnServer(p => p.U.now_day--);
