@@ -79,9 +79,11 @@ public class HeroesTests
 		Assert.Equal(owned, Tiles().Where(t => !t.UserCardData.isFakeData).Select(t => t.UserCardData.card_id).OrderBy(x => x).ToArray());
 		Assert.Equal("Lv." + ServerHero(Aldric).level, Label(Hero + "/label_level"));
 		Assert.Equal(GameInfoDatabase.FindCard(Aldric).desc(), Label(Hero + "/label_desc"));
+		Assert.Equal("Human", Label(Hero + "/label_vocation"));
 
 		Tiles().First(t => t.UserCardData.card_id == Lyra).gameObject.SendMessage("OnClick");
 		Until(() => Label(Hero + "/label_heroname") == "Lyra", "Lyra shown");
+		Assert.Equal("Elf", Label(Hero + "/label_vocation"));
 		Click(Hero + "/btn_detail");
 		WaitState("StateHeroInfo");
 	}
@@ -407,5 +409,13 @@ public class HeroesTests
 		Assert.Equal(cells[1].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
 		// the next hero of another race shows his own
 		Assert.NotEqual(race, Label("ui_scene_constellation_page(Clone)/Race"));
+		// each race's filter is titled with that race
+		Click("ui_scene_constellation_page(Clone)/ButtonBack");
+		WaitState("StateConstellationField");
+		foreach (var (button, title) in new[] { ("kindom", "Human"), ("forest", "Elf"), ("wild", "Orc"), ("hell", "Undead") })
+		{
+			Click("ui_scene_constellation_collection(Clone)/button_" + button);
+			Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == title, "the " + button + " filter's title");
+		}
 	}
 }
