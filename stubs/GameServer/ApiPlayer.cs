@@ -206,7 +206,7 @@ public static partial class Api
 			return new PublicIntResponse { status = 1 };
 		});
 
-		// rankings of the players of the area: level, fight points, story stars
+		// rankings of the players of the area: level, fight points, story stars, tower floors
 		On("LeadBoard/getRank", c => Board(c.P, c.Req<LeadBoardRequest>().kind));
 		On("LeadBoard/getPeakArenaRank", c => Ranking(c.P, 0));
 		On("LeadBoard/getLineup", c =>
@@ -389,7 +389,8 @@ public static partial class Api
 		if (!players.Contains(me))
 			players.Add(me);
 		// the boards (LeadBoardKind): 1 arena rank, 2 fight points, 4 story stars, 5 friends' intimacy,
-		// 10 the gold rush waves of the week (those who ran it), 12 the lucky wheel's points; else level
+		// 10 the gold rush waves of the week (those who ran it), 12 the lucky wheel's points, 21 the
+		// highest tower floor; else level
 		if (kind == 1)
 			players = ArenaPlayers(me);
 		else if (kind == GoldRushBoard)
@@ -406,6 +407,7 @@ public static partial class Api
 				: kind == 4 ? Stars(b).CompareTo(Stars(a))
 				: kind == 5 ? Intimacy(b).CompareTo(Intimacy(a))
 				: kind == 12 ? WheelPoints(b).CompareTo(WheelPoints(a))
+				: kind == 21 ? TopFloor(b).CompareTo(TopFloor(a))
 				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
 		}
 		var r = new LeadBoardResponse();
@@ -415,6 +417,9 @@ public static partial class Api
 			u.intimacy = Intimacy(players[i]);
 			u.gold_rush_week_wave = GoldRushWeekWave(players[i]);
 			u.lucky_wheel_rank = WheelPoints(players[i]);
+			// the tower board gives its floor where the stages' board gives the stars
+			if (kind == 21)
+				u.story_star = TopFloor(players[i]);
 			if (i < BoardSize)
 				r.users.Add(u);
 			if (players[i] == me)

@@ -122,6 +122,12 @@ public static partial class Api
 		return Math.Max(TowerBase, p.U.farm_exp);
 	}
 
+	// the highest floor ever cleared, as the tower screen numbers it (0: never climbed)
+	static int TopFloor(Player p)
+	{
+		return p.U.farm_level > TowerBase ? Stage(p.U.farm_level).stage_id : 0;
+	}
+
 	// a new day gives the first reset's price back (its resets used, rob_star, none: the player's
 	// new day's, Player.DailyReset)
 	static void TowerToday(Player p)

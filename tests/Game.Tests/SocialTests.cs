@@ -365,6 +365,12 @@ public class SocialTests
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
 		Until(() => Label("panel_player_info(Clone)/label_rank") == "1", "the player's place on the card");
 		Click("panel_player_info(Clone)/btn_close");
+		// the tower board ranks by the highest floor
+		OnServer(p => Npc("Orla").U.farm_level = 7000003);
+		Click("RankList(Clone)/btn_8");
+		Until(() => Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/label_rankdependence") == "3", "the top floor leading");
+		// the fifth never climbed (only Orla and the player may have)
+		Assert.Equal("0", Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_5/label_rankdependence"));
 		Click("RankList(Clone)/btn_7");
 		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
 		Until(() => RankName(1) == guild, "the guild board");
