@@ -39,7 +39,7 @@ public abstract class VictoryShowWin : SceneState
 
     /// <summary>
     /// Shows the root OK, which the prefab starts hidden (the stage-clear win has its own buttons),
-    /// and binds it, as the first commit's win screens that use it do.
+    /// and binds it to onOk.
     /// </summary>
     protected void ShowOk(UIEventListener.VoidDelegate onOk)
     {

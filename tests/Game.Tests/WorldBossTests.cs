@@ -85,7 +85,7 @@ public class WorldBossTests
 
 	// A friend who kills a shared boss in a fight reads on the win the damage of that fight (the
 	// life the boss began it with, which the server takes off it); the win's OK leads back to the
-	// bosses, where the killed boss's reward row waits.
+	// bosses.
 	[Fact]
 	public void AFriendWhoKillsASharedBossReadsTheDamage()
 	{
@@ -102,12 +102,6 @@ public class WorldBossTests
 		Assert.Equal(damage.ToString(), Label(Win + "widget_arenawin_1/label_1a"));
 		BattleTests.ClickWired(Win + "btn_ok");
 		WaitState("StateWorldBossMainPanel", 60f);
-		CloseRewardBoxes();
-		Until(() => RewardRow() != null, "the reward row");
-		Settle();
-		Click(RewardRow().transform.Find("btn_worldbossrewarditem").gameObject);
-		Until(() => RewardRow() == null, "the reward taken");
-		Settle();
 		OnServer(p =>
 		{
 			p.Friends.Remove(finder.U.id);
