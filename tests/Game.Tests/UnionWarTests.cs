@@ -87,6 +87,10 @@ public class UnionWarTests
 		const string Rows = "ui_unionwar_ranklist(Clone)/wrap_weeklist_item";
 		Until(() => WithLabel(Rows, Me.U.nickname) != null, "the new name in the kill ranking");
 		Assert.Equal(Me.U.level.ToString(), WithLabel(Rows, Me.U.nickname).transform.Find("label_level").GetComponent<UILabel>().text);
+		// a row for each fighter of both guilds
+		foreach (Api.Guild g in new[] { own, theirs })
+			foreach (long id in g.Members)
+				Assert.True(WithLabel(Rows, World.FindPlayer(id).U.nickname) != null, "no row for " + World.FindPlayer(id).U.nickname);
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.

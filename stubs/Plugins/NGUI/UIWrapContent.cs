@@ -144,7 +144,9 @@ public class UIWrapContent : MonoBehaviour
 
 			if (cullContent)
 			{
-				distance += mHorizontal ? mPanel.clipOffset.x - mTrans.localPosition.x : mPanel.clipOffset.y - mTrans.localPosition.y;
+				// the wrap's place in its panel: none where a blank prefab's wrap holds its panel itself
+				Vector3 at = mPanel.transform == mTrans ? Vector3.zero : mTrans.localPosition;
+				distance += mHorizontal ? mPanel.clipOffset.x - at.x : mPanel.clipOffset.y - at.y;
 				bool show = distance > min && distance < max;
 				if (t.gameObject.activeSelf != show) t.gameObject.SetActive(show);
 			}
