@@ -20,7 +20,7 @@ public class CrusadeTests
 		OnServer(p =>
 		{
 			p.U.challengeline.Clear();
-			p.U.challengeline.AddRange(p.U.storyline.Select(l => new Lineup { id = l.id, position = l.position, site = l.site }));
+			p.U.challengeline.AddRange(p.U.storyline.Where(l => l.position == 1).Select(l => new Lineup { id = l.id, position = l.position, site = l.site }));
 			p.D.userChallenge.Remove(1);
 		});
 		// a run begun the day before: the new day's answer brings the day's window
@@ -47,16 +47,18 @@ public class CrusadeTests
 			WaitFor(Crusade + "/obj_3d_root/hero_slot_1/enemy_hp");
 		});
 		Click(Crusade + "/btn_attack");
-		// asked about places left empty in the line-up: fight all the same
-		Until(() => InState("StateBattleManager") || Find(Box2) != null, "the fight");
-		if (Find(Box2) != null)
-			Click(Box2);
+		// asked about the place left empty in the line-up: fight all the same
+		WaitFor(Box2);
+		Assert.Equal("A hero of your line-up has fallen or a place is empty. Fight anyway?", Label("ui_widget_warning_box2(Clone)/label_content"));
+		Assert.Equal("Line-up|Fight", Label("ui_widget_warning_box2(Clone)/label_left") + "|" + Label("ui_widget_warning_box2(Clone)/label_right"));
+		Click(Box2);
 		BattleTests.FightUntil(() => InState("SubStateCrusadeTreasure"), "the palace won");
 		Assert.Equal(1, run.status);
 		long money = Me.U.money;
 		int coin = Me.U.challenge_coin;
 		Click(Crusade + "/btn_treasure");
 		WaitState("SubStateCrusadeShop");
+		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop_item_1/Label"));
 		Assert.Equal(money + 500, Me.U.money);
 		Assert.Equal(coin + 10, Me.U.challenge_coin);
 		Click(Crusade + "/obj_shop_item_1");

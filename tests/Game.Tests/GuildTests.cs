@@ -51,6 +51,7 @@ public class GuildTests
 		Guildless();
 		OpenGuild("StateUnion");
 		Until(() => Tree(List).Contains("\"Border Wardens\""), "the guild list");
+		Assert.Equal("Apply", Label(List + "/label_request"));
 		Click(List + "/btn_request");
 		WaitState("StateUnionLobby");
 		Api.Guild g = Residents();
