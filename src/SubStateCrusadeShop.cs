@@ -22,7 +22,8 @@ public class SubStateCrusadeShop : SceneState
         GenericHelper.NGUIOnClickSound(ui.obj_shop_item_2, go => StateCrusade.share.ToChallengeStore());
         GenericHelper.NGUIOnClickSound(ui.obj_shop_item_3, go => MoveOn());
         SetLabel(ui.obj_shop_item_1, MLString.textCrusadeShopHintLeft);
-        SetLabel(ui.obj_shop_item_3, MLString.textCrusadeShopHintRight);
+        SetLabel(ui.obj_shop_item_2, MLString.textCrusadeShopHintRight);
+        SetLabel(ui.obj_shop_item_3, MLString.textCrusadeMarchGo);
     }
 
     public override void OnLeave()

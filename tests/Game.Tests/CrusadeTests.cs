@@ -59,6 +59,7 @@ public class CrusadeTests
 		Click(Crusade + "/btn_treasure");
 		WaitState("SubStateCrusadeShop");
 		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop_item_1/Label"));
+		Assert.Equal("March", Label(Crusade + "/obj_shop_item_3/Label"));
 		Assert.Equal(money + 500, Me.U.money);
 		Assert.Equal(coin + 10, Me.U.challenge_coin);
 		Click(Crusade + "/obj_shop_item_1");
