@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
 		// ("-path": it starts inactive; "path:Type": with that component; "path:Type.field=value": with that
-		// field's or property's value, a vector as x,y,z; "path:layer=name": on that layer), for code that
+		// field's or property's value, a vector as x,y,z(,w); "path:layer=name": on that layer), for code that
 		// walks the children by name or casts rays at them; the rest are made on demand. A blank scene's
 		// sketch is the one of its name (the markers a map holds where the code looks for them).
 		internal static void Sketch(GameObject go, string path)
@@ -92,9 +92,9 @@ namespace UnityEngine
 		{
 			var culture = System.Globalization.CultureInfo.InvariantCulture;
 			if (type.IsEnum) return Enum.Parse(type, text);
-			if (type != typeof(Vector3)) return Convert.ChangeType(text, type, culture);
-			string[] v = text.Split(',');
-			return new Vector3(float.Parse(v[0], culture), float.Parse(v[1], culture), float.Parse(v[2], culture));
+			if (type != typeof(Vector3) && type != typeof(Vector4)) return Convert.ChangeType(text, type, culture);
+			float[] v = Array.ConvertAll(text.Split(','), s => float.Parse(s, culture));
+			return type == typeof(Vector3) ? (object)new Vector3(v[0], v[1], v[2]) : new Vector4(v[0], v[1], v[2], v[3]);
 		}
 
 		static Type ComponentType(string name)

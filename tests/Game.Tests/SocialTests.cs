@@ -354,7 +354,7 @@ public class SocialTests
 		Assert.Equal(topGuild == null ? string.Empty : topGuild.Info.name, Label("panel_player_info(Clone)/label_union"));
 		Click("panel_player_info(Clone)/btn_close");
 		Click("RankList(Clone)/btn_2");
-		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).Take(2).ToArray();
+		string[] byFight = World.PlayersOf(Me.Area).OrderByDescending(p => p.FightPoint()).Select(p => p.U.nickname).ToArray();
 		Until(() => RankName(1) == byFight[0] && RankName(2) == byFight[1], "the fight point board");
 		// the player's own row agrees with the main city's fight points
 		string city = Label("ui_scene_main_menu(Clone)/label_fight_point");
@@ -377,6 +377,11 @@ public class SocialTests
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1");
 		Until(() => Label("RankList(Clone)/pgo_rank_info/label_name") == guild, "the guild's panel");
 		Click("RankList(Clone)/pgo_rank_info/btn_close_rankinfo");
+		// a finger drawn up the five rows brings the sixth player into one
+		Click("RankList(Clone)/btn_2");
+		Until(() => RankName(1) == byFight[0], "the fight point board again");
+		Assert.True(new Commands(Console.Out) { FramesPerSecond = 0 }.Drag("RankList(Clone)/wrap_list_item/widget_ranklistitem_5", "RankList(Clone)/wrap_list_item/widget_ranklistitem_1"));
+		Assert.NotNull(WithLabel("RankList(Clone)/wrap_list_item", byFight[5]));
 		Click("RankList(Clone)/btn_close");
 	}
 

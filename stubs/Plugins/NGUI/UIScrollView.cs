@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIScrollView: moves its content inside the panel's clip region (the panel
-// transform one way, the clip offset the other), resets to the content's top-left, scrolls by wheel.
+// transform one way, the clip offset the other), resets to the content's top-left, scrolls by wheel
+// and by a finger's drag (kept inside the view when lifted).
 using UnityEngine;
 
 [RequireComponent(typeof(UIPanel))]
@@ -85,6 +86,20 @@ public class UIScrollView : MonoBehaviour
 		co.x -= relative.x;
 		co.y -= relative.y;
 		panel.clipOffset = co;
+	}
+
+	// The finger put on the content or lifted: lifted, the content is kept inside the view when restricted.
+	public void Press(bool pressed)
+	{
+		if (enabled && gameObject.activeInHierarchy && !pressed && restrictWithinPanel) RestrictWithinBounds();
+	}
+
+	// The finger moved by delta pixels: the content follows it along its axis, in the UI's units.
+	public void Drag(Vector2 delta)
+	{
+		if (!enabled || !gameObject.activeInHierarchy) return;
+		delta *= NGUIMath.ScreenSize(gameObject).y / Screen.height;
+		MoveRelative(new Vector3(canMoveHorizontally ? delta.x : 0f, canMoveVertically ? delta.y : 0f, 0f));
 	}
 
 	// A mouse wheel step: moves the content along its axis, kept inside the view when restricted.

@@ -103,9 +103,9 @@ public class UIWrapContent : MonoBehaviour
 		if (mScroll.movement == UIScrollView.Movement.Horizontal) mHorizontal = true;
 		else if (mScroll.movement == UIScrollView.Movement.Vertical) mHorizontal = false;
 		else return false;
-		// A blank prefab's rows from its sketch stay where they are laid out, the first entries in order
-		// (its view has no size to scroll them through).
-		mFixedRows = NGUITools.IsPlaceholder(mPanel.gameObject) && mTrans.childCount > 0 && mTrans.GetChild(0).name != "Item 0";
+		// A blank prefab's rows from its sketch stay where they are laid out, the first entries in order,
+		// where its view is unclipped (no size to scroll them through); where its sketch clips it, they scroll.
+		mFixedRows = NGUITools.IsPlaceholder(mPanel.gameObject) && mPanel.clipping == UIDrawCall.Clipping.None && mTrans.childCount > 0 && mTrans.GetChild(0).name != "Item 0";
 		return true;
 	}
 
