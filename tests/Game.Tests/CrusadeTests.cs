@@ -58,11 +58,11 @@ public class CrusadeTests
 		int coin = Me.U.challenge_coin;
 		Click(Crusade + "/btn_treasure");
 		WaitState("SubStateCrusadeShop");
-		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop_item_1/Label"));
-		Assert.Equal("March", Label(Crusade + "/obj_shop_item_3/Label"));
+		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop/obj_shop_item_1/Label"));
+		Assert.Equal("March", Label(Crusade + "/obj_shop/obj_shop_item_3/Label"));
 		Assert.Equal(money + 500, Me.U.money);
 		Assert.Equal(coin + 10, Me.U.challenge_coin);
-		Click(Crusade + "/obj_shop_item_1");
+		Click(Crusade + "/obj_shop/obj_shop_item_1");
 		WaitState("ChallengeStore");
 		Until(() => Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view") != null && Find("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").GetComponentsInChildren<BaseShopItem>().Any(), "the crusade shop's goods");
 		// a buy the coins cannot pay is not sent: the game's not-enough text shows
@@ -74,8 +74,9 @@ public class CrusadeTests
 		Click("ui_panel_buy_box(Clone)/btn_cancel");
 		Click("ui_scene_arena_shop(Clone)/btn_close");
 		WaitState("SubStateCrusadeShop");
-		Click(Crusade + "/obj_shop_item_3");
+		Click(Crusade + "/obj_shop/obj_shop_item_3");
 		WaitState("SubStateCrusadeMarch");
+		Assert.Null(Find(Crusade + "/obj_shop/obj_shop_item_1"));
 		Click(Crusade + "/btn_march");
 		WaitState("SubStateCrusadeEnemy");
 		Assert.Equal(2, run.batch);
