@@ -2,7 +2,8 @@
 // cleanTower). The tower's floors are the story stages from 7000001 up; the player's climb is kept
 // where the client reads it: UserInfo.farm_exp the last floor cleared since the last reset (7000000
 // none), farm_level the highest floor ever cleared, farm_thief_number a floor's treasure waiting,
-// rob_star the resets used today, first_bullet the gems the next reset costs.
+// rob_star the resets used today (the field a guild member's day fills with the rob tries,
+// ApiGuild's NewRobDay), first_bullet the gems the next reset costs.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -128,8 +129,8 @@ public static partial class Api
 		return p.U.farm_level > TowerBase ? Stage(p.U.farm_level).stage_id : 0;
 	}
 
-	// a new day gives the first reset's price back (its resets used, rob_star, are the player's
-	// new day's, Player.DailyReset)
+	// a new day gives the first reset's price back (its resets used, rob_star, are set by the
+	// player's new day, Player.DailyReset)
 	static void TowerToday(Player p)
 	{
 		long day = World.Now / 86400, last;

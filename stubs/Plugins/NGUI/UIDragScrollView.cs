@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
+	UIScrollView scrollView;
 
 	void OnPress(bool pressed)
 	{
