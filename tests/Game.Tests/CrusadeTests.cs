@@ -54,6 +54,14 @@ public class CrusadeTests
 		Click(Box2);
 		BattleTests.FightUntil(() => InState("SubStateCrusadeTreasure"), "the palace won");
 		Assert.Equal(1, run.status);
+		// entered again at the won palace's chest, the map shows no mark the run has not earned
+		Click(Crusade + "/button_back");
+		WaitState("SubStateCrusadeSelDiffculty");
+		Click(Crusade + "/button_back");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
+		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
+		WaitState("SubStateCrusadeTreasure");
+		Assert.Null(Find(Crusade + "/pgo_map/stage12/highlight"));
 		long money = Me.U.money;
 		int coin = Me.U.challenge_coin;
 		Click(Crusade + "/btn_treasure");
