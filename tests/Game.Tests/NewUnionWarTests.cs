@@ -25,6 +25,9 @@ public class NewUnionWarTests
 		Click("ui_unionlobby(Clone)/btn_newunionwar");
 		WaitState("StateUnionWarManager");
 		Settle();
+		// the guild boss's call and cheer parts, which the entry's class holds too, stay hidden
+		Assert.DoesNotContain("callboss", Tree(Entry));
+		Assert.DoesNotContain("encourage", Tree(Entry));
 		Click(Entry + "/btn_enterbattle");
 		WaitFor(Field);
 		Settle();
@@ -58,6 +61,8 @@ public class NewUnionWarTests
 		WaitFor(Tower);
 		Assert.Equal(gem - cfg.strike, Me.U.gem);
 		Until(() => Label(Tower + "/label_life") == Api.TowerLife + "/" + Api.TowerLife, "the tower's life shown");
+		Assert.DoesNotContain("callboss", Tree(Tower));
+		Assert.DoesNotContain("encourage", Tree(Tower));
 		Click(Tower + "/btn_atk");
 		Until(() => Label(Tower + "/label_tower_damage") == "-" + cfg.remove, "the hit shown");
 		Assert.Equal(Api.TowerLife - cfg.remove, war.Life[theirs.Info.id][0]);
