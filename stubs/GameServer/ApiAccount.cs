@@ -59,7 +59,10 @@ public static partial class Api
 			r.uid = (int)a.Uid;
 			r.session = a.Session;
 			r.area_info = World.Areas();
-			r.last_login_area = a.LastArea > 0 ? a.LastArea.ToString() : string.Empty;
+			// every area where the account has a player, the last entered first (the server list's "My servers")
+			var areas = new List<int>(a.Players.Keys);
+			areas.Sort((x, y) => (y == a.LastArea).CompareTo(x == a.LastArea));
+			r.last_login_area = string.Join(",", areas);
 			r.notice = new Notice { title = "Welcome", content = Tables.Data.notice };
 			r.platform_id = a.Uid.ToString();
 			r.access_token = a.Session;
@@ -83,6 +86,9 @@ public static partial class Api
 			// day resets it, and the day's countdown the client reads (daojishi) is the new day's, not
 			// run out (its refresh, sent before this answer's callback, would log the client out)
 			p.Tick();
+			// a member's data carries the guild's war as the war's answers give it (the hall's leave check reads it)
+			if (Guilds.Exists(g => g.Info.id == p.U.sociaty_id))
+				ShowWar(p);
 			p.ResendAll();
 			var r = new SelectAreaResponse();
 			r.random_nickname = RandomName();

@@ -262,6 +262,7 @@ public static partial class Api
 			s.lineup.Add(id);
 		if (w != null)
 		{
+			s.pairIndex = Wars.IndexOf(w) + 1;
 			s.morale = Count(w.Morale, g);
 			foreach (UserSociatyBattleEvent e in w.Events)
 				if (e.from_sociaty_id == g.Info.id)

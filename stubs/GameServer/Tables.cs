@@ -18,10 +18,12 @@ public static class Tables
 	/// <summary>
 	/// Server settings (server.json): the login notice, the client version, names offered to new
 	/// players, what they start with, the heroes the summons draw from, and the gem packs sold for
-	/// real money (every player's userProduct).
+	/// real money (every player's userProduct); a maintenance text starts the server in maintenance
+	/// (World.Maintenance).
 	/// </summary>
 	public class ServerData
 	{
+		public string maintenance = string.Empty;
 		public StartData start = new StartData();
 		public List<int> draw_pool = new List<int>();
 		public string notice = string.Empty;
@@ -102,6 +104,7 @@ public static class Tables
 		BadWords = Read<BadWord>(dir, "badword");
 		Versions["badword"] = Versions["config"];
 		Data = World.FromJson<ServerData>(File.ReadAllText(Path.Combine(dir, "server.json")));
+		World.Maintenance = Data.maintenance;
 		// the client's own lookups (GameInfoDatabase.Find*) work on the same tables
 		GameInfoDatabase.info = Base;
 		GameInfoDatabase.info_story = Story;

@@ -153,6 +153,31 @@ public class GuildTests
 		CloseBox();
 	}
 
+	// Job 78: a member logged in while the guild's war runs (all day by the data) is refused at the
+	// hall's leave button before ever opening the war: the login's data carries the war.
+	[Fact]
+	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
+	{
+		Guildless();
+		Player wren = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Wren");
+		Api.Guild rivals = null;
+		OnServer(p =>
+		{
+			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
+			Api.Join(Residents(), p, Api.JobMember);
+		});
+		StartupTests.LogOut();
+		StartupTests.LogIn(AccountName, AccountPassword);
+		EnsureMainMenu();
+		OpenHall("Toggle_2");
+		Click(Hall + "/btn_quitunion");
+		WaitFor(Box);
+		Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
+		Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
+		CloseBox();
+		OnServer(p => Api.Leave(rivals, wren));
+	}
+
 	[Fact]
 	public void RaisingTheHallSpendsTheGuildsConstruction()
 	{

@@ -270,13 +270,17 @@ public class StartupTests
 		Assert.Contains(Me.D.userCard.Values, c => c.card_id == 2003);
 		Assert.Equal("Chaos" + area, Label("ui_scene_main_menu(Clone)/label_username"));
 
-		// back to the first area's player, whom the other tests play
+		// back to the first area's player, whom the other tests play; "My servers" lists both areas,
+		// the last entered first
 		LogOut();
 		LogIn(AccountName, AccountPassword);
 		WaitState("StateEnterGame");
 		Click("panel_entergame(Clone)/button_server");
 		WaitState("StateServerAll");
-		Click(WithLabel("panel_serverall(Clone)/grid_server", World.Areas().Find(a => a.id == home).name));
+		Click(WithLabel("panel_serverall(Clone)/grid_menu", MLString.Server_HasAccount));
+		string homeName = World.Areas().Find(a => a.id == home).name, mine = Tree("panel_serverall(Clone)/grid_server");
+		Assert.True(mine.IndexOf(areaName) >= 0 && mine.IndexOf(areaName) < mine.IndexOf(homeName), mine);
+		Click(WithLabel("panel_serverall(Clone)/grid_server", homeName));
 		WaitState("StateEnterGame");
 		Click("panel_entergame(Clone)/button_enter");
 		Until(() => InState("StateMainStage") && Me.Area == home, "the first area's main city");
