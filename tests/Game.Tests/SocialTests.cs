@@ -63,7 +63,7 @@ public class SocialTests
 	static GameObject FriendRow(string name)
 	{
 		GameObject row = null;
-		Until(() => (row = WithLabel(Friend + "/wrap_friend", name)) != null, "the friend " + name + " in the list");
+		Until(() => (row = WithLabel(Friend + "/pro_panel_friend/wrap_friend", name)) != null, "the friend " + name + " in the list");
 		return row;
 	}
 
@@ -129,25 +129,45 @@ public class SocialTests
 	[Fact]
 	public void AnApplicationIsAcceptedOnTheNoticeTab()
 	{
+		const string Notices = Friend + "/pro_panel_notice/wrap_notice";
 		Unfriend();
 		Player npc = Npc("Kestrel");
+		// six applications, one more than the list's rows: the town's five and a sixth player's
+		Account sixth = null;
 		OnServer(p =>
 		{
-			p.Applicants.Add(npc.U.id);
-			p.U.friend_new = 1;
+			sixth = World.Create("sixth" + DateTime.Now.Ticks % 100000, "secret12");
+			sixth.Players[p.Area] = new Player(sixth, p.Area);
+			sixth.Players[p.Area].U.nickname = "Yarrow";
+			foreach (Player n in World.PlayersOf(p.Area).Where(n => n.Acc.IsNpc).Concat(sixth.Players.Values))
+				p.Applicants.Add(n.U.id);
+			p.U.friend_new = 6;
 		});
 		Sync();
 		OpenFriends();
 		WaitState("StateFriendNotice");
-		GameObject row = null;
-		Until(() => (row = WithLabel(Friend + "/wrap_notice", "Kestrel")) != null, "the application");
-		Press(row, "button2");
+		Until(() => WithLabel(Notices, "Kestrel") != null, "the application");
+		Assert.Null(WithLabel(Notices, "Yarrow"));
+		Assert.True(new Commands(Console.Out) { FramesPerSecond = 0 }.Drag(Notices + "/widget_noticelistitem_5", Notices + "/widget_noticelistitem_1"));
+		Press(WithLabel(Notices, "Yarrow"), "button1");
+		Click("ui_widget_warning_box2(Clone)/btn_right");
+		Until(() => Me.Applicants.Count == 5, "the sixth refused");
+		Press(WithLabel(Notices, "Kestrel"), "button2");
 		Click(Box);
 		Assert.True(Me.Friends.ContainsKey(npc.U.id));
-		Assert.Empty(Me.Applicants);
-		Assert.Equal(0, Me.U.friend_new);
+		Assert.Equal(4, Me.Applicants.Count);
+		// each tab's rows show only on their tab
+		Click(Friend + "/btn_friend");
+		FriendRow("Kestrel");
+		Click(Friend + "/btn_notice");
+		Until(() => WithLabel(Notices, "Orla") != null, "the applications again");
+		Assert.Null(Find(Friend + "/pro_panel_friend/wrap_friend"));
+		Click(Friend + "/btn_friend");
+		FriendRow("Kestrel");
+		Assert.Null(Find(Notices));
 		ToMainMenu();
 		Unfriend();
+		OnServer(p => World.Accounts.Remove(sixth));
 	}
 
 	[Fact]
