@@ -111,6 +111,11 @@ public class ShopTests
 		Sync();
 	}
 
+	static int Sold()
+	{
+		return Tree("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").Split('\n').Count(l => l.Contains("\"Sold\""));
+	}
+
 	[Fact]
 	public void TheShopSellsItsGoodsForGold()
 	{
@@ -128,6 +133,9 @@ public class ShopTests
 		Until(() => Label("ui_floatTextBox(Clone)/label_text") == "Not enough gold.", "the not-enough text");
 		Assert.True(InState("StateMystcShop"));
 		Assert.Equal(0, Me.U.mysteryshop.Find(x => x.id == row.id).is_shop);
+		// "Sold" shows on the bought rows only
+		int bought = Me.U.mysteryshop.Count(x => x.is_shop == 1);
+		Assert.Equal(bought, Sold());
 		Click("ui_panel_buy_box(Clone)/btn_cancel");
 		OnServer(p => p.U.money = 200000);
 		Sync();
@@ -141,5 +149,6 @@ public class ShopTests
 			Assert.Equal(had + row.num, Me.ItemCount((int)row.itemid));
 		WaitFor("ui_rewardshow(Clone)/btn_ok");
 		CloseRewardBoxes();
+		Until(() => Sold() == bought + 1 && cell.transform.Find("pgo_sale").gameObject.activeSelf, "the row sold");
 	}
 }
