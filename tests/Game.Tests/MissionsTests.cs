@@ -55,7 +55,7 @@ public class MissionsTests
 		OpenDaily();
 		Click(MissionRow("Good Neighbour").transform.Find("Btn_Goto_Daily").gameObject);
 		WaitState("StateFriendMain");
-		Until(() => WithLabel("ui_friend(Clone)/wrap_friend", npcs[1].U.nickname) != null, "the friends");
+		Until(() => WithLabel("ui_friend(Clone)/pro_panel_friend/wrap_friend", npcs[1].U.nickname) != null, "the friends");
 		Click("ui_friend(Clone)/btn_one_key_give");
 		Until(() => npcs.All(n => Me.Friends[n.U.id].Sent), "stamina sent to both");
 		Assert.Equal(2, Me.D.userActivity[GoodNeighbour].currentTime);

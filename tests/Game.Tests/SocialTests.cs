@@ -79,7 +79,7 @@ public class SocialTests
 		OpenFriends();
 		Click(Friend + "/btn_add_friend");
 		GameObject row = null;
-		Until(() => (row = Find(Friend + "/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
+		Until(() => (row = Find(Friend + "/pro_panel_add/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
 		string name = row.transform.Find("label_name").GetComponent<UILabel>().text;
 		Press(row, "btn_add");
 		Click(Box);
@@ -180,7 +180,7 @@ public class SocialTests
 		Sync();
 		Click(Friend + "/btn_add_friend");
 		GameObject row = null;
-		Until(() => (row = Find(Friend + "/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
+		Until(() => (row = Find(Friend + "/pro_panel_add/table_add/pro_add_list_item(Clone)")) != null, "the suggestions");
 		Press(row, "btn_add");
 		Click(Box);
 		Assert.Empty(Me.Friends);
