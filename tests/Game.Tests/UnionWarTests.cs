@@ -1,5 +1,7 @@
 // Tests of the classic guild war (jobs.md §12 job 81): from the main city's adventure menu into
 // the war against another guild, a fight against its member drawn, and back with the result.
+using System.Linq;
+using UnityEngine;
 using Xunit;
 using static GameHarness;
 
@@ -84,13 +86,14 @@ public class UnionWarTests
 		Wait(11);
 		Settle();
 		Click("ui_union_war(Clone)/btn_newrank");
-		const string Rows = "ui_unionwar_ranklist(Clone)/wrap_weeklist_item";
+		const string Rows = "ui_unionwar_ranklist(Clone)/pgo_ranklist/wrap_weeklist_item";
 		Until(() => WithLabel(Rows, Me.U.nickname) != null, "the new name in the kill ranking");
 		Assert.Equal(Me.U.level.ToString(), WithLabel(Rows, Me.U.nickname).transform.Find("label_level").GetComponent<UILabel>().text);
-		// a row for each fighter of both guilds
+		// a row for each fighter of both guilds, and no blank one
 		foreach (Api.Guild g in new[] { own, theirs })
 			foreach (long id in g.Members)
 				Assert.True(WithLabel(Rows, World.FindPlayer(id).U.nickname) != null, "no row for " + World.FindPlayer(id).U.nickname);
+		Assert.Equal(own.Members.Count + theirs.Members.Count, Find(Rows).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.

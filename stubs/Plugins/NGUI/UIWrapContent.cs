@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UIWrapContent (with the game's ResetScrollView/UpdateChilds): lays its children
 // out one itemSize apart along the scroll view's axis, binds each to a data index (0, -1, -2, ... going
 // down a vertical list; 0, 1, 2, ... going right) through onInitializeItem, and moves rows that leave the
-// view to the other end as the panel scrolls. A blank prefab's list makes the rows its view holds.
+// view to the other end as the panel scrolls. A blank prefab's list makes the rows its view holds and
+// culls none of them.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -142,11 +143,11 @@ public class UIWrapContent : MonoBehaviour
 			}
 			else if (mFirstTime) UpdateItem(t, i);
 
-			if (cullContent)
+			// A blank prefab's wrap culls none: the game's item handlers hide the rows past their list's end,
+			// which the culling would turn on again, so these lists run with it off.
+			if (cullContent && !NGUITools.IsPlaceholder(gameObject))
 			{
-				// the wrap's place in its panel: none where a blank prefab's wrap holds its panel itself
-				Vector3 at = mPanel.transform == mTrans ? Vector3.zero : mTrans.localPosition;
-				distance += mHorizontal ? mPanel.clipOffset.x - at.x : mPanel.clipOffset.y - at.y;
+				distance += mHorizontal ? mPanel.clipOffset.x - mTrans.localPosition.x : mPanel.clipOffset.y - mTrans.localPosition.y;
 				bool show = distance > min && distance < max;
 				if (t.gameObject.activeSelf != show) t.gameObject.SetActive(show);
 			}
