@@ -213,6 +213,12 @@ public class EquipTests
 		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade_confirm");
 		Until(() => mithril.jewel_1 == 500012, "the gem a level up");
 		Until(() => Label("ui_panel_equip_enchase_new(Clone)/label_gem_name") == GameInfoDatabase.FindJewel(500012).name(), "the new gem named");
+		// only an emerald left (a gem for armour): the empty socket's tip says no gem fits the weapon
+		OnServer(p => { p.D.userJewel.Clear(); p.AddJewel(500031, 1); });
+		Sync();
+		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_2");
+		Until(() => Label("ui_widget_warning_box(Clone)/label_content") == "You have no gem that fits this equipment.", "the no-gem tip");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
 	}
 
 	[Fact]

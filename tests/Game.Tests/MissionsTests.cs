@@ -214,6 +214,7 @@ public class MissionsTests
 		Sync();
 		OpenMissions("btn_missionreward");
 		GameObject row = Row(Mission + "/grid_missionreward", "Wolf Den");
+		Assert.Equal("Cost: 10", row.transform.Find("Btn_FinishUseDiamond/Diamond").GetComponent<UILabel>().text);
 		Click(row.transform.Find("Btn_FinishUseDiamond").gameObject);
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Assert.Equal(0, Me.U.bounty_task[0].state);
