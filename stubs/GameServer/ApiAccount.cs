@@ -86,8 +86,10 @@ public static partial class Api
 			// day resets it, and the day's countdown the client reads (daojishi) is the new day's, not
 			// run out (its refresh, sent before this answer's callback, would log the client out)
 			p.Tick();
-			// a member's data carries the guild's war as the war's answers give it (the hall's leave check reads it)
-			if (Guilds.Exists(g => g.Info.id == p.U.sociaty_id))
+			// a member's data carries the guild's war of the day, once it is paired, as the war's answers
+			// give it (the hall's leave check reads it)
+			Guild guild = Guilds.Find(g => g.Info.id == p.U.sociaty_id);
+			if (guild != null && WarOf(guild, false) != null)
 				ShowWar(p);
 			p.ResendAll();
 			var r = new SelectAreaResponse();

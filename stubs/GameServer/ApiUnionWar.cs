@@ -190,14 +190,14 @@ public static partial class Api
 	/// <summary>
 	/// The guild's war of the day (from sociatyBattleConfig.start_hour for keep_time seconds): the
 	/// one it is in, else a new one against the first other guild of its area (then of any area)
-	/// not at war. Null when there is no other guild.
+	/// not at war (none made unless make). Null when there is no other guild.
 	/// </summary>
-	public static War WarOf(Guild g)
+	public static War WarOf(Guild g, bool make = true)
 	{
 		int start = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds() + 3600 * Tables.Config.sociatyBattleConfig.start_hour;
 		Wars.RemoveAll(x => x.Start != start || !Guilds.Contains(x.A) || !Guilds.Contains(x.B));
 		War w = Wars.Find(x => x.A == g || x.B == g);
-		if (w != null)
+		if (w != null || !make)
 			return w;
 		Predicate<Guild> free = o => o != g && !Wars.Exists(x => x.A == o || x.B == o);
 		Guild other = Guilds.Find(o => free(o) && o.Area == g.Area) ?? Guilds.Find(free);

@@ -83,7 +83,7 @@ public class Player
 		Acc = acc;
 		Area = area;
 		Card2pb.UserInfo u = D.userInfo;
-		u.id = acc.Uid;
+		u.id = acc.Uid + 100000L * (area - 1); // each area's player its own id (the account's in the first)
 		u.nickname = string.Empty;
 		u.level = 1;
 		u.money = 20000;

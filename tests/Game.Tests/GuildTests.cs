@@ -165,6 +165,7 @@ public class GuildTests
 		{
 			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
 			Api.Join(Residents(), p, Api.JobMember);
+			Api.WarOf(Residents()); // paired, as another member's opening of the war does
 		});
 		StartupTests.LogOut();
 		StartupTests.LogIn(AccountName, AccountPassword);
