@@ -153,8 +153,8 @@ public class GuildTests
 		CloseBox();
 	}
 
-	// Job 78: a member logged in while the guild's war runs (all day by the data) is refused at the
-	// hall's leave button before ever opening the war: the login's data carries the war.
+	// Job 78: a member logged in while the guild's paired war runs (all day by the data) is refused at
+	// the hall's leave button before ever opening the war: the login's data carries the war.
 	[Fact]
 	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
 	{
