@@ -417,10 +417,12 @@ public class HeroesTests
 			Click("ui_scene_constellation_collection(Clone)/button_" + button);
 			Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == title, "the " + button + " filter's title");
 		}
-		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags reach the last rows
+		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags on its cells reach the last rows
 		const string Album = "ui_scene_constellation_collection(Clone)/pgo_scrollviewequip/wrap_list_item";
 		var listed = Tables.Equip.equip.Where(e => e.quality != 1).ToList();
+		// its tip shows the equipment's panel, not the goods' parts
 		Click("ui_scene_constellation_collection(Clone)/btn_change_to_equip");
+		Assert.Null(Find("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/label_goods_name"));
 		Click("ui_scene_constellation_collection(Clone)/button_equip1");
 		Transform[] Rows() => Find(Album).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).OrderBy(t => t.localPosition.y).ToArray();
 		Assert.Equal((listed.Count(e => e.site == 1) + 2) / 3, Rows().Length);
@@ -428,8 +430,8 @@ public class HeroesTests
 		Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == "Ring", "site 5's title");
 		Click("ui_scene_constellation_collection(Clone)/button_equip_all");
 		for (int i = 0; i < 3; i++)
-			Assert.True(new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Album + "/" + Rows()[0].name, Album + "/" + Rows()[4].name));
-		var seen = Rows().SelectMany(r => r.Cast<Transform>()).Select(cell => { Click(cell.gameObject); return Label("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/label_equip_name"); }).ToList();
+			Assert.True(new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Album + "/" + Rows()[0].name + "/item_2", Album + "/" + Rows()[4].name + "/item_2"));
+		var seen = Rows().SelectMany(r => r.Cast<Transform>()).Select(cell => { Click(cell.gameObject); return Label("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/pgo_equipment_tip/label_equip_name"); }).ToList();
 		Assert.All(listed.Where(e => e.quality == listed.Min(x => x.quality)), e => Assert.Contains(e.name, seen));
 	}
 }
