@@ -578,6 +578,8 @@ public class Player
 		e.user_id = (int)U.id;
 		Api.NewEquip(e);
 		D.userEquip[e.id] = e;
+		// the collection's equipment album counts what was ever gained (StateConstellationField.CaculateComplete)
+		D.userEquipPokedex[equipId] = new UserEquipPokedex { equip_id = equipId };
 		return e;
 	}
 

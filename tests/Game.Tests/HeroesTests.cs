@@ -420,8 +420,11 @@ public class HeroesTests
 		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags on its cells reach the last rows
 		const string Album = "ui_scene_constellation_collection(Clone)/pgo_scrollviewequip/wrap_list_item";
 		var listed = Tables.Equip.equip.Where(e => e.quality != 1).ToList();
-		// its tip shows the equipment's panel, not the goods' parts
+		// it counts each equipment ever gained (Collected:); its tip shows the equipment's panel, not the goods' parts
+		OnServer(p => p.AddEquip(listed[0].id));
+		Sync();
 		Click("ui_scene_constellation_collection(Clone)/btn_change_to_equip");
+		Assert.Equal("Collected: " + Me.D.userEquip.Values.Select(e => e.equip_id).Union(Me.D.userEquipPokedex.Keys).Count(), Label("ui_scene_constellation_collection(Clone)/label_complement"));
 		Assert.Null(Find("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/label_goods_name"));
 		Click("ui_scene_constellation_collection(Clone)/button_equip1");
 		Transform[] Rows() => Find(Album).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).OrderBy(t => t.localPosition.y).ToArray();
