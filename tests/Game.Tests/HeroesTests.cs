@@ -146,16 +146,18 @@ public class HeroesTests
 		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_2", "StateHeroSkillNormal");
+		// the hero skills' tab shows none of the bond tab's parts
+		Assert.Null(Find("skill_box(Clone)/label_name_1"));
 		int cost = Tables.Base.skillLevel.Find(x => x.skill_id == 10021 && x.level == 2).gold;
 
-		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Click("skill_box(Clone)/pgo_heroskill/widget_heroskill_1/ui/btn_skill_upgrade");
 		Until(() => ServerHero(Lyra).skill_level_1 == 2, "skill 1 at level 2");
 		Assert.Equal(20000 - cost, Me.U.money);
 		Click("uiroot_skill_upgrade(Clone)/btn_close");
 
 		// a skill goes no higher than its hero: at level 3 the third raise is not sent
 		Set(Lyra, c => c.skill_level_1 = 3);
-		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Click("skill_box(Clone)/pgo_heroskill/widget_heroskill_1/ui/btn_skill_upgrade");
 		Wait(1f);
 		Assert.Equal(3, ServerHero(Lyra).skill_level_1);
 	}
