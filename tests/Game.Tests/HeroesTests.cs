@@ -170,6 +170,7 @@ public class HeroesTests
 		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_3", "StateHeroRune");
+		Assert.Null(Find("panel_rune(Clone)/mltext_click_active"));
 
 		// a slot tells where its rune comes from
 		Click("panel_rune(Clone)/rune_1");
