@@ -78,6 +78,8 @@ public class HeroesTests
 		int[] owned = Me.D.userCard.Values.Select(c => c.card_id).OrderBy(x => x).ToArray();
 		Assert.Equal(owned, Tiles().Where(t => !t.UserCardData.isFakeData).Select(t => t.UserCardData.card_id).OrderBy(x => x).ToArray());
 		Assert.Equal("Lv." + ServerHero(Aldric).level, Label(Hero + "/label_level"));
+		// the help and the support skills' tip wait for their button and press
+		Assert.Null(Find(Hero + "/pgo_helpwindow") ?? Find(Hero + "/pgo_slave_skill_tip"));
 		Assert.Equal(GameInfoDatabase.FindCard(Aldric).desc(), Label(Hero + "/label_desc"));
 		Assert.Equal("Human", Label(Hero + "/label_vocation"));
 
