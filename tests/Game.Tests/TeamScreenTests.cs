@@ -49,6 +49,8 @@ public class TeamScreenTests
 		Lineup lead = line.First(l => l.position == 1);
 		int empty = Enumerable.Range(1, 9).First(site => line.All(l => l.position > 9 || l.site != site));
 		OpenTeam();
+		// the guide's tip and the help's text wait for the guide and btn_help
+		Assert.Null(Find("ui_scene_team(Clone)/pgo_guidetip") ?? Find("ui_scene_team(Clone)/mltext_helpcontent"));
 		string model = WaitFor(Grid + (lead.site - 1)).GetComponent<HeroModel>().model.name;
 		Drag(Grid + (lead.site - 1) + "/" + model, Grid + (empty - 1));
 		SaveTeam();
