@@ -211,6 +211,7 @@ public class HeroesTests
 		OpenHero(Seraphine);
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Assert.Equal("10/10", Label("upgrade_box(Clone)/label_stone"));
+		Assert.Null(Find("upgrade_box(Clone)/mltext_juexing"));
 
 		Click("upgrade_box(Clone)/btn_upgrade_star");
 		Click(Confirm);
