@@ -295,6 +295,9 @@ public class HeroesTests
 		OpenHero(Aldric);
 		OpenTab("Toggle_5", "StateHeroReborn");
 		Until(() => Label("reborn_box(Clone)/label_diamonnum") == "20", "the price shown");
+		// the potions it gives back in the grid, not the blank template
+		Assert.Null(Find("reborn_box(Clone)/pgo_item"));
+		Assert.NotEmpty(Find("reborn_box(Clone)/pgo_item_scroll_view/pgo_item_grid").transform.Cast<Transform>());
 
 		Click("reborn_box(Clone)/btn_reborn");
 		Until(() => ClientHero(Aldric).level == 1, "the hero reborn");
