@@ -78,6 +78,8 @@ public class HeroesTests
 		int[] owned = Me.D.userCard.Values.Select(c => c.card_id).OrderBy(x => x).ToArray();
 		Assert.Equal(owned, Tiles().Where(t => !t.UserCardData.isFakeData).Select(t => t.UserCardData.card_id).OrderBy(x => x).ToArray());
 		Assert.Equal("Lv." + ServerHero(Aldric).level, Label(Hero + "/label_level"));
+		// the help and the support skills' tip wait for their button and press
+		Assert.Null(Find(Hero + "/pgo_helpwindow") ?? Find(Hero + "/pgo_slave_skill_tip"));
 		Assert.Equal(GameInfoDatabase.FindCard(Aldric).desc(), Label(Hero + "/label_desc"));
 		Assert.Equal("Human", Label(Hero + "/label_vocation"));
 
@@ -146,16 +148,18 @@ public class HeroesTests
 		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_2", "StateHeroSkillNormal");
+		// the hero skills' tab shows none of the bond tab's parts
+		Assert.Null(Find("skill_box(Clone)/label_name_1"));
 		int cost = Tables.Base.skillLevel.Find(x => x.skill_id == 10021 && x.level == 2).gold;
 
-		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Click("skill_box(Clone)/pgo_heroskill/widget_heroskill_1/ui/btn_skill_upgrade");
 		Until(() => ServerHero(Lyra).skill_level_1 == 2, "skill 1 at level 2");
 		Assert.Equal(20000 - cost, Me.U.money);
 		Click("uiroot_skill_upgrade(Clone)/btn_close");
 
 		// a skill goes no higher than its hero: at level 3 the third raise is not sent
 		Set(Lyra, c => c.skill_level_1 = 3);
-		Click("skill_box(Clone)/widget_heroskill_1/ui/btn_skill_upgrade");
+		Click("skill_box(Clone)/pgo_heroskill/widget_heroskill_1/ui/btn_skill_upgrade");
 		Wait(1f);
 		Assert.Equal(3, ServerHero(Lyra).skill_level_1);
 	}
@@ -168,6 +172,7 @@ public class HeroesTests
 		Sync();
 		OpenHero(Lyra);
 		OpenTab("Toggle_3", "StateHeroRune");
+		Assert.Null(Find("panel_rune(Clone)/mltext_click_active"));
 
 		// a slot tells where its rune comes from
 		Click("panel_rune(Clone)/rune_1");
@@ -206,6 +211,7 @@ public class HeroesTests
 		OpenHero(Seraphine);
 		OpenTab("Toggle_4", "StateHeroUpgrade");
 		Assert.Equal("10/10", Label("upgrade_box(Clone)/label_stone"));
+		Assert.Null(Find("upgrade_box(Clone)/mltext_juexing"));
 
 		Click("upgrade_box(Clone)/btn_upgrade_star");
 		Click(Confirm);
@@ -289,6 +295,9 @@ public class HeroesTests
 		OpenHero(Aldric);
 		OpenTab("Toggle_5", "StateHeroReborn");
 		Until(() => Label("reborn_box(Clone)/label_diamonnum") == "20", "the price shown");
+		// the potions it gives back in the grid, not the blank template
+		Assert.Null(Find("reborn_box(Clone)/pgo_item"));
+		Assert.NotEmpty(Find("reborn_box(Clone)/pgo_item_scroll_view/pgo_item_grid").transform.Cast<Transform>());
 
 		Click("reborn_box(Clone)/btn_reborn");
 		Until(() => ClientHero(Aldric).level == 1, "the hero reborn");
@@ -417,10 +426,15 @@ public class HeroesTests
 			Click("ui_scene_constellation_collection(Clone)/button_" + button);
 			Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == title, "the " + button + " filter's title");
 		}
-		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags reach the last rows
+		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags on its cells reach the last rows
 		const string Album = "ui_scene_constellation_collection(Clone)/pgo_scrollviewequip/wrap_list_item";
 		var listed = Tables.Equip.equip.Where(e => e.quality != 1).ToList();
+		// it counts each equipment ever gained (Collected:); its tip shows the equipment's panel, not the goods' parts
+		OnServer(p => p.AddEquip(listed[0].id));
+		Sync();
 		Click("ui_scene_constellation_collection(Clone)/btn_change_to_equip");
+		Assert.Equal("Collected: " + Me.D.userEquip.Values.Select(e => e.equip_id).Union(Me.D.userEquipPokedex.Keys).Count(), Label("ui_scene_constellation_collection(Clone)/label_complement"));
+		Assert.Null(Find("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/label_goods_name"));
 		Click("ui_scene_constellation_collection(Clone)/button_equip1");
 		Transform[] Rows() => Find(Album).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).OrderBy(t => t.localPosition.y).ToArray();
 		Assert.Equal((listed.Count(e => e.site == 1) + 2) / 3, Rows().Length);
@@ -428,8 +442,8 @@ public class HeroesTests
 		Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == "Ring", "site 5's title");
 		Click("ui_scene_constellation_collection(Clone)/button_equip_all");
 		for (int i = 0; i < 3; i++)
-			Assert.True(new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Album + "/" + Rows()[0].name, Album + "/" + Rows()[4].name));
-		var seen = Rows().SelectMany(r => r.Cast<Transform>()).Select(cell => { Click(cell.gameObject); return Label("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/label_equip_name"); }).ToList();
+			Assert.True(new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Album + "/" + Rows()[0].name + "/item_2", Album + "/" + Rows()[4].name + "/item_2"));
+		var seen = Rows().SelectMany(r => r.Cast<Transform>()).Select(cell => { Click(cell.gameObject); return Label("ui_scene_constellation_collection(Clone)/pgo_ui_panel_tip/pgo_equipment_tip/label_equip_name"); }).ToList();
 		Assert.All(listed.Where(e => e.quality == listed.Min(x => x.quality)), e => Assert.Contains(e.name, seen));
 	}
 }
