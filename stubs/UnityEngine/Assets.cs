@@ -46,9 +46,10 @@ namespace UnityEngine
 
 		// The children a blank prefab holds from the start, one path a line in StreamingAssets/Prefabs/<path>.txt
 		// ("-path": it starts inactive; "path:Type": with that component; "path:Type.field=value": with that
-		// field's or property's value, a vector as x,y,z(,w); "path:layer=name": on that layer), for code that
-		// walks the children by name or casts rays at them; the rest are made on demand. A blank scene's
-		// sketch is the one of its name (the markers a map holds where the code looks for them).
+		// field's or property's value, a vector as x,y,z(,w), a list of objects as their paths from the prefab's
+		// root split by ','; "path:layer=name": on that layer), for code that walks the children by name or casts
+		// rays at them; the rest are made on demand. A blank scene's sketch is the one of its name (the markers a
+		// map holds where the code looks for them).
 		internal static void Sketch(GameObject go, string path)
 		{
 			string file = Path.Combine(Application.streamingAssetsPath, "Prefabs", path + ".txt");
@@ -81,17 +82,18 @@ namespace UnityEngine
 					System.Reflection.FieldInfo f = c != null && field != null ? t.GetField(field) : null;
 					System.Reflection.PropertyInfo p = c != null && field != null && f == null ? t.GetProperty(field) : null;
 					if (f != null)
-						f.SetValue(c, Value(f.FieldType, setting[1].Trim()));
+						f.SetValue(c, Value(f.FieldType, setting[1].Trim(), go));
 					else if (p != null)
-						p.SetValue(c, Value(p.PropertyType, setting[1].Trim()));
+						p.SetValue(c, Value(p.PropertyType, setting[1].Trim(), go));
 				}
 			}
 		}
 
-		static object Value(Type type, string text)
+		static object Value(Type type, string text, GameObject root)
 		{
 			var culture = System.Globalization.CultureInfo.InvariantCulture;
 			if (type.IsEnum) return Enum.Parse(type, text);
+			if (type == typeof(List<GameObject>)) return new List<GameObject>(Array.ConvertAll(text.Split(','), s => root.transform.Find(s.Trim()).gameObject));
 			if (type != typeof(Vector3) && type != typeof(Vector4)) return Convert.ChangeType(text, type, culture);
 			float[] v = Array.ConvertAll(text.Split(','), s => float.Parse(s, culture));
 			return type == typeof(Vector3) ? (object)new Vector3(v[0], v[1], v[2]) : new Vector4(v[0], v[1], v[2], v[3]);

@@ -55,8 +55,8 @@ public class MissionsTests
 		OpenDaily();
 		Click(MissionRow("Good Neighbour").transform.Find("Btn_Goto_Daily").gameObject);
 		WaitState("StateFriendMain");
-		Until(() => WithLabel("ui_friend(Clone)/pro_panel_friend/wrap_friend", npcs[1].U.nickname) != null, "the friends");
-		Click("ui_friend(Clone)/btn_one_key_give");
+		Until(() => WithLabel("ui_friend(Clone)/pro_panel_friend/scrollview_friend/wrap_friend", npcs[1].U.nickname) != null, "the friends");
+		Click("ui_friend(Clone)/pro_panel_friend/btn_one_key_give");
 		Until(() => npcs.All(n => Me.Friends[n.U.id].Sent), "stamina sent to both");
 		Assert.Equal(2, Me.D.userActivity[GoodNeighbour].currentTime);
 
@@ -118,6 +118,7 @@ public class MissionsTests
 	}
 
 	const string Mission = "ui_widget_mission(Clone)";
+	const string Achievements = Mission + "/scrollview_achievement/grid_achievement", Bounties = Mission + "/scrollview_missionreward/grid_missionreward";
 
 	static GameObject Row(string grid, string title)
 	{
@@ -167,14 +168,15 @@ public class MissionsTests
 	{
 		ResetAchievements(5, 0);
 		OpenMissions("btn_achievement");
-		GameObject row = Row(Mission + "/grid_achievement", "Rising Star");
+		GameObject row = Row(Achievements, "Rising Star");
+		Assert.Null(Find(Mission + "/scrollview_missionreward"));
 		Assert.Equal("5/5", row.transform.Find("Label_Complete").GetComponent<UILabel>().text);
 		long gold = Me.U.money;
 		Click(row.transform.Find("Btn_Goto_Achieve").gameObject);
 		Until(() => Me.D.userGrow[1].isreceive == 1, "the achievement claimed");
 		Assert.Equal(gold + 5000, Me.U.money);
 		Click("ui_rewardshow(Clone)/btn_ok");
-		Until(() => WithLabel(Mission + "/grid_achievement", "Rising Star") == null, "the claimed achievement gone");
+		Until(() => WithLabel(Achievements, "Rising Star") == null, "the claimed achievement gone");
 		Click(Mission + "/btn_close");
 	}
 
@@ -183,7 +185,7 @@ public class MissionsTests
 	{
 		ResetAchievements(5, 3);
 		OpenMissions("btn_achievement");
-		Row(Mission + "/grid_achievement", "Well Liked");
+		Row(Achievements, "Well Liked");
 		long gems = Me.U.gem;
 		Card2pb.Task[] reached = Tables.Base.task.Where(t => Me.D.userGrow[t.id].current_time >= t.time).ToArray();
 		int reward = reached.Sum(t => Player.RewardDetails(t.reward_id).Where(d => d.type == 2).Sum(d => d.object_num));
@@ -213,7 +215,8 @@ public class MissionsTests
 		});
 		Sync();
 		OpenMissions("btn_missionreward");
-		GameObject row = Row(Mission + "/grid_missionreward", "Wolf Den");
+		GameObject row = Row(Bounties, "Wolf Den");
+		Assert.Null(Find(Mission + "/scrollview_achievement"));
 		Assert.Equal("Cost: 10", row.transform.Find("Btn_FinishUseDiamond/Diamond").GetComponent<UILabel>().text);
 		Click(row.transform.Find("Btn_FinishUseDiamond").gameObject);
 		Click("ui_widget_warning_box(Clone)/btn_ok");
@@ -230,7 +233,7 @@ public class MissionsTests
 		Click("ui_rewardshow(Clone)/btn_ok");
 
 		gold = Me.U.money;
-		row = Row(Mission + "/grid_missionreward", "Bandit Camp");
+		row = Row(Bounties, "Bandit Camp");
 		Click(row.transform.Find("Btn_Goto_Reward").gameObject);
 		Until(() => Me.U.bounty_task[1].state == 2, "the won bounty claimed");
 		Assert.Equal(gold + Me.U.bounty_task[1].reward.money, Me.U.money);
@@ -239,7 +242,7 @@ public class MissionsTests
 
 		// a bounty's battle won: its win screen shows the bounty's exp and gold and the player's name
 		BountyTasks relic = Me.U.bounty_task[2];
-		Click(Row(Mission + "/grid_missionreward", "Lost Relic").transform.Find("Btn_Goto_Reward").gameObject);
+		Click(Row(Bounties, "Lost Relic").transform.Find("Btn_Goto_Reward").gameObject);
 		BattleTests.FightUntil(() => InState("VictoryShowMissionReward"), "the bounty won");
 		const string Win = "uiroot_win_pve_2d(Clone)/widget_chuangguanwin_1/";
 		Assert.Equal(relic.reward.exp + "/" + relic.reward.money + "/" + Me.U.nickname, Label(Win + "label_exp") + "/" + Label(Win + "label_money") + "/" + Label(Win + "label_playername"));
