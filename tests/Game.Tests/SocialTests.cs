@@ -63,7 +63,7 @@ public class SocialTests
 	static GameObject FriendRow(string name)
 	{
 		GameObject row = null;
-		Until(() => (row = WithLabel(Friend + "/pro_panel_friend/wrap_friend", name)) != null, "the friend " + name + " in the list");
+		Until(() => (row = WithLabel(Friend + "/pro_panel_friend/scrollview_friend/wrap_friend", name)) != null, "the friend " + name + " in the list");
 		return row;
 	}
 
@@ -88,7 +88,7 @@ public class SocialTests
 
 		Click(Friend + "/btn_friend");
 		row = FriendRow(name);
-		Assert.Equal("1", Label(Friend + "/label_friend_recent"));
+		Assert.Equal("1", Label(Friend + "/pro_panel_friend/label_friend_recent"));
 		int ap = Me.AP;
 		Press(row, "btn_get");
 		Until(() => Me.AP == ap + 1, "the friend's stamina");
@@ -103,7 +103,7 @@ public class SocialTests
 		Click("panel_friend_info(Clone)/btn_delete");
 		Click("ui_widget_warning_box2(Clone)/btn_right");
 		Until(() => !Me.Friends.ContainsKey(npc.U.id), "the friend removed");
-		Until(() => Label(Friend + "/label_friend_recent") == "0", "the list emptied");
+		Until(() => Label(Friend + "/pro_panel_friend/label_friend_recent") == "0", "the list emptied");
 		Assert.False(npc.Friends.ContainsKey(Me.U.id));
 		ToMainMenu();
 	}
@@ -129,7 +129,7 @@ public class SocialTests
 	[Fact]
 	public void AnApplicationIsAcceptedOnTheNoticeTab()
 	{
-		const string Notices = Friend + "/pro_panel_notice/wrap_notice";
+		const string Notices = Friend + "/pro_panel_notice/scrollview_notice/wrap_notice";
 		Unfriend();
 		Player npc = Npc("Kestrel");
 		// six applications, one more than the list's rows: the town's five and a sixth player's
@@ -161,10 +161,14 @@ public class SocialTests
 		FriendRow("Kestrel");
 		Click(Friend + "/btn_notice");
 		Until(() => WithLabel(Notices, "Orla") != null, "the applications again");
-		Assert.Null(Find(Friend + "/pro_panel_friend/wrap_friend"));
+		Assert.Null(Find(Friend + "/pro_panel_friend/scrollview_friend/wrap_friend"));
+		Click(Friend + "/btn_add_friend");
+		WaitState("StateFriendAdd");
 		Click(Friend + "/btn_friend");
 		FriendRow("Kestrel");
 		Assert.Null(Find(Notices));
+		string myId = string.Format(MLString.Text00606, Me.U.id);
+		Assert.DoesNotContain(Find(Friend).GetComponentsInChildren<UILabel>(), l => l.text == MLString.FriendNone || l.text == myId);
 		ToMainMenu();
 		Unfriend();
 		OnServer(p => World.Accounts.Remove(sixth));
@@ -188,13 +192,15 @@ public class SocialTests
 		Unfriend();
 	}
 
+	const string Chat = "panel_chat_new(Clone)/pgo_main";
+
 	static void OpenChat()
 	{
 		Until(() =>
 		{
-			if (Find("panel_chat_new(Clone)/pgo_main") == null)
+			if (Find(Chat) == null)
 				Click("ui_scene_main_menu(Clone)/btn_chat");
-			return Find("panel_chat_new(Clone)/pgo_main") != null;
+			return Find(Chat) != null;
 		}, "the chat window");
 	}
 
@@ -203,12 +209,13 @@ public class SocialTests
 	{
 		EnsureMainMenu();
 		OpenChat();
-		Click("panel_chat_new(Clone)/btn_1");
+		Click(Chat + "/btn_1");
 		string text = "Hello " + DateTime.Now.Ticks;
-		Type("panel_chat_new(Clone)/input_world", text);
-		Click("panel_chat_new(Clone)/button_send");
-		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the line in the world channel");
-		Click("panel_chat_new(Clone)/button_close");
+		Type(Chat + "/pgo_channel_world/input_world", text);
+		Click(Chat + "/button_send");
+		Until(() => WithLabel(Chat + "/scrollview_chat/grid_chat", text) != null, "the line in the world channel");
+		Click(Chat + "/button_close");
+		Assert.DoesNotContain(Find("panel_chat_new(Clone)").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 
 		// the server's announcement crosses the marquee (open from stage 1106, which the data lacks:
 		// the game's own [Debug] AutoUnlock opens it), sent again with the next login's data
@@ -238,15 +245,15 @@ public class SocialTests
 		Press(FriendRow("Wren"), "frame");
 		Click("panel_friend_info(Clone)/btn_chat");
 		WaitState("StateMainStage");
-		WaitFor("panel_chat_new(Clone)/pgo_channel_private");
+		WaitFor(Chat + "/pgo_channel_private");
 		string text = "Psst " + DateTime.Now.Ticks;
-		Type("panel_chat_new(Clone)/input_private", text);
-		Click("panel_chat_new(Clone)/button_send");
-		Until(() => WithLabel("panel_chat_new(Clone)/grid_chat", text) != null, "the private line");
+		Type(Chat + "/pgo_channel_private/input_private", text);
+		Click(Chat + "/button_send");
+		Until(() => WithLabel(Chat + "/scrollview_chat/grid_chat", text) != null, "the private line");
 		Assert.Equal(unread + 1, npc.U.private_chat_msg);
-		Click("panel_chat_new(Clone)/btn_1");
-		Assert.Null(WithLabel("panel_chat_new(Clone)/grid_chat", text));
-		Click("panel_chat_new(Clone)/button_close");
+		Click(Chat + "/btn_1");
+		Assert.Null(WithLabel(Chat + "/scrollview_chat/grid_chat", text));
+		Click(Chat + "/button_close");
 		Unfriend();
 	}
 
@@ -498,7 +505,8 @@ public class SocialTests
 			Click("ui_widget_userinfo_base(Clone)/but_title");
 			Click("ui_widget_title(Clone)/btn_yongyou");
 			GameObject row = null;
-			Until(() => (row = WithLabel("ui_widget_title(Clone)/wrap_list_own", "Reach level 5.")) != null, "the earned title");
+			Until(() => (row = WithLabel("ui_widget_title(Clone)/scrollview_own/wrap_list_own", "Reach level 5.")) != null, "the earned title");
+			Assert.Null(Find("ui_widget_title(Clone)/scrollview_achieve"));
 			Assert.Equal("Life+100\n", row.GetComponent<own_titleitem>().label_attr.text);
 			Press(row, "btn_status");
 			Until(() => GameRuntimeData.userinfo.draw5 == 1, "the title worn");
