@@ -401,8 +401,10 @@ public class SocialTests
 		Click("RankList(Clone)/btn_7");
 		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
 		Until(() => RankName(1) == guild, "the guild board");
+		Assert.Null(WithLabel("RankList(Clone)", "Guild info"));
 		Click("RankList(Clone)/wrap_list_item/widget_ranklistitem_1");
 		Until(() => Label("RankList(Clone)/pgo_rank_info/label_name") == guild, "the guild's panel");
+		Assert.NotNull(WithLabel("RankList(Clone)/pgo_rank_info", "Guild info"));
 		Click("RankList(Clone)/pgo_rank_info/btn_close_rankinfo");
 		// a finger drawn up the five rows brings the sixth player into one
 		Click("RankList(Clone)/btn_2");
