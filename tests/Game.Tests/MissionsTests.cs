@@ -304,15 +304,19 @@ public class MissionsTests
 		Until(() => Me.U.seven_days.@int == 30, "the second day's gift");
 		Click("ui_rewardshow(Clone)/btn_ok");
 
-		Click(Seven + "/btn_ok");
+		Assert.Null(Find(Seven + "/pgo_heroinfo"));
+		Click(Seven + "/btn_hero");
+		Click(Seven + "/pgo_heroinfo/btn_ok");
 		Wait(1f);
 		Assert.Equal(0, Me.U.seven_days.flag);
 		OnServer(p => { p.U.seven_days.@int = p.U.seven_days.integral; p.U.seven_days.flag = 1; });
 		Sync();
-		Click(Seven + "/btn_ok");
+		Click(Seven + "/pgo_heroinfo/btn_ok");
 		Until(() => Me.U.seven_days.flag == 2, "the hero taken");
 		Assert.Contains(Me.D.userCard.Values, c => c.card_id == 1004);
 		Click("ui_rewardshow(Clone)/btn_ok");
+		Click(Seven + "/pgo_heroinfo/btn_close");
+		Assert.Null(Find(Seven + "/pgo_heroinfo"));
 		Click(Seven + "/btn_back");
 	}
 
