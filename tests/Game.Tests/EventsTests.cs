@@ -189,6 +189,7 @@ public class EventsTests
 		Click(City + "/btn_gift");
 		string pack = Gifts + "/grid_gift/widget_gift_item(Clone)";
 		Until(() => Label(pack + "/label_charge_gift") == "100", "the pack's price");
+		Assert.Null(Find(pack + "/mltext_alreadybuy")); // no "Bought" before it is bought
 		Click(pack + "/btn_buy");
 		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Assert.Equal(gems - 100, Me.U.gem);
@@ -199,6 +200,7 @@ public class EventsTests
 		// the second gift button's pack draws its rewards' icons
 		Click(City + "/btn_gift2");
 		Until(() => Label("ui_widget_gift2(Clone)/grid_gift/widget_giftitem(Clone)/pgo_reward_1/icon/label_tip") == "20000", "the second pack's first reward");
+		Assert.Null(Find("ui_widget_gift2(Clone)/grid_gift/widget_giftitem(Clone)/pgo_sale"));
 		Click("ui_widget_gift2(Clone)/btn_close");
 	}
 
