@@ -55,6 +55,7 @@ public class EventsTests
 		Click(City + "/btn_first");
 		WaitFor(First);
 		Assert.Equal("Top up any amount once and take this gift.", Label(First + "/Main/Label_intro1"));
+		Assert.DoesNotContain("Buys left", Tree(First)); // a gift pack's, not the first top-up's
 		Click(First + "/Main/btn_charge");
 		WaitFor("ui_widget_recharge(Clone)");
 		Assert.Null(Find(First));

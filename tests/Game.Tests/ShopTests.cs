@@ -41,6 +41,8 @@ public class ShopTests
 		const string Schedule = "ui_widget_calling_tab_hero_2d(Clone)/widget_schedule/mltext_schedule";
 		WaitFor(Schedule);
 		Assert.Equal(string.Empty, Label(Schedule));
+		Assert.DoesNotContain("Summon help", Tree("ui_scene_calling(Clone)")); // the help window's, not yet opened
+		Assert.Null(Find("ui_widget_calling_tab_hero_2d(Clone)/texture_5starpraise")); // no review prompt before an SSR
 		Click(WaitFor("ui_widget_calling_tab_hero_2d(Clone)/btn_usestoneonce"));
 		WaitState("StateGetCard");
 		Assert.Equal(2000 - 100, Me.U.gem);
@@ -124,6 +126,7 @@ public class ShopTests
 		WaitState("StateMystcShop");
 		BaseShopItem cell = null;
 		Until(() => (cell = WaitFor("ui_scene_arena_shop(Clone)/pgo_shop_scroll_view").GetComponentsInChildren<BaseShopItem>().FirstOrDefault()) != null, "the shop's goods");
+		Assert.DoesNotContain("Sell it?", Tree("ui_scene_arena_shop(Clone)")); // no junk, no sell box
 		Shop row = Tables.Base.shop.Find(x => x.id == cell.GetId());
 		// a buy the gold cannot pay is not sent: the game's not-enough text, and the shop stays
 		OnServer(p => p.U.money = row.price - 1);

@@ -75,6 +75,7 @@ public class StoreTests
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_vip");
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip");
+		Assert.DoesNotContain("VIP levels rise", Tree("ui_widget_recharge(Clone)")); // the unopened rules
 		Click("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get");
 		Click("ui_rewardshow(Clone)/btn_ok");
 		WaitFor("ui_widget_recharge(Clone)/pgo_vip/daygift/mltext_alreadget");
