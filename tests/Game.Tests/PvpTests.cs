@@ -353,6 +353,16 @@ public class PvpTests
 		OpenLadder();
 		try
 		{
+			// the reward info: the stages' rows with their rewards, hidden on the battle tab
+			const string Info = "uiroot_arena_matching(Clone)/pgo_info";
+			string rows = Info + "/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
+			Assert.Null(Find(Info));
+			Click("uiroot_arena_matching(Clone)/btn_rewardbox");
+			Assert.Equal(GameInfoDatabase.info.pvpStage[4].name(), Label(rows + "widget_realrankrewarditem_5/Label_mc"));
+			Click(Info + "/btn_battle_reward");
+			Assert.Null(Find(rows + "widget_realrankrewarditem_1"));
+			Click(Info + "/btn_info_close");
+			Assert.Null(Find(Info));
 			Click("uiroot_arena_matching(Clone)/btn_match");
 			Until(() => InState("StateBattleMain"), "the robot battle", 30f);
 			Assert.Equal(BattleType.RealTime1v1, BattleStatus.battleType);

@@ -140,6 +140,16 @@ public class TeamTests
 
 		try
 		{
+			// the reward info opens on the stages' rows, each with its rewards; the battle tab hides them
+			Assert.Null(Find(Ui + "pgo_info"));
+			Click(Ui + "btn_real_reward");
+			string rows = Ui + "pgo_info/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
+			Assert.Equal(GameInfoDatabase.info.pvpStage[0].name(), Label(rows + "widget_realrankrewarditem_1/Label_mc"));
+			Assert.NotNull(Find(rows + "widget_realrankrewarditem_5/item0/amount"));
+			Click(Ui + "pgo_info/btn_battle_reward");
+			Assert.Null(Find(rows + "widget_realrankrewarditem_1"));
+			Click(Ui + "pgo_info/btn_info_close");
+			Assert.Null(Find(Ui + "pgo_info"));
 			Click(Ui + "btn_team_create");
 			Until(() => Label(Ui + "label_player1") == Me.U.nickname, "the team made");
 			foreach (Mate m in mates)
