@@ -95,6 +95,21 @@ public class PvpTests
 		WaitState("StateScoreRing");
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
 		Settle();
+		// the "not open" and potion boxes only once opened: the first while the day's ring is closed,
+		// until its OK
+		Assert.Null(Find(Ring + "/pgo_disable_panel"));
+		Assert.Null(Find(Ring + "/pgo_use_box"));
+		long end = Me.U.scorepvp_end_time;
+		OnServer(p => p.U.scorepvp_end_time = p.U.scorepvp_start_time + 1);
+		Sync();
+		Until(() => !StateScoreRing.share.m_isStart, "the ring closed");
+		Click(Ring + "/btn_match");
+		Assert.Equal(MLString.TextBenZhouJiFenSaiShangWeiKaiQi, Label(Ring + "/pgo_disable_panel/label_effect1"));
+		Click(Ring + "/pgo_disable_panel/but_ok");
+		Assert.Null(Find(Ring + "/pgo_disable_panel"));
+		OnServer(p => p.U.scorepvp_end_time = end);
+		Sync();
+		Until(() => StateScoreRing.share.m_isStart, "the ring open again");
 		// the group's milestones, which the victory screen shows, are those of the season sent
 		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
