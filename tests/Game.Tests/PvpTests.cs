@@ -71,16 +71,19 @@ public class PvpTests
 	// by its result or, past the group's last milestone, by the points it shows gained alone.
 	static bool SweepShownWon()
 	{
-		Click(Ring2 + "/btn_close_gain01");
+		// the last sweep's box, which shows only once a sweep opened it, closed
+		UnityEngine.GameObject close = Find(Ring2 + "/pgo_gain01/btn_close_gain01") ?? Find(Ring2 + "/pgo_gain02/btn_close_gain02");
+		if (close != null)
+			Click(close);
 		OnServer(p => p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor);
 		var rival = BattleStatus.ScoreRingEnemy;
 		Click(Ring2 + "/button_attack3");
 		Until(() => BattleStatus.ScoreRingEnemy != rival, "the sweep's answer and the next rival");
 		Settle();
 		if (Find(Ring2 + "/pgo_gain01") != null)
-			return Label(Ring2 + "/label_sweepgainscore01") != "0";
+			return Label(Ring2 + "/pgo_gain01/label_sweepgainscore01") != "0";
 		Assert.NotNull(Find(Ring2 + "/pgo_gain02"));
-		return Label(Ring2 + "/label_sweep_result") == MLString.TextScoreringWin;
+		return Label(Ring2 + "/pgo_gain02/label_sweep_result") == MLString.TextScoreringWin;
 	}
 
 	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
@@ -123,6 +126,7 @@ public class PvpTests
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
+		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box"));
 		// another opponent, whose heroes are shown without an exception: the day's first change is
 		// free, the next costs the gems the screen shows
 		long gem = Me.U.gem;
@@ -195,7 +199,7 @@ public class PvpTests
 			int money = Me.U.money;
 			Assert.True(SweepShownWon());
 			Assert.Equal(row.dan, Me.U.scorepvp_winning_streak);
-			Assert.Equal(string.Format(MLString.scoreringvictorytimesinfo, row.dan), Label(Ring2 + "/label_markreward"));
+			Assert.Equal(string.Format(MLString.scoreringvictorytimesinfo, row.dan), Label(Ring2 + "/pgo_gain02/label_markreward"));
 			Assert.Equal(money + Tables.Reward.randRewardDetail.Where(d => d.reward_id == row.reward_id && d.type == 1).Sum(d => d.object_num), Me.U.money);
 		}
 		finally
