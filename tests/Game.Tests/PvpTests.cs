@@ -372,10 +372,11 @@ public class PvpTests
 		OpenLadder();
 		try
 		{
-			// the reward info: the stages' rows with their rewards, hidden on the battle tab
+			// the reward info (and no "not open" box) only once opened: the stages' rows with their rewards,
+			// hidden on the battle tab
 			const string Info = "uiroot_arena_matching(Clone)/pgo_info";
 			string rows = Info + "/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
-			Assert.Null(Find(Info));
+			Assert.Null(Find(Info) ?? Find("uiroot_arena_matching(Clone)/pgo_disable_panel"));
 			Click("uiroot_arena_matching(Clone)/btn_rewardbox");
 			Assert.Equal(GameInfoDatabase.info.pvpStage[4].name(), Label(rows + "widget_realrankrewarditem_5/Label_mc"));
 			Click(Info + "/btn_battle_reward");
