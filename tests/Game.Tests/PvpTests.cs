@@ -71,16 +71,19 @@ public class PvpTests
 	// by its result or, past the group's last milestone, by the points it shows gained alone.
 	static bool SweepShownWon()
 	{
-		Click(Ring2 + "/btn_close_gain01");
+		// the last sweep's box, which shows only once a sweep opened it, closed
+		UnityEngine.GameObject close = Find(Ring2 + "/pgo_gain01/btn_close_gain01") ?? Find(Ring2 + "/pgo_gain02/btn_close_gain02");
+		if (close != null)
+			Click(close);
 		OnServer(p => p.U.vigor = Tables.Config.pvpScoreConfig.max_vigor);
 		var rival = BattleStatus.ScoreRingEnemy;
 		Click(Ring2 + "/button_attack3");
 		Until(() => BattleStatus.ScoreRingEnemy != rival, "the sweep's answer and the next rival");
 		Settle();
 		if (Find(Ring2 + "/pgo_gain01") != null)
-			return Label(Ring2 + "/label_sweepgainscore01") != "0";
+			return Label(Ring2 + "/pgo_gain01/label_sweepgainscore01") != "0";
 		Assert.NotNull(Find(Ring2 + "/pgo_gain02"));
-		return Label(Ring2 + "/label_sweep_result") == MLString.TextScoreringWin;
+		return Label(Ring2 + "/pgo_gain02/label_sweep_result") == MLString.TextScoreringWin;
 	}
 
 	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
@@ -95,6 +98,21 @@ public class PvpTests
 		WaitState("StateScoreRing");
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
 		Settle();
+		// the "not open" and potion boxes only once opened: the first while the day's ring is closed,
+		// until its OK
+		Assert.Null(Find(Ring + "/pgo_disable_panel"));
+		Assert.Null(Find(Ring + "/pgo_use_box"));
+		long end = Me.U.scorepvp_end_time;
+		OnServer(p => p.U.scorepvp_end_time = p.U.scorepvp_start_time + 1);
+		Sync();
+		Until(() => !StateScoreRing.share.m_isStart, "the ring closed");
+		Click(Ring + "/btn_match");
+		Assert.Equal(MLString.TextBenZhouJiFenSaiShangWeiKaiQi, Label(Ring + "/pgo_disable_panel/label_effect1"));
+		Click(Ring + "/pgo_disable_panel/but_ok");
+		Assert.Null(Find(Ring + "/pgo_disable_panel"));
+		OnServer(p => p.U.scorepvp_end_time = end);
+		Sync();
+		Until(() => StateScoreRing.share.m_isStart, "the ring open again");
 		// the group's milestones, which the victory screen shows, are those of the season sent
 		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
@@ -108,6 +126,7 @@ public class PvpTests
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
+		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box"));
 		// another opponent, whose heroes are shown without an exception: the day's first change is
 		// free, the next costs the gems the screen shows
 		long gem = Me.U.gem;
@@ -180,7 +199,7 @@ public class PvpTests
 			int money = Me.U.money;
 			Assert.True(SweepShownWon());
 			Assert.Equal(row.dan, Me.U.scorepvp_winning_streak);
-			Assert.Equal(string.Format(MLString.scoreringvictorytimesinfo, row.dan), Label(Ring2 + "/label_markreward"));
+			Assert.Equal(string.Format(MLString.scoreringvictorytimesinfo, row.dan), Label(Ring2 + "/pgo_gain02/label_markreward"));
 			Assert.Equal(money + Tables.Reward.randRewardDetail.Where(d => d.reward_id == row.reward_id && d.type == 1).Sum(d => d.object_num), Me.U.money);
 		}
 		finally
@@ -353,6 +372,17 @@ public class PvpTests
 		OpenLadder();
 		try
 		{
+			// the reward info (and no "not open" box) only once opened: the stages' rows with their rewards,
+			// hidden on the battle tab
+			const string Info = "uiroot_arena_matching(Clone)/pgo_info";
+			string rows = Info + "/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
+			Assert.Null(Find(Info) ?? Find("uiroot_arena_matching(Clone)/pgo_disable_panel"));
+			Click("uiroot_arena_matching(Clone)/btn_rewardbox");
+			Assert.Equal(GameInfoDatabase.info.pvpStage[4].name(), Label(rows + "widget_realrankrewarditem_5/Label_mc"));
+			Click(Info + "/btn_battle_reward");
+			Assert.Null(Find(rows + "widget_realrankrewarditem_1"));
+			Click(Info + "/btn_info_close");
+			Assert.Null(Find(Info));
 			Click("uiroot_arena_matching(Clone)/btn_match");
 			Until(() => InState("StateBattleMain"), "the robot battle", 30f);
 			Assert.Equal(BattleType.RealTime1v1, BattleStatus.battleType);
