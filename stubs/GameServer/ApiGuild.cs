@@ -579,8 +579,13 @@ public static partial class Api
 		});
 		On("Sociaty/leave", c =>
 		{
+			// 3: the guild's war of the day is paired and runs (a member whose login data had no war
+			// still asks)
 			Player p = c.P;
 			Guild left = GuildOf(p);
+			War w = WarOf(left, false);
+			if (w != null && Running(w))
+				return new PublicErrorCodeResponse { error = 3 };
 			Leave(left, p);
 			left.Log(p.U.nickname + " left the guild.");
 			JoinAfter[p.U.id] = World.Now + Tables.Config.baseConfig.join_sociaty_cd;

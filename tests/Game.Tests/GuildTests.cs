@@ -153,8 +153,8 @@ public class GuildTests
 		CloseBox();
 	}
 
-	// Job 78: a member logged in while the guild's paired war runs (all day by the data) is refused at
-	// the hall's leave button before ever opening the war: the login's data carries the war.
+	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs: by the
+	// server when it was paired after the login, at once when the login's data carries it.
 	[Fact]
 	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
 	{
@@ -165,17 +165,22 @@ public class GuildTests
 		{
 			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
 			Api.Join(Residents(), p, Api.JobMember);
-			Api.WarOf(Residents()); // paired, as another member's opening of the war does
 		});
-		StartupTests.LogOut();
-		StartupTests.LogIn(AccountName, AccountPassword);
-		EnsureMainMenu();
-		OpenHall("Toggle_2");
-		Click(Hall + "/btn_quitunion");
-		WaitFor(Box);
-		Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
-		Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
-		CloseBox();
+		for (int login = 0; login < 2; login++)
+		{
+			StartupTests.LogOut();
+			StartupTests.LogIn(AccountName, AccountPassword);
+			EnsureMainMenu();
+			OpenHall("Toggle_2");
+			OnServer(p => Api.WarOf(Residents())); // paired, as another member's opening of the war does
+			Click(Hall + "/btn_quitunion");
+			if (login == 0)
+				Click("ui_widget_warning_box2(Clone)/btn_right");
+			WaitFor(Box);
+			Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
+			Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
+			CloseBox();
+		}
 		OnServer(p => Api.Leave(rivals, wren));
 	}
 
