@@ -134,7 +134,7 @@ public class GuildTests
 		MineCartTests.Open(false, () =>
 		{
 			OpenHall("Toggle_2");
-			Click(Hall + "/btn_quitunion");
+			Click(Hall + "/Member_Info_Panel/btn_quitunion");
 			Click("ui_widget_warning_box2(Clone)/btn_right");
 			Until(() => Me.U.sociaty_id == 0, "the player to leave");
 		});
@@ -173,7 +173,7 @@ public class GuildTests
 			EnsureMainMenu();
 			OpenHall("Toggle_2");
 			OnServer(p => Api.WarOf(Residents())); // paired, as another member's opening of the war does
-			Click(Hall + "/btn_quitunion");
+			Click(Hall + "/Member_Info_Panel/btn_quitunion");
 			if (login == 0)
 				Click("ui_widget_warning_box2(Clone)/btn_right");
 			WaitFor(Box);
@@ -191,15 +191,19 @@ public class GuildTests
 		OpenHall("Toggle_5");
 		string grid = Hall + "/Structure_Info_Panel/Scroll View/scroll_Grid";
 		Until(() => Find(grid) != null && Find(grid).transform.childCount > 0, "the buildings");
+		// the member tab's leave button and the upgrade box show only on their tab, once opened
+		Assert.DoesNotContain("btn_quitunion", Tree(Hall));
+		Assert.DoesNotContain("btn_upgradeok", Tree(Hall));
 		Click(Find(grid).transform.GetChild(0).Find("upgradebtn").gameObject);
-		Click(Hall + "/btn_upgradeok");
+		Click(Hall + "/upgrade_window_Panel/upgrade_window/btn_upgradeok");
 		Until(() => g.Levels[0] == 2, "the hall raised");
 		Assert.Equal(100, g.Info.construct);
 		Until(() => GameRuntimeData.GameUserInfo.userSociaty.level == 2, "the client's guild level");
 
-		// the next level wants 600 points
+		// the result's OK; the next level wants 600 points
+		Click(Hall + "/pgo_upgrade_info/btn_confirm_upgradeinfo");
 		Click(Find(grid).transform.GetChild(0).Find("upgradebtn").gameObject);
-		Click(Hall + "/btn_upgradeok");
+		Click(Hall + "/upgrade_window_Panel/upgrade_window/btn_upgradeok");
 		WaitFor(Box);
 		Assert.Equal(2, g.Levels[0]);
 		Assert.Equal(100, g.Info.construct);
