@@ -69,16 +69,16 @@ public class GuildTests
 		long gem = Me.U.gem;
 		OpenGuild("StateUnion");
 		Click(List + "/btn_create");
-		Type(List + "/input_name", "Border Wardens");
-		Click(List + "/btn_createok");
+		Type(List + "/CreatePanel/input_name", "Border Wardens");
+		Click(List + "/CreatePanel/btn_createok");
 		WaitFor(Box);
 		Assert.Equal(0, Me.U.sociaty_id);
 		Assert.Equal(gem, Me.U.gem);
 		CloseBox();
 
 		Click(List + "/btn_create");
-		Type(List + "/input_name", "Night Owls " + Me.U.id);
-		Click(List + "/btn_createok");
+		Type(List + "/CreatePanel/input_name", "Night Owls " + Me.U.id);
+		Click(List + "/CreatePanel/btn_createok");
 		WaitFor(Box);
 		CloseBox();
 		WaitState("StateUnionLobby");
@@ -129,7 +129,12 @@ public class GuildTests
 	public void LeavingTheGuildMakesThePlayerWaitToJoinAgain()
 	{
 		Guildless();
-		OnServer(p => Api.Join(Residents(), p, Api.JobMember));
+		// the guild at no war: its member leaves
+		OnServer(p =>
+		{
+			Api.Wars.RemoveAll(w => w.A == Residents() || w.B == Residents());
+			Api.Join(Residents(), p, Api.JobMember);
+		});
 		Sync();
 		MineCartTests.Open(false, () =>
 		{
@@ -165,6 +170,7 @@ public class GuildTests
 		{
 			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
 			Api.Join(Residents(), p, Api.JobMember);
+			Api.Wars.RemoveAll(w => w.A == Residents() || w.B == Residents());
 		});
 		for (int login = 0; login < 2; login++)
 		{
@@ -382,11 +388,12 @@ public class GuildTests
 		Sync();
 		Click(Boss + "/btn_damagerank");
 		WaitState("StateUnionBossRank");
-		const string Row = "ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_0/";
+		const string Row = "ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_0/";
 		Until(() => Label(Row + "Label_boss_damage") == (2 * mine.current_damage).ToString(), "the player's damage in the ranking");
 		Assert.Equal(Me.U.nickname, Label(Row + "Label_PlayerName"));
-		Assert.Equal("Kestrel", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_PlayerName"));
-		Assert.Equal("0", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_boss_damage"));
+		Assert.Equal("Kestrel", Label("ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_1/Label_PlayerName"));
+		Assert.Equal("0", Label("ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_1/Label_boss_damage"));
+		Assert.Null(Find("ui_union_boss_rank(Clone)/pgo_rewardscrollview_02/wrap_list_item_bossreward/Item 0")); // the rewards wait for their tab
 		Click("ui_union_boss_rank(Clone)/btn_2");
 		Until(() => Label(Row + "Label_PlayerName") == g.Info.name, "the guild first of the guild ranking");
 		OnServer(p => Api.Leave(g, kestrel));
@@ -462,7 +469,7 @@ public class GuildTests
 		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		int ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
-		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";
+		const string Rank = "ui_robstar_ranklist(Clone)/pgo_unionranklist/wrap_unionranklist_item";
 		Click(Rob + "/btn_star_rank");
 		Until(() => WithLabel(Rank, own.Info.name) != null && WithLabel(Rank, theirs.Info.name) != null, "the guilds ranked");
 		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);

@@ -114,7 +114,11 @@ public class MineCartTests
 			Assert.Equal(vigor - 1, Me.U.mine_vigor);
 
 			Click(Mine + "/btn_rank");
-			Until(() => WithLabel("ui_minewar_ranklist(Clone)/wrap_ranklist_item", Me.U.nickname) != null, "the player in the ranking");
+			Until(() => WithLabel("ui_minewar_ranklist(Clone)/pgo_ranklist/wrap_ranklist_item", Me.U.nickname) != null, "the player in the ranking");
+			// the guild tab shows the guilds, not the points rows
+			Click("ui_minewar_ranklist(Clone)/btn_rank3");
+			Until(() => WithLabel("ui_minewar_ranklist(Clone)/pgo_unionranklist/wrap_unionranklist_item", Api.GuildOf(Me).Info.name) != null, "the guild in the ranking");
+			Assert.Null(Find("ui_minewar_ranklist(Clone)/pgo_ranklist"));
 			Click("ui_minewar_ranklist(Clone)/btn_close");
 			Click(Mine + "/but_back");
 			WaitState("StateUnionLobby");
