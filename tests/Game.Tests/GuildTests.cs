@@ -69,16 +69,16 @@ public class GuildTests
 		long gem = Me.U.gem;
 		OpenGuild("StateUnion");
 		Click(List + "/btn_create");
-		Type(List + "/input_name", "Border Wardens");
-		Click(List + "/btn_createok");
+		Type(List + "/CreatePanel/input_name", "Border Wardens");
+		Click(List + "/CreatePanel/btn_createok");
 		WaitFor(Box);
 		Assert.Equal(0, Me.U.sociaty_id);
 		Assert.Equal(gem, Me.U.gem);
 		CloseBox();
 
 		Click(List + "/btn_create");
-		Type(List + "/input_name", "Night Owls " + Me.U.id);
-		Click(List + "/btn_createok");
+		Type(List + "/CreatePanel/input_name", "Night Owls " + Me.U.id);
+		Click(List + "/CreatePanel/btn_createok");
 		WaitFor(Box);
 		CloseBox();
 		WaitState("StateUnionLobby");
@@ -129,12 +129,17 @@ public class GuildTests
 	public void LeavingTheGuildMakesThePlayerWaitToJoinAgain()
 	{
 		Guildless();
-		OnServer(p => Api.Join(Residents(), p, Api.JobMember));
+		// the guild at no war: its member leaves
+		OnServer(p =>
+		{
+			Api.Wars.RemoveAll(w => w.A == Residents() || w.B == Residents());
+			Api.Join(Residents(), p, Api.JobMember);
+		});
 		Sync();
 		MineCartTests.Open(false, () =>
 		{
 			OpenHall("Toggle_2");
-			Click(Hall + "/btn_quitunion");
+			Click(Hall + "/Member_Info_Panel/btn_quitunion");
 			Click("ui_widget_warning_box2(Clone)/btn_right");
 			Until(() => Me.U.sociaty_id == 0, "the player to leave");
 		});
@@ -153,8 +158,8 @@ public class GuildTests
 		CloseBox();
 	}
 
-	// Job 78: a member logged in while the guild's paired war runs (all day by the data) is refused at
-	// the hall's leave button before ever opening the war: the login's data carries the war.
+	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs: by the
+	// server when it was paired after the login, at once when the login's data carries it.
 	[Fact]
 	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
 	{
@@ -165,17 +170,23 @@ public class GuildTests
 		{
 			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
 			Api.Join(Residents(), p, Api.JobMember);
-			Api.WarOf(Residents()); // paired, as another member's opening of the war does
+			Api.Wars.RemoveAll(w => w.A == Residents() || w.B == Residents());
 		});
-		StartupTests.LogOut();
-		StartupTests.LogIn(AccountName, AccountPassword);
-		EnsureMainMenu();
-		OpenHall("Toggle_2");
-		Click(Hall + "/btn_quitunion");
-		WaitFor(Box);
-		Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
-		Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
-		CloseBox();
+		for (int login = 0; login < 2; login++)
+		{
+			StartupTests.LogOut();
+			StartupTests.LogIn(AccountName, AccountPassword);
+			EnsureMainMenu();
+			OpenHall("Toggle_2");
+			OnServer(p => Api.WarOf(Residents())); // paired, as another member's opening of the war does
+			Click(Hall + "/Member_Info_Panel/btn_quitunion");
+			if (login == 0)
+				Click("ui_widget_warning_box2(Clone)/btn_right");
+			WaitFor(Box);
+			Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
+			Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
+			CloseBox();
+		}
 		OnServer(p => Api.Leave(rivals, wren));
 	}
 
@@ -186,15 +197,19 @@ public class GuildTests
 		OpenHall("Toggle_5");
 		string grid = Hall + "/Structure_Info_Panel/Scroll View/scroll_Grid";
 		Until(() => Find(grid) != null && Find(grid).transform.childCount > 0, "the buildings");
+		// the member tab's leave button and the upgrade box show only on their tab, once opened
+		Assert.DoesNotContain("btn_quitunion", Tree(Hall));
+		Assert.DoesNotContain("btn_upgradeok", Tree(Hall));
 		Click(Find(grid).transform.GetChild(0).Find("upgradebtn").gameObject);
-		Click(Hall + "/btn_upgradeok");
+		Click(Hall + "/upgrade_window_Panel/upgrade_window/btn_upgradeok");
 		Until(() => g.Levels[0] == 2, "the hall raised");
 		Assert.Equal(100, g.Info.construct);
 		Until(() => GameRuntimeData.GameUserInfo.userSociaty.level == 2, "the client's guild level");
 
-		// the next level wants 600 points
+		// the result's OK; the next level wants 600 points
+		Click(Hall + "/pgo_upgrade_info/btn_confirm_upgradeinfo");
 		Click(Find(grid).transform.GetChild(0).Find("upgradebtn").gameObject);
-		Click(Hall + "/btn_upgradeok");
+		Click(Hall + "/upgrade_window_Panel/upgrade_window/btn_upgradeok");
 		WaitFor(Box);
 		Assert.Equal(2, g.Levels[0]);
 		Assert.Equal(100, g.Info.construct);
@@ -373,11 +388,12 @@ public class GuildTests
 		Sync();
 		Click(Boss + "/btn_damagerank");
 		WaitState("StateUnionBossRank");
-		const string Row = "ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_0/";
+		const string Row = "ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_0/";
 		Until(() => Label(Row + "Label_boss_damage") == (2 * mine.current_damage).ToString(), "the player's damage in the ranking");
 		Assert.Equal(Me.U.nickname, Label(Row + "Label_PlayerName"));
-		Assert.Equal("Kestrel", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_PlayerName"));
-		Assert.Equal("0", Label("ui_union_boss_rank(Clone)/wrap_list_item_atkboss/item_1/Label_boss_damage"));
+		Assert.Equal("Kestrel", Label("ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_1/Label_PlayerName"));
+		Assert.Equal("0", Label("ui_union_boss_rank(Clone)/pgo_scrollview_01/wrap_list_item_atkboss/item_1/Label_boss_damage"));
+		Assert.Null(Find("ui_union_boss_rank(Clone)/pgo_rewardscrollview_02/wrap_list_item_bossreward/Item 0")); // the rewards wait for their tab
 		Click("ui_union_boss_rank(Clone)/btn_2");
 		Until(() => Label(Row + "Label_PlayerName") == g.Info.name, "the guild first of the guild ranking");
 		OnServer(p => Api.Leave(g, kestrel));
@@ -453,7 +469,7 @@ public class GuildTests
 		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		int ours = own.Stars, left = theirs.Stars;
 		// the ranking lists the area's guilds with the stars each holds
-		const string Rank = "ui_robstar_ranklist(Clone)/wrap_unionranklist_item";
+		const string Rank = "ui_robstar_ranklist(Clone)/pgo_unionranklist/wrap_unionranklist_item";
 		Click(Rob + "/btn_star_rank");
 		Until(() => WithLabel(Rank, own.Info.name) != null && WithLabel(Rank, theirs.Info.name) != null, "the guilds ranked");
 		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
