@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Shop event of a crusade wave (the crusade's shop panel): the merchant opens the crusade shop;
 /// moving on (ChallengeMatch/challengeMove) leaves the merchant behind and goes to the next
-/// phase.
+/// phase. The map is drawn on entry, as SubStateCrusadeMarch does.
 /// </summary>
 public class SubStateCrusadeShop : SceneState
 {
@@ -15,6 +15,7 @@ public class SubStateCrusadeShop : SceneState
         ui = mUiParent.GetComponent<uiroot_crusade>();
         mUIRoot = ui.obj_shop;
         mUIRoot.SetActive(true);
+        StateCrusade.share.UpdateUI();
         ui.label_shop_name.text = MLString.textCrusadeShopName;
         ui.mltext_shop_selif.text = MLString.textCrusadeShopIntro;
         ui.mltext_shop_warning.text = MLString.textCrusadeShopHint;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Treasure event of a crusade wave (the crusade's treasure panel): the chest is opened
 /// (ChallengeMatch/challengeReward) by its button, or at once in auto mode; the crusade then goes
-/// on to its next phase.
+/// on to its next phase. The map is drawn on entry, as SubStateCrusadeMarch does.
 /// </summary>
 public class SubStateCrusadeTreasure : SceneState
 {
@@ -16,6 +16,7 @@ public class SubStateCrusadeTreasure : SceneState
         ui = mUiParent.GetComponent<uiroot_crusade>();
         mUIRoot = ui.obj_panel_treasure;
         mUIRoot.SetActive(true);
+        StateCrusade.share.UpdateUI();
         GenericHelper.NGUIOnClickSound(ui.btn_treasure.gameObject, go => Open());
         if (StateCrusade.share.IsAuto)
         {

@@ -54,13 +54,14 @@ public class CrusadeTests
 		Click(Box2);
 		BattleTests.FightUntil(() => InState("SubStateCrusadeTreasure"), "the palace won");
 		Assert.Equal(1, run.status);
-		// entered again at the won palace's chest, the map shows no mark the run has not earned
+		// entered again at the won palace's chest, the map shows at once the marks earned, no other
 		Click(Crusade + "/button_back");
 		WaitState("SubStateCrusadeSelDiffculty");
 		Click(Crusade + "/button_back");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
 		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
 		WaitState("SubStateCrusadeTreasure");
+		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Assert.Null(Find(Crusade + "/pgo_map/stage12/highlight"));
 		long money = Me.U.money;
 		int coin = Me.U.challenge_coin;
@@ -82,6 +83,13 @@ public class CrusadeTests
 		Click("ui_panel_buy_box(Clone)/btn_cancel");
 		Click("ui_scene_arena_shop(Clone)/btn_close");
 		WaitState("SubStateCrusadeShop");
+		// entered again at the merchant, the map shows the marks at once too
+		Click(Crusade + "/button_back");
+		WaitState("SubStateCrusadeSelDiffculty");
+		Click(Crusade + "/button_back");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
+		WaitState("SubStateCrusadeShop");
+		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Click(Crusade + "/obj_shop/obj_shop_item_3");
 		WaitState("SubStateCrusadeMarch");
 		Assert.Null(Find(Crusade + "/obj_shop/obj_shop_item_1"));
