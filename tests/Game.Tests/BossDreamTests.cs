@@ -60,6 +60,11 @@ public class BossDreamTests
 		// the win opened the next stage, which is selected
 		Assert.Equal("Dream of the Lich", Label(Ui + "label_stagename"));
 		Assert.Equal("2/3", Label(Ui + "label_challangetimes"));
+		// a title row shows no stage cells; the Lich, not won, does not read "Can sweep"
+		GameObject table = Find(Ui + "pgo_table_yseraitem");
+		Yserascrollview title = table.GetComponentsInChildren<Yserascrollview>().First(r => r.list == null);
+		Assert.DoesNotContain(title.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("widget_yesraitem"));
+		Assert.False(table.GetComponentsInChildren<YseraDreamItem>().First(i => i.mStoryStage.id != Chief).DreamUi.label_sweepable.gameObject.activeInHierarchy);
 
 		OnServer(p => { p.D.userStory[Chief].score = 3; p.U.boss_dream_num = 2; });
 		Sync();
