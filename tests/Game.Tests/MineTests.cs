@@ -36,7 +36,7 @@ public class MineTests
 	{
 		Click(Mines + "/widget_mineicon_" + slot + "/btn_mine");
 		Settle();
-		Click(Mines + "/btn_info_right");
+		Click(Mines + "/pgo_mine_info/btn_info_right");
 		Settle();
 		if (Find(Box2 + "/btn_left") != null)
 			Click(Box2 + "/btn_left");
@@ -46,7 +46,7 @@ public class MineTests
 	{
 		Click(Mines + "/widget_mineicon_" + slot + "/btn_mine");
 		Settle();
-		Click(Mines + "/btn_info_right");
+		Click(Mines + "/pgo_mine_info/btn_info_right");
 		Click(Box2 + "/btn_right");
 		Settle();
 	}
@@ -57,6 +57,12 @@ public class MineTests
 	public void AFreeMineIsOccupiedShownAndGivenUp()
 	{
 		OpenMines();
+		// the reports' rows sit in their popup: none on the map before it opens or after it closes
+		Assert.Null(Find(Mines + "/wrap_history_item"));
+		Click(Mines + "/btn_history");
+		WaitFor(Mines + "/pgo_history/wrap_history_item");
+		Click(Mines + "/pgo_history/btn_close_history");
+		Assert.Null(Find(Mines + "/pgo_history"));
 		Until(() => Label(Icon("q3b")) == MLString.NotOccupied, "mine 102 free on the map");
 		OpenAndOccupy("q3b");
 		Until(() => Me.U.mineinfo.Any(l => l.mine_id == 102), "mine 102 held");
@@ -126,7 +132,7 @@ public class MineTests
 		Until(() => Label(Icon("q3b")) == MLString.NotOccupied, "mine 202 free on the map");
 		Click(Mines + "/widget_mineicon_q3b/btn_mine");
 		Settle();
-		Click(Mines + "/btn_info_right");
+		Click(Mines + "/pgo_mine_info/btn_info_right");
 		Assert.NotNull(Find(Box2));
 		Click(Box2 + "/btn_left");
 		Settle();
