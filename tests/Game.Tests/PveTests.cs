@@ -234,7 +234,9 @@ public class PveTowerTests
 		OpenTower(7000001, 7000001);
 		Until(() => Label(Tower + "label_wavecount") == "1", "the tower's floor");
 		int money = Me.U.money;
-		Click(Tower + "btn_attack");
+		// the achievements popup waits for its button; the attack is on the enemy panel
+		Assert.Null(Find(Tower + "pgo_reward_info"));
+		Click(Tower + "pgo_panel_enemy/btn_attack");
 		Until(() => InState("StateBattleMain"), "the battle", 60);
 		BattleTests.FightUntil(() => Find("ui_rewardshow(Clone)/btn_ok") != null, "the floor's spoils");
 		Assert.Equal(7000002, Me.U.farm_exp);
@@ -274,7 +276,9 @@ public class PveTowerTests
 			Click("btn_tower");
 			WaitState("StateTower");
 			long money = Me.U.money, gems = Me.U.gem;
-			Click(Tower + "btn_treasure");
+			// at the chest no attack shows
+			Assert.DoesNotContain(Find("ui_tower_2d(Clone)").GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "btn_attack");
+			Click(Tower + "pgo_panel_treasure/btn_treasure");
 			WaitFor("ui_rewardshow(Clone)/btn_ok");
 			Assert.Equal(0, Me.U.farm_thief_number);
 			Assert.Equal(money + 500, Me.U.money);
