@@ -23,6 +23,9 @@ public class GoldRushTests
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_relaychallenge");
 		WaitState("StateTreasureEntry");
 		Assert.Equal("2/2", Label(Entry + "label_match_times"));
+		// no sweep result before a sweep, no rules before they are asked for
+		Assert.Null(Find(Entry + "pgo_reward_panel"));
+		Assert.Null(Find(Entry + "btn_close_rule"));
 		Click(Entry + "btn_match");
 		Frames(2);
 		if (Find("ui_widget_warning_box2(Clone)/btn_right") != null)
@@ -44,8 +47,8 @@ public class GoldRushTests
 		Sync();
 		int money = Me.U.money;
 		Click(Entry + "btn_quick_match");
-		Until(() => Label(Entry + "label_number_sdgold") == "1700", "the sweep's gold shown");
-		Click(Entry + "btn_sdconfirm");
+		Until(() => Label(Entry + "pgo_reward_panel/label_number_sdgold") == "1700", "the sweep's gold shown");
+		Click(Entry + "pgo_reward_panel/btn_sdconfirm");
 		Until(() => Find(Win + "btn_ok") != null, "the sweep's result");
 		Settle();
 		Assert.Equal(money + 1700, Me.U.money);
@@ -58,7 +61,7 @@ public class GoldRushTests
 		Assert.Equal("12", Label(Entry + "RankList(Clone)/widget_ranklistitem_self/label_rankdependence"));
 		// the week's rewards by rank, the first rank's gold
 		Click(Entry + "RankList(Clone)/btn_reward");
-		Assert.Equal("3000", Label(Entry + "label_rule_rankitem/label_rule_rank_money"));
+		Assert.Equal("3000", Label(Entry + "pgo_rule/label_rule_rankitem/label_rule_rank_money"));
 	}
 
 	// Out of the day's tries, a sweep brings nothing and spends nothing.
