@@ -21,6 +21,10 @@ public class WorldBossTests
 		WaitState("StateWorldBossMainPanel");
 		Until(() => Find(Item + "btn_gotokillboss") != null, "the player's boss listed");
 		Settle();
+		// no sweep gains or boss rewards before they are asked for; no living boss's row reads killed
+		Assert.Null(Find(Panel + "pgo_gain01"));
+		Assert.Null(Find(Panel + "pgo_worldboss_ranklist"));
+		Assert.DoesNotContain(Find(Panel + "grid_bossshare").GetComponentsInChildren<WorldBossShareItem>(), i => i.transform.Find("label_progress").GetComponent<UILabel>().text.EndsWith("%") && i.GetComponentsInChildren<UnityEngine.Transform>().Any(t => t.name == "pgo_boss_killed"));
 		Click(finder == null ? Find(Item + "btn_gotokillboss") : WithLabel(Panel + "grid_bossshare", finder).transform.Find("btn_gotokillboss").gameObject);
 		Until(() => Label(Boss + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
 	}
