@@ -42,11 +42,11 @@ public class CrusadeTests
 		{
 			Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
 			WaitState("SubStateCrusadeEnemy");
-			Until(() => Label(Crusade + "/label_name") == run.enemy_info.name, "the palace's holder");
+			Until(() => Label(Crusade + "/obj_panel_enemy/label_name") == run.enemy_info.name, "the palace's holder");
 			// his heroes stand in the enemy places, placed without an exception
 			WaitFor(Crusade + "/obj_3d_root/hero_slot_1/enemy_hp");
 		});
-		Click(Crusade + "/btn_attack");
+		Click(Crusade + "/obj_panel_enemy/btn_attack");
 		// asked about the place left empty in the line-up: fight all the same
 		WaitFor(Box2);
 		Assert.Equal("A hero of your line-up has fallen or a place is empty. Fight anyway?", Label("ui_widget_warning_box2(Clone)/label_content"));
@@ -63,9 +63,11 @@ public class CrusadeTests
 		WaitState("SubStateCrusadeTreasure");
 		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Assert.Null(Find(Crusade + "/pgo_map/stage12/highlight"));
+		// the chest's phase shows no other phase's attack or march
+		Assert.DoesNotContain(Find(Crusade).GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "btn_attack" || t.name == "btn_march");
 		long money = Me.U.money;
 		int coin = Me.U.challenge_coin;
-		Click(Crusade + "/btn_treasure");
+		Click(Crusade + "/obj_panel_treasure/btn_treasure");
 		WaitState("SubStateCrusadeShop");
 		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop/obj_shop_item_1/Label"));
 		Assert.Equal("March", Label(Crusade + "/obj_shop/obj_shop_item_3/Label"));
@@ -93,7 +95,7 @@ public class CrusadeTests
 		Click(Crusade + "/obj_shop/obj_shop_item_3");
 		WaitState("SubStateCrusadeMarch");
 		Assert.Null(Find(Crusade + "/obj_shop/obj_shop_item_1"));
-		Click(Crusade + "/btn_march");
+		Click(Crusade + "/obj_panel_march/btn_march");
 		WaitState("SubStateCrusadeEnemy");
 		Assert.Equal(2, run.batch);
 		Until(() => Find(Crusade + "/pgo_map/stage1/checkmark_clear") != null && Find(Crusade + "/pgo_map/stage2/highlight") != null, "palace 1 passed on the map");
