@@ -42,11 +42,11 @@ public class CrusadeTests
 		{
 			Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
 			WaitState("SubStateCrusadeEnemy");
-			Until(() => Label(Crusade + "/label_name") == run.enemy_info.name, "the palace's holder");
+			Until(() => Label(Crusade + "/obj_panel_enemy/label_name") == run.enemy_info.name, "the palace's holder");
 			// his heroes stand in the enemy places, placed without an exception
 			WaitFor(Crusade + "/obj_3d_root/hero_slot_1/enemy_hp");
 		});
-		Click(Crusade + "/btn_attack");
+		Click(Crusade + "/obj_panel_enemy/btn_attack");
 		// asked about the place left empty in the line-up: fight all the same
 		WaitFor(Box2);
 		Assert.Equal("A hero of your line-up has fallen or a place is empty. Fight anyway?", Label("ui_widget_warning_box2(Clone)/label_content"));
@@ -54,17 +54,20 @@ public class CrusadeTests
 		Click(Box2);
 		BattleTests.FightUntil(() => InState("SubStateCrusadeTreasure"), "the palace won");
 		Assert.Equal(1, run.status);
-		// entered again at the won palace's chest, the map shows no mark the run has not earned
+		// entered again at the won palace's chest, the map shows at once the marks earned, no other
 		Click(Crusade + "/button_back");
 		WaitState("SubStateCrusadeSelDiffculty");
 		Click(Crusade + "/button_back");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
 		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
 		WaitState("SubStateCrusadeTreasure");
+		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Assert.Null(Find(Crusade + "/pgo_map/stage12/highlight"));
+		// the chest's phase shows no other phase's attack or march
+		Assert.DoesNotContain(Find(Crusade).GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "btn_attack" || t.name == "btn_march");
 		long money = Me.U.money;
 		int coin = Me.U.challenge_coin;
-		Click(Crusade + "/btn_treasure");
+		Click(Crusade + "/obj_panel_treasure/btn_treasure");
 		WaitState("SubStateCrusadeShop");
 		Assert.Equal("Challenge coins", Label(Crusade + "/obj_shop/obj_shop_item_1/Label"));
 		Assert.Equal("March", Label(Crusade + "/obj_shop/obj_shop_item_3/Label"));
@@ -82,10 +85,17 @@ public class CrusadeTests
 		Click("ui_panel_buy_box(Clone)/btn_cancel");
 		Click("ui_scene_arena_shop(Clone)/btn_close");
 		WaitState("SubStateCrusadeShop");
+		// entered again at the merchant, the map shows the marks at once too
+		Click(Crusade + "/button_back");
+		WaitState("SubStateCrusadeSelDiffculty");
+		Click(Crusade + "/button_back");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
+		WaitState("SubStateCrusadeShop");
+		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Click(Crusade + "/obj_shop/obj_shop_item_3");
 		WaitState("SubStateCrusadeMarch");
 		Assert.Null(Find(Crusade + "/obj_shop/obj_shop_item_1"));
-		Click(Crusade + "/btn_march");
+		Click(Crusade + "/obj_panel_march/btn_march");
 		WaitState("SubStateCrusadeEnemy");
 		Assert.Equal(2, run.batch);
 		Until(() => Find(Crusade + "/pgo_map/stage1/checkmark_clear") != null && Find(Crusade + "/pgo_map/stage2/highlight") != null, "palace 1 passed on the map");
