@@ -519,7 +519,7 @@ public class GuildTests
 		Click(Rob + "/btn_research");
 		Until(() => Label(Rob + "/label_rob_times") == string.Format(MLString.Rob_PerTimes, all, all), "the day's robs");
 		PveTowerTests.OpenTower(7000001, 7000001);
-		Click("ui_tower_2d(Clone)/btn_attack");
+		Click("ui_tower_2d(Clone)/pgo_panel_enemy/btn_attack");
 		Until(() => InState("StateBattleMain"), "the battle", 60);
 		BattleTests.FightUntil(() => Find("ui_rewardshow(Clone)/btn_ok") != null, "the floor's spoils");
 		Click("ui_rewardshow(Clone)/btn_ok");
