@@ -77,8 +77,13 @@ public class EquipTests
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
 		OpenEquip();
+		Assert.Null(Find("ui_panel_equip_main(Clone)/pgo_part3"));
+		Assert.Null(Find(Equip + "/pgo_set_info"));
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the server's record of the worn weapon");
+		// the gem section shows with the weapon; the sets popup, which nothing opens, does not
+		Until(() => Label("ui_panel_equip_main(Clone)/pgo_part3/label_gem_title") == "Gem effects", "the gem section");
+		Assert.Null(Find("ui_panel_equip_main(Clone)/pgo_solution"));
 		Assert.Equal(Lead.id, Me.D.userEquip[mithril.id].u_card_id);
 		Until(() => Label(Equip + "/label_equipname") == "Mithril Sword", "the worn weapon's name");
 	}
@@ -157,6 +162,7 @@ public class EquipTests
 		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
+		Assert.Null(Find("ui_panel_equip_star_up(Clone)/label_max"));
 		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
 		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
 		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
@@ -264,7 +270,10 @@ public class EquipTests
 		Click("btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
 		WaitState("StateEquipCombine");
+		// the shard tab's lock shows only while it is locked (stage 2404 not cleared)
+		Assert.Equal(!UnlockHelper.EquipEquipScrapUnlock(), Find("ui_panel_equip_combine(Clone)/sprite_lock") != null);
 		Click("ui_panel_equip_combine(Clone)/but_addall");
+		WaitFor("ui_panel_equip_combine(Clone)/pgo_combineslots/widget_equipitem_3");
 		Click("ui_panel_equip_combine(Clone)/but_upgradestar");
 		Until(() => Me.FreeEquips(1).Count == 0, "the three used");
 		Assert.Single(Me.D.userEquip.Values, e => e.equip_id == BronzeSword && e.u_card_id == 0);
@@ -294,6 +303,7 @@ public class EquipTests
 		});
 		Sync();
 		OpenGoods();
+		Assert.Null(Find("ui_scene_goods(Clone)/pgo_helpwindow"));
 		Click("ui_panel_goods_info(Clone)/btn_equip");
 		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
 		Until(() => Lead.goods > 0 && Find("goods_list(Clone)") == null, "a treasure worn");
@@ -381,9 +391,10 @@ public class EquipTests
 		Sync();
 		money = Me.U.money;
 		Click("ui_scene_backpack(Clone)/btn_goods");
+		Assert.Null(Find("ui_scene_backpack(Clone)/pgo_sellallgoods"));
 		Click("ui_scene_backpack(Clone)/btn_allsell");
-		Click("ui_scene_backpack(Clone)/btn_blue");
-		Click("ui_scene_backpack(Clone)/btn_right");
+		Click("ui_scene_backpack(Clone)/pgo_sellallgoods/btn_blue");
+		Click("ui_scene_backpack(Clone)/pgo_sellallgoods/btn_right");
 		Click(WaitFor(Confirm));
 		Until(() => Me.D.userEquipGoods.Count == 1, "the blue treasures sold");
 		Assert.Equal(money + 2 * 1500, Me.U.money);
@@ -494,6 +505,7 @@ public class EquipTests
 		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
 		WaitState("StateEquipCombine");
 		Click(Combine + "btn_select_cardscrapr");
+		Assert.Null(Find(Combine + "pgo_combineslots"));
 		long stack = GameRuntimeData.GameUserInfo.userCardScrap.Values.First(s => s.card_id == Brom).id;
 		GameObject icon = WaitFor("cardscrap_" + stack).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject;
 		for (int i = 0; i < 10; i++)
