@@ -159,10 +159,11 @@ public class EquipTests
 		int stones = Me.ItemCount(Stone);
 		Click(Equip + "/btn_star_up");
 		WaitState("StateEquipStarup");
-		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
+		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
-		Assert.Null(Find("ui_panel_equip_star_up(Clone)/label_max"));
+		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_equip_attribute/label_max"));
+		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_help"));
 		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
 		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
 		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
@@ -244,13 +245,13 @@ public class EquipTests
 		Until(() => Me.ItemCount(GameInfoDatabase.washStoneID) == stones - 1, "a stone used");
 		string attr = Me.Washing(mithril).wash_attr;
 		int value = Me.Washing(mithril).wash_val;
-		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_effect_attribute").Contains("%"), "the roll shown");
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/pgo_washattribute_1/label_effect_attribute").Contains("%"), "the roll shown");
 		Click("ui_panel_equip_wash_new(Clone)/btn_washsave");
 		Click(WaitFor(Confirm));
 		Until(() => mithril.special_key == attr, "the bonus kept");
 		Assert.Equal(value, mithril.special_val);
 		Assert.True(mithril.special_cid > 0 || mithril.special_race > 0);
-		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_target_attribute").Contains("%"), "the kept bonus shown");
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/pgo_washattribute_2/label_target_attribute").Contains("%"), "the kept bonus shown");
 	}
 
 	[Fact]
@@ -272,9 +273,9 @@ public class EquipTests
 		WaitState("StateEquipCombine");
 		// the shard tab's lock shows only while it is locked (stage 2404 not cleared)
 		Assert.Equal(!UnlockHelper.EquipEquipScrapUnlock(), Find("ui_panel_equip_combine(Clone)/sprite_lock") != null);
-		Click("ui_panel_equip_combine(Clone)/but_addall");
+		Click("ui_panel_equip_combine(Clone)/pgo_combine/but_addall");
 		WaitFor("ui_panel_equip_combine(Clone)/pgo_combineslots/widget_equipitem_3");
-		Click("ui_panel_equip_combine(Clone)/but_upgradestar");
+		Click("ui_panel_equip_combine(Clone)/pgo_combine/but_upgradestar");
 		Until(() => Me.FreeEquips(1).Count == 0, "the three used");
 		Assert.Single(Me.D.userEquip.Values, e => e.equip_id == BronzeSword && e.u_card_id == 0);
 		Assert.Equal(money - EquipData.CombinePrice(1), Me.U.money);
@@ -475,7 +476,7 @@ public class EquipTests
 		Click(Combine + "btn_select_fragment");
 		Click(WaitFor("fragment_" + IronSword).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject);
 		int swords = Me.D.userEquip.Values.Count(e => e.equip_id == IronSword);
-		Click(Combine + "btn_fragmentcombine");
+		Click(Combine + "pgo_combine_fragment/btn_fragmentcombine");
 		Until(() => Me.EquipScrapCount(IronSword) == 0, "the shards used");
 		Assert.Equal(swords + 1, Me.D.userEquip.Values.Count(e => e.equip_id == IronSword));
 		Click(WaitFor("ui_panel_equippart_combine_ok(Clone)/but_ok", 10f));
@@ -510,7 +511,7 @@ public class EquipTests
 		GameObject icon = WaitFor("cardscrap_" + stack).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject;
 		for (int i = 0; i < 10; i++)
 			Click(icon);
-		Click(Combine + "but_cardscrap_combine");
+		Click(Combine + "pgo_combine_cardscrap/but_cardscrap_combine");
 		Click("ui_widget_warning_box2(Clone)/btn_right");
 		Until(() => Me.U.fpoint == 1, "a trade used");
 		Assert.Equal(shards - 10 + 5, Tables.Data.draw_pool.Sum(id => Me.CardScrapCount(id)));
