@@ -202,22 +202,23 @@ public class EquipTests
 		int drills = Me.ItemCount(200003);
 		Click(Equip + "/btn_inlay");
 		WaitState("StateEquipEnchase");
+		Assert.Null(Find("ui_panel_equip_enchase_new(Clone)/pgo_enchase"));
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_enchaceconfirm");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_enchase/btn_enchaceconfirm");
 		Until(() => mithril.jewel_1 > 0, "a gem in the first socket");
 		Assert.Equal(money - Tables.Config.equipJewelConfig.jewel_inlay_cost, Me.U.money);
 		Assert.Equal(-1, mithril.jewel_2);
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_2");
 		Click("ui_panel_equip_enchase_new(Clone)/btn_enchase");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_drill");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_drill_panel/btn_drill");
 		Until(() => mithril.jewel_2 == 0, "the second socket drilled");
 		Assert.Equal(drills - Tables.Config.equipJewelConfig.purple_drill_2, Me.ItemCount(200003));
 
 		// the socketed gem fed with the other: the socket panel names its next level
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
 		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_autochoose");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade_confirm");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_upgrade_panel/btn_autochoose");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_upgrade_panel/btn_upgrade_confirm");
 		Until(() => mithril.jewel_1 == 500012, "the gem a level up");
 		Until(() => Label("ui_panel_equip_enchase_new(Clone)/label_gem_name") == GameInfoDatabase.FindJewel(500012).name(), "the new gem named");
 		// only an emerald left (a gem for armour): the empty socket's tip says no gem fits the weapon
