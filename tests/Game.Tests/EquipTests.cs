@@ -343,6 +343,8 @@ public class EquipTests
 		OpenGoods();
 		Click("ui_scene_goods(Clone)/btn_advanced");
 		WaitState("StateGoodsAdvanced");
+		Assert.Null(Find("ui_panel_goods_advanced(Clone)/pgo_info"));
+		Assert.Null(Find("ui_panel_goods_advanced(Clone)/label_all"));
 		string power = Label("ui_panel_goods_advanced(Clone)/label_fightpoint");
 		Click("ui_panel_goods_advanced(Clone)/btn_advanced");
 		Until(() => Me.Goods(Lead.goods).breach_level == 1, "the breakthrough");
