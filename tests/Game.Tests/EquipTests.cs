@@ -77,8 +77,13 @@ public class EquipTests
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
 		OpenEquip();
+		Assert.Null(Find("ui_panel_equip_main(Clone)/pgo_part3"));
+		Assert.Null(Find(Equip + "/pgo_set_info"));
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the server's record of the worn weapon");
+		// the gem section shows with the weapon; the sets popup, which nothing opens, does not
+		Until(() => Label("ui_panel_equip_main(Clone)/pgo_part3/label_gem_title") == "Gem effects", "the gem section");
+		Assert.Null(Find("ui_panel_equip_main(Clone)/pgo_solution"));
 		Assert.Equal(Lead.id, Me.D.userEquip[mithril.id].u_card_id);
 		Until(() => Label(Equip + "/label_equipname") == "Mithril Sword", "the worn weapon's name");
 	}
@@ -154,9 +159,11 @@ public class EquipTests
 		int stones = Me.ItemCount(Stone);
 		Click(Equip + "/btn_star_up");
 		WaitState("StateEquipStarup");
-		Click("ui_panel_equip_star_up(Clone)/btn_confirm");
+		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
+		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_equip_attribute/label_max"));
+		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_help"));
 		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
 		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
 		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
@@ -195,22 +202,23 @@ public class EquipTests
 		int drills = Me.ItemCount(200003);
 		Click(Equip + "/btn_inlay");
 		WaitState("StateEquipEnchase");
+		Assert.Null(Find("ui_panel_equip_enchase_new(Clone)/pgo_enchase"));
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_enchaceconfirm");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_enchase/btn_enchaceconfirm");
 		Until(() => mithril.jewel_1 > 0, "a gem in the first socket");
 		Assert.Equal(money - Tables.Config.equipJewelConfig.jewel_inlay_cost, Me.U.money);
 		Assert.Equal(-1, mithril.jewel_2);
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_2");
 		Click("ui_panel_equip_enchase_new(Clone)/btn_enchase");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_drill");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_drill_panel/btn_drill");
 		Until(() => mithril.jewel_2 == 0, "the second socket drilled");
 		Assert.Equal(drills - Tables.Config.equipJewelConfig.purple_drill_2, Me.ItemCount(200003));
 
 		// the socketed gem fed with the other: the socket panel names its next level
 		Click("ui_panel_equip_enchase_new(Clone)/widget_gemslot_1");
 		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_autochoose");
-		Click("ui_panel_equip_enchase_new(Clone)/btn_upgrade_confirm");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_upgrade_panel/btn_autochoose");
+		Click("ui_panel_equip_enchase_new(Clone)/pgo_upgrade_panel/btn_upgrade_confirm");
 		Until(() => mithril.jewel_1 == 500012, "the gem a level up");
 		Until(() => Label("ui_panel_equip_enchase_new(Clone)/label_gem_name") == GameInfoDatabase.FindJewel(500012).name(), "the new gem named");
 		// only an emerald left (a gem for armour): the empty socket's tip says no gem fits the weapon
@@ -238,13 +246,13 @@ public class EquipTests
 		Until(() => Me.ItemCount(GameInfoDatabase.washStoneID) == stones - 1, "a stone used");
 		string attr = Me.Washing(mithril).wash_attr;
 		int value = Me.Washing(mithril).wash_val;
-		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_effect_attribute").Contains("%"), "the roll shown");
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/pgo_washattribute_1/label_effect_attribute").Contains("%"), "the roll shown");
 		Click("ui_panel_equip_wash_new(Clone)/btn_washsave");
 		Click(WaitFor(Confirm));
 		Until(() => mithril.special_key == attr, "the bonus kept");
 		Assert.Equal(value, mithril.special_val);
 		Assert.True(mithril.special_cid > 0 || mithril.special_race > 0);
-		Until(() => Label("ui_panel_equip_wash_new(Clone)/label_target_attribute").Contains("%"), "the kept bonus shown");
+		Until(() => Label("ui_panel_equip_wash_new(Clone)/pgo_washattribute_2/label_target_attribute").Contains("%"), "the kept bonus shown");
 	}
 
 	[Fact]
@@ -264,8 +272,11 @@ public class EquipTests
 		Click("btn_chara");
 		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
 		WaitState("StateEquipCombine");
-		Click("ui_panel_equip_combine(Clone)/but_addall");
-		Click("ui_panel_equip_combine(Clone)/but_upgradestar");
+		// the shard tab's lock shows only while it is locked (stage 2404 not cleared)
+		Assert.Equal(!UnlockHelper.EquipEquipScrapUnlock(), Find("ui_panel_equip_combine(Clone)/sprite_lock") != null);
+		Click("ui_panel_equip_combine(Clone)/pgo_combine/but_addall");
+		WaitFor("ui_panel_equip_combine(Clone)/pgo_combineslots/widget_equipitem_3");
+		Click("ui_panel_equip_combine(Clone)/pgo_combine/but_upgradestar");
 		Until(() => Me.FreeEquips(1).Count == 0, "the three used");
 		Assert.Single(Me.D.userEquip.Values, e => e.equip_id == BronzeSword && e.u_card_id == 0);
 		Assert.Equal(money - EquipData.CombinePrice(1), Me.U.money);
@@ -294,6 +305,7 @@ public class EquipTests
 		});
 		Sync();
 		OpenGoods();
+		Assert.Null(Find("ui_scene_goods(Clone)/pgo_helpwindow"));
 		Click("ui_panel_goods_info(Clone)/btn_equip");
 		Click(WaitFor("goods_list(Clone)/goods_item(Clone)"));
 		Until(() => Lead.goods > 0 && Find("goods_list(Clone)") == null, "a treasure worn");
@@ -331,6 +343,8 @@ public class EquipTests
 		OpenGoods();
 		Click("ui_scene_goods(Clone)/btn_advanced");
 		WaitState("StateGoodsAdvanced");
+		Assert.Null(Find("ui_panel_goods_advanced(Clone)/pgo_info"));
+		Assert.Null(Find("ui_panel_goods_advanced(Clone)/label_all"));
 		string power = Label("ui_panel_goods_advanced(Clone)/label_fightpoint");
 		Click("ui_panel_goods_advanced(Clone)/btn_advanced");
 		Until(() => Me.Goods(Lead.goods).breach_level == 1, "the breakthrough");
@@ -381,9 +395,10 @@ public class EquipTests
 		Sync();
 		money = Me.U.money;
 		Click("ui_scene_backpack(Clone)/btn_goods");
+		Assert.Null(Find("ui_scene_backpack(Clone)/pgo_sellallgoods"));
 		Click("ui_scene_backpack(Clone)/btn_allsell");
-		Click("ui_scene_backpack(Clone)/btn_blue");
-		Click("ui_scene_backpack(Clone)/btn_right");
+		Click("ui_scene_backpack(Clone)/pgo_sellallgoods/btn_blue");
+		Click("ui_scene_backpack(Clone)/pgo_sellallgoods/btn_right");
 		Click(WaitFor(Confirm));
 		Until(() => Me.D.userEquipGoods.Count == 1, "the blue treasures sold");
 		Assert.Equal(money + 2 * 1500, Me.U.money);
@@ -464,7 +479,7 @@ public class EquipTests
 		Click(Combine + "btn_select_fragment");
 		Click(WaitFor("fragment_" + IronSword).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject);
 		int swords = Me.D.userEquip.Values.Count(e => e.equip_id == IronSword);
-		Click(Combine + "btn_fragmentcombine");
+		Click(Combine + "pgo_combine_fragment/btn_fragmentcombine");
 		Until(() => Me.EquipScrapCount(IronSword) == 0, "the shards used");
 		Assert.Equal(swords + 1, Me.D.userEquip.Values.Count(e => e.equip_id == IronSword));
 		Click(WaitFor("ui_panel_equippart_combine_ok(Clone)/but_ok", 10f));
@@ -494,11 +509,12 @@ public class EquipTests
 		Click("ui_widget_chara_menu(Clone)/btn_equipcombine");
 		WaitState("StateEquipCombine");
 		Click(Combine + "btn_select_cardscrapr");
+		Assert.Null(Find(Combine + "pgo_combineslots"));
 		long stack = GameRuntimeData.GameUserInfo.userCardScrap.Values.First(s => s.card_id == Brom).id;
 		GameObject icon = WaitFor("cardscrap_" + stack).GetComponentsInChildren<Transform>(true).First(t => t.name == "gadget_icon").gameObject;
 		for (int i = 0; i < 10; i++)
 			Click(icon);
-		Click(Combine + "but_cardscrap_combine");
+		Click(Combine + "pgo_combine_cardscrap/but_cardscrap_combine");
 		Click("ui_widget_warning_box2(Clone)/btn_right");
 		Until(() => Me.U.fpoint == 1, "a trade used");
 		Assert.Equal(shards - 10 + 5, Tables.Data.draw_pool.Sum(id => Me.CardScrapCount(id)));
