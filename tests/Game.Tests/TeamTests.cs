@@ -122,7 +122,7 @@ public class TeamTests
 		// robot team's user id once the battle is on.
 		long Start()
 		{
-			Click(Ui + "btn_start_battle");
+			Click(Ui + "pgo_player_home/btn_start_battle");
 			long robot = 0;
 			foreach (Mate m in mates)
 			{
@@ -141,7 +141,9 @@ public class TeamTests
 		try
 		{
 			// the reward info opens on the stages' rows, each with its rewards; the battle tab hides them
+			// (the team, the line-up and the hero choice are not shown on the team list)
 			Assert.Null(Find(Ui + "pgo_info"));
+			Assert.True(Find(Ui + "pgo_player_home") == null && Find(Ui + "pgo_mylineup") == null && Find(Ui + "pgo_hero_select") == null);
 			Click(Ui + "btn_real_reward");
 			string rows = Ui + "pgo_info/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
 			Assert.Equal(GameInfoDatabase.info.pvpStage[0].name(), Label(rows + "widget_realrankrewarditem_1/Label_mc"));
@@ -150,8 +152,14 @@ public class TeamTests
 			Assert.Null(Find(rows + "widget_realrankrewarditem_1"));
 			Click(Ui + "pgo_info/btn_info_close");
 			Assert.Null(Find(Ui + "pgo_info"));
-			Click(Ui + "btn_team_create");
-			Until(() => Label(Ui + "label_player1") == Me.U.nickname, "the team made");
+			Click(Ui + "pgo_team_home/btn_team_create");
+			Until(() => Label(Ui + "pgo_player_home/btn_player1/label_player1") == Me.U.nickname, "the team made");
+			Assert.Null(Find(Ui + "pgo_team_home"));
+			// a tap on one's own seat opens the line-up on the hero's first skill; its back button shuts it
+			Click(Ui + "pgo_player_home/pgo_pivot");
+			Assert.NotNull(Find(Ui + "pgo_mylineup/Skill1/highlight1"));
+			Click(Ui + "pgo_mylineup/btn_myline_back");
+			Assert.Null(Find(Ui + "pgo_mylineup"));
 			foreach (Mate m in mates)
 			{
 				m.Send("Team_GetList", new TeamGetListRequest());
@@ -159,7 +167,7 @@ public class TeamTests
 				m.Send("Team_Join", new TeamJoinRequest { TeamID = team.ID, Me = m.Me });
 				Assert.Equal(0, m.Receive<TeamResponse>("Team_Join").ErrorCode);
 			}
-			Until(() => Label(Ui + "label_player3") == mates[1].P.U.nickname, "both members in the team");
+			Until(() => Label(Ui + "pgo_player_home/btn_player3/label_player3") == mates[1].P.U.nickname, "both members in the team");
 
 			long robot = Start();
 			Assert.Equal(strength ? BattleType.RealTime3v3_Strength : BattleType.RealTime3v3, BattleStatus.battleType);
@@ -199,7 +207,7 @@ public class TeamTests
 
 			// a battle that no tower ends: its room closes at its length, a loss for both with no score
 			BattleTests.ClickWired("uiroot_realtime3v3_analyzing(Clone)/btn_ok");
-			Until(() => InState("StateRealTime") && Label(Ui + "label_player3") == mates[1].P.U.nickname, "back in the team");
+			Until(() => InState("StateRealTime") && Label(Ui + "pgo_player_home/btn_player3/label_player3") == mates[1].P.U.nickname, "back in the team");
 			Tables.Config.baseConfig.warriors_time = 3;
 			Start();
 			Until(() => InState("StateBattleFail") && !MatchServer.InTeamBattle(Me.U.id), "the battle's end on the clock");
@@ -232,7 +240,7 @@ public class TeamTests
 				Assert.Equal(1, m.Receive<TeamResponse>("Team_StartBattle").Team.StartBattle);
 				Open();
 				GameObject row = null;
-				Until(() => (row = WithLabel(Ui + "grid_team", m.P.U.nickname)) != null, "the team listed");
+				Until(() => (row = WithLabel(Ui + "pgo_team_home/ScrollView_Team/grid_team", m.P.U.nickname)) != null, "the team listed");
 				Click(row.transform.Find("btn_join").gameObject);
 				WaitFor("ui_widget_warning_box(Clone)");
 				Assert.Empty(MatchServer.TeamOf(Me.U.id));
