@@ -99,9 +99,10 @@ public class PvpTests
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
 		Settle();
 		// the "not open" and potion boxes only once opened: the first while the day's ring is closed,
-		// until its OK
+		// until its OK; no opponent's info, cheer or wait for a match on this page
 		Assert.Null(Find(Ring + "/pgo_disable_panel"));
 		Assert.Null(Find(Ring + "/pgo_use_box"));
+		Assert.True(Find(Ring + "/pgo_enemyinfo") == null && Find(Ring + "/mltext_jrgwyjsq") == null && Find(Ring + "/mltext_dengdaipipei") == null);
 		long end = Me.U.scorepvp_end_time;
 		OnServer(p => p.U.scorepvp_end_time = p.U.scorepvp_start_time + 1);
 		Sync();
