@@ -127,7 +127,7 @@ public class PvpTests
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
-		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box"));
+		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box") ?? Find(Ring2 + "/mltext_shishiduizhanguize"));
 		// another opponent, whose heroes are shown without an exception: the day's first change is
 		// free, the next costs the gems the screen shows
 		long gem = Me.U.gem;
