@@ -99,9 +99,10 @@ public class PvpTests
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
 		Settle();
 		// the "not open" and potion boxes only once opened: the first while the day's ring is closed,
-		// until its OK
+		// until its OK; no opponent's info, cheer or wait for a match on this page
 		Assert.Null(Find(Ring + "/pgo_disable_panel"));
 		Assert.Null(Find(Ring + "/pgo_use_box"));
+		Assert.True(Find(Ring + "/pgo_enemyinfo") == null && Find(Ring + "/mltext_jrgwyjsq") == null && Find(Ring + "/mltext_dengdaipipei") == null);
 		long end = Me.U.scorepvp_end_time;
 		OnServer(p => p.U.scorepvp_end_time = p.U.scorepvp_start_time + 1);
 		Sync();
@@ -126,7 +127,7 @@ public class PvpTests
 		Click(Ring + "/btn_match");
 		WaitState("StateScoreRing2");
 		Until(() => BattleStatus.ScoreRingEnemy != null && Label(Ring2 + "/label_ename") == BattleStatus.ScoreRingEnemy.name, "the opponent shown");
-		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box"));
+		Assert.Null(Find(Ring2 + "/pgo_gain01") ?? Find(Ring2 + "/pgo_gain02") ?? Find(Ring2 + "/pgo_use_box") ?? Find(Ring2 + "/mltext_shishiduizhanguize"));
 		// another opponent, whose heroes are shown without an exception: the day's first change is
 		// free, the next costs the gems the screen shows
 		long gem = Me.U.gem;
