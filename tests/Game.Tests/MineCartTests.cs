@@ -31,6 +31,8 @@ public class MineCartTests
 
 	internal static void Open(bool open, System.Action test)
 	{
+		// the tables the change goes to are loaded as the game starts
+		Start();
 		SociatyMineConfig data = Tables.Config.sociatyMineConfig;
 		List<int> days = data.battle_start_day;
 		int start = data.battle_start_time, length = data.battle_duration_time;
@@ -77,7 +79,7 @@ public class MineCartTests
 
 	static UnionMineTruck ResidentsCart()
 	{
-		Click(Mine + "/widget_cannon_02");
+		Click(Mine + "/pgo_cannon_turntable/widget_cannon_02");
 		Api.Guild residents = Api.Guilds.First(g => g.Area == Me.Area && g.Info.name == "Border Wardens");
 		return CartOf(residents.Info.chairman);
 	}
@@ -89,19 +91,22 @@ public class MineCartTests
 		{
 			Api.Guild own = OwnGuild();
 			OpenMine();
+			// the roll's, the drivers' and the cart box's parts wait for their panels
+			Assert.Null(WithLabel(Mine, "Go"));
+			Assert.Null(WithLabel(Mine, "Durability"));
 			Click(Mine + "/btn_start");
 			WaitFor(Mine + "/pgo_select_cart");
 			long gem = Me.U.gem;
-			Click(Mine + "/btn_refresh_truck");
+			Click(Mine + "/pgo_select_cart/btn_refresh_truck");
 			Settle();
 			Assert.Equal(gem - Tables.Config.sociatyMineConfig.refresh_card_cost, Me.U.gem);
 			int car = Api.CartRolls[Me.U.id][0];
 
-			Click(Mine + "/btn_go");
+			Click(Mine + "/pgo_select_cart/btn_go");
 			WaitFor(Mine + "/pgo_cart_driver");
 			for (int i = 0; i < 3; i++)
 				Click(Find(Mine + "/pgo_tablehero").GetComponentsInChildren<UnionMineHeroItem>()[i].gameObject);
-			Click(Mine + "/button_confirmdriver");
+			Click(Mine + "/pgo_cart_driver/button_confirmdriver");
 			UnionMineTruck mine = CartOf(Me.U.id);
 			Assert.Equal(car, mine.minecar.car_id);
 			Assert.Equal(own.Info.id, mine.minecar.sociaty_id);
@@ -138,13 +143,13 @@ public class MineCartTests
 			WaitFor(Mine + "/pgo_select_cart");
 			Battle(new List<int>(), 0, 0);
 			long gem = Me.U.gem;
-			Click(Mine + "/btn_refresh_truck");
+			Click(Mine + "/pgo_select_cart/btn_refresh_truck");
 			Settle();
-			Click(Mine + "/btn_go");
+			Click(Mine + "/pgo_select_cart/btn_go");
 			WaitFor(Mine + "/pgo_cart_driver");
 			for (int i = 0; i < 3; i++)
 				Click(Find(Mine + "/pgo_tablehero").GetComponentsInChildren<UnionMineHeroItem>()[i].gameObject);
-			Click(Mine + "/button_confirmdriver");
+			Click(Mine + "/pgo_cart_driver/button_confirmdriver");
 			Settle();
 			Assert.True(InState("UnionMine"));
 			Assert.Null(Find("ui_widget_warning_box(Clone)"));
