@@ -447,8 +447,8 @@ public class GuildTests
 	static void RobStarFight(string member)
 	{
 		Click(WithLabel(Rob, "Border Wardens"));
-		Until(() => WithLabel(Rob + "/grid_unionmember", member) != null, "the guild's members");
-		Click(WithLabel(Rob + "/grid_unionmember", member).transform.Find("btn_challenge").gameObject);
+		Until(() => WithLabel(Rob + "/ScrollView_UnionMember/grid_unionmember", member) != null, "the guild's members");
+		Click(WithLabel(Rob + "/ScrollView_UnionMember/grid_unionmember", member).transform.Find("btn_challenge").gameObject);
 		BattleStatus.RobPvpBattleResponse = null;
 		Click(Rob + "/pgo_member_info/btn_robstar3");
 		Until(() => InState("StateBattleVictory") || InState("StateBattleFail"), "the battle's end", 60f);
@@ -465,6 +465,8 @@ public class GuildTests
 		Api.Guild own = OwnGuild(0);
 		Api.Guild theirs = Residents();
 		RobStarMap();
+		// the member view and its back button wait for a guild's tap
+		Assert.Null(Find(Rob + "/pgo_robstar_member"));
 		int all = Tables.Config.sociatyRobStarConfig.robStarNum;
 		Assert.Equal(string.Format(MLString.Rob_PerTimes, all, all), Label(Rob + "/label_rob_times"));
 		int ours = own.Stars, left = theirs.Stars;
@@ -477,8 +479,8 @@ public class GuildTests
 		Click("ui_robstar_ranklist(Clone)/btn_close");
 		// a member of the player's own guild: the tip, and no panel to rob him from
 		Click(Rob + "/btn_research");
-		Until(() => WithLabel(Rob + "/grid_unionmember", Me.U.nickname) != null, "the own guild's members");
-		Click(WithLabel(Rob + "/grid_unionmember", Me.U.nickname).transform.Find("btn_challenge").gameObject);
+		Until(() => WithLabel(Rob + "/ScrollView_UnionMember/grid_unionmember", Me.U.nickname) != null, "the own guild's members");
+		Click(WithLabel(Rob + "/ScrollView_UnionMember/grid_unionmember", Me.U.nickname).transform.Find("btn_challenge").gameObject);
 		Until(() => Label(Box + "/label_content") == MLString.RobOwnSideStarTip, "the own-side tip");
 		Click(Box + "/btn_ok");
 		Assert.Null(Find(Rob + "/pgo_member_info"));
