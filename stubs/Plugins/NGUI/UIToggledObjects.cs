@@ -1,11 +1,13 @@
-// Stand-in for NGUI's UIToggledObjects: on a UIToggle's object, sets the objects of activate active or
-// inactive with the toggle's value, on each change of it (a tab's toggle showing its own page).
+// Stand-in for NGUI's UIToggledObjects: on a UIToggle's object, sets the objects of activate active and
+// those of deactivate inactive with the toggle's value, on each change of it (a tab's toggle showing its
+// own page).
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggledObjects : MonoBehaviour
 {
 	public List<GameObject> activate = new List<GameObject>();
+	public List<GameObject> deactivate = new List<GameObject>();
 
 	void Awake()
 	{
@@ -16,7 +18,12 @@ public class UIToggledObjects : MonoBehaviour
 	{
 		bool val = UIToggle.current.value;
 		if (!enabled) return;
-		foreach (GameObject go in activate)
-			if (go != null) go.SetActive(val);
+		foreach (GameObject go in activate) Set(go, val);
+		foreach (GameObject go in deactivate) Set(go, !val);
+	}
+
+	void Set(GameObject go, bool state)
+	{
+		if (go != null) go.SetActive(state);
 	}
 }
