@@ -40,6 +40,7 @@ public class ShopTests
 		WaitState("StateDrawCard");
 		const string Schedule = "ui_widget_calling_tab_hero_2d(Clone)/widget_schedule/mltext_schedule";
 		WaitFor(Schedule);
+		Assert.Equal(Vector3.zero, Find("ngui_root/2d").transform.localPosition); // the tabs' reset moves their list, not the whole UI
 		Assert.Equal(string.Empty, Label(Schedule));
 		Assert.DoesNotContain("Summon help", Tree("ui_scene_calling(Clone)")); // the help window's, not yet opened
 		Assert.Null(Find("ui_widget_calling_tab_hero_2d(Clone)/texture_5starpraise")); // no review prompt before an SSR

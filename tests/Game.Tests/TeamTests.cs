@@ -220,8 +220,9 @@ public class TeamTests
 		{
 			Tables.Config.baseConfig.warriors_time = full;
 			mates.ForEach(m => m.Dispose());
-			ClientManager.Get.CloseConnection();
+			// out of the battle first: a connection closed in it opens the lost box, which leaves no way back
 			EnsureMainMenu();
+			ClientManager.Get.CloseConnection();
 		}
 	}
 
