@@ -11,6 +11,8 @@ public class WorldBossTests
 	const string Panel = "uiroot_WorldBossMainPanel(Clone)/";
 	const string Item = Panel + "grid_bossshare/widget_worldbossshareitem(Clone)/";
 	const string Boss = Panel + "pgo_world_currentboss_panel/";
+	const string Root = "uiroot_MoshenLeaving(Clone)";
+	const string UseBox = Root + "/pgo_use_box/";
 
 	// the player's boss (or the one of the finder named) from the list
 	static void OpenBoss(string finder = null)
@@ -24,6 +26,10 @@ public class WorldBossTests
 		// no sweep gains or boss rewards before they are asked for; no living boss's row reads killed
 		Assert.Null(Find(Panel + "pgo_gain01"));
 		Assert.Null(Find(Panel + "pgo_worldboss_ranklist"));
+		// the world boss's own root shows only its buttons and vigor: no potion box, nor other screens' parts
+		UnityEngine.Transform root = Find(Root).transform;
+		var shown = Enumerable.Range(0, root.childCount).Select(root.GetChild).Where(t => t.gameObject.activeSelf).Select(t => t.name);
+		Assert.Empty(shown.Except(new[] { "btn_back", "btn_markreward", "btn_buyvigor", "btn_modify", "btn_player_info", "label_jingli", "label_jinglirecover" }));
 		Assert.DoesNotContain(Find(Panel + "grid_bossshare").GetComponentsInChildren<WorldBossShareItem>(), i => i.transform.Find("label_progress").GetComponent<UILabel>().text.EndsWith("%") && i.GetComponentsInChildren<UnityEngine.Transform>().Any(t => t.name == "pgo_boss_killed"));
 		Click(finder == null ? Find(Item + "btn_gotokillboss") : WithLabel(Panel + "grid_bossshare", finder).transform.Find("btn_gotokillboss").gameObject);
 		Until(() => Label(Boss + "label_boss_bloodpercent").Contains("/"), "the boss's life shown");
@@ -186,12 +192,25 @@ public class WorldBossTests
 			Frames(2);
 		}
 
-		OnServer(p => p.Give(RewardType.Item, 200113, 1));
+		OnServer(p => p.Give(RewardType.Item, 200113, 2));
 		Sync();
 		Click(Boss + "widget_worldbossbutton_attack/btn_attack_currentboss_0");
-		Click("btn_use_confirm");
+		// the potion box shows the potions owned; its close button closes it, the vigor button opens
+		// it again, and a use gives the vigor back and counts the potion left
+		Assert.Equal("1/2", Label(UseBox + "label_sell_num"));
+		Assert.Equal("2", Label(UseBox + "item_number"));
+		Click(UseBox + "button_close");
+		Assert.Null(Find(Root + "/pgo_use_box"));
+		Click(Root + "/btn_buyvigor");
+		Click(UseBox + "btn_use_confirm");
 		Until(() => Me.U.mine_vigor == 5, "the potion's vigor");
+		Until(() => Label(UseBox + "item_number") == "1", "the potion left");
+		Assert.Equal("1/1", Label(UseBox + "label_sell_num"));
+		Click(UseBox + "btn_use_confirm");
+		Until(() => Me.U.mine_vigor == 10, "the second potion's vigor");
 		Assert.Equal(0, Me.ItemCount(200113));
+		Click(UseBox + "btn_cancel_use");
+		Assert.Null(Find(Root + "/pgo_use_box"));
 		Settle();
 	}
 }
