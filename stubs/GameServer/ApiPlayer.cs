@@ -255,6 +255,9 @@ public static partial class Api
 	/// </summary>
 	// the vigor potion of the world boss and the mine-cart battle (StateMoshenLeaving, UnionMine)
 	const int VigorPotion = 200113;
+	// the score ring's vigor potion (StateScoreRing, StateScoreRing2): the ring's vigor (userInfo.vigor),
+	// the item's exp a potion as StateScoreRing2.SupplyVigor reads it
+	const int RingPotion = 200047;
 
 	static void UseItem(Player p, int itemId, int num, int useId, RandReward got)
 	{
@@ -265,6 +268,13 @@ public static partial class Api
 		if (itemId == VigorPotion)
 		{
 			p.U.mine_vigor += item.object_id * num;
+			return;
+		}
+		if (itemId == RingPotion)
+		{
+			Vigor(p);
+			p.U.vigor += item.exp * num;
+			Vigor(p);
 			return;
 		}
 		switch (item.type)

@@ -1,7 +1,8 @@
 // Stand-in for the game server's shops, summons and payment endpoints. Shops sell rows of the shop
-// table (base.json "shop", by refresh type) into the player's shop lists; summons draw heroes,
-// equipment or items. Payment: orders are made, but no payment ever arrives (there is no store),
-// so verifying stays pending and nothing is bought with real money.
+// table (base.json "shop", by refresh type) into the player's shop lists, and the bulk-buy box
+// the buy table's items (base.json "buyItem"); summons draw heroes, equipment or items. Payment:
+// orders are made, but no payment ever arrives (there is no store), so verifying stays pending and
+// nothing is bought with real money.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -84,6 +85,19 @@ public static partial class Api
 			Spend(p, 12, row.price);
 			p.Give((RewardType)row.goodstype, (int)row.itemid, row.num);
 			list[q.id].is_shop = 1;
+			return new PublicResponse { status = true };
+		});
+		// the bulk-buy box (CBuyItemBox): the amount at the buy table's price (GameInfoDatabase.FindBuyItem:
+		// the row of that amount, else the first row's price a piece); an item without a row is not sold
+		On("Item/buyItem", c =>
+		{
+			Player p = c.P;
+			BuyItemRequest q = c.Req<BuyItemRequest>();
+			BuyItem price = q.num > 0 ? GameInfoDatabase.FindBuyItem(q.item_id, q.num) : null;
+			if (price == null || Tables.Base.item.Find(x => x.id == q.item_id) == null)
+				throw new Refuse("not for sale");
+			Spend(p, price.cost_type, price.cost_num);
+			p.AddItem(q.item_id, q.num);
 			return new PublicResponse { status = true };
 		});
 

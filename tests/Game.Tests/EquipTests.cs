@@ -23,8 +23,9 @@ public class EquipTests
 			p.U.level = System.Math.Max(p.U.level, 30);
 			p.U.money = System.Math.Max(p.U.money, 200000);
 			p.U.gem = System.Math.Max(p.U.gem, 2000);
-			if (p.ItemCount(Stone) < 50)
-				p.AddItem(Stone, 50);
+			foreach (int stone in new[] { Stone, 400001, 400002, 400003 })
+				if (p.ItemCount(stone) < 50)
+					p.AddItem(stone, 50);
 		});
 		Sync();
 	}
@@ -117,34 +118,52 @@ public class EquipTests
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
 		long money = Me.U.money;
-		int stones = Me.ItemCount(Stone), attack = mithril.physical_atk;
 		EquipStrengthen cost = Tables.Equip.equipStrengthen.Find(x => x.quality == 7 && x.times == 1);
+		int stones = Me.ItemCount(cost.item_id), attack = mithril.physical_atk;
 		Click(Equip + "/btn_upgrade");
 		WaitState("StateEquipUpgradeNew");
 		Click("ui_panel_equip_upgrade(Clone)/btn_up_one");
 		Until(() => mithril.strengthen == 1, "the weapon strengthened");
 		Assert.Equal(money - cost.gold, Me.U.money);
-		Assert.Equal(stones - cost.item_num, Me.ItemCount(Stone));
+		Assert.Equal(stones - cost.item_num, Me.ItemCount(cost.item_id));
 		Assert.True(mithril.physical_atk > attack);
 		Until(() => Label(Equip + "/label_equiplevel") == "1/40", "the level shown");
 	}
 
+	// Without the stones, "Not enough materials" > Buy opens their bulk-buy box (a purple piece takes
+	// orange ones, 400003); too few gems buy nothing, enough buy the stones at the buy table's price.
 	[Fact]
-	public void StrengtheningWithoutStonesAsksToBuyThemAndSendsNothing()
+	public void StrengtheningWithoutStonesBuysThemInTheBox()
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
 		OpenEquip();
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
-		OnServer(p => p.UseItems(Stone, p.ItemCount(Stone)));
+		EquipStrengthen cost = Tables.Equip.equipStrengthen.Find(x => x.quality == 7 && x.times == 1);
+		BuyItem price = GameInfoDatabase.FindBuyItem(cost.item_id, 1);
+		OnServer(p => { p.UseItems(cost.item_id, p.ItemCount(cost.item_id)); p.U.gem = price.cost_num - 1; });
 		Sync();
 		Click(Equip + "/btn_upgrade");
 		WaitState("StateEquipUpgradeNew");
 		Click("ui_panel_equip_upgrade(Clone)/btn_up_one");
-		WaitFor("ui_widget_warning_box2(Clone)");
+		Until(() => Label("ui_widget_warning_box2(Clone)/label_content") == "Not enough materials", "the lack box");
+		Click(Confirm);
+		const string Box = "ui_panel_buy_box_10(Clone)";
+		Until(() => Label(Box + "/label_item_name") == "Orange Strengthen Stone", "the stone's buy box");
+		Assert.Equal(price.cost_num.ToString(), Label(Box + "/label_price_10"));
+		Click(Box + "/btn_10");
+		Until(() => Label("ui_widget_warning_box2(Clone)/label_content") == "Not enough gems. Top up first.", "the gem box");
 		Click("ui_widget_warning_box2(Clone)/btn_left");
-		Wait(1f);
+		Assert.Equal(0, Me.ItemCount(cost.item_id));
+		Assert.Equal(price.cost_num - 1, Me.U.gem);
+		OnServer(p => p.U.gem = 2000);
+		Sync();
+		Click(Box + "/btn_10");
+		Until(() => Me.ItemCount(cost.item_id) == 1, "a stone bought");
+		Assert.Equal(2000 - price.cost_num, Me.U.gem);
+		Until(() => Find(Box) == null, "the box closed");
+		Until(() => Label("ui_panel_equip_upgrade(Clone)/gadget_material/label_tip") == "1/" + cost.item_num, "the stones owned shown");
 		Assert.Equal(0, mithril.strengthen);
 	}
 
@@ -159,6 +178,14 @@ public class EquipTests
 		int stones = Me.ItemCount(Stone);
 		Click(Equip + "/btn_star_up");
 		WaitState("StateEquipStarup");
+		// the wish stone's bulk-buy box names it and sells one at the buy table's price
+		int wish = Me.ItemCount(110017);
+		long gem = Me.U.gem;
+		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_wish_stone");
+		Until(() => Label("ui_panel_buy_box_10(Clone)/label_item_name") == "Wish Stone", "the wish stone's box");
+		Click("ui_panel_buy_box_10(Clone)/btn_10");
+		Until(() => Me.ItemCount(110017) == wish + 1, "a wish stone bought");
+		Assert.Equal(gem - GameInfoDatabase.FindBuyItem(110017, 1).cost_num, Me.U.gem);
 		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
