@@ -283,9 +283,12 @@ public class SocialTests
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
 		Press(MailRow(letter), "Btn_mail");
 		Assert.Equal(letter, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		// a letter shows no gift row, not even the gifts' blank template
+		Assert.DoesNotContain(Find("ui_widget_mailbox_mail(Clone)").GetComponentsInChildren<Transform>(), t => t.name.StartsWith("GiftItem"));
 		Click("ui_widget_mailbox_mail(Clone)/Btn_Close");
 		Press(MailRow(title), "Btn_mail");
 		Assert.Equal(title, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		Until(() => WithLabel("ui_widget_mailbox_mail(Clone)/GiftItemRoot/Table", "1234") != null, "the gift's row");
 		long gold = Me.U.money;
 		Click("ui_widget_mailbox_mail(Clone)/Btn_GetGift");
 		Until(() => Me.U.money == gold + 1234, "the gift's gold");
@@ -431,6 +434,12 @@ public class SocialTests
 		OnServer(p => p.U.gem = Math.Max(p.U.gem, 1000));
 		Sync();
 		OpenProfile();
+		// the help opens over the profile and closes; with no user centre on this platform its caption
+		// is hidden with its button
+		Click("ui_widget_userinfo_base(Clone)/btn_help");
+		Click("ui_widget_userinfo_help(Clone)/btn_close");
+		Until(() => Find("ui_widget_userinfo_help(Clone)") == null, "the help closed");
+		Assert.Null(WithLabel("ui_widget_userinfo_base(Clone)", "User centre"));
 		string before = Me.U.nickname;
 		Click("ui_widget_userinfo_base(Clone)/btn_change_nickname");
 		Type("ui_widget_userinfo_name(Clone)/input_nickname", "Orla");

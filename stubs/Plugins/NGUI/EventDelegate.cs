@@ -51,15 +51,16 @@ public class EventDelegate
 		}
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 		MethodInfo m = null;
+		// Found by its name (one without parameters first); its parameters get no values (null), as in NGUI.
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		for (System.Type t = mTarget.GetType(); t != null && m == null; t = t.BaseType)
-			m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-				null, System.Type.EmptyTypes, null);
+			m = t.GetMethod(mMethodName, flags, null, System.Type.EmptyTypes, null) ?? t.GetMethod(mMethodName, flags);
 		if (m == null)
 		{
 			Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
 			return false;
 		}
-		m.Invoke(mTarget, null);
+		m.Invoke(mTarget, new object[m.GetParameters().Length]);
 		return true;
 	}
 
