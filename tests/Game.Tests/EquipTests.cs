@@ -242,6 +242,10 @@ public class EquipTests
 		int stones = Me.ItemCount(GameInfoDatabase.washStoneID);
 		Click(Equip + "/btn_wash");
 		WaitState("StateEquipWash");
+		// the target list: a row a hero, none ticked, and no row template beside it
+		GameObject lead = WaitFor("ui_panel_equip_wash_new(Clone)/grid_select/hero_" + Seraphine);
+		Assert.Null(Find("ui_panel_equip_wash_new(Clone)/pgo_hero_item"));
+		Assert.DoesNotContain(lead.transform.parent.GetComponentsInChildren<Transform>(), t => t.name == "checkmark");
 		Click("ui_panel_equip_wash_new(Clone)/btn_wash");
 		Until(() => Me.ItemCount(GameInfoDatabase.washStoneID) == stones - 1, "a stone used");
 		string attr = Me.Washing(mithril).wash_attr;
@@ -253,6 +257,19 @@ public class EquipTests
 		Assert.Equal(value, mithril.special_val);
 		Assert.True(mithril.special_cid > 0 || mithril.special_race > 0);
 		Until(() => Label("ui_panel_equip_wash_new(Clone)/pgo_washattribute_2/label_target_attribute").Contains("%"), "the kept bonus shown");
+
+		// the lead ticked as the target: the automatic refining rolls until a roll is the lead's
+		OnServer(p => p.AddItem(GameInfoDatabase.washStoneID, 300));
+		Sync();
+		Click(lead);
+		Assert.NotNull(Find("ui_panel_equip_wash_new(Clone)/grid_select/hero_" + Seraphine + "/checkmark"));
+		Click("ui_panel_equip_wash_new(Clone)/btn_oneselect");
+		Until(() => Label("ui_widget_warning_box(Clone)/label_content") == MLString.TextWash_GetAttrTip, "the target's roll", 120f);
+		Assert.Equal(Seraphine, Me.Washing(mithril).wash_card_id);
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		Click("ui_panel_equip_wash_new(Clone)/btn_washsave");
+		Click(WaitFor(Confirm));
+		Until(() => mithril.special_cid == Seraphine, "the lead's bonus kept");
 	}
 
 	[Fact]
