@@ -94,6 +94,17 @@ public class UnionWarTests
 			foreach (long id in g.Members)
 				Assert.True(WithLabel(Rows, World.FindPlayer(id).U.nickname) != null, "no row for " + World.FindPlayer(id).U.nickname);
 		Assert.Equal(own.Members.Count + theirs.Members.Count, Find(Rows).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+		Click("ui_unionwar_ranklist(Clone)/btn_close");
+
+		// the boss ranking: a row for the one member who hit the guild's boss, no blank one
+		OnServer(p => own.BossDamage[p.U.id] = 4321);
+		Click("ui_union_war(Clone)/btn_bossrank");
+		const string BossRows = "ui_unionwar_boss_rank(Clone)/pgo_ranklist/wrap_weeklist_item";
+		Until(() => WithLabel(BossRows, Me.U.nickname) != null, "the own row in the boss ranking");
+		Assert.NotNull(WithLabel(BossRows, string.Format(MLString.Text_BossHarm, 4321)));
+		Assert.Equal(1, Find(BossRows).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+		Assert.DoesNotContain(Find("ui_unionwar_boss_rank(Clone)").transform.Cast<Transform>(), t => t.gameObject.activeSelf && t.name.StartsWith("widget_unionwarbossrankitem"));
+		Click("ui_unionwar_boss_rank(Clone)/btn_close");
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.
