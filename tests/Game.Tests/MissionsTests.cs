@@ -470,6 +470,10 @@ public class MissionsTests
 		Click("huodong_SignIn_event(Clone)/btn_sign");
 		Wait(1f);
 		Assert.Equal(1, Me.U.sign_day);
+		// tomorrow's tile with no make-up card says so
+		Click("ColItem(Clone)#2/Btn_Item");
+		Until(() => Label("ui_widget_warning_box(Clone)/label_content") == "You have no make-up cards.", "no make-up card");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
 		Click(Events + "/btn_close");
 	}
 
