@@ -62,10 +62,11 @@ public static partial class Api
 		On("ChallengeMatch/scorePvpGroupRank", c =>
 		{
 			// the area's players who scored, by the day's points (type 1) or the week's (type 2)
+			// (a row's rank its place, as the player's own rank reads it: ScoreRanks)
 			Player p = c.P;
 			bool week = c.Req<scorePvpGroupRankRequest>().type == 2;
-			List<Player> all = new List<Player>(World.PlayersOf(p.Area)).FindAll(o => (week ? o.U.scorepvp_week_integral : o.U.scorepvp_day_integral) > 0);
-			all.Sort((a, b) => week ? b.U.scorepvp_week_integral.CompareTo(a.U.scorepvp_week_integral) : b.U.scorepvp_day_integral.CompareTo(a.U.scorepvp_day_integral));
+			ScoreRanks(p);
+			List<Player> all = ScoreOrder(p, week);
 			var r = new scorePvpGroupRankResponse { status = true };
 			for (int i = 0; i < all.Count; i++)
 			{
@@ -374,14 +375,26 @@ public static partial class Api
 		return r;
 	}
 
-	// the day's and the week's rank of the area's players who scored
+	// the area's players who scored, by the day's points or the week's, tied ones by their id
+	static List<Player> ScoreOrder(Player me, bool week)
+	{
+		List<Player> all = new List<Player>(World.PlayersOf(me.Area)).FindAll(o => (week ? o.U.scorepvp_week_integral : o.U.scorepvp_day_integral) > 0);
+		all.Sort((a, b) =>
+		{
+			int d = week ? b.U.scorepvp_week_integral.CompareTo(a.U.scorepvp_week_integral) : b.U.scorepvp_day_integral.CompareTo(a.U.scorepvp_day_integral);
+			return d != 0 ? d : a.U.id.CompareTo(b.U.id);
+		});
+		return all;
+	}
+
+	// the day's and the week's rank of the area's players: their place in ScoreOrder, 0 with no points
 	static void ScoreRanks(Player me)
 	{
-		var all = new List<Player>(World.PlayersOf(me.Area));
-		foreach (Player p in all)
+		List<Player> day = ScoreOrder(me, false), week = ScoreOrder(me, true);
+		foreach (Player p in World.PlayersOf(me.Area))
 		{
-			p.U.scorepvp_day_rank = p.U.scorepvp_day_integral <= 0 ? 0 : 1 + all.FindAll(o => o.U.scorepvp_day_integral > p.U.scorepvp_day_integral).Count;
-			p.U.scorepvp_week_rank = p.U.scorepvp_week_integral <= 0 ? 0 : 1 + all.FindAll(o => o.U.scorepvp_week_integral > p.U.scorepvp_week_integral).Count;
+			p.U.scorepvp_day_rank = day.IndexOf(p) + 1;
+			p.U.scorepvp_week_rank = week.IndexOf(p) + 1;
 		}
 	}
 

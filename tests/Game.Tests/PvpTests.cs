@@ -48,10 +48,23 @@ public class PvpTests
 
 	const string Ring = "uiroot_scorering(Clone)", Ring2 = "uiroot_scorering_2(Clone)";
 
+	// The stage the points race opens after (qiyuModulesConfig 10), cleared.
+	static void RingStageCleared()
+	{
+		int stage = UnlockHelper.AdventureUnlockId(AdventureType.AdvScoreRing);
+		OnServer(p =>
+		{
+			if (!p.D.userStory.ContainsKey(stage))
+				p.D.userStory[stage] = new Card2pb.UserStory { story_id = stage, score = 1 };
+		});
+		Sync();
+	}
+
 	// The score ring's second screen with a rival shown.
 	static void OpenScoreRing()
 	{
 		EnsureMainMenu();
+		RingStageCleared();
 		// full vigor, and the gems of two paid changes of rival whatever the tests before left
 		OnServer(p =>
 		{
@@ -93,7 +106,33 @@ public class PvpTests
 	[Fact]
 	public void AScoreRingFightCostsVigorAndScoresAWin()
 	{
+		// before its stage the city's points-race button shows its lock, and a tap only tells the
+		// stage; once it is cleared the lock is gone
 		EnsureMainMenu();
+		int stage = UnlockHelper.AdventureUnlockId(AdventureType.AdvScoreRing);
+		Card2pb.UserStory cleared = null;
+		OnServer(p =>
+		{
+			p.D.userStory.TryGetValue(stage, out cleared);
+			p.D.userStory.Remove(stage);
+		});
+		try
+		{
+			Sync();
+			EnsureMainMenu();
+			Assert.NotNull(Find("ui_scene_main_menu(Clone)/btn_pointsrace/sprite_lock"));
+			Click("ui_scene_main_menu(Clone)/btn_pointsrace");
+			Assert.Equal(string.Format(MLString.stage_complete_open, GameInfoDatabase.FindStage(stage).prefix_name().Trim()), Label(Box + "/label_content"));
+			CloseBox();
+			Assert.False(InState("StateScoreRing"));
+		}
+		finally
+		{
+			OnServer(p => p.D.userStory[stage] = cleared ?? new Card2pb.UserStory { story_id = stage, score = 1 });
+			Sync();
+		}
+		EnsureMainMenu();
+		Assert.Null(Find("ui_scene_main_menu(Clone)/btn_pointsrace/sprite_lock"));
 		Click("ui_scene_main_menu(Clone)/btn_pointsrace");
 		WaitState("StateScoreRing");
 		Until(() => StateScoreRing.share.m_isStart, "the day's score ring open");
@@ -114,6 +153,38 @@ public class PvpTests
 		OnServer(p => p.U.scorepvp_end_time = end);
 		Sync();
 		Until(() => StateScoreRing.share.m_isStart, "the ring open again");
+
+		// the week's ranking with points tied: one ahead, two others with the player's points; the
+		// player's own row and the list give the player the same rank
+		var points = World.PlayersOf(Me.Area).ToDictionary(p => p, p => p.U.scorepvp_week_integral);
+		try
+		{
+			List<Player> others = World.PlayersOf(Me.Area).Where(p => p.U.id < Me.U.id).OrderBy(p => p.U.id).Take(3).ToList();
+			Assert.Equal(3, others.Count);
+			OnServer(me =>
+			{
+				foreach (Player o in points.Keys)
+					o.U.scorepvp_week_integral = 0;
+				others[0].U.scorepvp_week_integral = 50;
+				others[1].U.scorepvp_week_integral = others[2].U.scorepvp_week_integral = me.U.scorepvp_week_integral = 10;
+			});
+			Click(Ring + "/pgo_upanchor/btn_rank");
+			const string Rows = "ui_score_ranklist(Clone)/pgo_ranklist/wrap_weeklist_item";
+			Until(() => WithLabel(Rows, Me.U.nickname) != null, "the player in the week's ranking");
+			string rank = WithLabel(Rows, Me.U.nickname).transform.Find("label_rank").GetComponent<UILabel>().text;
+			Assert.Equal(rank, Label("ui_score_ranklist(Clone)/pgo_panel_myrank/my_mltext_mc"));
+			Assert.Equal("4", rank);
+			Click("ui_score_ranklist(Clone)/btn_close");
+		}
+		finally
+		{
+			OnServer(me =>
+			{
+				foreach (KeyValuePair<Player, int> kv in points)
+					kv.Key.U.scorepvp_week_integral = kv.Value;
+			});
+			Sync();
+		}
 		// the group's milestones, which the victory screen shows, are those of the season sent
 		Assert.NotEmpty(GameInfoDatabase.FindRewardPvpScoresByType(Me.U.scorepvp_group == 2 ? 4 : 3));
 		int vigor = Me.U.vigor, week = Me.U.scorepvp_week_integral, streak = Me.U.scorepvp_winning_streak;
