@@ -223,7 +223,8 @@ public static partial class Api
 
 	static LeadBoardResponse Board(Player me, int kind)
 	{
-		return kind == 19 || kind == 20 ? NewWarRanking(me, kind) : Ranking(me, kind);     // 19, 20: the new guild war's
+		return kind == 19 || kind == 20 ? NewWarRanking(me, kind)     // 19, 20: the new guild war's
+			: kind == 13 ? WarKillRanking(me) : Ranking(me, kind);     // 13: the classic war's kills of the week
 	}
 
 	/// <summary>

@@ -3,7 +3,8 @@
 // area's first); the war's state travels as attached info (userSociatyBattle,
 // userSociatyBattleFullInfo: both guilds with their members' line-ups). A member fights the
 // opponent's member drawn for them (their defence line-up); a won fight, a sweep of one beaten
-// before, or a bomb brings the guild morale and construction and is kept as the war's event.
+// before, or a bomb brings the guild morale and construction and is kept as the war's event;
+// the week's kill ranking counts each fighter's won fights of the wars since Monday.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -32,6 +33,8 @@ public static partial class Api
 	public static readonly List<War> Wars = new List<War>();
 	// the opponent of each member's fight begun on the battle screen and not yet reported
 	public static readonly Dictionary<long, long> WarFightBegun = new Dictionary<long, long>();
+	// each fighter's kills (fights won, as the war's kill ranking counts them) by the war's start
+	public static readonly Dictionary<long, Dictionary<int, int>> WarKills = new Dictionary<long, Dictionary<int, int>>();
 
 	static void RegisterUnionWar()
 	{
@@ -44,7 +47,7 @@ public static partial class Api
 		On("LeadBoard/getSociatyBattleRank", c =>
 		{
 			Player p = c.P;
-			long monday = new DateTimeOffset(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7))).ToUnixTimeSeconds();
+			long monday = WarWeek();
 			Func<Guild, int> week = g =>
 			{
 				int sum = 0;
@@ -131,6 +134,7 @@ public static partial class Api
 				if (!fought)
 					return new SociatyBattleResponse { error = 3 };
 				mine.winning_streak = 0;
+				CountKill(w, p, 0);
 				w.Events.Add(new UserSociatyBattleEvent { from_uid = p.U.id, to_uid = q.enemy_id, time = (int)World.Now, from_sociaty_id = g.Info.id, from_sociaty_area = g.Area });
 				ShowWar(p);
 				return new SociatyBattleResponse { error = 1 };
@@ -157,6 +161,7 @@ public static partial class Api
 				UseWarFight(w, p);
 			}
 			mine.winning_streak++;
+			CountKill(w, p, 1);
 			w.Events.Add(new UserSociatyBattleEvent
 			{
 				from_uid = p.U.id, to_uid = q.enemy_id, is_win = 1, use_bomb = q.use_bomb, time = (int)World.Now,
@@ -206,6 +211,56 @@ public static partial class Api
 		w = new War { A = g, B = other, Start = start };
 		Wars.Add(w);
 		return w;
+	}
+
+	// Monday 00:00 of this week, from when the week's rankings count the wars
+	static long WarWeek()
+	{
+		return new DateTimeOffset(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7))).ToUnixTimeSeconds();
+	}
+
+	// a fight of the war reported: the player fought in it, and a won one is a kill
+	static void CountKill(War w, Player p, int kills)
+	{
+		Dictionary<int, int> wars;
+		if (!WarKills.TryGetValue(p.U.id, out wars))
+			WarKills[p.U.id] = wars = new Dictionary<int, int>();
+		int n;
+		wars.TryGetValue(w.Start, out n);
+		wars[w.Start] = n + kills;
+	}
+
+	// the kills of the wars since Monday, -1 for one who fought in none
+	static int WeekKills(Player p)
+	{
+		Dictionary<int, int> wars;
+		int sum = -1;
+		if (WarKills.TryGetValue(p.U.id, out wars))
+			foreach (KeyValuePair<int, int> kv in wars)
+				if (kv.Key >= WarWeek())
+					sum = Math.Max(sum, 0) + kv.Value;
+		return sum;
+	}
+
+	/// <summary>
+	/// The war's kill ranking of the week (LeadBoard/getRank kind 13): the area's players who
+	/// fought in a war since Monday, by their kills, with their guild's name.
+	/// </summary>
+	static LeadBoardResponse WarKillRanking(Player me)
+	{
+		List<Player> all = new List<Player>(World.PlayersOf(me.Area)).FindAll(o => WeekKills(o) >= 0);
+		all.Sort((a, b) => WeekKills(b) != WeekKills(a) ? WeekKills(b).CompareTo(WeekKills(a)) : a.U.id.CompareTo(b.U.id));
+		var r = new LeadBoardResponse();
+		for (int i = 0; i < all.Count; i++)
+		{
+			LeadBoardUser u = all[i].BoardUser(i + 1);
+			u.kill_num = WeekKills(all[i]);
+			if (i < BoardSize)
+				r.users.Add(u);
+			if (all[i] == me)
+				r.own = u;
+		}
+		return r;
 	}
 
 	static bool Running(War w)

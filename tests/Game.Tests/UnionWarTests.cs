@@ -94,6 +94,23 @@ public class UnionWarTests
 			foreach (long id in g.Members)
 				Assert.True(WithLabel(Rows, World.FindPlayer(id).U.nickname) != null, "no row for " + World.FindPlayer(id).U.nickname);
 		Assert.Equal(own.Members.Count + theirs.Members.Count, Find(Rows).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+
+		// the week's kill ranking (the guild ranking's this-week tab): the war's only fighter, with the
+		// fight's kill and the guild's name, in the list and in the own row
+		EnsureMainMenu();
+		Click(City + "/btn_fight");
+		Click("ui_widget_adventure_battle_menu(Clone)/btn_union_war");
+		Until(() => InState("StateUnionWarPrepare") || InState("StateUnionBattleMain"), "the war's screen");
+		Click("ui_union_war(Clone)/btn_rank");
+		Click("ui_union_war(Clone)/pgo_ranklist/btn_this_week");
+		const string Week = "ui_union_war(Clone)/pgo_ranklist/pgo_reward_scroll_view_lastweek/wrap_weeklist_item", Self = "ui_union_war(Clone)/pgo_ranklist/widget_scoreweekrankselfitem";
+		string kills = string.Format(MLString.TextJiShaShu, won ? 1 : 0);
+		Until(() => Find(Self) != null && Label(Self + "/label_totalscore") == kills, "the player's kills in the own row");
+		Assert.Equal(own.Info.name, Label(Self + "/label_area"));
+		Transform row = Find(Week).transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+		Assert.Equal(Me.U.nickname, row.Find("label_playername").GetComponent<UILabel>().text);
+		Assert.Equal(kills, row.Find("label_totalscore").GetComponent<UILabel>().text);
+		Assert.Equal(own.Info.name, row.Find("label_area").GetComponent<UILabel>().text);
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.
