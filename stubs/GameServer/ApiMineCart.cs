@@ -3,8 +3,8 @@
 // the area's mine for mine_time seconds; others hit it (vigor, or a bomb) for score and origin
 // stones, its owner cheers it; a cart that arrives pays its owner for the life it kept and its
 // guild the score. The area's residents keep their own carts on the road. The battle runs in
-// the configured window (sociatyMineConfig), outside which no cart is re-rolled or sent; each
-// day's is a new one.
+// the configured window (sociatyMineConfig), outside which no cart is re-rolled, sent or on the
+// road (those left come home as it closes); each day's is a new one.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -160,7 +160,8 @@ public static partial class Api
 
 	/// <summary>
 	/// The area's battle brought up to now: a new day starts it afresh, arrived carts pay and leave
-	/// the road, and each resident in a guild without a cart sends one.
+	/// the road, and while the window is open each resident in a guild without a cart sends one;
+	/// once it has closed every cart still on the road comes home.
 	/// </summary>
 	static CartWar CartWarOf(int area)
 	{
@@ -169,9 +170,12 @@ public static partial class Api
 		if (!CartWars.TryGetValue(area, out w) || w.Day != day)
 			CartWars[area] = w = new CartWar { Day = day };
 		int mineTime = Tables.Config.sociatyMineConfig.mine_time;
+		bool on = CartWarOn();
 		foreach (Cart x in w.Carts.ToArray())
-			if (World.Now - x.Info.start_time > mineTime)
+			if (!on || World.Now - x.Info.start_time > mineTime)
 				Arrive(w, x);
+		if (!on)
+			return w;
 		int n = 0;
 		bool first = w.Orders == 0;
 		foreach (Player o in World.PlayersOf(area))

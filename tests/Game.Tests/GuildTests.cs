@@ -476,6 +476,9 @@ public class GuildTests
 		Until(() => WithLabel(Rank, own.Info.name) != null && WithLabel(Rank, theirs.Info.name) != null, "the guilds ranked");
 		Assert.Equal(ours.ToString(), WithLabel(Rank, own.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
 		Assert.Equal(left.ToString(), WithLabel(Rank, theirs.Info.name).transform.Find("label_totalscore").GetComponent<UILabel>().text);
+		// the rank rewards' tab lists the tiers (rewardArena type 22)
+		Click("ui_robstar_ranklist(Clone)/btn_rank2");
+		MineCartTests.Tiers("ui_robstar_ranklist(Clone)/pgo_rewardranklist/wrap_rewardlist_item", 22);
 		Click("ui_robstar_ranklist(Clone)/btn_close");
 		// a member of the player's own guild: the tip, and no panel to rob him from
 		Click(Rob + "/btn_research");

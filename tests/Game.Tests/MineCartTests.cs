@@ -77,6 +77,18 @@ public class MineCartTests
 		return found;
 	}
 
+	// A rank reward tab's rows: one for each tier of that type of the reward table, with its ranks.
+	internal static void Tiers(string wrap, int type)
+	{
+		Card2pb.RewardArena[] tiers = GameInfoDatabase.FindArenaRewardsByType(type);
+		Assert.NotEmpty(tiers);
+		var bands = tiers.Select((t, i) => t.min_rank == i + 1 && t.max_rank == i + 1 ? string.Format(MLString.ranktext, i + 1)
+			: string.Format(MLString.TextDiJiDaoDiJi, t.min_rank, t.max_rank)).OrderBy(b => b);
+		System.Func<IEnumerable<string>> shown = () => Find(wrap).transform.Cast<UnityEngine.Transform>().Where(t => t.gameObject.activeSelf)
+			.Select(t => t.Find("Label_mc").GetComponent<UILabel>().text).OrderBy(b => b);
+		Until(() => Find(wrap) != null && shown().SequenceEqual(bands), "the tiers of type " + type);
+	}
+
 	static UnionMineTruck ResidentsCart()
 	{
 		Click(Mine + "/pgo_cannon_turntable/widget_cannon_02");
@@ -124,6 +136,11 @@ public class MineCartTests
 			Click("ui_minewar_ranklist(Clone)/btn_rank3");
 			Until(() => WithLabel("ui_minewar_ranklist(Clone)/pgo_unionranklist/wrap_unionranklist_item", Api.GuildOf(Me).Info.name) != null, "the guild in the ranking");
 			Assert.Null(Find("ui_minewar_ranklist(Clone)/pgo_ranklist"));
+			// the reward tabs, the player's (rewardArena type 21) and the guild's (20), list their tiers
+			Click("ui_minewar_ranklist(Clone)/btn_rank2");
+			Tiers("ui_minewar_ranklist(Clone)/pgo_rewardranklist/wrap_rewardlist_item", 21);
+			Click("ui_minewar_ranklist(Clone)/btn_rank4");
+			Tiers("ui_minewar_ranklist(Clone)/pgo_rewardranklist/wrap_rewardlist_item", 20);
 			Click("ui_minewar_ranklist(Clone)/btn_close");
 			Click(Mine + "/but_back");
 			WaitState("StateUnionLobby");
@@ -154,6 +171,13 @@ public class MineCartTests
 			Assert.True(InState("UnionMine"));
 			Assert.Null(Find("ui_widget_warning_box(Clone)"));
 			Assert.Equal(gem, Me.U.gem);
+			Click(Mine + "/but_back");
+			WaitState("StateUnionLobby");
+			// the mine again, closed: no cart on its road, the residents' neither
+			Click("ui_unionlobby(Clone)/btn_mineloader");
+			WaitState("UnionMine");
+			Settle();
+			Assert.Empty(Find(Mine).GetComponentsInChildren<UnionMineTruck>().Where(t => t.minecar != null));
 			Click(Mine + "/but_back");
 			WaitState("StateUnionLobby");
 		});
