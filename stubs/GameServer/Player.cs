@@ -57,7 +57,11 @@ public class Player
 	public long ArenaCoolEnd;
 	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
 	Dictionary<string, string> mSent = new Dictionary<string, string>();
-	int mNextId = 1;
+	/// <summary>
+	/// The ids of the player's things start at 100: the client takes a hero of a lower id for one of
+	/// the arena's free heroes (StateConstellationField, StateBattlePrepare, StateBattleFail).
+	/// </summary>
+	int mNextId = 100;
 	long mStaminaTime = World.Now;
 
 	/// <summary>

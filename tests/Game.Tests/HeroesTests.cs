@@ -418,13 +418,18 @@ public class HeroesTests
 		Assert.Equal(cells[1].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
 		// the next hero of another race shows his own
 		Assert.NotEqual(race, Label("ui_scene_constellation_page(Clone)/Race"));
-		// each race's filter is titled with that race
+		// the arena's free heroes: none of the player's own
 		Click("ui_scene_constellation_page(Clone)/ButtonBack");
 		WaitState("StateConstellationField");
-		foreach (var (button, title) in new[] { ("kindom", "Human"), ("forest", "Elf"), ("wild", "Orc"), ("hell", "Undead") })
+		Click("ui_scene_constellation_collection(Clone)/button_free");
+		Assert.Empty(WaitFor("Table_Hero").GetComponentsInChildren<ConstellationHeroItem>());
+		// each race's filter is titled with that race and counts the heroes of that race the player has
+		Assert.Contains(Me.D.userCard.Values, c => c.Card.race == 1);
+		foreach (var (button, title, kind) in new[] { ("kindom", "Human", 1), ("forest", "Elf", 2), ("wild", "Orc", 3), ("hell", "Undead", 4) })
 		{
 			Click("ui_scene_constellation_collection(Clone)/button_" + button);
 			Until(() => Label("ui_scene_constellation_collection(Clone)/label_title") == title, "the " + button + " filter's title");
+			Assert.Equal("Collected: " + Me.D.userCard.Values.Count(c => c.Card.race == kind), Label("ui_scene_constellation_collection(Clone)/label_complement"));
 		}
 		// the equipment album: the weapon filter shows the weapons' rows only, site 5's is titled Ring; all of it, a finger's drags on its cells reach the last rows
 		const string Album = "ui_scene_constellation_collection(Clone)/pgo_scrollviewequip/wrap_list_item";
