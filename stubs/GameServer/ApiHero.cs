@@ -29,10 +29,14 @@ public static partial class Api
 		{
 			Player p = c.P;
 			CardFormationSiteRequest q = c.Req<CardFormationSiteRequest>();
-			List<Lineup> line = LineupOf(p, q.type);
+			// the fair room names the fair copies of the heroes (pvp_user_card) whatever the type it
+			// sends (18 for a changed hero, 2 for the story's first): that is the 3v3 line-up, which
+			// it reads (StateRealTime.GetMainCardID); the arena's guard sends 18 with the heroes
+			bool fair = q.card_site_array.Count > 0 && q.card_site_array.TrueForAll(s => IsFairCard(p, s.user_card_id));
+			List<Lineup> line = fair ? p.U.pvponline3v3line : LineupOf(p, q.type);
 			line.Clear();
 			foreach (CardSiteArray s in q.card_site_array)
-				if (p.D.userCard.ContainsKey(s.user_card_id))
+				if (fair || p.D.userCard.ContainsKey(s.user_card_id))
 					line.Add(new Lineup { id = s.user_card_id, position = s.position, site = s.site });
 			return new PublicResponse { status = true };
 		});

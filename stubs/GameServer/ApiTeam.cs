@@ -1,10 +1,11 @@
 // Stand-in for the game server's part of the real-time 3v3 teams (the teams themselves are on the
 // match server): the fair mode's heroes (pvp_user_card: a copy of each of the player's heroes,
-// under its id), and both sides of a team battle (BattleRealTime/getUserCardInfo type "18" fair,
-// "2" strength from a team): the player's 3v3 line-up (strength: his real-time one), and against a
-// robot team (enemy_id 1) the resident of the area, not in the player's team, whose heroes' power
-// is nearest the team's (each member fights with the first hero of his line-up, the robot team
-// with all of the resident's), or an invited friend (enemy_id his id), with theirs.
+// under an id of its own; a line-up naming them is the 3v3 one), and both sides of a team battle
+// (BattleRealTime/getUserCardInfo type "18" fair, "2" strength from a team): the player's 3v3
+// line-up (strength: his real-time one), and against a robot team (enemy_id 1) the resident of
+// the area, not in the player's team, whose heroes' power is nearest the team's (each member
+// fights with the first hero of his line-up, the robot team with all of the resident's), or an
+// invited friend (enemy_id his id), with theirs.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -15,7 +16,24 @@ public static partial class Api
 	{
 		p.U.pvp_user_card.Clear();
 		foreach (UserCardData u in p.D.userCard.Values)
-			p.U.pvp_user_card.Add(Plain<UserCard>(u));
+		{
+			int id;
+			if (!p.FairIds.TryGetValue(u.id, out id))
+				p.FairIds[u.id] = id = p.NewId();
+			UserCard fair = Plain<UserCard>(u);
+			fair.id = id;
+			p.U.pvp_user_card.Add(fair);
+		}
+	}
+
+	/// <summary>
+	/// Whether the id is one of the player's fair heroes (the fair room's ReplaceTeamHero and
+	/// GetMainCardID save those, as types 18 and 2; the arena's guard and the strength room their
+	/// own heroes).
+	/// </summary>
+	public static bool IsFairCard(Player p, int id)
+	{
+		return p.FairIds.ContainsValue(id);
 	}
 
 	/// <summary>
@@ -29,7 +47,17 @@ public static partial class Api
 
 	static List<Lineup> TeamLine(Player p, bool strength)
 	{
-		return !strength && p.U.pvponline3v3line.Count > 0 ? p.U.pvponline3v3line : p.U.pvponlineline.Count > 0 ? p.U.pvponlineline : p.U.storyline;
+		if (!strength && p.U.pvponline3v3line.Count > 0)
+		{
+			// the 3v3 line-up names the fair copies: their heroes
+			var line = new List<Lineup>();
+			foreach (Lineup l in p.U.pvponline3v3line)
+				foreach (KeyValuePair<int, int> f in p.FairIds)
+					if (f.Value == l.id)
+						line.Add(new Lineup { id = f.Key, position = l.position, site = l.site });
+			return line;
+		}
+		return p.U.pvponlineline.Count > 0 ? p.U.pvponlineline : p.U.storyline;
 	}
 
 	/// <summary>

@@ -52,6 +52,10 @@ public class Player
 	public readonly HashSet<long> Applicants = new HashSet<long>();
 	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
 	/// <summary>
+	/// The fair mode's copy of each hero (pvp_user_card) under an id of its own: the hero's id -> the copy's.
+	/// </summary>
+	public readonly Dictionary<int, int> FairIds = new Dictionary<int, int>();
+	/// <summary>
 	/// When the arena's challenge cooldown ends (arena_colling is what is left of it).
 	/// </summary>
 	public long ArenaCoolEnd;

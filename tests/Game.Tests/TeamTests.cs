@@ -160,10 +160,22 @@ public class TeamTests
 			Assert.NotNull(Find(Ui + "pgo_mylineup/Skill1/highlight1"));
 			Click(Ui + "pgo_mylineup/btn_myline_back");
 			Assert.Null(Find(Ui + "pgo_mylineup"));
+			// another hero chosen there takes the seat and the room's power: the fair copy is the 3v3
+			// line-up's, the arena's guard line-up (type 18 too, of the heroes themselves) stays
+			List<int> guard = Me.U.pvponlineline.Select(l => l.id).ToList();
+			int pick = Me.D.userCard.Values.Select(c => c.card_id).First(id => Find(Ui + "pgo_player_home/pgo_player1/card" + id) == null);
+			Click(Ui + "pgo_player_home/pgo_pivot");
+			Click(Ui + "pgo_mylineup/ScrollViewLineSet/grid_hero_select/hero_" + pick);
+			Click(Ui + "pgo_mylineup/btn_confirm");
+			Until(() => Find(Ui + "pgo_player_home/pgo_player1/card" + pick) != null, "the chosen hero in the seat");
+			Assert.Equal(pick, Me.U.pvp_user_card.Single(c => c.id == Me.U.pvponline3v3line.Single().id).card_id);
+			Assert.Equal(guard, Me.U.pvponlineline.Select(l => l.id));
+			Until(() => Label(Ui + "pgo_player_info/label_info_power") != "Power: 0", "the room's power");
 			foreach (Mate m in mates)
 			{
 				m.Send("Team_GetList", new TeamGetListRequest());
 				Team team = m.Receive<List<Team>>("Team_GetList").Single(t => t.Leader.UserID == Me.U.id);
+				Assert.Equal(pick, team.Leader.CardID);
 				m.Send("Team_Join", new TeamJoinRequest { TeamID = team.ID, Me = m.Me });
 				Assert.Equal(0, m.Receive<TeamResponse>("Team_Join").ErrorCode);
 			}
@@ -177,6 +189,7 @@ public class TeamTests
 			Until(() => StateBattleMain.share.get_status == StateBattleMain.Status.GamePlay, "the fight on");
 			// the player's thumb held on the joystick towards his team's tower walks his hero there
 			BattlePlayer hero = BattleManager.share.controllerPlayer;
+			Assert.Equal(pick, hero.card.card_id);
 			Vector3 ours = BattleManager.share.ownTeamPlayer.get_transform.position;
 			float before = Vector3.Distance(hero.get_transform.position, ours);
 			new Commands(Console.Out) { FramesPerSecond = 0 }.Drag("ngui_root/2d/FloatJoystick", "battle players/player." + BattleManager.share.ownTeamPlayer.card.card_id, 1f);
