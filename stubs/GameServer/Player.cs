@@ -171,6 +171,11 @@ public class Player
 		U.arena_colling = (int)Math.Max(0, ArenaCoolEnd - now);
 		Api.JoinWait(this);
 		Api.FairCards(this);
+		// the real-time line-up (the strength 3v3's, the 1v1 ladder's, the arena guard's) is the story
+		// team until the player sets one: the strength room's seat shows its first hero
+		if (U.pvponlineline.Count == 0)
+			foreach (Lineup l in U.storyline)
+				U.pvponlineline.Add(new Lineup { id = l.id, position = l.position, site = l.site });
 		Api.Titles(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)

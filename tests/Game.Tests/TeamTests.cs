@@ -238,6 +238,32 @@ public class TeamTests
 		}
 	}
 
+	// A player with no real-time line-up yet (a new one's) has his story team as it: the strength room
+	// seats him with its first hero, and lists his team to the others with it.
+	[Fact]
+	public void TheStrengthRoomSeatsAPlayerWithTheFirstHeroOfHisTeam()
+	{
+		EnsureMainMenu();
+		OnServer(p => p.U.pvponlineline.Clear());
+		Open(true);
+		int lead = Me.Card(Me.U.storyline[0].id).card_id;
+		using (var m = new Mate(World.PlayersOf(Me.Area).First(p => p.Acc.IsNpc), true))
+		{
+			try
+			{
+				Click(Ui + "pgo_team_home/btn_team_create");
+				Until(() => Find(Ui + "pgo_player_home/pgo_player1/card" + lead) != null, "the leader's hero in his seat");
+				m.Send("Team_GetList", new TeamGetListRequest());
+				Assert.Equal(lead, m.Receive<List<Team>>("Team_GetList").Single(t => t.Leader.UserID == Me.U.id).Leader.CardID);
+			}
+			finally
+			{
+				ClientManager.Get.CloseConnection();
+				EnsureMainMenu();
+			}
+		}
+	}
+
 	// A team already in its match takes no one in: the join is refused and the game says so.
 	[Fact]
 	public void ATeamInItsMatchTakesNoOneIn()
