@@ -26,6 +26,13 @@ public static class Http
 		var listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
+		// protobuf-net inspects a message type the first time it meets it, under a lock it waits
+		// for with a timeout (which a clock faked by faketime ends at once): two answers meeting a
+		// type at once (the first logins' attached data) failed with "Timeout while inspecting
+		// metadata". Every message is inspected here, before the first request is taken.
+		foreach (Type t in typeof(JPResponse).Assembly.GetTypes())
+			if (t.IsDefined(typeof(ProtoBuf.ProtoContractAttribute), false) && !t.ContainsGenericParameters)
+				ProtoBuf.Serializer.NonGeneric.PrepareSerializer(t);
 		while (true)
 		{
 			HttpListenerContext c = listener.GetContext();
