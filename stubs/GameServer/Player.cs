@@ -52,12 +52,20 @@ public class Player
 	public readonly HashSet<long> Applicants = new HashSet<long>();
 	public readonly List<PvpFightRecordContainer> ArenaRecords = new List<PvpFightRecordContainer>();
 	/// <summary>
+	/// The fair mode's copy of each hero (pvp_user_card) under an id of its own: the hero's id -> the copy's.
+	/// </summary>
+	public readonly Dictionary<int, int> FairIds = new Dictionary<int, int>();
+	/// <summary>
 	/// When the arena's challenge cooldown ends (arena_colling is what is left of it).
 	/// </summary>
 	public long ArenaCoolEnd;
 	readonly Dictionary<int, FreeDrawTimes> mFreeDraws = new Dictionary<int, FreeDrawTimes>();
 	Dictionary<string, string> mSent = new Dictionary<string, string>();
-	int mNextId = 1;
+	/// <summary>
+	/// The ids of the player's things start at 100: the client takes a hero of a lower id for one of
+	/// the arena's free heroes (StateConstellationField, StateBattlePrepare, StateBattleFail).
+	/// </summary>
+	int mNextId = 100;
 	long mStaminaTime = World.Now;
 
 	/// <summary>
@@ -163,6 +171,11 @@ public class Player
 		U.arena_colling = (int)Math.Max(0, ArenaCoolEnd - now);
 		Api.JoinWait(this);
 		Api.FairCards(this);
+		// the real-time line-up (the strength 3v3's, the 1v1 ladder's, the arena guard's) is the story
+		// team until the player sets one: the strength room's seat shows its first hero
+		if (U.pvponlineline.Count == 0)
+			foreach (Lineup l in U.storyline)
+				U.pvponlineline.Add(new Lineup { id = l.id, position = l.position, site = l.site });
 		Api.Titles(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)
