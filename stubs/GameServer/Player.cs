@@ -515,7 +515,8 @@ public class Player
 	}
 
 	/// <summary>
-	/// Items are kept by item id; a count that reaches 0 removes the entry.
+	/// Items are kept by item id; a count that reaches 0 stays at 0, as the client reads it (its
+	/// lists skip such entries, and a box holding the item sees it run out).
 	/// </summary>
 	public void AddItem(int itemId, int num)
 	{
@@ -526,9 +527,7 @@ public class Player
 				return;
 			D.userItem[itemId] = i = new UserItem { item_id = itemId };
 		}
-		i.number += num;
-		if (i.number <= 0)
-			D.userItem.Remove(itemId);
+		i.number = Math.Max(0, i.number + num);
 	}
 
 	public void UseItems(int itemId, int num)

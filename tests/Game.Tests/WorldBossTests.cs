@@ -209,8 +209,8 @@ public class WorldBossTests
 		Click(UseBox + "btn_use_confirm");
 		Until(() => Me.U.mine_vigor == 10, "the second potion's vigor");
 		Assert.Equal(0, Me.ItemCount(200113));
-		Click(UseBox + "btn_cancel_use");
-		Assert.Null(Find(Root + "/pgo_use_box"));
+		// the last potion used, the box closes
+		Until(() => Find(Root + "/pgo_use_box") == null, "the box closed");
 		Settle();
 	}
 }
