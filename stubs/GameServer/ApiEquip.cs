@@ -53,17 +53,18 @@ public static partial class Api
 			p.Progress(21, done);
 			return new EquipStrengthResponse { status = done > 0 ? 1 : 0, crit_multi = 1 };
 		});
+		// one-key strengthen of a hero's equipment (use_gem: the stones missing bought with gems)
 		On("Equip/strengthenOneCard", c =>
 		{
 			Player p = c.P;
-			UserCardData hero = p.Card(c.Req<EquipStrengthOneCardRequest>().card_id);
-			int done = 0;
-			foreach (UserEquipData e in p.EquipsOf(hero.id))
-				done += Strengthen(p, e, 1000);
+			EquipStrengthOneCardRequest q = c.Req<EquipStrengthOneCardRequest>();
+			UserCardData hero = p.Card(q.card_id);
+			int done = StrengthenAll(p, p.EquipsOf(hero.id), q.use_gem == 1);
 			return new PublicResponse { status = done > 0 };
 		});
 
-		// stars (equipment of quality 7 and up): the star table's items; a blessing makes it sure
+		// stars (equipment of quality 7 and up): the star table's items; the wish stones asked for
+		// (the row's itemid, num of them) make it sure
 		On("Equip/upStar", c =>
 		{
 			Player p = c.P;
@@ -73,15 +74,22 @@ public static partial class Api
 			EquipStarConfig cfg = Tables.Equip.equipStarConfig.Find(x => x.startequip == info.site && x.star == e.star && x.endequip == info.color);
 			if (cfg == null || info.quality < 7)
 				return new PublicResponse();
+			var used = new Dictionary<int, int>();
+			Action<int, int> use = (id, num) => used[id] = (used.ContainsKey(id) ? used[id] : 0) + num;
 			using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(cfg.consume) ? "{}" : cfg.consume))
 			{
 				JsonElement items;
 				if (doc.RootElement.TryGetProperty("item", out items))
 					foreach (JsonElement i in items.EnumerateArray())
-						p.UseItems(Int(i, "object_id"), Int(i, "object_num"));
+						use(Int(i, "object_id"), Int(i, "object_num"));
 			}
 			if (q.is_zhufushi == 1)
-				p.Pay(0, 20);
+				use(cfg.itemid, cfg.num);
+			foreach (KeyValuePair<int, int> u in used)
+				if (p.ItemCount(u.Key) < u.Value)
+					throw new Refuse("not enough items");
+			foreach (KeyValuePair<int, int> u in used)
+				p.UseItems(u.Key, u.Value);
 			bool ok = q.is_zhufushi == 1 || World.Rng.Next(100) < Math.Max(1, cfg.rand);
 			if (ok)
 			{
@@ -313,12 +321,14 @@ public static partial class Api
 				throw new Refuse("take it off first");
 			var r = new FragmentSynthesisResponse { reward = new RandReward { money = info.sell_price } };
 			r.reward.equipScrap.Add(new RandRewardObject { object_id = info.id, object_num = Math.Max(1, info.scrap_num / 2) });
-			int stones = 0;
 			foreach (EquipStrengthen s in Tables.Equip.equipStrengthen)
 				if (s.quality == info.quality && s.times <= e.strengthen && s.item_id > 0)
-					stones += s.item_num;
-			if (stones > 0)
-				r.reward.item.Add(new RandRewardObject { object_id = 200040, object_num = stones });
+				{
+					RandRewardObject stones = r.reward.item.Find(x => x.object_id == s.item_id);
+					if (stones == null)
+						r.reward.item.Add(stones = new RandRewardObject { object_id = s.item_id });
+					stones.object_num += s.item_num;
+				}
 			p.RemoveEquip(e);
 			p.Give(r.reward);
 			return r;
@@ -518,6 +528,83 @@ public static partial class Api
 			done++;
 		}
 		EquipStats(e);
+		return done;
+	}
+
+	/// <summary>
+	/// One-key strengthen as StateEquipUpgradeNew.CaculateUpgradeMaterials plans it: the pieces
+	/// below the highest rise first, then all of them a level a round, while the gold lasts. A
+	/// level short of stones stops its piece, or with gems buys the stones missing at the buy
+	/// table's price (GameInfoDatabase.FindBuyItem) while the gems last; the stones bought are paid
+	/// as OneBtnUpgradeUseGem prices them (each kind's count at once). Returns the levels gained.
+	/// </summary>
+	static int StrengthenAll(Player p, List<UserEquipData> equips, bool useGem)
+	{
+		var target = new Dictionary<UserEquipData, int>();
+		var taken = new Dictionary<int, int>();
+		var bought = new Dictionary<int, int>();
+		long gold = 0, gem = 0;
+		int top = 0, done = 0;
+		foreach (UserEquipData e in equips)
+		{
+			target[e] = e.strengthen;
+			top = Math.Max(top, e.strengthen);
+		}
+		Func<UserEquipData, bool> raise = e =>
+		{
+			Equip info = p.EquipInfo(e.equip_id);
+			int next = target[e] + 1;
+			EquipStrengthen cost = Tables.Equip.equipStrengthen.Find(x => x.quality == info.quality && x.times == next);
+			if (cost == null || next > p.U.level || next > info.strengthen || p.U.money < gold + cost.gold)
+				return false;
+			if (cost.item_id > 0 && cost.item_num > 0)
+			{
+				int have = p.ItemCount(cost.item_id), held = taken.ContainsKey(cost.item_id) ? taken[cost.item_id] : 0;
+				if (have >= held + cost.item_num)
+					taken[cost.item_id] = held + cost.item_num;
+				else if (!useGem)
+					return false;
+				else
+				{
+					int less = held + cost.item_num - have;
+					BuyItem price = GameInfoDatabase.FindBuyItem(cost.item_id, less);
+					if (price == null || p.U.gem < gem + price.cost_num)
+						return false;
+					gem += price.cost_num;
+					bought[cost.item_id] = (bought.ContainsKey(cost.item_id) ? bought[cost.item_id] : 0) + less;
+					taken[cost.item_id] = have;
+				}
+			}
+			gold += cost.gold;
+			target[e] = next;
+			return true;
+		};
+		Func<bool> round = () =>
+		{
+			bool any = false;
+			foreach (UserEquipData e in equips)
+				if (e.strengthen < top && raise(e))
+					any = true;
+			return any;
+		};
+		while (round())
+		{
+		}
+		do
+			top++;
+		while (round());
+		int pay = 0;
+		foreach (KeyValuePair<int, int> b in bought)
+			pay += GameInfoDatabase.FindBuyItem(b.Key, b.Value).cost_num;
+		p.Pay((int)gold, pay);
+		foreach (KeyValuePair<int, int> t in taken)
+			p.UseItems(t.Key, t.Value);
+		foreach (UserEquipData e in equips)
+		{
+			done += target[e] - e.strengthen;
+			e.strengthen = target[e];
+			EquipStats(e);
+		}
 		return done;
 	}
 

@@ -12,7 +12,7 @@ public class EquipTests
 	const string Equip = "ui_scene_equip(Clone)";
 	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
 	const string Tip = "ui_widget_warning_box(Clone)";
-	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001, Chest = 200050, Key = 200051;
+	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001, Chest = 200050, Key = 200051, WishStone = 110017;
 
 	// Levels, gold and the stones the equipment screens need (they unlock from level 10 to 18).
 	static void Ready()
@@ -175,26 +175,45 @@ public class EquipTests
 		OpenEquip();
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		OnServer(p => p.UseItems(WishStone, p.ItemCount(WishStone)));
+		Sync();
 		int stones = Me.ItemCount(Stone);
 		Click(Equip + "/btn_star_up");
 		WaitState("StateEquipStarup");
+		const string Other = "ui_panel_equip_star_up(Clone)/pgo_equip_other/";
+		Until(() => Label(Other + "label_mat3") == "0/1", "the wish stones owned and needed");
 		// the wish stone's bulk-buy box names it and sells one at the buy table's price
-		int wish = Me.ItemCount(110017);
 		long gem = Me.U.gem;
-		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_wish_stone");
+		Click(Other + "btn_wish_stone");
 		Until(() => Label("ui_panel_buy_box_10(Clone)/label_item_name") == "Wish Stone", "the wish stone's box");
 		Click("ui_panel_buy_box_10(Clone)/btn_10");
-		Until(() => Me.ItemCount(110017) == wish + 1, "a wish stone bought");
-		Assert.Equal(gem - GameInfoDatabase.FindBuyItem(110017, 1).cost_num, Me.U.gem);
-		Click("ui_panel_equip_star_up(Clone)/pgo_equip_other/btn_confirm");
+		Until(() => Me.ItemCount(WishStone) == 1, "a wish stone bought");
+		gem -= GameInfoDatabase.FindBuyItem(WishStone, 1).cost_num;
+		Assert.Equal(gem, Me.U.gem);
+		Until(() => Label(Other + "label_mat3") == "1/1", "the wish stone shown");
+		// chosen, it makes the star sure and is taken (no gems)
+		Click(Other + "btn_select");
+		Assert.Equal("[FF0000]Success rate 100%", Label(Other + "label_perment"));
+		Click(Other + "btn_confirm");
 		Until(() => mithril.star == 1, "the first star (a sure one)");
 		Assert.Equal(stones - 5, Me.ItemCount(Stone));
+		Assert.Equal(0, Me.ItemCount(WishStone));
+		Assert.Equal(gem, Me.U.gem);
 		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_equip_attribute/label_max"));
 		Assert.Null(Find("ui_panel_equip_star_up(Clone)/pgo_help"));
 		const string Stat = "ui_starupShow(Clone)/MainObj/panel_item/attri_1/";
 		GameObject ok = WaitFor("ui_starupShow(Clone)/btn_ok");
 		Assert.NotEqual(Label(Stat + "attr_before"), Label(Stat + "attr_after"));
 		Click(ok);
+		// still chosen with none left: the lack box, and nothing is sent
+		stones = Me.ItemCount(Stone);
+		Until(() => Label(Other + "label_mat3") == "0/1", "no wish stone left");
+		Click(Other + "btn_confirm");
+		Until(() => Label("ui_widget_warning_box2(Clone)/label_content") == "Not enough wish stones. Get more?", "the wish stone lack box");
+		Click("ui_widget_warning_box2(Clone)/btn_left");
+		Wait(1f);
+		Assert.Equal(1, mithril.star);
+		Assert.Equal(stones, Me.ItemCount(Stone));
 	}
 
 	[Fact]
@@ -403,14 +422,20 @@ public class EquipTests
 	{
 		Ready();
 		UserEquipData mithril = Give(MithrilSword);
+		// strengthened twice: the stones those levels took come back
+		OnServer(p => p.D.userEquip[mithril.id].strengthen = 2);
+		Sync();
 		long money = Me.U.money;
 		int shards = Me.EquipScrapCount(MithrilSword);
+		var strengthen = Tables.Equip.equipStrengthen.Where(x => x.quality == 7 && x.times <= 2).ToList();
+		int stones = Me.ItemCount(strengthen[0].item_id);
 		OpenBackpack("btn_equip", i => i.userequip != null && i.userequip.id == mithril.id);
 		Click("ui_scene_backpack(Clone)/btn_break");
 		Click(WaitFor(Confirm));
 		Until(() => !Me.D.userEquip.ContainsKey(mithril.id), "the weapon broken down");
 		Assert.Equal(money + Tables.Equip.equip.Find(x => x.id == MithrilSword).sell_price, Me.U.money);
 		Assert.True(Me.EquipScrapCount(MithrilSword) > shards);
+		Assert.Equal(stones + strengthen.Sum(x => x.item_num), Me.ItemCount(strengthen[0].item_id));
 		// every unworn, never-raised blue treasure sold at once (is_all), the raised one kept
 		OnServer(p =>
 		{
