@@ -253,7 +253,8 @@ public static partial class Api
 	/// One kind of item used n times: experience to a hero, gold, stamina, a chest (with its key),
 	/// a gift box.
 	/// </summary>
-	// the vigor potion of the world boss and the mine-cart battle (StateMoshenLeaving, UnionMine)
+	// the vigor potion of the world boss and the mine-cart battle (StateMoshenLeaving, UnionMine): the
+	// item's exp a potion as UnionMine.SupplyVigor reads it; the vigor's wait is counted again
 	const int VigorPotion = 200113;
 	// the score ring's vigor potion (StateScoreRing, StateScoreRing2): the ring's vigor (userInfo.vigor),
 	// the item's exp a potion as StateScoreRing2.SupplyVigor reads it
@@ -267,7 +268,9 @@ public static partial class Api
 		p.UseItems(itemId, num);
 		if (itemId == VigorPotion)
 		{
-			p.U.mine_vigor += item.object_id * num;
+			MineVigor(p);
+			p.U.mine_vigor += item.exp * num;
+			MineVigor(p);
 			return;
 		}
 		if (itemId == RingPotion)
