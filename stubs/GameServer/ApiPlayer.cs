@@ -42,7 +42,8 @@ public static partial class Api
 			r.status = true;
 			return r;
 		});
-		On("Item/saleItem", c => SellItems(c));
+		// the backpack's sell box reads a UseItemResponse (StateBackpackSellBox), the junk sale a PublicResponse
+		On("Item/saleItem", c => new UseItemResponse { status = SellItems(c).status });
 		On("Item/saleItemUseLess", c => SellItems(c));
 
 		// alchemy: gems to gold, dearer with each exchange of the day, sometimes a critical
@@ -325,7 +326,7 @@ public static partial class Api
 	/// <summary>
 	/// Sells the items of uselist (or every item of no use, when empty) for their price.
 	/// </summary>
-	static object SellItems(Ctx c)
+	static PublicResponse SellItems(Ctx c)
 	{
 		Player p = c.P;
 		string list = string.Empty;

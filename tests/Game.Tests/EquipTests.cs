@@ -510,6 +510,18 @@ public class EquipTests
 		Click("ui_scene_backpack(Clone)/btn_detail");
 		Until(() => Me.ItemCount(RoastLeg) == legs - 1, "a leg eaten");
 		Assert.Equal(Tables.Base.item.Find(x => x.id == RoastLeg).object_id, Me.AP);
+		// the legs left are sold for their price, and the backpack stays open
+		int money = Me.U.money;
+		NoException(() =>
+		{
+			Click(Cell(i => i.item != null && i.item.id == RoastLeg).gameObject);
+			Click("ui_scene_backpack(Clone)/btn_sell");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			Until(() => Me.ItemCount(RoastLeg) == 0 && InState("StateBackpack") && !InState("StateBackpackSellBox"), "the legs sold");
+			Frames(10);
+		});
+		Assert.Equal(money + (legs - 1) * Tables.Base.item.Find(x => x.id == RoastLeg).sell_price, Me.U.money);
+		Assert.True(InState("StateBackpack"));
 		for (int left = Me.ItemCount(Chest) - 1, opened = 0; opened < 2; opened++, left--)
 			NoException(() =>
 			{
