@@ -6,7 +6,8 @@ using UnityEngine;
 /// Bulk-buy box for one item (prefab ui_new/ui_panel_buy_box_10): the item's icon, name, text and
 /// owned count, and two buttons buying the smaller (min) and the larger (max) amount. Prices come
 /// from the buy table (GameInfoDatabase.FindBuyItems: cost per amount, cost_type 1 gold, 2 gems).
-/// A buy goes to Item/buyItem (WWWURL.buyitem); on success the box closes and onBought runs.
+/// A buy goes to Item/buyItem (WWWURL.buyitem); on success the top bars show the gems or gold left,
+/// the box closes and onBought runs.
 /// onClose runs whenever the box closes, bought or not.
 /// </summary>
 public class CBuyItemBox
@@ -183,6 +184,16 @@ public class CBuyItemBox
 		request.num = num;
 		WWWRequestHelper.SendRequest2<BuyItemRequest>(WWWURL.buyitem, request, delegate
 		{
+			// the price paid shows at once in the top bars on screen and, as the alchemy box does, in the
+			// equipment screen's (the owners' refreshes show the items)
+			foreach (TopbarPanel bar in UnityEngine.Object.FindObjectsOfType<TopbarPanel>())
+			{
+				bar.UpdateTopbar();
+			}
+			if (StateEquipNew.share != null)
+			{
+				StateEquipNew.share.UpdateMoney();
+			}
 			Action onBought = mOnBought;
 			Close();
 			if (onBought != null)

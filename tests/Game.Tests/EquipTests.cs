@@ -191,6 +191,7 @@ public class EquipTests
 		gem -= GameInfoDatabase.FindBuyItem(WishStone, 1).cost_num;
 		Assert.Equal(gem, Me.U.gem);
 		Until(() => Label(Other + "label_mat3") == "1/1", "the wish stone shown");
+		Until(() => Label(Equip + "/StoneCountLab") == gem.ToString(), "the gems left shown");
 		// chosen, it makes the star sure and is taken (no gems)
 		Click(Other + "btn_select");
 		Assert.Equal("[FF0000]Success rate 100%", Label(Other + "label_perment"));
