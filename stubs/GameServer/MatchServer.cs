@@ -388,10 +388,13 @@ public static class MatchServer
 		return Conns.FindAll(x => x.Team == t);
 	}
 
-	static void Broadcast(Team t)
+	// but: the member whose own request changed the team, whose answer carries it already (a second
+	// copy in the same frame has the client seat his hero's model twice)
+	static void Broadcast(Team t, Conn but = null)
 	{
 		foreach (Conn p in ConnsOf(t))
-			Send(p, "Team_Update", new TeamResponse { Team = t });
+			if (p != but)
+				Send(p, "Team_Update", new TeamResponse { Team = t });
 	}
 
 	/// <summary>
@@ -491,7 +494,7 @@ public static class MatchServer
 					t.Member2 = q.Me;
 				c.Team = t;
 				Send(c, key, new TeamResponse { Team = t });
-				Broadcast(t);
+				Broadcast(t, c);
 				break;
 			}
 			case "Team_Quit":
@@ -511,7 +514,7 @@ public static class MatchServer
 						t.Member1 = q.Me;
 					else if (t.Member2 != null && t.Member2.UserID == q.Me.UserID)
 						t.Member2 = q.Me;
-					Broadcast(t);
+					Broadcast(t, c);
 				}
 				Send(c, key, new TeamResponse { Team = t });
 				break;
@@ -538,7 +541,7 @@ public static class MatchServer
 				else
 					t.Member2 = q.Friend;
 				Send(c, key, new TeamResponse { Team = t });
-				Broadcast(t);
+				Broadcast(t, c);
 				break;
 			}
 			case "Team_StartBattle":
