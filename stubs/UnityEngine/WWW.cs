@@ -13,7 +13,9 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient s_http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// Idle connections are dropped before a server's keep-alive timeout (15 s for HttpListener) closes them,
+		// so no request is sent on a connection the server is closing.
+		static readonly HttpClient s_http = new HttpClient(new SocketsHttpHandler { PooledConnectionIdleTimeout = TimeSpan.FromSeconds(10) }) { Timeout = TimeSpan.FromSeconds(30) };
 		static readonly List<WWW> s_pending = new List<WWW>();
 
 		readonly Task m_task;
