@@ -281,13 +281,21 @@ public class SocialTests
 		});
 		Sync();
 		Click("ui_scene_main_menu(Clone)/btn_mailbox");
+		// the captions the prefabs' own scripts give in Awake: the box's title, the rows' (copied from the
+		// template), the page's sender heading, and over a gift the attachments' heading
+		Assert.Equal("Mail", Label("ui_widget_mail(Clone)/mltext_YouJian"));
+		Transform giftRow = MailRow(title).transform;
+		Assert.Equal(new[] { "From", "Open", "Ready to claim" }, new[] { "mltext_FaJianRen", "Btn_mail/mltext_DaKai", "mltext_KeLingQu" }
+			.Select(n => giftRow.Find(n).GetComponent<UILabel>().text));
 		Press(MailRow(letter), "Btn_mail");
 		Assert.Equal(letter, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		Assert.Equal("From", Label("ui_widget_mailbox_mail(Clone)/mltext_FaJianRen"));
 		// a letter shows no gift row, not even the gifts' blank template
 		Assert.DoesNotContain(Find("ui_widget_mailbox_mail(Clone)").GetComponentsInChildren<Transform>(), t => t.name.StartsWith("GiftItem"));
 		Click("ui_widget_mailbox_mail(Clone)/Btn_Close");
 		Press(MailRow(title), "Btn_mail");
 		Assert.Equal(title, Label("ui_widget_mailbox_mail(Clone)/mltext_ZhuTi"));
+		Assert.Equal("Attachments", Label("ui_widget_mailbox_mail(Clone)/ScrollView_Content/Label_Content/mltext_FuJian"));
 		Until(() => WithLabel("ui_widget_mailbox_mail(Clone)/GiftItemRoot/Table", "1234") != null, "the gift's row");
 		long gold = Me.U.money;
 		Click("ui_widget_mailbox_mail(Clone)/Btn_GetGift");
