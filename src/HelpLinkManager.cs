@@ -1,15 +1,19 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Navigation of the help pages (pages on the data server, under domain + "help/"). The page
-/// shown and the pages it was reached from are kept, so the back key goes back page by page.
+/// Navigation of the help pages (plain text pages on the data server, under domain + "help/"),
+/// shown in the open help box's label_content. The page shown and the pages it was reached from
+/// are kept, so the back key goes back page by page.
 /// </summary>
 public static class HelpLinkManager
 {
 	private static string sDomain = string.Empty;
 	private static string sPage;
 	private static string sTitle;
+	// The text the last page put into the help box.
+	private static string sShown;
 	private static readonly Stack<KeyValuePair<string, string>> sHistory = new Stack<KeyValuePair<string, string>>();
 
 	public static void SetDomain(string domain)
@@ -38,7 +42,35 @@ public static class HelpLinkManager
 	{
 		sPage = page;
 		sTitle = title;
-		Debug.Log("help page " + sDomain + "help/" + page + (string.IsNullOrEmpty(title) ? string.Empty : " (" + title + ")"));
+		string url = sDomain + "help/" + page;
+		Debug.Log("help page " + url + (string.IsNullOrEmpty(title) ? string.Empty : " (" + title + ")"));
+		StateManager.share.StartCoroutine(Load(url, page));
+	}
+
+	/// <summary>
+	/// Fetches the page and puts its text into the open help box, unless another page was asked for
+	/// meanwhile or the box was opened with a text of its own (WidgetStateHelp.Create's helpText).
+	/// </summary>
+	private static IEnumerator Load(string url, string page)
+	{
+		WWW www = new WWW(url);
+		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			Logger.Out(typeof(HelpLinkManager), LogLevel.WARNING, "help page " + url + ": " + www.error);
+			yield break;
+		}
+		if (page != sPage || WidgetStateHelp.share == null || WidgetStateHelp.share.uiroot == null)
+		{
+			yield break;
+		}
+		UILabel label = WidgetStateHelp.share.uiroot.GetComponent<ui_widget_userinfo_help>().label_content;
+		if (string.IsNullOrEmpty(label.text) || label.text == sShown)
+		{
+			sShown = www.text.Trim();
+			label.text = sShown;
+		}
+		www.Dispose();
 	}
 
 	/// <summary>

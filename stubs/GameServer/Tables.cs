@@ -3,7 +3,8 @@
 // data-package address: the tables as gameinfo.{type}{ver}.bin.zip (zlib of their protobuf), and
 // the data package (Android/index_{ver}.bin listing its files, each served under its MD5): the
 // dialogue scripts of StreamingAssets/Lua (the client finds a script only when it is in its data
-// folder too) and the files of GameInfo/package (bsd.json written as the skill data bsd.bin).
+// folder too) and the files of GameInfo/package (bsd.json written as the skill data bsd.bin); its help/
+// pages (the help box's plain text pages) are served as they are at pkg/help/<page>.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,6 +84,8 @@ public static class Tables
 	static readonly Dictionary<string, byte[]> sZips = new Dictionary<string, byte[]>();
 	static readonly Dictionary<string, byte[]> sPackage = new Dictionary<string, byte[]>();
 	static byte[] sIndex;
+	// The help pages (package/help/<page>), served as they are at pkg/help/<page>, not in the index.
+	static readonly Dictionary<string, byte[]> sHelp = new Dictionary<string, byte[]>();
 	public static int PackageVersion;
 	/// <summary>
 	/// The skill data as the client reads it (bsd.bin), empty without the file.
@@ -184,6 +187,11 @@ public static class Tables
 			{
 				byte[] bytes = File.ReadAllBytes(file);
 				string rel = Path.GetRelativePath(roots[r], file).Replace('\\', '/');
+				if (rel.StartsWith("help/"))
+				{
+					sHelp[rel.Substring("help/".Length)] = bytes;
+					continue;
+				}
 				if (Path.GetFileName(rel).StartsWith("text_") && rel.EndsWith(".txt"))
 				{
 					bytes = TextTable(File.ReadAllLines(file), rel == "text_en.txt" ? Texts : null);
@@ -283,6 +291,11 @@ public static class Tables
 			string type = name.Substring(9, name.Length - 9 - 8).TrimEnd("0123456789".ToCharArray());
 			byte[] zip;
 			return sZips.TryGetValue(type, out zip) ? zip : null;
+		}
+		if (path.StartsWith("pkg/help/"))
+		{
+			byte[] page;
+			return sHelp.TryGetValue(path.Substring("pkg/help/".Length), out page) ? page : null;
 		}
 		if (path.StartsWith("pkg/Android/"))
 		{

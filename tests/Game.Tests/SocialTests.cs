@@ -431,12 +431,15 @@ public class SocialTests
 	[Fact]
 	public void ANewNameCostsGemsAndATakenNameIsRefused()
 	{
+		EnsureMainMenu();
 		OnServer(p => p.U.gem = Math.Max(p.U.gem, 1000));
 		Sync();
 		OpenProfile();
-		// the help opens over the profile and closes; with no user centre on this platform its caption
-		// is hidden with its button
+		// the help opens over the profile with the main help page of the data package and closes; with
+		// no user centre on this platform its caption is hidden with its button
 		Click("ui_widget_userinfo_base(Clone)/btn_help");
+		string page = System.Text.Encoding.UTF8.GetString(Tables.Serve("pkg/help/help_main")).Trim();
+		Until(() => Label("ui_widget_userinfo_help(Clone)/label_content") == page, "the main help page shown");
 		Click("ui_widget_userinfo_help(Clone)/btn_close");
 		Until(() => Find("ui_widget_userinfo_help(Clone)") == null, "the help closed");
 		Assert.Null(WithLabel("ui_widget_userinfo_base(Clone)", "User centre"));
