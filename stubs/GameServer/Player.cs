@@ -176,6 +176,11 @@ public class Player
 		if (U.pvponlineline.Count == 0)
 			foreach (Lineup l in U.storyline)
 				U.pvponlineline.Add(new Lineup { id = l.id, position = l.position, site = l.site });
+		// the fair 3v3's the same way, the fair copy of the story team's first hero (what the fair room's
+		// GetMainCardID saves when it finds none): the room's power reads it on entry
+		int fair;
+		if (U.pvponline3v3line.Count == 0 && U.storyline.Count > 0 && FairIds.TryGetValue(U.storyline[0].id, out fair))
+			U.pvponline3v3line.Add(new Lineup { id = fair, position = 1 });
 		Api.Titles(this);
 		int day = DateTime.Now.DayOfYear;
 		if (U.now_day != day)

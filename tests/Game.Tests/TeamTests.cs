@@ -115,7 +115,15 @@ public class TeamTests
 
 	static void BeatTheRobotTeam(bool strength)
 	{
+		// with no 3v3 line-up yet (a new player's), the fair copy of the story team's first hero is it
+		EnsureMainMenu();
+		OnServer(p => p.U.pvponline3v3line.Clear());
 		Open(strength);
+		var lead = new UserCardData();
+		lead.CopyFrom(GameRuntimeData.userinfo.pvp_user_card.Single(c => c.id == GameRuntimeData.userinfo.pvponline3v3line.Single().id));
+		Assert.Equal(Me.Card(Me.U.storyline[0].id).card_id, lead.card_id);
+		Assert.NotEqual(0, lead.FightPoint);
+		string power = "Power: " + lead.FightPoint;
 		var mates = World.PlayersOf(Me.Area).Where(p => p.Acc.IsNpc).Take(2).Select(p => new Mate(p, strength)).ToList();
 		double full = Tables.Config.baseConfig.warriors_time;
 		// The leader starts the battle; the members in the room send their heroes and are ready: the
@@ -143,6 +151,8 @@ public class TeamTests
 			// the reward info opens on the stages' rows, each with its rewards; the battle tab hides them
 			// (the team, the line-up and the hero choice are not shown on the team list)
 			Assert.Null(Find(Ui + "pgo_info"));
+			Until(() => Label(Ui + "pgo_player_info/label_info_power") != string.Empty, "the room's power on entry");
+			Assert.Equal(power, Label(Ui + "pgo_player_info/label_info_power"));
 			Assert.True(Find(Ui + "pgo_player_home") == null && Find(Ui + "pgo_mylineup") == null && Find(Ui + "pgo_hero_select") == null);
 			Click(Ui + "btn_real_reward");
 			string rows = Ui + "pgo_info/Scroll_View_Reward/pgo_rewardranklist/wrap_rewardlist_item/";
@@ -155,6 +165,7 @@ public class TeamTests
 			Click(Ui + "pgo_team_home/btn_team_create");
 			Until(() => Label(Ui + "pgo_player_home/btn_player1/label_player1") == Me.U.nickname, "the team made");
 			Assert.Null(Find(Ui + "pgo_team_home"));
+			Assert.Equal(power, Label(Ui + "pgo_player_info/label_info_power"));
 			// a tap on one's own seat opens the line-up on the hero's first skill; its back button shuts it
 			Click(Ui + "pgo_player_home/pgo_pivot");
 			Assert.NotNull(Find(Ui + "pgo_mylineup/Skill1/highlight1"));
