@@ -12,7 +12,7 @@ public class EquipTests
 	const string Equip = "ui_scene_equip(Clone)";
 	const string Confirm = "ui_widget_warning_box2(Clone)/btn_right";
 	const string Tip = "ui_widget_warning_box(Clone)";
-	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, Stone = 200040, Chalice = 700001, RoastLeg = 103001, Chest = 200050, Key = 200051, WishStone = 110017;
+	const int Seraphine = 6003, IronSword = 400101, BronzeSword = 400401, MithrilSword = 400301, MithrilHelm = 400302, Stone = 200040, Chalice = 700001, RoastLeg = 103001, Chest = 200050, Key = 200051, WishStone = 110017;
 
 	// Levels, gold and the stones the equipment screens need (they unlock from level 10 to 18).
 	static void Ready()
@@ -61,10 +61,10 @@ public class EquipTests
 		Until(() => GameRuntimeData.currentUserCardData != null && GameRuntimeData.currentUserCardData.card_id == Seraphine, "the lead chosen");
 	}
 
-	// Slot 1 (the weapon) of the chosen hero: the equipment list, its best piece, the swap button.
-	static void WearWeapon()
+	// Slot n (1: the weapon) of the chosen hero: the equipment list, its best piece, the swap button.
+	static void WearWeapon(int slot = 1)
 	{
-		Click(Equip + "/widget_equipslot_1");
+		Click(Equip + "/widget_equipslot_" + slot);
 		if (!InState("StateEquipList4Equip"))
 			Click("ui_panel_equip_main(Clone)/btn_swap");
 		WaitState("StateEquipList4Equip");
@@ -87,6 +87,16 @@ public class EquipTests
 		Assert.Null(Find("ui_panel_equip_main(Clone)/pgo_solution"));
 		Assert.Equal(Lead.id, Me.D.userEquip[mithril.id].u_card_id);
 		Until(() => Label(Equip + "/label_equipname") == "Mithril Sword", "the worn weapon's name");
+		// a second piece of its set: the set popup names the 2-piece bonus (set 3's skill group 60) and the hero has it
+		UserEquipData helm = Give(MithrilHelm);
+		WearWeapon(2);
+		Until(() => Lead.equip_2 == helm.id, "the helm worn");
+		Click(Equip + "/btn_set");
+		string bonus = null;
+		Until(() => (bonus = Label(Equip + "/pgo_set_info/label_set_effect")) != null && bonus.Contains("2 pieces: Attack +15%"), "the set's 2-piece bonus");
+		Assert.Contains("4 pieces: Life +30%", bonus);
+		Assert.Equal(0.15f, Lead.CardEquips.EquipAttributes.physical_atk_rate, 3);
+		Click(Equip + "/pgo_set_info/btn_close");
 	}
 
 	[Fact]
