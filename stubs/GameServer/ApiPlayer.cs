@@ -411,19 +411,21 @@ public static partial class Api
 		else if (kind == GoldRushBoard)
 		{
 			players.RemoveAll(o => GoldRushWeekWave(o) == 0);
-			players.Sort((a, b) => GoldRushWeekWave(b).CompareTo(GoldRushWeekWave(a)));
+			players.Sort((a, b) => GoldRushWeekWave(b) != GoldRushWeekWave(a) ? GoldRushWeekWave(b).CompareTo(GoldRushWeekWave(a)) : a.U.id.CompareTo(b.U.id));
 		}
 		else
 		{
 			var fight = new Dictionary<Player, int>();
 			if (kind == 2)
 				players.ForEach(o => fight[o] = o.FightPoint());
-			players.Sort((a, b) => kind == 2 ? fight[b].CompareTo(fight[a])
+			Comparison<Player> by = (a, b) => kind == 2 ? fight[b].CompareTo(fight[a])
 				: kind == 4 ? Stars(b).CompareTo(Stars(a))
 				: kind == 5 ? Intimacy(b).CompareTo(Intimacy(a))
 				: kind == 12 ? WheelPoints(b).CompareTo(WheelPoints(a))
 				: kind == 21 ? TopFloor(b).CompareTo(TopFloor(a))
-				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp));
+				: b.U.level != a.U.level ? b.U.level.CompareTo(a.U.level) : b.U.exp.CompareTo(a.U.exp);
+			// tied players by their account, the earlier first (List.Sort keeps no order of its own)
+			players.Sort((a, b) => by(a, b) != 0 ? by(a, b) : a.U.id.CompareTo(b.U.id));
 		}
 		var r = new LeadBoardResponse();
 		for (int i = 0; i < players.Count; i++)

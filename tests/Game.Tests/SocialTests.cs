@@ -395,12 +395,38 @@ public class SocialTests
 		Assert.Equal(byFight[0], Label("panel_player_info(Clone)/label_name"));
 		Until(() => Label("panel_player_info(Clone)/label_rank") == "1", "the player's place on the card");
 		Click("panel_player_info(Clone)/btn_close");
-		// the tower board ranks by the highest floor
-		OnServer(p => Npc("Orla").U.farm_level = 7000003);
-		Click("RankList(Clone)/btn_8");
-		Until(() => Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/label_rankdependence") == "3", "the top floor leading");
-		// the fifth never climbed (only Orla and the player may have)
-		Assert.Equal("0", Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_5/label_rankdependence"));
+		// the tower board ranks by the highest floor, tied players by their account also when the
+		// area holds 17 and more (twelve more players here)
+		var more = new List<Account>();
+		OnServer(p =>
+		{
+			Npc("Orla").U.farm_level = 7000003;
+			for (int i = 0; i < 12; i++)
+			{
+				more.Add(World.Create("tie" + DateTime.Now.Ticks % 100000 + i, "secret12"));
+				more[i].Players[p.Area] = new Player(more[i], p.Area);
+				more[i].Players[p.Area].U.nickname = "Tie" + i;
+			}
+		});
+		try
+		{
+			Click("RankList(Clone)/btn_8");
+			Until(() => Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_1/label_rankdependence") == "3", "the top floor leading");
+			// the fifth never climbed (only Orla and the player may have)
+			Assert.Equal("0", Label("RankList(Clone)/wrap_list_item/widget_ranklistitem_5/label_rankdependence"));
+			string mine = Label("RankList(Clone)/widget_ranklistitem_self/label_rankdependence");
+			Player[] byFloor = World.PlayersOf(Me.Area).OrderByDescending(o => o == Me ? int.Parse(mine) : o == Npc("Orla") ? 3 : 0).ToArray();
+			for (int row = 2; row <= 5; row++)
+				Assert.Equal(byFloor[row - 1].U.nickname, RankName(row));
+			// the player's own rank is his row's (a number from the fourth on)
+			int place = Array.IndexOf(byFloor, Me) + 1;
+			if (place > 3)
+				Assert.Equal(place.ToString(), Label("RankList(Clone)/widget_ranklistitem_self/label_ranknum"));
+		}
+		finally
+		{
+			OnServer(p => World.Accounts.RemoveAll(more.Contains));
+		}
 		Click("RankList(Clone)/btn_7");
 		string guild = Api.Guilds.Where(g => g.Area == Me.Area).OrderByDescending(g => g.Info.level).ThenByDescending(g => g.Info.construct).First().Info.name;
 		Until(() => RankName(1) == guild, "the guild board");
