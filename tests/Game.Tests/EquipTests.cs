@@ -97,6 +97,9 @@ public class EquipTests
 		Assert.Contains("4 pieces: Life +30%", bonus);
 		Assert.Equal(0.15f, Lead.CardEquips.EquipAttributes.physical_atk_rate, 3);
 		Click(Equip + "/pgo_set_info/btn_close");
+		// the helm goes again: the set's bonus would let the lost-battle test's lone hero win
+		OnServer(p => p.RemoveEquip(p.D.userEquip[helm.id]));
+		Sync();
 	}
 
 	[Fact]
