@@ -66,7 +66,7 @@ public static partial class Api
 		int mine = GoldRushWeekWave(p);
 		int rank = 1;
 		foreach (Player o in World.PlayersOf(p.Area))
-			if (o != p && GoldRushWeekWave(o) > mine)
+			if (o != p && (GoldRushWeekWave(o) > mine || GoldRushWeekWave(o) == mine && o.U.id < p.U.id))
 				rank++;
 		g.week_rank = mine > 0 ? rank : 0;
 		return g;
