@@ -87,10 +87,10 @@ public static partial class Api
 			// run out (its refresh, sent before this answer's callback, would log the client out)
 			p.Tick();
 			// a member's data carries the guild's war of the day, once it is paired, as the war's answers
-			// give it (the hall's leave check reads it)
+			// give it, else no war (not the last one's): the hall's leave and dismissal checks read it
 			Guild guild = Guilds.Find(g => g.Info.id == p.U.sociaty_id);
-			if (guild != null && WarOf(guild, false) != null)
-				ShowWar(p);
+			if (guild != null)
+				ShowWar(p, false);
 			p.ResendAll();
 			var r = new SelectAreaResponse();
 			r.random_nickname = RandomName();

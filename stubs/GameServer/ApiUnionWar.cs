@@ -349,12 +349,13 @@ public static partial class Api
 
 	/// <summary>
 	/// The player's view of the war: its state (1 running, 2 over: the guild with more morale won;
-	/// 0 no opponent), both sides, the player's counters and the war's events.
+	/// 0 no opponent), both sides, the player's counters and the war's events. Without make no war
+	/// is paired: with none paired today the view is of no war.
 	/// </summary>
-	static void ShowWar(Player p)
+	static void ShowWar(Player p, bool make = true)
 	{
 		Guild g = GuildOf(p);
-		War w = WarOf(g);
+		War w = WarOf(g, make);
 		UserSociatyBattle b = p.D.userSociatyBattle ?? (p.D.userSociatyBattle = new UserSociatyBattle());
 		var scene = new UserSociatyBattleScene { startTime = w == null ? (int)World.Now : w.Start, bigDragon = new SociatyBattleDragon(), littleDragon = new SociatyBattleDragon() };
 		b.scene = scene;

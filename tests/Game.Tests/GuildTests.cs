@@ -159,19 +159,30 @@ public class GuildTests
 	}
 
 	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs: by the
-	// server when it was paired after the login, at once when the login's data carries it.
+	// server when it was paired after the login, at once when the login's data carries it, as an
+	// officer's dismissal of a member is. The day after, with no war paired yet, both are done.
 	[Fact]
 	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
 	{
 		Guildless();
 		Player wren = World.PlayersOf(Me.Area).First(p => p.U.nickname == "Wren");
+		Player member = World.FindPlayer(Residents().Members.First(id => Residents().Jobs[id] == Api.JobMember));
 		Api.Guild rivals = null;
 		OnServer(p =>
 		{
 			Api.Join(rivals = Api.Found(p.Area, "Rivals", "1", wren), wren, Api.JobChairman);
-			Api.Join(Residents(), p, Api.JobMember);
+			Api.Join(Residents(), p, 2); // a vice-chairman, who dismisses members
 			Api.Wars.RemoveAll(w => w.A == Residents() || w.B == Residents());
 		});
+		string rows = Hall + "/Member_Info_Panel/Scroll View/wrap_list_item";
+		System.Action dismiss = () =>
+		{
+			Until(() => WithLabel(rows, member.U.nickname) != null, "the member's row");
+			Click(WithLabel(rows, member.U.nickname));
+			Click(Hall + "/Member_Info_Panel/btn_position_change");
+			Click(Hall + "/Member_Info_Panel/position_change_list/btn_position_fire");
+			WaitFor(Box);
+		};
 		for (int login = 0; login < 2; login++)
 		{
 			StartupTests.LogOut();
@@ -187,7 +198,35 @@ public class GuildTests
 			Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
 			CloseBox();
 		}
-		OnServer(p => Api.Leave(rivals, wren));
+		dismiss();
+		Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
+		Assert.Contains(member.U.id, Residents().Members);
+		CloseBox();
+
+		// the next day: yesterday's war is over and today's not paired (the login's data has none)
+		OnServer(p => Api.WarOf(Residents()).Start -= 86400);
+		StartupTests.LogOut();
+		StartupTests.LogIn(AccountName, AccountPassword);
+		MineCartTests.Open(false, () =>
+		{
+			OpenHall("Toggle_2");
+			dismiss();
+			Assert.Equal(MLString.union_FireSuccess, Label(Box + "/label_content"));
+			Assert.DoesNotContain(member.U.id, Residents().Members);
+			CloseBox();
+			Click(Hall + "/Member_Info_Panel/btn_quitunion");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			Until(() => Me.U.sociaty_id == 0, "the player to leave");
+		});
+		Assert.DoesNotContain(Api.Wars, w => w.A == Residents() || w.B == Residents());
+		if (Find(Box) != null)
+			CloseBox();
+		OnServer(p =>
+		{
+			Api.Join(Residents(), member, Api.JobMember);
+			Api.Leave(rivals, wren);
+		});
+		EnsureMainMenu();
 	}
 
 	[Fact]
