@@ -4,7 +4,9 @@
 // userSociatyBattleFullInfo: both guilds with their members' line-ups). A member fights the
 // opponent's member drawn for them (their defence line-up); a won fight, a sweep of one beaten
 // before, or a bomb brings the guild morale and construction and is kept as the war's event;
-// the week's kill ranking counts each fighter's won fights of the wars since Monday.
+// the week's kill ranking counts each fighter's won fights of the wars since Monday. The war's two
+// bosses (sociatyBattleConfig's little and big dragon) come by the clock its times give; a member's
+// hit at one takes its life and counts as his guild's damage to it.
 using System;
 using System.Collections.Generic;
 using Card2pb;
@@ -21,6 +23,11 @@ public static partial class Api
 		public readonly Dictionary<int, int> Construct = new Dictionary<int, int>();
 		// when each member's next fight comes back
 		public readonly Dictionary<long, long> RecoverAt = new Dictionary<long, long>();
+		// each boss's (0 the little dragon, 1 the big) coming, life left in it, when it fell in it,
+		// and each guild's damage to it
+		public readonly int[] BossComing = { -1, -1 }, BossDeadTime = new int[2];
+		public readonly long[] BossLife = new long[2];
+		public readonly Dictionary<int, int>[] BossDamage = { new Dictionary<int, int>(), new Dictionary<int, int>() };
 
 		public Guild Other(Guild g)
 		{
@@ -121,6 +128,8 @@ public static partial class Api
 			Guild g = GuildOf(p);
 			War w = WarOf(g);
 			SociatyBattleConfig cfg = Tables.Config.sociatyBattleConfig;
+			if (w != null && Running(w) && q.is_vs_user == 0)
+				return HitBoss(w, p, q);
 			if (w == null || !Running(w) || !w.Other(g).Members.Contains(q.enemy_id))
 				return new SociatyBattleResponse { error = 3 };
 			UserSociatyBattlePersonal mine = WarPersonal(w, p);
@@ -175,6 +184,79 @@ public static partial class Api
 			ShowWar(p);
 			return new SociatyBattleResponse { error = 1, construct = cfg.construct, morale = cfg.morale, damage = cfg.morale };
 		});
+	}
+
+	/// <summary>
+	/// A hit at the war's boss (the boss screen's, is_vs_user 0): gold or, with full_damage_for_dragon,
+	/// gems at the price of the player's hits at it so far (normal_ / full_vs_dragon_cost); it takes
+	/// a tenth of the player's fight point off the boss's life, three times that with gems (the
+	/// screen's triple attack), and counts it as his guild's damage. 1 hit, 2 not enough gems, 3 no
+	/// such boss alive.
+	/// </summary>
+	static SociatyBattleResponse HitBoss(War w, Player p, SociatyBattleRequest q)
+	{
+		SociatyBattleConfig cfg = Tables.Config.sociatyBattleConfig;
+		int which = q.enemy_id == cfg.big_dragon_id ? 1 : 0;
+		if ((q.enemy_id != cfg.little_dragon_id && which == 0) || Boss(w, which).alive == 0)
+			return new SociatyBattleResponse { error = 3 };
+		UserSociatyBattlePersonal mine = WarPersonal(w, p);
+		bool full = q.full_damage_for_dragon == 1;
+		List<int> prices = full ? cfg.full_vs_dragon_cost : cfg.normal_vs_dragon_cost;
+		int times = full ? (which == 1 ? mine.full_vs_big_dragon_times : mine.full_vs_little_dragon_times)
+			: (which == 1 ? mine.normal_vs_big_dragon_times : mine.normal_vs_little_dragon_times);
+		int price = prices.Count == 0 ? 0 : prices[Math.Min(times, prices.Count - 1)];
+		if (full && p.U.gem < price)
+			return new SociatyBattleResponse { error = 2 };
+		p.Pay(full ? 0 : price, full ? price : 0);
+		if (which == 1 && full)
+			mine.full_vs_big_dragon_times++;
+		else if (which == 1)
+			mine.normal_vs_big_dragon_times++;
+		else if (full)
+			mine.full_vs_little_dragon_times++;
+		else
+			mine.normal_vs_little_dragon_times++;
+		int damage = (int)Math.Min(w.BossLife[which], Math.Max(1, p.FightPoint() / 10 * (full ? 3 : 1)));
+		w.BossLife[which] -= damage;
+		if (w.BossLife[which] == 0)
+			w.BossDeadTime[which] = (int)World.Now;
+		Guild g = GuildOf(p);
+		w.BossDamage[which][g.Info.id] = Count(w.BossDamage[which], g) + damage;
+		ShowWar(p);
+		return new SociatyBattleResponse { error = 1, damage = damage };
+	}
+
+	/// <summary>
+	/// The war's boss (0 the little dragon, 1 the big) now: the big one comes big_dragon_start_time
+	/// after the war's start and again each big_dragon_alive_again_time after its last coming, and
+	/// stays big_dragon_alive_time; the little one comes at the start and again each
+	/// little_dragon_alive_time, staying that long. Each coming brings it with its enemy row's life;
+	/// brought to 0 it is dead until the next. startTime is its last coming's (0 before the first),
+	/// hpRate its life left on 0..10000.
+	/// </summary>
+	static SociatyBattleDragon Boss(War w, int which)
+	{
+		SociatyBattleConfig cfg = Tables.Config.sociatyBattleConfig;
+		int first = which == 1 ? cfg.big_dragon_start_time : 0;
+		int every = Math.Max(1, which == 1 ? cfg.big_dragon_alive_again_time : cfg.little_dragon_alive_time);
+		int stay = which == 1 ? cfg.big_dragon_alive_time : cfg.little_dragon_alive_time;
+		Enemy e = Tables.Story.enemy.Find(x => x.id == (which == 1 ? cfg.big_dragon_id : cfg.little_dragon_id));
+		long since = World.Now - w.Start - first, full = e == null ? 0 : Math.Max(1, e.life);
+		if (since < 0 || e == null)
+			return new SociatyBattleDragon();
+		int coming = (int)(since / every);
+		if (w.BossComing[which] != coming)
+		{
+			w.BossComing[which] = coming;
+			w.BossLife[which] = full;
+			w.BossDeadTime[which] = 0;
+		}
+		int at = w.Start + first + coming * every;
+		return new SociatyBattleDragon
+		{
+			startTime = at, alive = World.Now < at + stay && w.BossLife[which] > 0 ? 1 : 0, deadTime = w.BossDeadTime[which],
+			hpRate = (float)Math.Ceiling(10000.0 * w.BossLife[which] / full),
+		};
 	}
 
 	/// <summary>
@@ -319,6 +401,8 @@ public static partial class Api
 		{
 			s.pairIndex = Wars.IndexOf(w) + 1;
 			s.morale = Count(w.Morale, g);
+			s.littleDragonDamage = Count(w.BossDamage[0], g);
+			s.bigDragonDamage = Count(w.BossDamage[1], g);
 			foreach (UserSociatyBattleEvent e in w.Events)
 				if (e.from_sociaty_id == g.Info.id)
 					s.winHistory.Add(e.is_win);
@@ -349,8 +433,8 @@ public static partial class Api
 
 	/// <summary>
 	/// The player's view of the war: its state (1 running, 2 over: the guild with more morale won;
-	/// 0 no opponent), both sides, the player's counters and the war's events. Without make no war
-	/// is paired: with none paired today the view is of no war.
+	/// 0 no opponent), both sides, the war's bosses, the player's counters and the war's events.
+	/// Without make no war is paired: with none paired today the view is of no war.
 	/// </summary>
 	static void ShowWar(Player p, bool make = true)
 	{
@@ -372,6 +456,8 @@ public static partial class Api
 		if (p.D.userSociatyBattleFullInfo != null && p.D.userSociatyBattleFullInfo.status == 1)
 			p.D.userSociatyBattleFullInfo = new UserSociatyBattleFullInfo { status = 1, mySociaty = Lineups(g), opponentSociaty = Lineups(other) };
 		scene.battleState = Running(w) ? 1 : 2;
+		scene.littleDragon = Boss(w, 0);
+		scene.bigDragon = Boss(w, 1);
 		if (scene.battleState == 2)
 		{
 			Guild won = Count(w.Morale, g) >= Count(w.Morale, other) ? g : other;

@@ -106,6 +106,50 @@ public class UnionWarTests
 		Assert.DoesNotContain(Find("ui_unionwar_boss_rank(Clone)").transform.Cast<Transform>(), t => t.gameObject.activeSelf && t.name.StartsWith("widget_unionwarbossrankitem"));
 		Click("ui_unionwar_boss_rank(Clone)/btn_close");
 
+		// the war's baron (the big dragon): away, the boss button tells how long until it comes; come,
+		// it opens the boss screen, where a hit takes its life and counts as the guild's damage; brought
+		// to 0 it is away until its next coming
+		SociatyBattleConfig data = Tables.Config.sociatyBattleConfig;
+		int start = data.big_dragon_start_time, life = Tables.Story.enemy.Find(e => e.id == data.big_dragon_id).life;
+		const string Main = "ui_union_war_main(Clone)", Boss = "ui_union_war_monster(Clone)/pgo_monster_list", Box = "ui_widget_warning_box(Clone)";
+		System.Func<Card2pb.SociatyBattleDragon> baron = () => GameRuntimeData.GameUserInfo.userSociatyBattle.scene.bigDragon;
+		System.Action<int, int> away = (from, to) =>
+		{
+			Click(Main + "/btn_create_dragonlist");
+			WaitFor(Box);
+			Assert.Contains(Label(Box + "/label_content"), Enumerable.Range(from, to - from + 1).Select(t => string.Format(MLString.NoDragon, System.TimeSpan.FromSeconds(t).ToString(@"hh\:mm\:ss"))));
+			Click(Box + "/btn_ok");
+		};
+		try
+		{
+			BaronAt((int)(World.Now - war.Start) + 600);
+			Until(() => baron().startTime == 0 && baron().alive == 0, "the baron not come yet", 40f);
+			away(560, 620);
+			BaronAt((int)(World.Now - war.Start) - 60);
+			Until(() => baron().alive == 1, "the baron come", 40f);
+			Click(Main + "/btn_create_dragonlist");
+			WaitState("StateUnionWarMoster");
+			Until(() => Label(Boss + "/Label_Boss_Bloodpercent") == "100%", "the baron's full life");
+			int damage = 0;
+			OnServer(p => damage = p.FightPoint() / 10);
+			Click(Boss + "/btn_normal_fight");
+			Until(() => war.BossDamage[1].ContainsKey(own.Info.id), "the hit counted");
+			Assert.Equal(damage, war.BossDamage[1][own.Info.id]);
+			Until(() => Label(Boss + "/Label_Boss_Bloodpercent") == (float)System.Math.Ceiling(10000.0 * (life - damage) / life) / 100 + "%", "the baron's life lowered");
+			Assert.Equal(damage.ToString(), Label(Boss + "/widget_blue_dragon_damage/Label_damage_value"));
+			OnServer(p => war.BossLife[1] = 1);
+			Click(Boss + "/btn_special_fight");
+			Until(() => Find(Boss) == null, "the screen of the baron brought to 0 closed");
+			Assert.Equal(0, war.BossLife[1]);
+			Assert.Equal(damage + 1, war.BossDamage[1][own.Info.id]);
+			Assert.Equal(damage + 1, GameRuntimeData.GameUserInfo.userSociatyBattle.mySociaty.bigDragonDamage);
+			away(data.big_dragon_alive_again_time - 120, data.big_dragon_alive_again_time - 40);
+		}
+		finally
+		{
+			BaronAt(start);
+		}
+
 		// the week's kill ranking (the guild ranking's this-week tab): the war's only fighter, with the
 		// fight's kill and the guild's name, in the list and in the own row
 		EnsureMainMenu();
@@ -122,6 +166,16 @@ public class UnionWarTests
 		Assert.Equal(Me.U.nickname, row.Find("label_playername").GetComponent<UILabel>().text);
 		Assert.Equal(kills, row.Find("label_totalscore").GetComponent<UILabel>().text);
 		Assert.Equal(own.Info.name, row.Find("label_area").GetComponent<UILabel>().text);
+	}
+
+	// The war's baron first comes that many seconds after the war's start, for the server and the game.
+	static void BaronAt(int seconds)
+	{
+		OnServer(p =>
+		{
+			foreach (SociatyBattleConfig cfg in new[] { Tables.Config.sociatyBattleConfig, GameInfoDatabase.gameinfoConfig.sociatyBattleConfig })
+				cfg.big_dragon_start_time = seconds;
+		});
 	}
 
 	// With no fight left the attack offers to buy more and begins no fight.
