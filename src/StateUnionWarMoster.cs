@@ -161,7 +161,7 @@ public class StateUnionWarMoster : SceneState
             if (DragonTimer.Seconds > 0 && GameRuntimeData.GameUserInfo.userSociatyBattle.scene.littleDragon.alive == 1)
             {
                 TimeSpan tSpan = new TimeSpan(0, 0, DragonTimer.Seconds);
-                ui.label_dragon_time_count.text = string.Format("{0:hh:mm:ss}", tSpan);
+                ui.label_dragon_time_count.text = string.Format(@"{0:hh\:mm\:ss}", tSpan);
             }
             else
             {
@@ -173,7 +173,7 @@ public class StateUnionWarMoster : SceneState
             if (BaronTiemr.Seconds > 0 && GameRuntimeData.GameUserInfo.userSociatyBattle.scene.bigDragon.alive == 1)
             {
                 TimeSpan tSpan = new TimeSpan(0, 0, BaronTiemr.Seconds);
-                ui.label_dragon_time_count.text = string.Format("{0:hh:mm:ss}", tSpan);
+                ui.label_dragon_time_count.text = string.Format(@"{0:hh\:mm\:ss}", tSpan);
             }
             else
             {

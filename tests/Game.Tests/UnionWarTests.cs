@@ -130,6 +130,7 @@ public class UnionWarTests
 			Click(Main + "/btn_create_dragonlist");
 			WaitState("StateUnionWarMoster");
 			Until(() => Label(Boss + "/Label_Boss_Bloodpercent") == "100%", "the baron's full life");
+			Until(() => System.Text.RegularExpressions.Regex.IsMatch(Label(Boss + "/label_dragon_time_count") ?? "", @"^00:(2[0-9]|30):\d\d$"), "the baron's time left");
 			int damage = 0;
 			OnServer(p => damage = p.FightPoint() / 10);
 			Click(Boss + "/btn_normal_fight");
