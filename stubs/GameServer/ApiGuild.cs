@@ -178,6 +178,10 @@ public static partial class Api
 			Player p = c.P;
 			Guild g = GuildOf(p);
 			var r = new FireResponse();
+			// none while the guild's war of the day is paired and runs, as Sociaty/leave
+			War w = WarOf(g, false);
+			if (w != null && Running(w))
+				return r;
 			foreach (long id in c.Req<FireRequest>().id)
 			{
 				// the chairman and vice-chairmen dismiss those of a lower job

@@ -158,9 +158,9 @@ public class GuildTests
 		CloseBox();
 	}
 
-	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs: by the
-	// server when it was paired after the login, at once when the login's data carries it, as an
-	// officer's dismissal of a member is. The day after, with no war paired yet, both are done.
+	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs, as an
+	// officer's dismissal of a member is: by the server when it was paired after the login, at once
+	// when the login's data carries it. The day after, with no war paired yet, both are done.
 	[Fact]
 	public void AMemberCannotLeaveWhileTheGuildsWarRuns()
 	{
@@ -190,6 +190,10 @@ public class GuildTests
 			EnsureMainMenu();
 			OpenHall("Toggle_2");
 			OnServer(p => Api.WarOf(Residents())); // paired, as another member's opening of the war does
+			dismiss(); // the server removes no one, which the hall tells with its failure text
+			Assert.Equal(login == 0 ? MLString.Text00210 : MLString.union_war_noquit, Label(Box + "/label_content"));
+			Assert.Contains(member.U.id, Residents().Members);
+			CloseBox();
 			Click(Hall + "/Member_Info_Panel/btn_quitunion");
 			if (login == 0)
 				Click("ui_widget_warning_box2(Clone)/btn_right");
@@ -198,10 +202,6 @@ public class GuildTests
 			Assert.Equal(Residents().Info.id, Me.U.sociaty_id);
 			CloseBox();
 		}
-		dismiss();
-		Assert.Equal(MLString.union_war_noquit, Label(Box + "/label_content"));
-		Assert.Contains(member.U.id, Residents().Members);
-		CloseBox();
 
 		// the next day: yesterday's war is over and today's not paired (the login's data has none)
 		OnServer(p => Api.WarOf(Residents()).Start -= 86400);

@@ -61,7 +61,8 @@ public class StoreTests
 
 	// Job 45: the main city's VIP button opens the VIP page, whose daily gift, taken on a day gone,
 	// is taken again on a new day (the page, built again, shows it taken, the next tier's not) and
-	// whose special gift of the player's tier is bought for gems, and whose tab leads to the pack list.
+	// whose special gift of the player's tier is bought for gems, and whose tab leads to the pack list;
+	// its trade terms' button shows the terms of purchase in the help box.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{
@@ -90,6 +91,11 @@ public class StoreTests
 		Assert.False(Find("ui_widget_recharge(Clone)/pgo_vip/daygift/Btn_get").GetComponent<BoxCollider>().enabled);
 		Click("ui_widget_recharge(Clone)/Btn_Tab");
 		Until(() => Pack("60") != null, "the pack list");
+		Click("ui_widget_recharge(Clone)/btn_tokutei");
+		string terms = System.Text.Encoding.UTF8.GetString(Tables.Serve("pkg/help/help_law")).Trim();
+		Until(() => Label("ui_widget_userinfo_help(Clone)/label_content") == terms, "the terms of purchase shown");
+		Click("ui_widget_userinfo_help(Clone)/btn_close");
+		Until(() => Find("ui_widget_userinfo_help(Clone)") == null, "the help closed");
 		CloseRecharge();
 	}
 
