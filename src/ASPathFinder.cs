@@ -91,7 +91,7 @@ public class ASPathFinder
         {
             Debug.LogError(path.errorLog);
             player.ToStateIdle();
-            path = null;
+            this.path = null;
         }
         else
         {
