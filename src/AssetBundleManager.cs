@@ -138,15 +138,13 @@ public class AssetBundleManager : MonoBehaviour
         }
 
 		// 保留story动画，以免先于场景卸载造成BUG
-        string keepKey = string.Empty;
-        AssetInfo keepInfo = null;
+        Dictionary<string, AssetInfo> keepInfos = new Dictionary<string, AssetInfo>();
 		foreach(KeyValuePair<string, AssetInfo> kv in assetInfos)
 		{
 			string key = kv.Key;
 			if (!string.IsNullOrEmpty(key) && key.StartsWith("share"))
 			{
-				keepKey = key;
-				keepInfo = kv.Value;
+				keepInfos.Add(key, kv.Value);
 				continue;
 			}
 
@@ -157,9 +155,9 @@ public class AssetBundleManager : MonoBehaviour
 		assetInfos.Clear();
 
 		// 保留story动画，以免先于场景卸载造成BUG
-		if (keepInfo != null)
+		foreach (KeyValuePair<string, AssetInfo> kept in keepInfos)
 		{
-			assetInfos.Add(keepKey, keepInfo);
+			assetInfos.Add(kept.Key, kept.Value);
 		}
     }
 
@@ -449,7 +447,7 @@ public class AssetBundleManager : MonoBehaviour
         if(loadInfos == null || loadInfos.Count == 0)
             return;
         List<string> needDeleteKeys = new List<string>();
-        foreach (LoadInfo li in loadInfos.Values)
+        foreach (LoadInfo li in new List<LoadInfo>(loadInfos.Values))
         {
             string assetBundleName = li.AssetBundleName;
             // 未开始载入
