@@ -1392,13 +1392,13 @@ public class BattleCardData
                     }
                     else
                     {
-                        // Without an accumulator, the flat value is added into the factor as well.
-                        // Example: rate 0.1 and flat 0 turns 200 into 220.
-                        physical_atk *= (1 + info.physical_atk_rate + info.physical_atk);
-                        physical_def *= (1 + info.physical_def_rate + info.physical_def);
-                        magic_atk *= (1 + info.magic_atk_rate + info.magic_atk);
-                        magic_def *= (1 + info.magic_def_rate + info.magic_def);
-                        life *= (1 + info.life_rate + info.life);
+                        // Without an accumulator, the rate scales the stat and the flat value is
+                        // then added. Example: rate 0.1 and flat 0 turns 200 into 220.
+                        physical_atk = physical_atk * (1 + info.physical_atk_rate) + info.physical_atk;
+                        physical_def = physical_def * (1 + info.physical_def_rate) + info.physical_def;
+                        magic_atk = magic_atk * (1 + info.magic_atk_rate) + info.magic_atk;
+                        magic_def = magic_def * (1 + info.magic_def_rate) + info.magic_def;
+                        life = life * (1 + info.life_rate) + info.life;
                         phy_pen += info.phy_pen;
                         spell_pen += info.spell_pen;
                         hit_rate += info.hit_level;
