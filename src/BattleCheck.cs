@@ -612,8 +612,8 @@ public class BattleCheck
 
         line.battle_check_type = (byte)BATTLE_CHECK_TYPE.SKILL_STEAL_LIFE;
         line.id = skill_id;
-        line.AddValueInfo(BattleLine.VALUE_TYPE.SKILL_SUCK_RATE, damage);
-        line.AddValueInfo(BattleLine.VALUE_TYPE.SKILL_SUCK_BASE_DAMAGE, rate);
+        line.AddValueInfo(BattleLine.VALUE_TYPE.SKILL_SUCK_RATE, rate);
+        line.AddValueInfo(BattleLine.VALUE_TYPE.SKILL_SUCK_BASE_DAMAGE, damage);
         line.AddValueInfo(BattleLine.VALUE_TYPE.SKILL_STEAL_LIFE, cure);
         m_info.m_listBattleLine.Add(line);
 
