@@ -189,12 +189,12 @@ public class BattleDataHelper : UnityEngine.MonoBehaviour {
                     impl.Init(transporter.zone_id, targets, transpoint.point, (TransporterType)transpoint.is_mainline);
                 }
 
-                // Looks up the current m_zoneID, not sceneinfo.id, so the transporter is attached
-                // to whichever zone was chosen as the start so far.
-                Zone z = LevelManager.share.FindZone(m_zoneID);
+                // Looks up the scene's own zone (sceneinfo.id), so the transporter is attached
+                // to the zone it belongs to.
+                Zone z = LevelManager.share.FindZone(sceneinfo.id);
                 if (z == null)
                 {
-                    UnityEngine.Debug.LogError("can not find zone:" + m_zoneID);
+                    UnityEngine.Debug.LogError("can not find zone:" + sceneinfo.id);
                     continue;
                 }
 
