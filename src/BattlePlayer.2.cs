@@ -279,7 +279,7 @@ public partial class BattlePlayer : BasePlayer
                 if (attacker != null && 
                     attacker.IsNormalEnemy() && 
                     attacker.IsLive() && 
-                    attacker.IsRelive())
+                    !attacker.IsRelive())
                 {
                     if (attacker is BattleEnemy || attacker.isPlayer)
                         m_firstAttacker = attacker;
