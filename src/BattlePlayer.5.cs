@@ -35,6 +35,7 @@ public partial class BattlePlayer : BasePlayer
         {
             runtimeData.SetLife(0);
             ToStateDeath();
+            return;
         }
 
         LevelTransporterImpl from = LevelTransporterImpl.current;
