@@ -212,6 +212,7 @@ public static class BattleStatus
     public static UserCardData FindPvPUserCardWithCardID(long cardid, bool isGetFakeData = false)
     {
         UserCardData findData = null;
+        if (PvPUserCardDataList != null)
         foreach (UserCardData item in PvPUserCardDataList)
         {
             if (item.card_id == cardid)
