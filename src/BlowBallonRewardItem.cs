@@ -59,11 +59,13 @@ public class BlowBallonRewardItem : MonoBehaviour
                 {
                     image_texture.mainTexture = ResManager.LoadTexture(info.ImageName);
                     image_texture.gameObject.SetActive(true);
+                    image_sprite.gameObject.SetActive(false);
                 }
                 else
                 {
                     image_sprite.spriteName = info.ImageName;
                     image_sprite.gameObject.SetActive(true);
+                    image_texture.gameObject.SetActive(false);
                 }
                 UILabel num_label = GenericHelper.FindChildWidgetByName<UILabel>(itemlist[index],"amount",true);
 
