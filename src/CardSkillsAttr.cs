@@ -239,8 +239,9 @@ public class CardSkillsAttr
 		{
 			// An empty academy list clears the cache so later totals drop the academy bonus.
 			this.m_totalGongHui = null;
+			bool hadGongHui = this.m_mapGongHui.Count > 0;
 			this.m_mapGongHui.Clear();
-			return false;
+			return hadGongHui;
 		}
 		List<StateUnionAcademy.UnionAcademySkill> list = new List<StateUnionAcademy.UnionAcademySkill>();
 		if (this.m_mapGongHui.Count == 0)
