@@ -56,7 +56,7 @@ public class CardSlot : MonoBehaviour
 		collider.size = new Vector3(1f, 1f, 1f);
 		collider.center = new Vector3(0f, 1f, -1f);
 		// Start runs after Create's Init, so shadow is still null during that first CreateModel
-		// call; the catch there logs the resulting exception.
+		// call, which then skips showing it.
 		posstart = GenericHelper.FindChildByName(this.gameObject, "posstart", true);
 		posend = GenericHelper.FindChildByName(this.gameObject, "posend", true);
 		poswalk = GenericHelper.FindChildByName(this.gameObject, "poswalk", true);
@@ -89,6 +89,7 @@ public class CardSlot : MonoBehaviour
 			return;
 		}
 		this.m_card = card;
+		this.userCard = null;
 		if (model != null)
 		{
 			forceshowfx = true;
@@ -202,7 +203,10 @@ public class CardSlot : MonoBehaviour
 			{
 				run_smoke.SetActive(false);
 			}
-			shadow.gameObject.SetActive(true);
+			if (shadow != null)
+			{
+				shadow.gameObject.SetActive(true);
+			}
 			m_animation = model.GetComponent<Animation>();
 			// First idle switch waits three idle loops, e.g. a 2 s idle gives 6 s.
 			m_anitimer = m_animation["idle"].length * 3f;
