@@ -48,6 +48,11 @@ public class ClientManager : MonoBehaviour
 		get
 		{
 			AreaInfo area = GameRuntimeData.GetArea();
+			// Returns an empty string when no area is known.
+			if (area == null)
+			{
+				return string.Empty;
+			}
 			string text = area.battle_url;
 			int num = text.IndexOf(':');
 			text = text.Substring(0, num);
@@ -94,7 +99,7 @@ public class ClientManager : MonoBehaviour
 
 	public void InvokeLostEvents(NetworkEvent e)
 	{
-		foreach (ClientManager.NetworkLost current in this.m_lostEvents)
+		foreach (ClientManager.NetworkLost current in new List<ClientManager.NetworkLost>(this.m_lostEvents))
 		{
 			if (current != null)
 			{
