@@ -703,7 +703,11 @@ public class DailyMissionItem : MissionItem
                         GenericHelper.SetEnableNGUIObjs(gameObject, true);
                     });
                 }
-                else
+                else if (!mIsInStateMainMenu)
+                {
+                    StateLevelSelectScene.share.toDrawCard();
+                }
+                else if (StateMainMenu.share != null)
                 {
                     StateMainMenu.share.ToDrawCard();
                 }
