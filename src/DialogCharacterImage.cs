@@ -378,9 +378,9 @@ public class DialogCharacterImage : DialogBase
 			
 			yield return new WaitForSeconds(fadeTime);
 			SetEnabledClick(true);
-			if (nextAction != null) {
-				nextAction();
-			}
+		}
+		if (nextAction != null) {
+			nextAction();
 		}
 	}
 	
@@ -457,7 +457,7 @@ public class DialogCharacterImage : DialogBase
 		Card2pb.Card targetCard = null;
 		foreach (var card in GameInfoDatabase.info.card)
 		{
-			if (id.IndexOf(card.model) >= 0)
+			if (id != null && id.IndexOf(card.model) >= 0)
 			{
 				targetCard = card;
 				break;
