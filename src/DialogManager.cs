@@ -62,7 +62,10 @@ public class DialogManager : MonoBehaviour
 		destroyState = DestroyState.Always;
 
 		// The battle UI is hidden while a dialog is open and shown again on destroy.
-		ui = GameObject.Find("root_battle_new02(Clone)");
+		if (dialogBase == null)
+		{
+			ui = GameObject.Find("root_battle_new02(Clone)");
+		}
 		// Only one dialog at a time; a second call while one exists just logs an error.
 		if (dialogBase == null)
 		{
