@@ -104,6 +104,11 @@ public class DialogModel : DialogBase
         }
         else
         {
+            if (modelInfo.Loading != null)
+            {
+                StopCoroutine(modelInfo.Loading);
+            }
+            modelInfo.ModelName = modelName;
             if (modelInfo.Model != null)
             {
                 UnityEngine.Object.Destroy(modelInfo.Model);
@@ -111,7 +116,7 @@ public class DialogModel : DialogBase
             }
             // The new model appears a few frames later. Until then, Light and Dark on this slot do
             // nothing because Model is null.
-            StartCoroutine(CreateModel(modelInfo, modelName, position));
+            modelInfo.Loading = StartCoroutine(CreateModel(modelInfo, modelName, position));
         }
         // The listener is dimmed on every line, even while the speaker's model is still loading.
         modelInfo3.Dark();
@@ -195,6 +200,8 @@ public class DialogModel : DialogBase
         public string AnimationName;
 
         public Camera Camera;
+
+        public Coroutine Loading;
 
         private Dictionary<Renderer, Material> dictMaterials = new Dictionary<Renderer, Material>();
 
