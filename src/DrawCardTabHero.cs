@@ -144,8 +144,10 @@ public class DrawCardTabHero : DrawCardTabBase {
 			}
 
 					
-			// Unlike the ticket block above, these calls read info without a null check, so from
-			// here on info must be set.
+			// Like the ticket block above, these calls read info, so they run only when info is
+			// set.
+			if ( info != null )
+			{
 			ui.btn_usestoneonce.gameObject.SetActive( ! info.IsSoldOutOne() );
 			ui.pgo_usestoneonce_disable.SetActive( info.IsSoldOutOne() );
 				
@@ -202,6 +204,7 @@ public class DrawCardTabHero : DrawCardTabBase {
 				
 			SetPossessionMoneyLabel( ui.label_diamond_real_num );
 			UpdatePossessionMoneyValues();
+			}
 			
 			string url = string.Empty;
 			Operation ffoperation = GameRuntimeData.FindOperationByType(HuodongType.VIPDrawCard);
