@@ -46,7 +46,9 @@ public class DynamicSlider : MonoBehaviour
             } else {
                 // While an animation runs, the unplayed rest is kept: offset 0.4 with 0.1 shown,
                 // plus 0.3, becomes 0.6.
-                mOffsetValue = value + mOffsetValue - GetNowOffset();
+                float played = GetNowOffset();
+                OrgValue = (OrgValue + played) % 1f;
+                mOffsetValue = value + mOffsetValue - played;
             }
             if (mOffsetValue.Equals(0f)) {
                 return;
