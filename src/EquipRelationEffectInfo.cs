@@ -37,11 +37,23 @@ public class EquipRelationEffectInfo
 	}
 
 	/// <summary>
-	/// Only these fields are reset. crit_rate, dodge_rate and the other secondary *_rate fields
-	/// keep their values across calls.
+	/// Every field is reset, including crit_rate, dodge_rate and the other secondary *_rate
+	/// fields.
 	/// </summary>
 	public void ClearData()
 	{
+		this.crit_rate = 0f;
+		this.dodge_rate = 0f;
+		this.crit_hurt_rate = 0f;
+		this.block_rate = 0f;
+		this.tough_rate = 0f;
+		this.life_recover_rate = 0f;
+		this.suck_level_rate = 0f;
+		this.attack_speed_rate = 0f;
+		this.hit_level_rate = 0f;
+		this.spell_pen_rate = 0f;
+		this.phy_pen_rate = 0f;
+		this.move_speed_rate = 0f;
 		this.physical_atk = 0f;
 		this.physical_def = 0f;
 		this.magic_atk = 0f;
