@@ -244,11 +244,11 @@ public class FXFactory : MonoBehaviour
                             sp.panelobj.SetActive(true);
                             sp.panelobj.transform.position = pos;
                             // Hidden text lives from reveal, not from creation: both the panel and
-                            // the component are destroyed 3 s after being shown.
+                            // the text object are destroyed 3 s after being shown.
                             GameObject.Destroy(sp.panelobj, 3f);
                         }
 
-                        GameObject.Destroy(sp, 3f);
+                        GameObject.Destroy(sp.gameObject, 3f);
                     }
 
                     m_lastTime = m_curTime;
@@ -328,12 +328,13 @@ public class FXFactory : MonoBehaviour
         var rot= p.get_transform.eulerAngles;
         
         var pos = p.get_transform.position;
-        // A missing SkillEffectDelay is only logged; the later delay.timeToDeath read still needs
-        // it.
+        // A missing SkillEffectDelay is logged and no effect is created, since the later
+        // delay.timeToDeath read needs it.
         var delay = prefab.GetComponent<SkillEffectDelay>();
         if (delay == null)
         {
             Debug.LogError("can not find SkillEffectDelay script from " + fxname);
+            return null;
         }
         if (delay != null)
         {
@@ -423,6 +424,7 @@ public class FXFactory : MonoBehaviour
         if (delay == null)
         {
             Debug.LogError("can not find SkillEffectDelay script from " + fxname);
+            yield break;
         }
         if (delay != null)
         {
