@@ -539,6 +539,7 @@ public class FileManager : MonoBehaviour
 					bool flag7 = this.Check(text2, fileRecord);
 					if (flag7)
 					{
+						flag = false;
 						break;
 					}
 					fileRecord.State = downloadInfo.OldFileState;
@@ -621,6 +622,7 @@ public class FileManager : MonoBehaviour
 			}
 			catch (Exception ex)
 			{
+				downloadInfo.FileRecord.State = downloadInfo.OldFileState;
 				Logger.Out(this.GetType(), LogLevel.ERROR, ex.ToString(), null);
 			}
 		}
