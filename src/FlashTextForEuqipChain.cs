@@ -28,7 +28,7 @@ public class FlashTextForEuqipChain : FlashText
 		}
 
 		// The ALL chain is derived from the other four types' points, so a change to any one type
-		// can shift it. Its old value is snapshotted too, although only t is rechecked later.
+		// can shift it. Its old value is snapshotted too, and it is rechecked later along with t.
 		if (t != EquipRelationType.ALL) {	
 			Card2pb.EquipChain _allChain = FlashTextForEuqipChain.GetEuqipChain (uc, EquipRelationType.ALL);
 			if (_allChain != null) {	
@@ -39,6 +39,9 @@ public class FlashTextForEuqipChain : FlashText
 		_flashText.uc = uc;
 		_flashText.chainList = new List<EquipRelationType> ();
 		_flashText.chainList.Add (t);
+		if (t != EquipRelationType.ALL) {
+			_flashText.chainList.Add (EquipRelationType.ALL);
+		}
 		_flashText.old_fightpoint = uc.FightPoint;
 		return _flashText;
 	}
