@@ -29,7 +29,7 @@ public class GPPlatformHelper : PlatformHelper
     public override void Login()
     {
         Logger.Out("GPPlatformHelper.Login", LogLevel.DEBUG);
-        this.LoginFinish("aaaaaaa");
+        this.LoginFinish("aaaaaaa,aaaaaaa");
     }
 
     public override void Logout()
