@@ -741,6 +741,8 @@ public class GameRuntimeData
             // not a copy.
             case GroupType.group_unionwarline:
                 linelist = GameUserInfo.userInfo.sociatybattleline;
+                if (linelist == null)
+                    break;
                 List<Lineup> tmplist = new List<Lineup>();
                 foreach (var line in linelist)
                 {
