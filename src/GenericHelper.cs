@@ -184,7 +184,7 @@ public class GenericHelper : ScriptableObject
                     //set_反射
                     propertyname = "set_" + propertyname;
 
-                    PropertyInfo property = output.GetType().GetProperty(propertyname);
+                    PropertyInfo property = output.GetType().GetProperty(item.Name.Remove(0, 4));
 
                     if (property != null)
                     {
@@ -738,7 +738,7 @@ public class GenericHelper : ScriptableObject
     }
 
     /// <summary>
-    /// Hides widgets and also disables all colliders, but showing again does not re-enable them.
+    /// Hides widgets and also disables all colliders; showing again re-enables them.
     /// </summary>
     public static void SetVisibleNGUIObjs(GameObject root, bool isvisible)
     {
@@ -759,7 +759,7 @@ public class GenericHelper : ScriptableObject
             p.enabled = isvisible;
         }
 
-        SetEnableNGUIObjs(root, false);
+        SetEnableNGUIObjs(root, isvisible);
     }
 
     /// <summary>
@@ -863,12 +863,13 @@ public class GenericHelper : ScriptableObject
         if (!isSuccess)
         {
             Card2Serializer_2 sr2 = new Card2Serializer_2();
+            stream.Position = 0;
             try
             {
                 t = (T)sr2.Deserialize(stream, null, typeof(T));
                 isSuccess = true;
             }
-            catch (Exception) { }
+            catch (Exception ex) { Debug.LogError(ex); }
         }
         return t;
     }
@@ -961,10 +962,11 @@ public class GenericHelper : ScriptableObject
                 else if (str.StartsWith("\""))
                 {
                     var lastIndex = -1;
-                    // Starts at 2, so the quoted value "" is not closed at index 1. Pairs of
+                    var closed = false;
+                    // Starts at 1, so the quoted value "" is closed at index 1. Pairs of
                     // quotes ("") are escaped quotes; a field ends at a quote followed by a comma
                     // or end of line.
-                    for (int i = 2; i < str.Length; ++i)
+                    for (int i = 1; i < str.Length; ++i)
                     {
                         if (str[i] == '\"')
                         {
@@ -976,6 +978,7 @@ public class GenericHelper : ScriptableObject
                                     key = key.Replace("\"\"", "\"");
                                     tempList.Add(key);
                                     str = str.Remove(0, i + 1);
+                                    closed = true;
                                     break;
                                 }
                                 else
@@ -984,6 +987,11 @@ public class GenericHelper : ScriptableObject
                                 }
                             }
                         }
+                    }
+                    if (!closed)
+                    {
+                        tempList.Add(str.Substring(1).Replace("\"\"", "\""));
+                        break;
                     }
                 }
                 else
