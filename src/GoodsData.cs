@@ -235,7 +235,7 @@ public class GoodsData{
 
             // With a treasure worn, only an unworn copy of the template tied to this hero counts,
             // and only if that is not the template already worn.
-            if (list != null && list.id != cur.equip_goods_id)
+            if (list != null && cur != null && list.id != cur.equip_goods_id)
             {
                 if (GameRuntimeData.GameUserInfo.userEquipGoods != null)
                 {
@@ -272,6 +272,9 @@ public class GoodsData{
             goods = GameInfoDatabase.FindEquipGoods(goodsObj.equip_goods_id);
         }
 
+        if (goodsObj == null)
+            return false;
+
         // The max level from the config for this breach level takes precedence over the
         // template's.
         var egc = GameInfoDatabase.FindEquipGoodsConfig(goodsObj.equip_goods_id, goodsObj.breach_level);
@@ -301,6 +304,8 @@ public class GoodsData{
             return false;
 
         var goodsObj = GameRuntimeData.FindUserGoodsById((int)ucd.goods);
+        if (goodsObj == null)
+            return false;
         int current = GameRuntimeData.GetCurrentGoodsLevelOneCount(goodsObj.equip_goods_id);
         var egc = GameInfoDatabase.FindEquipGoodsConfig(goodsObj.equip_goods_id, goodsObj.breach_level + 1);
         if (egc == null)
