@@ -66,6 +66,7 @@ public class GuideData
 
         gd.AutoDestroy = this.AutoDestroy;
         gd.TargetObjectName = this.TargetObjectName;
+        gd.HasHalo = this.HasHalo;
 
         // A clone always starts with message id 0; the other fields are copied as they are.
         gd.DialogMessageId = 0;
