@@ -697,6 +697,8 @@ public class GuideManager : MonoBehaviour {
                     // seconds, counted down in Update.
                     if (guideData.AutoDestroy > 0) {
                         autoDestroyTimer = guideData.AutoDestroy;
+                    } else {
+                        autoDestroyTimer = -1;
                     }
 				}
 
@@ -835,13 +837,13 @@ public class GuideManager : MonoBehaviour {
             builder = null;
         }
 
-		// An already ended current guide returns here, so a repeated call cannot increment the
-		// group count twice.
-		if (currentGuide == guideType) {
-			if (currentStep == GuideStepType.End)
-				return;
-			currentStep = GuideStepType.End;
-		}
+		// A guide that is not current, or an already ended current guide, returns here, so a
+		// repeated call cannot increment the group count twice.
+		if (currentGuide != guideType)
+			return;
+		if (currentStep == GuideStepType.End)
+			return;
+		currentStep = GuideStepType.End;
 
         GuideData data;
         if (!dataDictionary.TryGetValue(guideType, out data)) {
