@@ -30,7 +30,7 @@ public class HLPlatformHelper : PlatformHelper
     public override void Login()
     {
         Logger.Out("HLPlatformHelper.Login", LogLevel.DEBUG);
-        this.LoginFinish("aaaaaaa");
+        this.LoginFinish("aaaaaaa,aaaaaaa");
     }
 
     public override void Logout()
