@@ -19,7 +19,7 @@ public class HuaWeiStoreHelper : StoreHelper {
 		string itemName = orderInfo.productInfo.name;
 		string itemDesc = orderInfo.productInfo.description;
         // Price is formatted with two decimals, so a cost of 6 is sent as "6.00".
-        string itemPrice = orderInfo.productInfo.cost.ToString("0.00");
+        string itemPrice = orderInfo.productInfo.cost.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 		string orderId = orderInfo.orderId;
 
         Logger.Out("orderId:" + orderId, LogLevel.DEBUG);
