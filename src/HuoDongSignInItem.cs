@@ -251,7 +251,7 @@ public class HuoDongSignInItem : MonoBehaviour
     {
         SignInRequest request = new SignInRequest();
         WarningBoxData warning = new WarningBoxData();
-        // The warning text is prepared but not displayed in this method.
+        // Without the make-up sign-in right a warning is shown and no request is sent.
         if (GameRuntimeData.userinfo.retroactive == 0)
         {
             warning.body = System.String.Format(MLString.VipUnlockResign, 3);
@@ -260,6 +260,8 @@ public class HuoDongSignInItem : MonoBehaviour
             {
                 warning.body = MLString.Text_DQYWFBQQ;
             }
+            TStateWarningBox.Create(warning, null);
+            return;
         }
 
         int numCard = GameRuntimeData.GetItemCount(GameInfoDatabase.remedyCardID);
