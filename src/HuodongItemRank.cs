@@ -15,8 +15,8 @@ public class HuodongItemRank : HuodongItem
 	////对战排名
     private List<LeadBoardUser> mUsers = null;
 	/// <summary>
-	/// Set before a leaderboard request is sent and cleared only in its success callback, so a
-	/// failed request leaves it set and later refreshes send nothing.
+	/// Set before a leaderboard request is sent and cleared when its callback finishes or when the
+	/// panel is rebuilt, so a request that never answers does not block later refreshes.
 	/// </summary>
 	private bool IsRequesting = false;
 	private bool isFinish;
@@ -27,6 +27,7 @@ public class HuodongItemRank : HuodongItem
     {
 		// Any panel from an earlier selection is destroyed first, so at most one rank panel exists
 		// under the right panel.
+		IsRequesting = false;
 		if(m_Panel)
 		{
 			UnityEngine.Object.Destroy(m_Panel);
@@ -161,8 +162,14 @@ public class HuodongItemRank : HuodongItem
 			request, 
             delegate(Card2pb.LeadBoardResponse response)
 			{
-				InitRankItem(response);
-				IsRequesting = false;
+				try
+				{
+					InitRankItem(response);
+				}
+				finally
+				{
+					IsRequesting = false;
+				}
 			}, true, true, 100f);
     }
 
