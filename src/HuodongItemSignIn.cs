@@ -235,6 +235,8 @@ public class HuodongItemSignIn : HuodongItem
             {
                 data.body = string.Empty;
             }
+            TStateWarningBox.Create(data, null);
+            return;
         }
 
         // A make-up sign-in is only offered once today is claimed and the signed count is behind
