@@ -80,7 +80,7 @@ public class HuodongItemSingleEvent : HuodongItem
     private void UpdateBtn()
     {
         GameObject btn = GenericHelper.FindChildByName(m_singleEventPanel, "btn_reward", false);
-        if (btn == null)
+        if (btn == null || m_reward == null)
         {
             return;
         }
