@@ -696,7 +696,7 @@ public class HuodongItemTurntable : HuodongItem
 		{
 			Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			if (Physics.Raycast(ray, out hit, 2000, GenericHelper.GetLayerMask("player")))
+			if (Physics.Raycast(ray, out hit, 2000, GenericHelper.GetLayerMask("ngui")) && hit.collider.gameObject == model)
 			{
 				isHitModel = true;				
 			}
@@ -937,9 +937,9 @@ public class HuodongItemTurntable : HuodongItem
 
 	void OnBtnfree(GameObject go)
 	{
-		if(HaveEnoughItem(1))
+		if(HaveEnoughItem(1) || wheel.free_times - wheel.free_use > 0)
 		{
-			// The ticket check comes first, so a player without tickets gets the tip even while a
+			// The ticket and free-spin check comes first, so a player without either gets the tip even while a
 			// spin is running. After the check, quest blocks a second request until the callback
 			// resolves it.
 			if(turnstate != Turnstate.none)
