@@ -24,7 +24,7 @@ public class IApplePlatformHelper : PlatformHelper
     public override void Login()
     {
         Debug.Log("IApplePlatformHelper.Login");
-        this.LoginFinish("aaaaaaa");
+        this.LoginFinish("aaaaaaa,aaaaaaa");
     }
 
     public override void Logout()
