@@ -30,7 +30,7 @@ public class LHHPlatformHelper : PlatformHelper
     public override void Login()
     {
         Logger.Out("LHHPlatformHelper.Login", LogLevel.DEBUG);
-        this.LoginFinish("aaaaaaa");
+        this.LoginFinish("aaaaaaa,aaaaaaa");
     }
 
     public override void Logout()
