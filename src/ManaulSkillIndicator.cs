@@ -68,7 +68,7 @@ public class ManaulSkillIndicator
         m_skill_area_indicator.transform.localScale = new Vector3(skilldata.skill.explode_range, 1f, skilldata.skill.explode_range);
         m_skill_area_indicator_red.transform.localScale = new Vector3(skilldata.skill.explode_range, 1f, skilldata.skill.explode_range);
         m_skill_area_indicator.SetActive(true);
-        m_skill_range.SetActive(true);
+        if (m_skill_range != null) m_skill_range.SetActive(true);
         m_skill_area_indicator_red.SetActive(false);
 
         m_select_area = true;
