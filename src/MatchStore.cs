@@ -18,6 +18,7 @@ public class MatchStore : StateBaseShop
     {
         // Shop type must be set before base.OnEnter, which runs with the current mShopType.
         mShopType = ShopType.PvpShop;
+        mShare = this;
         base.OnEnter();
     }
 
