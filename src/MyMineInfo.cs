@@ -158,6 +158,8 @@ public class MyMineInfo : MonoBehaviour
 		this.ui.btn_reward.gameObject.SetActive(false);
 		this.ui.sprite_hint.gameObject.SetActive(false);
 		this.sprite_box.SetActive(false);
+		this.ui.label_status.gameObject.SetActive(true);
+		this.ui.texture_mine.gameObject.SetActive(true);
 	}
 
 	private bool IsUnlock()
