@@ -12,6 +12,11 @@ public static class NewUnionWarHelper
     /// </summary>
     public static bool IsInTimeRange()
     {
+        //配置刷新
+        if (GameInfoDatabase.gameinfoConfig.sociatyBattleConfig == null)
+        {
+            return false;
+        }
         int startTime = GameRuntimeData.GameUserInfo.userSociatyBattle.scene.startTime;
         int keepTime = GameInfoDatabase.gameinfoConfig.sociatyBattleConfig.keep_time;
         // Start time and keep time are added in the same units as now_server_time; both ends of
