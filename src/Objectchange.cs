@@ -67,7 +67,7 @@ public class Objectchange : MonoBehaviour {
 		// RotateTo it is the target angle, and with RotateFrom it is the starting angle.
 		if(RotateType.RotateBy == mRotateType)
 		{
-			hash.Add("time", RotateTime * 1000);
+			hash.Add("time", RotateTime);
 			iTween.RotateBy(this.gameObject, hash);
 		}
 		else if(RotateType.RotateTo == mRotateType)
