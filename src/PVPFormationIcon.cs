@@ -38,6 +38,7 @@ public class PVPFormationIcon : MonoBehaviour
     {
         m_uiroot=go;
         m_usercard=uc;
+        m_lineup=lu;
         callback=mCallback;
         // Only the last child named "gadget_icon" is used if several match.
         Transform[] all=m_uiroot.GetComponentsInChildren<Transform>(true);
