@@ -32,6 +32,7 @@ public class ParabolaMovement : MonoBehaviour
             temp = mainObj.AddComponent<ParabolaMovement>();
         }
 
+        temp.StopAllCoroutines();
         temp.m_isInit = false;
         temp.m_isReturn = false;
 
