@@ -11,8 +11,8 @@ public class RageBall
         var prefab = ResManager.LoadFXRes("scene/fx_nuqi");
         var fx = GameObject.Instantiate(prefab) as GameObject;
         fx.transform.parent = parent.transform;
-        // Sets the world position to the origin regardless of the parent.
-        fx.transform.position = Vector3.zero;
+        // Sets the world position to the hit point regardless of the parent.
+        fx.transform.position = position;
 
         ParabolaMovement.Create(fx, attacker.gameObject, 0f, ()=>
         {
