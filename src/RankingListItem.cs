@@ -424,13 +424,17 @@ public class RankinglistItem : MonoBehaviour
     /// </summary>
     void OnHeadClick(GameObject go)
     {
+        if (this.muserdata == null)
+        {
+            return;
+        }
         if (this.startAction != null)
         {
             this.startAction.Invoke();
         }
         Card2pb.LeadBoardLineupRequest request = new Card2pb.LeadBoardLineupRequest();
         // muserdata is only set by the LeadBoardUser overload, so rows filled by InitSelfData
-        // would throw here.
+        // return above without a request.
         request.user_id = this.muserdata.user_id;
         request.kind = ((int)kind);
         request.area = this.muserdata.area;
