@@ -376,9 +376,11 @@ public class RealChatScroll : MonoBehaviour
             {
                 if (chatInfo.time > lasttime)
                 {
-                    // Unlike the other channels this assigns without comparing, so newtime can go
-                    // down to the last mine notice's time.
-                    newtime = chatInfo.time;
+                    // Like the other channels, newtime only moves forward to a later mine notice.
+                    if (chatInfo.time > newtime)
+                    {
+                        newtime = chatInfo.time;
+                    }
                     mChatStrs.Add(chatInfo.str);
                 }
             }
@@ -470,9 +472,12 @@ public class RealChatScroll : MonoBehaviour
 
         if (mycarendnotice.time != 0)
         {
-            // The mine-car notice sets newtime directly and is then cleared on UnionMine so it is
-            // queued only once.
-            newtime = mycarendnotice.time;
+            // The mine-car notice raises newtime only if later and is then cleared on UnionMine so
+            // it is queued only once.
+            if (mycarendnotice.time > newtime)
+            {
+                newtime = mycarendnotice.time;
+            }
             mChatStrs.Add(mycarendnotice.str);
             UnionMine.share.Currentnotice.time = 0;
         }
