@@ -114,7 +114,10 @@ public class RealTimeTeamItem : MonoBehaviour
 			this.ui.label_team_level1.enabled = (this.mteam.Leader != null);
 			this.ui.label_team_level2.enabled = (this.mteam.Member1 != null);
 			this.ui.label_team_level3.enabled = (this.mteam.Member2 != null);
-			this.ui.label_level_between.text = this.mteam.Leader.UserName;
+			if (this.mteam.Leader != null)
+			{
+				this.ui.label_level_between.text = this.mteam.Leader.UserName;
+			}
 			base.gameObject.SetActive(true);
 		}
 		else
