@@ -194,6 +194,8 @@ public class ScriptManager : MonoBehaviour
 		luaState.Start();
 		LuaBinder.Bind(luaState);
 		luaLoadinging = true;
+		try
+		{
 		// dialog_core.lua is always run before the requested script so that script can use what
 		// the core defines.
 		string streampath1 = Path.Combine(Application.streamingAssetsPath, GetFilename("dialog_core.lua"));
@@ -205,7 +207,11 @@ public class ScriptManager : MonoBehaviour
 		WWW www2 = new WWW(streampath2);
 		yield return www2;
 		luaState.DoString(www2.text,"LuaState.cs");
-		luaLoadinging = false;
+		}
+		finally
+		{
+			luaLoadinging = false;
+		}
 		GC.Collect ();
 	}
 	#endregion
