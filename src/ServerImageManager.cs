@@ -93,6 +93,8 @@ public class ServerImageManager : MonoBehaviour
 
             if (www.isDone)
             {
+                try
+                {
                 if (www.assetBundle != null)
                 {
                     // Takes only the first texture in the bundle; a bundle that holds no textures
@@ -121,6 +123,11 @@ public class ServerImageManager : MonoBehaviour
 
                         Logger.Out("[ServerImageManager] Used Server:" + www.url, LogLevel.DEBUG, LOG_COLOR);
                     }
+                }
+                }
+                catch (Exception e)
+                {
+                    Logger.Out("[ServerImageManager] Error:" + e.Message, LogLevel.WARNING, LOG_COLOR);
                 }
 
                 isDone = true;
@@ -288,7 +295,8 @@ public class ServerImageManager : MonoBehaviour
     {
         // Example: "ui/banner.png" becomes "ui/banner_android.unity3d", and this string is the key
         // for both queues and the cache file.
-        string normalizedPath = Path.GetDirectoryName(filePath) + "/" + Path.GetFileNameWithoutExtension(filePath) + "_" + ServerImageManager.GetPlatformName() + EXTENSION;
+        string dirName = Path.GetDirectoryName(filePath);
+        string normalizedPath = (string.IsNullOrEmpty(dirName) ? "" : dirName + "/") + Path.GetFileNameWithoutExtension(filePath) + "_" + ServerImageManager.GetPlatformName() + EXTENSION;
         string cachePath = GetCachePath(normalizedPath);
 
         //已经加载过的 返回现有的。
@@ -315,8 +323,8 @@ public class ServerImageManager : MonoBehaviour
         {
             if (IsEnabledCache(cachePath))
             {
-                // If the cached bundle fails to load, no callback runs and nothing is queued for
-                // download.
+                // If the cached bundle fails to load, the callback gets null values and nothing is
+                // queued for download.
                 AssetBundle bundle = AssetBundle.LoadFromFile(cachePath);
                 if (bundle != null)
                 {
@@ -326,6 +334,10 @@ public class ServerImageManager : MonoBehaviour
                         doneAction((Texture2D)tex, bundle);
                     }
                     Logger.Out("[ServerImageManager] Used Cache:" + cachePath, LogLevel.DEBUG, LOG_COLOR);
+                }
+                else if (doneAction != null)
+                {
+                    doneAction(null, null);
                 }
             }
             else
