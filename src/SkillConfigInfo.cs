@@ -421,6 +421,15 @@ public class SkillConfigInfo
                 bw.Write(skillId);
             }
 
+			if (version < kVersion20160629)
+			{
+				bw.Write(group.m_listLevelUp.Count);
+				foreach (var levelUp in group.m_listLevelUp) bw.Write(levelUp);
+				bw.Write(group.m_listLevelUpDesc.Count);
+				foreach (var levelUpDesc in group.m_listLevelUpDesc) bw.Write(levelUpDesc);
+				continue;
+			}
+
 			bw.Write(group.m_listSkillLevelUp.Count);
 			foreach (var s in group.m_listSkillLevelUp)
 			{
@@ -477,8 +486,8 @@ public class SkillConfigInfo
 			
 			// Files older than the current version constant store level-up rules and descriptions
 			// as raw strings in m_listLevelUp and m_listLevelUpDesc. Newer files store
-			// SkillLevelUp and SkillLevelUpDesc records. SerializeGroup writes only the record
-			// lists, so the branch taken here decides which lists are filled.
+			// SkillLevelUp and SkillLevelUpDesc records. SerializeGroup writes the lists that match
+			// the version, so the branch taken here decides which lists are filled.
 			if (version < kVersion20160629) {
 				len = br.ReadInt32 ();
 				for (int j = 0; j < len; j++)
@@ -960,8 +969,8 @@ public class SkillConfigInfo
                 var data = kvp.Value;
                 if (data.is_show_text)
                 {
-                    string line1 = "\tpublic static string skill_" + data.id + "_name = \"" + data.name + "\";\n";
-                    string line2 = "\tpublic static string skill_" + data.id + "_desc = @\"" + data.desc + "\";\n";
+                    string line1 = "\tpublic static string skill_" + data.id + "_name = \"" + (data.name ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";\n";
+                    string line2 = "\tpublic static string skill_" + data.id + "_desc = @\"" + (data.desc ?? string.Empty).Replace("\"", "\"\"") + "\";\n";
                     sw.Write(line1);
                     sw.Write(line2);
                 }
