@@ -202,7 +202,7 @@ public class SkillDescCache{
             }
 
             // 收集替换列表
-            dictionaryReplace.Add(keyStr, replaceStr);
+            dictionaryReplace[keyStr] = replaceStr;
         }
 
         // 显示文本
@@ -249,8 +249,8 @@ public class SkillDescCache{
     List<string> CreateSkillDescList(string desc)
     {
         List<string> ret = new List<string>();
-        int idx = 0;
-        int firstLast = 0;
+        int idx = -1;
+        int firstLast = -1;
         List<char> tmp = new List<char>(); // 收集器
         for (int i = 0; i < desc.Length;i++ )
         {
