@@ -890,10 +890,10 @@ public class SourceBoxAdapter : MonoBehaviour
 		}
 
 		// The stage this one depends on is found by dropping the last decimal digit of its id,
-		// e.g. 12345 / 10 = 1234. lastStoryInfo is read without a null check, so that stage must
-		// exist in StoryInfo.
+		// e.g. 12345 / 10 = 1234. If that stage is missing from StoryInfo it counts as not
+		// passed.
 		var lastStoryInfo = GameRuntimeData.StoryInfo.GetStageInfo(ss.id / 10);
-		var isPassLockStage = lastStoryInfo.IsPass;
+		var isPassLockStage = lastStoryInfo != null && lastStoryInfo.IsPass;
 		var lockStage = isPassLockStage;
 		// Returns true (locked) if the global hard-mode unlock stage is not passed, the parent
 		// stage is not passed, or the stage's own IsLock is set.
@@ -917,10 +917,10 @@ public class SourceBoxAdapter : MonoBehaviour
 		}
 		
 		// Two parents are checked: the id with two digits dropped and the id with one dropped,
-		// e.g. 12345 gives 123 and 1234. Both must be passed for the stage to open. lastStoryInfo
-		// is read without a null check; currInfo may be missing and then counts as not passed.
+		// e.g. 12345 gives 123 and 1234. Both must be passed for the stage to open. Either may
+		// be missing and then counts as not passed.
 		var lastStoryInfo = GameRuntimeData.StoryInfo.GetStageInfo(ss.id / 100);
-		var isPassLockStage = lastStoryInfo.IsPass;
+		var isPassLockStage = lastStoryInfo != null && lastStoryInfo.IsPass;
 		
 		var currInfo = GameRuntimeData.StoryInfo.GetStageInfo(ss.id / 10);
 		var isPassCurrStage = false;
