@@ -1039,7 +1039,7 @@ public class StateArenaMatching : SceneState
 		// The current stage is the one whose min_points..max_points range, both ends included,
 		// holds the score. The next stage is the one with id + 1.
 		var curstage = stages.Find(e => (e.min_points <= cur_score && e.max_points >= cur_score));
-		var nextstage = stages.Find(e => (e.id == curstage.id + 1));
+		var nextstage = curstage != null ? stages.Find(e => (e.id == curstage.id + 1)) : null;
         
 		if (curstage != null)
 		{
@@ -1058,7 +1058,7 @@ public class StateArenaMatching : SceneState
 		}
 		else
 		{
-            ui.label_next_level_score.text = string.Format(MLString.RealTime_NextScore, nextstage.name(), MLString.Text00091);
+            ui.label_next_level_score.text = string.Format(MLString.RealTime_NextScore, MLString.Text00091, MLString.Text00091);
 		}
 	}
 	
