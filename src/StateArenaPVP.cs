@@ -131,6 +131,7 @@ public class StateArenaPVP : SceneState
 
     private void RequestCallback(PvpRankResponse response)
     {
+        isPopUp = false;
         if (response == null)
             return;
 
@@ -175,12 +176,13 @@ public class StateArenaPVP : SceneState
             m_pvpvtargetlist.UpdateList();
             ui.btn_refresh.gameObject.SetActive(true);
             jjctextlabel.text = MLString.dianfengjjc;
-            MessageBoxMgr.instance.PopTip(string.Empty, MLString.arenaonlyone);
+            MessageBoxMgr.instance.PopTip(string.Empty, MLString.arenaonlyone, closePopUp, closePopUp);
             ui.label_my_rank.text = string.Format(MLString.mltext_WoDePaiMing, GameRuntimeData.userinfo.arena_rank);
         }
         else
         {
             GameRuntimeData.IsTopArena = true;
+            isPopUp = false;
             jjctextlabel.text = MLString.putongjjc;
 
             m_pvpvtargetlist.Refresh(response.player, false);
@@ -455,7 +457,7 @@ public class StateArenaPVP : SceneState
             {
                 ui.btn_peak_arena.gameObject.SetActive(true);
             }
-            worshipcount = response2.player.Count;
+            worshipcount = response2.player == null ? 0 : response2.player.Count;
             UpdateWorshipHint();
         });
     }
