@@ -247,9 +247,9 @@ public class StateArenaPlayerInfo : SceneState
             if (StateArenaPVP.share.peakArenaresponse != null)
             {
                 // Looks the opponent up again in the latest list to read a fresh is_battle flag.
-                // Find returns null if the id is absent, and the next line then throws.
+                // Find returns null if the id is absent, and the is_battle check is then skipped.
                 PlayerContainer oppoinfo = StateArenaPVP.share.peakArenaresponse.player.Find(x => { return x.id == info.id; });
-                if (oppoinfo.is_battle > 0)
+                if (oppoinfo != null && oppoinfo.is_battle > 0)
                 {
                     WarningBoxData box = new WarningBoxData
                     {
@@ -270,7 +270,7 @@ public class StateArenaPlayerInfo : SceneState
             if (StateArenaPVP.share.myresponse != null)
             {
                 PlayerContainer oppoinfo = StateArenaPVP.share.myresponse.player.Find(x => { return x.id == info.id; });
-                if (oppoinfo.is_battle > 0)
+                if (oppoinfo != null && oppoinfo.is_battle > 0)
                 {
                     WarningBoxData box = new WarningBoxData
                     {
