@@ -834,6 +834,7 @@ public class StateBaseShop : SceneState
         {
             if (reply == 1)
             {
+                popUpCloseCallBack();
                 widgetStateConfirmBoxCollBack(hasEnoughMoney, shoprefresh, expendtype, cost, type, payStr);
             }
             else
@@ -843,7 +844,7 @@ public class StateBaseShop : SceneState
         }),
         true);
         // Marks a popup as open so the back key does not close the shop underneath it. This flag
-        // is cleared only on the cancel path.
+        // is cleared when the box is answered.
         isPopUp = true;
     }
 
