@@ -451,11 +451,14 @@ public class StateBattleFail : SceneState
 			
 			// The loss is shown as a red down arrow with the absolute value of add_score, so a
 			// negative change still displays as a positive number.
+			if (BattleStatus.RealTimeResponse != null)
+			{
 			ui_real.label_real_change.text = string.Format("[FF0000]↓[-] {0}",Mathf.Abs(BattleStatus.RealTimeResponse.add_score));
 			ui_real.label_real_score.text = string.Format(MLString.RealTime_OverScore, GameRuntimeData.userinfo.pvp_integral);
 			ui_real.label_real_score.gameObject.SetActive(true);
 			ui_real.label_real_change.gameObject.SetActive(true);
 			StateRealDegreeChange.Create(StateMainMenu.share,StateManager.share.ngui_top_panel).InitUI(BattleStatus.RealTimeResponse.add_score);
+			}
 			
 		    item0 = GenericHelper.FindChildByName(dropitem, "item0", true);
 			item1 = GenericHelper.FindChildByName(dropitem, "item1", true);
@@ -469,7 +472,7 @@ public class StateBattleFail : SceneState
 			item3.SetActive (false);
 			item4.SetActive (false);
 	
-			List<RewardInfo> rewardList = RewardInfo.Convert(BattleStatus.RealTimeResponse.victory_reward);
+			List<RewardInfo> rewardList = BattleStatus.RealTimeResponse != null ? RewardInfo.Convert(BattleStatus.RealTimeResponse.victory_reward) : null;
 		
 			if (BattleStatus.RealTimeResponse != null)
 			{
@@ -1234,7 +1237,7 @@ public class StateBattleFail : SceneState
 
     #region ==继续战斗==
     /// <summary>
-    /// A stage with is_challenge 9 and no challenge_time left ignores the tap. If action points are
+    /// A stage with is_challenge 9 and no tries left (challenge_time less the tries used) ignores the tap. If action points are
     /// short, the mask is shown and no battle request is sent.
     /// </summary>
     void OnBtnFightAgain(GameObject go)
@@ -1243,7 +1246,8 @@ public class StateBattleFail : SceneState
 		if (battleInfo.StoryStage.is_challenge == 10){
 
 		} else if(battleInfo.StoryStage.is_challenge == 9){
-            if (battleInfo.StoryStage.challenge_time < 1) {
+            Card2pb.ZhiXian zhixian = GameRuntimeData.FindUserZhiXian(battleInfo.StoryStage.chapter_id, battleInfo.StoryStage.stage_id);
+            if (battleInfo.StoryStage.challenge_time - (zhixian != null ? zhixian.times : 0) < 1) {
                 return;
             }
         }
@@ -1350,6 +1354,9 @@ public class StateBattleFail : SceneState
 		}
 		else if(BattleStatus.battleType == BattleType.nwslline){
 			linelist = GameRuntimeData.GameUserInfo.userInfo.nwslline;
+		}
+		else if(BattleStatus.battleType == BattleType.yzslline){
+			linelist = GameRuntimeData.GameUserInfo.userInfo.yzslline;
 		}
 		else if(BattleStatus.battleType == BattleType.Relay){
 			linelist = GameRuntimeData.GameUserInfo.userInfo.goldrushline;
