@@ -898,15 +898,14 @@ public class StateBattleMain : SceneState
 							ic.Init(icondata);
 						}
 
-						BattlePlayer clickPlayer = new BattlePlayer();
+						BattlePlayer clickPlayer = null;
 
 						foreach (BattlePlayer item in enemyteam)
 						{
 							GameProto.Member mb = TeamSyncDataHandler.getMember(item.card.user_id);
-							// getMember can return null for an unknown user, and mb.UserName would
-							// then throw. clickPlayer starts as a new instance, so the null check
-							// below always passes even when nothing matched.
-							if (mb.UserName == info.TargetUserName && item.card.card_id == info.TargetCardID)
+							// getMember can return null for an unknown user, and such an entry is
+							// skipped. clickPlayer stays null when nothing matched.
+							if (mb != null && mb.UserName == info.TargetUserName && item.card.card_id == info.TargetCardID)
 							{
 								clickPlayer = item;
 								break;
@@ -1284,7 +1283,7 @@ public class StateBattleMain : SceneState
 			}
 
 			// 随机生成一个feature
-			int randCount = UnityEngine.Random.Range(0, eps.Count - 1);
+			int randCount = UnityEngine.Random.Range(0, eps.Count);
 
 			// 随机buff生成点
 			string buffPosName = "EnemySpawn26";
@@ -1330,7 +1329,7 @@ public class StateBattleMain : SceneState
 			}
 
 			// 随机生成一个feature
-			int randCount = UnityEngine.Random.Range(0, eps.Count - 1);
+			int randCount = UnityEngine.Random.Range(0, eps.Count);
 
 			// 随机生成buff的位置
 			BattlePlayer p = BattleManager.share.controllerPlayer;
@@ -1412,7 +1411,7 @@ public class StateBattleMain : SceneState
 
 	/// <summary>
 	/// When focus comes back, the speed is restored only in transitional states. In GamePlay the
-	/// scale stays at 0 until the pause box is answered.
+	/// scale stays at 0 until the pause box is answered; a refused box leaves no freeze.
 	/// </summary>
 	void OnApplicationPause(bool pause)
 	{
@@ -1435,7 +1434,8 @@ public class StateBattleMain : SceneState
 		else
 		{
 			// On focus loss the current scale is saved and, in GamePlay, set to 0. The pause box
-			// itself appears only when OnButBattlePause's own checks pass.
+			// itself appears only when OnButBattlePause's own checks pass; when it does not, the
+			// speed is restored at once, so the battle is not left frozen.
 			if (BattleManager.share.pauseGame)
 			{
 				return;
@@ -1456,6 +1456,11 @@ public class StateBattleMain : SceneState
 						Time.timeScale = 0f;
 					}
 					OnButBattlePause(null);
+					if (m_is_show_pause && WarningBoxPause.pause == null)
+					{
+						SetBattleTimeScale();
+						m_is_show_pause = false;
+					}
 				}
 			}
 		}
