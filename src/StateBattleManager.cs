@@ -903,7 +903,7 @@ public class StateBattleManager : SceneState
             }
 
         }
-        else
+        else if (mCurrent != null)
         {
 
             // Only these three child states react to the back key. Exact type checks are used, so
@@ -924,7 +924,7 @@ public class StateBattleManager : SceneState
                 s.OnButNext(null);
             }
         }
-        Debug.Log("mCurrent:" + mCurrent.name);
+        Debug.Log("mCurrent:" + (mCurrent != null ? mCurrent.name : "null"));
     }
     #endregion
 
