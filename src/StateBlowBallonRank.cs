@@ -100,6 +100,10 @@ public class StateBlowBallonRank : SceneState
         // Replaces the list with the server's, then redraws whichever tab is currently selected.
         playercontainer = response.users;
         mycontainer = response.own;
+        if (ui == null)
+        {
+            return;
+        }
         UpdateUI();
     }
 
@@ -258,9 +262,9 @@ public class StateBlowBallonRank : SceneState
         {
             cuz = (response) =>
             {
-                // The player info view is opened with StateWorldBossRank.share as its parent
+                // The player info view is opened with StateBlowBallonRank.share as its parent
                 // state.
-                TStatePlayerInfo info = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateWorldBossRank.share, response, -1, 1, false, false, null);
+                TStatePlayerInfo info = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateBlowBallonRank.share, response, -1, 1, false, false, null);
                 info.DisableChat();
             };
         }
