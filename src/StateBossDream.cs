@@ -481,9 +481,9 @@ public class StateBossDream : SceneState
 		// star description when that star entry exists.
 		if (userStory != null && currentStageInfo.UserStory != null)
 		{
-			rqt_condition1 = currentStageInfo.UserStory.star_condition.Contains(starup0.id);
-			rqt_condition2 = currentStageInfo.UserStory.star_condition.Contains(starup1.id);
-			rqt_condition3 = currentStageInfo.UserStory.star_condition.Contains(starup2.id);
+			rqt_condition1 = starup0 != null && currentStageInfo.UserStory.star_condition.Contains(starup0.id);
+			rqt_condition2 = starup1 != null && currentStageInfo.UserStory.star_condition.Contains(starup1.id);
+			rqt_condition3 = starup2 != null && currentStageInfo.UserStory.star_condition.Contains(starup2.id);
 
 			ui.label_0.text = MLString.WuTongGuanTiaoJian;
 			ui.label_1.text = MLString.WuTongGuanTiaoJian;
