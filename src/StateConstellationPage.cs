@@ -273,6 +273,10 @@ public class StateConstellationPage : SceneState
 	/// </summary>
 	void SetStar()
 	{
+		foreach (Transform t in Starobj.GetComponentsInChildren<Transform>(true)) {
+			if (t.name.StartsWith("Sprite_Star_empty_"))
+				t.gameObject.SetActive(true);
+		}
 		if (currenthero.grade > 0) {
 			Starobj.SetActive(true);
 			for (int i = 0; i < currenthero.grade; i++) {
@@ -737,6 +741,8 @@ public class StateConstellationPage : SceneState
 	/// </summary>
 	private void OnPreHero(GameObject go)
 	{
+		if (isShowHero)
+			return;
 		m_skillToolTip.SetDisable();
 		mcardlist = StateConstellationField.share.curherolist;
 		if (mcardlist == null)
@@ -764,6 +770,8 @@ public class StateConstellationPage : SceneState
 	
 	private void OnNextHero(GameObject go)
 	{
+		if (isShowHero)
+			return;
 		m_skillToolTip.SetDisable();
 		mcardlist = StateConstellationField.share.curherolist;
 		if (mcardlist == null)
@@ -888,6 +896,8 @@ public class StateConstellationPage : SceneState
 			if ( m_isRotateModel )
 			{
 				m_isRotateModel = false;
+				if (model == null)
+					return;
 				
 				Animation ani = model.GetComponent<Animation>();
 				
