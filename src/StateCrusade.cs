@@ -68,12 +68,11 @@ public class StateCrusade : SceneState
 		CreateUI();
 		AddStates();
 
-		// A difficulty remembered from before leaving the screen is restored once and then
-		// cleared, so coming back reopens that difficulty's map instead of the difficulty picker.
+		// A difficulty remembered from before leaving the screen is restored and kept, so coming
+		// back reopens that difficulty's map instead of the difficulty picker.
 		if(BattleStatus.CrusadeLastDiffType != DifficultyType.NONE)
 		{
-			m_diffType = BattleStatus.CrusadeLastDiffType;
-			BattleStatus.CrusadeLastDiffType = DifficultyType.NONE;
+			SetDifficultyType(BattleStatus.CrusadeLastDiffType);
 			SetDifficultyShowUI(true);
 			SetPhaseByChallengeStatus();
 		}
