@@ -6,6 +6,7 @@ public class StateEnterGame : SceneState
     protected panel_entergame ui;
     public StateEnterGame()
     {
+        mShare = this;
     }
 
     //保证新公告显示一次
