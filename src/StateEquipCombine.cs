@@ -1693,11 +1693,12 @@ public class StateEquipCombine : SceneState {
 			if (site == 0) {
 				edata = new EquipData(this.m_showlist[m_showindex], 0);
 			} else {
-				// When all slots share one site, the cycle stops only at a pool item with that
-				// site. If the pool has none, this loop never ends.
+				// When all slots share one site, the cycle stops at a pool item with that
+				// site. If the pool has none, it stops after one full pass.
+				int tries = 0;
 				while(true){
 					edata = new EquipData(this.m_showlist[m_showindex], 0);
-					if(edata.equip.site == site)
+					if(edata.equip.site == site || ++tries >= m_showlist.Count)
 					{
 						break;
 					}
