@@ -333,14 +333,14 @@ public class StateEquipEnchase : StateEquipTab
             else
             {  //新手指引中，所有孔都没开
                 GuideManager.Share.FinishCurrentGuideGroup();
+                if (currentslot == null) currentslot = slot1;
             }
         }
         else if (currentslot == null)//如果拔出宝石，此时currentslot = null;
         {      
             currentslot = slot1;
         }
-        // currentslot is null here when the tutorial branch found no empty socket, which makes
-        // this call throw.
+        // currentslot falls back to slot 1 when the tutorial branch found no empty socket.
         UpdateGemSlot(currentslot.gameObject);
 
         ui.fx_open.gameObject.SetActive(false);
@@ -1543,6 +1543,7 @@ public class StateEquipEnchase : StateEquipTab
         while (IsPress)
         {
             yield return new WaitForSeconds(TimeDelay);
+            if (CurrentUpgradeJew.quality == MaxUpgradeJewLevel) yield break;
             jewitem.JewNum--;
             if (jewitem.JewNum < jewitem.userjew.number)
             {
