@@ -469,7 +469,7 @@ public class StateEquipNew: SceneState  {
 		bool can = UnlockHelper.EquipEnchaseUnlock();
 		if (!can)
 		{
-			MessageBoxMgr.instance.PopTip(string.Empty, UnlockHelper.GetEquipInlayMessage());
+			MessageBoxMgr.instance.PopTip(string.Empty, UnlockHelper.GetEquipInlayMessage(), closePopUpcallback, closePopUpcallback);
 			isPopUp = true;
 			return;
 		}
@@ -537,7 +537,7 @@ public class StateEquipNew: SceneState  {
 		
 		if (!can)
 		{
-			MessageBoxMgr.instance.PopTip(string.Empty, StateEquipWash.GetUnlockTips());
+			MessageBoxMgr.instance.PopTip(string.Empty, StateEquipWash.GetUnlockTips(), closePopUpcallback, closePopUpcallback);
 			isPopUp = true;
 			return;
 		}
