@@ -757,10 +757,11 @@ public class StateEquipStarup : StateEquipTab
 
     private IEnumerator ShowComplete()
     {
+        Card2pb.EquipStarConfig usedConfig = starconfig;
         yield return new WaitForSeconds(2f);
         SetEquipInfo();
         // The popup gets the config read before the refresh above.
-        StarUpShow.Create(uiroot, false).Init(mequipdata, starconfig, () => 
+        StarUpShow.Create(uiroot, false).Init(mequipdata, usedConfig, () => 
         {
             iscomplete = false;
         });
