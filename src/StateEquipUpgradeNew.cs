@@ -1111,7 +1111,7 @@ public class StateEquipUpgradeNew : StateEquipTab
 						foreach (UserEquipData ue in u_equips.Values)
 						{
 								// 如果目标等级大于当前等级 且强化成功
-			if (ue.strengthen < max_strengthen && StrengthenOneEquip(ue, target_strengthen[ue.id] + 1))
+			if (target_strengthen[ue.id] < max_strengthen && StrengthenOneEquip(ue, target_strengthen[ue.id] + 1))
 								{
 										target_strengthen[ue.id]++;
 										strengthen_top[ue.id] = false;
