@@ -235,6 +235,10 @@ public class StateEquipWash : StateEquipTab
 	/// </summary>
 	private void OnAutoWash()
 	{
+		if (stopAutoWash)
+		{
+			return;
+		}
 		if (selectidList.Count <= 0)
 		{
 			Tip(MLString.TextWash_SelectNoTip);
