@@ -238,7 +238,7 @@ public class StateFriendAdd : SceneState
             string appRequestUrl = WWWURL.game_url + "Friend/getFriendList";
             WWWRequestHelper.SendRequest2<getFriendListResponse>(appRequestUrl, r =>
             {
-                int _count = r.friendlist.Count;
+                int _count = r != null ? r.friendlist.Count : 0;
                 StateFriend.share.SetTitle(GameRuntimeData.userinfo.user_friend_num);
             });
         }
