@@ -239,6 +239,7 @@ public class StateGetCard : SceneState
         rewardItemList = new List<GameObject>();
         ItemIndex = 0;
         AnimationOverCount = 0;
+        isFromNewcall = false;
 
         mRewardDetailList.Clear();
         mRewardOwnTable.Clear();
