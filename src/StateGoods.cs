@@ -157,6 +157,8 @@ public class StateGoods : SceneState
         mHeroImage.Update(true);
 
         var userCard = GameRuntimeData.currentUserCardData;
+        if (userCard == null)
+            return;
         ui.label_heroname.text = userCard.Card.name();
         ui.pgo_rank_a.SetActive(userCard.Card.IsA());
         ui.pgo_rank_b.SetActive(userCard.Card.IsB());
