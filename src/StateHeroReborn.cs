@@ -159,8 +159,12 @@ public class StateHeroReborn : SceneState
             return;
         }
 
-        // This reads the preview response without a null check, so it needs a preview loaded
-        // before the button is pressed.
+        // Without a loaded preview the cost is unknown, so no request is sent.
+        if (StateHero.share.mRebornResourceResponse == null)
+        {
+            return;
+        }
+
         if(GameRuntimeData.userinfo.gem<StateHero.share.mRebornResourceResponse.position[0])
         {   // 钻石不够
             MessageBoxMgr.instance.PopDialog(MLString.zuanshibuzuqingxianbuzuzuanshi, MLString.qubuzuan, () => { WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_2d_root, true); });
