@@ -91,9 +91,9 @@ public class StateHeroSkillRelation : SceneState
             }
         }
         
-        // If the card has no relations, relationInfo is still null here and ShowTip would
-        // dereference it.
-        if (showTip)
+        // If the card has no relations, relationInfo is still null here, so nothing is selected
+        // and no tip is shown.
+        if (showTip && relationInfo != null)
         {
             SelectItem(relationInfo);
             ShowTip(relationInfo);
