@@ -175,6 +175,7 @@ public class StateLawChaosBattle : SceneState
     public void ToGetTeamFriend(StoryStage selectStage)
     {
         isMatching = true;
+        isSuccess = false;
         matchTime = Time.realtimeSinceStartup;
         // This text is replaced by the remaining seconds on the next OnUpdate.
         ui.label_matchnum.text = matchTime.ToString();
@@ -217,6 +218,11 @@ public class StateLawChaosBattle : SceneState
     /// </summary>
     public void ToMatchResult()
     {
+        if (!isSuccess)
+        {
+            ToBattle(null);
+            return;
+        }
         isWaitingResult = true;
         waitingTime = Time.realtimeSinceStartup;
         ui.obj_panel_match.SetActive(false);
