@@ -82,14 +82,8 @@ public class StateLoadingCheckGameInfo : SceneState
 
         debugLog(response);
 
-        // Local versions are set to the server's before any download ends; they are saved in
-        // OnLeave, which also runs after a failed update.
-        GameInfoDatabase.gameversion.gbase = response.gbase_version;
-        GameInfoDatabase.gameversion.story = response.story_version;
-        GameInfoDatabase.gameversion.reward = response.reward_version;
-        GameInfoDatabase.gameversion.config = response.config_version;
-        GameInfoDatabase.gameversion.sign = response.sign_version;
-        GameInfoDatabase.gameversion.equip = response.equip_version;
+        // Local versions are set to the server's in NextState, once every table is fetched; they
+        // are saved in OnLeave.
 
         // Total is fixed here and used as the divisor for progress, so it must be read before
         // anything is taken from the queue.
@@ -268,7 +262,7 @@ equip:{5}";
             // Stops FileManager whether the step finished or failed.
             FileManager.Get().Stop();
         ui.slider_progressbar.gameObject.SetActive(false);
-        // Saves the versions set in OnEnter along with any tables decoded.
+        // Saves the versions set in NextState along with any tables decoded.
         GameInfoDatabase.SaveLocalData();
     }
 
@@ -364,6 +358,13 @@ equip:{5}";
 
     void NextState()
     {
+        SystemResponse response = StateLoading.share.systemResponse;
+        GameInfoDatabase.gameversion.gbase = response.gbase_version;
+        GameInfoDatabase.gameversion.story = response.story_version;
+        GameInfoDatabase.gameversion.reward = response.reward_version;
+        GameInfoDatabase.gameversion.config = response.config_version;
+        GameInfoDatabase.gameversion.sign = response.sign_version;
+        GameInfoDatabase.gameversion.equip = response.equip_version;
         state = State.Done;
         StateLoading.share.ToLoadingEnterGame();
     }
