@@ -389,6 +389,7 @@ public class StateMoshenLeaving : SceneState
     void OnBtnClosePanel(GameObject go)
     {
         ui.pgo_use_box.SetActive(false);
+        closePopUp();
     }
 
     void OnBtnConfirmUseItem(GameObject go)
@@ -434,6 +435,7 @@ public class StateMoshenLeaving : SceneState
                 if (mItem.number <= 0)
                 {
                     ui.pgo_use_box.SetActive(false);
+                    closePopUp();
                 }
             }
         }, true, true, 100f);
