@@ -707,8 +707,8 @@ public class StateNewCall : SceneState {
 	
 	private void DrawCard(int type, int count, bool free = false)
 	{
-		// waitresponse blocks repeat draws until ReInit clears it. ReInit only runs after a
-		// non-card reward screen closes, so no other path resets it here.
+		// waitresponse blocks repeat draws until ReInit clears it after a non-card reward
+		// screen closes, or until a failed or empty draw response clears it.
 		if(waitresponse)
 			return;
 		
@@ -748,13 +748,14 @@ public class StateNewCall : SceneState {
 	
 	private void OnDrawCardCallback(Card2pb.SuperDrawCardResponse response, int count)
 	{
-		// On a failed or empty response the method returns without clearing waitresponse, so
-		// further draws stay blocked on this screen.
-		if(!response.status)
+		// On a failed or empty response the method clears waitresponse and hides the
+		// background, so further draws stay possible on this screen.
+		if(!response.status || response.reward == null)
+		{
+			waitresponse = false;
+			ui.pgo_bg.gameObject.SetActive(false);
 			return;
-		
-		if(response.reward == null)
-			return;
+		}
 		
 		TargetReward = response.reward;
 		// The server position is shifted by one before it is used as a slot index; Turn2Item works
@@ -1024,13 +1025,12 @@ public class StateNewCall : SceneState {
 		SkillDataInfo skillInfo = SkillConfigInfo.Share().GetSkillDataInfo(skill_id);
 		
 		UILabel label_skill_name = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name");
-		// skillInfo is not null-checked here, unlike in OnShowRewardCardInfo, so each skill slot
-		// shown needs a valid skill id.
-		label_skill_name.text = skillInfo.name;
+		// A skill slot without skill data shows an empty name and description.
+		label_skill_name.text = skillInfo != null ? skillInfo.name : string.Empty;
 		
 		UILabel label_skill_desc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc");
 		
-		string content = SkillDescCache.Share().GetDesc(skillInfo);
+		string content = skillInfo != null ? SkillDescCache.Share().GetDesc(skillInfo) : string.Empty;
 		
 		label_skill_desc.text = content;
 		
@@ -1103,8 +1103,8 @@ public class StateNewCall : SceneState {
 		// The model's own x scale is applied to all three axes, which forces a uniform scale after
 		// parenting.
 		model.transform.localScale = new Vector3(s,s,s);
-		// Moved to the ngui layer so the 3D UI camera renders it. The touch raycast, though, masks
-		// the player layer.
+		// Moved to the ngui layer so the 3D UI camera renders it. The touch raycast tests the
+		// model's own collider.
 		GenericHelper.SetLayer(model,"ngui");
 		model.name = "player_model";
 		
@@ -1248,7 +1248,8 @@ public class StateNewCall : SceneState {
 			// Input.mousePosition is used for the ray. Unity maps the first touch to it on mobile.
 			Ray ray = camera.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hitInfo;
-			if (Physics.Raycast(ray, out hitInfo, 2000, GenericHelper.GetLayerMask("player")))
+			Collider modelCollider = model != null ? model.GetComponent<Collider>() : null;
+			if (modelCollider != null && modelCollider.Raycast(ray, out hitInfo, 2000))
 			{
 				isHitModel = true;
 			}

@@ -31,7 +31,7 @@ namespace UnityEngine
 			Raycast(new Ray(start, end - start), out hitInfo, Vector3.Distance(start, end), layerMask);
 
 		// Slab test in the box's own space.
-		static bool Cast(BoxCollider box, Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit)
+		internal static bool Cast(BoxCollider box, Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit)
 		{
 			hit = default(RaycastHit);
 			Transform t = box.transform;
