@@ -134,7 +134,7 @@ public class StatePowerStrong : SceneState {
     private void InitPowerScrollView()
     {
        mscrolllist.Clear();
-       for (var i=1;i<(int)PowerType.Title_4;i++)
+       for (var i=1;i<=(int)PowerType.Title_4;i++)
        {
            var strdesc = string.Empty;
            var type=i;
