@@ -1117,7 +1117,7 @@ public class StateRealTime : SceneState
         }
         else
         {
-            ui.label_next_score.text = string.Format(MLString.RealTime_NextScore, nextstage.name(), MLString.Text00091);
+            ui.label_next_score.text = string.Format(MLString.RealTime_NextScore, MLString.Text00091, MLString.Text00091);
         }
 
         ui.label_score_num.text = string.Empty;
@@ -2480,6 +2480,12 @@ public class StateRealTime : SceneState
                 break;
         }
         SkillDataInfo skillinfo = SkillConfigInfo.Share().GetSkillDataInfo(techId);
+        if (skillinfo == null)
+        {
+            ui.label_skill_name.text = string.Empty;
+            ui.label_skill_desc.text = string.Empty;
+            return;
+        }
         ui.label_skill_name.text = skillinfo.name;
         string desc = SkillDescCache.Share().GetDesc(skillinfo);
         ui.label_skill_desc.text = desc;
@@ -2551,6 +2557,10 @@ public class StateRealTime : SceneState
     void ReplaceTeamHero(UserCardData ucd, int invitetype)
     {
         ui.pgo_mylineup.SetActive(false);
+        if (ucd == null)
+        {
+            return;
+        }
         CardFormationSiteRequest request = new CardFormationSiteRequest();
         // This saves the hero as the 3v3 formation entry (type 18) at position 1. UpdateMember
         // then tells the team about the new main card.
