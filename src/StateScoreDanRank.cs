@@ -69,10 +69,14 @@ public class StateScoreDanRank : SceneState {
     {
         string name = string.Empty;
 
-        // Find returns null when no tier matches the player's level, and desc is then called on
-        // that result.
-        name = GameInfoDatabase.info.pvpScore.
-            Find(x => x.level == GameRuntimeData.userinfo.pvp_dan).desc();
+        // Find returns null when no tier matches the player's level, and the name then stays
+        // empty.
+        var dan = GameInfoDatabase.info.pvpScore.
+            Find(x => x.level == GameRuntimeData.userinfo.pvp_dan);
+        if (dan != null)
+        {
+            name = dan.desc();
+        }
 
         return name;
     }
