@@ -1037,9 +1037,9 @@ public class StateScoreRing : SceneState
         }
         var dataInfo = SkillConfigInfo.Share().GetSkillDataInfo(id);
         UILabel labelname = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name");
-        labelname.text = dataInfo.name;
+        labelname.text = dataInfo != null ? dataInfo.name : string.Empty;
         UILabel labeldesc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc");
-        string desc = SkillDescCache.Share().GetDesc(dataInfo, 0, true);
+        string desc = dataInfo != null ? SkillDescCache.Share().GetDesc(dataInfo, 0, true) : string.Empty;
         labeldesc.text = desc;
         GameObject goSkillHighlight = GenericHelper.FindChildByName(goskillIndex, "highlight1");
         if (goSkillHighlight != null)
