@@ -547,9 +547,14 @@ public class StateScoreRing2 : SceneState
 
 		int itemCount = GameRuntimeData.GetItemCount(200047);
 		int needVigor = GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor - GameRuntimeData.GameUserInfo.userInfo.vigor;
-		// Rounds to the nearest whole item, capped by the items held. Example: 45 missing stamina
+		// Rounds to the nearest whole item, at least one when stamina is missing, capped by the
+		// items held. Example: 45 missing stamina
 		// with 20 per item gives 2.25 + 0.5, which truncates to 2 items.
 		int num = (int)(needVigor * 1.0f/ vigor + 0.5f);
+		if (num < 1 && needVigor > 0)
+		{
+			num = 1;
+		}
 		if (num > itemCount)
 		{
 			num = itemCount;
@@ -1412,7 +1417,8 @@ public class StateScoreRing2 : SceneState
 			// Uses Input.mousePosition, which Unity maps to the first touch on mobile.
 			Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			if (Physics.Raycast(ray, out hit, 2000, GenericHelper.GetLayerMask("player")))
+			Collider modelCollider = model != null ? model.GetComponent<Collider>() : null;
+			if (modelCollider != null && modelCollider.Raycast(ray, out hit, 2000))
 			{
 				isHitModel = true;
 			}
