@@ -2253,7 +2253,7 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_01.gameObject, delegate (GameObject go)
                 {
-                    ChangeStateTo(GetGrowthType(type), null);
+                    ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_01.gameObject.SetActive(true);
                 ui.label_growthgoto_item_01.text = GetGotoStr(GetGrowthType(type), condition, mcondition);
@@ -2268,7 +2268,7 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_02.gameObject, delegate (GameObject go)
                 {
-                    ChangeStateTo(GetGrowthType(type), null);
+                    ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_02.gameObject.SetActive(true);
                 ui.label_growthgoto_item_02.text = GetGotoStr(GetGrowthType(type), condition, mcondition);
@@ -2283,8 +2283,8 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_03.gameObject, delegate (GameObject go)
                 {
-                    // Only row 3 passes its task to the handler. PassStory reads mcondition.value,
-                    // so a story target in any other row throws on click.
+                    // Each row passes its task to the handler, since PassStory reads
+                    // mcondition.value.
                     ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_03.gameObject.SetActive(true);
@@ -2300,7 +2300,7 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_04.gameObject, delegate (GameObject go)
                 {
-                    ChangeStateTo(GetGrowthType(type), null);
+                    ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_04.gameObject.SetActive(true);
                 ui.label_growthgoto_item_04.text = GetGotoStr(GetGrowthType(type), condition, mcondition);
@@ -2316,7 +2316,7 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_05.gameObject, delegate (GameObject go)
                 {
-                    ChangeStateTo(GetGrowthType(type), null);
+                    ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_05.gameObject.SetActive(true);
                 ui.label_growthgoto_item_05.text = GetGotoStr(GetGrowthType(type), condition, mcondition);
@@ -2332,7 +2332,7 @@ public class StateSevenDaysTarget : SceneState
                 string type = condition.type;
                 GenericHelper.NGUIOnClickSound(ui.label_growthgoto_item_06.gameObject, delegate (GameObject go)
                 {
-                    ChangeStateTo(GetGrowthType(type), null);
+                    ChangeStateTo(GetGrowthType(type), mcondition);
                 });
                 ui.label_growth_desc_06.gameObject.SetActive(true);
                 ui.label_growthgoto_item_06.text = GetGotoStr(GetGrowthType(type), condition, mcondition);
@@ -2993,8 +2993,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
 
     /// <summary>
     /// Shows the selected reward set and loads its hero model. Reward type 7 is used first, then
-    /// type 10. If neither is present it returns before the icons are drawn or the claim button is
-    /// wired.
+    /// type 10. If neither is present no hero model is loaded.
     /// </summary>
     private void InitReward(Growths growth)
     {
@@ -3009,12 +3008,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
             randrewardherodetail = Growdetaillist.Find(x => x.type == 10);
         }
 
-        if (randrewardherodetail == null)
-        {
-            return;
-        }
-
-        var herodetail = GameInfoDatabase.FindCard(randrewardherodetail.object_id);
+        var herodetail = randrewardherodetail == null ? null : GameInfoDatabase.FindCard(randrewardherodetail.object_id);
         GrowthCard = herodetail;
 
         // The previous reward set's model is destroyed before the new one loads.
@@ -3140,7 +3134,10 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                 position++;
             }
         }
-        StartCoroutine(SetGrowthHero());
+        if (GrowthCard != null)
+        {
+            StartCoroutine(SetGrowthHero());
+        }
         GenericHelper.NGUIOnClickSound(ui.btn_getgrowthreward.gameObject, OnBtnGrowthReward);
     }
 
@@ -3921,10 +3918,10 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
         }
         SkillDataInfo skilldata = SkillConfigInfo.Share().GetSkillDataInfo(skill);
         UILabel skill_name = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name", true);
-        skill_name.text = skilldata.name;
+        skill_name.text = skilldata != null ? skilldata.name : string.Empty;
 
         UILabel skill_desc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc", true);
-        string desc = SkillDescCache.Share().GetDesc(skilldata);
+        string desc = skilldata != null ? SkillDescCache.Share().GetDesc(skilldata) : string.Empty;
         skill_desc.text = desc;
 
         GameObject highlight1 = GenericHelper.FindChildByName(obj, "highlight1", true);
