@@ -354,10 +354,10 @@ public class StateStartup : SceneState
 			Logger.Out("OnDownloadUserInfo: " + e, LogLevel.ERROR);
 		}
 
-		// Unlike the guarded uses above, this line reads userinfo directly and throws if it is
-		// null. An empty nickname means a new player, who is sent to the prologue with the
+		// Missing user info is treated like an empty nickname. An empty nickname means a new
+		// player, who is sent to the prologue with the
 		// server's suggested name.
-		if (string.IsNullOrEmpty(GameRuntimeData.userinfo.nickname))
+		if (GameRuntimeData.userinfo == null || string.IsNullOrEmpty(GameRuntimeData.userinfo.nickname))
 		{
 			StateInputName.playerName = response.random_nickname;
 			StateManager.share.ToPrologue(StatePrologue.InitialStatus.Part_Introduction);
