@@ -697,6 +697,10 @@ public class StateTeam : SceneState
                 return;
             }
             isHitModel = false;
+            if (selectedPlayer == null)
+            {
+                return;
+            }
             if (isReplace)
             {
                 return;
