@@ -287,7 +287,7 @@ public class StateTrainPotion : SceneState
 							num -= value.exp;
 							value.use_num++;
 						}
-						while (num >= 0 && value.total_num > value.use_num);
+						while (num > 0 && value.total_num > value.use_num);
 					}
 					list[k] = value;
 				}
