@@ -747,8 +747,8 @@ public class StateTreasureEntry : SceneState
 
         DateTime nowTime = MyTime.ConvertUnixTimeToDateTime(GameRuntimeData.userinfo.now_server_time);
         int now = (int)nowTime.DayOfWeek;
-        // On Sunday (0) this gives 7, so the else branch is not reached for any DayOfWeek value.
-        int weektimeleft = 7 - now;
+        // On Sunday (0) this gives 0, so the else branch shows that the week ends today.
+        int weektimeleft = (7 - now) % 7;
         if (weektimeleft > 0)
         {
             ui_ranklist.label_title.text = string.Format(MLString.Text_0THJSGJW, weektimeleft);
