@@ -404,7 +404,7 @@ public class StateUnion : SceneState
         HideCreatePanel();
 
 
-        if (input_str == string.Empty)
+        if (input_str == string.Empty || input_str == MLString.union_name_limit)
         {
             TopbarPanel.PopupTip(string.Empty, MLString.mustinputunionname);
             return;
