@@ -404,9 +404,9 @@ public class StateUnionAcademy : SceneState {
         float grow = 0;
         foreach (Card2pb.UserSociatyInstitute userinstitute in GameRuntimeData.GameUserInfo.userSociatyInstitute.Values) {
             if (userinstitute.skill_id == instituteid && currentsociatyitem != null) {
-                // This uses level * grow + initial, which is one grow higher than the (level - 1)
-                // formula the screen displays.
-                grow = ((userinstitute.level) * currentsociatyitem.grow + currentsociatyitem.initial);
+                // This uses the same (level - 1) formula the screen displays, with level 0
+                // treated as level 1.
+                grow = (Math.Max(userinstitute.level - 1, 0) * currentsociatyitem.grow + currentsociatyitem.initial);
             }
         }
         return grow;
@@ -496,10 +496,11 @@ public class StateUnionAcademy : SceneState {
 
     private void InitDonateItem() {
         GameObject Panel = GenericHelper.FindChildByName(mUIRoot, "donate_panel", true);
-        // New donate components are added on every UpdateUI, so each refresh stacks another
-        // UnionAcademyDonateItem on both objects.
-        UnionAcademyDonateItem first = NormalDonateItem.AddComponent<UnionAcademyDonateItem>();
-        UnionAcademyDonateItem second = MultiDonateItem.AddComponent<UnionAcademyDonateItem>();
+        // The donate components are added once and reused on later UpdateUI calls.
+        UnionAcademyDonateItem first = NormalDonateItem.GetComponent<UnionAcademyDonateItem>();
+        if (first == null) first = NormalDonateItem.AddComponent<UnionAcademyDonateItem>();
+        UnionAcademyDonateItem second = MultiDonateItem.GetComponent<UnionAcademyDonateItem>();
+        if (second == null) second = MultiDonateItem.AddComponent<UnionAcademyDonateItem>();
         //额外学院未解锁
         if (currentsociatyitem.type == 2) {
             int locklevel = 0;
@@ -536,7 +537,7 @@ public class StateUnionAcademy : SceneState {
             }
         }
         //已满级
-        if (currentusersociatyitem != null && (currentusersociatyitem.level > currentsociatyitem.maxlevel && currentusersociatyitem.level > 1)) {
+        if (!IsCurrentInstitutenull && currentusersociatyitem != null && (currentusersociatyitem.level > currentsociatyitem.maxlevel && currentusersociatyitem.level > 1)) {
             Panel.SetActive(false);
             Label_unlock.gameObject.SetActive(true);
             Label_unlock.text = MLString.academyskillareadyfull;
