@@ -503,6 +503,7 @@ public class StateUnionBattleMain : SceneState
             }
             mysocialinfo = GameRuntimeData.GameUserInfo.userSociatyBattleFullInfo.mySociaty;
            
+            DecideBlueOrRed();
             GetEvent();
             UpdateMyInfoPanel();
             UpdateEventPanel();
