@@ -876,10 +876,14 @@ public class StateUnionBoss : SceneState
             PrevDamage = sociatyinfo.personal_data.current_damage;
             PrevRank = -1;
             // The boost rate is copied into the static only when a boost is active. Otherwise the
-            // old value stays until OnBtnback resets it to 0.
+            // static is reset to 0.
             if (sociatyinfo.boss.inspire_time > 0)
             {
                 InspireRate = m_inspireRate + fenmoInspireRate;
+            }
+            else
+            {
+                InspireRate = 0f;
             }
 
             for (int w = 0; w < sociatyinfo.personal_rank.Count; w++)
