@@ -188,7 +188,7 @@ public class StateUnionBossRank : SceneState
         {
             // Once the reward hour has passed, the count wraps past it; for example, reward hour
             // 22 at 23:10 gives 22 hours.
-            hourleft = -hourleft + GameInfoDatabase.gameinfoConfig.sociatyBossConfig.send_reward_hour - 1;
+            hourleft = hourleft + 24;
         }
         // Gives 1 to 60, never 0; at 20:00 it shows 60 minutes and not a full hour.
         int minl = 60 - leafT.Minute;
@@ -208,9 +208,8 @@ public class StateUnionBossRank : SceneState
         int hourleft = GameInfoDatabase.gameinfoConfig.sociatyBossConfig.send_reward_hour - leafT.Hour - 1;
         if (hourleft < 0)
         {
-            // Unlike the guild countdown there is no extra minus one here, so the same hour gives
-            // one hour more.
-            hourleft = -hourleft + GameInfoDatabase.gameinfoConfig.sociatyBossConfig.send_reward_hour;
+            // Same wrap as the guild countdown: the count runs on to the next day's reward hour.
+            hourleft = hourleft + 24;
         }
         int minl = 60 - leafT.Minute;
 
@@ -269,9 +268,8 @@ public class StateUnionBossRank : SceneState
     {
         foreach (var info in GameRuntimeData.GameUserInfo.sociatyLeaguerInfo.Values)
         {
-            // Assumes personal_rank is not null; a null list throws here, even though InitUI
-            // guards the same list.
-            UserSociatyBossPersonalRank user = GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank.Find(x => x.user_id == info.user_id);
+            // A null personal_rank counts every member as unranked, as InitUI allows.
+            UserSociatyBossPersonalRank user = GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank != null ? GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank.Find(x => x.user_id == info.user_id) : null;
 
             if (user == null)
             {             
@@ -300,7 +298,7 @@ public class StateUnionBossRank : SceneState
     private void InitRewardList()
     { 
         // Nothing is padded when the ranking already has at least as many entries as the table.
-        if (GameInfoDatabase.FindArenaRewardsByType(7).Length > GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank.Count)
+        if (GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank != null && GameInfoDatabase.FindArenaRewardsByType(7).Length > GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank.Count)
         {
             for (int i = 0; i < (GameInfoDatabase.FindArenaRewardsByType(7).Length - GameRuntimeData.GameUserInfo.userSociatyBoss.personal_rank.Count); i++)
             {               
