@@ -969,8 +969,16 @@ public class StateUnionHall:SceneState
 		GameObject iconwin = GenericHelper.FindChildByName(mUIRoot, "change_emblem", true);
 		iconwin.SetActive(false);
 		
+		changedecPanel.SetActive(true);
+
+		GenericHelper.NGUIOnClickSound(ui.btn_changedec.gameObject, OnChangeDeclarationOk);
+		GenericHelper.NGUIOnClickSound(ui.btn_changecancel.gameObject, OnChangeDeclarationCancel);
+
 		curchangedectype = changedectype.unioniconconfirm;
-		QuestChangeIcon();
+		ui.label_please.gameObject.SetActive(false);
+		ui.label_ask.gameObject.SetActive(false);
+		ui.label_askicon.gameObject.SetActive(true);
+		ui.input_change_declaration.gameObject.SetActive(false);
 	}
 
 	private void OnChangeiconcancel(GameObject go)
@@ -1692,6 +1700,10 @@ public class StateUnionHall:SceneState
 	  // Job numbers shrink as rank rises (Master = 1). Only someone with a strictly larger job
 	  // number than our own can be expelled, and never ourselves. A SubMaster (2) can expel jobs
 	  // 3, 4 and 5 but not another SubMaster.
+	  if(MemberInfoCuritem == null)
+	  {
+	     return false;
+	  }
 	  int job = UnionMemberItem.GetUnionItem(MemberInfoCuritem).info.job;
 	  if(IsSelectedMyself() || job <= (int)myselfJob)
 	  {
