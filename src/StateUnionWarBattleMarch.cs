@@ -150,7 +150,7 @@ public class StateUnionWarBattleMarch : BaseState2
         if (enemyItems == null) { enemyItems = new List<UnionPvpItem>(); }
 
         // Item objects are reused by index and only created when the list is longer than before.
-        // Items beyond a shorter new list are neither hidden nor removed here.
+        // Items beyond a shorter new list are hidden, not removed.
         for (int i = 0; i < enemies.Count; i++)
         {
             UnionPvpItem pvpItem = null;
@@ -173,6 +173,12 @@ public class StateUnionWarBattleMarch : BaseState2
 
             pvpItem.SetInfo(i, player, UIPVPItem, OnSelectChara);
             pvpItem.NeedRefresh = true;
+            pvpItem.gameObject.SetActive(true);
+        }
+
+        for (int i = enemies.Count; i < enemyItems.Count; i++)
+        {
+            enemyItems[i].gameObject.SetActive(false);
         }
 
         // Reset because the indices now refer to the new enemy list, so an old selection could
