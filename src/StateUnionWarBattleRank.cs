@@ -16,8 +16,8 @@ public class StateUnionWarBattleRank : SceneState
     /// </summary>
     public UnionWarRankType mtype = UnionWarRankType.killrank;
 
-    private Card2pb.RewardArena[] SociatyKillnumlist;
-    private Card2pb.RewardArena[] SociatyKillStraightlist;
+    private Card2pb.RewardArena[] SociatyKillnumlist = new Card2pb.RewardArena[0];
+    private Card2pb.RewardArena[] SociatyKillStraightlist = new Card2pb.RewardArena[0];
 
     private CommonTip mTip;
 
@@ -54,10 +54,12 @@ public class StateUnionWarBattleRank : SceneState
     private void GetRankList()
     {
         Card2pb.SociatyBattleOneLineup sociaty1lineup = GameRuntimeData.GameUserInfo.userSociatyBattleFullInfo.mySociaty.lineup;
-        Card2pb.SociatyBattleOneLineup sociaty2lineup = GameRuntimeData.GameUserInfo.userSociatyBattleFullInfo.opponentSociaty.lineup;
+        Card2pb.SociatyBattleSociatyInfo opponentsociaty = GameRuntimeData.GameUserInfo.userSociatyBattleFullInfo.opponentSociaty;
+        Card2pb.SociatyBattleOneLineup sociaty2lineup = opponentsociaty != null ? opponentsociaty.lineup : null;
         List<Card2pb.SociatyBattleOneLineup> lineuplist = new List<Card2pb.SociatyBattleOneLineup>();
         lineuplist.Add(sociaty1lineup);
-        lineuplist.Add(sociaty2lineup);
+        if (sociaty2lineup != null)
+            lineuplist.Add(sociaty2lineup);
         userbattleinfo.Clear();
         foreach(Card2pb.SociatyBattleOneLineup lineup in lineuplist)
         {
