@@ -150,6 +150,10 @@ public class StateUnionWarBattleTower : BaseState2
 			// otherwise request the next battle.
 			Callback callback = delegate ()
 			{
+				if (!UI.gameObject.activeSelf)
+				{
+					return;
+				}
 				Debug.Log("跳转中");
 				bool isWarOver = NewUnionWarHelper.IsWarOver();
 				if (isWarOver)
@@ -217,6 +221,7 @@ public class StateUnionWarBattleTower : BaseState2
 			currentTower = Tower.tower1;
 			currentTowerTrans = UI.sprite_tower.transform.Find("tower");
 			Transform city = UI.sprite_tower.transform.Find("city");
+			city.gameObject.SetActive(false);
 		}
 		else if (mySociaty.tower2_hp > 0)
 		{
