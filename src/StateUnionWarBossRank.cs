@@ -72,8 +72,12 @@ public class StateUnionWarBossRank : SceneState
                         }
                     }
                 }
-                // The ranking is drawn only from this callback, once the data has arrived.
-                UpdateUI();
+                // The ranking is drawn only from this callback, once the data has arrived, and
+                // only while the screen is still shown.
+                if (ui != null)
+                {
+                    UpdateUI();
+                }
             });
     }
 
@@ -213,7 +217,7 @@ public class StateUnionWarBossRank : SceneState
             request.kind = Card2pb.UserLineup.LineupKind.normal;
             WWWRequest sendRequest = WWWRequestHelper.SendRequest2<Card2pb.LeadBoardLineupRequest, Card2pb.LeadBoardLineupResponse>(WWWURL.getLineup, request, (response) =>
             {
-                TStatePlayerInfo player = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateWorldBossRank.share, response, -1, 1, false, false, closePopUp);
+                TStatePlayerInfo player = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, this, response, -1, 1, false, false, closePopUp);
                 player.DisableChat();
             });
         }
