@@ -39,6 +39,7 @@ public class StateWorldBossFightingPanel : SceneState
     public CountdownTimer BossProtectTimer = new CountdownTimer();
 
     private List<GameObject> listworldbossrecordobj = new List<GameObject>();
+    private List<GameObject> listbossrewardobj = new List<GameObject>();
 
     public StateWorldBossFightingPanel()
     {
@@ -93,7 +94,7 @@ public class StateWorldBossFightingPanel : SceneState
         }else{
             ui.label_time.alpha = 1;
             TimeSpan ts = new TimeSpan( 0 , 0 , seconds );
-            ui.label_time.text = string.Format(MLString.TextDaojishi, string.Format("{0:hh:mm:ss}", ts));
+            ui.label_time.text = string.Format(MLString.TextDaojishi, string.Format("{0:hh\\:mm\\:ss}", ts));
         }
     }
     
@@ -188,11 +189,15 @@ public class StateWorldBossFightingPanel : SceneState
     }
 
     /// <summary>
-    /// Adds a new icon for every reward each time it runs, so opening the reward panel several
-    /// times adds the same rewards again.
+    /// Removes the icons of any earlier opening, then adds a new icon for every reward.
     /// </summary>
     void InitBossKillReward()
     {
+        foreach (var item in listbossrewardobj)
+        {
+            NGUITools.Destroy(item);
+        }
+        listbossrewardobj.Clear();
         Card2pb.WorldBoss mWordBossConfig = GameInfoDatabase.FindWorldBoss(WorldBossInfoCurrentBoss.id);
         if (mWordBossConfig == null) { return; }
         List<Card2pb.RandRewardDetail> rewardlist = new List<Card2pb.RandRewardDetail>();
@@ -202,6 +207,7 @@ public class StateWorldBossFightingPanel : SceneState
             foreach (Card2pb.RandRewardDetail r in rewardlist)
             {
                 GameObject item_go = NGUITools.AddChild(ui.pgo_rewardbox_grid.gameObject, ui.pgo_reward_item);
+                listbossrewardobj.Add(item_go);
                 Icons reward_icon = Icons.Get(item_go);
                 reward_icon.Init(r);
                 item_go.SetActive(true);
