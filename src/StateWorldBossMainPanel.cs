@@ -223,13 +223,13 @@ public class StateWorldBossMainPanel : SceneState
                     // come first; the rest are ordered by id.
                     rewordlist.Sort((Card2pb.RewardWorldBoss x, Card2pb.RewardWorldBoss y) =>
                     {
-                        if (x.player_id == GameRuntimeData.userinfo.id)
+                        if (x.player_id == GameRuntimeData.userinfo.id && y.player_id != GameRuntimeData.userinfo.id)
                         {
                             return -1;
                         }
-                        if (y.player_id == GameRuntimeData.userinfo.id)
+                        if (y.player_id == GameRuntimeData.userinfo.id && x.player_id != GameRuntimeData.userinfo.id)
                         {
-                            return 0;
+                            return 1;
                         }
                         return x.id.CompareTo(y.id);
                     });
@@ -260,13 +260,13 @@ public class StateWorldBossMainPanel : SceneState
                     // time.
                     infolist.Sort((Card2pb.WorldBossInfo x, Card2pb.WorldBossInfo y) =>
                     {
-                        if (x.user_id == GameRuntimeData.userinfo.id)
+                        if (x.user_id == GameRuntimeData.userinfo.id && y.user_id != GameRuntimeData.userinfo.id)
                         {
                             return -1;
                         }
-                        if (y.user_id == GameRuntimeData.userinfo.id)
+                        if (y.user_id == GameRuntimeData.userinfo.id && x.user_id != GameRuntimeData.userinfo.id)
                         {
-                            return 0;
+                            return 1;
                         }
                         return x.time.CompareTo(y.time);
                     });
@@ -722,9 +722,9 @@ public class StateWorldBossMainPanel : SceneState
         }
         SkillDataInfo skillinfo = SkillConfigInfo.Share().GetSkillDataInfo(skillid);
         UILabel label_skill_name = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name");
-        label_skill_name.text = skillinfo.name;
+        label_skill_name.text = skillinfo != null ? skillinfo.name : string.Empty;
         UILabel label_skill_desc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc");
-        string desc = SkillDescCache.Share().GetDesc(skillinfo, 0);
+        string desc = skillinfo != null ? SkillDescCache.Share().GetDesc(skillinfo, 0) : string.Empty;
         label_skill_desc.text = desc;
 
         GameObject goHighlight = GenericHelper.FindChildByName(panel, "highlight1");
