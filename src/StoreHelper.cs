@@ -80,10 +80,16 @@ public class StoreHelper
 
     /// <summary>
     /// The order is removed from pending before the status is checked, so a pending or failed
-    /// result is not retried from the pending list. A null response is not handled here.
+    /// result is not retried from the pending list. A null response leaves the order pending.
     /// </summary>
     protected virtual void OnVerifyResponse(VerifyPayResponse response)
     {
+        if (response == null)
+        {
+            TopbarPanel.PopupTip(string.Empty, MLString.Text00217);
+            return;
+        }
+
         RemoveOrder(m_orderInfo);
 
         VerifyResult result = (VerifyResult)response.status;
