@@ -389,6 +389,10 @@ public class StrengthRealTime : SceneState{
 		private void GetTeamList()
 		{
 			// Every list request opens a new waiting dialog; GetListCallback closes it.
+			if (waiting != null)
+			{
+				waiting.DestroyMe();
+			}
 			waiting = TStateNetworkWaiting.Create("Connecting...");	
 			mState = State.Init;
 			mTeamList = null;
@@ -1695,6 +1699,12 @@ public class StrengthRealTime : SceneState{
 					break;
 			}
 			SkillDataInfo skill = SkillConfigInfo.Share().GetSkillDataInfo(skillid);
+			if (skill == null)
+			{
+				ui.label_skill_name.text = string.Empty;
+				ui.label_skill_desc.text = string.Empty;
+				return;
+			}
 			ui.label_skill_name.text = skill.name;
 			string desc = SkillDescCache.Share().GetDesc(skill, 0, true);
 			ui.label_skill_desc.text = desc;
@@ -1762,6 +1772,10 @@ public class StrengthRealTime : SceneState{
 		private void ReplaceTeamHero(UserCardData ucd,int invitetype)
 		{
 			ui.pgo_mylineup.gameObject.SetActive(false);
+			if (null == ucd)
+			{
+				return;
+			}
 			Card2pb.CardFormationSiteRequest csfr1 = new Card2pb.CardFormationSiteRequest();
 			//发送对象 type ==2:3v3 队伍
 			csfr1.type = 2;
@@ -2149,7 +2163,7 @@ public class StrengthRealTime : SceneState{
 			List<Lineup> lineups = GameRuntimeData.userinfo.pvponlineline;
 			UserCardData ucd = new UserCardData();
 			// With no 3v3 lineup the first story lineup card is used and also sent as the 3v3 lead
-			// in the background; the card id returned still comes from the empty ucd.
+			// in the background; the card id returned comes from that story card.
 			if (null == lineups || lineups.Count == 0)
 			{
 				List<Lineup> storyline = GameRuntimeData.userinfo.storyline;
@@ -2159,6 +2173,7 @@ public class StrengthRealTime : SceneState{
                 }
 				lineup = storyline[0];
 				UserCardData card = GameRuntimeData.FindUserCardByUserCardId(lineup.id);
+				ucd = card;
 				if (null != card)
 				{
 					Card2pb.CardFormationSiteRequest request = new Card2pb.CardFormationSiteRequest();
@@ -2178,7 +2193,7 @@ public class StrengthRealTime : SceneState{
 				ucd = GameRuntimeData.FindUserCardByUserCardId(lineup.id);
 			}
 			// lineup is never null at this point, since it was created above or read from a list.
-			if (null == lineup)
+			if (null == lineup || null == ucd)
 			{
 				return 0;
 			}
