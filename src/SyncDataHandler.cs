@@ -75,7 +75,9 @@ public class SyncDataHandler : NetworkHandler
 			BattleStatus.SyncData ();
 			
 			if ( m_callback != null ) {
-				m_callback(1);
+				Action<int> callback = m_callback;
+				m_callback = null;
+				callback(1);
 			}
 		}
     }
