@@ -127,8 +127,8 @@ public class TStateChatNoticeNew : TempState
         GameRuntimeData.userinfo.notice = string.Empty;
     }
     /// <summary>
-    /// If a notice is showing or scrolling, its text is kept and the newly fetched notice is
-    /// appended after it, so neither is lost.
+    /// If a notice is showing or scrolling, its text is kept. The newly fetched notice is appended
+    /// after a notice about to show, or left for a later fetch while one scrolls, so neither is lost.
     /// </summary>
     public void UpdateNoticeTextBeforBattle() {
         string curnotice = string.Empty;
@@ -139,7 +139,11 @@ public class TStateChatNoticeNew : TempState
         if (curnotice != string.Empty) {
             string notice = noticeText;
             noticeText = curnotice;
-            noticeText += notice;
+            if (m_state == ChatNoticeState.ScrollNotice) {
+                GameRuntimeData.userinfo.notice = notice;
+            } else {
+                noticeText += notice;
+            }
         }
     }
     /// <summary>
@@ -327,8 +331,8 @@ public class TStateChatNoticeNew : TempState
                         if (list.Count > 1) {
 
                             // namesplit positions are taken in pairs, (0,1), (2,3) and so on. An
-                            // odd count reads list[k + 1] past the end on the last pair.
-                            for (int k = 0; k < list.Count; k ++) {
+                            // unpaired last position is skipped.
+                            for (int k = 0; k + 1 < list.Count; k ++) {
                                 if (k % 2 == 0) {
                                     string oldStr = arr[i].Substring(list[k], list[k + 1] - list[k] + 1);
                                     string[] tempArr = Regex.Split(oldStr, split, RegexOptions.IgnoreCase);
