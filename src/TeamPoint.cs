@@ -60,7 +60,7 @@ public struct TeamPoint
 
     public void SetPlayerPosition(Vector3 pos)
     {
-        if (heroModel != null)
+        if (heroModel != null && heroModel.model != null)
             heroModel.model.transform.position = pos;
     }
 
