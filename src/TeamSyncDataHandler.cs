@@ -433,7 +433,8 @@ public class TeamSyncDataHandler : NetworkHandler
         // myServant is filled before the CardData loop so BattleCardData.CopyFrom can see servant
         // cards, and it is cleared afterwards.
         BattleManager.share.myServant.Clear ();
-        foreach (PlayerProperty property in properties) {
+        if (null!=response.myProperty)
+        foreach (PlayerProperty property in response.myProperty) {
             if (GameRuntimeData.IsServant(property.position)) {
                 BattleCardData battleCardData =new BattleCardData();
                 battleCardData.CopyFrom(property, false, false);
@@ -603,7 +604,7 @@ public class TeamSyncDataHandler : NetworkHandler
 
 
         BattleManager.share.myServant.Clear ();
-        foreach (PlayerProperty property in properties) {
+        foreach (PlayerProperty property in response.playerProperty) {
             if (GameRuntimeData.IsServant(property.position)) {
                 BattleCardData battleCardData =new BattleCardData();
                 battleCardData.CopyFrom(property, false, false);
