@@ -379,9 +379,8 @@ public class TinyProtocol
 			Type[] arg_types = t.GetGenericArguments();
 			Type key_type    = arg_types[0]; // key type must be string
 			Type value_type  = arg_types[1];
-			// The count is read before checking head; for a head other than MAP or LIST those
-			// bytes are consumed anyway.
-			int l = (small > 0 ? small - 1 : CheckLength(this.ReadVarint32()));
+			// The count is read only for a MAP or LIST head; any other value is skipped whole.
+			int l = (head != Types.MAP && head != Types.LIST) ? 0 : (small > 0 ? small - 1 : CheckLength(this.ReadVarint32()));
 			
 			//map's dictionary
 			if( head == Types.MAP) 
@@ -422,6 +421,7 @@ public class TinyProtocol
 				}
 				return root;
 			}
+			SkipOneObject(fist_byte);
 			return root;
 		}
 		
@@ -466,7 +466,7 @@ public class TinyProtocol
 			else if ( head == Types.LIST ) 
 			{
 				// A LIST for a class is only tolerated empty; its elements are not read.
-				uint l = ReadVarint32();
+				uint l = small > 0 ? (uint)(small - 1) : ReadVarint32();
 				if(l != 0) {
 					UnityEngine.Debug.LogError("Fail read map " + t.FullName + " rtype " + (fist_byte>>5));
 				}
@@ -571,10 +571,10 @@ public class TinyProtocol
 					return true;
 				}else {
 					if(value == null) {
-						// Missing intermediate dictionary entries are created and then filled by
-						// decoding from the stream, which consumes data before the walk continues.
+						// Missing intermediate dictionary entries are created empty before the walk
+						// continues.
 						value = value_type.GetConstructor(nullTypeArray).Invoke(nullObjArray);
-						cur_dic[key_obj] = ReadObjectCore( value , value_type);
+						cur_dic[key_obj] = value;
 					}
 					if( value_type.IsValueType ||  value_type == typeof(string)) throw new Exception("sub type is value type!");
 					cur_root = value;
