@@ -200,12 +200,13 @@ public class Typewritter : MonoBehaviour
 		char currentChar = mText[mOffset];
 		string labelText = label.text;
 
-		// '[' starts an 8-character NGUI colour tag, e.g. "[FFFFFF]", copied whole so the markup
-		// is never shown partially; a shorter tail throws.
-		if(currentChar == '[')
+		// '[' starts an NGUI tag of up to 8 characters, e.g. "[FFFFFF]" or "[-]", copied whole so the
+		// markup is never shown partially; a '[' without a nearby ']' is typed as a plain character.
+		int tagLength = mText.IndexOf(']', mOffset) - mOffset + 1;
+		if(currentChar == '[' && tagLength >= 2 && tagLength <= 8)
 		{
-			labelText += mText.Substring(mOffset, 8);
-			mOffset += 8;
+			labelText += mText.Substring(mOffset, tagLength);
+			mOffset += tagLength;
 			label.text = labelText;
 		}
 		else if (currentChar == '\n')
