@@ -53,11 +53,12 @@ public class UnionAcademyPlusSkillItem : MonoBehaviour
 		GenericHelper.NGUIOnClickSound(BtnFirstLayer, OnBtnFirstLayer);
 		InitNextLayerBtn();
 		// InitNextLayerBtn has already set IsShowNextInstitute to false for tier 1 and shown its
-		// buttons. UpdateNextBtnItem here therefore hides them again.
+		// buttons. It is set to true here so UpdateNextBtnItem keeps them shown.
 		if (firstBtn == 1&& type==1)
 		{
 			UpdataTableRoot();
 			StateUnionAcademy.share.UpdateTable();
+			IsShowNextInstitute = true;
 			UpdateNextBtnItem();
 			IsShowNextInstitute = false;
 		}
