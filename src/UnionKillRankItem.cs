@@ -88,7 +88,7 @@ public class UnionKillRankItem : MonoBehaviour
 
     /// <summary>
     /// Fills the row for the local player: name, head, level and guild come from runtime data, and
-    /// only rank and VIP come from the entry.
+    /// only rank, VIP and kill count come from the entry.
     /// </summary>
     public void InitselfItem(LeadBoardUser userinfo)
     {
@@ -102,8 +102,8 @@ public class UnionKillRankItem : MonoBehaviour
             ui.label_area.text = GameRuntimeData.GameUserInfo.userSociaty.name;
         }
         ui.label_level.text = GameRuntimeData.userinfo.level.ToString();
-        // The kill count is always shown as 0 here, whatever the entry holds.
-        ui.label_totalscore.text = string.Format(MLString.TextJiShaShu, 0);
+        // The kill count is taken from the entry.
+        ui.label_totalscore.text = string.Format(MLString.TextJiShaShu, userinfo.kill_num);
         ui.label_vip.text = string.Format("VIP:{0}", userinfo.vip);
         if (GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip == 0)
         {
