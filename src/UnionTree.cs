@@ -594,6 +594,10 @@ public class UnionTree : SceneState
 		List<Presentation> record = new List<Presentation>();
 		WWWRequestHelper.SendRequest2<PresentationResponse>(WWWURL.game_url + "Sociaty/getPresentation", delegate(PresentationResponse r)
 		{
+			if (r == null)
+			{
+				return;
+			}
 			record = r.arr;
 			if (record != null && record.Count > 0)
 			{
@@ -686,6 +690,7 @@ public class UnionTree : SceneState
 			this.super_window = GenericHelper.FindChildByName(this.mUIRoot, "super_window", true);
 		}
 		this.super_window.SetActive(false);
+		this.isPopUp = false;
 	}
 
 	private void OnSuperDonateOk(GameObject go)
@@ -855,6 +860,10 @@ public class UnionTree : SceneState
 			{
 				this.isPopUp = false;
 			});
+		}
+		else
+		{
+			this.isPopUp = false;
 		}
 		// UpdateUi runs whether or not a super reward exists, so the screen refreshes even when
 		// the chain ends with no popup.
