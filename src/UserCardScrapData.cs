@@ -26,14 +26,13 @@ public class UserCardScrapData : UserCardScrap
 	}
 
 	/// <summary>
-	/// These stat getters read the field directly and do not go through Card, so the card is not
-	/// loaded by them.
+	/// These stat getters go through Card, so the card is loaded by them on first use.
 	/// </summary>
 	public float HitRate
 	{
 		get
 		{
-			return this.card.hit_rate;
+			return this.Card.hit_rate;
 		}
 	}
 
@@ -41,7 +40,7 @@ public class UserCardScrapData : UserCardScrap
 	{
 		get
 		{
-			return this.card.dodge;
+			return this.Card.dodge;
 		}
 	}
 
@@ -49,7 +48,7 @@ public class UserCardScrapData : UserCardScrap
 	{
 		get
 		{
-			return this.card.crit;
+			return this.Card.crit;
 		}
 	}
 
