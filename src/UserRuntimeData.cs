@@ -199,6 +199,11 @@ public class UserRuntimeData
             }
         }
 
+        if(mNewestDifficultChapter >= chapterLimit)
+        {
+            mNewestDifficultChapter--;
+        }
+
         int searchType = 1;
 
         StoryStage[] stageList = GameInfoDatabase.FindStories(mNewestDifficultChapter, searchType);
