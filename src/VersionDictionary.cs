@@ -86,6 +86,12 @@ public class VersionDictionary : MonoBehaviour
                 delegate (WWW server_dictionary)
                 {
                     ParseDictionaryFile(server_dictionary.bytes, m_serverDictionary);
+                    if (m_serverDictionary.Count == 0)
+                    {
+                        Debug.LogWarning("cannot get server dictionary");
+                        g_finishCheck = true;
+                        return;
+                    }
                     CompareDictionary();
                     UpdateClear();
                     UpdateDownload();
@@ -261,6 +267,10 @@ public class VersionDictionary : MonoBehaviour
             {
                 System.IO.Directory.CreateDirectory(g_localPath + _dirpath);
             }
+        }
+        else if (!string.IsNullOrEmpty(g_localPath) && !System.IO.Directory.Exists(g_localPath))
+        {
+            System.IO.Directory.CreateDirectory(g_localPath);
         }
         System.IO.FileStream stram = new System.IO.FileStream(g_localPath + filename, System.IO.FileMode.Create);
         stram.Write(data, 0, data.Length);
