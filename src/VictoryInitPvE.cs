@@ -171,6 +171,7 @@ public class VictoryInitPvE : SceneState
     private void InitMissionReward(CrossStoryResponse response)
     {
         RewardMissionDetailList.Clear();
+        if (response == null) return;
         // Clear is on the old list; the field is then replaced with a new list.
         RewardMissionDetailList = RewardUtils.Convert(response.bountyTaskReward);
     }
@@ -187,6 +188,11 @@ public class VictoryInitPvE : SceneState
         if (BattleStatus.battleType == BattleType.DreamBoss)
         {
             StateBattleManager.share.QuitBattle(StateBattleManager.SceneAfterQuit.DefaultScene);
+            return;
+        }
+        if (response == null)
+        {
+            StartCoroutine(Victory());
             return;
         }
         if (response.reward != null && response.reward.Count > 0)
