@@ -803,9 +803,9 @@ public class VictoryShowPvE : SceneState
     public override void OnBackKey(System.Action leftAction = null, System.Action rightAction = null)
     {
         if (ui == null) return;
-        // btn_next may have been destroyed and set to null in OnEnter, so this check relies on it
-        // still existing.
-        if (btn_next.activeSelf)
+        // btn_next may have been destroyed and set to null in OnEnter, so it is checked for null
+        // first.
+        if (btn_next != null && btn_next.activeSelf)
         {
             OnButOK(null);
         }
