@@ -34,16 +34,16 @@ public class VictoryShowPvP : SceneState {
 		if (GameRuntimeData.IsTopArena) {
 			ui_arena.label_title_2.text = MLString.dangqiandianfengpaiming;
 			ui_arena.label_2a.text = GameRuntimeData.userinfo.peak_arena_rank.ToString();
-			// The change is the current rank minus prevArenaRank, and only a positive result gets
-			// an arrow. Example: prevArenaRank 40, current 52 gives "↑12"; a zero or negative
+			// The change is prevArenaRank minus the current rank, and only a positive result gets
+			// an arrow. Example: prevArenaRank 52, current 40 gives "↑12"; a zero or negative
 			// difference leaves the label empty.
-			int curRank = GameRuntimeData.userinfo.peak_arena_rank - prevArenaRank;
+			int curRank = prevArenaRank - GameRuntimeData.userinfo.peak_arena_rank;
 			ui_arena.label_2b.text = curRank <= 0 ? string.Empty : string.Format("↑{0}", curRank);
 			ui_arena.label_1a.text = GameRuntimeData.userinfo.peak_arena_highest_rank.ToString();
 		} else {
 			ui_arena.label_title_2.text = MLString.DangQianPaiMing;
 			ui_arena.label_2a.text = GameRuntimeData.userinfo.arena_rank.ToString();
-			int curRank = GameRuntimeData.userinfo.arena_rank - prevArenaRank;
+			int curRank = prevArenaRank - GameRuntimeData.userinfo.arena_rank;
 			ui_arena.label_2b.text = curRank <= 0 ? string.Empty : string.Format("↑{0}", curRank);
 			ui_arena.label_1a.text = GameRuntimeData.userinfo.arena_highest_rank.ToString();
 		}
