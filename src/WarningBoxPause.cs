@@ -83,7 +83,7 @@ public class WarningBoxPause : MonoBehaviour
             EventDelegate.Add(m_sound.onChange, OnSoundChange);
 
             label = GenericHelper.FindChildByName(mUIRoot, "Toggle_skill_closeup");
-            if (m_skillCloseup != null)
+            if (label != null)
             {
                 m_skillCloseup = label.GetComponent<UIToggle>();
                 m_skillCloseup.value = SystemSettings.IsShowSkillCloseup;
