@@ -30,8 +30,11 @@ public class WidgetEquipPartCombineOk : WidgetState
 			icons.EnableCollider();
 		}
 		UIEventListener.Get(ui.pgo_equipitem).onPress += Ontips;
-		// This reads list[0] even when the list is empty.
-		ui.label_info.text = list[0].ObjectName;
+		// This reads list[0] only when the list has an entry.
+		if (list.Count > 0)
+		{
+			ui.label_info.text = list[0].ObjectName;
+		}
 		if (response.reward != null)
 		{
 			RewardShow rewardShow = RewardShow.Create(StateManager.share.ngui_2d_root);
