@@ -54,12 +54,16 @@ public class WidgetStateBattleMenu : WidgetState
 
         // These buttons are set not to act as triggers.
         ui.btn_pvp.isTrigger = false;
+        GenericHelper.NGUIOnClickSound(ui.btn_pvp.gameObject, OnPvPButton);
 
         ui.btn_mine.isTrigger = false;
+        GenericHelper.NGUIOnClickSound(ui.btn_mine.gameObject, OnMineButton);
 
         ui.btn_union_war.isTrigger = false;
+        GenericHelper.NGUIOnClickSound(ui.btn_union_war.gameObject, OnUnionWarButton);
 
         ui.btn_union_boss.isTrigger = false;
+        GenericHelper.NGUIOnClickSound(ui.btn_union_boss.gameObject, OnUnionBossButton);
 
         Guide();
     }
