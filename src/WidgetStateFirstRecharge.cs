@@ -418,7 +418,7 @@ public class WidgetStateFirstRecharge : WidgetState
             request.reward_key = 0;
             WWWRequestHelper.SendRequest2<GetOperRewardRequest, GetOperRewardResponse>(WWWURL.getOperReward, request, (r) =>
             {
-                if (r.status)
+                if (r != null && r.status)
                 {
                     MessageBoxMgr.instance.PopDialog("", MLString.TextBuyGiftResponse, MLString.Text_QuXiao, MLString.Text_QueDing, null, GotoMailPanel, null);
                     UodateMainPanel();
@@ -934,14 +934,14 @@ public class WidgetStateFirstRecharge : WidgetState
     {
         // Cleared first so the next Update does not start a second coroutine while this one runs.
         IsFinishAni = false;
-        Animation animation = model.GetComponent<Animation>();
+        Animation animation = model != null ? model.GetComponent<Animation>() : null;
         if (model != null)
         {
             if (animation != null)
             {
                 animation.CrossFade("idle");
             }
-            yield return new WaitForSeconds(animation["idle"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "idle"));
 
             if (animation != null)
             {
@@ -953,7 +953,7 @@ public class WidgetStateFirstRecharge : WidgetState
             {
                 animation.CrossFade("attack");
             }
-            yield return new WaitForSeconds(animation["attack"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "attack"));
 
             if (animation != null)
             {
@@ -965,7 +965,7 @@ public class WidgetStateFirstRecharge : WidgetState
             {
                 animation.CrossFade("skill_1");
             }
-            yield return new WaitForSeconds(animation["skill_1"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "skill_1"));
 
             if (animation != null)
             {
@@ -977,7 +977,7 @@ public class WidgetStateFirstRecharge : WidgetState
             {
                 animation.CrossFade("skill_2");
             }
-            yield return new WaitForSeconds(animation["skill_2"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "skill_2"));
 
             if (animation != null)
             {
@@ -989,7 +989,7 @@ public class WidgetStateFirstRecharge : WidgetState
             {
                 animation.CrossFade("skill_3");
             }
-            yield return new WaitForSeconds(animation["skill_3"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "skill_3"));
 
             if (animation != null)
             {
@@ -1001,7 +1001,7 @@ public class WidgetStateFirstRecharge : WidgetState
             {
                 animation.CrossFade("run");
             }
-            yield return new WaitForSeconds(animation["run"].length);
+            yield return new WaitForSeconds(ClipLength(animation, "run"));
 
             if (animation != null)
             {
@@ -1010,6 +1010,11 @@ public class WidgetStateFirstRecharge : WidgetState
             yield return new WaitForSeconds(5);
         }
         IsFinishAni = true;
+    }
+
+    private float ClipLength(Animation animation, string clip)
+    {
+        return animation != null ? animation[clip].length : 0f;
     }
 
     void HideModel()
