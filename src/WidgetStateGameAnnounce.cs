@@ -64,6 +64,8 @@ public class WidgetStateGameAnnounce : WidgetState
         }
         items.Clear();
 
+        isShow = false;
+
         ResManager.ClearUp();
     }
 
