@@ -183,6 +183,7 @@ public class WidgetStateHuodong : WidgetState
         this.HuodongItems.Clear();
 
         // Insert
+        ui.widget_act_child_prefab.SetActive(true);
         StartCoroutine("UpdateHuodong");
     }
 
@@ -655,8 +656,8 @@ public class WidgetStateHuodong : WidgetState
     }
 
     /// <summary>
-    /// Shows the name and description of the chosen skill and highlights its slot. The skill data
-    /// is looked up with no null check, unlike the icon setup.
+    /// Shows the name and description of the chosen skill and highlights its slot. A skill id with
+    /// no skill data leaves the name and description empty.
     /// </summary>
     void UpdateCurSkill(int index, RewardInfo reward)
     {
@@ -695,10 +696,10 @@ public class WidgetStateHuodong : WidgetState
 
         SkillDataInfo sinfo = SkillConfigInfo.Share().GetSkillDataInfo(skillid);
         UILabel label_skill_name = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name");
-        label_skill_name.text = sinfo.name;
+        label_skill_name.text = sinfo == null ? "" : sinfo.name;
 
         UILabel label_skill_desc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc");
-        string infoStr = SkillDescCache.Share().GetDesc(sinfo , 0);
+        string infoStr = sinfo == null ? "" : SkillDescCache.Share().GetDesc(sinfo , 0);
         label_skill_desc.text = infoStr;
 
         GameObject highlight1 = GenericHelper.FindChildByName(item_skill, "highlight1");
@@ -934,7 +935,7 @@ public class WidgetStateHuodong : WidgetState
             // Casts the ray from Input.mousePosition, not from the touch position.
             Ray ray = ngui3dcamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            if (Physics.Raycast(ray, out hit, 2000.0f, GenericHelper.GetLayerMask("player")))
+            if (Physics.Raycast(ray, out hit, 2000.0f, GenericHelper.GetLayerMask("ngui")) && model != null && hit.collider.gameObject == model)
             {
                 isHitModel = true;
             }
