@@ -83,7 +83,9 @@ public class WidgetStateLevelSelect : WidgetState
 		// The single unlock effect object starts hidden. It is moved onto whichever chapter was
 		// just opened and later destroyed by UnlockFXDestroy.
 		mUnlockFXObj = GenericHelper.FindChildByName(mUIRoot, "fx_key_open", true);
-		mUnlockFXObj.SetActive(false);//初始关闭动画
+		if (mUnlockFXObj != null) {
+			mUnlockFXObj.SetActive(false);//初始关闭动画
+		}
 
 		UILabel modelText = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "Label_difficulty", true);
 		modelText.gameObject.SetActive(false);
@@ -113,7 +115,7 @@ public class WidgetStateLevelSelect : WidgetState
 				}
 
 				UILabel textName = GenericHelper.FindChildWidgetByName<UILabel>(go, "Name", false);
-				textName.text = chapter.StoryChapter.name();
+				textName.text = chapter != null ? chapter.StoryChapter.name() : string.Empty;
 
 
 				UILabel difilabel = GenericHelper.FindChildWidgetByName<UILabel>(go, "dif", true);
@@ -126,7 +128,7 @@ public class WidgetStateLevelSelect : WidgetState
 
 				ChapterInfo previousChapterNormal = GameRuntimeData.StoryInfo.GetChapterInfo(i);
 					
-				StageInfo laststage1 = GameRuntimeData.StoryInfo.GetStageInfo(previousChapterNormal.EndStageID);
+				StageInfo laststage1 = chapter == null ? null : GameRuntimeData.StoryInfo.GetStageInfo(previousChapterNormal.EndStageID);
 
 				if (laststage1 != null && laststage1.IsPass) {
 					previousChapterNormalPass=true;
@@ -136,14 +138,14 @@ public class WidgetStateLevelSelect : WidgetState
 				
 				ChapterInfo previousChapterHard = GameRuntimeData.StoryInfo.GetChapterInfo(i+100);
 				
-				StageInfo laststage2 = GameRuntimeData.StoryInfo.GetStageInfo(previousChapterHard.EndStageID);
+				StageInfo laststage2 = chapter == null ? null : GameRuntimeData.StoryInfo.GetStageInfo(previousChapterHard.EndStageID);
 				
 				if (laststage2 != null && laststage2.IsPass) {
 					previousChapterHardPass=true;
 					
 				}
 				bool previousMapOpen = true;
-				if(i>1)
+				if(i>1 && chapter != null)
 				{
 					ChapterInfo previousChapter = GameRuntimeData.StoryInfo.GetChapterInfo(chapterid-1);
 
@@ -215,7 +217,7 @@ public class WidgetStateLevelSelect : WidgetState
 				}
 				
 				UILabel textName = GenericHelper.FindChildWidgetByName<UILabel>(go, "Name", false);
-				textName.text = chapter.StoryChapter.name();
+				textName.text = chapter != null ? chapter.StoryChapter.name() : string.Empty;
 				
 				
 				UILabel difilabel = GenericHelper.FindChildWidgetByName<UILabel>(go, "dif", true);
@@ -228,7 +230,7 @@ public class WidgetStateLevelSelect : WidgetState
 				
 				ChapterInfo previousChapterNormal = GameRuntimeData.StoryInfo.GetChapterInfo(i);
 				
-				StageInfo laststage1 = GameRuntimeData.StoryInfo.GetStageInfo(previousChapterNormal.EndStageID);
+				StageInfo laststage1 = chapter == null ? null : GameRuntimeData.StoryInfo.GetStageInfo(previousChapterNormal.EndStageID);
 				
 				if (laststage1 != null && laststage1.IsPass) {
 					previousChapterNormalPass=true;
@@ -236,7 +238,7 @@ public class WidgetStateLevelSelect : WidgetState
 				}
 
 				bool previousMapOpen = true;
-				if(i>1)
+				if(i>1 && chapter != null)
 				{
 					ChapterInfo previousChapter = GameRuntimeData.StoryInfo.GetChapterInfo(chapterid-1);
 					
@@ -298,7 +300,7 @@ public class WidgetStateLevelSelect : WidgetState
 				}
 				
 				UILabel textName = GenericHelper.FindChildWidgetByName<UILabel>(go, "Name", false);
-				textName.text = chapter.StoryChapter.name();
+				textName.text = chapter != null ? chapter.StoryChapter.name() : string.Empty;
 
 				UILabel difilabel = GenericHelper.FindChildWidgetByName<UILabel>(go, "dif", true);
 				
