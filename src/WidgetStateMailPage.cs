@@ -292,6 +292,8 @@ public class WidgetStateMailPage : WidgetState
                 }
                 else
                 {
+                    if (WidgetStateMail.Share == null)
+                        return;
                     Card2pb.RandRewardDetail detail1 = new Card2pb.RandRewardDetail();
                     detail1.type = 2;
                     detail1.object_num = r.gem;
