@@ -393,14 +393,14 @@ public class WidgetStateMission : WidgetState
             }
 
             Action rightAction = null;
-            // Through the static share rather than this instance; share is null if the panel
-            // closed before the response came back.
-            if (GameRuntimeData.userinfo.level > WidgetStateMission.share.LastUserLevel)
+            // Through this instance, which keeps the values noted before the claim even if the
+            // panel closed before the response came back.
+            if (GameRuntimeData.userinfo.level > this.LastUserLevel)
             {
-                rightAction = () => { PlayerLevelUp.Create(WidgetStateMission.share.LastUserLevel, WidgetStateMission.share.LastActionPoint, null); };
+                rightAction = () => { PlayerLevelUp.Create(this.LastUserLevel, this.LastActionPoint, null); };
             }
 
-            RewardShow.Create(WidgetStateMission.share.uiroot).Init(response.reward, rightAction);
+            RewardShow.Create(this.uiroot).Init(response.reward, rightAction);
             UpdateAchievementItemList();
             ShowAchievementCompleteHint();
 
