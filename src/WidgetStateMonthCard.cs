@@ -322,7 +322,7 @@ public class WidgetStateMonthCard : WidgetState
             return;
         if (lifetimeActivity != null)
         {
-            if (lifetimeActivity.currentTime >= lifetimeActivity.time)
+            if (GameRuntimeData.userinfo.lifelong_ticket > 0 && lifetimeActivity.currentTime >= lifetimeActivity.time)
             {
                 ActRewardRequest requestData = new ActRewardRequest();
                 requestData.id = lifetimeActivity.id;
