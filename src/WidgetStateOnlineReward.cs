@@ -94,6 +94,8 @@ public class WidgetStateOnlineReward : WidgetState
     {
         RandReward info = rewardInfo.reward;
         List<RandRewardDetail> rInfoList = RewardUtils.Convert(rewardInfo.reward);
+        for (int i = 0; i < rewardGos.Length; i++)
+            rewardGos[i].SetActive(i < rInfoList.Count && rInfoList[i] != null);
         // Only as many rewards as there are slots are shown (three); extra rewards are dropped.
         for (int i = 0; i < rInfoList.Count && i < rewardGos.Length; i++)
         {
