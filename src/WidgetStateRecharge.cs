@@ -442,10 +442,12 @@ public class WidgetStateRecharge : WidgetState
 
     void ShowReward(Card2pb.Operation opt)
     {
+        if (opt == null) return;
+        var cur = (opt == optday) ? m_curDayReward : m_curSpReward;
+        if (cur.info == null) return;
         mRecharge_VipReward.SetActive(true);
-        // This indexes the raw reward_info list by the viewed tier, with no skipping of null
-        // entries.
-        detail = RewardUtils.Convert(opt.reward_info[mVIPIndex].reward);
+        // This uses the same entry that SetVIPInfo picked for the gift being claimed.
+        detail = RewardUtils.Convert(cur.info.reward);
         // Every slot is hidden first, then only the first detail.Count slots (at most four) are
         // filled and shown. Extra rewards beyond four are not displayed.
         for (int ii = 0; ii < 4; ++ii)
