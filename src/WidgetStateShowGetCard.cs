@@ -42,6 +42,8 @@ public class WidgetStateShowGetCard : WidgetState
 		// Reset on each open so a skip from an earlier showing does not carry over.
 		IsSkipCardShow = false;
 		mcard = m_data as Card2pb.Card;
+		if (mcard != null)
+			CreateModel(mcard, mUIRoot3D);
 		
 		GenericHelper.NGUIOnClickSound(ui.btn_fullscreen.gameObject, OnClose);
 	}
