@@ -988,7 +988,7 @@ public class WidgetStateStageInfo : WidgetState
 
         if (mStageInfo.StoryStage.is_challenge == 9)
         {
-            if (mStageInfo.StoryStage.challenge_time < 1)
+            if (mStageInfo.StoryStage.challenge_time - FindHardModeltimes() < 1)
             {
                 return;
             }
@@ -996,7 +996,7 @@ public class WidgetStateStageInfo : WidgetState
 
         if (mStageInfo.StoryStage.is_challenge == 10)
         {
-            if (mStageInfo.StoryStage.challenge_time < 1)
+            if (mStageInfo.StoryStage.challenge_time - FindHardModeltimes() < 1)
             {
                 return;
             }
