@@ -377,9 +377,9 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 		}
 		Activitystage stage = GameRuntimeData.FindActivitystage(mStageInfo.StoryStage.chapter_id);
 
-		// FindActivitystage can return null here, unlike in UpdateLaveTime, which checks for it.
+		// FindActivitystage can return null here, as in UpdateLaveTime; a missing stage sets no limit.
 		// When lavetime is 0 or less, the event has no attempts left and the fight is refused.
-		if (stage.lavetime <= 0)
+		if (stage != null && stage.lavetime <= 0)
 		{
 			isPopUp_event = true;
 			TopbarPanel.PopupTip(string.Empty, MLString.Text00153, () => { isPopUp_event = false; });
@@ -411,9 +411,9 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 			Card2pb.StoryStage stage1 = GameInfoDatabase.FindStage(mStageInfo.StoryStage.lock_storyid);
 			StageInfo stageinfo = (stage1 != null) ? GameRuntimeData.StoryInfo.GetStageInfo(stage1.id) : null;
 			// The earlier-stage lock applies only when the locking stage exists in the database.
-			// If it is missing, the fight goes ahead. stageinfo is read only when stage1 is not
-			// null.
-			if (stage1 != null && stageinfo.IsPass == false)
+			// If it is missing, the fight goes ahead. A locking stage with no runtime info counts
+			// as not passed.
+			if (stage1 != null && (stageinfo == null || stageinfo.IsPass == false))
 			{
 				string text = MLString.Text00124;
 				text = string.Format(MLString.Text00125, MLExtension.prefix_name(stage1),
