@@ -39,9 +39,11 @@ public class WidgetStateSystem : WidgetState
 		ui.toggle_voice.value = SystemSettings.Voice_Volume>0;
 		EventDelegate.Add(ui.toggle_voice.onChange, OnVoiceChange);
 
-		// The push toggle reflects only the "Tili" alarm, but OnPush writes three alarms from
-		// three toggles.
+		// OnPush writes three alarms from three toggles, so each toggle first shows its own
+		// stored alarm: push "Tili", the other two "FreeTili1" and "Shop1".
 		ui.toggle_push.value = Alarmer.Get().GetEnable("Tili");
+		ui.toggle_action_get.value = Alarmer.Get().GetEnable("FreeTili1");
+		ui.toggle_shoprefresh.value = Alarmer.Get().GetEnable("Shop1");
 		EventDelegate.Add(ui.toggle_push.onChange, OnPush);
 
         languageButton = GenericHelper.FindChildByName(mUIRoot, "btn_change_language");
