@@ -60,8 +60,8 @@ public class WidgetStateTitle : WidgetState
         {
             int ib = GameRuntimeData.userinfo.every_bought_id[j];
             Title tib = GameInfoDatabase.FindTitle(ib);
-            // Ids with no matching title are skipped here, unlike UpdateData and UpdateTitleTable,
-            // which add them to owntitle as they come.
+            // Ids with no matching title are skipped here, as they are in UpdateData and
+            // UpdateTitleTable when filling owntitle.
             if (tib != null)
             {
                 SumAttr(tib.attr_1, tib.attr_value_1, out atk, out matk, out def, out mdef, out life);
@@ -213,7 +213,10 @@ public class WidgetStateTitle : WidgetState
         {
             int ib = GameRuntimeData.userinfo.every_bought_id[j];
             Title tib = GameInfoDatabase.FindTitle(ib);
-            owntitle.Add(tib);
+            if (tib != null)
+            {
+                owntitle.Add(tib);
+            }
         }
         for (int i = 0; i < aa.Count; i++)
         {
@@ -246,7 +249,10 @@ public class WidgetStateTitle : WidgetState
         {
             int ib = GameRuntimeData.userinfo.every_bought_id[j];
             Title tib = GameInfoDatabase.FindTitle(ib);
-            owntitle.Add(tib);
+            if (tib != null)
+            {
+                owntitle.Add(tib);
+            }
         }
         InitOwnTitle();
         for (int i = 0; i < aa.Count; i++)
