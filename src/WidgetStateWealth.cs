@@ -160,7 +160,7 @@ public class WidgetStateWealth : WidgetState
 			return;
 		}
 		// Input is locked and the spin starts before the request returns; the reward callback's
-		// close action re-enables the button.
+		// close action, or a refused draw, re-enables the button.
 		ui.btn_welcome.GetComponent<Collider> ().enabled = false;
 		ui.pgo_cost.gameObject.SetActive(false);
 		starttime=0.005f;
@@ -193,6 +193,13 @@ public class WidgetStateWealth : WidgetState
 				// The spin keeps running until waitnext sets endturn, so the digits land at least
 				// two seconds after the response.
 				StartCoroutine(waitnext(r.reward));
+			}
+			else
+			{
+				startturn = false;
+				endturn = false;
+				ui.pgo_cost.gameObject.SetActive(true);
+				ui.btn_welcome.GetComponent<Collider> ().enabled = true;
 			}
 		},true,true);
 	}
