@@ -19,6 +19,7 @@ public class WidgetsNewUnionWarRank : WidgetState
     LeadBoardResponse personalKillResponse;
     getSociatyBattleRankResponse guildScoreResponse;
     getSociatyBattleRankResponse guildComboResponse;
+    bool closed;
 
     static WidgetsNewUnionWarRank instance;
     public static WidgetsNewUnionWarRank Instance
@@ -231,9 +232,8 @@ public class WidgetsNewUnionWarRank : WidgetState
         UI.wrap_list_item.gameObject.SetActive(true);
         UI.wrap_list_item.ResetScrollView();
         UpdateButton();
-        // response.own is read without a null check, so a response without an own entry throws
-        // before ShowSelfInfo can hide the row.
-        ShowSelfInfo(response.own, MLString.guild_text_rank_personal_credits, response.own.sociaty_score.ToString());
+        // A response without an own entry passes null, so ShowSelfInfo hides the row.
+        ShowSelfInfo(response.own, MLString.guild_text_rank_personal_credits, response.own == null ? string.Empty : response.own.sociaty_score.ToString());
     }
 
     void OnRankListItem(GameObject go, int wrapIndex, int realIndex)
@@ -268,7 +268,7 @@ public class WidgetsNewUnionWarRank : WidgetState
         UI.wrap_list_item.gameObject.SetActive(true);
         UI.wrap_list_item.ResetScrollView();
         UpdateButton();
-        ShowSelfInfo(response.own, MLString.guild_text_rank_kill, response.own.sociaty_kill_num.ToString());
+        ShowSelfInfo(response.own, MLString.guild_text_rank_kill, response.own == null ? string.Empty : response.own.sociaty_kill_num.ToString());
     }
 
     void OnKillRankListItem(GameObject go, int wrapIndex, int realIndex)
@@ -406,6 +406,19 @@ public class WidgetsNewUnionWarRank : WidgetState
     {
         //显示prefab
         uiroot.SetActive(true);
+        if (closed)
+        {
+            closed = false;
+            // Hidden until the new response arrives; each Init method shows it again.
+            UI.wrap_list_item.gameObject.SetActive(false);
+            switch (rankType)
+            {
+                case GuildRankType.PersonalKill: HTTPGetGuildRankPersonalKill(); break;
+                case GuildRankType.GuildPoint: HTTPGetGuildRankGuildPoint(); break;
+                case GuildRankType.GuildCombo: HTTPGetGuildRankGuildCombo(); break;
+                default: HTTPGetGuildRankInfoPersonalPoint(); break;
+            }
+        }
         return this;
     }
 
@@ -420,6 +433,7 @@ public class WidgetsNewUnionWarRank : WidgetState
         personalKillResponse = null;
         guildScoreResponse = null;
         guildComboResponse = null;
+        closed = true;
 
         //隐藏prefab
         uiroot.SetActive(false);
