@@ -242,9 +242,9 @@ public class WidgetsNewUnionWarReward : WidgetState
         else
         {
             uiroot.SetActive(true);
-            // UpdateButton reads serverResponse, so this path assumes the first reply has already
-            // arrived.
-            UpdateButton(true);
+            // UpdateButton reads serverResponse, so it only runs once the first reply has arrived.
+            if (serverResponse != null)
+                UpdateButton(true);
         }
         this.showHintcallback = showhintcallback_;
         return this;
@@ -252,11 +252,11 @@ public class WidgetsNewUnionWarReward : WidgetState
 
     /// <summary>
     /// Tells the caller whether any reward is still claimable so it can show or hide its own hint;
-    /// serverResponse must already be set.
+    /// before the first server reply it is not told.
     /// </summary>
     void OnClose(GameObject go)
     {
-        if (showHintcallback != null)
+        if (showHintcallback != null && serverResponse != null)
         {
             var r1 = this.HasDayKillReward();
             var r2 = this.HasDayComboReward();
