@@ -8,8 +8,8 @@ public class sequence_animation : MonoBehaviour {
 	public float xSpeed;
 	public float ySpeed;
 
-	int colnum = 1;
-	int rownum = 1;
+	int colnum = 0;
+	int rownum = 0;
 	float x = 0f;
 	float y = 0f;
 	public float time = 0.5f;
@@ -58,15 +58,15 @@ public class sequence_animation : MonoBehaviour {
 		// With both speeds zero it steps through tiles like a sprite sheet. Otherwise it scrolls
 		// the offset.
 		if(xSpeed == 0 && ySpeed == 0){
-			rownum++;
-			if(rownum > RowNum){
-				rownum = 1;
-				colnum ++ ;
-				if(colnum > ColNum)
-					colnum = 1;
+			colnum++;
+			if(colnum >= ColNum){
+				colnum = 0;
+				rownum ++ ;
+				if(rownum >= RowNum)
+					rownum = 0;
 			}
 
-			GetComponent<Renderer>().material.mainTextureOffset = new Vector2(rownum*1f / ColNum,colnum * 1f/ RowNum);
+			GetComponent<Renderer>().material.mainTextureOffset = new Vector2(colnum*1f / ColNum,rownum * 1f/ RowNum);
 		}
 		else{
 
