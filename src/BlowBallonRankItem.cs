@@ -72,9 +72,8 @@ public class BlowBallonRankItem : MonoBehaviour
 
             WWWRequest www = WWWRequestHelper.SendRequest2<LeadBoardLineupRequest, LeadBoardLineupResponse>(WWWURL.getLineup, request, (data) =>
             {
-                // The profile opens under the world-boss rank state's share instead of this
-                // screen.
-                TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateWorldBossRank.share, data, -1, 1, false, false, null).DisableChat();
+                // The profile opens under this screen's state.
+                TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateBlowBallonRank.share, data, -1, 1, false, false, null).DisableChat();
             }, true, true, 100f);
         }
     }
