@@ -385,7 +385,7 @@ public class StateMineWarRank : MonoBehaviour
 			leadBoardLineupRequest.kind = 13;
 			WWWRequestHelper.SendRequest2<LeadBoardLineupRequest, LeadBoardLineupResponse>(WWWURL.getLineup, leadBoardLineupRequest, delegate(LeadBoardLineupResponse response)
 			{
-				TStatePlayerInfo tstatePlayerInfo = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StateWorldBossRank.share, response, -1, 1, false, false, null);
+				TStatePlayerInfo tstatePlayerInfo = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, UnionMine.share, response, -1, 1, false, false, null);
 				tstatePlayerInfo.DisableChat();
 			}, true, true, 100f);
 		}
