@@ -13,6 +13,11 @@ public class UnionMemberItem : MonoBehaviour
 
     public static UnionMemberItem GetUnionItem(GameObject go)
     {
+        // No row (a selection whose row was recycled) gives no item.
+        if (go == null)
+        {
+            return null;
+        }
         UnionMemberItem item = go.GetComponent<UnionMemberItem>();
         if (item == null)
         {
