@@ -390,9 +390,9 @@ public class State7day : SceneState
         }
         SkillDataInfo info = SkillConfigInfo.Share().GetSkillDataInfo(skillid);
         UILabel l_skillName = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_name");
-        l_skillName.text = info.name;
+        l_skillName.text = info != null ? info.name : string.Empty;
         UILabel l_descc = GenericHelper.FindChildWidgetByName<UILabel>(heropanel, "label_skill_desc");
-        string desc = SkillDescCache.Share().GetDesc(info);
+        string desc = info != null ? SkillDescCache.Share().GetDesc(info) : string.Empty;
         l_descc.text = desc; 
         GameObject go_highlight = GenericHelper.FindChildByName(go_skill, "highlight1",true);
         if(go_highlight != null)
@@ -711,10 +711,11 @@ public class State7day : SceneState
         if (b_touchStart == true)
         {
             // The ray starts at Input.mousePosition, and Unity maps the first touch to it. Only
-            // the "player" layer is tested, up to 2000 units.
+            // the model's own collider is tested, up to 2000 units.
             Ray cameraRay = realcamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hitInfo;
-            if (Physics.Raycast(cameraRay, out hitInfo, 2000, (int)GenericHelper.GetLayerMask("player")))
+            Collider modelCollider = model != null ? model.GetComponent<Collider>() : null;
+            if (modelCollider != null && modelCollider.Raycast(cameraRay, out hitInfo, 2000))
             {
                 isHitModel = true;
             }
