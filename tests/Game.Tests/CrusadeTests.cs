@@ -59,7 +59,6 @@ public class CrusadeTests
 		WaitState("SubStateCrusadeSelDiffculty");
 		Click(Crusade + "/button_back");
 		Click("ui_widget_adventure_battle_menu(Clone)/btn_12palace");
-		Click(Crusade + "/obj_diff_select/widget_CrusadeDiff_1");
 		WaitState("SubStateCrusadeTreasure");
 		Assert.NotNull(Find(Crusade + "/pgo_map/stage1/highlight"));
 		Assert.Null(Find(Crusade + "/pgo_map/stage12/highlight"));

@@ -68,6 +68,15 @@ public class GuildTests
 		Sync();
 		long gem = Me.U.gem;
 		OpenGuild("StateUnion");
+		// no name typed: the hint in the field is not taken for one
+		Click(List + "/btn_create");
+		Click(List + "/CreatePanel/btn_createok");
+		WaitFor(Box);
+		Assert.Equal(MLString.mustinputunionname, Label(Box + "/label_content"));
+		CloseBox();
+		Assert.Equal(0, Me.U.sociaty_id);
+		Assert.Equal(gem, Me.U.gem);
+
 		Click(List + "/btn_create");
 		Type(List + "/CreatePanel/input_name", "Border Wardens");
 		Click(List + "/CreatePanel/btn_createok");

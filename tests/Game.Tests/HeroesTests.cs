@@ -44,7 +44,7 @@ public class HeroesTests
 	}
 
 	// Main city → character menu → heroes, then the hero's tile, as the player picks it.
-	static void OpenHero(int cardId)
+	internal static void OpenHero(int cardId)
 	{
 		Settle();
 		EnsureMainMenu();
@@ -137,6 +137,31 @@ public class HeroesTests
 		Assert.Equal("110/210", Label("property_box/label_exp"));
 		Assert.Equal(4, ServerHero(Lyra).level);
 		Assert.Equal(0, Me.ItemCount(200010));
+		Settle();
+	}
+
+	// One key on the training screen stops at the cap: when small potions (200) meet the
+	// experience still needed exactly, none more is used.
+	[Fact]
+	public void OneKeyTrainingUsesNoPotionPastAnExactCap()
+	{
+		EnsureMainMenu();
+		int cap = Me.MaxCardLevel();
+		int Need(int lv) => Enumerable.Range(lv, cap - lv).Sum(l => GameConfig.GetCardLevelEXP(l));
+		int level = Enumerable.Range(1, cap - 1).First(lv => Need(lv) >= 200 && Need(lv) % 200 < GameConfig.GetCardLevelEXP(lv));
+		int exp = Need(level) % 200, used = Need(level) / 200;
+		Set(Lyra, c => { c.level = level; c.exp = exp; });
+		OnServer(p => { p.AddItem(200010, used + 5 - p.ItemCount(200010)); p.AddItem(200011, -p.ItemCount(200011)); });
+		Sync();
+		OpenHero(Lyra);
+		Click(Hero + "/btn_detail");
+		WaitState("StateHeroInfo");
+		Click("equip_box_skin(Clone)/button_add_exp");
+		WaitState("SubStateTrainExp");
+		Click("potions_box/btn_one_key_upgrade");
+		Click(Confirm);
+		Until(() => ServerHero(Lyra).level == cap, "hero level " + cap);
+		Assert.Equal(5, Me.ItemCount(200010));
 		Settle();
 	}
 
@@ -418,6 +443,13 @@ public class HeroesTests
 		Assert.Equal(cells[1].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
 		// the next hero of another race shows his own
 		Assert.NotEqual(race, Label("ui_scene_constellation_page(Clone)/Race"));
+		// a second tap while the page still shows that hero (a second) is not taken: the next one
+		// after it shows the hero after the shown one
+		Click("ui_scene_constellation_page(Clone)/ButtonNext");
+		Wait(1.5f);
+		Click("ui_scene_constellation_page(Clone)/ButtonNext");
+		Until(() => Label("ui_scene_constellation_page(Clone)/LabelHeroName") != cells[1].Card.name(), "the hero after");
+		Assert.Equal(cells[2].Card.name(), Label("ui_scene_constellation_page(Clone)/LabelHeroName"));
 		// the arena's free heroes: none of the player's own
 		Click("ui_scene_constellation_page(Clone)/ButtonBack");
 		WaitState("StateConstellationField");

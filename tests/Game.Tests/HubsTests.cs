@@ -105,6 +105,13 @@ public class HubsTests
 		Click(City + "/btn_battle");
 		WaitFor("ui_widget_battle_menu(Clone)/btn_ranking");
 		Click("ui_widget_battle_menu(Clone)/btn_close");
+		// the battle menu's arena button opens the PvP modes, in place of the menu
+		Click(City + "/btn_battle");
+		Click("ui_widget_battle_menu(Clone)/btn_pvp");
+		WaitFor("ui_widget_pvp_mode(Clone)/btn_back");
+		Assert.Null(Find("ui_widget_battle_menu(Clone)"));
+		Click("ui_widget_pvp_mode(Clone)/btn_back");
+		Until(() => Find("ui_widget_pvp_mode(Clone)") == null, "the PvP modes closed");
 
 		Click(City + "/btn_pve");
 		Click("ui_widget_adventure(Clone)/btn_mask");

@@ -430,6 +430,41 @@ public class MissionsTests
 		Assert.Equal(tickets, Me.ItemCount(900121));
 		Assert.Equal("20", Label("huodong_lucky_event(Clone)/Label_btnfreestone"));
 		Click(Events + "/btn_close");
+
+		// the next day's free spin turns it with no ticket held too
+		OnServer(p => { p.U.luckywheel.free_use = 0; p.UseItems(900121, p.ItemCount(900121)); });
+		Sync();
+		NoException(() =>
+		{
+			OpenEvent("Lucky Wheel");
+			Click("huodong_lucky_event(Clone)/btn_free");
+			WaitFor("ui_rewardshow(Clone)", 60);
+			Click("ui_rewardshow(Clone)/btn_ok");
+		});
+		Assert.Equal(score + 2, Me.U.luckywheel.score);
+		Assert.Equal(1, Me.U.luckywheel.free_use);
+		Click(Events + "/btn_close");
+	}
+
+	// An event that ends while it is shown leaves the screen's list rebuilt with the other events.
+	[Fact]
+	public void AnEventEndedWhileShownLeavesTheOthersListed()
+	{
+		OpenEvent("Welcome Gift");
+		OnServer(p => p.U.operations.Find(o => o.id == 402).is_show = 0);
+		try
+		{
+			Sync();
+			Click(Row(Events + "/grid_left", "Welcome Gift"));
+			Until(() => WithLabel(Events + "/grid_left", "Welcome Gift") == null, "the ended event gone");
+			Row(Events + "/grid_left", "Daily Sign-in");
+		}
+		finally
+		{
+			OnServer(p => p.U.operations.Find(o => o.id == 402).is_show = 1);
+			Sync();
+		}
+		Click(Events + "/btn_close");
 	}
 
 	// The wheel's ranking opens on its score rewards, hiding the other lists and their tabs' marks;
@@ -460,6 +495,7 @@ public class MissionsTests
 		{
 			p.U.is_sign = 0;
 			p.U.sign_day = 0;
+			p.U.retroactive = 0;
 		});
 		Sync();
 		OpenEvent("Daily Sign-in");
@@ -470,7 +506,13 @@ public class MissionsTests
 		Click("huodong_SignIn_event(Clone)/btn_sign");
 		Wait(1f);
 		Assert.Equal(1, Me.U.sign_day);
-		// tomorrow's tile with no make-up card says so
+		// tomorrow's tile without the make-up right (retroactive 0, as at VIP 0) says which VIP gives it
+		Click("ColItem(Clone)#2/Btn_Item");
+		Until(() => Label("ui_widget_warning_box(Clone)/label_content") == "Make-up sign-ins need VIP 3.", "make-up locked");
+		Click("ui_widget_warning_box(Clone)/btn_ok");
+		// with the right and no make-up card it says so
+		OnServer(p => p.U.retroactive = 1);
+		Sync();
 		Click("ColItem(Clone)#2/Btn_Item");
 		Until(() => Label("ui_widget_warning_box(Clone)/label_content") == "You have no make-up cards.", "no make-up card");
 		Click("ui_widget_warning_box(Clone)/btn_ok");

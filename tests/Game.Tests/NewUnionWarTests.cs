@@ -78,6 +78,11 @@ public class NewUnionWarTests
 		Click(Entry + "/btn_unionwarrank");
 		Until(() => Label("ui_newunionwar_widgets_ranklist(Clone)/widget_ranklistitem_self/label_rankdependence") == cfg.morale.ToString(), "the score in the day's ranking");
 		Click("ui_newunionwar_widgets_ranklist(Clone)/btn_close");
+		// opened again, the day's ranking is asked for again and shows the score gained meanwhile
+		OnServer(p => war.Fighters[p.U.id].Score += cfg.morale);
+		Click(Entry + "/btn_unionwarrank");
+		Until(() => Label("ui_newunionwar_widgets_ranklist(Clone)/widget_ranklistitem_self/label_rankdependence") == (2 * cfg.morale).ToString(), "the new score in the day's ranking");
+		Click("ui_newunionwar_widgets_ranklist(Clone)/btn_close");
 	}
 
 	// A battle won against a rival (theirs left without heroes, so the win is certain) is reported,

@@ -49,6 +49,30 @@ public class OtherTests
 		CloseSettings();
 	}
 
+	// The push toggle switches the stamina alarm; the two other push alarms it writes keep what
+	// is stored.
+	[Fact]
+	public void ThePushToggleKeepsTheOtherAlarms()
+	{
+		PlayerPrefs.SetInt(Alarmer.FreeTili1, 0);
+		PlayerPrefs.SetInt(Alarmer.Shop1, 1);
+		try
+		{
+			OpenSettings();
+			bool push = Toggle("toggle_push").value;
+			Click(Settings + "/toggle_push");
+			Assert.Equal(push ? 0 : 1, PlayerPrefs.GetInt(Alarmer.Tili, 1));
+			Assert.Equal(0, PlayerPrefs.GetInt(Alarmer.FreeTili1, 1));
+			Assert.Equal(1, PlayerPrefs.GetInt(Alarmer.Shop1, 1));
+			Click(Settings + "/toggle_push");
+			CloseSettings();
+		}
+		finally
+		{
+			PlayerPrefs.SetInt(Alarmer.FreeTili1, 1);
+		}
+	}
+
 	[Fact]
 	public void ChoosingALanguageLoadsTheGameAnewInIt()
 	{

@@ -15,6 +15,31 @@ public class PrepareTests
 		return WaitFor(Prepare + "/ScrollViewHero/TableHero").GetComponentsInChildren<ChuangGuanCardItem>().First(x => x.GetUserCard().id == id).gameObject;
 	}
 
+	// The formation editor of the prepare screen puts each hero of the line-up on his own site.
+	[Fact]
+	public void TheFormationEditorShowsEachHeroOnHisSite()
+	{
+		PvpTests.OpenLadder();
+		try
+		{
+			OnServer(p => p.U.pvponlineline.ForEach(l => l.site = 6 + l.position));
+			Sync();
+			Click("uiroot_arena_matching(Clone)/btn_modify");
+			WaitState("StateBattlePrepare");
+			NoException(() =>
+			{
+				Click(Prepare + "/btn_formation");
+				Wait(3f);
+				foreach (Card2pb.Lineup l in Me.U.pvponlineline)
+					Assert.NotNull(Find("ui_battle_line_formation(Clone)/pgo_main/card_" + l.site));
+			});
+		}
+		finally
+		{
+			PvpTests.LeaveLadder();
+		}
+	}
+
 	[Fact]
 	public void ALadderLineupChangedOnThePrepareScreenIsSavedOnTheWayBack()
 	{

@@ -141,6 +141,96 @@ public class PveTests
 		}
 	}
 
+	// Job 60: the chapters' map in a mode with fewer chapters than the map's slots (very hard, opened
+	// by hard chapter 2's last stage, has none here) shows those slots locked.
+	[Fact]
+	public void TheChaptersMapLocksTheSlotsAModeHasNoChapterFor()
+	{
+		EnsureMainMenu();
+		var added = new List<int>();
+		int level = 0;
+		OnServer(p =>
+		{
+			level = p.U.level;
+			p.U.level = System.Math.Max(5, level);
+			foreach (int id in new[] { 1101, 1102, 1103, 1104, 1105, 1106, 23070 })
+				if (!p.D.userStory.ContainsKey(id))
+				{
+					p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 };
+					added.Add(id);
+				}
+		});
+		try
+		{
+			Sync();
+			Click("btn_fight");
+			Click("ui_widget_adventure_battle_menu(Clone)/btn_quest");
+			WaitFor(Chapter1);
+			NoException(() => Click("ui_widget_world_map(Clone)/btn_very_hard"));
+			Assert.True(Find("ChapterRoot/Chapter_1/LockIcon").activeSelf);
+			Assert.True(Find("ChapterRoot/Chapter_2/LockIcon").activeSelf);
+			Click("ui_widget_world_map(Clone)/btn_back");
+		}
+		finally
+		{
+			StateStageSelect.InHardDiff = 0;
+			OnServer(p =>
+			{
+				p.U.level = level;
+				added.ForEach(id => p.D.userStory.Remove(id));
+			});
+		}
+	}
+
+	// Job 60: a hard stage's info opened from a hero's shard sources (Aldric's shards drop in hard
+	// stage 1-2) starts no battle once the day's tries are spent, as its counter shows.
+	[Fact]
+	public void AHardStageFromTheShardSourcesStartsNoBattleWithNoTriesLeft()
+	{
+		EnsureMainMenu();
+		bool added = false;
+		OnServer(p =>
+		{
+			if (!p.D.userStory.ContainsKey(1202))
+			{
+				p.D.userStory[1202] = new Card2pb.UserStory { story_id = 1202, score = 1 };
+				added = true;
+			}
+			p.U.zhixian.RemoveAll(z => z.chapter_id == 101 && z.stage_id == 2);
+			p.U.zhixian.Add(new Card2pb.ZhiXian { chapter_id = 101, stage_id = 2, times = 3 });
+			p.AP = 60;
+		});
+		try
+		{
+			Sync();
+			HeroesTests.OpenHero(1001);
+			Click("ui_scene_hero(Clone)/Toggle_4");
+			WaitState("StateHeroUpgrade");
+			Click("btn_stone_source");
+			UnityEngine.GameObject row = null;
+			Until(() => (row = Find("source_popbox(Clone)/source_grid")?.GetComponentsInChildren<SourceBoxItem>()
+				.FirstOrDefault(s => s.GetComponentsInChildren<UILabel>().Any(l => l.text == "1-2 Raider Chief"))?.gameObject) != null, "the hard stage's row");
+			Click(row);
+			WaitFor(StageInfo + "Label_LeftTime");
+			Assert.Equal("0[FEFACD]/3", Label(StageInfo + "Label_LeftTime"));
+			Click(StageInfo + "RightInfoRoot/Btn_Fight");
+			Wait(2f);
+			Assert.False(InState("StateBattleManager"));
+			// the row's tap reaches its listener and, by name, the row's own OnClick: two infos
+			while (Find(StageInfo + "Btn_Close") != null)
+				Click(StageInfo + "Btn_Close");
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				p.U.zhixian.RemoveAll(z => z.chapter_id == 101 && z.stage_id == 2);
+				if (added)
+					p.D.userStory.Remove(1202);
+			});
+		}
+	}
+
 	// Job 60: the hard chapter opens once the first chapter's boss stage is cleared; a hard stage is
 	// fought at most three times a day: a win spends one of the day's tries (the server's record,
 	// which the info's counter shows), and with none left its fight button asks for a reset, which

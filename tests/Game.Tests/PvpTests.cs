@@ -344,6 +344,60 @@ public class PvpTests
 		Until(() => Label(Arena + "/label_challenge_cd") == left - 1 + "/" + Tables.Config.baseConfig.pvpRankMaxDailyTimes, "the cooldown run out");
 	}
 
+	// Heroes far past the rival's win the challenge: the player takes the rival's rank, and the
+	// victory screen shows that rank and, with an up arrow, the places gained.
+	[Fact]
+	public void AWonChallengeShowsTheRankAndThePlacesGained()
+	{
+		EnsureMainMenu();
+		var levels = Me.D.userCard.Values.ToDictionary(u => u.id, u => u.level);
+		OnServer(p =>
+		{
+			// a player at the top (as the peak arena's test leaves him) trades places with the last
+			if (p.U.arena_rank <= 3)
+			{
+				Player last = World.PlayersOf(p.Area).OrderBy(x => x.U.arena_rank).Last();
+				int top = p.U.arena_rank;
+				p.U.arena_rank = last.U.arena_rank;
+				last.U.arena_rank = top;
+			}
+			p.ArenaCoolEnd = 0;
+			p.U.arena_less_num = Math.Max(p.U.arena_less_num, 1);
+			foreach (var u in p.D.userCard.Values)
+				u.level = 1000;
+		});
+		try
+		{
+			Sync();
+			OpenArena();
+			Until(() => GameRuntimeData.userinfo.arena_colling == 0, "no cooldown");
+			int mine = Me.U.arena_rank;
+			string name = Label(Slot(1) + "/label_desc");
+			int rival = World.PlayersOf(Me.Area).Single(x => x.U.nickname == name).U.arena_rank;
+			Assert.True(rival < mine, name + " ranks " + rival + ", the player " + mine);
+			Click(Slot(1) + "/button_fight_0");
+			Click(Arena + "/player_info/btn_fight");
+			Until(() => InState("VictoryShowPvP"), "the battle won", 60f);
+			Until(() => Me.U.arena_rank == rival, "the rival's rank taken");
+			const string Win = "uiroot_win_pve_2d(Clone)/widget_arenawin_1/";
+			Assert.Equal(rival.ToString(), Label(Win + "label_2a"));
+			Assert.Equal("↑" + (mine - rival), Label(Win + "label_2b"));
+			Click("uiroot_win_pve_2d(Clone)/btn_ok");
+			Click("uiroot_battle_analyzing(Clone)/btn_ok");
+			WaitState("StateArenaPVP");
+		}
+		finally
+		{
+			OnServer(p =>
+			{
+				foreach (var u in p.D.userCard.Values)
+					if (levels.ContainsKey(u.id))
+						u.level = levels[u.id];
+			});
+			Sync();
+		}
+	}
+
 	[Fact]
 	public void PeakArenaTakesOnlyAnAreasTopThree()
 	{
@@ -436,6 +490,26 @@ public class PvpTests
 	{
 		ClientManager.Get.CloseConnection();
 		EnsureMainMenu();
+	}
+
+	// A score in the top stage (no stage after it): the ladder shows that stage and no next one.
+	[Fact]
+	public void TheLadderShowsNoStageAfterTheTopOne()
+	{
+		EnsureMainMenu();
+		int score = Me.U.pvp_integral;
+		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.Last().min_points);
+		try
+		{
+			OpenLadder();
+			Until(() => Label("label_next_level_score") == string.Format(MLString.RealTime_NextScore, MLString.Text00091, MLString.Text00091), "no next stage shown");
+			Assert.Equal(string.Format(MLString.RealTime_CurDegree, GameInfoDatabase.info.pvpStage.Last().name()), Label("label_now_degree"));
+		}
+		finally
+		{
+			OnServer(p => p.U.pvp_integral = score);
+			LeaveLadder();
+		}
 	}
 
 	[Fact]

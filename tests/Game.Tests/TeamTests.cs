@@ -276,6 +276,27 @@ public class TeamTests
 		}
 	}
 
+	// A score in the top stage (no stage after it): the room's info shows that stage and no next one.
+	[Fact]
+	public void TheTeamRoomShowsNoStageAfterTheTopOne()
+	{
+		EnsureMainMenu();
+		int score = Me.U.pvp_integral;
+		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.Last().min_points);
+		try
+		{
+			Open();
+			Until(() => Label(Ui + "pgo_player_info/label_next_score") == string.Format(MLString.RealTime_NextScore, MLString.Text00091, MLString.Text00091), "no next stage shown");
+			Assert.NotEqual(string.Empty, Label(Ui + "pgo_player_info/label_info_power"));
+		}
+		finally
+		{
+			OnServer(p => p.U.pvp_integral = score);
+			ClientManager.Get.CloseConnection();
+			EnsureMainMenu();
+		}
+	}
+
 	// A team already in its match takes no one in: the join is refused and the game says so.
 	[Fact]
 	public void ATeamInItsMatchTakesNoOneIn()
