@@ -6,12 +6,13 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isTrigger;
 
-		// Casts against this collider alone (a BoxCollider's box; other shapes are never hit).
+		// Casts against this collider alone, as Unity does: an enabled BoxCollider on an active object
+		// (other shapes are never hit).
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
 			var box = this as BoxCollider;
-			return box != null && box.enabled && Physics.Cast(box, ray.origin, ray.direction, maxDistance, out hitInfo);
+			return box != null && box.enabled && box.gameObject.activeInHierarchy && Physics.Cast(box, ray.origin, ray.direction, maxDistance, out hitInfo);
 		}
 	}
 }
