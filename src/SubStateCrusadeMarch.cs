@@ -154,12 +154,9 @@ public class SubStateCrusadeMarch : SceneState {
                     break;
                 }
             }
-
-			// These two calls sit inside the loop, so they run once per resolved hero.
-			StateCrusade.share.FirstInStateMarch = false;
-			StateCrusade.share.CrusadeMarch();
-        
         }
+		StateCrusade.share.FirstInStateMarch = false;
+		StateCrusade.share.CrusadeMarch();
     }
 
     private void OnBtnMarch(GameObject go) {
