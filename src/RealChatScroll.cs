@@ -411,7 +411,7 @@ public class RealChatScroll : MonoBehaviour
         }
 
         // Despite its name, newSys is false when the system list differs from the last poll, and
-        // then all system lines are queued again.
+        // then only the lines added since that poll are queued.
         bool newSys = true;
         if ( sysInfo!=null && presysinfo != null )
         {
@@ -431,7 +431,7 @@ public class RealChatScroll : MonoBehaviour
         }
 
         if (newSys==false)
-        for (int i = 0; i < sysInfo.Count; i++)
+        for (int i = presysinfo.Count; i < sysInfo.Count; i++)
         {
             string s = "[ffffff]【" + MLString.Text00536 + "】：" + sysInfo[i];
             mChatStrs.Add(s);

@@ -324,4 +324,36 @@ public class TeamTests
 			}
 		}
 	}
+
+	// The room's chat lines show each system line once: the team's share after its making brings
+	// one more line, not the making's again.
+	[Fact]
+	public void TheRoomsChatLinesShowEachSystemLineOnce()
+	{
+		Open();
+		string sys = "[ffffff]【" + MLString.Text00536 + "】：";
+		var shown = new List<string>();
+		// a line is recorded in the frame it takes the scroll's first slot
+		Func<bool> watch = () =>
+		{
+			if (RealChatScroll.movestate == RealChatScroll.MoveState.ready)
+				shown.Add(RealChatScroll.lables.Take(RealChatScroll.labelcount).First(l => l.index == 1).str);
+			return false;
+		};
+		try
+		{
+			Click(Ui + "pgo_team_home/btn_team_create");
+			// the share is tapped while that line moves up (no line takes the slot in the tap's frame)
+			Until(() => watch() || shown.Count(l => l.StartsWith(sys)) == 1, "the making's line shown");
+			Click(Ui + "pgo_player_home/btn_share");
+			float end = UnityEngine.Time.time + 20f;
+			Until(() => watch() || UnityEngine.Time.time > end, "the lines after the share");
+			Assert.Equal(2, shown.Count(l => l.StartsWith(sys)));
+		}
+		finally
+		{
+			ClientManager.Get.CloseConnection();
+			EnsureMainMenu();
+		}
+	}
 }
