@@ -486,6 +486,8 @@ public class State7day : SceneState
     public static bool IsHintActive()
     {
         GetOperation();
+        if (opt == null)
+            return false;
         foreach (var item in opt.reward_info)
         { 
             if (item.status == 1)

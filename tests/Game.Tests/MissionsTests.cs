@@ -276,6 +276,8 @@ public class MissionsTests
 			Api.SevenDayStarts[p.U.id] = DateTime.Today;
 		});
 		Sync();
+		// The server offers no seven-day gift operation, so State7day's hint has nothing to claim.
+		Assert.False(State7day.IsHintActive());
 		OpenSevenDays();
 		GameObject row = Row(Seven + "/grid_content", "Day 1 gift");
 		long gold = Me.U.money;
