@@ -379,9 +379,11 @@ public class RankinglistItem : MonoBehaviour
     {
         Card2pb.UserInfo userInfo = GameRuntimeData.userinfo;
         this.StringName = userInfo.nickname;
-        // IntRank always comes from the arena rank, so crowns follow arena position even on other
-        // boards.
-        this.IntRank = userInfo.arena_rank;
+        // IntRank is the player's place on the board shown: the arena, peak arena and relay ranks
+        // are kept locally, the other boards' places are not, so they show 0.
+        this.IntRank = kind == LeadBoardKind.ArenaRank ? userInfo.arena_rank
+            : kind == LeadBoardKind.PeakArenaRank ? userInfo.peak_arena_rank
+            : kind == LeadBoardKind.Relay ? GameRuntimeData.GameUserInfo.userGoldRush.week_rank : 0;
         this.IntVip = userInfo.vip;
         this.IntChuangguan = 0;
         this.IntFightPoint = userInfo.fight_point;
