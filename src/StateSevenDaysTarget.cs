@@ -1132,11 +1132,10 @@ public class StateSevenDaysTarget : SceneState
                         ui.sprite_isgoal_02.gameObject.SetActive(false);
                     }
                 }
+                currentlinktype2 = GetSingleItemType(mseven.condition[1].type);
 
 
             }
-            // Needs at least two conditions. A shorter list throws here.
-            currentlinktype2 = GetSingleItemType(mseven.condition[1].type);
 
             if (mseven.condition.Count > 2 && mseven.condition[2] != null)
             {
@@ -1272,9 +1271,8 @@ public class StateSevenDaysTarget : SceneState
                         ui.sprite_isgoal_03.gameObject.SetActive(false);
                     }
                 }
+                currentlinktype3 = GetSingleItemType(mseven.condition[2].type);
             }
-            // Needs at least three conditions. A shorter list throws here.
-            currentlinktype3 = GetSingleItemType(mseven.condition[2].type);
         }
 
         GameObject reward0 = GenericHelper.FindChildByName(ui.pgo_singleitem_panel, "Reward_0", true);
