@@ -91,11 +91,12 @@ public abstract class MissionItem : MonoBehaviour
 			{
 				Card2pb.StoryStage storyStage = stageInfo.StoryStage;
 				// is_challenge 10 sets InHardDiff 2 and 9 sets InHardDiff 1, each only after the
-				// end stage of the linked chapter is passed; any other value means normal mode.
+				// end stages of the linked chapters are passed (chapter ids carry the mode as an
+				// offset: normal 1..99, hard +100, elite +200); any other value means normal mode.
 				if (stageInfo.StoryStage.is_challenge == 10)
 				{
-					var chapterId2 = storyStage.chapter_id;
-					var chapterId3 = storyStage.chapter_id;
+					var chapterId2 = storyStage.chapter_id - 200;
+					var chapterId3 = storyStage.chapter_id - 100;
 					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId2);
 					var chapterInfo2 = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId3);
 					var stageInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
@@ -110,9 +111,7 @@ public abstract class MissionItem : MonoBehaviour
 				}
 				else if (stageInfo.StoryStage.is_challenge == 9)
 				{
-					// Integer division maps the hard chapter id to its base chapter, e.g. 1203 /
-					// 100 = 12.
-					var baseChapterId = storyStage.chapter_id / 100;
+					var baseChapterId = storyStage.chapter_id - 100;
 					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(baseChapterId);
 					var stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
 					if (!stageInfo3.IsPass)

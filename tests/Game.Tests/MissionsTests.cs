@@ -543,4 +543,45 @@ public class MissionsTests
 		Assert.Equal(chests + 3, Me.D.userItem.Values.Where(i => i.item_id == 200040).Sum(i => i.number));
 		Click(Events + "/btn_close");
 	}
+
+	// A mission leading to a hard stage of the second chapter (here Pathfinder pointed at hard 2-1)
+	// waits for the second chapter's end stage, not the first's.
+	[Fact]
+	public void AMissionToAHardStageWaitsForItsOwnChaptersEnd()
+	{
+		ResetAchievements(5, 0);
+		int[] ids = { 1101, 1102, 1103, 1104, 1201, 1202 };
+		var added = ids.Where(id => !Me.D.userStory.ContainsKey(id)).ToList();
+		Me.D.userStory.TryGetValue(2104, out Card2pb.UserStory end2);
+		OnServer(p =>
+		{
+			added.ForEach(id => p.D.userStory[id] = new Card2pb.UserStory { story_id = id, score = 1 });
+			p.D.userStory.Remove(2104);
+		});
+		Sync();
+		Card2pb.Task task = GameInfoDatabase.FindTask(2);
+		try
+		{
+			task.conditions = 2201;
+			task.time = 2;
+			OpenMissions("btn_achievement");
+			Click(Row(Achievements, "Pathfinder").transform.Find("Btn_Goto_Achieve").gameObject);
+			Until(() => Label("ui_widget_warning_box(Clone)/label_content") == "Clear the chapter's stages first.", "the locked tip");
+			Assert.False(InState("StateStageSelect"));
+			Click("ui_widget_warning_box(Clone)/btn_ok");
+			Click(Mission + "/btn_close");
+		}
+		finally
+		{
+			task.conditions = 1104;
+			task.time = 1;
+			StateStageSelect.InHardDiff = 0;
+			OnServer(p =>
+			{
+				added.ForEach(id => p.D.userStory.Remove(id));
+				if (end2 != null)
+					p.D.userStory[2104] = end2;
+			});
+		}
+	}
 }
