@@ -741,24 +741,25 @@ public class StateSevenDaysTarget : SceneState
                 }
             }
         }
-        // Third slot. It is drawn as a stage target even when it was matched on a recharge
-        // condition, so its condition value is looked up as a stage id.
+        // Third slot. A stage target is looked up by its stage id; a recharge target compares the
+        // current amount with the required one, as the level slot compares levels.
         if (msevenrecharge != null && meventrecharge != null && msevenrecharge.condition[0] != null && meventrecharge.condition[0] != null)
         {
-            Card2pb.StoryStage myytage = GameInfoDatabase.FindStage(msevenrecharge.condition[0].value);
-            StageInfo info = GameRuntimeData.StoryInfo.GetStageInfo(msevenrecharge.condition[0].value);
+            bool isrecharge = msevenrecharge.condition[0].type.Equals("recharge");
+            Card2pb.StoryStage myytage = isrecharge ? null : GameInfoDatabase.FindStage(msevenrecharge.condition[0].value);
+            StageInfo info = isrecharge ? null : GameRuntimeData.StoryInfo.GetStageInfo(msevenrecharge.condition[0].value);
             GameObject label_stagedesc03 = GenericHelper.FindChildByName(ui.pgo_threeitem_panel, "reward_panel_03", true);
 
             UILabel label_stagedesc = GenericHelper.FindChildWidgetByName<UILabel>(label_stagedesc03, "Label_stagedesc03", true);
 
-            label_stagedesc.text = string.Format(MLString.seventargetchuangguan, myytage.prefix_name() + "  " + myytage.name());
+            label_stagedesc.text = isrecharge ? MLString.SevenTargetRechargeMoney : string.Format(MLString.seventargetchuangguan, myytage.prefix_name() + "  " + myytage.name());
 
             // Text comes from edStr by key, not from MLString.
             UILabel mltext_iijkelingqu = GenericHelper.FindChildWidgetByName<UILabel>(label_stagedesc03, "mltext_JiKeLingQu1", true);
 
             mltext_iijkelingqu.text = edStr.Inst.GetStr("ui_7days_mission_mltext_JiKeLingQu");
 
-            if (info.IsPass)
+            if (isrecharge ? meventrecharge.condition[0].value >= msevenrecharge.condition[0].value : info.IsPass)
             {
                 if (msevenrecharge.flag == 2)
                 {
