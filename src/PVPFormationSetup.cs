@@ -571,13 +571,17 @@ public class PVPFormationSetup : MonoBehaviour
         }
         else
         {
-            // Dropping on a card or a frame only marks the layout as changed; anywhere else the
-            // card goes back to where it was picked up.
+            // Dropped on a card, the two cards trade places and sites; on a frame, the card moves
+            // onto that site; anywhere else it goes back to where it was picked up.
             if (up)
             {
                 if (ojb.transform.name.StartsWith("card"))
                 {
                     PVPFormationIcon pvpcardicon = ojb.transform.GetComponent<PVPFormationIcon>();
+                    m_selectCardIcon.Swap(pvpcardicon, Vector3.zero);
+                    int site = pvpcardicon.lineup.site;
+                    pvpcardicon.lineup.site = m_selectCardIcon.lineup.site;
+                    m_selectCardIcon.lineup.site = site;
                     m_changed = true;
                 }
                 else if (ojb.transform.name.StartsWith("frame_"))
@@ -585,6 +589,8 @@ public class PVPFormationSetup : MonoBehaviour
                     int i = ojb.transform.name.IndexOf('_');
                     string id = ojb.transform.name.Substring(i + 1);
                     int pos_site = int.Parse(id);
+                    m_selectCardIcon.Swap(null, ojb.transform.localPosition);
+                    m_selectCardIcon.lineup.site = pos_site;
                     m_changed = true;
                 }
                 else

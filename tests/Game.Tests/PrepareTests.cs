@@ -8,11 +8,28 @@ using static GameHarness;
 public class PrepareTests
 {
 	const string Prepare = "ui_scene_battleprepare(Clone)";
+	const string Editor = "ui_battle_line_formation(Clone)";
 
 	// The list's item of a hero, as the player finds it among the others.
 	static GameObject Item(int id)
 	{
 		return WaitFor(Prepare + "/ScrollViewHero/TableHero").GetComponentsInChildren<ChuangGuanCardItem>().First(x => x.GetUserCard().id == id).gameObject;
+	}
+
+	// A finger's drag in the formation editor, from a card or site to another.
+	static void Drag(string from, string to)
+	{
+		Assert.True(new Commands(System.Console.Out) { FramesPerSecond = 0 }.Drag(Editor + "/pgo_main/" + from, Editor + "/pgo_main/" + to));
+	}
+
+	// The ladder's line-up on sites 1 to 3 by position, and its prepare screen opened.
+	static void OpenPrepare()
+	{
+		PvpTests.OpenLadder();
+		OnServer(p => p.U.pvponlineline.ForEach(l => l.site = l.position));
+		Sync();
+		Click("uiroot_arena_matching(Clone)/btn_modify");
+		WaitState("StateBattlePrepare");
 	}
 
 	// The formation editor of the prepare screen puts each hero of the line-up on his own site.
@@ -76,6 +93,34 @@ public class PrepareTests
 			Assert.Equal(other, Me.U.pvponlineline.Single(l => l.position == 2).id);
 			Assert.DoesNotContain(Me.U.pvponlineline, l => l.id == second);
 			Assert.Equal(3, Me.U.pvponlineline.Count);
+		}
+		finally
+		{
+			PvpTests.LeaveLadder();
+		}
+	}
+
+	// In the formation editor a hero dragged onto an empty site stands there and two heroes dragged one
+	// onto the other change sites; the way back saves that.
+	[Fact]
+	public void HeroesDraggedInTheFormationEditorAreSavedOnTheirNewSites()
+	{
+		OpenPrepare();
+		try
+		{
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Drag("card_1", "frame_9");
+			Drag("card_2", "card_3");
+			Click(Editor + "/btn_yes");
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Click(Editor + "/btn_yes");
+			Click(Prepare + "/but_back");
+			Click("ui_widget_warning_box2(Clone)/btn_right");
+			WaitState("StateArenaMatching");
+			Settle();
+			Assert.Equal(new[] { 9, 3, 2 }, Me.U.pvponlineline.OrderBy(l => l.position).Select(l => l.site));
 		}
 		finally
 		{
