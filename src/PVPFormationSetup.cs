@@ -266,8 +266,6 @@ public class PVPFormationSetup : MonoBehaviour
 		if(null != StateBattlePrepare.share){
 			StateBattlePrepare.share.Guide();
 		}
-        // Runs on every Yes, changed or not, so each call adds the slot bonuses to the cards'
-        // TeamDatum again.
         AddCardProp();
         StateFormat.Share.UpdateFightPoint();
     }
@@ -604,7 +602,7 @@ public class PVPFormationSetup : MonoBehaviour
         }
     }
     /// <summary>
-    /// Adds each card's slot bonus for the current formation level to its TeamDatum. Servants are
+    /// Sets each card's TeamDatum to its slot bonus for the current formation level. Servants are
     /// skipped, and a site outside 1 to 9 throws on the lookup.
     /// </summary>
     void AddCardProp()
@@ -640,7 +638,7 @@ public class PVPFormationSetup : MonoBehaviour
                 {
                     if (ucd.id == m_line[i].user_card_id)
                     {
-                        ucd.TeamDatum.Add(propDics[m_line[i].site].propName, propDics[m_line[i].site].propValue);
+                        ucd.UpdateTeamData(propDics[m_line[i].site]);
                         break;
                     }
                 }

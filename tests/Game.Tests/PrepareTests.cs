@@ -101,7 +101,8 @@ public class PrepareTests
 	}
 
 	// In the formation editor a hero dragged onto an empty site stands there and two heroes dragged one
-	// onto the other change sites; the way back saves that.
+	// onto the other change sites; the way back saves that. Each hero holds his site's one bonus however
+	// often Yes is pressed.
 	[Fact]
 	public void HeroesDraggedInTheFormationEditorAreSavedOnTheirNewSites()
 	{
@@ -116,6 +117,8 @@ public class PrepareTests
 			Click(Prepare + "/btn_formation");
 			Wait(1f);
 			Click(Editor + "/btn_yes");
+			float bonus = GameInfoDatabase.info.formation.Find(f => f.level == GameRuntimeData.userinfo.formation_level).site_1_value;
+			Assert.All(Me.U.pvponlineline, l => Assert.Equal(bonus, GameRuntimeData.GameUserInfo.userCard.Values.First(c => c.id == l.id).TeamDatum.life));
 			Click(Prepare + "/but_back");
 			Click("ui_widget_warning_box2(Clone)/btn_right");
 			WaitState("StateArenaMatching");
