@@ -701,10 +701,10 @@ public class PVPFormationSetup : MonoBehaviour
                     Card2pb.Lineup temp=m_battleLine.Find(x=>x.id==csa.user_card_id);
                     if(temp!=null)
                     {
-                        // Only cards already added are checked, so a later card kept from
-                        // lastSites can still take the same site; CheckNeedToDefault finds the
-                        // clash but CalDefaultSite only fills zeros.
-                        if(m_line.Find(s=>(s!=null &&s.site==temp.site))!=null)
+                        // The site is taken if a card already added or one of lastSites holds
+                        // it: with no replaced site left, every site of lastSites belongs to a
+                        // kept card (before or after this one) or to a newcomer already added.
+                        if(m_line.Find(s=>(s!=null &&s.site==temp.site))!=null || lastSites.Find(s=>s.site==temp.site)!=null)
                         {
                             csa.site=0;
                         }

@@ -130,4 +130,29 @@ public class PrepareTests
 			PvpTests.LeaveLadder();
 		}
 	}
+
+	// A hero taken out of the line-up and put back after another was moved onto his site in the
+	// formation editor gets a free site, not the other's.
+	[Fact]
+	public void AHeroPutBackAfterAnotherTookHisSiteStandsOnAFreeSite()
+	{
+		OpenPrepare();
+		try
+		{
+			int first = Me.U.pvponlineline.Single(l => l.position == 1).id;
+			Click(Item(first));
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Drag("card_2", "frame_1");
+			Click(Editor + "/btn_yes");
+			Click(Item(first));
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Assert.Equal(3, Find(Editor + "/pgo_main").GetComponentsInChildren<PVPFormationIcon>().Select(i => i.lineup.site).Distinct().Count());
+		}
+		finally
+		{
+			PvpTests.LeaveLadder();
+		}
+	}
 }
