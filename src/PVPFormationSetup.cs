@@ -242,7 +242,7 @@ public class PVPFormationSetup : MonoBehaviour
 			foreach(Card2pb.CardSiteArray it in m_line)
 				lastSites.Add(it);
 			// Only group types above none and up to group_pvponline (18) are sent; the screen hides only
-			// once the server replies.
+			// once the server replies, if the upgrade button has not hidden it already.
 			if(m_bSendToServer && m_groupType>GroupType.group_none && m_groupType<=GroupType.group_pvponline)
 			{
 				Card2pb.CardFormationSiteRequest req=new Card2pb.CardFormationSiteRequest();
@@ -251,7 +251,8 @@ public class PVPFormationSetup : MonoBehaviour
 					req.card_site_array.Add(it);
 				WWWRequestHelper.SendRequest2<Card2pb.CardFormationSiteRequest, Card2pb.PublicResponse>(WWWURL.formationSite, req, response =>
 				{
-					Hide();
+					if(m_isShow)
+						Hide();
 				});
 			}
 			else

@@ -155,4 +155,26 @@ public class PrepareTests
 			PvpTests.LeaveLadder();
 		}
 	}
+
+	// An editor that sends its sites itself (as the arena's): the upgrade screen opened after a change
+	// stays when the server's reply to the sites comes.
+	[Fact]
+	public void TheUpgradeScreenOpenedAfterAChangeStaysWhenTheSitesAreSent()
+	{
+		OpenPrepare();
+		try
+		{
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Find(Editor).GetComponent<PVPFormationSetup>().SendToServer = true;
+			Drag("card_1", "frame_9");
+			Click(Editor + "/btn_upgrade");
+			Settle();
+			Assert.NotNull(Find("ui_battle_line_upgrade(Clone)").GetComponent<PVPFormationUpgrade>());
+		}
+		finally
+		{
+			PvpTests.LeaveLadder();
+		}
+	}
 }
