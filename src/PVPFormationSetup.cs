@@ -363,7 +363,9 @@ public class PVPFormationSetup : MonoBehaviour
                 cardIconGo.name = "card_" + lineup.site;
                 cardIconGo.SetActive(true);
 
-                PVPFormationIcon pvpicon = PVPFormationIcon.Create(cardIconGo, ucd,lineup, null);
+                // The icon edits a copy of its entry, so Yes writes the moved sites back to m_line
+                // and Close drops them.
+                PVPFormationIcon pvpicon = PVPFormationIcon.Create(cardIconGo, ucd, new Card2pb.CardSiteArray { position = lineup.position, site = lineup.site, user_card_id = lineup.user_card_id }, null);
                 m_cardbuttons.Add(pvpicon);
             }
             else

@@ -101,7 +101,7 @@ public class PrepareTests
 	}
 
 	// In the formation editor a hero dragged onto an empty site stands there and two heroes dragged one
-	// onto the other change sites; the way back saves that. Each hero holds his site's one bonus however
+	// onto the other change sites; Close drops a drag, Yes keeps it and the way back saves that. Each hero holds his site's one bonus however
 	// often Yes is pressed.
 	[Fact]
 	public void HeroesDraggedInTheFormationEditorAreSavedOnTheirNewSites()
@@ -111,6 +111,11 @@ public class PrepareTests
 		{
 			Click(Prepare + "/btn_formation");
 			Wait(1f);
+			Drag("card_1", "frame_9");
+			Click(Editor + "/btn_close");
+			Click(Prepare + "/btn_formation");
+			Wait(1f);
+			Assert.NotNull(Find(Editor + "/pgo_main/card_1"));
 			Drag("card_1", "frame_9");
 			Drag("card_2", "card_3");
 			Click(Editor + "/btn_yes");
