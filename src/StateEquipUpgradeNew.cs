@@ -555,8 +555,6 @@ public class StateEquipUpgradeNew : StateEquipTab
 				InfoPanel.SetActive (true);
 				InfoPanel.transform.localPosition = Vector3.zero;
 
-				InitUserCardData ();
-
 				UILabel Label_up0 = GenericHelper.FindChildWidgetByName<UILabel> (InfoPanel, "Label_up0", true);
 				UILabel Label_up1 = GenericHelper.FindChildWidgetByName<UILabel> (InfoPanel, "Label_up1", true);
 				UILabel Label_up2 = GenericHelper.FindChildWidgetByName<UILabel> (InfoPanel, "Label_up2", true);

@@ -180,6 +180,33 @@ public class EquipTests
 		Assert.Equal(0, mithril.strengthen);
 	}
 
+	// One-key strengthen with no stones, the gems buying them: the raised weapon's slot flashes, and
+	// the result panel shows the attack before and after. The gem box's Buy sets the flag that the
+	// strengthen tab reads (its one-key button first counts the hero's slots as properties, which
+	// these protocol classes hold as fields, and finds none).
+	[Fact]
+	public void OneKeyStrengthenWithGemsShowsTheRaisedSlotAndTheGain()
+	{
+		Ready();
+		UserEquipData mithril = Give(MithrilSword);
+		OpenEquip();
+		WearWeapon();
+		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
+		OnServer(p => { foreach (int stone in new[] { 400001, 400002, 400003 }) p.UseItems(stone, p.ItemCount(stone)); });
+		Sync();
+		Click(Equip + "/btn_upgrade");
+		WaitState("StateEquipUpgradeNew");
+		int attack = GameRuntimeData.currentUserCardData.physical_atk;
+		BattleStatus.usegem2upgrade = true;
+		Until(() => Find(Equip + "/widget_equipslot_1/fx_levelup") != null, "the raised weapon's slot flashing");
+		const string Info = "ui_panel_equip_upgrade(Clone)/equip_upgrade_info/Label_up0/";
+		Until(() => Label(Info + "data") != null, "the result panel");
+		Assert.True(mithril.strengthen > 0);
+		Assert.Equal(attack.ToString(), Label(Info + "data"));
+		Assert.Equal(GameRuntimeData.currentUserCardData.physical_atk.ToString(), Label(Info + "up_data"));
+		Click("ui_panel_equip_upgrade(Clone)/equip_upgrade_info/Btn_Confirm");
+	}
+
 	[Fact]
 	public void StarUpOfAPurpleWeaponTakesItsStones()
 	{
