@@ -181,9 +181,8 @@ public class EquipTests
 	}
 
 	// One-key strengthen with no stones, the gems buying them: the raised weapon's slot flashes, and
-	// the result panel shows the attack before and after. The gem box's Buy sets the flag that the
-	// strengthen tab reads (its one-key button first counts the hero's slots as properties, which
-	// these protocol classes hold as fields, and finds none).
+	// the result panel shows the attack before and after. The test sets the flag that the gem box's
+	// Buy sets (the one-key button's material count finds no worn slot here and does not end).
 	[Fact]
 	public void OneKeyStrengthenWithGemsShowsTheRaisedSlotAndTheGain()
 	{
