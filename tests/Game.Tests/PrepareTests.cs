@@ -101,8 +101,8 @@ public class PrepareTests
 	}
 
 	// In the formation editor a hero dragged onto an empty site stands there and two heroes dragged one
-	// onto the other change sites; Close drops a drag, Yes keeps it and the way back saves that. Each hero holds his site's one bonus however
-	// often Yes is pressed.
+	// onto the other change sites; Close drops a drag, Yes keeps it and the way back saves that. Each
+	// hero holds his site's one bonus however often Yes is pressed.
 	[Fact]
 	public void HeroesDraggedInTheFormationEditorAreSavedOnTheirNewSites()
 	{
