@@ -1073,9 +1073,8 @@ public class StateEquipUpgradeNew : StateEquipTab
 				// 全部装备都强化等于级上限
 				IsAllStrengthenTopFunc IsAllStrengthenTop = (Dictionary<int, bool> _strengthen_top) =>
 				{
-						// An empty map counts as "not all at top". With no worn gear, the do/while
-						// below still ends, because Step never runs its body and the map stays
-						// empty; IsAllStrengthenTop then returns false forever.
+						// An empty map counts as "not all at top", so with no worn gear the loops
+						// below would never end; OnButOnekeyup checks IsEquipOn first.
 						if (_strengthen_top == null || _strengthen_top.Count == 0)
 						{
 								return false;

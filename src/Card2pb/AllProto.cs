@@ -2281,12 +2281,12 @@ namespace Card2pb
 		[ProtoBuf.ProtoMember(4)] public int skill_level_2;
 		[ProtoBuf.ProtoMember(5)] public int skill_level_3;
 		[ProtoBuf.ProtoMember(6)] public int skill_level_4;
-		[ProtoBuf.ProtoMember(7)] public int equip_1;
-		[ProtoBuf.ProtoMember(8)] public int equip_2;
-		[ProtoBuf.ProtoMember(9)] public int equip_3;
-		[ProtoBuf.ProtoMember(10)] public int equip_4;
-		[ProtoBuf.ProtoMember(11)] public int equip_5;
-		[ProtoBuf.ProtoMember(12)] public int equip_6;
+		[ProtoBuf.ProtoMember(7)] public int equip_1 { get; set; }
+		[ProtoBuf.ProtoMember(8)] public int equip_2 { get; set; }
+		[ProtoBuf.ProtoMember(9)] public int equip_3 { get; set; }
+		[ProtoBuf.ProtoMember(10)] public int equip_4 { get; set; }
+		[ProtoBuf.ProtoMember(11)] public int equip_5 { get; set; }
+		[ProtoBuf.ProtoMember(12)] public int equip_6 { get; set; }
 		[ProtoBuf.ProtoMember(13)] public int goods;
 		[ProtoBuf.ProtoMember(14)] public int awaken_skill_level;
 		[ProtoBuf.ProtoMember(15)] public int last_jx_time;

@@ -161,6 +161,8 @@ public static partial class Api
 		T t = new T();
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
 			f.SetValue(t, f.GetValue(derived));
+		foreach (PropertyInfo p in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			p.SetValue(t, p.GetValue(derived));
 		return t;
 	}
 }

@@ -111,9 +111,9 @@ public static class World
 		get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 	}
 
-	// JSON of the client's classes as LitJson reads them back: public fields only (computed
-	// properties are the client's), and of a class built on a message class only the message's
-	// own fields.
+	// JSON of the client's classes as LitJson reads them back: public fields and a message's own
+	// properties (computed properties are the client's), and of a class built on a message class
+	// only the message's own members.
 	static readonly JsonSerializerOptions sJson = new JsonSerializerOptions
 	{
 		IncludeFields = true,
@@ -129,8 +129,8 @@ public static class World
 			message |= t.Namespace == "Card2pb";
 		for (int i = ti.Properties.Count - 1; i >= 0; i--)
 		{
-			FieldInfo f = ti.Properties[i].AttributeProvider as FieldInfo;
-			if (f == null || (message && f.DeclaringType.Namespace != "Card2pb"))
+			MemberInfo f = ti.Properties[i].AttributeProvider as MemberInfo;
+			if (!(f is FieldInfo || f is PropertyInfo && f.DeclaringType.Namespace == "Card2pb") || (message && f.DeclaringType.Namespace != "Card2pb"))
 				ti.Properties.RemoveAt(i);
 		}
 	}

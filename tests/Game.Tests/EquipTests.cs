@@ -180,9 +180,8 @@ public class EquipTests
 		Assert.Equal(0, mithril.strengthen);
 	}
 
-	// One-key strengthen with no stones, the gems buying them: the raised weapon's slot flashes, and
-	// the result panel shows the attack before and after. The test sets the flag that the gem box's
-	// Buy sets (the one-key button's material count finds no worn slot here and does not end).
+	// One-key strengthen (unlocked) with no stones, the gems buying them: the raised weapon's slot
+	// flashes, and the result panel shows the attack before and after.
 	[Fact]
 	public void OneKeyStrengthenWithGemsShowsTheRaisedSlotAndTheGain()
 	{
@@ -191,12 +190,17 @@ public class EquipTests
 		OpenEquip();
 		WearWeapon();
 		Until(() => Lead.equip_1 == mithril.id, "the weapon worn");
-		OnServer(p => { foreach (int stone in new[] { 400001, 400002, 400003 }) p.UseItems(stone, p.ItemCount(stone)); });
+		OnServer(p =>
+		{
+			p.U.equip_strengthen_once = 1;
+			foreach (int stone in new[] { 400001, 400002, 400003 }) p.UseItems(stone, p.ItemCount(stone));
+		});
 		Sync();
 		Click(Equip + "/btn_upgrade");
 		WaitState("StateEquipUpgradeNew");
 		int attack = GameRuntimeData.currentUserCardData.physical_atk;
-		BattleStatus.usegem2upgrade = true;
+		Click("ui_panel_equip_upgrade(Clone)/btn_one_key_up");
+		Click("equipupgrade_goto(Clone)/warning_box_1/Btn_buy");
 		Until(() => Find(Equip + "/widget_equipslot_1/fx_levelup") != null, "the raised weapon's slot flashing");
 		const string Info = "ui_panel_equip_upgrade(Clone)/equip_upgrade_info/Label_up0/";
 		Until(() => Label(Info + "data") != null, "the result panel");
