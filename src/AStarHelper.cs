@@ -114,8 +114,8 @@ public class AStarHelper : MonoBehaviour
                 int x = j % grid_area.mapSizeX;
                 int z = j / grid_area.mapSizeX;
 
-                float x_pos = (float)x + 0.5f + grid_area.transform.position.x;
-                float z_pos = (float)z + 0.5f + grid_area.transform.position.z;
+                float x_pos = x + 0.5f + grid_area.transform.position.x;
+                float z_pos = z + 0.5f + grid_area.transform.position.z;
 
                 bool block = grid_area.IsBlocked(x_pos, z_pos, 1);
 

@@ -127,7 +127,7 @@ public class BackpackItem
 
     public static BackpackItem GetBackpackItem(UserEquipGoods userEquipGoods)
     {
-        EquipGoods g = GameInfoDatabase.FindEquipGoods((int)userEquipGoods.equip_goods_id);
+        EquipGoods g = GameInfoDatabase.FindEquipGoods(userEquipGoods.equip_goods_id);
         if (g == null)
         {
             return null;

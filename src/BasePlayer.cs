@@ -909,7 +909,7 @@ public abstract class BasePlayer : MonoBehaviour
             return null;
         }
         GameObject model = null;
-        model = (GameObject)Instantiate(prefab);
+        model = Instantiate(prefab);
         model.name = prefab.name;
         model.transform.localPosition = pos;
         model.transform.localRotation = Quaternion.Euler(euler);
@@ -977,7 +977,7 @@ public abstract class BasePlayer : MonoBehaviour
             return null;
         }
         GameObject card = null;
-        card = (GameObject)Instantiate(prefab);
+        card = Instantiate(prefab);
         card.name = prefab.name;
         return card;
     }
@@ -1042,7 +1042,7 @@ public abstract class BasePlayer : MonoBehaviour
         if (preInstantiateModel != null)
             model = preInstantiateModel;
         else
-            model = (GameObject)Instantiate(prefab);
+            model = Instantiate(prefab);
 
         model.name = prefab.name;
 

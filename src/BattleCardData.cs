@@ -683,7 +683,7 @@ public class BattleCardData
         formation_index = playerCard.position;
         // By default the card is controlled by its owner. A captain takes control of robot enemies
         // and of friends' cards.
-        ControllerID = (long)user_id;
+        ControllerID = user_id;
         if (TeamSyncDataHandler.IsCaptain(GameRuntimeData.userinfo.id))
         {
             if (isEnemy && TeamSyncDataHandler.EnemyIsRobot())

@@ -380,7 +380,7 @@ public class BattleCheck
         }
 
         line.battle_check_type = (byte)BATTLE_CHECK_TYPE.NORMAL_ATTACK;
-        line.hit_result_type = (byte)hit_result_type;
+        line.hit_result_type = hit_result_type;
         line.AddValueInfo(BattleLine.VALUE_TYPE.SOURCE_DAMAGE, damage);
         line.isLongRange = isLongRange;
         m_info.m_listBattleLine.Add(line);
@@ -418,7 +418,7 @@ public class BattleCheck
         }
 
         line.battle_check_type = (byte)BATTLE_CHECK_TYPE.NORMAL__ATTACK_EXPLODE_DAMAGE;
-        line.hit_result_type = (byte)hit_result_type;
+        line.hit_result_type = hit_result_type;
         line.AddValueInfo(BattleLine.VALUE_TYPE.SOURCE_DAMAGE, damage);
         m_info.m_listBattleLine.Add(line);
 

@@ -185,7 +185,7 @@ public class BattleDataHelper : UnityEngine.MonoBehaviour {
                 LevelTransporterImpl impl = transporter.GetComponent<LevelTransporterImpl>();
                 if (impl == null)
                 {
-                    impl = transporter.gameObject.AddComponent<LevelTransporterImpl>() as LevelTransporterImpl;
+                    impl = transporter.gameObject.AddComponent<LevelTransporterImpl>();
                     impl.Init(transporter.zone_id, targets, transpoint.point, (TransporterType)transpoint.is_mainline);
                 }
 
@@ -213,10 +213,10 @@ public class BattleDataHelper : UnityEngine.MonoBehaviour {
 					continue;
 				}
 
-				EnemySpawnImpl spawnImplComp = spawnComp.GetComponent<EnemySpawnImpl>() as EnemySpawnImpl;
+				EnemySpawnImpl spawnImplComp = spawnComp.GetComponent<EnemySpawnImpl>();
 				if(spawnImplComp == null)
 				{
-					spawnImplComp = spawnComp.gameObject.AddComponent<EnemySpawnImpl>() as EnemySpawnImpl;
+					spawnImplComp = spawnComp.gameObject.AddComponent<EnemySpawnImpl>();
 					spawnImplComp.Init(spawnComp);
 					if(spawnImplComp.IsInit == false)
 					{

@@ -410,7 +410,7 @@ public class BattleManager : MonoBehaviour
         if(mWayHint == null)
         {
             GameObject prefab = ResManager.LoadFXRes("box01/zhixiang_prefab", true);
-            GameObject o = GameObject.Instantiate(prefab, playerpos, Quaternion.identity) as GameObject;
+            GameObject o = GameObject.Instantiate(prefab, playerpos, Quaternion.identity);
             mWayHint = o.transform;
         }
 
@@ -711,8 +711,8 @@ public class BattleManager : MonoBehaviour
         goldRushAdjustWave = 0;
         if (BattleStatus.battleType == BattleType.Relay)
         {
-            var origin = (int)GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_enemy_original_level;
-            var next = (int)GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add;
+            var origin = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_enemy_original_level;
+            var next = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add;
             var adjust = origin + BattleStatus.goldrushwave + next;
 
             foreach (var kvp in GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush)
@@ -916,8 +916,8 @@ public class BattleManager : MonoBehaviour
 		int leaderPos = 1;
 		if(BattleStatus.battleType == BattleType.RealTime3v3 || BattleStatus.battleType == BattleType.RealTime3v3_Strength)
 		{
-			leaderPos = (int)TeamSyncDataHandler.GetTeamPos(GameRuntimeData.userinfo.id);
-			property = response.myProperty.Find((Card2pb.PlayerProperty x)=> { return (int)x.position == leaderPos;});
+			leaderPos = TeamSyncDataHandler.GetTeamPos(GameRuntimeData.userinfo.id);
+			property = response.myProperty.Find((Card2pb.PlayerProperty x)=> { return x.position == leaderPos;});
 		}
 		else
 		{
@@ -1943,7 +1943,7 @@ public class BattleManager : MonoBehaviour
             BattleDataHelper.Instance.enemyPropertyList.RemoveAt(i);
             --i;
             BattlePlayer enemy = null;
-			if ((int)data.get_ai_type() == (int)EnemyAIType.Default
+			if (data.get_ai_type() == (int)EnemyAIType.Default
 				|| data.get_ai_type() == EnemyAIType.NeutralEnemy)
 			{
 				enemy = CreateEnemyFromData(data, false);
@@ -2301,9 +2301,9 @@ public class BattleManager : MonoBehaviour
 					List<EnemyProperty> enemyPropertyList = null;
 					if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
 					{					
-						var original_level = (int)GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_enemy_original_level;
-						var next = (int)GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add;
-						var next1 = (int)GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add1;
+						var original_level = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_enemy_original_level;
+						var next = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add;
+						var next1 = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add1;
 						var enemyProperty = GameInfoDatabase.enemyProperty;
 						enemyPropertyList = enemyProperty.enemy;
 
@@ -2421,7 +2421,7 @@ public class BattleManager : MonoBehaviour
 		BattlePlayer enemy = null;
 		BattleCardData data = new BattleCardData();
 		data.CopyFrom(property);
-		if ((int)data.get_ai_type() == (int)EnemyAIType.Default
+		if (data.get_ai_type() == (int)EnemyAIType.Default
 			|| data.get_ai_type() == EnemyAIType.NeutralEnemy)
 		{
 			enemy = CreateEnemyFromData(data, false);
@@ -2534,7 +2534,7 @@ public class BattleManager : MonoBehaviour
         BattlePlayer enemy = null;
         BattleCardData mycard = new BattleCardData();
         mycard.CopyFrom(property);
-        if ((int)mycard.get_ai_type() == (int)EnemyAIType.Default
+        if (mycard.get_ai_type() == (int)EnemyAIType.Default
 			|| mycard.get_ai_type() == EnemyAIType.NeutralEnemy)
         {
             enemy = CreateEnemyFromData(mycard, false);
@@ -2699,7 +2699,7 @@ public class BattleManager : MonoBehaviour
 
 		if (owner != null && data.position == 0)
 		{
-			data.position = 2 + (int)owner.runtimeData.summon_count();
+			data.position = 2 + owner.runtimeData.summon_count();
 		}
         if (isFriend)
         {
@@ -2767,7 +2767,7 @@ public class BattleManager : MonoBehaviour
 
 	private void DropItem(BattlePlayer player, Card2pb.RandRewardDetail detail, float delaytime)
 	{
-		EnemyAIType aitype = (EnemyAIType)player.runtimeData.get_ai_type();
+		EnemyAIType aitype = player.runtimeData.get_ai_type();
 		bool isTreasureBox = IsTreasure(aitype);
         if (detail.type == (int)RewardType.Gold)
         {
@@ -2843,7 +2843,7 @@ public class BattleManager : MonoBehaviour
             if(totalEnemyInWave < 0)
                 totalEnemyInWave = 0;
 
-            EnemyAIType aitype = (EnemyAIType)player.runtimeData.get_ai_type();
+            EnemyAIType aitype = player.runtimeData.get_ai_type();
             bool isTreasureBox = IsTreasure(aitype);
             float timegap = 0.1f;
             int delaycount = 0;
@@ -3366,7 +3366,7 @@ private void checkskillguide()
 		if (m_pasueGame)
 			return;
 		
-		if((int)m_winner != (int)Winner.NoResult)
+		if(m_winner != (int)Winner.NoResult)
 			return;
 
 
@@ -3643,7 +3643,7 @@ private void checkskillguide()
 
 	public Winner WhoIsWin()
 	{
-		if((int)m_winner != (int)Winner.NoResult)
+		if(m_winner != (int)Winner.NoResult)
 		{
 		    switch(BattleStatus.battleType)
 		    {
@@ -3807,7 +3807,7 @@ private void checkskillguide()
                 }
             }
 
-		if((int)m_winner != (int)Winner.NoResult)
+		if(m_winner != (int)Winner.NoResult)
 		{
 			EndRecordPlayTime();
 		    switch(BattleStatus.battleType)
@@ -4119,7 +4119,7 @@ private void checkskillguide()
 		if (IsStartDragGuide) {
 			if (fxPlayerIndicator == null) {
 				GameObject go = ResManager.LoadFXRes ("common/fx_skill_line_new", true);
-				fxPlayerIndicator = GameObject.Instantiate (go) as GameObject;
+				fxPlayerIndicator = GameObject.Instantiate (go);
 			}
 			if (GuidePlayer == null) {
 				GuidePlayer = playerlist.Find ((BattlePlayer s) => {
@@ -4229,7 +4229,7 @@ private void checkskillguide()
 
     private void UpdateHeroMove()
     {
-        if ((int)winner != (int)Winner.NoResult)
+        if (winner != (int)Winner.NoResult)
             return;
 
         bool isMouseDrag = Input.GetMouseButton(0);
@@ -4256,13 +4256,13 @@ private void checkskillguide()
                 if(fxDragEnableIndicator == null)
                 {
                     GameObject prefab = ResManager.LoadFXRes(PlayerStateSkill2.InsideRect, true);
-                    fxDragEnableIndicator = GameObject.Instantiate(prefab) as GameObject;
+                    fxDragEnableIndicator = GameObject.Instantiate(prefab);
                 }
 
                 if(fxDragDisableIndicator == null)
                 {
                     GameObject prefab = ResManager.LoadFXRes("common/fx_skill_line_1", true);
-                    fxDragDisableIndicator = GameObject.Instantiate(prefab) as GameObject;
+                    fxDragDisableIndicator = GameObject.Instantiate(prefab);
                 }
 
                 GameObject displayObject = fxDragEnableIndicator;
@@ -4876,7 +4876,7 @@ private void checkskillguide()
 	{
 		if (reserveOpenShowPrefab != null)
 		{
-			ShowBossGo = Instantiate (reserveOpenShowPrefab) as GameObject;
+			ShowBossGo = Instantiate (reserveOpenShowPrefab);
 			ShowBossGo.SetActive(false);
 			if (reserveOpenShowStoryscene != null)
 			{

@@ -1018,7 +1018,7 @@ public partial class BattlePlayer : BasePlayer
             {
                 foreach (SkillData skillData in list)
                 {
-                    float num = (float)skillData.skill_rate;
+                    float num = skillData.skill_rate;
                     if (UnityEngine.Random.value < num)
                     {
                         string fileName = BattleSkillManager.SkillBTreePrefix + skillData.id + BattleSkillManager.SkillBTreePost_Trigger;

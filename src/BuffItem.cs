@@ -53,7 +53,7 @@ public class BuffItem : BattlePlayer
         }
 
         GameObject fxObject = ResManager.LoadRes<GameObject>(runtimeData.enemyCard.attack_fx);
-        mLight = GameObject.Instantiate(fxObject) as GameObject;
+        mLight = GameObject.Instantiate(fxObject);
 
         if(mLight != null)
         {
@@ -166,7 +166,7 @@ public class BuffItem : BattlePlayer
             {
                 Ray ray = cs.ScreenPointToRay(Input.mousePosition);
                 // Layer masks are bit flags; 2^layer selects a single layer.
-                int mask = (int)Mathf.Pow(2.0f, (float)LayerMask.NameToLayer("ngui"));
+                int mask = (int)Mathf.Pow(2.0f, LayerMask.NameToLayer("ngui"));
                 isHitNGUI = Physics.Raycast(ray, out hit, 1000, mask);
 
                 // A click on the UI is taken by the UI and never reaches the item.
@@ -180,7 +180,7 @@ public class BuffItem : BattlePlayer
         {
             // check click battleplayer
             Ray ray = BattleCamera.share.realCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-            int mask = (int)Mathf.Pow(2.0f, (float)LayerMask.NameToLayer("Default"));
+            int mask = (int)Mathf.Pow(2.0f, LayerMask.NameToLayer("Default"));
             bool flag1= Physics.Raycast(ray, out hit, 1000, mask);
 
 			if (!flag1) {

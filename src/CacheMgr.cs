@@ -76,7 +76,7 @@ public class CacheMgr : MonoBehaviour
 
 	private CachedObject NewInstance(string name, GameObject prefab)
 	{
-		GameObject go = (GameObject)Instantiate(prefab);
+		GameObject go = Instantiate(prefab);
 		go.name = name;
 		CachedObject co = new CachedObject(name, go);
 		List<CachedObject> list;

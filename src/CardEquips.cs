@@ -204,7 +204,7 @@ public class CardEquips
                 }
 
                 // Stored in ten-thousandths: 1500 becomes 0.15.
-                float val = (float)userEquip.special_val / 10000f;
+                float val = userEquip.special_val / 10000f;
 
                 mEquipAttributes.Add(userEquip.special_key, (float)(val));
             }

@@ -620,7 +620,7 @@ public class DifficultyInfo
 			if(spawn.showfx)
 			{
 				GameObject prefab = ResManager.LoadFXRes("scene/fx_chuansong_black_02", true);
-				GameObject fx = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+				GameObject fx = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
                 fx.transform.parent = transform;
 			}
 
@@ -637,7 +637,7 @@ public class DifficultyInfo
                         isInit = false;
                         return;
                     }
-					GameObject clone = UnityEngine.Object.Instantiate(model, transform.position, transform.rotation) as GameObject;
+					GameObject clone = UnityEngine.Object.Instantiate(model, transform.position, transform.rotation);
 					clone.transform.rotation = transform.rotation;
 					clone.transform.parent = transform;
 				});

@@ -34,7 +34,7 @@ public class CountdownTimer
     {
         // Scales remaining seconds before formatting, truncating the fraction: 101 s at 0.5 shows
         // 00:00:50.
-        int second = (int)((float)this.Seconds * speedUp);
+        int second = (int)(this.Seconds * speedUp);
         string content = TransformSecToTime(second);
 
         return content;

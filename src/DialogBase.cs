@@ -214,7 +214,7 @@ public class DialogBase : MonoBehaviour
 			yield break;
 		}
 		
-		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+		GameObject go = UnityEngine.Object.Instantiate(prefab);
 		go.name = "Eff_Judgement_Getnum";
 		SoundPlayer2D.SetSoundVolume(go);
 		go.SetActive(true);

@@ -178,7 +178,7 @@ public class DialogCharacterImage : DialogBase
 				// one is added.
 				GameObject.Destroy(child.gameObject);
 			}
-			GameObject new_object = UnityEngine.Object.Instantiate(sprite_object_) as GameObject;
+			GameObject new_object = UnityEngine.Object.Instantiate(sprite_object_);
 			new_object.transform.parent = ui2d_sprite_object.transform;
 			new_object.transform.localScale = new Vector3(sprite_object_.transform.localScale.x, sprite_object_.transform.localScale.y, sprite_object_.transform.localScale.z);
 			new_object.transform.localPosition = new Vector3(sprite_object_.transform.localPosition.x, sprite_object_.transform.localPosition.y, sprite_object_.transform.localPosition.z);

@@ -324,7 +324,7 @@ public class DialogManager : MonoBehaviour
 	public IEnumerator judge_effect()
 	{
 		UnityEngine.GameObject prefab = ResManager.LoadNGUIRes("prefabs/Eff_Judgement");
-		UnityEngine.GameObject go = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
+		UnityEngine.GameObject go = UnityEngine.Object.Instantiate(prefab);
 		go.name = "Eff_Judgement";
 		SoundPlayer2D.SetSoundVolume(go);
 		go.SetActive(true);

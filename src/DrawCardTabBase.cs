@@ -555,10 +555,10 @@ protected DrawCardType drawCardType = DrawCardType.Hero;
 				int drawCardCount = info.GetCountAny();
 				int price = info.GetPriceAny();
 				if(drawCardCount == 0) {
-					price = (int)((float)price * salepercent1);
+					price = (int)(price * salepercent1);
 				}
 				else if(drawCardCount == 1) {
-					price = (int)((float)price * salepercent2);
+					price = (int)(price * salepercent2);
 				}
 				if(userDiamondFree + userDiamondReal >= price) {
 					return true;
@@ -570,10 +570,10 @@ protected DrawCardType drawCardType = DrawCardType.Hero;
 				// Gold multi-draws never get the discount.
 				if(info.GetPriceType() != DrawCardTabInfo.PriceType.Gold) {
 					if(drawCardCount == 0) {
-						price = (int)((float)price * salepercent1);
+						price = (int)(price * salepercent1);
 					}
 					else if(drawCardCount == 1) {
-						price = (int)((float)price * salepercent2);
+						price = (int)(price * salepercent2);
 					}
 				}	
 				if(info.GetPossessionMoneyCurrent() >= price) {
@@ -869,13 +869,13 @@ protected DrawCardType drawCardType = DrawCardType.Hero;
 						pgo_price2.SetActive(false);
 						
 						if(drawCardCount == 0) {
-							int salePrice = (int)((float)priceAny * salepercent1);
+							int salePrice = (int)(priceAny * salepercent1);
 							anyPriceLabel01.text = priceAny.ToString();
 							anyPriceLabel1.text = salePrice.ToString();
 							anyPercentLabel.text = MLString.drawcardanypercent1;
 						}
 						else if(drawCardCount == 1) {
-							int salePrice = (int)((float)priceAny * salepercent2);
+							int salePrice = (int)(priceAny * salepercent2);
 							anyPriceLabel01.text = priceAny.ToString();
 							anyPriceLabel1.text = salePrice.ToString();
 							anyPercentLabel.text = MLString.drawcardanypercent2;
@@ -909,13 +909,13 @@ protected DrawCardType drawCardType = DrawCardType.Hero;
 							pgo_price2.SetActive(false);
 							
 							if(drawCardCount == 0) {
-								int salePrice = (int)((float)priceAny * salepercent1);
+								int salePrice = (int)(priceAny * salepercent1);
 								anyPriceLabel01.text = priceAny.ToString();
 								anyPriceLabel1.text = salePrice.ToString();
 								anyPercentLabel.text = MLString.drawcardanypercent1;
 							}
 							else if(drawCardCount == 1) {
-								int salePrice = (int)((float)priceAny * salepercent2);
+								int salePrice = (int)(priceAny * salepercent2);
 								anyPriceLabel01.text = priceAny.ToString();
 								anyPriceLabel1.text = salePrice.ToString();
 								anyPercentLabel.text = MLString.drawcardanypercent2;

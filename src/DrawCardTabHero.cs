@@ -665,7 +665,7 @@ public class DrawCardTabHero : DrawCardTabBase {
 					{
 						// The clone is kept inactive until it is parented and its transform reset,
 						// so it first appears at the model's origin.
-						fxObj = GameObject.Instantiate(me.arrEffect[i]) as GameObject;
+						fxObj = GameObject.Instantiate(me.arrEffect[i]);
 						fxObj.SetActive(false);
 						fxObj.transform.parent = model.transform;
 						fxObj.transform.localScale = Vector3.one;

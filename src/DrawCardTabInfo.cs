@@ -185,12 +185,12 @@ public class DrawCardTabInfo
                 {
                     if (pickupObj.type == 7)
                     {
-                        pickUpIdList.Add((long)pickupObj.id);
+                        pickUpIdList.Add(pickupObj.id);
                     }
                 }
                 else
                 {
-                    pickUpIdList.Add((long)pickupObj.id);
+                    pickUpIdList.Add(pickupObj.id);
                 }
             }
         }

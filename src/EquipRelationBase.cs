@@ -345,6 +345,6 @@ public abstract class EquipRelationBase
 		{
 			return this.currentEquipChain.@int.ToString();
 		}
-		return string.Format("{0}%", 100f * (float)this.currentEquipChain.@int / 10000f);
+		return string.Format("{0}%", 100f * this.currentEquipChain.@int / 10000f);
 	}
 }

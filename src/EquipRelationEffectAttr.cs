@@ -35,7 +35,7 @@ public class EquipRelationEffectAttr
 			{
 				text = "magic_atk";
 			}
-			float num = (float)currentEquipChain.@int;
+			float num = currentEquipChain.@int;
 			bool flag = currentEquipChain.add_value > 1;
 			if (flag)
 			{
@@ -48,7 +48,7 @@ public class EquipRelationEffectAttr
 		{
 			// both_def grants the same value to both physical and magic defence.
 			text = "physical_def";
-			float num4 = (float)currentEquipChain.@int;
+			float num4 = currentEquipChain.@int;
 			bool flag2 = currentEquipChain.add_value > 1;
 			if (flag2)
 			{
@@ -57,7 +57,7 @@ public class EquipRelationEffectAttr
 			}
 			this.mEffectInfo.AddProperty(text, num4);
 			text = "magic_def";
-			float num2 = (float)currentEquipChain.@int;
+			float num2 = currentEquipChain.@int;
 			flag2 = (currentEquipChain.add_value > 1);
 			if (flag2)
 			{
@@ -69,7 +69,7 @@ public class EquipRelationEffectAttr
 		else
 		{
 			bool flag3 = currentEquipChain.add_value > 1;
-			float num3 = (float)currentEquipChain.@int;
+			float num3 = currentEquipChain.@int;
 			if (flag3)
 			{
 				text += "_rate";

@@ -34,7 +34,7 @@ public class FSceneManager
 		{
 			return null;
 		}
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		go.name = prefab.name;
 		return go;
 	}

@@ -39,7 +39,7 @@ public class FXFactory : MonoBehaviour
         {
             rot = parent.eulerAngles;
         }
-        var fx = UnityEngine.Object.Instantiate(fxprefab, pos, Quaternion.Euler(rot)) as GameObject;
+        var fx = UnityEngine.Object.Instantiate(fxprefab, pos, Quaternion.Euler(rot));
 
         // These two prefabs carry text baked into a texture, so the localized texture is swapped
         // in for the matching languages only.

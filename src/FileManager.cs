@@ -209,10 +209,10 @@ public class FileManager : MonoBehaviour
                 {
                     break;
                 }
-				Debug.LogError((object)("ErrorCode: " + num));
+				Debug.LogError("ErrorCode: " + num);
 				if (this.retry >= 0)
 				{
-					Debug.LogError((object)("Error retry count: " + this.retry));
+					Debug.LogError("Error retry count: " + this.retry);
 					this.retry--;
 				}
 				else
@@ -289,7 +289,7 @@ public class FileManager : MonoBehaviour
 		this.state = State.DownloadIndex;
 		string dataPath = this.GetDataPath("newindex.bin");
 		string uriString = this.serverUri + string.Format(FileManager.kServerIndexName, this.targetVersion);
-		int num = this.downloadOneGameInfo(uriString, dataPath, (long)this.targetFileSize);
+		int num = this.downloadOneGameInfo(uriString, dataPath, this.targetFileSize);
 		bool flag = num == 0;
         if (flag)
         {
@@ -500,7 +500,7 @@ public class FileManager : MonoBehaviour
 					bool needDownload = fileRecord.NeedDownload();
 					if (needDownload)
 					{
-						int num3 = this.downloadOneGameInfo(uriString, text2, (long)fileRecord.Size);
+						int num3 = this.downloadOneGameInfo(uriString, text2, fileRecord.Size);
 						bool flag3 = num3 != 0;
 						if (flag3)
 						{
@@ -526,7 +526,7 @@ public class FileManager : MonoBehaviour
 						bool flag6 = this.wwwDeltaProgress > 0f && this.wwwDeltaProgress < 1f;
 						if (flag6)
 						{
-							this.downloadStats.ProgressBytes = (int)((float)fileRecord.Size * this.wwwDeltaProgress);
+							this.downloadStats.ProgressBytes = (int)(fileRecord.Size * this.wwwDeltaProgress);
 							this.wwwDeltaProgress = 0f;
 						}
 					}
@@ -801,7 +801,7 @@ public class FileManager : MonoBehaviour
 		try
 		{
 			string directoryName = System.IO.Path.GetDirectoryName(dataPath);
-			UnityEngine.Debug.Log((object)("FileManager.WriteIndex:" + dataPath));
+			UnityEngine.Debug.Log("FileManager.WriteIndex:" + dataPath);
 			bool flag = !Directory.Exists(directoryName);
 			if (flag)
 			{
@@ -1006,7 +1006,7 @@ public class FileManager : MonoBehaviour
 			{
 				throw new System.Exception("[FileManager] WWW Error Text");
 			}
-			num = (long)this.wwwBytes.Length;
+			num = this.wwwBytes.Length;
 			string directoryName = System.IO.Path.GetDirectoryName(path);
 			bool flag7 = !Directory.Exists(directoryName);
 			if (flag7)
@@ -1032,7 +1032,7 @@ public class FileManager : MonoBehaviour
 				num4 += num3;
 			}
 			while (num4 < this.wwwBytes.Length);
-			num2 = (long)num4;
+			num2 = num4;
 		}
 		catch (Exception ex)
 		{
@@ -1121,7 +1121,7 @@ public class FileManager : MonoBehaviour
 				{
 					throw new System.Exception("[FileManager] WWW Error");
 				}
-				num = (long)this.wwwBytes.Length;
+				num = this.wwwBytes.Length;
 				string directoryName = System.IO.Path.GetDirectoryName(path);
 				bool flag3 = !Directory.Exists(directoryName);
 				if (flag3)
@@ -1147,7 +1147,7 @@ public class FileManager : MonoBehaviour
 					num4 += num3;
 				}
 				while (num4 < this.wwwBytes.Length);
-				num2 = (long)num4;
+				num2 = num4;
 			}
 			catch (Exception ex)
 			{

@@ -241,7 +241,7 @@ public class FlashTextForEuqipChain : FlashText
 				for (int j = 0; j < equips.Count; ++j) {
 					UserEquipData ue = equips [j];
 					if (min_strengthen < 0 || ue.strengthen < min_strengthen) {
-						min_strengthen = (int)ue.strengthen;
+						min_strengthen = ue.strengthen;
 					}
 				}
 				Card2pb.EquipChain chain = chains.Find (x => x.attribute <= min_strengthen);
@@ -265,7 +265,7 @@ public class FlashTextForEuqipChain : FlashText
 				for (int j = 0; j < equips.Count; ++j) {
 					UserEquipData ue = equips [j];
 					if (star < 0 || ue.star < star) {	
-						star = (int)ue.star;
+						star = ue.star;
 					}
 				}
 				Card2pb.EquipChain chain = chains.Find (x => x.attribute <= star);

@@ -174,7 +174,7 @@ public static class GameConfig
     /// </summary>
     public static float GetUpgradeValue(int level, float inputvalue,float growvalue)
     {
-        return inputvalue + ((float)(level - 1) * growvalue);
+        return inputvalue + ((level - 1) * growvalue);
     }
 
     /// <summary>

@@ -1206,7 +1206,7 @@ using UnityEngine;
 		//敌人所有信息，非敌人明细
 		public static Enemy FindEnemyConfig(long enemyid)
 		{
-			Enemy enemyConfig = info_story.enemy.Find ((item) => { return (long)item.id == enemyid;});
+			Enemy enemyConfig = info_story.enemy.Find ((item) => { return item.id == enemyid;});
 			return enemyConfig;
 		}
 
@@ -1549,7 +1549,7 @@ using UnityEngine;
 				}
 				else if ((ArenaType)type == ArenaType.Summit)
 				{
-					return type == (int)r.type && r.dan == dan;
+					return type == r.type && r.dan == dan;
 				}
 				return false;
 			} );

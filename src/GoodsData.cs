@@ -77,7 +77,7 @@ public class GoodsData{
             sb.AppendLine(MLString.GoodsOtherProp);
             string heroDesc = MLString.GoodsHeroDesc;
             // attr_value is in ten-thousandths and shown as a percent, e.g. 1500 becomes 15.
-            sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), (float)(mEquipGoods.attr_value *100.0f /10000.0f)));
+            sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), mEquipGoods.attr_value *100.0f /10000.0f));
             sb.AppendLine();
         }
 
@@ -117,7 +117,7 @@ public class GoodsData{
         {
             sb.AppendLine(MLString.GoodsOtherProp);
             string heroDesc = MLString.GoodsHeroDesc;
-            sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), (float)(mEquipGoods.attr_value *100.0f /10000.0f)));
+            sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), mEquipGoods.attr_value *100.0f /10000.0f));
             sb.AppendLine();
         }
 		
@@ -168,7 +168,7 @@ public class GoodsData{
 			// above 0.
 			if(card_id > 0 && card_id == mEquipGoods.fetters_hero)
 			{
-				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), (float)(mEquipGoods.attr_value *100.0f /10000.0f)));
+				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), mEquipGoods.attr_value *100.0f /10000.0f));
 				if (mUserEquipGoods.attr_value > 0)
 				{
 					sb.AppendLine(string.Format("[00ff00]({0})", MLString.TextYiJiHuo));
@@ -181,13 +181,13 @@ public class GoodsData{
 			}
 			else if(card_id > 0 && card_id != mEquipGoods.fetters_hero)
 			{
-				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), (float)(mEquipGoods.attr_value *100.0f /10000.0f)));
+				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), mEquipGoods.attr_value *100.0f /10000.0f));
 				sb.AppendLine(string.Format(MLString.GoodsHeroWarning, "[bebebe]",  card.name()));
 
 			}
 			else if(card_id == 0)
 			{
-				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), (float)(mEquipGoods.attr_value *100.0f /10000.0f)));
+				sb.AppendLine(string.Format(heroDesc, card.name(), EquipData.GetPropertyDesc(mEquipGoods.fetters_attr), mEquipGoods.attr_value *100.0f /10000.0f));
 				sb.AppendLine(string.Format("[bebebe]({0})[-]", MLString.TextWeiJiHuo));
 			}
 		}
@@ -231,7 +231,7 @@ public class GoodsData{
                 return s.fetters_hero == ucd.card_id;
             });
 
-            var cur = GameRuntimeData.FindUserGoodsById((int)ucd.goods);
+            var cur = GameRuntimeData.FindUserGoodsById(ucd.goods);
 
             // With a treasure worn, only an unworn copy of the template tied to this hero counts,
             // and only if that is not the template already worn.
@@ -265,7 +265,7 @@ public class GoodsData{
         if (ucd.goods == 0)
             return false;
 
-        var goodsObj = GameRuntimeData.FindUserGoodsById((int)ucd.goods);
+        var goodsObj = GameRuntimeData.FindUserGoodsById(ucd.goods);
         EquipGoods goods = null;
         if (goodsObj != null)
         {
@@ -303,7 +303,7 @@ public class GoodsData{
         if (ucd.goods == 0)
             return false;
 
-        var goodsObj = GameRuntimeData.FindUserGoodsById((int)ucd.goods);
+        var goodsObj = GameRuntimeData.FindUserGoodsById(ucd.goods);
         if (goodsObj == null)
             return false;
         int current = GameRuntimeData.GetCurrentGoodsLevelOneCount(goodsObj.equip_goods_id);

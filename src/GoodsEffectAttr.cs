@@ -257,7 +257,7 @@ public class GoodsEffectAttr {
 	{
 		if (propertyName == "physical_atk")
 		{
-			this.physical_atk += (float)propertyValue;
+			this.physical_atk += propertyValue;
 		}
 		else if (propertyName == "physical_atk_pp")
 		{
@@ -265,7 +265,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "physical_def")
 		{
-			this.physical_def += (float)propertyValue;
+			this.physical_def += propertyValue;
 		}
 		else if (propertyName == "physical_def_pp")
 		{
@@ -273,7 +273,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "magic_atk")
 		{
-			this.magic_atk += (float)propertyValue;
+			this.magic_atk += propertyValue;
 		}
 		else if (propertyName == "magic_atk_pp")
 		{
@@ -281,7 +281,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "magic_def")
 		{
-			this.magic_def += (float)propertyValue;
+			this.magic_def += propertyValue;
 		}
 		else if (propertyName == "magic_def_pp")
 		{
@@ -289,7 +289,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "life")
 		{
-			this.life += (float)propertyValue;
+			this.life += propertyValue;
 		}
 		else if (propertyName == "life_pp")
 		{
@@ -317,7 +317,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "crit")
 		{
-			this.crit += (float)propertyValue;
+			this.crit += propertyValue;
 		}
 		else if (propertyName == "crit_pp")
 		{
@@ -325,7 +325,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "dodge")
 		{
-			this.dodge += (float)propertyValue;
+			this.dodge += propertyValue;
 		}
 		else if (propertyName == "dodge_pp")
 		{
@@ -333,7 +333,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "crit_hurt")
 		{
-			this.crit_hurt += (float)propertyValue;
+			this.crit_hurt += propertyValue;
 		}
 		else if (propertyName == "crit_hurt_pp")
 		{
@@ -341,7 +341,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "block")
 		{
-			this.block += (float)propertyValue;
+			this.block += propertyValue;
 		}
 		else if (propertyName == "block_pp")
 		{
@@ -349,7 +349,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "tough")
 		{
-			this.tough += (float)propertyValue;
+			this.tough += propertyValue;
 		}
 		else if (propertyName == "tough_pp")
 		{
@@ -357,7 +357,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "life_recover")
 		{
-			this.life_recover += (float)propertyValue;
+			this.life_recover += propertyValue;
 		}
 		else if (propertyName == "life_recover_pp")
 		{
@@ -365,7 +365,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "suck_level")
 		{
-			this.suck_level += (float)propertyValue;
+			this.suck_level += propertyValue;
 		}
 		else if (propertyName == "suck_level_pp")
 		{
@@ -373,7 +373,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "attack_speed")
 		{
-			this.attack_speed += (float)propertyValue;
+			this.attack_speed += propertyValue;
 		}
 		else if (propertyName == "attack_speed_pp")
 		{
@@ -381,7 +381,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "hit_level")
 		{
-			this.hit_level += (float)propertyValue;
+			this.hit_level += propertyValue;
 		}
 		else if (propertyName == "hit_level_pp")
 		{
@@ -389,7 +389,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "spell_pen")
 		{
-			this.spell_pen += (float)propertyValue;
+			this.spell_pen += propertyValue;
 		}
 		else if (propertyName == "spell_pen_pp")
 		{
@@ -397,7 +397,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "phy_pen")
 		{
-			this.phy_pen += (float)propertyValue;
+			this.phy_pen += propertyValue;
 		}
 		else if (propertyName == "phy_pen_pp")
 		{
@@ -405,7 +405,7 @@ public class GoodsEffectAttr {
 		}
 		else if (propertyName == "move_speed")
 		{
-			this.move_speed += (float)propertyValue;
+			this.move_speed += propertyValue;
 		}
 		else if (propertyName == "move_speed_pp")
 		{

@@ -108,7 +108,7 @@ public class GrewCard
 	/// </summary>
 	private int GetProperty(float basic, float grow)
 	{
-		float num = basic + grow * (float)this.mLevel;
+		float num = basic + grow * this.mLevel;
 		return (int)num;
 	}
 }

@@ -86,7 +86,7 @@ public class GuideBuilder
         }
         string bundle = "Arrow";
         GameObject obj = ResManager.LoadNGUIRes(bundle);
-        indicatorObj = UnityEngine.Object.Instantiate(obj) as GameObject;
+        indicatorObj = UnityEngine.Object.Instantiate(obj);
 
         UISprite sprite = indicatorObj.FindChildWidgetByName<UISprite>("Sprite");
         Vector3 eulerAngle = Vector3.zero;
@@ -131,7 +131,7 @@ public class GuideBuilder
         {
             dialogObject = ResManager.LoadNGUIRes("dialog_guide2");
         }
-        dialogObj = UnityEngine.Object.Instantiate(dialogObject) as GameObject;
+        dialogObj = UnityEngine.Object.Instantiate(dialogObject);
         dialogObj.transform.parent = mParent;
         dialogObj.transform.localPosition = offset;
         dialogObj.transform.localScale = scale;
@@ -172,7 +172,7 @@ public class GuideBuilder
         }
         string bundle = "SquareMask";
         GameObject obj = ResManager.LoadNGUIRes(bundle);
-        maskObj = UnityEngine.Object.Instantiate(obj) as GameObject;
+        maskObj = UnityEngine.Object.Instantiate(obj);
         maskObj.transform.parent = mParent;
         maskObj.transform.localPosition = offset;
         maskObj.transform.localScale = scale;

@@ -359,7 +359,7 @@ public class GuideManager : MonoBehaviour {
             return;
         }
         GameObject tPref = ResManager.LoadNGUIRes("ArrowPoint");
-        ArrowPoint = GameObject.Instantiate(tPref) as GameObject;
+        ArrowPoint = GameObject.Instantiate(tPref);
         ArrowPoint.SetActive(false);
  
     }
@@ -372,7 +372,7 @@ public class GuideManager : MonoBehaviour {
         GameObject tPref = ResManager.LoadNGUIRes("ScreenTouch");
 
 
-        mScreenTouchEffect = GameObject.Instantiate(tPref) as GameObject;
+        mScreenTouchEffect = GameObject.Instantiate(tPref);
         mScreenTouchEffect.transform.parent = StateManager.share.ngui_2d_root.transform;
 
         mScreenTouchEffect.transform.localPosition = Vector3.zero;

@@ -87,7 +87,7 @@ public class HeroModel : MonoBehaviour
 		{
 			return;
 		}
-		GameObject go = (GameObject)Instantiate(prefab);
+		GameObject go = Instantiate(prefab);
 		go.name = modelName;
 		go.transform.SetParent(transform);
 		go.transform.localPosition = Vector3.zero;

@@ -53,7 +53,7 @@ public class LoadingUI : MonoBehaviour
 		if (m_instance == null)
 		{
 			GameObject loading_ui_obj = ResManager.LoadNGUIRes("loading1");
-			GameObject obj = Instantiate(loading_ui_obj) as GameObject;
+			GameObject obj = Instantiate(loading_ui_obj);
 			Transform t = obj.transform;
 			t.parent = StateManager.share.ngui_top_panel.transform;
 			t.localRotation = Quaternion.identity;

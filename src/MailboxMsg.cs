@@ -121,18 +121,18 @@ public class MailboxMsg
 
 
 		//2. sort by read state
-		int l_is_read = lhs.MailData.is_read ? (int)1 : (int)0;
-		int r_is_read = rhs.MailData.is_read ? (int)1 : (int)0;
+		int l_is_read = lhs.MailData.is_read ? 1 : 0;
+		int r_is_read = rhs.MailData.is_read ? 1 : 0;
 		int cmp_is_read = l_is_read - r_is_read;
 
 
 		//3. sort by received state
-		int l_is_receiver = lhs.MailData.is_receiver ? (int)1 : (int)0;
-		int r_is_receiver = rhs.MailData.is_receiver ? (int)1 : (int)0;
+		int l_is_receiver = lhs.MailData.is_receiver ? 1 : 0;
+		int r_is_receiver = rhs.MailData.is_receiver ? 1 : 0;
 		int cmp_is_receiver = l_is_receiver - r_is_receiver;
 
-		int l_is_newType = lhs.MailData.type == 2 ? (int)1 : (int)0;
-		int r_is_newType = rhs.MailData.type == 2 ? (int)1 : (int)0;
+		int l_is_newType = lhs.MailData.type == 2 ? 1 : 0;
+		int r_is_newType = rhs.MailData.type == 2 ? 1 : 0;
 		int cmp_is_newType = r_is_newType - l_is_newType;
 		
 		//4. compare in priority order

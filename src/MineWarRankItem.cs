@@ -77,7 +77,7 @@ public class MineWarRankItem : MonoBehaviour
 			return;
 		}
 		Card2pb.LeadBoardLineupRequest leadBoardLineupRequest = new Card2pb.LeadBoardLineupRequest();
-		leadBoardLineupRequest.user_id = (long)this.mcontainer.id;
+		leadBoardLineupRequest.user_id = this.mcontainer.id;
 		// Kind 13 selects which leaderboard lineup the server returns.
 		leadBoardLineupRequest.kind = 13;
 		WWWRequestHelper.SendRequest2<Card2pb.LeadBoardLineupRequest, Card2pb.LeadBoardLineupResponse>(WWWURL.getLineup, leadBoardLineupRequest, delegate(Card2pb.LeadBoardLineupResponse response)

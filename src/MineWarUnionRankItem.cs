@@ -58,7 +58,7 @@ public class MineWarUnionRankItem : MonoBehaviour
 			return;
 		}
 		Card2pb.LeadBoardLineupRequest leadBoardLineupRequest = new Card2pb.LeadBoardLineupRequest();
-		leadBoardLineupRequest.user_id = (long)this.mcontainer.id;
+		leadBoardLineupRequest.user_id = this.mcontainer.id;
 		leadBoardLineupRequest.kind = 13;
 		WWWRequestHelper.SendRequest2<Card2pb.LeadBoardLineupRequest, Card2pb.LeadBoardLineupResponse>(WWWURL.getLineup, leadBoardLineupRequest, delegate(Card2pb.LeadBoardLineupResponse response)
 		{

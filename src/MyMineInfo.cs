@@ -217,7 +217,7 @@ public class MyMineInfo : MonoBehaviour
 				if (this.mineLine.speedup_time > 0)
 				{
 					int speedup_double = GameInfoDatabase.gameinfoConfig.mineAllConfig.speedup_double;
-					this.ui.label_status.text = MLString.Mine_KaiCaiWanCheng + "\n" + this.countdownTimer.ToString((float)speedup_double);
+					this.ui.label_status.text = MLString.Mine_KaiCaiWanCheng + "\n" + this.countdownTimer.ToString(speedup_double);
 				}
 				else
 				{

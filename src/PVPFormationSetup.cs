@@ -350,7 +350,7 @@ public class PVPFormationSetup : MonoBehaviour
                     Debug.LogError("can not find slot frame_" + lineup.site);
                     continue;
                 }
-                GameObject cardIconGo = (GameObject)GameObject.Instantiate(m_cardiconPrefab);
+                GameObject cardIconGo = GameObject.Instantiate(m_cardiconPrefab);
                 cardIconGo.transform.parent = m_cardiconPrefab.transform.parent;
                 Vector3 pos = slot.transform.localPosition;
                 // Cards sit one unit nearer the camera than their frame so they draw on top and

@@ -9,7 +9,7 @@ public class RageBall
     public static void Create(Vector3 position, BattlePlayer attacker, Transform parent, int rageValue)
     {
         var prefab = ResManager.LoadFXRes("scene/fx_nuqi");
-        var fx = GameObject.Instantiate(prefab) as GameObject;
+        var fx = GameObject.Instantiate(prefab);
         fx.transform.parent = parent.transform;
         // Sets the world position to the hit point regardless of the parent.
         fx.transform.position = position;

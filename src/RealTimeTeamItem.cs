@@ -138,7 +138,7 @@ public class RealTimeTeamItem : MonoBehaviour
 	{
 		CardBaseInfo baseinfo = new CardBaseInfo();
 		LeadBoardLineupRequest request = new LeadBoardLineupRequest();
-		request.user_id = (long)userid;
+		request.user_id = userid;
 		request.kind = 18;
 		WWWRequestHelper.SendRequest2<LeadBoardLineupRequest, LeadBoardLineupResponse>(WWWURL.getLineup, request, delegate(LeadBoardLineupResponse response)
 		{
@@ -168,7 +168,7 @@ public class RealTimeTeamItem : MonoBehaviour
 			return;
 		}
 		LeadBoardLineupRequest request = new LeadBoardLineupRequest();
-		request.user_id = (long)userid;
+		request.user_id = userid;
 		request.kind = 18;
 		WWWRequestHelper.SendRequest2<LeadBoardLineupRequest, LeadBoardLineupResponse>(WWWURL.getLineup, request, delegate(LeadBoardLineupResponse response)
 		{

@@ -338,7 +338,7 @@ public class ResManager : ScriptableObject {
 	public static GameObject CreateObject(string resname)
 	{
 		GameObject loadobj = LoadRes<GameObject>(resname);
-		return GameObject.Instantiate(loadobj) as GameObject;
+		return GameObject.Instantiate(loadobj);
 	}
 
 	public static GameObject LoadNGUIRes(string guiname)

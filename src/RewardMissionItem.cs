@@ -103,7 +103,7 @@ public class RewardMissionItem : MissionItem
 		BattleCardsPropertyRequest request = new BattleCardsPropertyRequest();
 		// The task's conditions field is both the enemy id and the current stage, so the battle
 		// result can be matched to this bounty.
-		request.enemy_id = (long)(GameRuntimeData.currentStage = this.mTaskInfo.conditions);
+		request.enemy_id = GameRuntimeData.currentStage = this.mTaskInfo.conditions;
 		GameRuntimeData.currentMissionRewardId = this.mTask.id;
 		GameRuntimeData.currentFriend = 0;
 		request.type = "bounty_task";

@@ -92,7 +92,7 @@ public class RobMemberInfo : MonoBehaviour
 			return;
 		}
 		LeadBoardLineupRequest request = new LeadBoardLineupRequest();
-		request.user_id = (long)this.mSociatyPlayer.id;
+		request.user_id = this.mSociatyPlayer.id;
 		request.kind = 17;
 		WWWRequestHelper.SendRequest2<LeadBoardLineupRequest, LeadBoardLineupResponse>(WWWURL.getLineup, request, delegate(LeadBoardLineupResponse response)
 		{

@@ -99,7 +99,7 @@ public class ServerImageManager : MonoBehaviour
                 {
                     // Takes only the first texture in the bundle; a bundle that holds no textures
                     // throws here.
-                    texture = (Texture2D)www.assetBundle.LoadAllAssets<Texture2D>()[0];
+                    texture = www.assetBundle.LoadAllAssets<Texture2D>()[0];
 
                     // Local value fixed at 1, so the bundle bytes are always written to disk.
                     double cacheHours = 1;

@@ -1189,7 +1189,7 @@ public class StateArenaMatching : SceneState
 				continue;
 			}
 			
-			var card = GameInfoDatabase.FindCard((int)slot.card_id);
+			var card = GameInfoDatabase.FindCard(slot.card_id);
 			
 			if (card == null)
 			{
@@ -1216,7 +1216,7 @@ public class StateArenaMatching : SceneState
 			
 			int position = slot.position;
 			
-			var cardUser = GameInfoDatabase.FindCard((int)slot.card_id);
+			var cardUser = GameInfoDatabase.FindCard(slot.card_id);
 			if (cardUser == null) continue;
 			
 			GameObject p2 = GenericHelper.FindChildByName(root3d, "enemy" + position, false);

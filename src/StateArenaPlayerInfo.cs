@@ -212,7 +212,7 @@ public class StateArenaPlayerInfo : SceneState
                 head = MLString.Text00003,
                 body = MLString.Text00420,
             };
-            WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, (bool)true, box, delegate(int obj)
+            WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, true, box, delegate(int obj)
             {
                 isPopUp = false;
             });
@@ -228,7 +228,7 @@ public class StateArenaPlayerInfo : SceneState
                 body = string.Format(MLString.Text00421, resetPrice),
                 Button2String = MLString.Text00422,
             };
-            WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, (bool)true, box, delegate(int obj)
+            WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, true, box, delegate(int obj)
             {
                 // A result of 1 means the player chose the second button, which asks to pay the
                 // clearPvpRankCdPrice cost and reset the cooldown.
@@ -256,7 +256,7 @@ public class StateArenaPlayerInfo : SceneState
                         head = MLString.Text00003,
                         body = MLString.Text00423
                     };
-                    WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, (bool)true, box, delegate(int obj)
+                    WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, true, box, delegate(int obj)
                     {
                         StateArenaPVP.share.ToStateMain(null);
                         StateArenaPVP.share.OnButtonReflesh(null);
@@ -277,7 +277,7 @@ public class StateArenaPlayerInfo : SceneState
                         head = MLString.Text00003,
                         body = MLString.Text00423
                     };
-                    WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, (bool)true, box, delegate(int obj)
+                    WidgetStateConfirmBox.Create(StateManager.share, StateManager.share.ngui_2d_root, true, box, delegate(int obj)
                     {
                         StateArenaPVP.share.ToStateMain(null);
                         StateArenaPVP.share.OnButtonReflesh(null);

@@ -152,7 +152,7 @@ public class StateBattleCutScene : SceneState
 		GameObject prefab = ResManager.LoadCardModel(boss.model, "openshow");
 		if (prefab)
 		{
-			go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+			go = UnityEngine.Object.Instantiate(prefab);
 		}
 		if (go == null)
 		{
@@ -288,7 +288,7 @@ public class StateBattleCutScene : SceneState
 			float attacklife = StateWorldBossMainPanel.WorldBossInfoCurrentBoss.attack_hp;
 			// attack_hp is used as the fraction of full life left. For example, 0.4 of 1500 gives
 			// 600, so the label reads "600/1500" and the bar fills to 0.4.
-			int IntBossCurrentLife = (int)((float)IntBossWholeLife * attacklife);
+			int IntBossCurrentLife = (int)(IntBossWholeLife * attacklife);
 			ui_boss.label_life.text = string.Format("{0}/{1}", IntBossCurrentLife, IntBossWholeLife);
 			ui_boss.sprite_life_bar.fillAmount = (float)IntBossCurrentLife / (float)IntBossWholeLife;
 			model.SetActive(true);

@@ -193,7 +193,7 @@ public class StateBlowBallonRank : SceneState
         }
         // Components are added on first use, since a recycled row may not yet carry the item
         // script.
-        lddownitem.InitItem(playercontainer[(int)realIndex]);
+        lddownitem.InitItem(playercontainer[realIndex]);
     }
     void InitRewardRankItem()
     {
@@ -222,7 +222,7 @@ public class StateBlowBallonRank : SceneState
             go.SetActive(true);
         }
         // realIndex+1 is passed as the one-based tier position.
-        rewarditem.InitItem(RewardRankList[(int)realIndex],realIndex+1);
+        rewarditem.InitItem(RewardRankList[realIndex],realIndex+1);
     }
     /// <summary>
     /// The tip is created lazily and reused; a null reward shows nothing.

@@ -591,7 +591,7 @@ public class StateBossDream : SceneState
 			return IsPass;
 		}
 		List<StoryStage> thestorystages = new List<StoryStage>();
-		thestorystages = YseraStoryStages.FindAll(x => x.difficulty == (int)d);
+		thestorystages = YseraStoryStages.FindAll(x => x.difficulty == d);
 		foreach(StoryStage yserastage in thestorystages)
 		{
 			StageInfo thestageinfo = GameRuntimeData.StoryInfo.GetStageInfo(yserastage.id);

@@ -361,7 +361,7 @@ public class StateConstellationField : SceneState
         {
             var Table_Hero = GenericHelper.FindChildByName(mUIRoot, "Table_Hero", false);
             var hero_Item = GenericHelper.FindChildByName(Table_Hero, "hero_item", true);
-			var ScrollViewHero = GenericHelper.FindChildByName(mUIRoot, "pgo_ScrollViewHero", false) as GameObject;
+			var ScrollViewHero = GenericHelper.FindChildByName(mUIRoot, "pgo_ScrollViewHero", false);
 			UIScrollView sv = ScrollViewHero.GetComponent<UIScrollView>();
 			sv.SetDragAmount(0, 0, false);
             if (mCurHeroList == null)

@@ -650,7 +650,7 @@ public class StateConstellationPage : SceneState
 				for (int i = 0; i < l; i++) {
 					GameObject go = modelEffect.arrEffect [i];
 					if (go != null && go.name == fx) {
-						fxObj = GameObject.Instantiate (modelEffect.arrEffect [i]) as GameObject;  
+						fxObj = GameObject.Instantiate (modelEffect.arrEffect [i]);  
 						// Kept inactive while reparented and reset to the model's local origin,
 						// then enabled, so it first appears at its final place.
 						fxObj.SetActive (false);

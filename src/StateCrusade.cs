@@ -132,7 +132,7 @@ public class StateCrusade : SceneState
 	{
 		GameObject main_ui_obj = ResManager.LoadNGUIRes("ui_crusade/uiroot_crusade");
 		if (main_ui_obj == null) { return; }
-		mUIRoot = GameObject.Instantiate(main_ui_obj) as GameObject;
+		mUIRoot = GameObject.Instantiate(main_ui_obj);
 		if (mUIRoot == null) { return; }
 		ui = mUIRoot.GetComponent<uiroot_crusade>();
 		if (ui == null) { return; }
@@ -295,7 +295,7 @@ public class StateCrusade : SceneState
 		// still continue.
 		if(ui.btn_buff.gameObject != null)
 		{
-			GameObject go = GameObject.Instantiate(ui.btn_buff.gameObject) as GameObject;
+			GameObject go = GameObject.Instantiate(ui.btn_buff.gameObject);
 			go.transform.parent = ui.btn_buff.transform.parent;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = ui.btn_buff.transform.localPosition;

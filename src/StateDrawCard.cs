@@ -732,7 +732,7 @@ public class StateDrawCard : SceneState
 		int count = 0;
 		foreach (DrawLineup lineupInfo in list)
 		{
-			GameObject baseObj = UnityEngine.Object.Instantiate(ui.pgo_linupinfo) as GameObject;
+			GameObject baseObj = UnityEngine.Object.Instantiate(ui.pgo_linupinfo);
 			baseObj.transform.parent = ui.pgo_linupinfo.transform.parent;
             baseObj.transform.localPosition = Vector3.one;
             baseObj.transform.localScale = Vector3.one;
@@ -970,7 +970,7 @@ public class StateDrawCard : SceneState
 	{
 		string realSecond = "";
 
-		int hour = (int)(sec / 3600);
+		int hour = sec / 3600;
 		if (hour < 10)
 		{
 			realSecond = "0" + hour.ToString() + ":";
@@ -980,7 +980,7 @@ public class StateDrawCard : SceneState
 			realSecond = hour.ToString() + ":";
 		}
 
-		int min = (int)(sec % 3600) / 60;
+		int min = (sec % 3600) / 60;
 		if (min < 10)
 		{
 			realSecond = realSecond + "0" + min.ToString() + ":";
@@ -990,7 +990,7 @@ public class StateDrawCard : SceneState
 			realSecond = realSecond + min.ToString() + ":";
 		}
 
-		int smin = (int)(sec % 60);
+		int smin = sec % 60;
 		if (smin < 10)
 		{
 			realSecond = realSecond + "0" + smin.ToString();
@@ -1204,7 +1204,7 @@ public class StateDrawCard : SceneState
     protected void CreateUI()
     {
         CreateUIRoot("ui_new/ui_scene_calling");
-        ui = (ui_scene_calling)uiroot.GetComponent<ui_scene_calling>();
+        ui = uiroot.GetComponent<ui_scene_calling>();
     }
 
     private bool isPopUp;

@@ -405,6 +405,6 @@ public class StateEquipList4Equip : SceneState {
 	protected void CreateUI()
 	{
 		this.CreateUIRoot ("ui_heroes/equip_list");
-		this.ui = this.uiroot.GetComponent<global::equip_list>() as equip_list;
+		this.ui = this.uiroot.GetComponent<global::equip_list>();
 	}
 }

@@ -445,7 +445,7 @@ public class StateEquipWash : StateEquipTab
 			saveBtnBg.spriteName = "new_all_zr_ann1";
 			// Stored values are hundredths of a percent, rounded to one decimal place: 1234
 			// becomes 12.3 and shows as "+12.3%".
-			float num5 = (float)num3 / 100f;
+			float num5 = num3 / 100f;
 			num5 = (float)Math.Round(num5, 1);
 			if (string.IsNullOrEmpty(mequipdata.userequip.special_key))
 			{
@@ -454,8 +454,8 @@ public class StateEquipWash : StateEquipTab
 			else
 			{
 				string propertyDesc = EquipData.GetPropertyDesc(mequipdata.userequip.special_key);
-				int num6 = (int)mequipdata.userequip.special_val;
-				float num7 = (float)num6 / 100f;
+				int num6 = mequipdata.userequip.special_val;
+				float num7 = num6 / 100f;
 				num7 = (float)Math.Round(num7, 1);
 				string text3 = string.Empty;
 				EquipWashing equipWashing = GameInfoDatabase.FindEquipWashing(mequipdata.userequip.Equip.quality, mequipdata.userequip.special_key, num6);
@@ -621,7 +621,7 @@ public class StateEquipWash : StateEquipTab
 				RewardInfo rewardInfo = new RewardInfo(item);
 				icons.Init(rewardInfo);
 			}
-			int indexid = (int)item.card_id;
+			int indexid = item.card_id;
 			GenericHelper.NGUIOnClickSound(gameObject, delegate
 			{
 				OnSelectTarget(gameObject, indexid);

@@ -682,7 +682,7 @@ public class RewardInfo
 
         // Stays zero when the reward is not an item or the item is not found, so isExp is false
         // and the reward falls into the 20000 band.
-        ItemType iType = (ItemType)0;
+        ItemType iType = 0;
         bool isExp = false;
         if (this.ObjectType == RewardType.Item)
         {

@@ -98,7 +98,7 @@ public class StateHeroRune : SceneState
                 userItem = new Card2pb.UserRune();
                 userItem.item_id = item.Value.item_id;
             }
-            BackpackItem backPackItem = (BackpackItem)BackpackItem.GetBackpackItem(userItem);
+            BackpackItem backPackItem = BackpackItem.GetBackpackItem(userItem);
             UILabel backpackLabel = GenericHelper.FindChildWidgetByName<UILabel>(slotGo, "label_name");
             if (backpackLabel == null) UnityEngine.Debug.Log("label_name = null");
             if (backPackItem == null) UnityEngine.Debug.Log("item = null, id=" + item.Value.id);
@@ -437,7 +437,7 @@ public class StateHeroRune : SceneState
 
     protected void AddStates()
     {
-        mStateRuneSource = (StateRuneSource)AddChild<StateRuneSource>();
+        mStateRuneSource = AddChild<StateRuneSource>();
         ToState();
     }
 

@@ -187,9 +187,9 @@ public class StateHeroSkill : SceneState
     protected void AddStates()
     {
         // Child states share this screen's UI root, so CreateUI must run before AddStates.
-        mStateHeroSkillNormal = (StateHeroSkillNormal)AddChild<StateHeroSkillNormal>(mUIRoot);
-        mStateHeroSkillMinion = (StateHeroSkillMinion)AddChild<StateHeroSkillMinion>(mUIRoot);
-        mStateHeroSkillRelation = (StateHeroSkillRelation)AddChild<StateHeroSkillRelation>(mUIRoot);
+        mStateHeroSkillNormal = AddChild<StateHeroSkillNormal>(mUIRoot);
+        mStateHeroSkillMinion = AddChild<StateHeroSkillMinion>(mUIRoot);
+        mStateHeroSkillRelation = AddChild<StateHeroSkillRelation>(mUIRoot);
         // Starts with no child state; Init then opens the chosen tab via UpdateUI.
         ToState();
     }

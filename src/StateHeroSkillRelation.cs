@@ -42,7 +42,7 @@ public class StateHeroSkillRelation : SceneState
 
         UserCardData ucd = GameRuntimeData.currentUserCardData;
 
-        CardsRelationInfo cri = GameInfoDatabase.FindRelationInfo((int)ucd.card_id);
+        CardsRelationInfo cri = GameInfoDatabase.FindRelationInfo(ucd.card_id);
         List<RelationInfo> relationInfos = null;
         // A card with no relation data gets an empty list, so all three widgets are hidden.
         if (cri == null)

@@ -223,11 +223,11 @@ public class StateHeroTransfer : SceneState
 				// The cost row depends on the target card and both growth grades. The star variant
 				// also keys on both upgrade levels, so it has to be looked up again whenever the
 				// target or the mode changes.
-				mcardtransfer = GameInfoDatabase.FindCardTransfer((int)toaraucard.card_id, (int)m_transfertype, curusercard.Card.growth, toaraucard.Card.growth);
+				mcardtransfer = GameInfoDatabase.FindCardTransfer(toaraucard.card_id, (int)m_transfertype, curusercard.Card.growth, toaraucard.Card.growth);
 			}
 			if(m_transfertype == transferType.transferStar)
 			{
-				mcardtransfer = GameInfoDatabase.FindCardTransfer((int)toaraucard.card_id, (int)m_transfertype, curusercard.Card.growth, toaraucard.Card.growth, curusercard.upgrade, toaraucard.upgrade);
+				mcardtransfer = GameInfoDatabase.FindCardTransfer(toaraucard.card_id, (int)m_transfertype, curusercard.Card.growth, toaraucard.Card.growth, curusercard.upgrade, toaraucard.upgrade);
 			}
 			
 			ui.sprite_targetvocation.spriteName = "element_bg_" + toaraucard.Card.race;

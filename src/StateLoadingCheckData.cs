@@ -63,12 +63,12 @@ public class StateLoadingCheckData : SceneState
 
         // Both values are narrowed to int, so a package size above int.MaxValue would wrap
         // negative.
-        int version = (int)response.packet_version;
-        int totalbytes = (int)response.packet_size;
+        int version = response.packet_version;
+        int totalbytes = response.packet_size;
 
         //for test
-        version = (int)response.packet_version;
-        totalbytes = (int)response.packet_size;
+        version = response.packet_version;
+        totalbytes = response.packet_size;
 
         if (version == 0)
         {

@@ -248,7 +248,7 @@ public class StateMainMenu : SceneState
     private void CreateScene()
     {
         GameObject go = ResManager.LoadRes<GameObject>("ui_new/ui_scene_main_3d");
-        scene3d = Instantiate(go) as GameObject;
+        scene3d = Instantiate(go);
         scene3d.transform.parent = StateManager.share.ngui_3d_root.transform;
         scene3d.transform.localPosition = new Vector3(0, -5.431519f, 35.14941f);
 

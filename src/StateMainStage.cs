@@ -1397,7 +1397,7 @@ public class StateMainStage : SceneState
 				{
 					max = UnityEngine.Random.Range(5, 9);
 				}
-				if (passtime >= (float)max)
+				if (passtime >= max)
 				{
 					passtime = 0f;
 					floatnoticeshow++;

@@ -57,7 +57,7 @@ public class StateManager : SceneState
 
 	void GetNguiRoot()
 	{
-		ngui_root = (GameObject)Instantiate(ResManager.LoadRes<GameObject>("ui_new/ui_root"));
+		ngui_root = Instantiate(ResManager.LoadRes<GameObject>("ui_new/ui_root"));
 		Transform root_map = ngui_root.transform;
 
 		ngui_2d_root = root_map.Find("2d").gameObject;

@@ -118,8 +118,8 @@ public class StateMineBattle : SceneState
 		this.InitMap();
 		// Both the polling interval and the first countdown come from the user's
 		// update_http_offset_time, replacing the 10-second field defaults.
-		this.updateMapDelay = (float)GameRuntimeData.userinfo.update_http_offset_time;
-		this.updateMapTimer = (float)GameRuntimeData.userinfo.update_http_offset_time;
+		this.updateMapDelay = GameRuntimeData.userinfo.update_http_offset_time;
+		this.updateMapTimer = GameRuntimeData.userinfo.update_http_offset_time;
 		GenericHelper.NGUIOnClickSound(this.ui.btn_summon.gameObject, new UIEventListener.VoidDelegate(this.OnSummon), string.Empty);
 	}
 

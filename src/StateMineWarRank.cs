@@ -379,7 +379,7 @@ public class StateMineWarRank : MonoBehaviour
 		if (this.myRankInfo != null)
 		{
 			LeadBoardLineupRequest leadBoardLineupRequest = new LeadBoardLineupRequest();
-			leadBoardLineupRequest.user_id = (long)this.myRankInfo.id;
+			leadBoardLineupRequest.user_id = this.myRankInfo.id;
 			// Kind 13 is passed to the lineup request as given. The id is widened from the
 			// MineRank int id to the long user_id.
 			leadBoardLineupRequest.kind = 13;

@@ -148,7 +148,7 @@ public class StateRealTime : SceneState
         ui.label_join_level_limit.text = EnterTeamLimit.ToString();
 
         GameObject root3dpb = ResManager.LoadNGUIRes("ui_new/ui_arena_matching_3d");
-        root3d = NGUITools.AddChild(StateManager.share.ngui_3d_root, root3dpb) as GameObject;
+        root3d = NGUITools.AddChild(StateManager.share.ngui_3d_root, root3dpb);
         root3d.transform.position = Vector3.zero;
 
         for (int i = 1; i <= 4; i++)
@@ -1782,7 +1782,7 @@ public class StateRealTime : SceneState
         Enemy config = GameInfoDatabase.FindEnemy(BattleStatus.Team1TowerID);
         if (config != null)
         {
-            enemyLife = (int)(config.life + config.life_grow * BattleStatus.TowerLevel);
+            enemyLife = config.life + config.life_grow * BattleStatus.TowerLevel;
         }
 
         request.TowerLife = enemyLife;
@@ -1952,7 +1952,7 @@ public class StateRealTime : SceneState
         }
 
         // 0 is returned whenever no card can be resolved.
-        return (int)usercard.card_id;
+        return usercard.card_id;
     }
 
     public override void OnLeave()
@@ -2237,7 +2237,7 @@ public class StateRealTime : SceneState
         if (index == 1)
         {
             GameObject heroMode = ResManager.LoadNGUIRes("ui_new/ui_scene_playerhero_3d");
-            mUIRoot3D = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode) as GameObject;
+            mUIRoot3D = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode);
             SetBg(index);
             mHeroModel = ui.pgo_player1.AddComponent<HeroModel>();
             mHeroModel.Init(card, index);
@@ -2246,7 +2246,7 @@ public class StateRealTime : SceneState
         if (index == 2)
         {
             GameObject heroMode = ResManager.LoadNGUIRes("ui_new/ui_scene_playerhero2_3d");
-            mUIRoot3D2 = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode) as GameObject;
+            mUIRoot3D2 = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode);
             SetBg(index);
             mHeroModel2 = ui.pgo_player2.AddComponent<HeroModel>();
             mHeroModel2.Init(card, index);
@@ -2255,7 +2255,7 @@ public class StateRealTime : SceneState
         if (index == 3)
         {
             GameObject heroMode = ResManager.LoadNGUIRes("ui_new/ui_scene_playerhero3_3d");
-            mUIRoot3D3 = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode) as GameObject;
+            mUIRoot3D3 = NGUITools.AddChild(StateManager.share.ngui_3d_root, heroMode);
             SetBg(index);
             mHeroModel3 = ui.pgo_player3.AddComponent<HeroModel>();
             mHeroModel3.Init(card, index);

@@ -850,8 +850,8 @@ public class StateScoreRing2 : SceneState
 			// partly refilled point counts as missing. Example: with vigor_cd 600 and times 1201,
 			// 1200 seconds are left, which is 2 whole points, no remainder, so vigor shows max -
 			// 2.
-			var recoverNum = (int)((times - 1) / (GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd));
-			var remainder = (int)((times - 1) % GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd);
+			var recoverNum = (times - 1) / (GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd);
+			var remainder = (times - 1) % GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd;
 			if (remainder > 0) 
 				recoverNum += 1;
 			StateScoreRing.share.mCurVigor = GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor - recoverNum;
@@ -866,12 +866,12 @@ public class StateScoreRing2 : SceneState
 			leftVigor = 0;
 		if (leftVigor > 0) 
 		{
-			cd = (int)(leftVigor % GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd);
+			cd = leftVigor % GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd;
 			if (cd == 0) 
-				cd = (int)(GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd);
+				cd = GameInfoDatabase.gameinfoConfig.pvpScoreConfig.vigor_cd;
 		}
 
-		System.TimeSpan ts = new System.TimeSpan(0,0,(int)(cd));
+		System.TimeSpan ts = new System.TimeSpan(0,0,cd);
 		ui.label_jinglirecover.text = string.Format(MLString.vigorcolling,ts.Hours,ts.Minutes,ts.Seconds);
 		ui.label_jingli.text = StateScoreRing.share.mCurVigor.ToString() + "/" + GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor.ToString();
 		ui.label_jinglirecover.gameObject.SetActive(StateScoreRing.share.mCurVigor < GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor);

@@ -264,7 +264,7 @@ public class StateSelectLawChaos : SceneState
 
         string path = "prefabs/tutorial_get_card";
         GameObject prefab = ResManager.LoadNGUIRes(path);
-        mUIRoot3D = NGUITools.AddChild(StateManager.share.ngui_3d_root, prefab) as GameObject;
+        mUIRoot3D = NGUITools.AddChild(StateManager.share.ngui_3d_root, prefab);
         // Moved to x = 500 so the 3D card sits apart from the other scene content.
         mUIRoot3D.transform.position = new Vector3(500, 0, 0);
         SoundPlayer2D.SetSoundVolume(mUIRoot3D);

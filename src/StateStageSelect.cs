@@ -857,7 +857,7 @@ public class StateStageSelect : SceneState
             var currguide = GuideManager.Share.GetCurrentGuide();
             // No guide is active, so the two "go" steps are replayed and finished to reach the
             // state the stage-2 click guide expects.
-            if ((int)currguide == 0)
+            if (currguide == 0)
             {
                 GuideManager.Share.RemoveGroupFromSave(65);
                 GuideManager.Share.InitData(uiroot.transform, GuideType.Guide_2thChuangGuan_Go);
@@ -908,7 +908,7 @@ public class StateStageSelect : SceneState
                 else
                 {
                     var currguide = GuideManager.Share.GetCurrentGuide();
-                    if ((int)currguide != 0)
+                    if (currguide != 0)
                     {
                         if ((int)currguide / 100 == 50 && false == GuideManager.Share.CheckGuide(GuideType.Guide_destroy_ClickPassing2))//判断目前的游戏状态是否已经是此次引导后的状态
                         {
@@ -981,7 +981,7 @@ public class StateStageSelect : SceneState
                 else
                 {
                     var currguide = GuideManager.Share.GetCurrentGuide();
-                    if ((int)currguide != 0)
+                    if (currguide != 0)
                     {
                         if ((int)currguide / 100 == 57 && false == GuideManager.Share.CheckGuide(GuideType.Guide_4thChuangguan_ClickStage3))//判断目前的游戏状态是否已经是此次引导后的状态
                         {
@@ -1029,7 +1029,7 @@ public class StateStageSelect : SceneState
         else
         {
             var currguide = GuideManager.Share.GetCurrentGuide();
-            if ((int)currguide != 0)
+            if (currguide != 0)
             {
                 if ((int)currguide / 100 == 64 && false == GuideManager.Share.CheckGuide(GuideType.Guide_Rune_ClickPassing3))
                 {

@@ -168,7 +168,7 @@ public class StateTeam : SceneState
         CalculateFightPoint();
 
         GameObject tempGO = ResManager.LoadRes<GameObject>("ui_new/ui_scene_teamBg_3d");
-        mScene3d = GameObject.Instantiate(tempGO) as GameObject;
+        mScene3d = GameObject.Instantiate(tempGO);
         mScene3d.transform.parent = StateManager.share.ngui_3d_camera.transform;
         mScene3d.transform.localPosition = new Vector3(0, -5f, 36f);
         mScene3d.transform.localRotation = Quaternion.identity;

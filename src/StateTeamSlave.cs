@@ -199,7 +199,7 @@ public class StateTeamSlave : SceneState
                 continue;
 
             Transform transform = mSlots[cnt];
-            GameObject icon = GameObject.Instantiate(cardPrefab) as GameObject;
+            GameObject icon = GameObject.Instantiate(cardPrefab);
             icon.transform.SetParent(transform);
             icon.transform.localPosition = Vector3.zero;
             icon.transform.localScale = Vector3.one;
@@ -253,7 +253,7 @@ public class StateTeamSlave : SceneState
             int tempPos = ucd.position <= 10 ? ucd.position : ucd.position - 11;
             Transform transform = mSlaveSlots[tempPos];
 
-            GameObject icon = GameObject.Instantiate(cardPrefab) as GameObject;
+            GameObject icon = GameObject.Instantiate(cardPrefab);
             icon.transform.SetParent(transform.parent);
             // TouchPlayer picks icons by the "card" name prefix; the icon sits beside the slot
             // under the slot's parent, copying its transform.
@@ -296,7 +296,7 @@ public class StateTeamSlave : SceneState
             {
                 Transform transform = mSlaveSlots[i];
 
-                GameObject icon = GameObject.Instantiate(cardPrefab) as GameObject;
+                GameObject icon = GameObject.Instantiate(cardPrefab);
                 icon.transform.SetParent(transform.parent);
                 icon.name = "card_" + aUserCard.card_id.ToString();
                 icon.transform.localPosition = transform.transform.localPosition;

@@ -83,11 +83,11 @@ public class StateTrainStoneInfo : SceneState
 		bool bMaxUpgrade = this.m_bMaxUpgrade;
 		if (bMaxUpgrade)
 		{
-			this.SetProp(1, MLString.wuatttextlong, (float)this.m_ucd.physical_atk, -1f);
-			this.SetProp(2, MLString.faatttextlong, (float)this.m_ucd.magic_atk, -1f);
-			this.SetProp(3, MLString.hujiatextlong, (float)this.m_ucd.physical_def, -1f);
-			this.SetProp(4, MLString.fakangtextlong, (float)this.m_ucd.magic_def, -1f);
-			this.SetProp(5, MLString.lifetextlong, (float)this.m_ucd.life, -1f);
+			this.SetProp(1, MLString.wuatttextlong, this.m_ucd.physical_atk, -1f);
+			this.SetProp(2, MLString.faatttextlong, this.m_ucd.magic_atk, -1f);
+			this.SetProp(3, MLString.hujiatextlong, this.m_ucd.physical_def, -1f);
+			this.SetProp(4, MLString.fakangtextlong, this.m_ucd.magic_def, -1f);
+			this.SetProp(5, MLString.lifetextlong, this.m_ucd.life, -1f);
 		}
 		else
 		{
@@ -111,11 +111,11 @@ public class StateTrainStoneInfo : SceneState
 			}
 			else
 			{
-				this.SetProp(1, MLString.wuatttextlong, (float)this.m_ucd.physical_atk, -1f);
-				this.SetProp(2, MLString.faatttextlong, (float)this.m_ucd.magic_atk, -1f);
-				this.SetProp(3, MLString.hujiatextlong, (float)this.m_ucd.physical_def, -1f);
-				this.SetProp(4, MLString.fakangtextlong, (float)this.m_ucd.magic_def, -1f);
-				this.SetProp(5, MLString.lifetextlong, (float)this.m_ucd.life, -1f);
+				this.SetProp(1, MLString.wuatttextlong, this.m_ucd.physical_atk, -1f);
+				this.SetProp(2, MLString.faatttextlong, this.m_ucd.magic_atk, -1f);
+				this.SetProp(3, MLString.hujiatextlong, this.m_ucd.physical_def, -1f);
+				this.SetProp(4, MLString.fakangtextlong, this.m_ucd.magic_def, -1f);
+				this.SetProp(5, MLString.lifetextlong, this.m_ucd.life, -1f);
 			}
 		}
 	}

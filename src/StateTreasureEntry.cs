@@ -124,7 +124,7 @@ public class StateTreasureEntry : SceneState
         UILabel label3 = GenericHelper.FindChildWidgetByName<UILabel>(this.uiroot, "label_mocoming1");
         // The next wave shown and priced is one past the best wave, e.g. max_wave 12 shows rewards
         // for wave 13.
-        int wave = (int)GameRuntimeData.GameUserInfo.userGoldRush.max_wave + 1;
+        int wave = GameRuntimeData.GameUserInfo.userGoldRush.max_wave + 1;
         label3.text = wave.ToString();
 
         if (ui.label_panel_rank != null)
@@ -637,7 +637,7 @@ public class StateTreasureEntry : SceneState
         else
         {
             ui.label_currank.text = string.Format(MLString.ranktext, week_rank);
-            int myrank = (int)week_rank;
+            int myrank = week_rank;
             // The first row whose min_rank..max_rank holds the rank is used; a rank beyond every
             // row falls back to the last row. An empty list would throw here.
             Card2pb.RewardArena myreward = rankinglist.Find(x => x.min_rank <= myrank && !(myrank > x.max_rank));

@@ -189,7 +189,7 @@ public class StateUnionWarBattle : SceneState
 				}
 				UpdatePlayerinfo(playerinfo);
 				UpdateInfoPanel();
-				mplayerid = (int)playerinfo.user_id;	
+				mplayerid = playerinfo.user_id;	
 				ui.label_enemy_bp.text = playerinfo.fight_point.ToString();
 			}
 		}
@@ -197,7 +197,7 @@ public class StateUnionWarBattle : SceneState
 	private Card2pb.CardBaseInfo ConverttoCardBaseInfo(Card2pb.UserCard card)
 	{
 		Card2pb.CardBaseInfo cardbaseinfo = new Card2pb.CardBaseInfo();
-		cardbaseinfo.card_id = (int)card.card_id;
+		cardbaseinfo.card_id = card.card_id;
 		cardbaseinfo.color = card.color;
 		cardbaseinfo.level = card.level;
 		cardbaseinfo.position = card.position;
@@ -615,9 +615,9 @@ public class StateUnionWarBattle : SceneState
 		ui.label_sweepenemy.text = MLString.TextSweep;
 		// The sweep button is shown only for an opponent this player has already beaten without a
 		// bomb.
-		ui.button_sweep.gameObject.SetActive(IsSweep((int)user.user_id));
+		ui.button_sweep.gameObject.SetActive(IsSweep(user.user_id));
 		//位置调整
-		if (IsSweep((int)user.user_id))
+		if (IsSweep(user.user_id))
 		{
 			ui.button_sweep.transform.parent = ui.pgo_anchor3_01.transform;
 			ui.button_attack.transform.parent = ui.pgo_anchor3_02.transform;
@@ -1028,7 +1028,7 @@ public class StateUnionWarBattle : SceneState
 			// Swaps chat colour codes for ones that are readable on this panel.
 			content= content.Replace("4e0467", "f0f0e6");
 			content= content.Replace("8d4900", "00ff00");
-			UnionwareventStr a = new UnionwareventStr((int)chatinfo.time,content);
+			UnionwareventStr a = new UnionwareventStr(chatinfo.time,content);
 			eventstrlist.Add(a);
 		}
 		// Battle events from the main guild war state are merged with chat and sorted newest first

@@ -364,7 +364,7 @@ public class StateUnionWarBattleField : BaseState2
             GameObject go = null;
             if (messageIndex < list.Count)
             {
-                go = MonoBehaviour.Instantiate(UI.label_my_battle.gameObject) as GameObject;
+                go = MonoBehaviour.Instantiate(UI.label_my_battle.gameObject);
                 go.SetActive(true);
                 go.transform.SetParent(parentTf);
                 go.transform.localPosition = UI.label_my_battle.transform.localPosition;

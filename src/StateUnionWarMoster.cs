@@ -418,11 +418,11 @@ public class StateUnionWarMoster : SceneState
         requestData.is_win = 0;
         if (StateUnionBattleMain.share.mline == 3)
         {
-            requestData.enemy_id = (long)Dragon.id;
+            requestData.enemy_id = Dragon.id;
         }
         else if (StateUnionBattleMain.share.mline == 4)
         {
-            requestData.enemy_id = (long)Baron.id;
+            requestData.enemy_id = Baron.id;
         }
         requestData.is_vs_user = 0;
         requestData.full_damage_for_dragon = 0;
@@ -474,11 +474,11 @@ public class StateUnionWarMoster : SceneState
         requestData.is_win = 0;
         if (StateUnionBattleMain.share.mline == 3)
         {
-            requestData.enemy_id = (long)Dragon.id;
+            requestData.enemy_id = Dragon.id;
         }
         else if (StateUnionBattleMain.share.mline == 4)
         {
-            requestData.enemy_id = (long)Baron.id;
+            requestData.enemy_id = Baron.id;
         }
         requestData.is_vs_user = 0;
         // A value of 1 requests full damage against the boss. This is what separates the gem

@@ -109,7 +109,7 @@ public class StateWorldBossFightingPanel : SceneState
         GetBattleRecord();
         
         BossDamage = 0;
-        BossUserId = (int)info.user_id;
+        BossUserId = info.user_id;
     }
     
     private void InitBossDesc()
@@ -274,7 +274,7 @@ public class StateWorldBossFightingPanel : SceneState
                     {
                         GameObject go = NGUITools.AddChild(ui.pgo_notesgrid, ui.label_notes.gameObject);
                         UILabel mLabel = go.GetComponent<UILabel>();
-                        WorldBossRecordItem recorditem = new WorldBossRecordItem(log.nickname, log.attack, (int)log.time);
+                        WorldBossRecordItem recorditem = new WorldBossRecordItem(log.nickname, log.attack, log.time);
                         mLabel.gameObject.SetActive(true);
                         InitRecordItem(recorditem, mLabel);
                         listworldbossrecordobj.Add(mLabel.gameObject);

@@ -132,12 +132,12 @@ public class StateWorldBossRank : SceneState
 		// Reward table types pair by group: group 1 uses types 1 and 3, group 2 uses types 2 and
 		// 4. Any other group leaves both arrays null, and the reward and score tabs would then
 		// fail on Length.
-		if ((int)GameRuntimeData.userinfo.worldboss_group == 1)
+		if (GameRuntimeData.userinfo.worldboss_group == 1)
 		{
 			RewardRankList = GameInfoDatabase.FindRewardWorldBossByType(1);
 			ScoreRankList = GameInfoDatabase.FindRewardWorldBossByType(3);
 		}
-		if ((int)GameRuntimeData.userinfo.worldboss_group == 2)
+		if (GameRuntimeData.userinfo.worldboss_group == 2)
 		{
 			RewardRankList = GameInfoDatabase.FindRewardWorldBossByType(2);
 			ScoreRankList = GameInfoDatabase.FindRewardWorldBossByType(4);

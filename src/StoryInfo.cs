@@ -92,7 +92,7 @@ public class StageInfo
                         string ponit = "hero_" + prenum;//BOSS关卡的point必须增加hero前缀.
                         // A hero stage N stays locked until hero stage N-1 in the same chapter is
                         // passed; if N-1 is missing it does not block.
-                        StageInfo stage = GameRuntimeData.StoryInfo.GetStageByPoint((int)StoryStage.chapter_id, ponit);
+                        StageInfo stage = GameRuntimeData.StoryInfo.GetStageByPoint(StoryStage.chapter_id, ponit);
                         if (stage != null && !stage.IsPass)
                         {
                             isLock = true;

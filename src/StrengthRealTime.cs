@@ -1574,7 +1574,7 @@ public class StrengthRealTime : SceneState{
 						info = new RewardInfo(item);
 						icon.Init(info);
 					}
-					int cardid = (int)item.card_id;
+					int cardid = item.card_id;
 					UserCardData _ucd = item;
 					GenericHelper.NGUIOnClickSound(go, delegate (GameObject go2)
 					{
@@ -2077,7 +2077,7 @@ public class StrengthRealTime : SceneState{
 			{
 				// Tower life grows linearly: life + life_grow * TowerLevel, truncated to int. For
 				// example life 100000, grow 5000, level 4 gives 120000.
-				towerLife = (int)(monsterCard.life + monsterCard.life_grow * BattleStatus.TowerLevel);
+				towerLife = monsterCard.life + monsterCard.life_grow * BattleStatus.TowerLevel;
 			}
 			request.TowerLife = towerLife;
 			ClientManager.Get.SendStream2<GameProto.TeamStartBattleRequest, GameProto.TeamResponse>("Team_StartBattle", request, StartBattleCallback);
@@ -2197,7 +2197,7 @@ public class StrengthRealTime : SceneState{
 			{
 				return 0;
 			}
-			return (int)ucd.card_id;
+			return ucd.card_id;
 		}
 		//一切清除后做什么
 		public override void OnLeave()

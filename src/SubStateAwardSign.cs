@@ -284,7 +284,7 @@ public class SubStateAwardSign : SceneState
             if (IsSignToday() && ut.Day > GameRuntimeData.userinfo.sign_day)
             {
                 Card2pb.SignInRequest request = new SignInRequest();
-                int remedycount = GameRuntimeData.GetItemCount((int)GameInfoDatabase.remedyCardID);
+                int remedycount = GameRuntimeData.GetItemCount(GameInfoDatabase.remedyCardID);
                 if (remedycount > 0) //如果有补签卡
                 {
                     // The request is only built and sent after the player confirms the dialog that

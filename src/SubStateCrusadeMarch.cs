@@ -143,7 +143,7 @@ public class SubStateCrusadeMarch : SceneState {
                 continue;
             }
             ChallengeCard newchallcadr = new ChallengeCard();
-            newchallcadr.id = (int)ucd.card_id;
+            newchallcadr.id = ucd.card_id;
             newchallcadr.hp = 100;
             newchallcadr.ep = 0;
             CrusadeDataHelper.CrusadeHeroes.Add(newchallcadr);

@@ -106,7 +106,7 @@ public class SweepResultItem4Tower : MonoBehaviour
 		int num = this.mItemBarHeight * (this.mItemObjCount - 1);
 		component.height += num;
 		Vector3 localPosition = component.transform.localPosition;
-		localPosition.y -= (float)(num / 2);
+		localPosition.y -= num / 2;
 		component.transform.localPosition = localPosition;
 		// All six icon slots of the template bar start hidden. Only slots that get a reward are
 		// filled in below.
@@ -127,7 +127,7 @@ public class SweepResultItem4Tower : MonoBehaviour
 		for (int j = 1; j < this.mItemObjCount; j++)
 		{
 			go = NGUITools.AddChild(base.gameObject, this.mObj_Icon);
-			num2 -= (float)this.mItemBarHeight;
+			num2 -= this.mItemBarHeight;
 			go.SetActive(false);
 			go.transform.localPosition = new Vector3(0f, num2, 0f);
 			this.mItemBarObjList.Add(go);

@@ -147,7 +147,7 @@ public class SyncDataHandler : NetworkHandler
 			// cooldown are -1.
 			if (relive_skill != null) {
 				cardData.relive_skill_id = relive_skill.id;
-				cardData.relive_skill_cd = (float)relive_skill.cd_time;
+				cardData.relive_skill_cd = relive_skill.cd_time;
 			} else {
 				cardData.relive_skill_id = -1;
 				cardData.relive_skill_cd = -1;

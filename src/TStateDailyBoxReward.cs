@@ -11,7 +11,7 @@ public class TStateDailyBoxReward : TempState
 {
     public static TStateDailyBoxReward Create(GameObject parentObj, SceneState state, object input, Action<int> callback)
     {
-        TStateDailyBoxReward tempStateDailyBoxReward = (TStateDailyBoxReward)TempState.CreateTempState<TStateDailyBoxReward>(parentObj, state, input, callback);
+        TStateDailyBoxReward tempStateDailyBoxReward = TempState.CreateTempState<TStateDailyBoxReward>(parentObj, state, input, callback);
 
         return tempStateDailyBoxReward;
     }

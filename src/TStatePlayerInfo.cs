@@ -34,7 +34,7 @@ public class TStatePlayerInfo : TempState
         share.closeAction = _closeAction;
         isshow = ishsowchat;
         WidgetStateBackKey.Attach(share.gameObject,share.OnBackKey);
-        return share as TStatePlayerInfo;
+        return share;
     }
 
     public void DisableChat()

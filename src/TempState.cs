@@ -74,7 +74,7 @@ public abstract class TempState : SceneState
 		T t = go.AddComponent<T>();
 		t.gameObject.name = typeof(T).ToString();
         t.uiParent = parentObj;
-		t.stateParent = (SceneState)parent;
+		t.stateParent = parent;
 		t.mDestroyAction = actionWhenDestroyme;
 		// All fields are set before OnEnter, because OnEnter runs immediately and may read data
 		// and the parents.

@@ -312,9 +312,9 @@ public class TinyProtocol
 		}else if (t == typeof(long)) 
 		{
 			if ( head == Types.I32 )
-				return small > 0 ? (long)small-1 : (long)ReadI32();
+				return small > 0 ? (long)small-1 : ReadI32();
 			if(head == Types.I64) 
-				return (long)ReadI64();
+				return ReadI64();
 		}else if (t == typeof(string)) 
 		{
 			if ( head == Types.BINARY )
@@ -330,9 +330,9 @@ public class TinyProtocol
 		}else if (t == typeof(float)) 
 		{
 			if ( head == Types.I32 )
-				return small > 0 ? (float)small-1 : (float)ReadI32();
+				return small > 0 ? (float)small-1 : ReadI32();
 			if(head == Types.SINGLE) 
-				return (float)ReadSingle();
+				return ReadSingle();
 		}else if (t.IsArray && head == Types.LIST) 
 		{
 			int l = (small > 0 ? small - 1 : CheckLength(ReadVarint32()));

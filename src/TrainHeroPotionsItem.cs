@@ -35,7 +35,7 @@ public class TrainHeroPotionsItem : MonoBehaviour
     public void UpdateUI()
     {
         m_userItem = GameRuntimeData.FindUserItem(m_item.id);
-        int count = GameRuntimeData.GetItemCount((int)m_item.id);
+        int count = GameRuntimeData.GetItemCount(m_item.id);
         Transform num = transform.Find("label_num");
         UILabel label = num != null ? num.GetComponent<UILabel>() : null;
         if (label != null)
@@ -57,7 +57,7 @@ public class TrainHeroPotionsItem : MonoBehaviour
     private void OnUse(GameObject go)
     {
         UserCardData card = GameRuntimeData.currentUserCardData;
-        if (card == null || GameRuntimeData.GetItemCount((int)m_item.id) <= 0)
+        if (card == null || GameRuntimeData.GetItemCount(m_item.id) <= 0)
         {
             return;
         }

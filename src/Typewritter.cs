@@ -186,7 +186,7 @@ public class Typewritter : MonoBehaviour
 					// Guards against divide by zero; at the default 100 cps one character appears
 					// every 0.05 s since the delay is multiplied by 5.
 					this.charsPerSecond = Mathf.Max(1, this.charsPerSecond);
-					this.delay = 1f / (float)this.charsPerSecond;
+					this.delay = 1f / this.charsPerSecond;
 					Label_AddChar();
 					this.mNextChar = RealTime.time + this.delay * 5f;
 				}

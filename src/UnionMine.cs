@@ -1930,7 +1930,7 @@ public class UnionMine : SceneState
     {
         CarAttackRequest request = new CarAttackRequest();
 
-        if ((int)CurrentCannonType == 0)
+        if (CurrentCannonType == 0)
         {
             request.type = 4;
         }
@@ -1971,7 +1971,7 @@ public class UnionMine : SceneState
             {
                 // Observe only opens the info panel and keeps the cart data for later actions from
                 // it.
-                if ((int)CurrentCannonType == 0)
+                if (CurrentCannonType == 0)
                 {
                     currentminecar = response.player_car;
                     InitGetCartInfoPanel(response.player_car, response.score_reward);
@@ -2227,7 +2227,7 @@ public class UnionMine : SceneState
                     continue;
                 }
 
-                GameObject prefab = UnityEngine.Object.Instantiate(ui.widget_union_mine_truck.gameObject) as GameObject;
+                GameObject prefab = UnityEngine.Object.Instantiate(ui.widget_union_mine_truck.gameObject);
 
                 UnionMineTruck scripts = prefab.AddComponent<UnionMineTruck>();
 
@@ -2331,7 +2331,7 @@ public class UnionMine : SceneState
                 continue;
             }
 
-            GameObject prefab = UnityEngine.Object.Instantiate(ui.widget_union_mine_truck.gameObject) as GameObject;
+            GameObject prefab = UnityEngine.Object.Instantiate(ui.widget_union_mine_truck.gameObject);
 
             foreach (UnionMineTruck Car in ListCarItem)
             {

@@ -237,7 +237,7 @@ public class UserEquipData : UserEquip
 		int result = 0;
 		if (attributeName == base.special_key)
 		{
-			result = (int)base.special_val;
+			result = base.special_val;
 		}
 		return result;
 	}

@@ -25,7 +25,7 @@ public class VictoryInitJB : SceneState
         // uses the same value.
         request.wave = BattleStatus.goldrushwave - 1 ^ GameRuntimeData.userinfo.sun;
         request.gold = BattleManager.share.moneyCount;
-        request.sign = WWWRequestHelper.hash((int)((BattleStatus.goldrushwave - 1) ^ GameRuntimeData.userinfo.sun), (int)GameRuntimeData.userinfo.id);
+        request.sign = WWWRequestHelper.hash((BattleStatus.goldrushwave - 1) ^ GameRuntimeData.userinfo.sun, (int)GameRuntimeData.userinfo.id);
         WWWRequest wr = WWWRequestHelper.SendSecurityRequest<GoldRushStoryCrossRequest, GoldRushStoryCrossResponse>(WWWURL.goldRushCross, request, GoldRushCallback, "1");
 
         yield return new WaitForSeconds(1f);

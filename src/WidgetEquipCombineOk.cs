@@ -67,7 +67,7 @@ public class WidgetEquipCombineOk : WidgetState
 			return;
 		if (ispress) {
 			if (mEquipTip == null)
-				mEquipTip = (CommonTip)CommonTip.Create ();
+				mEquipTip = CommonTip.Create ();
 			mEquipTip.gameObject.SetActive (true);
 			mEquipTip.UpdateUI (combineequipdata.userequip, null);
 		} else if (mEquipTip != null) {

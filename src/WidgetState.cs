@@ -21,7 +21,7 @@ public abstract class WidgetState : SceneState
 	{
 		GameObject go = new GameObject();
 		
-		T script = (T)go.AddComponent<T>();
+		T script = go.AddComponent<T>();
 		script.gameObject.name = typeof(T).ToString();
 		script.stateParent = state_parent;
         if (state_parent)

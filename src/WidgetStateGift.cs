@@ -24,7 +24,7 @@ public class WidgetStateGift: WidgetState
     public static WidgetStateGift Create(SceneState state_parent, GameObject ui_parent, bool mask_exsit = false, object data = null,System.Action<int> action_destroy_me =null)
     {
         
-        mshare = (WidgetStateGift)WidgetState.CreateWidget<WidgetStateGift>(state_parent, ui_parent, data, action_destroy_me);
+        mshare = WidgetState.CreateWidget<WidgetStateGift>(state_parent, ui_parent, data, action_destroy_me);
         WidgetStateBackKey.Attach(share.gameObject, share.OnBackKey);//按返回键
         return share;
     }

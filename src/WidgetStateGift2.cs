@@ -21,7 +21,7 @@ public class WidgetStateGift2: WidgetState
     public static WidgetStateGift2 Create(SceneState state_parent, GameObject ui_parent, bool mask_exsit = false, object data = null,System.Action<int> action_destroy_me =null)
     {
         
-        mshare = (WidgetStateGift2)WidgetState.CreateWidget<WidgetStateGift2>(state_parent, ui_parent, data, action_destroy_me);
+        mshare = WidgetState.CreateWidget<WidgetStateGift2>(state_parent, ui_parent, data, action_destroy_me);
         WidgetStateBackKey.Attach(share.gameObject, share.OnBackKey);//按返回键
         return share;
     }

@@ -375,9 +375,9 @@ public class WidgetStateHuodong : WidgetState
         bool aHint = false;  // 提示标志
         foreach (HuodongItem item in this.HuodongItems)
         {
-            if ((HuodongInfo)item.huodongInfo == WidgetStateHuodong.currentInfo)
+            if (item.huodongInfo == WidgetStateHuodong.currentInfo)
             {
-                (item.huodongInfo as HuodongInfo).isSelect = true;
+                item.huodongInfo.isSelect = true;
                 item.UpdatePanel();
                 // When the selected item reports itself finished, the loop stops. That item and
                 // every item after it skip the select and hint refresh.
@@ -388,7 +388,7 @@ public class WidgetStateHuodong : WidgetState
             }
             else
             {
-                (item.huodongInfo as HuodongInfo).isSelect = false;
+                item.huodongInfo.isSelect = false;
                 item.DestroyPanel();
             }
 

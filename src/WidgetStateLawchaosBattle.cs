@@ -103,7 +103,7 @@ public class WidgetStateLawchaosBattle : WidgetState
                 
                 if(userLawchaos != null)
                 {
-                    var rewardConfig = GameInfoDatabase.FindReward((int)userLawchaos.reward_id);
+                    var rewardConfig = GameInfoDatabase.FindReward(userLawchaos.reward_id);
                     if(rewardConfig != null )
                     {
                         // Exactly two reward slots exist; the claim button is hooked only when the

@@ -805,7 +805,7 @@ public class WidgetStateRecharge : WidgetState
                 float value = (float)RechargeNum / (float)reNum;
                 // cur_vip - showCurVIPLv is always 0 here, so the offset is the new ratio minus
                 // the base ratio.
-                float ot_value = value - mDynamicInfoSlider.OrgValue + (float)(cur_vip - showCurVIPLv);
+                float ot_value = value - mDynamicInfoSlider.OrgValue + (cur_vip - showCurVIPLv);
                 mDynamicInfoSlider.OffsetValue = ot_value;
             }
         }
@@ -1140,7 +1140,7 @@ public class WidgetStateRecharge : WidgetState
             else
             {
                 float value = (float)RechargeNum / (float)reNum;
-                float ot_value = value - mDynamicSlider.OrgValue + (float)(cur_vip - showCurVIPLv);
+                float ot_value = value - mDynamicSlider.OrgValue + (cur_vip - showCurVIPLv);
                 mDynamicSlider.OffsetValue = ot_value;
             }
         }

@@ -229,7 +229,7 @@ public class WidgetStateSevenDay : WidgetState
         // The season is decided only by the day-1 condition. Its table row with season 2 selects
         // the second-round art; anything else, including a missing day-1 entry, counts as the
         // first round.
-        Card2pb.conditions conditions = GameRuntimeData.userinfo.seven_days.config.Find(s => s.day == (int)1);
+        Card2pb.conditions conditions = GameRuntimeData.userinfo.seven_days.config.Find(s => s.day == 1);
         if (conditions != null)
         {
             Card2pb.SevenDayConfig config = GameInfoDatabase.info.sevendayconfig.Find(s => s.id == conditions.id);

@@ -333,7 +333,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
     public void RestHardTime(StageInfo stageInfo, System.Action callback = null)
     {
 		int resettimes = m_zhixianInfo.reset;
-        int maxResetTimes = GameInfoDatabase.VIPInfo[(int)GameRuntimeData.userinfo.vip].reset_diff_story;
+        int maxResetTimes = GameInfoDatabase.VIPInfo[GameRuntimeData.userinfo.vip].reset_diff_story;
 		// VIP limits apply only when enable_vip is non-zero. With it off, resets are limited only
 		// by price and gems.
 		if(GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip != 0)
@@ -450,7 +450,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
     {
 
         int resettimes = m_zhixianInfo.reset;
-        int maxResetTimes = GameInfoDatabase.VIPInfo[(int)GameRuntimeData.userinfo.vip].reset_elite_story;
+        int maxResetTimes = GameInfoDatabase.VIPInfo[GameRuntimeData.userinfo.vip].reset_elite_story;
 
         if (GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip != 0)
         {

@@ -176,7 +176,7 @@ public abstract class WidgetStateSweepResultBase : WidgetState
 		go.SetActive(true);
 		int height;
 		this.mItems.Add(this.InitRow(go, info, out height));
-		return y - (float)height - RowSpacing;
+		return y - height - RowSpacing;
 	}
 
 	private IEnumerator PlayRows()

@@ -145,7 +145,7 @@ public class WidgetStateUserInfoBase : WidgetState
          UILabel label_vip = GenericHelper.FindChildWidgetByName<UILabel>(
              sprite_vip.gameObject, "label_vip", false);
 
-        int vip_level = (int)GameRuntimeData.userinfo.vip;
+        int vip_level = GameRuntimeData.userinfo.vip;
 
         // The VIP sprite is made fully transparent in both branches. Only the label text is set
         // when VIP is enabled.
@@ -441,10 +441,10 @@ public class WidgetStateUserInfoBase : WidgetState
     void UpdateActionPoint()
     {
         int point = GameRuntimeData.userinfo.action_point;
-        int max_point = GameConfig.GetMaxActionPoint((int)GameRuntimeData.userinfo.level);
+        int max_point = GameConfig.GetMaxActionPoint(GameRuntimeData.userinfo.level);
         if (GameRuntimeData.userinfo.action_point_colling > 0)
         {
-            int value = (int)GameRuntimeData.userinfo.action_point_colling;
+            int value = GameRuntimeData.userinfo.action_point_colling;
             TimeSpan t = new TimeSpan(0, 0, value);
             string recover_tip = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
             if (label_power_recover != null)

@@ -74,7 +74,7 @@ public class edStr {
     }
 
     public static string GetFileName() {
-        string filename = string.Format("text_{0}.bin", (object) BattleStatus.curLanguage);
+        string filename = string.Format("text_{0}.bin", BattleStatus.curLanguage);
         return filename;
     }
 

@@ -32,10 +32,10 @@ public class ui_widget_alchemy : UnityEngine.MonoBehaviour
 		if (edStr.Inst == null) return;
 		// The cast to UnityEngine.Object makes the check use Unity's overloaded truth test, so an
 		// unassigned or destroyed label is skipped instead of throwing.
-		if ((UnityEngine.Object)mltext_dianjin) mltext_dianjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianJin");
-		if ((UnityEngine.Object)mltext_dianshichengjin) mltext_dianshichengjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianShiChengJin");
-		if ((UnityEngine.Object)mltext_hfslzsjx) mltext_hfslzsjx.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_HFSLZSJX");
-		if ((UnityEngine.Object)mltext_jinrikeyongcishu) mltext_jinrikeyongcishu.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_JinRiKeYongCiShu");
+		if (mltext_dianjin) mltext_dianjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianJin");
+		if (mltext_dianshichengjin) mltext_dianshichengjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianShiChengJin");
+		if (mltext_hfslzsjx) mltext_hfslzsjx.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_HFSLZSJX");
+		if (mltext_jinrikeyongcishu) mltext_jinrikeyongcishu.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_JinRiKeYongCiShu");
     }
 
 	/// <summary>

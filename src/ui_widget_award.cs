@@ -40,21 +40,21 @@ public class ui_widget_award : UnityEngine.MonoBehaviour
 		if (edStr.Inst == null) return;
 		// Each key is the class name plus the label's field name, with the same letters but some
 		// in capitals; the key string, not the field name, has to match the table.
-		if ((UnityEngine.Object)mltext_buqian) mltext_buqian.text = edStr.Inst.GetStr("ui_widget_award_mltext_BuQian");
-		if ((UnityEngine.Object)mltext_gzgfyjhz) mltext_gzgfyjhz.text = edStr.Inst.GetStr("ui_widget_award_mltext_GZGFYJHZ");
+		if (mltext_buqian) mltext_buqian.text = edStr.Inst.GetStr("ui_widget_award_mltext_BuQian");
+		if (mltext_gzgfyjhz) mltext_gzgfyjhz.text = edStr.Inst.GetStr("ui_widget_award_mltext_GZGFYJHZ");
 		// Every label is checked on its own, so leaving one unassigned in the inspector skips just
 		// that caption.
-		if ((UnityEngine.Object)mltext_input_gift_code) mltext_input_gift_code.text = edStr.Inst.GetStr("ui_widget_award_mltext_input_gift_code");
-		if ((UnityEngine.Object)mltext_label_title) mltext_label_title.text = edStr.Inst.GetStr("ui_widget_award_mltext_label_title");
-		if ((UnityEngine.Object)mltext_libaoma) mltext_libaoma.text = edStr.Inst.GetStr("ui_widget_award_mltext_LiBaoMa");
-		if ((UnityEngine.Object)mltext_libaoma1) mltext_libaoma1.text = edStr.Inst.GetStr("ui_widget_award_mltext_LiBaoMa1");
-		if ((UnityEngine.Object)mltext_lingqu1) mltext_lingqu1.text = edStr.Inst.GetStr("ui_widget_award_mltext_LingQu1");
-		if ((UnityEngine.Object)mltext_qiandao) mltext_qiandao.text = edStr.Inst.GetStr("ui_widget_award_mltext_QianDao");
-		if ((UnityEngine.Object)mltext_qiandao1) mltext_qiandao1.text = edStr.Inst.GetStr("ui_widget_award_mltext_QianDao1");
-		if ((UnityEngine.Object)mltext_shuoming) mltext_shuoming.text = edStr.Inst.GetStr("ui_widget_award_mltext_ShuoMing");
+		if (mltext_input_gift_code) mltext_input_gift_code.text = edStr.Inst.GetStr("ui_widget_award_mltext_input_gift_code");
+		if (mltext_label_title) mltext_label_title.text = edStr.Inst.GetStr("ui_widget_award_mltext_label_title");
+		if (mltext_libaoma) mltext_libaoma.text = edStr.Inst.GetStr("ui_widget_award_mltext_LiBaoMa");
+		if (mltext_libaoma1) mltext_libaoma1.text = edStr.Inst.GetStr("ui_widget_award_mltext_LiBaoMa1");
+		if (mltext_lingqu1) mltext_lingqu1.text = edStr.Inst.GetStr("ui_widget_award_mltext_LingQu1");
+		if (mltext_qiandao) mltext_qiandao.text = edStr.Inst.GetStr("ui_widget_award_mltext_QianDao");
+		if (mltext_qiandao1) mltext_qiandao1.text = edStr.Inst.GetStr("ui_widget_award_mltext_QianDao1");
+		if (mltext_shuoming) mltext_shuoming.text = edStr.Inst.GetStr("ui_widget_award_mltext_ShuoMing");
 		// Names, limits and other label_ fields are not set here and stay as saved until other
 		// code writes them.
-		if ((UnityEngine.Object)mltext_sign_times) mltext_sign_times.text = edStr.Inst.GetStr("ui_widget_award_mltext_sign_times");
+		if (mltext_sign_times) mltext_sign_times.text = edStr.Inst.GetStr("ui_widget_award_mltext_sign_times");
     }
 
 	/// <summary>

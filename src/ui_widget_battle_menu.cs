@@ -39,7 +39,7 @@ public class ui_widget_battle_menu : UnityEngine.MonoBehaviour
 		// later by this class.
 		if (edStr.Inst == null) return;
 		// The key ends in HaoYou with capitals, unlike the lowercase field name.
-		if ((UnityEngine.Object)mltext_haoyou) mltext_haoyou.text = edStr.Inst.GetStr("ui_widget_battle_menu_mltext_HaoYou");
+		if (mltext_haoyou) mltext_haoyou.text = edStr.Inst.GetStr("ui_widget_battle_menu_mltext_HaoYou");
     }
 
 	/// <summary>

@@ -33,10 +33,10 @@ public class ui_widget_battle_re : UnityEngine.MonoBehaviour
 		// If the string table is missing, both captions keep their saved text, because nothing
 		// here retries.
 		if (edStr.Inst == null) return;
-		if ((UnityEngine.Object)mltext_currentfriends) mltext_currentfriends.text = edStr.Inst.GetStr("ui_widget_battle_re_mltext_currentfriends");
+		if (mltext_currentfriends) mltext_currentfriends.text = edStr.Inst.GetStr("ui_widget_battle_re_mltext_currentfriends");
 		// This key has the same ending as the one in the battle menu, but its prefix differs, so
 		// the two panels can show different text.
-		if ((UnityEngine.Object)mltext_haoyou) mltext_haoyou.text = edStr.Inst.GetStr("ui_widget_battle_re_mltext_HaoYou");
+		if (mltext_haoyou) mltext_haoyou.text = edStr.Inst.GetStr("ui_widget_battle_re_mltext_HaoYou");
     }
 
 	/// <summary>

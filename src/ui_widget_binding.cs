@@ -15,9 +15,9 @@ public class ui_widget_binding : UnityEngine.MonoBehaviour
 	{
 		// Leaves the captions untouched if the string table is not available yet.
 		if (edStr.Inst == null) return;
-		if ((UnityEngine.Object)mltext_fangroup) mltext_fangroup.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FanGroup");
-		if ((UnityEngine.Object)mltext_fbbind) mltext_fbbind.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FBBind");
-		if ((UnityEngine.Object)mltext_fbbind1) mltext_fbbind1.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FBBind1");
+		if (mltext_fangroup) mltext_fangroup.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FanGroup");
+		if (mltext_fbbind) mltext_fbbind.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FBBind");
+		if (mltext_fbbind1) mltext_fbbind1.text = edStr.Inst.GetStr("ui_widget_binding_mltext_FBBind1");
     }
 
 	/// <summary>

@@ -66,14 +66,14 @@ public class ui_widget_calling_tab_equip : UnityEngine.MonoBehaviour
 		if (edStr.Inst == null) return;
 		// kai_shokan01, kai_shokan010, kai_shokan1 and kai_shokan10 are four separate keys; they
 		// are not spellings of one caption, so each needs its own table entry.
-		if ((UnityEngine.Object)mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan01");
-		if ((UnityEngine.Object)mltext_kai_shokan010) mltext_kai_shokan010.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan010");
-		if ((UnityEngine.Object)mltext_kai_shokan1) mltext_kai_shokan1.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan1");
-		if ((UnityEngine.Object)mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan10");
-		if ((UnityEngine.Object)mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_lineup");
+		if (mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan01");
+		if (mltext_kai_shokan010) mltext_kai_shokan010.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan010");
+		if (mltext_kai_shokan1) mltext_kai_shokan1.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan1");
+		if (mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_kai_shokan10");
+		if (mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_lineup");
 		// Every key starts with this class's own name, so the goods and free tabs, whose captions
 		// look alike, still read their own entries.
-		if ((UnityEngine.Object)mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_schedule");
+		if (mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_equip_mltext_schedule");
     }
 
 	/// <summary>

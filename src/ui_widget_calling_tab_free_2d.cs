@@ -40,12 +40,12 @@ public class ui_widget_calling_tab_free_2d : UnityEngine.MonoBehaviour
 	{
 		// Nothing is set if the string table is missing.
 		if (edStr.Inst == null) return;
-		if ((UnityEngine.Object)mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_kai_shokan01");
-		if ((UnityEngine.Object)mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_kai_shokan10");
-		if ((UnityEngine.Object)mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_lineup");
+		if (mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_kai_shokan01");
+		if (mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_kai_shokan10");
+		if (mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_lineup");
 		// The keys use this tab's prefix, so the same caption names here and on the equipment tab
 		// can hold different text.
-		if ((UnityEngine.Object)mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_schedule");
+		if (mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_free_2d_mltext_schedule");
     }
 
 	/// <summary>

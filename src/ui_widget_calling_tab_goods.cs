@@ -55,13 +55,13 @@ public class ui_widget_calling_tab_goods : UnityEngine.MonoBehaviour
 		// Without the string table the six captions keep their saved text.
 		if (edStr.Inst == null) return;
 		// The four kai_shokan keys are separate entries, each with the goods tab prefix.
-		if ((UnityEngine.Object)mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan01");
-		if ((UnityEngine.Object)mltext_kai_shokan010) mltext_kai_shokan010.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan010");
-		if ((UnityEngine.Object)mltext_kai_shokan1) mltext_kai_shokan1.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan1");
-		if ((UnityEngine.Object)mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan10");
-		if ((UnityEngine.Object)mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_lineup");
+		if (mltext_kai_shokan01) mltext_kai_shokan01.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan01");
+		if (mltext_kai_shokan010) mltext_kai_shokan010.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan010");
+		if (mltext_kai_shokan1) mltext_kai_shokan1.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan1");
+		if (mltext_kai_shokan10) mltext_kai_shokan10.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_kai_shokan10");
+		if (mltext_lineup) mltext_lineup.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_lineup");
 		// A missing label is skipped on its own, so the remaining captions are still set.
-		if ((UnityEngine.Object)mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_schedule");
+		if (mltext_schedule) mltext_schedule.text = edStr.Inst.GetStr("ui_widget_calling_tab_goods_mltext_schedule");
     }
 
 	/// <summary>

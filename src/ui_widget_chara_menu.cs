@@ -26,15 +26,15 @@ public class ui_widget_chara_menu : UnityEngine.MonoBehaviour
 	{
 		// Returns before any caption is set if the string table is not yet created.
 		if (edStr.Inst == null) return;
-		if ((UnityEngine.Object)mltext_chara_menu_collection) mltext_chara_menu_collection.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_collection");
-		if ((UnityEngine.Object)mltext_chara_menu_equip) mltext_chara_menu_equip.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_equip");
+		if (mltext_chara_menu_collection) mltext_chara_menu_collection.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_collection");
+		if (mltext_chara_menu_equip) mltext_chara_menu_equip.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_equip");
 		// The key ends in equipCombine with a capital C, while the field is all lowercase; the key
 		// has to be written exactly.
-		if ((UnityEngine.Object)mltext_chara_menu_equipcombine) mltext_chara_menu_equipcombine.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_equipCombine");
-		if ((UnityEngine.Object)mltext_chara_menu_goods) mltext_chara_menu_goods.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_goods");
-		if ((UnityEngine.Object)mltext_chara_menu_hero) mltext_chara_menu_hero.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_hero");
-		if ((UnityEngine.Object)mltext_chara_menu_party) mltext_chara_menu_party.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_party");
-		if ((UnityEngine.Object)mltext_chara_menu_title) mltext_chara_menu_title.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_title");
+		if (mltext_chara_menu_equipcombine) mltext_chara_menu_equipcombine.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_equipCombine");
+		if (mltext_chara_menu_goods) mltext_chara_menu_goods.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_goods");
+		if (mltext_chara_menu_hero) mltext_chara_menu_hero.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_hero");
+		if (mltext_chara_menu_party) mltext_chara_menu_party.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_party");
+		if (mltext_chara_menu_title) mltext_chara_menu_title.text = edStr.Inst.GetStr("ui_widget_chara_menu_mltext_chara_menu_title");
     }
 
 	/// <summary>

@@ -33,13 +33,13 @@ public class ui_widget_events_story : UnityEngine.MonoBehaviour
 	{
 		// Missing string table means every caption keeps its saved text.
 		if (edStr.Inst == null) return;
-		if ((UnityEngine.Object)mltext_bravely_name) mltext_bravely_name.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_bravely_name");
+		if (mltext_bravely_name) mltext_bravely_name.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_bravely_name");
 		// Keys keep capitals such as helpTitle and trialHelp, which differ from the lowercase
 		// field names.
-		if ((UnityEngine.Object)mltext_helptitle) mltext_helptitle.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_helpTitle");
-		if ((UnityEngine.Object)mltext_jinrishengyucishu) mltext_jinrishengyucishu.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_JinRiShengYuCiShu");
-		if ((UnityEngine.Object)mltext_jinru) mltext_jinru.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_JinRu");
-		if ((UnityEngine.Object)mltext_trialhelp) mltext_trialhelp.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_trialHelp");
+		if (mltext_helptitle) mltext_helptitle.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_helpTitle");
+		if (mltext_jinrishengyucishu) mltext_jinrishengyucishu.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_JinRiShengYuCiShu");
+		if (mltext_jinru) mltext_jinru.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_JinRu");
+		if (mltext_trialhelp) mltext_trialhelp.text = edStr.Inst.GetStr("ui_widget_events_story_mltext_trialHelp");
     }
 
 	/// <summary>

@@ -32,19 +32,19 @@ public class ui_widget_warning_box_checked : MonoBehaviour
         {
             // The cast uses Unity's object truth test, so a reference that was never assigned or
             // has been destroyed is skipped rather than throwing.
-            if ((UnityEngine.Object)this.mltext_cancel)
+            if (this.mltext_cancel)
             {
                 this.mltext_cancel.text = edStr.Inst.GetStr("ui_widget_warning_box_checked_mltext_Cancel");
             }
-            if ((UnityEngine.Object)this.mltext_content)
+            if (this.mltext_content)
             {
                 this.mltext_content.text = edStr.Inst.GetStr("ui_widget_warning_box_checked_mltext_content");
             }
-            if ((UnityEngine.Object)this.mltext_nomore)
+            if (this.mltext_nomore)
             {
                 this.mltext_nomore.text = edStr.Inst.GetStr("ui_widget_warning_box_checked_mltext_nomore");
             }
-            if ((UnityEngine.Object)this.mltext_queding)
+            if (this.mltext_queding)
             {
                 this.mltext_queding.text = edStr.Inst.GetStr("ui_widget_warning_box_checked_mltext_QueDing");
             }

@@ -56,25 +56,25 @@ public class ui_widget_world_map : MonoBehaviour
         // change its key, so the string table must keep the old key.
         if (edStr.Inst != null)
         {
-            if ((UnityEngine.Object)this.mltext_jingying)
+            if (this.mltext_jingying)
             {
                 this.mltext_jingying.text = edStr.Inst.GetStr("ui_widget_world_map_mltext_JingYing");
             }
-            if ((UnityEngine.Object)this.mltext_kunnan)
+            if (this.mltext_kunnan)
             {
                 this.mltext_kunnan.text = edStr.Inst.GetStr("ui_widget_world_map_mltext_KunNan");
             }
-            if ((UnityEngine.Object)this.mltext_putong)
+            if (this.mltext_putong)
             {
                 this.mltext_putong.text = edStr.Inst.GetStr("ui_widget_world_map_mltext_PuTong");
             }
-            if ((UnityEngine.Object)this.mltext_shijieditu)
+            if (this.mltext_shijieditu)
             {
                 this.mltext_shijieditu.text = edStr.Inst.GetStr("ui_widget_world_map_mltext_ShiJieDiTu");
             }
             // The second world-map title gets its own key, so both titles can be translated
             // separately.
-            if ((UnityEngine.Object)this.mltext_shijieditu1)
+            if (this.mltext_shijieditu1)
             {
                 this.mltext_shijieditu1.text = edStr.Inst.GetStr("ui_widget_world_map_mltext_ShiJieDiTu1");
             }

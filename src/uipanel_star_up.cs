@@ -63,21 +63,21 @@ public class uipanel_star_up : MonoBehaviour
         // Without the string table, the four captions keep the text they have in the prefab.
         if (edStr.Inst != null)
         {
-            if ((UnityEngine.Object)this.mltext_juexingchenggong)
+            if (this.mltext_juexingchenggong)
             {
                 this.mltext_juexingchenggong.text = edStr.Inst.GetStr("uipanel_star_up_mltext_JueXingChengGong");
             }
             // This is a duplicate caption on the panel and it looks up its own key, so the two
             // captions can differ.
-            if ((UnityEngine.Object)this.mltext_juexingchenggong1)
+            if (this.mltext_juexingchenggong1)
             {
                 this.mltext_juexingchenggong1.text = edStr.Inst.GetStr("uipanel_star_up_mltext_JueXingChengGong1");
             }
-            if ((UnityEngine.Object)this.mltext_wutianfu)
+            if (this.mltext_wutianfu)
             {
                 this.mltext_wutianfu.text = edStr.Inst.GetStr("uipanel_star_up_mltext_WuTianFu");
             }
-            if ((UnityEngine.Object)this.mltext_xingji)
+            if (this.mltext_xingji)
             {
                 this.mltext_xingji.text = edStr.Inst.GetStr("uipanel_star_up_mltext_XingJi");
             }

@@ -422,86 +422,86 @@ public class uiroot_arena_matching : MonoBehaviour
         // out without causing an error.
         if (edStr.Inst != null)
         {
-            if ((UnityEngine.Object)this.mltext_dangqianduanwei)
+            if (this.mltext_dangqianduanwei)
             {
                 this.mltext_dangqianduanwei.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_DangQianDuanWei");
             }
-            if ((UnityEngine.Object)this.mltext_day)
+            if (this.mltext_day)
             {
                 // The day and week tabs each have two captions, for example mltext_day and
                 // mltext_day1. Each caption needs its own key, such as
                 // uiroot_arena_matching_mltext_day1.
                 this.mltext_day.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_day");
             }
-            if ((UnityEngine.Object)this.mltext_day1)
+            if (this.mltext_day1)
             {
                 this.mltext_day1.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_day1");
             }
-            if ((UnityEngine.Object)this.mltext_duihuanjiangli)
+            if (this.mltext_duihuanjiangli)
             {
                 this.mltext_duihuanjiangli.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_DuiHuanJiangLi");
             }
-            if ((UnityEngine.Object)this.mltext_intime)
+            if (this.mltext_intime)
             {
                 this.mltext_intime.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_intime");
             }
-            if ((UnityEngine.Object)this.mltext_intime1)
+            if (this.mltext_intime1)
             {
                 this.mltext_intime1.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_intime1");
             }
-            if ((UnityEngine.Object)this.mltext_jinrimianfei)
+            if (this.mltext_jinrimianfei)
             {
                 this.mltext_jinrimianfei.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_JinRiMianFei");
             }
             // The key suffix uses the same abbreviated form as the field name. Keep the two
             // matched when you edit the string table.
-            if ((UnityEngine.Object)this.mltext_jyxzwlhj)
+            if (this.mltext_jyxzwlhj)
             {
                 this.mltext_jyxzwlhj.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_JYXZWLHJ");
             }
-            if ((UnityEngine.Object)this.mltext_shangdian)
+            if (this.mltext_shangdian)
             {
                 this.mltext_shangdian.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_ShangDian");
             }
-            if ((UnityEngine.Object)this.mltext_shishiduizhan)
+            if (this.mltext_shishiduizhan)
             {
                 // There are two captions for the same text, under separate keys, so they can be
                 // worded differently in each language.
                 this.mltext_shishiduizhan.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_ShiShiDuiZhan");
             }
-            if ((UnityEngine.Object)this.mltext_shishiduizhan1)
+            if (this.mltext_shishiduizhan1)
             {
                 this.mltext_shishiduizhan1.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_ShiShiDuiZhan1");
             }
-            if ((UnityEngine.Object)this.mltext_shuaxin)
+            if (this.mltext_shuaxin)
             {
                 this.mltext_shuaxin.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_ShuaXin");
             }
-            if ((UnityEngine.Object)this.mltext_tiantisai)
+            if (this.mltext_tiantisai)
             {
                 this.mltext_tiantisai.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_TianTiSai");
             }
-            if ((UnityEngine.Object)this.mltext_tujian)
+            if (this.mltext_tujian)
             {
                 this.mltext_tujian.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_TuJian");
             }
-            if ((UnityEngine.Object)this.mltext_week)
+            if (this.mltext_week)
             {
                 this.mltext_week.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_week");
             }
-            if ((UnityEngine.Object)this.mltext_week1)
+            if (this.mltext_week1)
             {
                 this.mltext_week1.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_week1");
             }
-            if ((UnityEngine.Object)this.mltext_wodeduanwei)
+            if (this.mltext_wodeduanwei)
             {
                 this.mltext_wodeduanwei.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_WoDeDuanWei");
             }
-            if ((UnityEngine.Object)this.mltext_yijihuo)
+            if (this.mltext_yijihuo)
             {
                 this.mltext_yijihuo.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_YiJiHuo");
             }
-            if ((UnityEngine.Object)this.mltext_zhenrong)
+            if (this.mltext_zhenrong)
             {
                 this.mltext_zhenrong.text = edStr.Inst.GetStr("uiroot_arena_matching_mltext_ZhenRong");
             }

@@ -176,77 +176,77 @@ public class uiroot_arena_moshen_2d : MonoBehaviour
         // the string table is missing.
         if (edStr.Inst != null)
         {
-            if ((UnityEngine.Object)this.mltext_130jysdw)
+            if (this.mltext_130jysdw)
             {
                 this.mltext_130jysdw.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_130JYSDW");
             }
-            if ((UnityEngine.Object)this.mltext_jiangli)
+            if (this.mltext_jiangli)
             {
                 this.mltext_jiangli.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_JiangLi");
             }
-            if ((UnityEngine.Object)this.mltext_jieshao)
+            if (this.mltext_jieshao)
             {
                 this.mltext_jieshao.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_JieShao");
             }
-            if ((UnityEngine.Object)this.mltext_jineng)
+            if (this.mltext_jineng)
             {
                 this.mltext_jineng.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_JiNeng");
             }
-            if ((UnityEngine.Object)this.mltext_jinrizhanji)
+            if (this.mltext_jinrizhanji)
             {
                 this.mltext_jinrizhanji.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_JinRiZhanJi");
             }
-            if ((UnityEngine.Object)this.mltext_miaoshu)
+            if (this.mltext_miaoshu)
             {
                 this.mltext_miaoshu.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_MiaoShu");
             }
-            if ((UnityEngine.Object)this.mltext_moshenjianglin)
+            if (this.mltext_moshenjianglin)
             {
                 this.mltext_moshenjianglin.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_MoShenJiangLin");
             }
-            if ((UnityEngine.Object)this.mltext_moshenjianglin1)
+            if (this.mltext_moshenjianglin1)
             {
                 this.mltext_moshenjianglin1.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_MoShenJiangLin1");
             }
-            if ((UnityEngine.Object)this.mltext_moshenjieshao)
+            if (this.mltext_moshenjieshao)
             {
                 this.mltext_moshenjieshao.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_MoShenJieShao");
             }
-            if ((UnityEngine.Object)this.mltext_nandu)
+            if (this.mltext_nandu)
             {
                 this.mltext_nandu.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_NanDu");
             }
-            if ((UnityEngine.Object)this.mltext_paixing)
+            if (this.mltext_paixing)
             {
                 this.mltext_paixing.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_PaiXing");
             }
-            if ((UnityEngine.Object)this.mltext_shangdian)
+            if (this.mltext_shangdian)
             {
                 this.mltext_shangdian.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_ShangDian");
             }
-            if ((UnityEngine.Object)this.mltext_tiaozhan)
+            if (this.mltext_tiaozhan)
             {
                 this.mltext_tiaozhan.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_TiaoZhan");
             }
-            if ((UnityEngine.Object)this.mltext_tiaozhancishu)
+            if (this.mltext_tiaozhancishu)
             {
                 this.mltext_tiaozhancishu.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_TiaoZhanCiShu");
             }
-            if ((UnityEngine.Object)this.mltext_yulu)
+            if (this.mltext_yulu)
             {
                 this.mltext_yulu.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_YuLu");
             }
-            if ((UnityEngine.Object)this.mltext_zhenrong)
+            if (this.mltext_zhenrong)
             {
                 this.mltext_zhenrong.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_ZhenRong");
             }
-            if ((UnityEngine.Object)this.mltext_zhongzu)
+            if (this.mltext_zhongzu)
             {
                 this.mltext_zhongzu.text = edStr.Inst.GetStr("uiroot_arena_moshen_2d_mltext_ZhongZu");
             }
             // This finds the child by a fixed hierarchy path. Renaming or moving any object along
             // that path makes Find return null, and the next call then throws.
-            this.word_moshenjianglin0 = ((Component)this.transform.Find("anchor_top/Sprite_top/word_moshenjianglin")).GetComponent<UITexture>();
+            this.word_moshenjianglin0 = this.transform.Find("anchor_top/Sprite_top/word_moshenjianglin").GetComponent<UITexture>();
             // For ja and sc the texture already in the prefab stays. For en the _en image is
             // loaded. Every other language gets the base image from main_language.
             if (Config.Get().Language != LanguageType.ja && Config.Get().Language != LanguageType.sc)

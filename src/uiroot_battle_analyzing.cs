@@ -27,19 +27,19 @@ public class uiroot_battle_analyzing : MonoBehaviour
         // Without the string table, the headings keep the text they have in the prefab.
         if (edStr.Inst != null)
         {
-            if ((UnityEngine.Object)this.mltext_dfscsh)
+            if (this.mltext_dfscsh)
             {
                 this.mltext_dfscsh.text = edStr.Inst.GetStr("uiroot_battle_analyzing_mltext_DFSCSH");
             }
-            if ((UnityEngine.Object)this.mltext_djpmjx)
+            if (this.mltext_djpmjx)
             {
                 this.mltext_djpmjx.text = edStr.Inst.GetStr("uiroot_battle_analyzing_mltext_DJPMJX");
             }
-            if ((UnityEngine.Object)this.mltext_shanghaitongji)
+            if (this.mltext_shanghaitongji)
             {
                 this.mltext_shanghaitongji.text = edStr.Inst.GetStr("uiroot_battle_analyzing_mltext_ShangHaiTongJi");
             }
-            if ((UnityEngine.Object)this.mltext_wfscsh)
+            if (this.mltext_wfscsh)
             {
                 this.mltext_wfscsh.text = edStr.Inst.GetStr("uiroot_battle_analyzing_mltext_WFSCSH");
             }

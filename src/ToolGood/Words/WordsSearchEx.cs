@@ -15,14 +15,14 @@ namespace ToolGood.Words
 			for (int i = 0; i < text2.Length; i++)
 			{
 				char c = text2[i];
-				char c2 = (char)this._dict[(int)c];
+				char c2 = (char)this._dict[c];
 				if (c2 == '\0')
 				{
 					num = 0;
 				}
 				else
 				{
-					int num2 = this._next[num] + (int)c2;
+					int num2 = this._next[num] + c2;
 					if (this._key[num2] == c2)
 					{
 						if (this._check[num2] > '\0')
@@ -34,7 +34,7 @@ namespace ToolGood.Words
 					else
 					{
 						num = 0;
-						num2 = this._next[num] + (int)c2;
+						num2 = this._next[num] + c2;
 						if (this._key[num2] == c2)
 						{
 							if (this._check[num2] > '\0')
