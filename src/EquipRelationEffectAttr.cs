@@ -36,8 +36,7 @@ public class EquipRelationEffectAttr
 				text = "magic_atk";
 			}
 			float num = currentEquipChain.@int;
-			bool flag = currentEquipChain.add_value > 1;
-			if (flag)
+			if (currentEquipChain.add_value > 1)
 			{
 				text += "_rate";
 				num /= this.percent;

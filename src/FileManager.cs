@@ -290,17 +290,14 @@ public class FileManager : MonoBehaviour
 		string dataPath = this.GetDataPath("newindex.bin");
 		string uriString = this.serverUri + string.Format(FileManager.kServerIndexName, this.targetVersion);
 		int num = this.downloadOneGameInfo(uriString, dataPath, this.targetFileSize);
-		bool flag = num == 0;
-        if (flag)
+        if (num == 0)
         {
 			byte[] binary = this.GetBytes("newindex.bin");
 			FileIndex newIndex;
 			num = this.ReadIndex(binary, out newIndex);
-			bool flag2 = num == 0;
-            if (flag2)
+            if (num == 0)
             {
-				bool flag3 = newIndex.Version == this.targetVersion;
-                if (flag3)
+                if (newIndex.Version == this.targetVersion)
                 {
 					this.Merge(this.fileIndex, newIndex);
 					this.UpdateFiles();
@@ -311,8 +308,7 @@ public class FileManager : MonoBehaviour
 					this.state = State.DownloadIndexError;
 				}
 			}
-			bool flag4 = File.Exists(dataPath);
-            if (flag4)
+            if (File.Exists(dataPath))
             {
 			   File.Delete(dataPath);
 			}
@@ -333,8 +329,7 @@ public class FileManager : MonoBehaviour
 		this.NeedReloadSkill = false;
 		this.NeedReloadText = false;
 		this.ProcessFileInfos();
-		bool flag = this.downloadStats.TotalFileNum == 0 && this.downloadStats.TotalBytes == 0;
-        if (flag)
+        if (this.downloadStats.TotalFileNum == 0 && this.downloadStats.TotalBytes == 0)
         {
 			this.state = State.Done;
         }
@@ -369,8 +364,7 @@ public class FileManager : MonoBehaviour
                 case FileState.NotExist:
 				case FileState.Old:
 				{
-					bool flag = fileRecord.UpdateType == UpdateType.ForceUpdate;
-                    if (flag)
+                    if (fileRecord.UpdateType == UpdateType.ForceUpdate)
                     {
 						this.downloadInfos.Add(new FileManager.DownloadInfo
 						{
@@ -386,8 +380,7 @@ public class FileManager : MonoBehaviour
 				case FileState.Removed:
 				{
 					list.Add(fileRecord);
-					bool flag2 = File.Exists(dataPath);
-                    if (flag2)
+                    if (File.Exists(dataPath))
                     {
 						File.Delete(dataPath);
 					}
@@ -396,13 +389,11 @@ public class FileManager : MonoBehaviour
 				case FileState.Download:
 				{
 					Logger.Out(this.GetType(), LogLevel.ERROR, "state cannot be download", null);
-					bool flag3 = File.Exists(dataPath);
-                    if (flag3)
+                    if (File.Exists(dataPath))
                     {
 						File.Delete(dataPath);
 					}
-					bool flag4 = fileRecord.UpdateType == UpdateType.ForceUpdate;
-                    if (flag4)
+                    if (fileRecord.UpdateType == UpdateType.ForceUpdate)
                     {
 						this.downloadInfos.Add(new FileManager.DownloadInfo
 						{
@@ -467,8 +458,7 @@ public class FileManager : MonoBehaviour
 				for (;;)
 				{
 					assetPath = this.GetDataPath(fileRecord.Path);
-					bool flag2 = flag;
-					if (flag2)
+					if (flag)
 					{
 						Logger.Out(this.GetType(), LogLevel.ERROR, "download failed: " + text, null);
 						this.state = State.UpdateFileError;
@@ -501,17 +491,14 @@ public class FileManager : MonoBehaviour
 					if (needDownload)
 					{
 						int num3 = this.downloadOneGameInfo(uriString, text2, fileRecord.Size);
-						bool flag3 = num3 != 0;
-						if (flag3)
+						if (num3 != 0)
 						{
-							bool flag4 = File.Exists(text2);
-							if (flag4)
+							if (File.Exists(text2))
 							{
 								File.Delete(text2);
 							}
 							Logger.Out(this.GetType(), LogLevel.ERROR, "downlaod error: " + text, null);
-							bool flag5 = this.retry > 0;
-							if (flag5)
+							if (this.retry > 0)
 							{
 								Debug.LogError("Error retry count: " + this.retry);
 								this.retry--;
@@ -523,8 +510,7 @@ public class FileManager : MonoBehaviour
 							}
 							continue;
 						}
-						bool flag6 = this.wwwDeltaProgress > 0f && this.wwwDeltaProgress < 1f;
-						if (flag6)
+						if (this.wwwDeltaProgress > 0f && this.wwwDeltaProgress < 1f)
 						{
 							this.downloadStats.ProgressBytes = (int)(fileRecord.Size * this.wwwDeltaProgress);
 							this.wwwDeltaProgress = 0f;
@@ -536,15 +522,13 @@ public class FileManager : MonoBehaviour
 					}
 					fileRecord.State = FileState.Download;
 					downloadInfo.CheckState = CheckState.Checking;
-					bool flag7 = this.Check(text2, fileRecord);
-					if (flag7)
+					if (this.Check(text2, fileRecord))
 					{
 						flag = false;
 						break;
 					}
 					fileRecord.State = downloadInfo.OldFileState;
-					bool flag8 = File.Exists(text2);
-					if (flag8)
+					if (File.Exists(text2))
 					{
 						File.Delete(text2);
 					}
@@ -564,8 +548,7 @@ public class FileManager : MonoBehaviour
 					{
 						Logger.Out("real path: " + assetPath, LogLevel.DEBUG, null);
 					}
-					bool flag9 = File.Exists(assetPath);
-					if (flag9)
+					if (File.Exists(assetPath))
 					{
 						if (this.debugMode)
 						{
@@ -576,8 +559,7 @@ public class FileManager : MonoBehaviour
 					else
 					{
 						string directoryName = System.IO.Path.GetDirectoryName(assetPath);
-						bool flag10 = !Directory.Exists(directoryName);
-						if (flag10)
+						if (!Directory.Exists(directoryName))
 						{
 							if (this.debugMode)
 							{
@@ -597,18 +579,15 @@ public class FileManager : MonoBehaviour
 					}
 					this.WriteIndex();
 				}
-				bool flag11 = !flag;
-				if (flag11)
+				if (!flag)
 				{
-					bool flag12 = fileRecord.Path == edStr.GetFileName();
-					if (flag12)
+					if (fileRecord.Path == edStr.GetFileName())
 					{
 						this.NeedReloadText = true;
 					}
 					else
 					{
-						bool flag13 = fileRecord.Path == SkillConfigInfo.binary_skill_data;
-						if (flag13)
+						if (fileRecord.Path == SkillConfigInfo.binary_skill_data)
 						{
 							this.NeedReloadSkill = true;
 						}
@@ -678,8 +657,7 @@ public class FileManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = a.Length != b.Length;
-			if (flag2)
+			if (a.Length != b.Length)
 			{
 				result = false;
 			}
@@ -688,8 +666,7 @@ public class FileManager : MonoBehaviour
 				int num = a.Length;
 				for (int i = 0; i < num; i++)
 				{
-					bool flag3 = a[i] != b[i];
-					if (flag3)
+					if (a[i] != b[i])
 					{
 						return false;
 					}
@@ -738,12 +715,10 @@ public class FileManager : MonoBehaviour
 				continue;
 			}
 			list.Add(path);
-			bool flag = dictionary.ContainsKey(path);
-			if (flag)
+			if (dictionary.ContainsKey(path))
 			{
 				FileRecord fileRecord2 = dictionary[path];
-				bool flag2 = fileRecord2.Version >= fileRecord.Version;
-				if (flag2)
+				if (fileRecord2.Version >= fileRecord.Version)
 				{
 					continue;
 				}
@@ -769,8 +744,7 @@ public class FileManager : MonoBehaviour
 		}
 		foreach (KeyValuePair<string, FileRecord> keyValuePair in dictionary)
 		{
-			bool flag3 = list.Contains(keyValuePair.Key);
-			if (!flag3)
+			if (!list.Contains(keyValuePair.Key))
 			{
 				keyValuePair.Value.State = FileState.Removed;
 				if (this.debugMode)
@@ -802,8 +776,7 @@ public class FileManager : MonoBehaviour
 		{
 			string directoryName = System.IO.Path.GetDirectoryName(dataPath);
 			UnityEngine.Debug.Log("FileManager.WriteIndex:" + dataPath);
-			bool flag = !Directory.Exists(directoryName);
-			if (flag)
+			if (!Directory.Exists(directoryName))
 			{
 				Directory.CreateDirectory(directoryName);
 			}
@@ -829,8 +802,7 @@ public class FileManager : MonoBehaviour
 			{
 				flag = fileIndex.Deserialize(binaryReader);
 			}
-			bool flag2 = !flag;
-			if (flag2)
+			if (!flag)
 			{
 				Logger.Out("file index cannot deserialize", LogLevel.ERROR, null);
 			}
@@ -919,18 +891,15 @@ public class FileManager : MonoBehaviour
 		string assetPath = this.GetAssetPath(filename);
 		string dataPath = this.GetDataPath(filename);
 		byte[] array = null;
-		bool flag = File.Exists(dataPath);
-		if (flag)
+		if (File.Exists(dataPath))
 		{
 			array = File.ReadAllBytes(dataPath);
 		}
 		else
 		{
-			bool flag2 = Application.platform != RuntimePlatform.Android;
-			if (flag2)
+			if (Application.platform != RuntimePlatform.Android)
 			{
-				bool flag3 = File.Exists(assetPath);
-				if (flag3)
+				if (File.Exists(assetPath))
 				{
 					array = File.ReadAllBytes(assetPath);
 				}
@@ -996,25 +965,21 @@ public class FileManager : MonoBehaviour
 			{
 				System.Threading.Thread.Sleep(1);
 			} while (!string.IsNullOrEmpty(this.requestUrl));
-			bool flag4 = this.wwwBytes == null;
-			if (flag4)
+			if (this.wwwBytes == null)
 			{
 				throw new System.Exception("[FileManager] WWW Error");
 			}
-			bool flag5 = !string.IsNullOrEmpty(this.wwwText) && (this.wwwText.Contains("404 Not Found") || this.wwwText.Contains("Server.InternalError") || this.wwwText.StartsWith("<br />") || this.wwwText.StartsWith("<Error>"));
-			if (flag5)
+			if (!string.IsNullOrEmpty(this.wwwText) && (this.wwwText.Contains("404 Not Found") || this.wwwText.Contains("Server.InternalError") || this.wwwText.StartsWith("<br />") || this.wwwText.StartsWith("<Error>")))
 			{
 				throw new System.Exception("[FileManager] WWW Error Text");
 			}
 			num = this.wwwBytes.Length;
 			string directoryName = System.IO.Path.GetDirectoryName(path);
-			bool flag7 = !Directory.Exists(directoryName);
-			if (flag7)
+			if (!Directory.Exists(directoryName))
 			{
 				Directory.CreateDirectory(directoryName);
 			}
-			bool flag8 = File.Exists(path);
-			if (flag8)
+			if (File.Exists(path))
 			{
 				File.Delete(path);
 			}
@@ -1023,8 +988,7 @@ public class FileManager : MonoBehaviour
 			int num4 = 0;
 			do
 			{
-				bool flag9 = num4 + num3 > this.wwwBytes.Length;
-				if (flag9)
+				if (num4 + num3 > this.wwwBytes.Length)
 				{
 					num3 = this.wwwBytes.Length - num4;
 				}
@@ -1041,8 +1005,7 @@ public class FileManager : MonoBehaviour
 		}
 		finally
 		{
-			bool flag13 = fileStream != null;
-			if (flag13)
+			if (fileStream != null)
 			{
 				fileStream.Close();
 			}
@@ -1057,16 +1020,14 @@ public class FileManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag15 = num2 != num;
-			if (flag15)
+			if (num2 != num)
 			{
 				Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + num2 + " Want:" + num, null);
 				result2 = 4;
 			}
 			else
 			{
-				bool flag16 = this.decodeGameInfoDelegate == null;
-				if (flag16)
+				if (this.decodeGameInfoDelegate == null)
 				{
 					result2 = 5;
 				}
@@ -1116,20 +1077,17 @@ public class FileManager : MonoBehaviour
 				{
 					System.Threading.Thread.Sleep(1);
 				} while (!string.IsNullOrEmpty(this.requestUrl));
-				bool flag2 = this.wwwBytes == null;
-				if (flag2)
+				if (this.wwwBytes == null)
 				{
 					throw new System.Exception("[FileManager] WWW Error");
 				}
 				num = this.wwwBytes.Length;
 				string directoryName = System.IO.Path.GetDirectoryName(path);
-				bool flag3 = !Directory.Exists(directoryName);
-				if (flag3)
+				if (!Directory.Exists(directoryName))
 				{
 					Directory.CreateDirectory(directoryName);
 				}
-				bool flag4 = File.Exists(path);
-				if (flag4)
+				if (File.Exists(path))
 				{
 					File.Delete(path);
 				}
@@ -1138,8 +1096,7 @@ public class FileManager : MonoBehaviour
 				int num4 = 0;
 				do
 				{
-					bool flag5 = num4 + num3 > this.wwwBytes.Length;
-					if (flag5)
+					if (num4 + num3 > this.wwwBytes.Length)
 					{
 						num3 = this.wwwBytes.Length - num4;
 					}
@@ -1156,31 +1113,27 @@ public class FileManager : MonoBehaviour
 			}
 			finally
 			{
-				bool flag9 = fileStream != null;
-				if (flag9)
+				if (fileStream != null)
 				{
 					fileStream.Close();
 				}
 				this.wwwBytes = null;
 				this.wwwText = string.Empty;
 			}
-			bool flag10 = result > 0;
-			if (flag10)
+			if (result > 0)
 			{
 				result2 = result;
 			}
 			else
 			{
-				bool flag11 = num != fileSize;
-				if (flag11)
+				if (num != fileSize)
 				{
 					Logger.Out(this.GetType(), LogLevel.ERROR, string.Format("file size = {0}, downlaod size = {1}, not equal, {2}", fileSize, num, path), null);
 					result = 3;
 				}
 				else
 				{
-					bool flag12 = num2 != num;
-					if (flag12)
+					if (num2 != num)
 					{
 						Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + num2 + " Want:" + num, null);
 						result = 4;

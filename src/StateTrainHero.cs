@@ -140,8 +140,7 @@ public class StateTrainHero : SceneState
 		this.SetCardList();
 		// A missing or fake current hero is replaced with the first list entry, which is a lineup
 		// hero when one exists. With no cards at all, indexing cardList[0] throws.
-		bool flag = GameRuntimeData.currentUserCardData == null || GameRuntimeData.currentUserCardData.isFakeData;
-		if (flag)
+		if (GameRuntimeData.currentUserCardData == null || GameRuntimeData.currentUserCardData.isFakeData)
 		{
 			GameRuntimeData.currentUserCardData = this.cardList[0];
 		}
@@ -153,8 +152,7 @@ public class StateTrainHero : SceneState
 	/// </summary>
 	private void SetCardList()
 	{
-		bool flag = this.cardList == null;
-		if (flag)
+		if (this.cardList == null)
 		{
 			this.cardList = new List<UserCardData>();
 		}
@@ -171,8 +169,7 @@ public class StateTrainHero : SceneState
 			// Lineup ids with no matching card are dropped, so the list can be shorter than the
 			// lineup.
 			UserCardData userCardData = GameRuntimeData.FindUserCard(lineup.id);
-			bool flag2 = userCardData != null;
-			if (flag2)
+			if (userCardData != null)
 			{
 				this.cardList.Add(userCardData);
 			}
@@ -181,8 +178,7 @@ public class StateTrainHero : SceneState
 		foreach (UserCardData userCardData2 in GameRuntimeData.cardlist)
 		{
 			// Contains is a linear scan, so this pass is quadratic in the number of cards.
-			bool flag3 = this.cardList.Contains(userCardData2);
-			if (!flag3)
+			if (!this.cardList.Contains(userCardData2))
 			{
 				list.Add(userCardData2);
 			}
@@ -195,11 +191,9 @@ public class StateTrainHero : SceneState
 			int result;
 			if (flag4)
 			{
-				bool flag5 = y.upgrade == x.upgrade;
-				if (flag5)
+				if (y.upgrade == x.upgrade)
 				{
-					bool flag6 = y.level == x.level;
-					if (flag6)
+					if (y.level == x.level)
 					{
 						int card_id = y.card_id;
 						result = card_id.CompareTo(x.card_id);
@@ -247,8 +241,7 @@ public class StateTrainHero : SceneState
 	{
 		foreach (HeroItem heroItem in this.heroItems)
 		{
-			bool flag = heroItem != null;
-			if (flag)
+			if (heroItem != null)
 			{
 				heroItem.DestroyMe();
 			}
@@ -264,8 +257,7 @@ public class StateTrainHero : SceneState
 	{
 		HeroItem heroItem = HeroItem.Get(go);
 		GameRuntimeData.currentUserCardData = heroItem.UserCardData;
-		bool flag = this.m_subState != null;
-		if (flag)
+		if (this.m_subState != null)
 		{
 			this.m_subState.OnLeave();
 			this.m_subState.OnEnter();
@@ -303,8 +295,7 @@ public class StateTrainHero : SceneState
 
 	public void UpdateTopBar()
 	{
-		bool flag = this.m_topbar != null;
-		if (flag)
+		if (this.m_topbar != null)
 		{
 			this.m_topbar.UpdateTopbar();
 		}

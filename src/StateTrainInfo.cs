@@ -47,16 +47,14 @@ public class StateTrainInfo : SceneState
 		this.mUIRoot = GenericHelper.FindChildByName(this.mUiParent, "property_box", false);
 		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon", false);
 		RewardInfo info = new RewardInfo(this.m_ucd);
-		bool flag = gameObject != null;
-		if (flag)
+		if (gameObject != null)
 		{
 			Icons.Get(gameObject).Init(info);
 		}
 		this.m_labelLv = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_level", false);
 		this.m_labelExp = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_exp", false);
 		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "bar_exp", false);
-		bool flag2 = gameObject != null;
-		if (flag2)
+		if (gameObject != null)
 		{
 			this.m_expBar = gameObject.GetComponent<UIProgressBar>();
 		}
@@ -66,18 +64,15 @@ public class StateTrainInfo : SceneState
 
 	public void UpdateUI()
 	{
-		bool flag = this.m_labelLv != null;
-		if (flag)
+		if (this.m_labelLv != null)
 		{
 			this.m_labelLv.text = "Lv." + this.m_ucd.level;
 		}
-		bool flag2 = this.m_labelExp != null;
-		if (flag2)
+		if (this.m_labelExp != null)
 		{
 			this.m_labelExp.text = string.Format("{0}/{1}", this.m_ucd.exp, GameConfig.GetCardLevelEXP(this.m_ucd.level));
 		}
-		bool flag3 = this.m_expBar != null;
-		if (flag3)
+		if (this.m_expBar != null)
 		{
 			// A level needing 0 experience gives a bar value of NaN or Infinity from this
 			// division.

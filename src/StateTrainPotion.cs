@@ -54,14 +54,12 @@ public class StateTrainPotion : SceneState
 		this.m_ucd = GameRuntimeData.currentUserCardData;
 		this.mUIRoot = GenericHelper.FindChildByName(this.mUiParent, "potions_box", false);
 		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "potions_scroll_view", false);
-		bool flag = gameObject != null;
-		if (flag)
+		if (gameObject != null)
 		{
 			this.m_scroll = gameObject.GetComponent<UIScrollView>();
 		}
 		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "btn_one_key_upgrade", false);
-		bool flag2 = gameObject != null;
-		if (flag2)
+		if (gameObject != null)
 		{
 			UIEventListener uIEventListener = UIEventListener.Get(gameObject);
 			uIEventListener.onClick = new UIEventListener.VoidDelegate(this.On1KeyUpgrade);
@@ -73,8 +71,7 @@ public class StateTrainPotion : SceneState
 
 	private void Guide(GameObject go)
 	{
-		bool flag = GuideManager.Share.InitData(go.transform, GuideType.Guide_train_onekey);
-		if (!flag)
+		if (!GuideManager.Share.InitData(go.transform, GuideType.Guide_train_onekey))
 		{
 			GuideManager.Share.InitData(go.transform, GuideType.Guide_7Day_OneKey);
 		}
@@ -119,20 +116,17 @@ public class StateTrainPotion : SceneState
 		foreach (KeyValuePair<int, UserItem> keyValuePair in GameRuntimeData.UserItemInfo)
 		{
 			UserItem value = keyValuePair.Value;
-			bool flag = value == null || value.number == 0;
-			if (flag)
+			if (value == null || value.number == 0)
 			{
 				list.Add(keyValuePair.Key);
 			}
 			else
 			{
 				Item item = GameInfoDatabase.FindItem(value.item_id);
-				bool flag2 = item == null;
-				if (!flag2)
+				if (!(item == null))
 				{
 					// Item type 3 is the potion type that this list and On1KeyUpgrade both count.
-					bool flag3 = item.type == 3 && value.number > 0;
-					if (flag3)
+					if (item.type == 3 && value.number > 0)
 					{
 						this.InitPotionItem(gameObject, item);
 					}
@@ -153,8 +147,7 @@ public class StateTrainPotion : SceneState
 		// item.
 		GameObject gameObject = GenericHelper.FindChildByName(grid, "potion_item", true);
 		StateDebug.Assert(gameObject != null, "position_item not found !");
-		bool flag = gameObject == null;
-		if (!flag)
+		if (!(gameObject == null))
 		{
 			GameObject gameObject2 = NGUITools.AddChild(grid, gameObject);
 			TrainHeroPotionsItem trainHeroPotionsItem = TrainHeroPotionsItem.Get(gameObject2);
@@ -173,23 +166,19 @@ public class StateTrainPotion : SceneState
 		foreach (KeyValuePair<int, UserItem> keyValuePair in GameRuntimeData.UserItemInfo)
 		{
 			UserItem value = keyValuePair.Value;
-			bool flag = value == null || value.number == 0;
-			if (!flag)
+			if (!(value == null || value.number == 0))
 			{
 				Item item = GameInfoDatabase.FindItem(value.item_id);
-				bool flag2 = item == null;
-				if (!flag2)
+				if (!(item == null))
 				{
-					bool flag3 = item.type == 3 && value.number > 0;
-					if (flag3)
+					if (item.type == 3 && value.number > 0)
 					{
 						num++;
 					}
 				}
 			}
 		}
-		bool flag4 = num == 0;
-		if (flag4)
+		if (num == 0)
 		{
 			TopbarPanel.PopupTip(string.Empty, MLString.noenoughfruit, null, null);
 		}
@@ -210,8 +199,7 @@ public class StateTrainPotion : SceneState
 	/// </summary>
 	private void OneKeyUpgrade()
 	{
-		bool flag = this.m_potionsList.Count == 0;
-		if (!flag)
+		if (!(this.m_potionsList.Count == 0))
 		{
 			bool flag2 = false;
 			string text = string.Empty;
@@ -224,8 +212,7 @@ public class StateTrainPotion : SceneState
 			// level 6 needs 150, cap 7: 70 + 150 = 220.
 			for (int i = level; i < cardMaxLevel; i++)
 			{
-				bool flag3 = i == level;
-				if (flag3)
+				if (i == level)
 				{
 					num += GameConfig.GetCardLevelEXP(i) - exp;
 				}
@@ -235,8 +222,7 @@ public class StateTrainPotion : SceneState
 				}
 			}
 			// Zero means the hero is already at the cap for the player's level.
-			bool flag4 = num == 0;
-			if (flag4)
+			if (num == 0)
 			{
 				text = MLString.Text00721;
 			}
@@ -246,8 +232,7 @@ public class StateTrainPotion : SceneState
 				// order.
 				for (int j = this.m_potionsList.Count - 1; j >= 0; j--)
 				{
-					bool flag5 = this.m_potionsList[j] == null || this.m_potionsList[j].m_userItem == null || this.m_potionsList[j].m_userItem.number <= 0;
-					if (!flag5)
+					if (!(this.m_potionsList[j] == null || this.m_potionsList[j].m_userItem == null || this.m_potionsList[j].m_userItem.number <= 0))
 					{
 						list.Add(new StateTrainPotion.OneKeyUpgradeItem
 						{
@@ -263,14 +248,11 @@ public class StateTrainPotion : SceneState
 					StateTrainPotion.OneKeyUpgradeItem value = list[k];
 					// A potion worth more than what is still needed is used once only when it is
 					// the last one in the plan and some need is left.
-					bool flag6 = num < value.exp;
-					if (flag6)
+					if (num < value.exp)
 					{
-						bool flag7 = k + 1 >= list.Count;
-						if (flag7)
+						if (k + 1 >= list.Count)
 						{
-							bool flag8 = num > 0;
-							if (flag8)
+							if (num > 0)
 							{
 								value.use_num++;
 								flag2 = true;
@@ -294,22 +276,19 @@ public class StateTrainPotion : SceneState
 			}
 			// The generic message is set only when nothing was planned and no other message is
 			// already set.
-			bool flag9 = !flag2 && text.CompareTo(string.Empty) == 0;
-			if (flag9)
+			if (!flag2 && text.CompareTo(string.Empty) == 0)
 			{
 				text = MLString.Text00722;
 			}
 			string text2 = string.Empty;
-			bool flag10 = flag2;
-			if (flag10)
+			if (flag2)
 			{
 				// Builds a JSON-like array with one entry per planned potion, entries of use_num 0
 				// included.
 				text2 += "[";
 				for (int l = 0; l < list.Count; l++)
 				{
-					bool flag11 = l > 0;
-					if (flag11)
+					if (l > 0)
 					{
 						text2 += ",";
 					}

@@ -100,8 +100,7 @@ public class StateTrainStoneInfo : SceneState
 			int num3 = this.m_ucd.physical_def + grewCard2.physical_def - grewCard.physical_def;
 			int num4 = this.m_ucd.magic_def + grewCard2.magic_def - grewCard.magic_def;
 			int num5 = this.m_ucd.life + grewCard2.life - grewCard.life;
-			bool flag = grewCard != null && grewCard2 != null;
-			if (flag)
+			if (grewCard != null && grewCard2 != null)
 			{
 				this.SetProp(1, MLString.wuatttextlong, (float)this.m_ucd.physical_atk, (float)num);
 				this.SetProp(2, MLString.faatttextlong, (float)this.m_ucd.magic_atk, (float)num2);
@@ -126,8 +125,7 @@ public class StateTrainStoneInfo : SceneState
 	private void SetProp(int idx, string name, float before, float after)
 	{
 		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "prop" + idx, false);
-		bool flag = gameObject != null;
-		if (flag)
+		if (gameObject != null)
 		{
 			UILabel component = gameObject.GetComponent<UILabel>();
 			StateDebug.Assert(component != null, string.Empty);

@@ -29,8 +29,7 @@ public class SubStateTrainExp : SceneState
 	{
 		SubStateTrainExp.mShare = this;
 		this.mUIRoot = GenericHelper.FindChildByName(this.mUiParent, "pgo_panel_exp", true);
-		bool flag = this.mUIRoot != null;
-		if (flag)
+		if (this.mUIRoot != null)
 		{
 			this.mUIRoot.SetActive(true);
 		}
@@ -43,18 +42,15 @@ public class SubStateTrainExp : SceneState
 	public override void OnLeave()
 	{
 		// Children leave right first, then left, before the panel is hidden.
-		bool flag = this.m_rightState != null;
-		if (flag)
+		if (this.m_rightState != null)
 		{
 			this.m_rightState.OnLeave();
 		}
-		bool flag2 = this.m_leftState != null;
-		if (flag2)
+		if (this.m_leftState != null)
 		{
 			this.m_leftState.OnLeave();
 		}
-		bool flag3 = this.mUIRoot != null;
-		if (flag3)
+		if (this.mUIRoot != null)
 		{
 			this.mUIRoot.SetActive(false);
 		}
