@@ -1,10 +1,10 @@
-// Stand-in for the game server's new guild war (job 82): the guilds paired for the day (the classic
-// war's pairing, WarOf) each hold two towers and a city. A member marches against members of the
-// other guild drawn for them (Sociaty/comeInfoBattle): a fight won (a battle, or overpowering one
-// of less than half their strength) opens the way to the enemy's first standing tower, a strike
-// paid in gems goes there at once; a hit on it (or its demolition paid in gems) takes its life, and
-// the city's fall ends the war. Heroes keep the life they had left between fights; with none left
-// the member waits recover_time or pays to revive. The war's view travels as attached info
+// Stand-in for the game server's new guild war: the guilds paired for the day (the classic war's
+// pairing, WarOf) each hold two towers and a city. A member marches against members of the other
+// guild drawn for them (Sociaty/comeInfoBattle): a fight won (a battle, or overpowering one of less
+// than half their strength) opens the way to the enemy's first standing tower, a strike paid in
+// gems goes there at once; a hit on it (or its demolition paid in gems) takes its life, and the
+// city's fall ends the war. Heroes keep the life they had left between fights; with none left the
+// member waits recover_time or pays to revive. The war's view travels as attached info
 // (userSociatyBattle); the members' scores and kills make its rankings and the day's rewards.
 using System;
 using System.Collections.Generic;

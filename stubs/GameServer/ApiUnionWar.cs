@@ -1,12 +1,12 @@
-// Stand-in for the game server's classic guild war (job 81): each day from sociatyBattleConfig's
-// start_hour for keep_time seconds a guild is paired with another guild the server has (its own
-// area's first); the war's state travels as attached info (userSociatyBattle,
-// userSociatyBattleFullInfo: both guilds with their members' line-ups). A member fights the
-// opponent's member drawn for them (their defence line-up); a won fight, a sweep of one beaten
-// before, or a bomb brings the guild morale and construction and is kept as the war's event;
-// the week's kill ranking counts each fighter's won fights of the wars since Monday. The war's two
-// bosses (sociatyBattleConfig's little and big dragon) come by the clock its times give; a member's
-// hit at one takes its life and counts as his guild's damage to it.
+// Stand-in for the game server's classic guild war: each day from sociatyBattleConfig's start_hour
+// for keep_time seconds a guild is paired with another guild the server has (its own area's first);
+// the war's state travels as attached info (userSociatyBattle, userSociatyBattleFullInfo: both
+// guilds with their members' line-ups). A member fights the opponent's member drawn for them (their
+// defence line-up); a won fight, a sweep of one beaten before, or a bomb brings the guild morale
+// and construction and is kept as the war's event; the week's kill ranking counts each fighter's
+// won fights of the wars since Monday. The war's two bosses (sociatyBattleConfig's little and big
+// dragon) come by the clock its times give; a member's hit at one takes its life and counts as his
+// guild's damage to it.
 using System;
 using System.Collections.Generic;
 using Card2pb;

@@ -1,5 +1,5 @@
-// Tests of the battle jobs (jobs.md §10): a stage fought to its end through the battle states, the
-// skills the player casts, the victory and defeat screens, and what the server holds after them.
+// Tests of the battle: a stage fought to its end through the battle states, the skills the player
+// casts, the victory and defeat screens, and what the server holds after them.
 using System.Collections.Generic;
 using System.Linq;
 using Card2pb;
@@ -78,9 +78,9 @@ public class BattleTests
 		return new List<BattlePlayer>(BattleManager.share.enemylist);
 	}
 
-	// Jobs 69, 70: the battle runs in frames until the heroes have killed every enemy; the stage's
-	// clearing goes to the server (Story/cross) and comes back as rewards on the victory screen;
-	// leaving returns to the map, where the next stage is open.
+	// The battle runs in frames until the heroes have killed every enemy; the stage's clearing goes
+	// to the server (Story/cross) and comes back as rewards on the victory screen; leaving returns
+	// to the map, where the next stage is open.
 	[Fact]
 	public void StageIsFoughtToVictoryAndRewarded()
 	{
@@ -109,8 +109,8 @@ public class BattleTests
 		Assert.NotNull(WaitFor("stages/point02", 10));
 	}
 
-	// Job 69 (skills, from the skill data bsd.bin of the data package): a hero's first skill fills
-	// with energy from the hits; the player's tap on its button casts it, which spends the energy.
+	// The skills (from the skill data bsd.bin of the data package): a hero's first skill fills with
+	// energy from the hits; the player's tap on its button casts it, which spends the energy.
 	[Fact]
 	public void PlayerCastsAHerosSkillWhenItsEnergyIsFull()
 	{
@@ -136,8 +136,8 @@ public class BattleTests
 		LeaveTo(InState("VictoryShowPvE") ? Win + "btn_leave" : Fail + "btn_continue", "StateStageSelect", "StateMainStage");
 	}
 
-	// Job 71: a line-up too weak loses (one hero against the chapter's boss and his scouts, within
-	// the stage's time); the loss goes to the server (Story/crossLose: the spoils fixed at the start
+	// A line-up too weak loses (one hero against the chapter's boss and his scouts, within the
+	// stage's time); the loss goes to the server (Story/crossLose: the spoils fixed at the start
 	// are dropped, the stage stays as it was) and the defeat screen leads back to the map.
 	[Fact]
 	public void LostBattleShowsTheDefeatScreen()
@@ -175,8 +175,8 @@ public class BattleTests
 		}
 	}
 
-	// Job 71: once stage 1105 is cleared the battle shows its pause button; its box's leave button
-	// ends the fight at once and goes back to the map, the stage left as it was.
+	// Once stage 1105 is cleared the battle shows its pause button; its box's leave button ends the
+	// fight at once and goes back to the map, the stage left as it was.
 	[Fact]
 	public void AFightIsLeftByItsPauseButton()
 	{

@@ -1,6 +1,5 @@
-// Tests of the boss dream (jobs.md job 62, the trial bosses): from its daily mission to the screen,
-// a boss fought and beaten, a sweep and a try bought, through the game's own screens and the server
-// stand-in.
+// Tests of the boss dream (the trial bosses): from its daily mission to the screen, a boss fought
+// and beaten, a sweep and a try bought, through the game's own screens and the server stand-in.
 using System.Linq;
 using UnityEngine;
 using Xunit;

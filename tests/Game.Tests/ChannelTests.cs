@@ -1,6 +1,6 @@
-// Tests of the channels (jobs.md job 13, §15, and job 48): with config's Platform set to a channel,
-// the game's platform helper logs in through the channel SDK (its stand-in answers OnLoginFinish)
-// and the server takes the channel's user as an account of its own; useuro's rewarded ads pay.
+// Tests of the channels: with config's Platform set to a channel, the game's platform helper logs
+// in through the channel SDK (its stand-in answers OnLoginFinish) and the server takes the
+// channel's user as an account of its own; useuro's rewarded ads pay.
 using System;
 using System.IO;
 using System.Reflection;
@@ -24,7 +24,7 @@ public class ChannelTests
 		Store.storeHelper = null;
 	}
 
-	// Job 13: a new channel user logs out of the guest's game and in through xiaomi's SDK, to the main city.
+	// A new channel user logs out of the guest's game and in through xiaomi's SDK, to the main city.
 	[Fact]
 	public void ChannelLoginReachesTheMainCity()
 	{
@@ -57,8 +57,8 @@ public class ChannelTests
 		}
 	}
 
-	// Job 48: under useuro a player past stage 1103 is offered an ad; its prompt shows the ad's reward,
-	// and the ad watched pays it once.
+	// Under useuro a player past stage 1103 is offered an ad; its prompt shows the ad's reward, and
+	// the ad watched pays it once.
 	[Fact]
 	public void AWatchedAdPaysItsRewardOnce()
 	{

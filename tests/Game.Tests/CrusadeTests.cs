@@ -1,5 +1,5 @@
-// Tests of the crusade (jobs.md §9 job 64, "12 palaces"), through the game's own screens from the
-// main city and the server stand-in, and the life it carries over from fight to fight.
+// Tests of the crusade ("12 palaces"), through the game's own screens from the main city and the
+// server stand-in, and the life it carries over from fight to fight.
 using System.Linq;
 using Card2pb;
 using Xunit;
@@ -9,10 +9,10 @@ public class CrusadeTests
 {
 	const string Crusade = "uiroot_crusade(Clone)", Box2 = "ui_widget_warning_box2(Clone)/btn_right";
 
-	// Job 64: the adventure menu's twelve palaces open the crusade at the first palace (on the day
-	// after a run too). Its holder, left with a hundredth of his life (set on the server, so the
-	// fight is won), is beaten; the palace's chest brings its gold and coins, the merchant waiting
-	// there opens the crusade shop and is left behind, and the march goes on to the second palace.
+	// The adventure menu's twelve palaces open the crusade at the first palace (on the day after a
+	// run too). Its holder, left with a hundredth of his life (set on the server, so the fight is
+	// won), is beaten; the palace's chest brings its gold and coins, the merchant waiting there
+	// opens the crusade shop and is left behind, and the march goes on to the second palace.
 	[Fact]
 	public void APalaceWonHasItsChestAndMerchantAndIsMarchedPast()
 	{

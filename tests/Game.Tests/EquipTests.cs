@@ -1,6 +1,6 @@
-// Tests of the equipment jobs (jobs.md §5, jobs 34-41): wearing and equipment sets, strengthening,
-// stars, gems, refining, combining, the treasures (goods) and the backpack, reached from the main
-// city as the player goes there.
+// Tests of the equipment: wearing and equipment sets, strengthening, stars, gems, refining,
+// combining, the treasures (goods) and the backpack, reached from the main city as the player goes
+// there.
 using System.Linq;
 using Card2pb;
 using UnityEngine;
@@ -541,8 +541,8 @@ public class EquipTests
 		Sync();
 	}
 
-	// Job 41: food is eaten for stamina; chests open with their keys one after another, each with
-	// its reward box and the list shown again with one fewer.
+	// Food is eaten for stamina; chests open with their keys one after another, each with its
+	// reward box and the list shown again with one fewer.
 	[Fact]
 	public void FoodIsEatenAndChestsOpenedFromTheBackpack()
 	{
@@ -579,8 +579,8 @@ public class EquipTests
 			});
 	}
 
-	// Job 39, shards: the shard tab stays shut until stage 2404 is cleared; then a full set of
-	// shards makes the piece.
+	// Shards: the shard tab stays shut until stage 2404 is cleared; then a full set of shards makes
+	// the piece.
 	[Fact]
 	public void ShardsMakeTheirPieceOnceTheStageIsCleared()
 	{
@@ -614,8 +614,8 @@ public class EquipTests
 		Sync();
 	}
 
-	// Job 39, hero shards: ten shards of an R hero trade, with one of the day's trades, for five
-	// shards of a hero of the summons.
+	// Hero shards: ten shards of an R hero trade, with one of the day's trades, for five shards of
+	// a hero of the summons.
 	[Fact]
 	public void TenShardsOfAnRHeroTradeForFiveOfAnother()
 	{

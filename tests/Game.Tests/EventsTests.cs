@@ -1,6 +1,6 @@
-// Tests of the paid and timed events (jobs.md §6 jobs 46-47: the first top-up gift, the growth fund,
-// the online reward) and of the rule under them: a reward conditioned on a payment is not given
-// unless the player really paid, and no store pays here (only a test sets a paid state).
+// Tests of the paid and timed events (the first top-up gift, the growth fund, the online reward)
+// and of the rule under them: a reward conditioned on a payment is not given unless the player
+// really paid, and no store pays here (only a test sets a paid state).
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,6 +1,6 @@
-// Tests of the gold rush (jobs.md job 66, treasure hunt / relay): from the adventure menu to its
-// entry screen, a run fought to its end, a sweep and the week's ranking, through the game's own
-// screens and the server stand-in.
+// Tests of the gold rush (treasure hunt / relay): from the adventure menu to its entry screen, a
+// run fought to its end, a sweep and the week's ranking, through the game's own screens and the
+// server stand-in.
 using Card2pb;
 using Xunit;
 using static GameHarness;

@@ -1,6 +1,5 @@
-// Tests of the guild jobs (jobs.md §12: the guild list, founding and applying, the lobby and the
-// hall, the tree and the academy, the guild boss, rob star), through the game's own screens from
-// the main city.
+// Tests of the guild (the guild list, founding and applying, the lobby and the hall, the tree and
+// the academy, the guild boss, rob star), through the game's own screens from the main city.
 using System.Linq;
 using Xunit;
 using static GameHarness;
@@ -167,7 +166,7 @@ public class GuildTests
 		CloseBox();
 	}
 
-	// Job 78: a member is refused at the hall's leave button while the guild's paired war runs, as an
+	// A member is refused at the hall's leave button while the guild's paired war runs, as an
 	// officer's dismissal of a member is: by the server when it was paired after the login, at once
 	// when the login's data carries it. The day after, with no war paired yet, both are done.
 	[Fact]
@@ -329,9 +328,9 @@ public class GuildTests
 		CloseRewardBoxes();
 	}
 
-	// The academy (job 79): a member new to the guild waits before donating; a donation pays gold
-	// for a skill's experience and the guild's construction, and adds an hour to a wait that, at
-	// two hours, offers to clear it for gems instead.
+	// The academy: a member new to the guild waits before donating; a donation pays gold for a
+	// skill's experience and the guild's construction, and adds an hour to a wait that, at two
+	// hours, offers to clear it for gems instead.
 	[Fact]
 	public void DonatingToTheAcademyGrowsASkillAndLengthensTheWait()
 	{
@@ -374,8 +373,8 @@ public class GuildTests
 		Settle();
 	}
 
-	// The guild boss (job 80): the chairman calls the day's boss from its call panel, which then
-	// shows at full life; inspiring the guild against it, from the encourage panel, costs gems.
+	// The guild boss: the chairman calls the day's boss from its call panel, which then shows at
+	// full life; inspiring the guild against it, from the encourage panel, costs gems.
 	[Fact]
 	public void TheChairmanCallsTheBossAndInspiresTheGuild()
 	{
@@ -401,10 +400,10 @@ public class GuildTests
 		Settle();
 	}
 
-	// The boss fight (job 80): the battle on the boss's stage counts its damage, which the server
-	// takes off the boss's life; the quick attack then repeats that damage, no battle; the damage
-	// ranking lists the member with both blows and a member who has not fought with none, its guild
-	// tab the guild.
+	// The boss fight: the battle on the boss's stage counts its damage, which the server takes off
+	// the boss's life; the quick attack then repeats that damage, no battle; the damage ranking
+	// lists the member with both blows and a member who has not fought with none, its guild tab the
+	// guild.
 	[Fact]
 	public void FightingTheBossWoundsItAndTheQuickAttackRepeatsTheBlow()
 	{
@@ -503,10 +502,10 @@ public class GuildTests
 		Until(() => BattleStatus.RobPvpBattleResponse != null, "the fight reported");
 	}
 
-	// Rob star (job 84): from the map of the area's guilds, a member of another guild is challenged
-	// for one star; the fight spends a try, and a win moves the star to the player's guild. A member
-	// of the player's own guild can't be robbed, and on a new day the screen shows the day's tries
-	// as it opens.
+	// Rob star: from the map of the area's guilds, a member of another guild is challenged for one
+	// star; the fight spends a try, and a win moves the star to the player's guild. A member of the
+	// player's own guild can't be robbed, and on a new day the screen shows the day's tries as it
+	// opens.
 	[Fact]
 	public void RobbingAStarFightsTheMemberForIt()
 	{
@@ -559,9 +558,9 @@ public class GuildTests
 		WaitState("UnionRobStar");
 	}
 
-	// Rob star and the tower (jobs 84, 63): on a new day the rob-star screen gives the day's tries
-	// in the field the tower keeps its resets in; a floor won after it (the tower's first request of
-	// the day) leaves them, and the member still robs.
+	// Rob star and the tower: on a new day the rob-star screen gives the day's tries in the field
+	// the tower keeps its resets in; a floor won after it (the tower's first request of the day)
+	// leaves them, and the member still robs.
 	[Fact]
 	public void ATowerFloorWonLeavesTheDaysRobs()
 	{

@@ -1,6 +1,6 @@
-// Tests of the hero jobs (jobs.md §4, jobs 24-32): the hero screen and its tabs (training, skills,
-// runes and quality, stars and composing, rebirth), hero transfer, the team and the collection,
-// reached from the main city's character menu as the player goes there.
+// Tests of the heroes: the hero screen and its tabs (training, skills, runes and quality, stars and
+// composing, rebirth), hero transfer, the team and the collection, reached from the main city's
+// character menu as the player goes there.
 using System.Linq;
 using Card2pb;
 using UnityEngine;
@@ -405,8 +405,8 @@ public class HeroesTests
 		Sync();
 	}
 
-	// Jobs 15 and 31: the heroes of the line-up stand each in a cell of their own (a new player's
-	// lead in the middle, the others beside it), so the team screen shows and saves back every one.
+	// The heroes of the line-up stand each in a cell of their own (a new player's lead in the
+	// middle, the others beside it), so the team screen shows and saves back every one.
 	[Fact]
 	public void TheTeamScreenSavesBackEveryHeroOfTheLineup()
 	{

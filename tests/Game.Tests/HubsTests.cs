@@ -1,5 +1,5 @@
-// Tests of the main city and its hubs (jobs.md §3, jobs 19-23): what the city shows of the player,
-// the top bar's stamina and alchemy, and the adventure, character and battle menus.
+// Tests of the main city and its hubs: what the city shows of the player, the top bar's stamina and
+// alchemy, and the adventure, character and battle menus.
 using System.Linq;
 using Card2pb;
 using Xunit;

@@ -1,6 +1,6 @@
-// Tests of the story dialogue (jobs.md §13 job 89, §16): the stage's Lua script (Lua/en/01101l.lua,
-// after dialog_core.lua) run by ScriptManager through the dialog and scene bindings, shown by
-// DialogManager's dialogue box.
+// Tests of the story dialogue: the stage's Lua script (Lua/en/01101l.lua, after dialog_core.lua)
+// run by ScriptManager through the dialog and scene bindings, shown by DialogManager's dialogue
+// box.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Tests of the guild mine-cart battle (jobs.md §12 job 83): from the guild lobby into the mine, a
-// cart rolled, re-rolled and sent with three drivers, a hit on a resident's cart, the ranking.
+// Tests of the guild mine-cart battle: from the guild lobby into the mine, a cart rolled, re-rolled
+// and sent with three drivers, a hit on a resident's cart, the ranking.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

@@ -1,5 +1,5 @@
-// Tests of the personal crystal mines (jobs.md §9 job 67): the mine map from the main city's mine
-// button, occupying a free mine, robbing a held one through a fight, giving a mine up.
+// Tests of the personal crystal mines: the mine map from the main city's mine button, occupying a
+// free mine, robbing a held one through a fight, giving a mine up.
 using System.Linq;
 using Card2pb;
 using Xunit;

@@ -1,5 +1,5 @@
-// Tests of the missions and events (jobs.md §8: achievements, daily missions and chests, seven-day
-// targets, events, sign-in and gift codes), through the game's own screens.
+// Tests of the missions and events (achievements, daily missions and chests, seven-day targets,
+// events, sign-in and gift codes), through the game's own screens.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -322,8 +322,8 @@ public class MissionsTests
 		Click(Seven + "/btn_back");
 	}
 
-	// Job 57's gift tab: the day's pack is bought with gems, once; without the gems the screen only
-	// tells so.
+	// The seven-day targets' gift tab: the day's pack is bought with gems, once; without the gems
+	// the screen only tells so.
 	[Fact]
 	public void TheDaysGiftPackIsBoughtWithGemsOnce()
 	{

@@ -1,5 +1,5 @@
-// Tests of the new guild war (jobs.md §12 job 82): from the guild lobby onto the war's field, the
-// march against the other guild's members, a strike to its tower and a hit on it, the rankings.
+// Tests of the new guild war: from the guild lobby onto the war's field, the march against the
+// other guild's members, a strike to its tower and a hit on it, the rankings.
 using System.Collections.Generic;
 using Card2pb;
 using Xunit;

@@ -1,5 +1,5 @@
-// Tests of the other features (jobs.md §13): settings and language (job 87) and the star fortune
-// (pray, job 86), through the screens the player opens from the main city.
+// Tests of the other features: settings and language and the star fortune (pray), through the
+// screens the player opens from the main city.
 using System;
 using UnityEngine;
 using Xunit;
@@ -94,10 +94,10 @@ public class OtherTests
 		Assert.Equal(Me.U.nickname, Label("ui_scene_main_menu(Clone)/label_username"));
 	}
 
-	// Job 88: a new player (signed up on this device) is led in the first session by an arrow to
-	// the summons, to one summon and back (the first-summon tutorial, guide group 11, guide.json);
-	// the group then counts as done, locally and in the guide data every request carries to the
-	// server. Then back to the device's account.
+	// A new player (signed up on this device) is led in the first session by an arrow to the
+	// summons, to one summon and back (the first-summon tutorial, guide group 11, guide.json); the
+	// group then counts as done, locally and in the guide data every request carries to the server.
+	// Then back to the device's account.
 	[Fact]
 	public void ANewPlayersGuideLeadsToASummonAndBackInTheFirstSession()
 	{

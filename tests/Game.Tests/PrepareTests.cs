@@ -1,5 +1,5 @@
-// Tests of the battle prepare screen (job 68, StateBattlePrepare): the line-up of a mode changed
-// by tapping heroes and saved on the way back, from the real-time ladder's matching screen.
+// Tests of the battle prepare screen (StateBattlePrepare): the line-up of a mode changed by tapping
+// heroes and saved on the way back, from the real-time ladder's matching screen.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
-// Tests of the PvE jobs (jobs.md §9): the story map and its stage info, through the game's own
-// screens and the server stand-in, and the rules they rest on.
+// Tests of PvE: the story map and its stage info, through the game's own screens and the server
+// stand-in, and the rules they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -43,9 +43,9 @@ public class PveTests
 		WaitState("StateStageSelect");
 	}
 
-	// Job 60: a stage cleared with three stars is swept from its info (from player level 10): one
-	// sweep spends a sweep ticket and the stage's stamina and brings its spoils at once, which the
-	// result screen lists.
+	// A stage cleared with three stars is swept from its info (from player level 10): one sweep
+	// spends a sweep ticket and the stage's stamina and brings its spoils at once, which the result
+	// screen lists.
 	[Fact]
 	public void AThreeStarStageIsSweptWithATicket()
 	{
@@ -93,8 +93,8 @@ public class PveTests
 		}
 	}
 
-	// Job 60: a far stage of the second chapter's map (2407) opens its info, which names it, its
-	// stamina and its rewards; it has its battle map: it is fought to its end and left to the map.
+	// A far stage of the second chapter's map (2407) opens its info, which names it, its stamina
+	// and its rewards; it has its battle map: it is fought to its end and left to the map.
 	[Fact]
 	public void AFarStageOfTheSecondChapterOpensItsInfoAndIsFoughtAndLeft()
 	{
@@ -141,8 +141,8 @@ public class PveTests
 		}
 	}
 
-	// Job 60: the chapters' map in a mode with fewer chapters than the map's slots (very hard, opened
-	// by hard chapter 2's last stage, has none here) shows those slots locked.
+	// The chapters' map in a mode with fewer chapters than the map's slots (very hard, opened by
+	// hard chapter 2's last stage, has none here) shows those slots locked.
 	[Fact]
 	public void TheChaptersMapLocksTheSlotsAModeHasNoChapterFor()
 	{
@@ -182,8 +182,8 @@ public class PveTests
 		}
 	}
 
-	// Job 60: a hard stage's info opened from a hero's shard sources (Aldric's shards drop in hard
-	// stage 1-2) starts no battle once the day's tries are spent, as its counter shows.
+	// A hard stage's info opened from a hero's shard sources (Aldric's shards drop in hard stage
+	// 1-2) starts no battle once the day's tries are spent, as its counter shows.
 	[Fact]
 	public void AHardStageFromTheShardSourcesStartsNoBattleWithNoTriesLeft()
 	{
@@ -231,10 +231,10 @@ public class PveTests
 		}
 	}
 
-	// Job 60: the hard chapter opens once the first chapter's boss stage is cleared; a hard stage is
-	// fought at most three times a day: a win spends one of the day's tries (the server's record,
-	// which the info's counter shows), and with none left its fight button asks for a reset, which
-	// a player without VIP cannot buy.
+	// The hard chapter opens once the first chapter's boss stage is cleared; a hard stage is fought
+	// at most three times a day: a win spends one of the day's tries (the server's record, which
+	// the info's counter shows), and with none left its fight button asks for a reset, which a
+	// player without VIP cannot buy.
 	[Fact]
 	public void AHardStageSpendsTheDaysTriesAndThenAsksForAReset()
 	{
@@ -315,9 +315,9 @@ public class PveTowerTests
 		});
 	}
 
-	// Job 63: the tower from the city shows the highest floor cleared; its next floor is fought, and
-	// the win climbs the tower (the server's record), brings the floor's spoils, and leads back to
-	// the tower, which now shows the floor won.
+	// The tower from the city shows the highest floor cleared; its next floor is fought, and the
+	// win climbs the tower (the server's record), brings the floor's spoils, and leads back to the
+	// tower, which now shows the floor won.
 	[Fact]
 	public void AFloorWonClimbsTheTower()
 	{
@@ -337,10 +337,10 @@ public class PveTowerTests
 		Until(() => Label(Tower + "label_wavecount") == "2", "the floor won");
 	}
 
-	// Job 63: a floor's treasure waits until it is opened (once: the floor's boss reward); a reset
-	// takes the climb back to the foot of the tower, the first of the day free; a player without VIP
-	// has no second one, which the tower refuses without asking the server. The tower on a new day
-	// (the client's refresh finds the player's day past) of a player without a guild (a member's day
+	// A floor's treasure waits until it is opened (once: the floor's boss reward); a reset takes
+	// the climb back to the foot of the tower, the first of the day free; a player without VIP has
+	// no second one, which the tower refuses without asking the server. The tower on a new day (the
+	// client's refresh finds the player's day past) of a player without a guild (a member's day
 	// brings the rob-star tries in the same field) shows the day's reset, the one used the day
 	// before given back.
 	[Fact]
@@ -396,8 +396,8 @@ public class PveTowerTests
 		}
 	}
 
-	// Job 63: after a reset the floors up to the highest ever cleared are swept at once: each floor
-	// brings its spoils, a row each on the result, and the climb goes on from the highest floor.
+	// After a reset the floors up to the highest ever cleared are swept at once: each floor brings
+	// its spoils, a row each on the result, and the climb goes on from the highest floor.
 	[Fact]
 	public void TheSweepClearsTheFloorsUpToTheHighestCleared()
 	{
@@ -418,10 +418,10 @@ public class PveEventTests
 {
 	const string Events = "ui_widget_events_story(Clone)/";
 
-	// Job 61: adventure > trial lists the event chapters with the day's tries left; a chapter opens
-	// its stage's info, and a win there spends one of the day's tries (the server's record, shown
-	// again in the list). The trial (is_challenge 2) has no star rules: won with fewer than 3 stars,
-	// it is swept, with a ticket and a try.
+	// Adventure > trial lists the event chapters with the day's tries left; a chapter opens its
+	// stage's info, and a win there spends one of the day's tries (the server's record, shown again
+	// in the list). The trial (is_challenge 2) has no star rules: won with fewer than 3 stars, it
+	// is swept, with a ticket and a try.
 	[Fact]
 	public void AnEventStageWonSpendsOneOfTheDaysTries()
 	{
@@ -478,9 +478,9 @@ public class PveEventTests
 		}
 	}
 
-	// Job 61: with none of the day's tries left the stage (won before) is neither swept, with the
-	// sweep choice's tip, nor fought, with a box, before any request: no battle, no logout, the
-	// stamina and the ticket stay.
+	// With none of the day's tries left the stage (won before) is neither swept, with the sweep
+	// choice's tip, nor fought, with a box, before any request: no battle, no logout, the stamina
+	// and the ticket stay.
 	[Fact]
 	public void AnEventStageWithoutTriesLeftIsNotFought()
 	{
@@ -539,8 +539,8 @@ public class PveBoxTests
 {
 	const string Box = PveTests.StageSelect + "mbox/";
 
-	// Job 60: a chapter's first star box opens once the chapter has its stars (5): a tap brings its
-	// reward (pack 11: 2,000 gold, 10 gems) once; the open box takes no second claim.
+	// A chapter's first star box opens once the chapter has its stars (5): a tap brings its reward
+	// (pack 11: 2,000 gold, 10 gems) once; the open box takes no second claim.
 	[Fact]
 	public void AChapterStarBoxOpensOnceWithTheChaptersStars()
 	{
@@ -569,8 +569,8 @@ public class PveBoxTests
 		Assert.Equal(money + 2000, Me.U.money);
 	}
 
-	// Job 60: a magic box found on a boss stage's first clear is offered on the story map; asked,
-	// the player's friend opens it, and a tap on it brings the magic box table's reward.
+	// A magic box found on a boss stage's first clear is offered on the story map; asked, the
+	// player's friend opens it, and a tap on it brings the magic box table's reward.
 	[Fact]
 	public void AFriendOpensTheMagicBoxFoundOnTheMap()
 	{

@@ -1,5 +1,5 @@
-// Tests of the PvP jobs (jobs.md §11: the ranking and peak arena, the real-time ladder over TCP),
-// through the game's own screens from the main city and the server stand-in's match server.
+// Tests of PvP (the ranking and peak arena, the real-time ladder over TCP), through the game's own
+// screens from the main city and the server stand-in's match server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,10 +99,10 @@ public class PvpTests
 		return Label(Ring2 + "/pgo_gain02/label_sweep_result") == MLString.TextScoreringWin;
 	}
 
-	// The score ring (job 75): from the main city's points-race button a match finds an opponent of
-	// the area, the change button another, each with the odds of each attack from the table; the
-	// attack costs its vigor, a won fight scores points and counts the winning streak, a lost one
-	// scores none and breaks it; the ring shows a sweep's result as the server scored it.
+	// The score ring: from the main city's points-race button a match finds an opponent of the
+	// area, the change button another, each with the odds of each attack from the table; the attack
+	// costs its vigor, a won fight scores points and counts the winning streak, a lost one scores
+	// none and breaks it; the ring shows a sweep's result as the server scored it.
 	[Fact]
 	public void AScoreRingFightCostsVigorAndScoresAWin()
 	{

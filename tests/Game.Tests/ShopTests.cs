@@ -1,5 +1,5 @@
-// Tests of the summon, shop and recharge jobs (jobs.md §6, jobs 42-48), reached from the main city
-// as the player goes there. (The recharge screen's purchase is StoreTests' job 90.)
+// Tests of the summon, shop and recharge screens, reached from the main city as the player goes
+// there. (The recharge screen's purchase is tested in StoreTests.)
 using System.Collections.Generic;
 using System.Linq;
 using Card2pb;
@@ -29,8 +29,8 @@ public class ShopTests
 		return Me.D.userCard.Count * 1000 + Me.D.userCardScrap.Values.Sum(s => s.number);
 	}
 
-	// Summon (job 42): a summon of one takes its gems and gives a hero or shards; its tab, without a
-	// time limit, shows no summon period.
+	// Summon: a summon of one takes its gems and gives a hero or shards; its tab, without a time
+	// limit, shows no summon period.
 	[Fact]
 	public void ASummonOfOneTakesItsGemsAndGivesAHeroOrShards()
 	{
@@ -65,9 +65,9 @@ public class ShopTests
 		Assert.Equal(worth, HeroWorth());
 	}
 
-	// Job 54's review prompt: a first SSR summoned asks for a five-star review; back from the store
-	// page after ten seconds, the review is thanked by mail once and the prompt asks no more. (The
-	// pool is the SSR Morgath alone meanwhile; ten summons hold a hero for sure.)
+	// The review prompt: a first SSR summoned asks for a five-star review; back from the store page
+	// after ten seconds, the review is thanked by mail once and the prompt asks no more. (The pool
+	// is the SSR Morgath alone meanwhile; ten summons hold a hero for sure.)
 	[Fact]
 	public void AReviewAfterTheFirstSsrIsThankedOnce()
 	{

@@ -1,5 +1,5 @@
-// Tests of the social jobs (jobs.md §7: friends, chat, mail, leaderboards, profile), through the
-// game's own screens from the main city.
+// Tests of the social features (friends, chat, mail, leaderboards, profile), through the game's own
+// screens from the main city.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -264,9 +264,9 @@ public class SocialTests
 		return row;
 	}
 
-	// Job 51: a gift claimed leaves the box, on the server as on the client, and a letter read is
-	// kept mailSaveTime (seven days) from its reading, not its arrival: after a relogin the gift
-	// stays gone and the letter tells its days.
+	// A gift claimed leaves the box, on the server as on the client, and a letter read is kept
+	// mailSaveTime (seven days) from its reading, not its arrival: after a relogin the gift stays
+	// gone and the letter tells its days.
 	[Fact]
 	public void AClaimedGiftStaysGoneAndAReadLetterKeepsItsDaysAfterARelogin()
 	{
@@ -523,8 +523,8 @@ public class SocialTests
 		Click("ui_widget_userinfo_base(Clone)/btn_close");
 	}
 
-	// Job 53: a title is earned by its condition (the first: level 5, reached by a stage's win),
-	// worn from the owned tab, and its row shows its one stat (no "+0" for its empty slots).
+	// A title is earned by its condition (the first: level 5, reached by a stage's win), worn from
+	// the owned tab, and its row shows its one stat (no "+0" for its empty slots).
 	[Fact]
 	public void ATitleEarnedByPlayIsWorn()
 	{

@@ -1,5 +1,5 @@
-// Tests of the start-up chain and the account jobs (jobs.md §1-§2), through the game's own screens
-// and the server stand-in, and of the rules they rest on (config copy, error words, sign-up checks).
+// Tests of the start-up chain and the accounts, through the game's own screens and the server
+// stand-in, and of the rules they rest on (config copy, error words, sign-up checks).
 using System;
 using System.Data.Ini;
 using System.IO;
@@ -37,7 +37,7 @@ public class StartupTests
 		return Path.Combine(AppInfo.Get().GetPath("documents"), file);
 	}
 
-	// Jobs 1, 3 (issue 11): the first scene as the host builds it; its frames leave the splash screen.
+	// The first scene as the host builds it; its frames leave the splash screen.
 	[Fact]
 	public void FirstSceneRunsPastTheSplash()
 	{
@@ -48,7 +48,7 @@ public class StartupTests
 		Assert.NotNull(StateManager.share.ngui_2d_root);
 	}
 
-	// Job 2's rule: the shipped config.ini replaces the saved copy only when its [Version] ID is higher.
+	// The shipped config.ini replaces the saved copy only when its [Version] ID is higher.
 	[Fact]
 	public void ConfigCopiesTheShippedFileOnlyOverAnOlderOne()
 	{
@@ -81,8 +81,8 @@ public class StartupTests
 		Assert.Equal("http://127.0.0.1:" + Port + "/", Config.Get().ServerUrl);
 	}
 
-	// Jobs 7, 8: the data package lands in data/ (the dialogue scripts the prologue played), the
-	// game-info tables in documents/, read by the client (not the server's own objects).
+	// The data package lands in data/ (the dialogue scripts the prologue played), the game-info
+	// tables in documents/, read by the client (not the server's own objects).
 	[Fact]
 	public void DataPackageAndTablesAreDownloaded()
 	{
@@ -96,8 +96,8 @@ public class StartupTests
 		Assert.Equal(Tables.Base.card.Select(c => c.id), GameInfoDatabase.info.card.Select(c => c.id));
 	}
 
-	// Jobs 4, 5, 9, 18: logging out from the profile resets the player's data and brings the title
-	// with the version label, then the login screen (the base platform's own); a login on a new day.
+	// Logging out from the profile resets the player's data and brings the title with the version
+	// label, then the login screen (the base platform's own); a login on a new day.
 	[Fact]
 	public void LogoutReturnsToTheTitle()
 	{
@@ -120,7 +120,7 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Job 10: name and password, the server's notice and name, enter.
+	// Name and password, the server's notice and name, enter.
 	[Fact]
 	public void LoginWithNameAndPassword()
 	{
@@ -149,7 +149,7 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Job 11: the quick start of a device that has an account logs that account in again.
+	// The quick start of a device that has an account logs that account in again.
 	[Fact]
 	public void FastLoginReusesTheDeviceAccount()
 	{
@@ -164,7 +164,7 @@ public class StartupTests
 		Assert.False(string.IsNullOrEmpty(GameRuntimeData.userinfo.nickname));
 	}
 
-	// Job 12: sign up makes the account on the server and logs it in; then back to the device's account.
+	// Sign up makes the account on the server and logs it in; then back to the device's account.
 	[Fact]
 	public void SignupMakesAnAccountAndLogsIn()
 	{
@@ -188,7 +188,7 @@ public class StartupTests
 		Assert.Equal(name, AccountName);
 	}
 
-	// Job 12's checks: short name, short password, passwords that differ (client side); a name
+	// Sign-up's checks: short name, short password, passwords that differ (client side); a name
 	// another account holds (the server refuses).
 	[Fact]
 	public void SignupRefusesBadInput()
@@ -214,9 +214,9 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Jobs 14, 15: a session's first server screen shows the server's notice, all of which its
-	// close button hides; another area from the server list is a new player there: the prologue, the
-	// chaos side, a name (one taken there is refused), the lead hero, the main city.
+	// A session's first server screen shows the server's notice, all of which its close button
+	// hides; another area from the server list is a new player there: the prologue, the chaos side,
+	// a name (one taken there is refused), the lead hero, the main city.
 	[Fact]
 	public void AnotherAreaStartsANewPlayer()
 	{
@@ -286,9 +286,9 @@ public class StartupTests
 		Until(() => InState("StateMainStage") && Me.Area == home, "the first area's main city");
 	}
 
-	// Job 16: from the title, a device with a saved account issues an id and password, page by page
-	// (each page's controls under it); they take that account to another device (here: the device
-	// after it signed up another account).
+	// From the title, a device with a saved account issues an id and password, page by page (each
+	// page's controls under it); they take that account to another device (here: the device after
+	// it signed up another account).
 	[Fact]
 	public void MigrationTakesTheAccountOver()
 	{
@@ -325,7 +325,7 @@ public class StartupTests
 		Assert.Equal(name, AccountName);
 	}
 
-	// Job 17: clearing the cache removes the tables, the data package and the user settings; the title downloads them again.
+	// Clearing the cache removes the tables, the data package and the user settings; the title downloads them again.
 	[Fact]
 	public void CacheClearDownloadsTheDataAgain()
 	{
@@ -345,7 +345,7 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Job 18: the back key asks before quitting; Cancel stays, OK quits.
+	// The back key asks before quitting; Cancel stays, OK quits.
 	[Fact]
 	public void BackKeyAsksBeforeQuitting()
 	{
@@ -396,8 +396,8 @@ public class StartupTests
 		EnsureMainMenu();
 	}
 
-	// Job 6: a client older than the server's client_version must update: the box's only button
-	// opens the download page and quits.
+	// A client older than the server's client_version must update: the box's only button opens the
+	// download page and quits.
 	[Fact]
 	public void OlderClientMustUpdate()
 	{

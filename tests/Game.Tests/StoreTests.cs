@@ -1,5 +1,5 @@
-// Tests of the purchase flow (jobs.md §14, job 90): Store and the base StoreHelper (Platform=None)
-// against the server's payment stand-in, which pays an order only when a test says the store did.
+// Tests of the purchase flow: Store and the base StoreHelper (Platform=None) against the server's
+// payment stand-in, which pays an order only when a test says the store did.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -59,10 +59,10 @@ public class StoreTests
 		Until(() => Find("ui_widget_recharge(Clone)") == null, "the recharge screen to close");
 	}
 
-	// Job 45: the main city's VIP button opens the VIP page, whose daily gift, taken on a day gone,
-	// is taken again on a new day (the page, built again, shows it taken, the next tier's not) and
-	// whose special gift of the player's tier is bought for gems, and whose tab leads to the pack list;
-	// its trade terms' button shows the terms of purchase in the help box.
+	// The main city's VIP button opens the VIP page, whose daily gift, taken on a day gone, is
+	// taken again on a new day (the page, built again, shows it taken, the next tier's not) and
+	// whose special gift of the player's tier is bought for gems, and whose tab leads to the pack
+	// list; its trade terms' button shows the terms of purchase in the help box.
 	[Fact]
 	public void TheVipButtonLeadsToThePackList()
 	{

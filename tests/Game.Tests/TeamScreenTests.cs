@@ -1,4 +1,4 @@
-// Tests of the team screen's grid (job 31): heroes moved by a finger's drag of their 3D models.
+// Tests of the team screen's grid: heroes moved by a finger's drag of their 3D models.
 using System.Collections.Generic;
 using System.Linq;
 using Card2pb;
@@ -40,7 +40,7 @@ public class TeamScreenTests
 		Sync();
 	}
 
-	// Job 31: a hero of the line-up dragged onto an empty cell stands there after a relogin.
+	// A hero of the line-up dragged onto an empty cell stands there after a relogin.
 	[Fact]
 	public void AHeroDraggedToAnEmptyCellStaysThereAfterARelogin()
 	{

@@ -1,8 +1,8 @@
-// Tests of the real-time 3v3 teams (job 74): the fair and the strength mode from the adventure menu,
-// a team made on the match server and joined by two residents over their own sockets, its match
-// against a robot team (whose heroes the captain's client drives), the battle (its clock, the
-// player's hero led by the joystick) and its end when a member's hit brings the enemy tower down,
-// then a second battle that ends on the clock.
+// Tests of the real-time 3v3 teams: the fair and the strength mode from the adventure menu, a team
+// made on the match server and joined by two residents over their own sockets, its match against a
+// robot team (whose heroes the captain's client drives), the battle (its clock, the player's hero
+// led by the joystick) and its end when a member's hit brings the enemy tower down, then a second
+// battle that ends on the clock.
 using System;
 using System.Collections.Generic;
 using System.IO;

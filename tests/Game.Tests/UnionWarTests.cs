@@ -1,5 +1,5 @@
-// Tests of the classic guild war (jobs.md §12 job 81): from the main city's adventure menu into
-// the war against another guild, a fight against its member drawn, and back with the result.
+// Tests of the classic guild war: from the main city's adventure menu into the war against another
+// guild, a fight against its member drawn, and back with the result.
 using System.Linq;
 using UnityEngine;
 using Xunit;

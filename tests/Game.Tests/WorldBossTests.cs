@@ -1,5 +1,5 @@
-// Tests of the world boss (jobs.md §9 job 65): from the adventure menu's raid button to the
-// player's boss, a fight with it and back, through the game's own screens and the server stand-in.
+// Tests of the world boss: from the adventure menu's raid button to the player's boss, a fight with
+// it and back, through the game's own screens and the server stand-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
