@@ -842,7 +842,7 @@ public class WidgetStateStageInfo : WidgetState
 		}
 
         // Stages with battle_type 100 cannot be swept.
-        if (mStageInfo.StoryStage.battle_type == 100) mBtnSweep.SetActive(false);
+        if (mStageInfo.StoryStage.battle_type == (int)StageType.passing_) mBtnSweep.SetActive(false);
 
 	
 

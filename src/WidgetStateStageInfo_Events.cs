@@ -106,13 +106,13 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 				// Chapter 2002 and any unknown chapter fall back to the first banner texture.
 				switch (mStageInfo.StoryStage.chapter_id)
 				{
-					case 2003:
+					case CAPTER_ID_MAGIC_DUNGEON:
 						mTexture_Banner.mainTexture = ResManager.LoadTexture("image/layerd_title2");
 						break;
-					case 2004:
+					case CAPTER_ID_FEMAIE_DUNGEON:
 						mTexture_Banner.mainTexture = ResManager.LoadTexture("image/layerd_title3");
 						break;
-					case 2002:
+					case CAPTER_ID_PHYSICS_DUNGEON:
 					default:
 						mTexture_Banner.mainTexture = ResManager.LoadTexture("image/layerd_title1");
 						break;

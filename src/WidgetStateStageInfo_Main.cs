@@ -126,7 +126,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
         base.UpdateBaseUI();
         SetStarRequire();
         GameObject  startborder = GenericHelper.FindChildByName(mUIRoot, "StarBorder", true);
-        if (mStageInfo.StoryStage.battle_type == 100)
+        if (mStageInfo.StoryStage.battle_type == (int)StageType.passing_)
         {
             startborder.SetActive(false);
         }
@@ -162,7 +162,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
     /// </summary>
     void OnSweepEnd(int n)
     {
-        if (mStageInfo.StoryStage.battle_type == 4)
+        if (mStageInfo.StoryStage.battle_type == (int)StageType.hero_)
         {
             SetChallengeTime();
         }
@@ -216,7 +216,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
     void SetStarRequire()
     {
         SetStarRequire(0, mStageInfo.StoryStage.diff_grow_star_1);
-        if (mStageInfo.StoryStage.battle_type == 100)
+        if (mStageInfo.StoryStage.battle_type == (int)StageType.passing_)
         {
             SetStarRequire(1, mStageInfo.StoryStage.diff_grow_star_2, false);
             SetStarRequire(2, mStageInfo.StoryStage.diff_grow_star_3, false);
@@ -248,7 +248,7 @@ public class WidgetStateStageInfo_Main : WidgetStateStageInfo
         }
 
         // The same three attempt-limited kinds as in OnSweepEnd; only these show the counter.
-        if(mStageInfo.StoryStage.battle_type == 4 || mStageInfo.StoryStage.is_challenge == 9 || mStageInfo.StoryStage.is_challenge == 10)
+        if(mStageInfo.StoryStage.battle_type == (int)StageType.hero_ || mStageInfo.StoryStage.is_challenge == 9 || mStageInfo.StoryStage.is_challenge == 10)
         {
             mLeftTime.gameObject.SetActive(true);
             SetChallengeTime();

@@ -49,7 +49,7 @@ public class ReportUserInfo
     _type = (int)type;
         // For enter_game and create_role this branch also fills _vip; the other branch leaves _vip
         // as it was.
-        if (_type == 1 || _type == 2) //create_role, enter_game
+        if (_type == (int)reporttype.enter_game || _type == (int)reporttype.create_role) //create_role, enter_game
         {
             AreaInfo area = GameRuntimeData.GetArea();
             _serverid = area.id;
@@ -74,31 +74,31 @@ public class ReportUserInfo
             // The vip event name uses _vip from the last enter_game or create_role report, not the
             // current VIP value; for example it becomes "vip3" if VIP 3 was the last value
             // recorded.
-            if (_type == 21)
+            if (_type == (int)reporttype.vip)
             {
                 _eventName = "vip" + _vip;
             }
-            else if (_type == 11)
+            else if (_type == (int)reporttype.daily1)
             {
                 _eventName = "daily20";
             }
-            else if (_type == 12)
+            else if (_type == (int)reporttype.daily2)
             {
                 _eventName = "daily40";
             }
-            else if (_type == 13)
+            else if (_type == (int)reporttype.daily3)
             {
                 _eventName = "daily60";
             }
-            else if (_type == 14)
+            else if (_type == (int)reporttype.daily4)
             {
                 _eventName = "daily80";
             }
-            else if (_type == 15)
+            else if (_type == (int)reporttype.daily5)
             {
                 _eventName = "daily100";
             }
-            else if (_type == 23)
+            else if (_type == (int)reporttype.ad)
             {
                 // Types without a case here leave _eventName as it was from an earlier report.
                 _eventName = GameRuntimeData.userinfo.question_id + "ad";
