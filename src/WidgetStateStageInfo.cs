@@ -681,15 +681,15 @@ public class WidgetStateStageInfo : WidgetState
 		{
 			// Servant slot i reads its unlock level from index i + 5 of the unlock table. For
 			// example, servant slot 2 uses unlock_hero_level[7].
-			int num = index + 5;
-            if (GameRuntimeData.userinfo.level < GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[num])
+			int unlockLevelIndex = index + 5;
+            if (GameRuntimeData.userinfo.level < GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[unlockLevelIndex])
 			{
                 label.gameObject.SetActive(false);
                 addobj.SetActive(false);
-                var sb = string.Format(MLString.slaveunlock2, GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[num]);
+                var sb = string.Format(MLString.slaveunlock2, GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[unlockLevelIndex]);
                 if (GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip == 0)
                 {
-                    sb = string.Format(MLString.chapterunlock, GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[num]);
+                    sb = string.Format(MLString.chapterunlock, GameInfoDatabase.gameinfoConfig.baseConfig.unlock_hero_level[unlockLevelIndex]);
                 }
                 label.text = sb;
                     if (heroindex == 2)

@@ -54,10 +54,10 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 		m_difficultSelectObj.SetActive(true);
 
 		GameObject btn_Fight = GenericHelper.FindChildByName(mUIRoot, "Btn_Fight", true);
-		GameObject text = GenericHelper.FindChildByName(btn_Fight, "mltext_ZhanDou", true);
-		text.transform.localPosition = Vector3.zero;
-        GameObject obj = GenericHelper.FindChildByName(mUIRoot, "EnergyNum", true);
-        obj.SetActive(false);
+		GameObject fightText = GenericHelper.FindChildByName(btn_Fight, "mltext_ZhanDou", true);
+		fightText.transform.localPosition = Vector3.zero;
+        GameObject energyNum = GenericHelper.FindChildByName(mUIRoot, "EnergyNum", true);
+        energyNum.SetActive(false);
 	}
 
 	private void SetSweep()
@@ -138,8 +138,8 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 		// stage.
 		for (int i = 1; i <= 5; i++)
 		{
-			GameObject obj = GenericHelper.FindChildByName(m_difficultSelectObj, "difficult_" + i, true);
-			if (obj != null)
+			GameObject difficultTab = GenericHelper.FindChildByName(m_difficultSelectObj, "difficult_" + i, true);
+			if (difficultTab != null)
 			{
 				StoryStage[] stage = GameInfoDatabase.FindStories(mStageInfo.ChapterInfo.StoryChapter.id, i);
 				StageInfo info = null;
@@ -154,14 +154,14 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 
 				if (info != null)
 				{
-					obj.SetActive(true);
-					StageInfoDifficultItem item = StageInfoDifficultItem.Get(obj);
+					difficultTab.SetActive(true);
+					StageInfoDifficultItem item = StageInfoDifficultItem.Get(difficultTab);
 
 					item.Init(this, info);
 				}
 				else
 				{
-					obj.SetActive(false);
+					difficultTab.SetActive(false);
 				}
 			}
 		}
@@ -408,16 +408,16 @@ public class WidgetStateStageInfo_Events : WidgetStateStageInfo
 
 		if (mStageInfo.StoryStage.lock_storyid > 0)
 		{
-			Card2pb.StoryStage stage1 = GameInfoDatabase.FindStage(mStageInfo.StoryStage.lock_storyid);
-			StageInfo stageinfo = (stage1 != null) ? GameRuntimeData.StoryInfo.GetStageInfo(stage1.id) : null;
+			Card2pb.StoryStage lockStage = GameInfoDatabase.FindStage(mStageInfo.StoryStage.lock_storyid);
+			StageInfo stageinfo = (lockStage != null) ? GameRuntimeData.StoryInfo.GetStageInfo(lockStage.id) : null;
 			// The earlier-stage lock applies only when the locking stage exists in the database.
 			// If it is missing, the fight goes ahead. A locking stage with no runtime info counts
 			// as not passed.
-			if (stage1 != null && (stageinfo == null || stageinfo.IsPass == false))
+			if (lockStage != null && (stageinfo == null || stageinfo.IsPass == false))
 			{
 				string text = MLString.Text00124;
-				text = string.Format(MLString.Text00125, MLExtension.prefix_name(stage1),
-					MLExtension.name(stage1), DifficultyInfo.GetDifficultyName((DifficultyType)(stage1.difficulty)));
+				text = string.Format(MLString.Text00125, MLExtension.prefix_name(lockStage),
+					MLExtension.name(lockStage), DifficultyInfo.GetDifficultyName((DifficultyType)(lockStage.difficulty)));
 				TopbarPanel.PopupTip(string.Empty, text);
 				return;
 			}

@@ -58,26 +58,26 @@ public class WidgetStateTitle : WidgetState
         long lifer = 0;
         for (int j = 0; j < GameRuntimeData.userinfo.every_bought_id.Count; j++)
         {
-            int ib = GameRuntimeData.userinfo.every_bought_id[j];
-            Title tib = GameInfoDatabase.FindTitle(ib);
+            int boughtId = GameRuntimeData.userinfo.every_bought_id[j];
+            Title boughtTitle = GameInfoDatabase.FindTitle(boughtId);
             // Ids with no matching title are skipped here, as they are in UpdateData and
             // UpdateTitleTable when filling owntitle.
-            if (tib != null)
+            if (boughtTitle != null)
             {
-                SumAttr(tib.attr_1, tib.attr_value_1, out atk, out matk, out def, out mdef, out life);
+                SumAttr(boughtTitle.attr_1, boughtTitle.attr_value_1, out atk, out matk, out def, out mdef, out life);
                 patkr += atk;
                 matkr += matk;
                 defr += def;
                 mdefr += mdef;
                 lifer += life;
 
-                SumAttr(tib.attr_2, tib.attr_value_2, out atk, out matk, out def, out mdef, out life);
+                SumAttr(boughtTitle.attr_2, boughtTitle.attr_value_2, out atk, out matk, out def, out mdef, out life);
                 patkr += atk;
                 matkr += matk;
                 defr += def;
                 mdefr += mdef;
                 lifer += life;
-                SumAttr(tib.attr_3, tib.attr_value_3, out atk, out matk, out def, out mdef, out life);
+                SumAttr(boughtTitle.attr_3, boughtTitle.attr_value_3, out atk, out matk, out def, out mdef, out life);
                 patkr += atk;
                 matkr += matk;
                 defr += def;
@@ -208,28 +208,28 @@ public class WidgetStateTitle : WidgetState
         achievetitle.Clear();
         activitytitle.Clear();
         owntitle.Clear();
-        List<Title> aa = GameInfoDatabase.info.title;
+        List<Title> allTitles = GameInfoDatabase.info.title;
         for (int j = 0; j < GameRuntimeData.userinfo.every_bought_id.Count; j++)
         {
-            int ib = GameRuntimeData.userinfo.every_bought_id[j];
-            Title tib = GameInfoDatabase.FindTitle(ib);
-            if (tib != null)
+            int boughtId = GameRuntimeData.userinfo.every_bought_id[j];
+            Title boughtTitle = GameInfoDatabase.FindTitle(boughtId);
+            if (boughtTitle != null)
             {
-                owntitle.Add(tib);
+                owntitle.Add(boughtTitle);
             }
         }
-        for (int i = 0; i < aa.Count; i++)
+        for (int i = 0; i < allTitles.Count; i++)
         {
-            if (aa[i].type == 1)
+            if (allTitles[i].type == 1)
             {
-                achievetitle.Add(aa[i]);
+                achievetitle.Add(allTitles[i]);
             }
         }
-        for (int i = 0; i < aa.Count; i++)
+        for (int i = 0; i < allTitles.Count; i++)
         {
-            if (aa[i].type == 2)
+            if (allTitles[i].type == 2)
             {
-                activitytitle.Add(aa[i]);
+                activitytitle.Add(allTitles[i]);
             }
         }
 
@@ -244,30 +244,30 @@ public class WidgetStateTitle : WidgetState
     /// </summary>
     void UpdateTitleTable()
     {
-        List<Title> aa = GameInfoDatabase.info.title;
+        List<Title> allTitles = GameInfoDatabase.info.title;
         for (int j = 0; j < GameRuntimeData.userinfo.every_bought_id.Count; j++)
         {
-            int ib = GameRuntimeData.userinfo.every_bought_id[j];
-            Title tib = GameInfoDatabase.FindTitle(ib);
-            if (tib != null)
+            int boughtId = GameRuntimeData.userinfo.every_bought_id[j];
+            Title boughtTitle = GameInfoDatabase.FindTitle(boughtId);
+            if (boughtTitle != null)
             {
-                owntitle.Add(tib);
+                owntitle.Add(boughtTitle);
             }
         }
         InitOwnTitle();
-        for (int i = 0; i < aa.Count; i++)
+        for (int i = 0; i < allTitles.Count; i++)
         {
-            if (aa[i].type == 1)
+            if (allTitles[i].type == 1)
             {
-                achievetitle.Add(aa[i]);
+                achievetitle.Add(allTitles[i]);
             }
         }
         InitAchieveTitle();
-        for (int i = 0; i < aa.Count; i++)
+        for (int i = 0; i < allTitles.Count; i++)
         {
-            if (aa[i].type == 2)
+            if (allTitles[i].type == 2)
             {
-                activitytitle.Add(aa[i]);
+                activitytitle.Add(allTitles[i]);
             }
         }
         InitActivityTitle();
@@ -633,15 +633,15 @@ public static class Util
             string[] timeid = uidstr.Split('|');
             for (int i = 0; i < timeid.Length; i++)
             {
-                string[] aa = timeid[i].Split(':');
-                // int.Parse throws on an entry that is not a number, and aa[1] requires every
+                string[] entry = timeid[i].Split(':');
+                // int.Parse throws on an entry that is not a number, and entry[1] requires every
                 // entry to contain a ':'.
-                int aaid = int.Parse(aa[0]);
-                if (aaid == id)
+                int entryId = int.Parse(entry[0]);
+                if (entryId == id)
                 {
-                    System.DateTime a = MyTime.ConvertUnixTimeToDateTime(int.Parse(aa[1]));
+                    System.DateTime timeoutDate = MyTime.ConvertUnixTimeToDateTime(int.Parse(entry[1]));
                     label_timeout.gameObject.SetActive(true);
-                    label_timeout.text = string.Format(MLString.tiletimeout, a.Year, a.Month, a.Day);
+                    label_timeout.text = string.Format(MLString.tiletimeout, timeoutDate.Year, timeoutDate.Month, timeoutDate.Day);
                     break;
                 }
             }
@@ -682,16 +682,16 @@ public static class Util
         }
         else
         {
-            bool flag = false;
+            bool owned = false;
             for (int i = 0; i < GameRuntimeData.userinfo.every_bought_id.Count; i++)
             {
                 if (list[index].id == GameRuntimeData.userinfo.every_bought_id[i])
                 {
-                    flag = true;
+                    owned = true;
                     break;
                 }
             }
-            if (flag)
+            if (owned)
             {
                 tis.status = 1;
             }

@@ -47,10 +47,10 @@ public class WidgetStateUserInfoName : WidgetState
 		GenericHelper.NGUIOnClickSound(this.mUIRoot, "btn_confirm", new UIEventListener.VoidDelegate(this.OnBtnConfirm), string.Empty);
 		GenericHelper.NGUIOnClickSound(this.mUIRoot, "btn_cancel", new UIEventListener.VoidDelegate(this.OnBtnCancel), string.Empty);
 		GenericHelper.NGUIOnClick(this.mUIRoot, "btn_bg", new UIEventListener.VoidDelegate(this.OnBtnCancel));
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "input_nickname", false);
-		if (gameObject != null)
+		GameObject inputObject = GenericHelper.FindChildByName(this.mUIRoot, "input_nickname", false);
+		if (inputObject != null)
 		{
-			this.m_input = gameObject.GetComponent<UIInput>();
+			this.m_input = inputObject.GetComponent<UIInput>();
 			this.m_input.value = GameRuntimeData.userinfo.nickname;
 		}
 
@@ -85,12 +85,12 @@ public class WidgetStateUserInfoName : WidgetState
 			return;
 		}
         // When a rename card is owned the request is sent at once, with no confirmation.
-        int num = GameRuntimeData.GetItemCount(GameInfoDatabase.ChangeNameCardID);
-		if (num > 0)
+        int renameCardCount = GameRuntimeData.GetItemCount(GameInfoDatabase.ChangeNameCardID);
+		if (renameCardCount > 0)
 		{
-			replaceNameRequest replaceNameRequest = new replaceNameRequest();
-            replaceNameRequest.Name = m_input.value;
-			WWWRequest wwwrequest = WWWRequestHelper.SendRequest2<replaceNameRequest, Card2pb.PublicIntResponse>(WWWURL.replaceNickName, replaceNameRequest, new Action<PublicIntResponse>(this.ReplaceNameCallback), true, true, 100f);
+			replaceNameRequest request = new replaceNameRequest();
+            request.Name = m_input.value;
+			WWWRequest wwwrequest = WWWRequestHelper.SendRequest2<replaceNameRequest, Card2pb.PublicIntResponse>(WWWURL.replaceNickName, request, new Action<PublicIntResponse>(this.ReplaceNameCallback), true, true, 100f);
 		}
 		else
 		{
@@ -101,9 +101,9 @@ public class WidgetStateUserInfoName : WidgetState
 			{
 				MessageBoxMgr.instance.PopDialog(string.Format(MLString.diamonrename, farm_land), delegate
 				{
-					replaceNameRequest replaceNameRequest2 = new replaceNameRequest();
-                    replaceNameRequest2.Name = m_input.value;
-					WWWRequest wwwrequest2 = WWWRequestHelper.SendRequest2<replaceNameRequest, Card2pb.PublicIntResponse>(WWWURL.replaceNickName, replaceNameRequest2, new Action<PublicIntResponse>(this.ReplaceNameCallback), true, true, 100f);
+					replaceNameRequest request = new replaceNameRequest();
+                    request.Name = m_input.value;
+					WWWRequest wwwrequest = WWWRequestHelper.SendRequest2<replaceNameRequest, Card2pb.PublicIntResponse>(WWWURL.replaceNickName, request, new Action<PublicIntResponse>(this.ReplaceNameCallback), true, true, 100f);
 				});
 			}
 			else

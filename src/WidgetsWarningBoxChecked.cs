@@ -15,17 +15,17 @@ public class WidgetsWarningBoxChecked : SceneState
 
 	public static WidgetsWarningBoxChecked Create(WarningBoxData data, bool checked_default, Action<bool> is_checked, Action<bool> confirmcallback)
 	{
-		GameObject gameObject = NGUITools.AddChild(StateManager.share.ngui_2d_root);
-		WidgetsWarningBoxChecked widgetsWarningBoxChecked = gameObject.AddComponent<WidgetsWarningBoxChecked>();
-		widgetsWarningBoxChecked.gameObject.name = "warning box checked";
-		widgetsWarningBoxChecked.data = data;
-		widgetsWarningBoxChecked.is_check = checked_default;
-		widgetsWarningBoxChecked.checkCallback = is_checked;
-		widgetsWarningBoxChecked.confirmcallback = confirmcallback;
+		GameObject boxObject = NGUITools.AddChild(StateManager.share.ngui_2d_root);
+		WidgetsWarningBoxChecked widget = boxObject.AddComponent<WidgetsWarningBoxChecked>();
+		widget.gameObject.name = "warning box checked";
+		widget.data = data;
+		widget.is_check = checked_default;
+		widget.checkCallback = is_checked;
+		widget.confirmcallback = confirmcallback;
 		// Called only after the fields above are assigned, because OnEnter reads data and
 		// is_check.
-		widgetsWarningBoxChecked.OnEnter();
-		return widgetsWarningBoxChecked;
+		widget.OnEnter();
+		return widget;
 	}
 
 	public override void OnEnter()

@@ -40,11 +40,11 @@ public class YseraDreamItem : MonoBehaviour
 	{
 		this.ui = base.gameObject.GetComponent<yesraitem>();
 		this.mstorystage = storystage;
-		List<StoryEnemy> list = GameInfoDatabase.info_story.storyEnemy.FindAll((StoryEnemy x) => x.story_id == storystage.id);
+		List<StoryEnemy> storyEnemies = GameInfoDatabase.info_story.storyEnemy.FindAll((StoryEnemy x) => x.story_id == storystage.id);
 		// Stays an empty Enemy when no listed enemy has is_boss == 1. With several bosses, the
 		// last in list order wins.
 		Enemy boss = new Enemy();
-		foreach (StoryEnemy storyenemy in list)
+		foreach (StoryEnemy storyenemy in storyEnemies)
 		{
 			Enemy enemy = GameInfoDatabase.FindEnemy(storyenemy.enemy_id);
 			if (enemy.is_boss == 1)

@@ -12,14 +12,14 @@ public class uv_animation_sprint : MonoBehaviour
 
     void Update ()
     {
-        // index counts frames since startup, and index2 counts finished rows of Size_X frames. For
+        // index counts frames since startup, and row counts finished rows of Size_X frames. For
         // example, frame 15 on 4 columns gives 15/4 = 3.75, which leaves U at 0.75, the fourth
         // column.
         float index = Mathf.Floor(Time.time * Animation_Speed);
-        float index2 = Mathf.Floor(Time.time * Animation_Speed / Size_X);
+        float row = Mathf.Floor(Time.time * Animation_Speed / Size_X);
 
         float count_X = index / Size_X;
-        float count_Y = index2 / Size_Y;
+        float count_Y = row / Size_Y;
 
         newOffsetU = count_X;
         newOffsetV = -1.0F/Size_Y  - count_Y;
