@@ -121,7 +121,7 @@ public class BattleDataHelper : UnityEngine.MonoBehaviour {
         m_playerSpawnID = nextspawn;
 
         Card2pb.StoryStage stage = GameInfoDatabase.FindStage(GameRuntimeData.currentStage);
-        if (stage.battle_type == 2 && stage.is_challenge == 8)
+        if (stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
         {
             BattleDataHelper.Instance.ResetWave();
         }

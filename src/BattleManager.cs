@@ -1287,12 +1287,12 @@ public class BattleManager : MonoBehaviour
             if (enemy.rewards == null)
                 enemy.rewards = new List<RandRewardDetail>();
         }
-        var treasureBoxList = enemyList.FindAll(x => IsTreasure((EnemyAIType)x.ai_type) && x.ai_type != 15);
-        var hiddenPointList = enemyList.FindAll(x => x.ai_type == 17);
-        var tubList = enemyList.FindAll(x => x.ai_type == 15);
+        var treasureBoxList = enemyList.FindAll(x => IsTreasure((EnemyAIType)x.ai_type) && x.ai_type != (int)EnemyAIType.Tub);
+        var hiddenPointList = enemyList.FindAll(x => x.ai_type == (int)EnemyAIType.ConsumerCoin);
+        var tubList = enemyList.FindAll(x => x.ai_type == (int)EnemyAIType.Tub);
         var eliteList = enemyList.FindAll(x => x.is_boss == 1);
         var bossList = enemyList.FindAll(x => x.is_boss == 2);
-        var normalEnemyList = enemyList.FindAll(x => x.ai_type == 0 && !(x.is_boss == 1));
+        var normalEnemyList = enemyList.FindAll(x => x.ai_type == (int)EnemyAIType.Default && !(x.is_boss == 1));
         if (debugDeliver) sb.AppendLine("deliver to boss 2 item, boss reward count: " + bossReward.Count);
 		if(GameRuntimeData.currentStage == 1103)
 		{
@@ -1362,7 +1362,7 @@ public class BattleManager : MonoBehaviour
             sb.AppendLine("----- stats -----");
             foreach (var enemy in normalEnemyList)
             {
-                var thereward = enemy.rewards.Find(x=>x.type==1);
+                var thereward = enemy.rewards.Find(x=>x.type==(int)RewardType.Gold);
                 if (thereward != null)
                 {
                     allCointCount += thereward.object_num;
@@ -1903,11 +1903,11 @@ public class BattleManager : MonoBehaviour
 			var response_enemy = BattleDataHelper.Instance.enemyPropertyList[i];
 			if (battle_skill)
             {
-                if (response_enemy.ai_type != 5
-					&& response_enemy.ai_type != 12
-					&& response_enemy.ai_type != 9
-					&& response_enemy.ai_type != 14
-					&& response_enemy.ai_type != 10)
+                if (response_enemy.ai_type != (int)EnemyAIType.Model
+					&& response_enemy.ai_type != (int)EnemyAIType.OurBuilding
+					&& response_enemy.ai_type != (int)EnemyAIType.MeteorShower
+					&& response_enemy.ai_type != (int)EnemyAIType.Friend
+					&& response_enemy.ai_type != (int)EnemyAIType.BuffItem)
                 {
                     if (response_enemy.skills.Count > 0 && BattleSkillManager.share != null)
                     {
@@ -2282,7 +2282,7 @@ public class BattleManager : MonoBehaviour
 						return;
                     if (BattleDataHelper.Instance.wave > 1)
                     {
-						if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+						if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 						{
 							// 不显示波次
 						}
@@ -2299,7 +2299,7 @@ public class BattleManager : MonoBehaviour
 					int gold_rush_sep = 0;
 					int gold_rush_sep_index = 0;
 					List<EnemyProperty> enemyPropertyList = null;
-					if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+					if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 					{					
 						var original_level = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_enemy_original_level;
 						var next = GameInfoDatabase.gameinfoConfig.baseConfig.gold_rush_next_wave_level_add;
@@ -2332,7 +2332,7 @@ public class BattleManager : MonoBehaviour
 						{
 							continue;
 						}
-						if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+						if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 						{
 							if(q.wave != BattleDataHelper.Instance.wave)
 							{
@@ -2348,7 +2348,7 @@ public class BattleManager : MonoBehaviour
 						}
 
 						EnemyProperty np = null;
-						if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+						if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 						{
 							for(int j=gold_rush_sep_index; j<gold_rush_sep_index+gold_rush_sep; j++)
 							{
@@ -2377,9 +2377,9 @@ public class BattleManager : MonoBehaviour
 						}
 
 						if (enemyData.ai_type == (int)EnemyAIType.Default
-							|| enemyData.ai_type == 17
-							|| enemyData.ai_type == 19
-							|| enemyData.ai_type == 20)
+							|| enemyData.ai_type == (int)EnemyAIType.ConsumerCoin
+							|| enemyData.ai_type == (int)EnemyAIType.ConsumerTime
+							|| enemyData.ai_type == (int)EnemyAIType.ConsumerSpeed)
 						{
 							totalEnemyInWave++;
 						}
@@ -2388,7 +2388,7 @@ public class BattleManager : MonoBehaviour
 						++gkcount;
 					}
 
-					if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+					if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 					{
 						if(gkcount > 0)
 						{
@@ -2426,7 +2426,7 @@ public class BattleManager : MonoBehaviour
 		{
 			enemy = CreateEnemyFromData(data, false);
 			
-			if(stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+			if(stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 			{
 				enemy.ShowAppearFx(enemy.runtimeData.isBoss);
 			}
@@ -2484,7 +2484,7 @@ public class BattleManager : MonoBehaviour
 			enemy.callWhenDeath += OnPlayerDeath;
 			enemy.ToStateIdle();
 			enemylist.Add(enemy);
-            if (stage != null && stage.battle_type == 2 && stage.is_challenge == 8)
+            if (stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
             {
                 enemy.ShowAppearFx(enemy.runtimeData.isBoss);
             }
@@ -3082,7 +3082,7 @@ private void checkskillguide()
         fade_sprite.alpha = 1f;
         yield return null;
 
-		if (stage.battle_type == 2 && stage.is_challenge == 8)
+		if (stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay)
 		{
             foreach (var s in enemylist)
             {
@@ -3603,7 +3603,7 @@ private void checkskillguide()
 		var curStage = GameRuntimeData.currentStage;
 		var stage = GameInfoDatabase.FindStage(curStage);
 		if(BattleStatus.battleType == BattleType.trap || BattleStatus.battleType == BattleType.Relay || BattleStatus.battleType == BattleType.UnionBoss
-			|| (stage != null && stage.battle_type == 2 && stage.is_challenge == 8))
+			|| (stage != null && stage.battle_type == 2 && stage.is_challenge == (int)ChallengeType.Relay))
 		{
             m_winner = Winner.Self;
         }
@@ -3678,7 +3678,7 @@ private void checkskillguide()
 	    var curStage = GameRuntimeData.currentStage;
 	    var stage = GameInfoDatabase.FindStage(curStage);
         bool battle_skill = false;
-        if (stage != null && stage.battle_type == 2 && stage.is_challenge==8)
+        if (stage != null && stage.battle_type == 2 && stage.is_challenge==(int)ChallengeType.Relay)
             battle_skill = true;
 		if (get_livePlayers == 0 || BattleUIMain.share.battleTimeout)
 		{

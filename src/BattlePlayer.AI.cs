@@ -425,7 +425,7 @@ public partial class BattlePlayer : BasePlayer {
 		}		
 		if (LockTarget.side == WhichSide.Enemy) {
 			// Enemies with ai_type 17 are never picked for a normal attack.
-			if (LockTarget.runtimeData.ai_type == 17){
+			if (LockTarget.runtimeData.ai_type == (int)EnemyAIType.ConsumerCoin){
 				return false;
 			}
 		}

@@ -467,7 +467,7 @@ public partial class BattlePlayer : BasePlayer
         if (!CheckLockTarget || LockTarget.runtimeData.isTreasure)
             return false;
         // Enemies with ai_type 17 are never rushed at.
-        if (LockTarget.side == WhichSide.Enemy && LockTarget.runtimeData.ai_type == 17)
+        if (LockTarget.side == WhichSide.Enemy && LockTarget.runtimeData.ai_type == (int)EnemyAIType.ConsumerCoin)
             return false;
         float inrange = IsInRangeFromMe(LockTarget, atkrange, true);
         // A non-negative result means the target is in range, so the skill is cast now.

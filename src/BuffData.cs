@@ -303,11 +303,11 @@ public class BuffData
 	public bool IsRaceGuard(BattleCardData attacker, AttackType attackType)
 	{
 		int type = (int)effect_type;
-		if (type == 119)
+		if (type == (int)SkillEffectType.PhysicGuard)
 		{
 			return attackType == AttackType.Physic;
 		}
-		if (type == 120)
+		if (type == (int)SkillEffectType.MagicGuard)
 		{
 			return attackType == AttackType.Magic;
 		}

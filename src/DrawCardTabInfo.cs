@@ -183,7 +183,7 @@ public class DrawCardTabInfo
             {
                 if (t == DrawCardTabBase.PickUpType.Mix)
                 {
-                    if (pickupObj.type == 7)
+                    if (pickupObj.type == (int)RewardType.Card)
                     {
                         pickUpIdList.Add(pickupObj.id);
                     }

@@ -53,11 +53,11 @@ public abstract class EquipRelationBase
 			break;
 		case "both_atk":
 			result = string.Empty;
-			if (this.mUserCardData.Card.attack_type == 1)
+			if (this.mUserCardData.Card.attack_type == (int)AttackType.Physic)
 			{
 				result = MLString.wuatttextlong + text;
 			}
-			else if (this.mUserCardData.Card.attack_type == 2)
+			else if (this.mUserCardData.Card.attack_type == (int)AttackType.Magic)
 			{
 				result = MLString.faatttextlong + text;
 			}
@@ -109,7 +109,7 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 1)
+			if (equipChain.type == (int)EquipRelationType.STRENGTHEN)
 			{
 				list.Add(equipChain);
 			}
@@ -162,7 +162,7 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 2)
+			if (equipChain.type == (int)EquipRelationType.QUALITY)
 			{
 				list.Add(equipChain);
 			}
@@ -213,7 +213,7 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 3)
+			if (equipChain.type == (int)EquipRelationType.STAR)
 			{
 				list.Add(equipChain);
 			}
@@ -264,7 +264,7 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 4)
+			if (equipChain.type == (int)EquipRelationType.JEWEL)
 			{
 				list.Add(equipChain);
 			}

@@ -176,9 +176,9 @@ public class FlashTextForEuqipChain : FlashText
 				break;
 			case "both_atk":
 				if (usercardata != null) {
-					if (usercardata.Card.attack_type == 1) {
+					if (usercardata.Card.attack_type == (int)AttackType.Physic) {
 						_disdesc.Add (MLString.wuatttextlong);
-					} else if (usercardata.Card.attack_type == 2) {
+					} else if (usercardata.Card.attack_type == (int)AttackType.Magic) {
 						_disdesc.Add (MLString.faatttextlong);
 					} 
 				}	

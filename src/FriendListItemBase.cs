@@ -124,7 +124,7 @@ public class FriendListItemBase : MonoBehaviour
         if (staminaResetLabel != null)
         {
             // is_send == 1 shows hours left until the next local midnight.
-            if (friendInfo.is_send == 1)
+            if (friendInfo.is_send == (int)FriendSendType.Send)
             {
                 DateTime dayReset = DateTime.Now;
                 dayReset = dayReset.AddDays(1);

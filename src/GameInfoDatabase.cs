@@ -1444,7 +1444,7 @@ using UnityEngine;
 			
 			SkillDataInfo sdi = SkillConfigInfo.Share ().GetSkillDataInfo (skillid);
 			SkillEffectInfo effectInfo = null;
-			if (sdi.condition == 9) 
+			if (sdi.condition == (int)ConditionType.Passive) 
 			{
 				effectInfo = FindBuff (skillid);
 				if(effectInfo.effect_type != 0){

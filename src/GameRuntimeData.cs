@@ -1369,7 +1369,7 @@ public class GameRuntimeData
 			// Assumes reward_info has at least 7 entries. Any entry with status 1 turns the hint
 			// on.
 			for (int i = 0; i < 7; i++) {
-                if (op.reward_info[i].status == 1)
+                if (op.reward_info[i].status == (int)HuodongItem.ReceiveStatus.Receivable)
                 {
                     hintflag = true;
                 }

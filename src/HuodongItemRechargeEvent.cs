@@ -187,7 +187,7 @@ public class HuodongItemRechargeEvent : HuodongItem
         {
             // For a held card, status 0 means today's reward was already claimed (greyed button)
             // and status 1 means it can be claimed, with the hint shown.
-            if (mopt.reward_info[0].status == 0)
+            if (mopt.reward_info[0].status == (int)ReceiveStatus.Received)
             {
                 mlabmoth.text = MLString.Text_YiLingQu;
                 event_ui.btn_goto_recharge_1.GetComponent<UISprite>().spriteName = "new_all_zr_ann2";
@@ -207,12 +207,12 @@ public class HuodongItemRechargeEvent : HuodongItem
         if (GameRuntimeData.userinfo.lifelong_ticket > 0)
         {
             // A lifetime status other than 0 or 1 leaves the label and sprite as they were.
-            if (mopt.reward_info[1].status == 0)
+            if (mopt.reward_info[1].status == (int)ReceiveStatus.Received)
             {
                 mlablongterm.text = MLString.Text_YiLingQu;
                 event_ui.btn_goto_recharge_2.GetComponent<UISprite>().spriteName = "new_all_zr_ann2";
             }
-            else if (mopt.reward_info[1].status == 1)
+            else if (mopt.reward_info[1].status == (int)ReceiveStatus.Receivable)
             {
                 event_ui.sprite_hint_2.gameObject.SetActive(true);
                 mlablongterm.text = MLString.Text_LingQu;
@@ -367,7 +367,7 @@ public class HuodongItemRechargeEvent : HuodongItem
         // The hint is shown when any card reward has status 1, meaning it can be claimed.
         foreach (var item in mopt.reward_info)
         {
-            if (item.status == 1)
+            if (item.status == (int)ReceiveStatus.Receivable)
             {
                 ui.sprite_hint.gameObject.SetActive(true);
             }

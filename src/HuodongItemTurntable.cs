@@ -254,13 +254,13 @@ public class HuodongItemTurntable : HuodongItem
 		if (icon != null) {
 			icons = Icons.Get(icon);
 			icons.Init(detail);
-			if (detail.type != 7) {
+			if (detail.type != (int)RewardType.Card) {
 				icons.TipText = detail.object_num.ToString();
 			}
     		icons.EnableCollider();
 		}
 
-		if(detail.type == 7){
+		if(detail.type == (int)RewardType.Card){
 			// detail is captured per cell, so each preview opens the hero for that slot's reward.
 			GenericHelper.NGUIOnClickSound(icon, delegate(GameObject go) {
 				OnTurnTableReward(detail);
@@ -883,7 +883,7 @@ public class HuodongItemTurntable : HuodongItem
 		if (icon != null) {
 			icons = Icons.Get(icon);
 			icons.Init(detail);
-			if (detail.type != 7) {
+			if (detail.type != (int)RewardType.Card) {
 				icons.TipText = detail.object_num.ToString();
 			}
 			icons.EnableCollider();

@@ -93,7 +93,7 @@ public abstract class MissionItem : MonoBehaviour
 				// is_challenge 10 sets InHardDiff 2 and 9 sets InHardDiff 1, each only after the
 				// end stages of the linked chapters are passed (chapter ids carry the mode as an
 				// offset: normal 1..99, hard +100, elite +200); any other value means normal mode.
-				if (stageInfo.StoryStage.is_challenge == 10)
+				if (stageInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
 				{
 					var chapterId2 = storyStage.chapter_id - 200;
 					var chapterId3 = storyStage.chapter_id - 100;
@@ -109,7 +109,7 @@ public abstract class MissionItem : MonoBehaviour
 					}
 					StateStageSelect.InHardDiff = 2;
 				}
-				else if (stageInfo.StoryStage.is_challenge == 9)
+				else if (stageInfo.StoryStage.is_challenge == (int)ChallengeType.HardModel)
 				{
 					var baseChapterId = storyStage.chapter_id - 100;
 					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(baseChapterId);
