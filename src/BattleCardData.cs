@@ -487,31 +487,31 @@ public class BattleCardData
         // side are not compared. Skill mismatches are logged and set the result to false, but
         // nothing is overwritten here.
         for (int i = 0; skillList != null && playerCard.skillList != null && i < skillList.Count && i < playerCard.skillList.Count; ++i) {
-            SkillData sd1 = this.skillList[i];
-            SkillData sd2 = playerCard.skillList[i];
-            bool b = sd1.skill.CheckEverything(sd2.skill);
+            SkillData ownSkill = this.skillList[i];
+            SkillData otherSkill = playerCard.skillList[i];
+            bool b = ownSkill.skill.CheckEverything(otherSkill.skill);
             if (!b) {
                 ret = false;
-                debuginfo = sd1.name;
+                debuginfo = ownSkill.name;
             }
         }
 
         for (int i = 0; passiveSkillList != null && playerCard.passiveSkillList != null && i < passiveSkillList.Count && i < playerCard.passiveSkillList.Count; ++i) {
-            SkillData sd1 = passiveSkillList[i];
-            SkillData sd2 = playerCard.passiveSkillList[i];
-            bool b = sd1.skill.CheckEverything(sd2.skill);
+            SkillData ownSkill = passiveSkillList[i];
+            SkillData otherSkill = playerCard.passiveSkillList[i];
+            bool b = ownSkill.skill.CheckEverything(otherSkill.skill);
             if (!b) {
                 ret = false;
-                debuginfo = sd1.name;
+                debuginfo = ownSkill.name;
             }
         }
         for (int i = 0; passiveSkillList2 != null && playerCard.passiveSkillList2 != null && i < passiveSkillList2.Count && i < playerCard.passiveSkillList2.Count; ++i) {
-            SkillData sd1 = passiveSkillList2[i];
-            SkillData sd2 = playerCard.passiveSkillList2[i];
-            bool b = sd1.skill.CheckEverything(sd2.skill);
+            SkillData ownSkill = passiveSkillList2[i];
+            SkillData otherSkill = playerCard.passiveSkillList2[i];
+            bool b = ownSkill.skill.CheckEverything(otherSkill.skill);
             if (!b) {
                 ret = false;
-                debuginfo = sd1.name;
+                debuginfo = ownSkill.name;
             }
         }
         return ret;

@@ -969,15 +969,15 @@ public class BattleManager : MonoBehaviour
 			    }
 			    else
 			    {
-				    BattleCardData mycard1 = new BattleCardData();
-				    mycard1.CopyFrom(rp.Property);
-				    myPlayerData.Add(mycard1);
-				    BattlePlayer p1 = null;
-				    p1 = BattlePlayer.Create<BattleNPC>(mycard1);
-				    p1.callWhenDeath += OnPlayerDeath;
-				    p1.callWhenDamage += OnPlayerDamage;
-				    p1.CacheIconRes();
-				    rp.p = p1;
+				    BattleCardData relayData = new BattleCardData();
+				    relayData.CopyFrom(rp.Property);
+				    myPlayerData.Add(relayData);
+				    BattlePlayer relayNpc = null;
+				    relayNpc = BattlePlayer.Create<BattleNPC>(relayData);
+				    relayNpc.callWhenDeath += OnPlayerDeath;
+				    relayNpc.callWhenDamage += OnPlayerDamage;
+				    relayNpc.CacheIconRes();
+				    rp.p = relayNpc;
 			    }
 			}
 		}
@@ -1222,8 +1222,8 @@ public class BattleManager : MonoBehaviour
 		
 		var p_ = tochange.get_transform.position;
 		p_.x -= 10000;
-		var p2 = mControlledPlayer.get_transform;
-		if (p2 != null)
+		var controlledTransform = mControlledPlayer.get_transform;
+		if (controlledTransform != null)
 			p_ = mControlledPlayer.get_transform.position;
 		
 		var tmp = mControlledPlayer;
@@ -1808,28 +1808,28 @@ public class BattleManager : MonoBehaviour
 
 			int teamTower_enemy = BattleStatus.TeamNo==2 ? BattleStatus.Team1TowerID : BattleStatus.Team2TowerID;
 			int towerSpawnPoint_Enemy = BattleStatus.TeamNo==2 ? 999 : 998;
-			Enemy def_enemycard2 = GameInfoDatabase.FindEnemy(teamTower_enemy);
-			BattleCardData data2 = new BattleCardData();
-			data2.CopyFrom(def_enemycard2, teamTower_enemy, level);
-			data2.side = BasePlayer.WhichSide.Enemy;
-			data2.ai_type = (int)EnemyAIType.Building;
-			data2.user_id = TeamSyncDataHandler.EnemyTeamLeaderID();
-			data2.position = 5;
-			data2.scene = 1;
-			data2.point = towerSpawnPoint_Enemy;
-			data2.group = 1;
+			Enemy def_enemycard_enemy = GameInfoDatabase.FindEnemy(teamTower_enemy);
+			BattleCardData data_enemy = new BattleCardData();
+			data_enemy.CopyFrom(def_enemycard_enemy, teamTower_enemy, level);
+			data_enemy.side = BasePlayer.WhichSide.Enemy;
+			data_enemy.ai_type = (int)EnemyAIType.Building;
+			data_enemy.user_id = TeamSyncDataHandler.EnemyTeamLeaderID();
+			data_enemy.position = 5;
+			data_enemy.scene = 1;
+			data_enemy.point = towerSpawnPoint_Enemy;
+			data_enemy.group = 1;
 			
 			if(TeamSyncDataHandler.EnemyIsRobot())
 			{
 				if(bLeader)
 				{
-					data2.ControllerID = accountId;
+					data_enemy.ControllerID = accountId;
 				}
 			}
 			
 			BattlePlayer enemyTower = null;
 			enemyTeamPlayer	= null;
-			enemyTower = BattlePlayer.Create<Tower>(data2);
+			enemyTower = BattlePlayer.Create<Tower>(data_enemy);
 			enemyTower.isPlayer = false;
 			enemyTower.callWhenDeath += OnPlayerDeath;
 			enemyTower.callWhenDamage += OnPlayerDamage;
@@ -3469,8 +3469,8 @@ private void checkskillguide()
 		yield return new WaitForSeconds (1.2f);
 		Vector3 pos = BattleCamera.share.battleCamera.WorldToScreenPoint(enemyBoss.transform.position);
 		pos.z = 0;
-		Vector3 pos2 = UICamera.currentCamera.ScreenToWorldPoint(pos);
-		StateBattleMain.share.ShowhandGuide (pos2);
+		Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(pos);
+		StateBattleMain.share.ShowhandGuide (uiPos);
 		GankTargetPlayer = null;
 		IsStartGankGuide = true;
 	  }

@@ -502,16 +502,16 @@ public partial class BattlePlayer : BasePlayer {
 		}
 		List<BattlePlayer> lsEn = m_selectTargetHelper.FindInArea(viewer,
 			range, GetEnemyList(),isSelf);//找敌对          
-		List<BattlePlayer> ls2 = new List<BattlePlayer>();
+		List<BattlePlayer> targetable = new List<BattlePlayer>();
 		foreach (BattlePlayer rb in lsEn) {
 			// Summon traps and hidden units are never picked as auto targets.
 			if(rb.runtimeData.isSummonTrap || rb.runtimeData.HasBuff(SkillEffectType.Hidden) != null)
 				continue;
-			ls2.Add(rb);
+			targetable.Add(rb);
 		}
 
 		lsEn.Clear();
-		lsEn.AddRange(ls2);
+		lsEn.AddRange(targetable);
 
 		// ai_mode picks the target rule: 2 highest attack, 3 lowest life, 4 backline, 0 or 1
 		// closest. Other values find nothing.

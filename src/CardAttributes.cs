@@ -267,8 +267,8 @@ public class CardAttributes
 	/// </summary>
 	public void Add(string name, float value)
 	{
-		float value2 = this.GetValue(name);
-		value2 += value;
-		this.SetValue(name, value2);
+		float sum = this.GetValue(name);
+		sum += value;
+		this.SetValue(name, sum);
 	}
 }

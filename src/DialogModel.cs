@@ -36,12 +36,12 @@ public class DialogModel : DialogBase
         modelInfos[0].Parent = ((!(left == null)) ? left.transform : null);
         // Both "left" and "right" children must exist in the prefab; the null checks above only
         // guard Parent, and this lookup would throw without them.
-        var camera1 = left.FindChildByName("Camera");
-        modelInfos[0].Camera = camera1.GetComponent<Camera>();
+        var leftCamera = left.FindChildByName("Camera");
+        modelInfos[0].Camera = leftCamera.GetComponent<Camera>();
         var right = root3d.FindChildByName("right");
         modelInfos[1].Parent = ((!(right == null)) ? right.transform : null);
-        var camera2 = right.FindChildByName("Camera");
-        modelInfos[1].Camera = camera2.GetComponent<Camera>();
+        var rightCamera = right.FindChildByName("Camera");
+        modelInfos[1].Camera = rightCamera.GetComponent<Camera>();
     }
 
     /// <summary>
@@ -244,18 +244,18 @@ public class DialogModel : DialogBase
                     // A new material is created on every Dark call, and the original's mask
                     // texture is preferred over its main texture so the silhouette stays the same.
                     Shader shader = Shader.Find("VertexLit");
-                    Material material2 = new Material(shader);
-                    material2.color = new Color(1f, 1f, 1f);
-                    material2.SetColor("_Emission", new Color(0.1f, 0.1f, 0.1f, 0.1f));
+                    Material darkMaterial = new Material(shader);
+                    darkMaterial.color = new Color(1f, 1f, 1f);
+                    darkMaterial.SetColor("_Emission", new Color(0.1f, 0.1f, 0.1f, 0.1f));
                     if (material.HasProperty("_Mask_tex"))
                     {
-                        material2.mainTexture = material.GetTexture("_Mask_tex");
+                        darkMaterial.mainTexture = material.GetTexture("_Mask_tex");
                     }
                     else if (material.HasProperty("_MainTex"))
                     {
-                        material2.mainTexture = material.mainTexture;
+                        darkMaterial.mainTexture = material.mainTexture;
                     }
-                    skinnedMeshRenderer.material = material2;
+                    skinnedMeshRenderer.material = darkMaterial;
                 }
                 isLight = false;
             }

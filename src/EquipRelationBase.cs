@@ -116,7 +116,7 @@ public abstract class EquipRelationBase
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -124,14 +124,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		// With fewer than six items, the next goal is always the lowest tier, whatever the current
 		// minimum is.
@@ -169,7 +169,7 @@ public abstract class EquipRelationBase
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -177,14 +177,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{
@@ -220,7 +220,7 @@ public abstract class EquipRelationBase
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -228,14 +228,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{
@@ -271,7 +271,7 @@ public abstract class EquipRelationBase
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -279,14 +279,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{

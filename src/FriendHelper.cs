@@ -36,34 +36,34 @@ public class FriendHelper
 			// Status 1 means success; statuses 2 to 4 have their own messages, and anything else
 			// shows the generic error.
 			if (response.status == 1) {
-				WarningBoxData warningBoxData5 = new WarningBoxData ();
-				warningBoxData5.body = MLString.Text00578;
-				warningBoxData5.Button1String = MLString.Text_QueDing;
-				TStateWarningBox.Create (warningBoxData5, delegate(int i) {
+				WarningBoxData warningBox = new WarningBoxData ();
+				warningBox.body = MLString.Text00578;
+				warningBox.Button1String = MLString.Text_QueDing;
+				TStateWarningBox.Create (warningBox, delegate(int i) {
 					if (onSuccess != null) {
 						onSuccess ();
 					}
 				});
 			} else if (response.status == 2) {
-				WarningBoxData warningBoxData4 = new WarningBoxData ();
-				warningBoxData4.body = MLString.Text00579;
-				TStateWarningBox.Create (warningBoxData4, delegate(int i) {
+				WarningBoxData warningBox = new WarningBoxData ();
+				warningBox.body = MLString.Text00579;
+				TStateWarningBox.Create (warningBox, delegate(int i) {
 					if (onError != null) {
 						onError ();
 					}
 				});
 			} else if (response.status == 3) {
-				WarningBoxData warningBoxData3 = new WarningBoxData ();
-				warningBoxData3.body = MLString.Text00580;
-				TStateWarningBox.Create (warningBoxData3, delegate(int i) {
+				WarningBoxData warningBox = new WarningBoxData ();
+				warningBox.body = MLString.Text00580;
+				TStateWarningBox.Create (warningBox, delegate(int i) {
 					if (onError != null) {
 						onError ();
 					}
 				});
 			} else if (response.status == 4) {
-				WarningBoxData warningBoxData2 = new WarningBoxData ();
-				warningBoxData2.body = MLString.Text00581;
-				TStateWarningBox.Create (warningBoxData2, delegate(int i) {
+				WarningBoxData warningBox = new WarningBoxData ();
+				warningBox.body = MLString.Text00581;
+				TStateWarningBox.Create (warningBox, delegate(int i) {
 					if (onError != null) {
 						onError ();
 					}

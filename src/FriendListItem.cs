@@ -96,14 +96,14 @@ public class FriendListItem : FriendListItemBase
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 3) {
-			WarningBoxData warningBox3 = new WarningBoxData ();
-			warningBox3.body = MLString.Text00587;
-			TStateWarningBox.Create (warningBox3, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00587;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else if (response.status == 4) {
-			WarningBoxData warningBox2 = new WarningBoxData ();
-			warningBox2.body = MLString.Text00588;
-			TStateWarningBox.Create (warningBox2, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00588;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else {
 			WarningBoxData warningBox = new WarningBoxData ();
@@ -162,9 +162,9 @@ public class FriendListItem : FriendListItemBase
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 2) {
-			WarningBoxData warningBox2 = new WarningBoxData ();
-			warningBox2.body = MLString.Text00589;
-			TStateWarningBox.Create (warningBox2, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00589;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else {
 			WarningBoxData warningBox = new WarningBoxData ();

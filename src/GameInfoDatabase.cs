@@ -771,7 +771,7 @@ using UnityEngine;
 
 		public static Card FindCard(long card_id)
 		{
-			Card card = info.card.Find(delegate(Card card2){return card2.id == card_id;});
+			Card card = info.card.Find(delegate(Card c){return c.id == card_id;});
 			if (card == null) {
 				Logger.Out(typeof(GameInfoDatabase),LogLevel.WARNING,"card id not found: " + card_id);
 			}
@@ -1230,8 +1230,8 @@ using UnityEngine;
 
 		public static Equip FindEquip(long equipId)
 		{
-			Equip equip2 = equip.equip.Find(delegate(Equip e) { return e.id == equipId; });
-			return equip2;
+			Equip found = equip.equip.Find(delegate(Equip e) { return e.id == equipId; });
+			return found;
 		}
 
 		public static EquipGoods FindEquipGoods(int goodsId)

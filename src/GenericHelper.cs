@@ -1104,10 +1104,10 @@ public class GenericHelper : ScriptableObject
         // Example: "slot_7" with "_" gives 7. Failure logs and returns -1, not the 0 the summary
         // says.
         int index = str.LastIndexOf(c);
-        string str1 = str.Substring(index + 1, str.Length - index - 1);
+        string suffix = str.Substring(index + 1, str.Length - index - 1);
 
         int num = -1;
-        bool ret = int.TryParse(str1, out num);
+        bool ret = int.TryParse(suffix, out num);
 
         if (ret)
         {

@@ -446,16 +446,16 @@ public class GuideManager : MonoBehaviour {
         {
             foreach (GuideSaveData sd in sdataFromServer.SaveDataDictionary.Values)
             {
-                bool flag = false;
-                foreach (GuideSaveData sd2 in gmSaveData.SaveDataDictionary.Values)
+                bool isKnown = false;
+                foreach (GuideSaveData localData in gmSaveData.SaveDataDictionary.Values)
                 {
-                    if (sd2.ID == sd.ID)
+                    if (localData.ID == sd.ID)
                     {
-                        flag = true;
+                        isKnown = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!isKnown)
                 {
                     gmSaveData.SaveDataDictionary.Add(sd.ID, sd);
                 }
@@ -1130,9 +1130,9 @@ public class GuideManager : MonoBehaviour {
         // 如果当前引导在进行中， 则返回
         if (currentGuide != GuideType.Null)
         {
-            int groupID2 = (int)currentGuide / 100;
+            int currentGroupID = (int)currentGuide / 100;
 
-            if (groupID == groupID2)
+            if (groupID == currentGroupID)
             {
                 if (GuideType < currentGuide)
                     return true;

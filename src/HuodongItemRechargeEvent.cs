@@ -97,10 +97,10 @@ public class HuodongItemRechargeEvent : HuodongItem
         //UI界面显示
         //Initrewardinfo
 
-        Icons icon1 = Icons.Get(event_ui.pgo_icon_month_1);
-        Icons icon2 = Icons.Get(event_ui.pgo_icon_month_2);
-        Icons icon3 = Icons.Get(event_ui.pgo_icon_permanent_1);
-        Icons icon4 = Icons.Get(event_ui.pgo_icon_permanent_2);
+        Icons monthIcon1 = Icons.Get(event_ui.pgo_icon_month_1);
+        Icons monthIcon2 = Icons.Get(event_ui.pgo_icon_month_2);
+        Icons permanentIcon1 = Icons.Get(event_ui.pgo_icon_permanent_1);
+        Icons permanentIcon2 = Icons.Get(event_ui.pgo_icon_permanent_2);
         List<RewardInfo> moneyMoth;
         // reward_info[0] holds the month card rewards and reward_info[1] the lifetime card
         // rewards; both blocks need at least two entries.
@@ -110,9 +110,9 @@ public class HuodongItemRechargeEvent : HuodongItem
             if (moneyMoth != null && moneyMoth.Count > 0)
             {
                 event_ui.pgo_icon_month_1.SetActive(true);
-                icon1.Init(moneyMoth[0]);
-                icon1.ShowObjectNum();
-                icon1.EnableCollider();
+                monthIcon1.Init(moneyMoth[0]);
+                monthIcon1.ShowObjectNum();
+                monthIcon1.EnableCollider();
                 UIEventListener.Get(event_ui.pgo_icon_month_1).onPress = Ontips;
 
                 // At most two reward icons are shown per card; extra rewards in the list are
@@ -120,9 +120,9 @@ public class HuodongItemRechargeEvent : HuodongItem
                 if (moneyMoth.Count > 1)
                 {
                     event_ui.pgo_icon_month_2.SetActive(true);
-                    icon2.Init(moneyMoth[1]);
-                    icon2.ShowObjectNum();
-                    icon2.EnableCollider();
+                    monthIcon2.Init(moneyMoth[1]);
+                    monthIcon2.ShowObjectNum();
+                    monthIcon2.EnableCollider();
                     UIEventListener.Get(event_ui.pgo_icon_month_2).onPress = Ontips;
                 }
                 else
@@ -144,17 +144,17 @@ public class HuodongItemRechargeEvent : HuodongItem
             if (moneyLongTerm != null && moneyLongTerm.Count > 0)
             {
                 event_ui.pgo_icon_permanent_1.SetActive(true);
-                icon3.Init(moneyLongTerm[0]);
-                icon3.ShowObjectNum();
-                icon3.EnableCollider();
+                permanentIcon1.Init(moneyLongTerm[0]);
+                permanentIcon1.ShowObjectNum();
+                permanentIcon1.EnableCollider();
                 UIEventListener.Get(event_ui.pgo_icon_permanent_1).onPress = Ontips;
 
                 if (moneyLongTerm.Count > 1)
                 {
                     event_ui.pgo_icon_permanent_2.SetActive(true);
-                    icon4.Init(moneyLongTerm[1]);
-                    icon4.ShowObjectNum();
-                    icon4.EnableCollider();
+                    permanentIcon2.Init(moneyLongTerm[1]);
+                    permanentIcon2.ShowObjectNum();
+                    permanentIcon2.EnableCollider();
                     UIEventListener.Get(event_ui.pgo_icon_permanent_2).onPress = Ontips;
                 }
                 else
@@ -323,31 +323,31 @@ public class HuodongItemRechargeEvent : HuodongItem
     }
     void Ontips(GameObject go, bool ispressed)
     {
-        List<RewardInfo> reward1 = RewardInfo.Convert(mopt.reward_info[0].reward);
-        List<RewardInfo> reward2 = RewardInfo.Convert(mopt.reward_info[1].reward);
+        List<RewardInfo> monthRewards = RewardInfo.Convert(mopt.reward_info[0].reward);
+        List<RewardInfo> permanentRewards = RewardInfo.Convert(mopt.reward_info[1].reward);
         // The pressed icon is identified by its GameObject name, so renaming these objects in the
         // prefab breaks the tips.
         if (go.name.Equals("pgo_icon_month_1"))
         {
-            minfo = reward1[0];
+            minfo = monthRewards[0];
         }
         else if (go.name.Equals("pgo_icon_month_2"))
         {
             // If the second reward does not exist, minfo keeps the reward from the previous press.
-            if (reward1.Count > 1)
+            if (monthRewards.Count > 1)
             {
-                minfo = reward1[1];
+                minfo = monthRewards[1];
             }
         }
         else if (go.name.Equals("pgo_icon_permanent_1"))
         {
-            minfo = reward2[0];
+            minfo = permanentRewards[0];
         }
         else if (go.name.Equals("pgo_icon_permanent_2"))
         {
-            if (reward2.Count > 1)
+            if (permanentRewards.Count > 1)
             {
-                minfo = reward2[1];
+                minfo = permanentRewards[1];
             }
         }
         if (ispressed)

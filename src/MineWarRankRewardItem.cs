@@ -25,21 +25,21 @@ public class MineWarRankRewardItem : MonoBehaviour
 		List<Card2pb.RandRewardDetail> list = GameInfoDatabase.FindReward(arena.reward_id);
 		// Slot objects must be named item0 to item4; Ontips maps a pressed slot back to its reward
 		// by that name.
-		GameObject item = GenericHelper.FindChildByName(base.gameObject, "item0", true);
+		GameObject item0 = GenericHelper.FindChildByName(base.gameObject, "item0", true);
+		GameObject item1 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
 		GameObject item2 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
 		GameObject item3 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
 		GameObject item4 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
-		GameObject item5 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
 		this.infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(item);
-		list2.Add(item2);
-		list2.Add(item3);
-		list2.Add(item4);
-		list2.Add(item5);
+		List<GameObject> itemlist = new List<GameObject>();
+		itemlist.Add(item0);
+		itemlist.Add(item1);
+		itemlist.Add(item2);
+		itemlist.Add(item3);
+		itemlist.Add(item4);
 		// All slots start hidden so slots left over from an earlier, larger reward list do not
 		// stay visible.
-		foreach (GameObject current in list2)
+		foreach (GameObject current in itemlist)
 		{
 			current.SetActive(false);
 		}
@@ -47,11 +47,11 @@ public class MineWarRankRewardItem : MonoBehaviour
 		{
 			int num = 0;
 			// More than five reward entries would index past the slot list and throw.
-			foreach (Card2pb.RandRewardDetail current2 in list)
+			foreach (Card2pb.RandRewardDetail reward in list)
 			{
-				UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-				UISprite uISprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
-				RewardInfo rewardInfo = new RewardInfo(current2);
+				UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(itemlist[num], "Texture_image", true);
+				UISprite uISprite = GenericHelper.FindChildWidgetByName<UISprite>(itemlist[num], "sprite_image", true);
+				RewardInfo rewardInfo = new RewardInfo(reward);
 				if (rewardInfo.ImageIsTexture)
 				{
 					uISprite.gameObject.SetActive(false);
@@ -64,31 +64,31 @@ public class MineWarRankRewardItem : MonoBehaviour
 					uISprite.spriteName = rewardInfo.ImageName;
 					uISprite.gameObject.SetActive(true);
 				}
-				UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+				UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(itemlist[num], "amount", true);
 				// infollist keeps the same order as the slots, so index n holds the reward shown
 				// in itemn.
 				this.infollist.Add(rewardInfo);
 				uILabel.text = rewardInfo.ObjectNum.ToString();
 				uILabel.gameObject.SetActive(true);
-				list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-				list2[num].SetActive(true);
-				UIEventListener.Get(list2[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
+				itemlist[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+				itemlist[num].SetActive(true);
+				UIEventListener.Get(itemlist[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
 				num++;
 			}
 		}
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
-		uILabel2.gameObject.SetActive(true);
+		UILabel rankLabel = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
+		rankLabel.gameObject.SetActive(true);
 		this.ui.texture_ranknum.gameObject.SetActive(false);
 		// A tier covering one rank shows that single rank, for example min 3, max 3 shows rank 3;
 		// otherwise it shows the range, such as 4 to 10.
 		if (arena.max_rank == rankindex && rankindex == arena.min_rank)
 		{
-			uILabel2.text = string.Format(MLString.ranktext, rankindex.ToString());
+			rankLabel.text = string.Format(MLString.ranktext, rankindex.ToString());
 		}
 		else
 		{
 			string text = string.Format(MLString.TextDiJiDaoDiJi, arena.min_rank, arena.max_rank);
-			uILabel2.text = text;
+			rankLabel.text = text;
 		}
 	}
 

@@ -95,13 +95,13 @@ public abstract class MissionItem : MonoBehaviour
 				// offset: normal 1..99, hard +100, elite +200); any other value means normal mode.
 				if (stageInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
 				{
-					var chapterId2 = storyStage.chapter_id - 200;
-					var chapterId3 = storyStage.chapter_id - 100;
-					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId2);
-					var chapterInfo2 = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId3);
-					var stageInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
-					var stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo2.EndStageID);
-					if (!stageInfo2.IsPass || !stageInfo3.IsPass)
+					var normalChapterId = storyStage.chapter_id - 200;
+					var hardChapterId = storyStage.chapter_id - 100;
+					var normalChapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(normalChapterId);
+					var hardChapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(hardChapterId);
+					var normalEndStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(normalChapterInfo.EndStageID);
+					var hardEndStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(hardChapterInfo.EndStageID);
+					if (!normalEndStageInfo.IsPass || !hardEndStageInfo.IsPass)
 					{
 						MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text00004, null, null, null);
 						this.destorySelf = false;
@@ -113,8 +113,8 @@ public abstract class MissionItem : MonoBehaviour
 				{
 					var baseChapterId = storyStage.chapter_id - 100;
 					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(baseChapterId);
-					var stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
-					if (!stageInfo3.IsPass)
+					var endStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
+					if (!endStageInfo.IsPass)
 					{
 						MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text00004, null, null, null);
 						this.destorySelf = false;

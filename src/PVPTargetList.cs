@@ -201,15 +201,15 @@ public class PVPTargetList : MonoBehaviour
             CardBaseInfo card = cardlist.Find(x => x.position == 1);
             if (card != null)
             {
-                Card card1 = GameInfoDatabase.FindCard(card.card_id);
+                Card cardConfig = GameInfoDatabase.FindCard(card.card_id);
 
-                if (card1 == null)
+                if (cardConfig == null)
                 {
                     Debug.LogError("not found card: " + card.card_id);
                     continue;
                 }
 
-                AssetBundleManager.Get().Load(card1.model);
+                AssetBundleManager.Get().Load(cardConfig.model);
             }
 			
 		}
@@ -249,13 +249,13 @@ public class PVPTargetList : MonoBehaviour
             // ShowModel takes the first card, which is the position-1 card because Set adds only
             // that one.
             CardBaseInfo card = cardlist[0];
-            Card card1 = GameInfoDatabase.FindCard(card.card_id);
-            if (card1 == null)
+            Card cardConfig = GameInfoDatabase.FindCard(card.card_id);
+            if (cardConfig == null)
             {
                 continue;
             }
             //创建模型
-            GameObject root = BasePlayer.CreateAnimatedModel(card1.model, card1.attack_fx, string.Empty,
+            GameObject root = BasePlayer.CreateAnimatedModel(cardConfig.model, cardConfig.attack_fx, string.Empty,
                 m_pivotlist[i].transform.position,
                 m_pivotlist[i].transform.eulerAngles);
 
