@@ -83,14 +83,14 @@ public class FriendListItem : FriendListItemBase
 	{
 		// Status 1 raises intimacy locally by one; status 2 only marks the gift as sent.
 		if (response.status == 1) {
-			this.mFriendInfo.is_send = 1;
+			this.mFriendInfo.is_send = (int)FriendSendType.Send;
 			this.mFriendInfo.intimacy++;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 2) {
-			this.mFriendInfo.is_send = 1;
+			this.mFriendInfo.is_send = (int)FriendSendType.Send;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
@@ -156,7 +156,7 @@ public class FriendListItem : FriendListItemBase
 	private void OnGet (PublicIntResponse response)
 	{
 		if (response.status == 1) {
-			this.mFriendInfo.is_receive = 1;
+			this.mFriendInfo.is_receive = (int)FriendReceiveType.Received;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
