@@ -53,11 +53,11 @@ public abstract class EquipRelationBase
 			break;
 		case "both_atk":
 			result = string.Empty;
-			if (this.mUserCardData.Card.attack_type == 1)
+			if (this.mUserCardData.Card.attack_type == (int)AttackType.Physic)
 			{
 				result = MLString.wuatttextlong + text;
 			}
-			else if (this.mUserCardData.Card.attack_type == 2)
+			else if (this.mUserCardData.Card.attack_type == (int)AttackType.Magic)
 			{
 				result = MLString.faatttextlong + text;
 			}
@@ -109,14 +109,14 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 1)
+			if (equipChain.type == (int)EquipRelationType.STRENGTHEN)
 			{
 				list.Add(equipChain);
 			}
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -124,14 +124,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		// With fewer than six items, the next goal is always the lowest tier, whatever the current
 		// minimum is.
@@ -162,14 +162,14 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 2)
+			if (equipChain.type == (int)EquipRelationType.QUALITY)
 			{
 				list.Add(equipChain);
 			}
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -177,14 +177,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{
@@ -213,14 +213,14 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 3)
+			if (equipChain.type == (int)EquipRelationType.STAR)
 			{
 				list.Add(equipChain);
 			}
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -228,14 +228,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{
@@ -264,14 +264,14 @@ public abstract class EquipRelationBase
 		List<EquipChain> list = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
-			if (equipChain.type == 4)
+			if (equipChain.type == (int)EquipRelationType.JEWEL)
 			{
 				list.Add(equipChain);
 			}
 		}
 		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		this.currentEquipChain = null;
-		EquipChain equipChain2 = null;
+		EquipChain nextEquipChain = null;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (minValue >= list[i].attribute)
@@ -279,14 +279,14 @@ public abstract class EquipRelationBase
 				this.currentEquipChain = list[i];
 				if (i != 0)
 				{
-					equipChain2 = list[i - 1];
+					nextEquipChain = list[i - 1];
 				}
 				break;
 			}
 		}
-		if (bIsNext && equipChain2 != null)
+		if (bIsNext && nextEquipChain != null)
 		{
-			this.currentEquipChain = equipChain2;
+			this.currentEquipChain = nextEquipChain;
 		}
 		if (this.AllEquipsInCard.Count < 6 && bIsNext)
 		{

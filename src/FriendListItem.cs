@@ -83,27 +83,27 @@ public class FriendListItem : FriendListItemBase
 	{
 		// Status 1 raises intimacy locally by one; status 2 only marks the gift as sent.
 		if (response.status == 1) {
-			this.mFriendInfo.is_send = 1;
+			this.mFriendInfo.is_send = (int)FriendSendType.Send;
 			this.mFriendInfo.intimacy++;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 2) {
-			this.mFriendInfo.is_send = 1;
+			this.mFriendInfo.is_send = (int)FriendSendType.Send;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 3) {
-			WarningBoxData warningBox3 = new WarningBoxData ();
-			warningBox3.body = MLString.Text00587;
-			TStateWarningBox.Create (warningBox3, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00587;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else if (response.status == 4) {
-			WarningBoxData warningBox2 = new WarningBoxData ();
-			warningBox2.body = MLString.Text00588;
-			TStateWarningBox.Create (warningBox2, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00588;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else {
 			WarningBoxData warningBox = new WarningBoxData ();
@@ -156,15 +156,15 @@ public class FriendListItem : FriendListItemBase
 	private void OnGet (PublicIntResponse response)
 	{
 		if (response.status == 1) {
-			this.mFriendInfo.is_receive = 1;
+			this.mFriendInfo.is_receive = (int)FriendReceiveType.Received;
 			this.UpdateData (this.mFriendInfo);
 			if (this.mUpdateAction != null) {
 				this.mUpdateAction ();
 			}
 		} else if (response.status == 2) {
-			WarningBoxData warningBox2 = new WarningBoxData ();
-			warningBox2.body = MLString.Text00589;
-			TStateWarningBox.Create (warningBox2, delegate(int x) {
+			WarningBoxData warningBox = new WarningBoxData ();
+			warningBox.body = MLString.Text00589;
+			TStateWarningBox.Create (warningBox, delegate(int x) {
 			});
 		} else {
 			WarningBoxData warningBox = new WarningBoxData ();

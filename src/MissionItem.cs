@@ -93,15 +93,15 @@ public abstract class MissionItem : MonoBehaviour
 				// is_challenge 10 sets InHardDiff 2 and 9 sets InHardDiff 1, each only after the
 				// end stages of the linked chapters are passed (chapter ids carry the mode as an
 				// offset: normal 1..99, hard +100, elite +200); any other value means normal mode.
-				if (stageInfo.StoryStage.is_challenge == 10)
+				if (stageInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
 				{
-					var chapterId2 = storyStage.chapter_id - 200;
-					var chapterId3 = storyStage.chapter_id - 100;
-					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId2);
-					var chapterInfo2 = GameRuntimeData.StoryInfo.GetChapterInfo(chapterId3);
-					var stageInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
-					var stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo2.EndStageID);
-					if (!stageInfo2.IsPass || !stageInfo3.IsPass)
+					var normalChapterId = storyStage.chapter_id - 200;
+					var hardChapterId = storyStage.chapter_id - 100;
+					var normalChapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(normalChapterId);
+					var hardChapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(hardChapterId);
+					var normalEndStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(normalChapterInfo.EndStageID);
+					var hardEndStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(hardChapterInfo.EndStageID);
+					if (!normalEndStageInfo.IsPass || !hardEndStageInfo.IsPass)
 					{
 						MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text00004, null, null, null);
 						this.destorySelf = false;
@@ -109,12 +109,12 @@ public abstract class MissionItem : MonoBehaviour
 					}
 					StateStageSelect.InHardDiff = 2;
 				}
-				else if (stageInfo.StoryStage.is_challenge == 9)
+				else if (stageInfo.StoryStage.is_challenge == (int)ChallengeType.HardModel)
 				{
 					var baseChapterId = storyStage.chapter_id - 100;
 					var chapterInfo = GameRuntimeData.StoryInfo.GetChapterInfo(baseChapterId);
-					var stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
-					if (!stageInfo3.IsPass)
+					var endStageInfo = GameRuntimeData.StoryInfo.GetStageInfo(chapterInfo.EndStageID);
+					if (!endStageInfo.IsPass)
 					{
 						MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text00004, null, null, null);
 						this.destorySelf = false;
