@@ -50,38 +50,36 @@ public class StateTrainStoneInfo : SceneState
 
 	private void UpdateIcons()
 	{
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_before", false);
-		StateDebug.Assert(gameObject != null, "hero_icon_before not found.");
-		RewardInfo info = new RewardInfo(this.m_ucd);
-		Icons.Get(gameObject).Init(info);
-		bool bMaxUpgrade = this.m_bMaxUpgrade;
-		if (bMaxUpgrade)
+		GameObject iconObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_before", false);
+		StateDebug.Assert(iconObject != null, "hero_icon_before not found.");
+		RewardInfo beforeInfo = new RewardInfo(this.m_ucd);
+		Icons.Get(iconObject).Init(beforeInfo);
+		if (this.m_bMaxUpgrade)
 		{
 			// A copy is used so that raising upgrade for the preview never touches the real hero
 			// data.
-			UserCardData userCardData = new UserCardData();
-			userCardData.CopyFrom(this.m_ucd);
-			gameObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_after", false);
-			StateDebug.Assert(gameObject != null, "hero_icon_after not found.");
-			RewardInfo info2 = new RewardInfo(userCardData);
-			Icons.Get(gameObject).Init(info2);
+			UserCardData preview = new UserCardData();
+			preview.CopyFrom(this.m_ucd);
+			iconObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_after", false);
+			StateDebug.Assert(iconObject != null, "hero_icon_after not found.");
+			RewardInfo afterInfo = new RewardInfo(preview);
+			Icons.Get(iconObject).Init(afterInfo);
 		}
 		else
 		{
-			UserCardData userCardData2 = new UserCardData();
-			userCardData2.CopyFrom(this.m_ucd);
-			userCardData2.upgrade++;
-			gameObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_after", false);
-			StateDebug.Assert(gameObject != null, "hero_icon_after not found.");
-			RewardInfo info3 = new RewardInfo(userCardData2);
-			Icons.Get(gameObject).Init(info3);
+			UserCardData preview = new UserCardData();
+			preview.CopyFrom(this.m_ucd);
+			preview.upgrade++;
+			iconObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon_after", false);
+			StateDebug.Assert(iconObject != null, "hero_icon_after not found.");
+			RewardInfo afterInfo = new RewardInfo(preview);
+			Icons.Get(iconObject).Init(afterInfo);
 		}
 	}
 
 	private void UpdateProps()
 	{
-		bool bMaxUpgrade = this.m_bMaxUpgrade;
-		if (bMaxUpgrade)
+		if (this.m_bMaxUpgrade)
 		{
 			this.SetProp(1, MLString.wuatttextlong, this.m_ucd.physical_atk, -1f);
 			this.SetProp(2, MLString.faatttextlong, this.m_ucd.magic_atk, -1f);
@@ -93,20 +91,20 @@ public class StateTrainStoneInfo : SceneState
 		{
 			// The preview adds the growth difference between this star and the next at the same
 			// level to the current stats. Example: attack 500, growth 120 to 150 gives 530.
-			GrewCard grewCard = new GrewCard(this.m_ucd.card_id, this.m_ucd.upgrade, this.m_ucd.level);
-			GrewCard grewCard2 = new GrewCard(this.m_ucd.card_id, this.m_ucd.upgrade + 1, this.m_ucd.level);
-			int num = this.m_ucd.physical_atk + grewCard2.physical_atk - grewCard.physical_atk;
-			int num2 = this.m_ucd.magic_atk + grewCard2.magic_atk - grewCard.magic_atk;
-			int num3 = this.m_ucd.physical_def + grewCard2.physical_def - grewCard.physical_def;
-			int num4 = this.m_ucd.magic_def + grewCard2.magic_def - grewCard.magic_def;
-			int num5 = this.m_ucd.life + grewCard2.life - grewCard.life;
-			if (grewCard != null && grewCard2 != null)
+			GrewCard growth = new GrewCard(this.m_ucd.card_id, this.m_ucd.upgrade, this.m_ucd.level);
+			GrewCard nextGrowth = new GrewCard(this.m_ucd.card_id, this.m_ucd.upgrade + 1, this.m_ucd.level);
+			int afterPhysicalAtk = this.m_ucd.physical_atk + nextGrowth.physical_atk - growth.physical_atk;
+			int afterMagicAtk = this.m_ucd.magic_atk + nextGrowth.magic_atk - growth.magic_atk;
+			int afterPhysicalDef = this.m_ucd.physical_def + nextGrowth.physical_def - growth.physical_def;
+			int afterMagicDef = this.m_ucd.magic_def + nextGrowth.magic_def - growth.magic_def;
+			int afterLife = this.m_ucd.life + nextGrowth.life - growth.life;
+			if (growth != null && nextGrowth != null)
 			{
-				this.SetProp(1, MLString.wuatttextlong, (float)this.m_ucd.physical_atk, (float)num);
-				this.SetProp(2, MLString.faatttextlong, (float)this.m_ucd.magic_atk, (float)num2);
-				this.SetProp(3, MLString.hujiatextlong, (float)this.m_ucd.physical_def, (float)num3);
-				this.SetProp(4, MLString.fakangtextlong, (float)this.m_ucd.magic_def, (float)num4);
-				this.SetProp(5, MLString.lifetextlong, (float)this.m_ucd.life, (float)num5);
+				this.SetProp(1, MLString.wuatttextlong, (float)this.m_ucd.physical_atk, (float)afterPhysicalAtk);
+				this.SetProp(2, MLString.faatttextlong, (float)this.m_ucd.magic_atk, (float)afterMagicAtk);
+				this.SetProp(3, MLString.hujiatextlong, (float)this.m_ucd.physical_def, (float)afterPhysicalDef);
+				this.SetProp(4, MLString.fakangtextlong, (float)this.m_ucd.magic_def, (float)afterMagicDef);
+				this.SetProp(5, MLString.lifetextlong, (float)this.m_ucd.life, (float)afterLife);
 			}
 			else
 			{
@@ -124,19 +122,19 @@ public class StateTrainStoneInfo : SceneState
 	/// </summary>
 	private void SetProp(int idx, string name, float before, float after)
 	{
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "prop" + idx, false);
-		if (gameObject != null)
+		GameObject propObject = GenericHelper.FindChildByName(this.mUIRoot, "prop" + idx, false);
+		if (propObject != null)
 		{
-			UILabel component = gameObject.GetComponent<UILabel>();
-			StateDebug.Assert(component != null, string.Empty);
-			component.text = name;
-			component = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "before", false);
-			StateDebug.Assert(component != null, string.Empty);
+			UILabel label = propObject.GetComponent<UILabel>();
+			StateDebug.Assert(label != null, string.Empty);
+			label.text = name;
+			label = GenericHelper.FindChildWidgetByName<UILabel>(propObject, "before", false);
+			StateDebug.Assert(label != null, string.Empty);
 			// "0" format rounds to a whole number for display.
-			component.text = ((before >= 0f) ? before.ToString("0") : "-");
-			component = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "after", false);
-			StateDebug.Assert(component != null, string.Empty);
-			component.text = ((after >= 0f) ? after.ToString("0") : "-");
+			label.text = ((before >= 0f) ? before.ToString("0") : "-");
+			label = GenericHelper.FindChildWidgetByName<UILabel>(propObject, "after", false);
+			StateDebug.Assert(label != null, string.Empty);
+			label.text = ((after >= 0f) ? after.ToString("0") : "-");
 		}
 	}
 }
