@@ -45,10 +45,10 @@ internal class MineRevengePanel : MonoBehaviour
 			EnemyMineInfo.Attach(ui.widget_enemymine_2),
 			EnemyMineInfo.Attach(ui.widget_enemymine_3)
 		};
-		EnemyMineInfo[] array = this.enemyMineInfos;
-		for (int i = 0; i < array.Length; i++)
+		EnemyMineInfo[] infos = this.enemyMineInfos;
+		for (int i = 0; i < infos.Length; i++)
 		{
-			EnemyMineInfo enemyMineInfo = array[i];
+			EnemyMineInfo enemyMineInfo = infos[i];
 			enemyMineInfo.SetGotoAction(this.gotoAction);
 		}
 	}
@@ -78,17 +78,17 @@ internal class MineRevengePanel : MonoBehaviour
 		{
 			playerMineInfo = new List<Card2pb.MineLine>();
 		}
-		List<Card2pb.MineLine> list = playerMineInfo;
-		Card2pb.MineLine mineLine = list.Find((Card2pb.MineLine x) => x.line_id == 13);
+		List<Card2pb.MineLine> lines = playerMineInfo;
+		Card2pb.MineLine firstLine = lines.Find((Card2pb.MineLine x) => x.line_id == 13);
 		// Needs at least three lockline entries in the config, or indexing throws.
-		bool flag = this.IsUnlock(lockline[0], response.level, response.vip);
-		this.enemyMineInfos[0].UpdateInfo(mineLine, flag);
-		Card2pb.MineLine mineLine2 = list.Find((Card2pb.MineLine x) => x.line_id == 14);
-		bool flag2 = this.IsUnlock(lockline[1], response.level, response.vip);
-		this.enemyMineInfos[1].UpdateInfo(mineLine2, flag2);
-		Card2pb.MineLine mineLine3 = list.Find((Card2pb.MineLine x) => x.line_id == 15);
-		bool flag3 = this.IsUnlock(lockline[2], response.level, response.vip);
-		this.enemyMineInfos[2].UpdateInfo(mineLine3, flag3);
+		bool firstUnlocked = this.IsUnlock(lockline[0], response.level, response.vip);
+		this.enemyMineInfos[0].UpdateInfo(firstLine, firstUnlocked);
+		Card2pb.MineLine secondLine = lines.Find((Card2pb.MineLine x) => x.line_id == 14);
+		bool secondUnlocked = this.IsUnlock(lockline[1], response.level, response.vip);
+		this.enemyMineInfos[1].UpdateInfo(secondLine, secondUnlocked);
+		Card2pb.MineLine thirdLine = lines.Find((Card2pb.MineLine x) => x.line_id == 15);
+		bool thirdUnlocked = this.IsUnlock(lockline[2], response.level, response.vip);
+		this.enemyMineInfos[2].UpdateInfo(thirdLine, thirdUnlocked);
 	}
 
 	/// <summary>

@@ -43,50 +43,50 @@ public class tips_enemy_equip : TempState
 
 	private void initUI(List<UserEquipData> equips)
 	{
-		GameObject gameObject = ResManager.LoadNGUIRes("playerequip_tips");
-		mUIRoot = NGUITools.AddChild(StateManager.share.ngui_top_panel, gameObject);
+		GameObject prefab = ResManager.LoadNGUIRes("playerequip_tips");
+		mUIRoot = NGUITools.AddChild(StateManager.share.ngui_top_panel, prefab);
 		// Slots are numbered 1 to 6 in the prefab and matched to Equip.site; an item whose site is
 		// outside 1 to 6 is never shown.
 		for (int i = 0; i < 6; i++)
 		{
-			int num = i + 1;
-			slot = GenericHelper.FindChildByName(mUIRoot, "pgo_slot_" + num, false);
+			int site = i + 1;
+			slot = GenericHelper.FindChildByName(mUIRoot, "pgo_slot_" + site, false);
 			// slot and icons are fields so that initequipitem, called from the inner loop, works
 			// on the current slot.
-			GameObject gameObject2 = GenericHelper.FindChildByName(slot.gameObject, "gadget_icon", true);
-			icons = Icons.Get(gameObject2);
-			bool flag = false;
+			GameObject iconObject = GenericHelper.FindChildByName(slot.gameObject, "gadget_icon", true);
+			icons = Icons.Get(iconObject);
+			bool slotFilled = false;
 			foreach (UserEquipData equip in equips)
 			{
 				// FindEquip is dereferenced without a null check, so every equip_id in the list
 				// must exist in the database.
-				Equip equip2 = GameInfoDatabase.FindEquip(equip.equip_id);
-				if (equip2.site == num)
+				Equip equipInfo = GameInfoDatabase.FindEquip(equip.equip_id);
+				if (equipInfo.site == site)
 				{
-					flag = true;
+					slotFilled = true;
 					// If two items share a site, both are applied to the same slot and the last
 					// one in the list wins.
 					initequipitem(equip);
 				}
 			}
-			if (!flag)
+			if (!slotFilled)
 			{
 				// An empty slot shows the placeholder icon for that site number.
-				icons.Init(RewardInfo.GetEquipSlot(num));
+				icons.Init(RewardInfo.GetEquipSlot(site));
 			}
 		}
 		// mcardinfo is dereferenced without a check, so opening the popup with it null throws
 		// here.
 		Card card = GameInfoDatabase.FindCard(mcardinfo.card_id);
-		GameObject gameObject3 = GenericHelper.FindChildByName(mUIRoot, "pgo_hero_item", false);
-		Icons.Get(gameObject3).Init(new RewardInfo(mcardinfo));
-		UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_level_info", false);
-		uILabel.text = mcardinfo.level.ToString();
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_hero_name", false);
+		GameObject heroItem = GenericHelper.FindChildByName(mUIRoot, "pgo_hero_item", false);
+		Icons.Get(heroItem).Init(new RewardInfo(mcardinfo));
+		UILabel levelLabel = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_level_info", false);
+		levelLabel.text = mcardinfo.level.ToString();
+		UILabel nameLabel = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_hero_name", false);
 		// The level label is set even when the card lookup fails; only the name is left as it was.
 		if (card != null)
 		{
-			uILabel2.text = card.name();
+			nameLabel.text = card.name();
 		}
 		GameObject btn = GenericHelper.FindChildByName(mUIRoot, "btn_confirm", false);
 		GenericHelper.NGUIOnClickSound(btn, CloseUI);
@@ -109,7 +109,7 @@ public class tips_enemy_equip : TempState
 			return false;
 		}
 		int count = suitInfo.Slots.Count;
-		int num = 0;
+		int wornCount = 0;
 		// At most five suit slots are considered; suits listing more slots ignore the extras.
 		for (int i = 0; i < 5; i++)
 		{
@@ -120,25 +120,25 @@ public class tips_enemy_equip : TempState
 				// inactive, so the item always counts itself.
 				if (equip.site == mEquip.site || suitInfo.IsActive(equipList, i))
 				{
-					num++;
+					wornCount++;
 				}
 			}
 		}
 		// Tiers are checked from the smallest up; for example, a suit defining only equip_3, with
 		// two pieces worn, gives false.
-		if (suitInfo.EquipSuit.equip_2 > 0 && num >= 2)
+		if (suitInfo.EquipSuit.equip_2 > 0 && wornCount >= 2)
 		{
 			return true;
 		}
-		if (suitInfo.EquipSuit.equip_3 > 0 && num >= 3)
+		if (suitInfo.EquipSuit.equip_3 > 0 && wornCount >= 3)
 		{
 			return true;
 		}
-		if (suitInfo.EquipSuit.equip_4 > 0 && num >= 4)
+		if (suitInfo.EquipSuit.equip_4 > 0 && wornCount >= 4)
 		{
 			return true;
 		}
-		if (suitInfo.EquipSuit.equip_5 > 0 && num >= 5)
+		if (suitInfo.EquipSuit.equip_5 > 0 && wornCount >= 5)
 		{
 			return true;
 		}
@@ -157,19 +157,19 @@ public class tips_enemy_equip : TempState
 		}
 		// Both highlight effects are turned off first, so a slot reused for another item keeps no
 		// stale glow.
-		GameObject gameObject = GenericHelper.FindChildByName(slot.gameObject, "fx_icon_shua_yellow", true);
-		if (gameObject != null)
+		GameObject yellowFx = GenericHelper.FindChildByName(slot.gameObject, "fx_icon_shua_yellow", true);
+		if (yellowFx != null)
 		{
-			gameObject.SetActive(false);
+			yellowFx.SetActive(false);
 		}
-		GameObject gameObject2 = GenericHelper.FindChildByName(slot.gameObject, "fx_icon_wash_orange", true);
-		if (gameObject2 != null)
+		GameObject orangeFx = GenericHelper.FindChildByName(slot.gameObject, "fx_icon_wash_orange", true);
+		if (orangeFx != null)
 		{
-			gameObject2.SetActive(false);
+			orangeFx.SetActive(false);
 		}
-		if (IsSuitActive(equip.Equip, mlist) && gameObject != null)
+		if (IsSuitActive(equip.Equip, mlist) && yellowFx != null)
 		{
-			gameObject.SetActive(true);
+			yellowFx.SetActive(true);
 		}
 		// The item is stored on the slot so OnPress can find it from the pressed object alone.
 		EnemyEquip.Get(slot).UserEquipData = equip;
