@@ -23,8 +23,8 @@ public class LevelSelect_UnlockEffect : LevelSelectState
 		foreach (PathEffect pathEffects in mView.PathEffectsList)
 		{
 			GameObject original = mView.fxPrefab0;
-			GameObject gameObject = NGUITools.AddChild(pathEffects.PathObj, original);
-			pathEffects.EffectTransform = gameObject.transform;
+			GameObject effectObject = NGUITools.AddChild(pathEffects.PathObj, original);
+			pathEffects.EffectTransform = effectObject.transform;
 			// count is 0 here, so every effect starts on its path's first point.
 			pathEffects.CurrentPoint = count;
 			pathEffects.SetEffectObjPos();
@@ -55,15 +55,15 @@ public class LevelSelect_UnlockEffect : LevelSelectState
 				if (pathEffects.StageObj.IStageInfo.IsHero)
 				{
 					original = mView.fxPrefab2;
-					GameObject gameObject = NGUITools.AddChild(pathEffects.StageObj.gameObject, original);
-					UnityEngine.Object.Destroy(gameObject, 3.5f);
+					GameObject burstFx = NGUITools.AddChild(pathEffects.StageObj.gameObject, original);
+					UnityEngine.Object.Destroy(burstFx, 3.5f);
 					StartCoroutine(((StageObject_Boss)pathEffects.StageObj).ShowModelDelay(0.6f));
 				}
 				else
 				{
 					original = mView.fxPrefab1;
-					GameObject gameObject2 = NGUITools.AddChild(pathEffects.StageObj.gameObject, original);
-					UnityEngine.Object.Destroy(gameObject2, 2f);
+					GameObject burstFx = NGUITools.AddChild(pathEffects.StageObj.gameObject, original);
+					UnityEngine.Object.Destroy(burstFx, 2f);
 				}
 				SoundPlayer2D.share.PlayEffect("new_stageopen");
 			}
@@ -72,9 +72,9 @@ public class LevelSelect_UnlockEffect : LevelSelectState
 		}
 		goon = false;
 		// Paths shorter than count stay on their last point until the longest path ends.
-		foreach (PathEffect pathEffects2 in mView.PathEffectsList)
+		foreach (PathEffect pathEffects in mView.PathEffectsList)
 		{
-			if (count < pathEffects2.Points.Count)
+			if (count < pathEffects.Points.Count)
 			{
 				goon = true;
 			}
@@ -82,8 +82,8 @@ public class LevelSelect_UnlockEffect : LevelSelectState
 			{
 				continue;
 			}
-			pathEffects2.CurrentPoint = count;
-			pathEffects2.SetEffectObjPos();
+			pathEffects.CurrentPoint = count;
+			pathEffects.SetEffectObjPos();
 		}
 	}
 

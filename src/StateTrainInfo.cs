@@ -45,18 +45,18 @@ public class StateTrainInfo : SceneState
 		// entered again.
 		this.m_ucd = GameRuntimeData.currentUserCardData;
 		this.mUIRoot = GenericHelper.FindChildByName(this.mUiParent, "property_box", false);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon", false);
+		GameObject child = GenericHelper.FindChildByName(this.mUIRoot, "hero_icon", false);
 		RewardInfo info = new RewardInfo(this.m_ucd);
-		if (gameObject != null)
+		if (child != null)
 		{
-			Icons.Get(gameObject).Init(info);
+			Icons.Get(child).Init(info);
 		}
 		this.m_labelLv = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_level", false);
 		this.m_labelExp = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_exp", false);
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "bar_exp", false);
-		if (gameObject != null)
+		child = GenericHelper.FindChildByName(this.mUIRoot, "bar_exp", false);
+		if (child != null)
 		{
-			this.m_expBar = gameObject.GetComponent<UIProgressBar>();
+			this.m_expBar = child.GetComponent<UIProgressBar>();
 		}
 		this.ClearPropList();
 		this.SetPropList();
@@ -95,8 +95,8 @@ public class StateTrainInfo : SceneState
 	{
 		// Item names are two-digit padded, so i = 3 gives "prop_item_03".
 		string name = string.Format("prop_item_{0:D2}", i);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, name, true);
-		TrainHeroPropItem trainHeroPropItem = TrainHeroPropItem.Get(gameObject);
+		GameObject itemObject = GenericHelper.FindChildByName(this.mUIRoot, name, true);
+		TrainHeroPropItem trainHeroPropItem = TrainHeroPropItem.Get(itemObject);
 		trainHeroPropItem.Init(this.m_ucd, i);
 		trainHeroPropItem.gameObject.SetActive(true);
 		this.m_propList.Add(trainHeroPropItem);

@@ -90,9 +90,9 @@ public class UserDataUpdater : MonoBehaviour
 		{
 			try
 			{
-				long num = 0L;
-				long num2 = MyTime.ConvertDateTimeToUnixTime(DateTime.Now);
-				if (long.TryParse(GameRuntimeData.userinfo.login_bonus_refresh_time, out num) && num2 >= num)
+				long refreshTime = 0L;
+				long now = MyTime.ConvertDateTimeToUnixTime(DateTime.Now);
+				if (long.TryParse(GameRuntimeData.userinfo.login_bonus_refresh_time, out refreshTime) && now >= refreshTime)
 				{
 					return true;
 				}
