@@ -181,9 +181,9 @@ public class BuffItem : BattlePlayer
             // check click battleplayer
             Ray ray = BattleCamera.share.realCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
             int mask = (int)Mathf.Pow(2.0f, LayerMask.NameToLayer("Default"));
-            bool flag1= Physics.Raycast(ray, out hit, 1000, mask);
+            bool hitModel= Physics.Raycast(ray, out hit, 1000, mask);
 
-			if (!flag1) {
+			if (!hitModel) {
 				
 				return;
 			}

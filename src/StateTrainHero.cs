@@ -88,8 +88,7 @@ public class StateTrainHero : SceneState
 
 	private void InitUI()
 	{
-		GameObject gameObject = this.ui.btn_back.gameObject;
-		GenericHelper.NGUIOnClickSound(gameObject, new UIEventListener.VoidDelegate(this.OnBtnReturn), string.Empty);
+		GenericHelper.NGUIOnClickSound(this.ui.btn_back.gameObject, new UIEventListener.VoidDelegate(this.OnBtnReturn), string.Empty);
 		this.ui.pgo_panel_main.SetActive(true);
 	}
 
@@ -161,8 +160,8 @@ public class StateTrainHero : SceneState
 		storyline.Sort(delegate(Lineup x, Lineup y)
 		{
 			int position = x.position;
-			int position2 = y.position;
-			return position.CompareTo(position2);
+			int otherPosition = y.position;
+			return position.CompareTo(otherPosition);
 		});
 		foreach (Lineup lineup in storyline)
 		{
@@ -174,22 +173,22 @@ public class StateTrainHero : SceneState
 				this.cardList.Add(userCardData);
 			}
 		}
-		List<UserCardData> list = new List<UserCardData>();
-		foreach (UserCardData userCardData2 in GameRuntimeData.cardlist)
+		List<UserCardData> otherCards = new List<UserCardData>();
+		foreach (UserCardData userCardData in GameRuntimeData.cardlist)
 		{
 			// Contains is a linear scan, so this pass is quadratic in the number of cards.
-			if (!this.cardList.Contains(userCardData2))
+			if (!this.cardList.Contains(userCardData))
 			{
-				list.Add(userCardData2);
+				otherCards.Add(userCardData);
 			}
 		}
 		// Descending by color, then upgrade, then level, then card_id. Each comparison takes y
 		// against x, so higher values come first.
-		list.Sort(delegate(UserCardData x, UserCardData y)
+		otherCards.Sort(delegate(UserCardData x, UserCardData y)
 		{
-			bool flag4 = y.color == x.color;
+			bool sameColor = y.color == x.color;
 			int result;
-			if (flag4)
+			if (sameColor)
 			{
 				if (y.upgrade == x.upgrade)
 				{
@@ -217,21 +216,21 @@ public class StateTrainHero : SceneState
 			}
 			return result;
 		});
-		this.cardList.AddRange(list);
+		this.cardList.AddRange(otherCards);
 	}
 
 	private void RefreshHeroList()
 	{
 		this.ClearHeroList();
-		GameObject gameObject = this.ui.grid_hero.gameObject;
+		GameObject grid = this.ui.grid_hero.gameObject;
 		GameObject pgo_hero_item = this.ui.pgo_hero_item;
-		UIScrollView component = this.ui.pgo_hero_scroll_view.GetComponent<UIScrollView>();
+		UIScrollView scrollView = this.ui.pgo_hero_scroll_view.GetComponent<UIScrollView>();
 		// Scroll position is reset to the start so the rebuilt list opens at the top.
-		component.SetDragAmount(0f, 0f, false);
+		scrollView.SetDragAmount(0f, 0f, false);
 		int count = this.cardList.Count;
 		for (int i = 0; i < count; i++)
 		{
-			this.SetCardListItem(gameObject, pgo_hero_item, i, this.cardList, new UIEventListener.VoidDelegate(this.OnHeroSelect), true);
+			this.SetCardListItem(grid, pgo_hero_item, i, this.cardList, new UIEventListener.VoidDelegate(this.OnHeroSelect), true);
 		}
 		// The grid lays out again only when repositionNow is set, after all children are added.
 		this.ui.grid_hero.repositionNow = true;
@@ -267,15 +266,15 @@ public class StateTrainHero : SceneState
 
 	private void SetCardListItem(GameObject grid, GameObject heroObj, int i, List<UserCardData> list, UIEventListener.VoidDelegate OnSelect, bool isFightCard = false)
 	{
-		GameObject gameObject = NGUITools.AddChild(grid, heroObj);
-		gameObject.SetActive(true);
-		HeroItem heroItem = HeroItem.Get(gameObject);
+		GameObject itemObject = NGUITools.AddChild(grid, heroObj);
+		itemObject.SetActive(true);
+		HeroItem heroItem = HeroItem.Get(itemObject);
 		heroItem.isTrainCard = true;
 		heroItem.isFightCard = isFightCard;
 		heroItem.Init(list[i], false);
 		this.heroItems.Add(heroItem);
-		gameObject.transform.localScale = Vector3.one;
-		GenericHelper.NGUIOnClickSound(gameObject, OnSelect, string.Empty);
+		itemObject.transform.localScale = Vector3.one;
+		GenericHelper.NGUIOnClickSound(itemObject, OnSelect, string.Empty);
 	}
 
 	public void UpdateHeroList()
