@@ -167,10 +167,10 @@ public class StateFriendMain : SceneState
 		GetSendPoint();
 		this.m_uiAttach.label_get.text = string.Format(MLString.getphysical, this.Receivefriendpoint);
 		this.m_uiAttach.label_add.text = string.Format(MLString.sendphysical, this.Sendfriendpoint);
-		bool flag = this.Receivefriendpoint == 0;
-		this.m_uiAttach.btn_one_key_get.GetComponent<UISprite>().spriteName = ((!flag) ? "card_01" : "card_02");
-		bool flag2 = this.Sendfriendpoint == 0;
-		this.m_uiAttach.btn_one_key_give.GetComponent<UISprite>().spriteName = ((!flag2) ? "card_01" : "card_02");
+		bool nothingToReceive = this.Receivefriendpoint == 0;
+		this.m_uiAttach.btn_one_key_get.GetComponent<UISprite>().spriteName = ((!nothingToReceive) ? "card_01" : "card_02");
+		bool nothingToSend = this.Sendfriendpoint == 0;
+		this.m_uiAttach.btn_one_key_give.GetComponent<UISprite>().spriteName = ((!nothingToSend) ? "card_01" : "card_02");
 	}
 
 	public override void OnUpdate()
@@ -226,9 +226,9 @@ public class StateFriendMain : SceneState
 			return;
 		}
 		Card2pb.receiveAllPhysicalRequest receiveAllPhysicalRequest = new Card2pb.receiveAllPhysicalRequest();
-		foreach (Card2pb.FriendInfo current in this.mFriendInfos)
+		foreach (Card2pb.FriendInfo friend in this.mFriendInfos)
 		{
-			receiveAllPhysicalRequest.f_id_list.Add(current.friend_id);
+			receiveAllPhysicalRequest.f_id_list.Add(friend.friend_id);
 		}
 		WWWRequestHelper.SendRequest2<Card2pb.receiveAllPhysicalRequest, Card2pb.receiveAllPhysicalResponse>(WWWURL.game_url + "Friend/receiveAllPhysical", receiveAllPhysicalRequest, new Action<Card2pb.receiveAllPhysicalResponse>(this.OnGet), true, true, 100f);
 	}
@@ -245,17 +245,17 @@ public class StateFriendMain : SceneState
 		for (int i = 0; i < count; i++)
 		{
 			long id = response.f_id_list[i];
-			int num = response.status_list[i];
+			int status = response.status_list[i];
 			// FindFriendByID returns null for an id that is not in the list, and status 1 then
 			// writes through that result.
 			Card2pb.FriendInfo friendInfo = this.FindFriendByID(id);
 			// Status 1 marks the friend as collected; 2 and 3 pass silently; any other value opens
 			// a warning box, once for each such friend.
-			if (num == 1)
+			if (status == 1)
 			{
 				friendInfo.is_receive = 1;
 			}
-			else if (num != 2 && num != 3)
+			else if (status != 2 && status != 3)
 			{
 				TStateWarningBox.Create(new WarningBoxData
 				{
@@ -281,9 +281,9 @@ public class StateFriendMain : SceneState
 			return;
 		}
 		Card2pb.sendAllPhysicalRequest sendAllPhysicalRequest = new Card2pb.sendAllPhysicalRequest();
-		foreach (Card2pb.FriendInfo current in this.mFriendInfos)
+		foreach (Card2pb.FriendInfo friend in this.mFriendInfos)
 		{
-			sendAllPhysicalRequest.f_id_list.Add(current.friend_id);
+			sendAllPhysicalRequest.f_id_list.Add(friend.friend_id);
 		}
 		WWWRequestHelper.SendRequest2<Card2pb.sendAllPhysicalRequest, Card2pb.sendAllPhysicalResponse>(WWWURL.game_url + "Friend/sendAllPhysical", sendAllPhysicalRequest, new Action<Card2pb.sendAllPhysicalResponse>(this.OnGive), true, true, 100f);
 	}
@@ -298,20 +298,20 @@ public class StateFriendMain : SceneState
 		for (int i = 0; i < count; i++)
 		{
 			long id = response.f_id_list[i];
-			int num = response.status_list[i];
+			int status = response.status_list[i];
 			Card2pb.FriendInfo friendInfo = this.FindFriendByID(id);
-			if (num == 1)
+			if (status == 1)
 			{
 				// Status 1 also raises intimacy by one, which can move the friend into a higher
 				// gift tier; status 2 only marks the gift as sent.
 				friendInfo.is_send = 1;
 				friendInfo.intimacy++;
 			}
-			else if (num == 2)
+			else if (status == 2)
 			{
 				friendInfo.is_send = 1;
 			}
-			else if (num != 3 && num != 4)
+			else if (status != 3 && status != 4)
 			{
 				TStateWarningBox.Create(new WarningBoxData
 				{
@@ -326,11 +326,11 @@ public class StateFriendMain : SceneState
 
 	private Card2pb.FriendInfo FindFriendByID(long id)
 	{
-		foreach (Card2pb.FriendInfo current in this.mFriendInfos)
+		foreach (Card2pb.FriendInfo friend in this.mFriendInfos)
 		{
-			if (current.friend_id == id)
+			if (friend.friend_id == id)
 			{
-				return current;
+				return friend;
 			}
 		}
 		return null;
@@ -347,15 +347,15 @@ public class StateFriendMain : SceneState
 		{
 			return;
 		}
-		foreach (Card2pb.FriendInfo current in this.mFriendInfos)
+		foreach (Card2pb.FriendInfo friend in this.mFriendInfos)
 		{
-			if (current.is_receive == 2)
+			if (friend.is_receive == 2)
 			{
-				if (current.intimacy >= 50)
+				if (friend.intimacy >= 50)
 				{
 					this.Receivefriendpoint += 3;
 				}
-				else if (current.intimacy >= 25)
+				else if (friend.intimacy >= 25)
 				{
 					this.Receivefriendpoint += 2;
 				}
@@ -377,15 +377,15 @@ public class StateFriendMain : SceneState
 		{
 			return;
 		}
-		foreach (Card2pb.FriendInfo current in this.mFriendInfos)
+		foreach (Card2pb.FriendInfo friend in this.mFriendInfos)
 		{
-			if (current.is_send == 0)
+			if (friend.is_send == 0)
 			{
-				if (current.intimacy >= 50)
+				if (friend.intimacy >= 50)
 				{
 					this.Sendfriendpoint += 3;
 				}
-				else if (current.intimacy >= 25)
+				else if (friend.intimacy >= 25)
 				{
 					this.Sendfriendpoint += 2;
 				}
