@@ -156,12 +156,12 @@ public class EquipmentTip
             return;
         }
 
-        int i = suitInfo.Slots.Count;
+        int slotCount = suitInfo.Slots.Count;
         int activateCount = 0;
         for (int j = 0; j < partList.Count ; j++ )
         {
             suitpart part = partList[j];
-            if (j < i)
+            if (j < slotCount)
             {
                 Card2pb.Equip equip = suitInfo.Slots[j];
                 // The slot for this item's own site always counts as worn; other slots are judged
@@ -210,23 +210,23 @@ public class EquipmentTip
 
         this.ui.label_equip_desc.transform.localPosition = this.ui.pgo_pos_2.transform.localPosition;
 
-        int i = suitInfo.Slots.Count;
+        int slotCount = suitInfo.Slots.Count;
 
         for (int j = 0; j < this.partList.Count; j++)
         {
             suitpart part = this.partList[j];
-            if (j < i)
+            if (j < slotCount)
             {
-                Card2pb.Equip equip1 = suitInfo.Slots[j];
+                Card2pb.Equip slotEquip = suitInfo.Slots[j];
                 // Templates only unmask the slot matching this item's site; no other piece is
                 // checked.
-                bool flag1 = equip1.site == equip.site;
-                string icon = equip1.icon;
+                bool isOwnSite = slotEquip.site == equip.site;
+                string icon = slotEquip.icon;
 
                 part.gameObject.SetActive(true);
-                part.texture_equip_icon.mainTexture = ResManager.LoadTexture(equip1.icon);
-                part.sprite_equip_kuang.spriteName = "bg_" + equip1.quality.ToString();
-                part.sprite_mask.enabled = !flag1;
+                part.texture_equip_icon.mainTexture = ResManager.LoadTexture(slotEquip.icon);
+                part.sprite_equip_kuang.spriteName = "bg_" + slotEquip.quality.ToString();
+                part.sprite_mask.enabled = !isOwnSite;
             }
             else
             {
@@ -235,9 +235,9 @@ public class EquipmentTip
         }
 
         // The set description uses color code 1 and is placed above the effect text by UpdateUI.
-        string text = GameConfig.GetColorCode(1);
+        string colorCode = GameConfig.GetColorCode(1);
 
-        string content = suitInfo.GetDesc(1, text, true);
+        string content = suitInfo.GetDesc(1, colorCode, true);
         return content;        
 
     }
