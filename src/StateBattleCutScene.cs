@@ -52,79 +52,79 @@ public class StateBattleCutScene : SceneState
 				StateBattleManager.share.ToBattle();
 				return;
 			}
-			bool flag = false;
+			bool showDialog = false;
 			if (BattleStatus.battleType == BattleType.ChuangGuan)
 			{
 				if (Config.Get().DebugDialog == DebugDialogType.AlwaysShow)
 				{
-					flag = true;
+					showDialog = true;
 				}
 				else if (Config.Get().DebugDialog == DebugDialogType.AlwaysHide)
 				{
-					flag = false;
+					showDialog = false;
 				}
 				else
 				{
 					// With no debug override, the story dialogue plays only on the first play of a
 					// stage that is not yet passed. Battle types other than ChuangGuan never get
 					// it.
-					flag = !stageInfo.IsPass;
+					showDialog = !stageInfo.IsPass;
 				}
 			}
-			bool flag2 = false;
-			if (flag)
+			bool dialogStarted = false;
+			if (showDialog)
 			{
 				// The script path is the language folder, the stage number padded to five digits,
 				// and a law/chaos suffix. For example, stage 42 in "en" for a law user gives
 				// "en/00042l". Unknown languages fall back to "ja".
-				string text = "ja/" + GameRuntimeData.currentStage.ToString("D5");
+				string scriptPath = "ja/" + GameRuntimeData.currentStage.ToString("D5");
 				if (BattleStatus.curLanguage == "en")
 				{
-					text = "en/" + GameRuntimeData.currentStage.ToString("D5");
+					scriptPath = "en/" + GameRuntimeData.currentStage.ToString("D5");
 				}
 				else if (BattleStatus.curLanguage == "sc")
 				{
-					text = "sc/" + GameRuntimeData.currentStage.ToString("D5");
+					scriptPath = "sc/" + GameRuntimeData.currentStage.ToString("D5");
 				}
 				else if (BattleStatus.curLanguage == "ge")
 				{
-					text = "ge/" + GameRuntimeData.currentStage.ToString("D5");
+					scriptPath = "ge/" + GameRuntimeData.currentStage.ToString("D5");
 				}
 				else if (BattleStatus.curLanguage == "fr")
 				{
-					text = "fr/" + GameRuntimeData.currentStage.ToString("D5");
+					scriptPath = "fr/" + GameRuntimeData.currentStage.ToString("D5");
 				}
 				else
 				{
-					text = "ja/" + GameRuntimeData.currentStage.ToString("D5");
+					scriptPath = "ja/" + GameRuntimeData.currentStage.ToString("D5");
 				}
 				if (GameRuntimeData.GameUserInfo.userInfo.IsLaw())
 				{
-					text += "l";
+					scriptPath += "l";
 				}
 				else
 				{
-					text += "c";
+					scriptPath += "c";
 				}
-				ScriptManager.share.LoadFile(text);
+				ScriptManager.share.LoadFile(scriptPath);
 				if (ScriptManager.share.IsLoaded())
 				{
 					try
 					{
 						DialogManager.is_skipping = false;
 						DialogManager.enable_skip = true;
-						flag2 = ScriptManager.share.CallMethod("start_battle");
+						dialogStarted = ScriptManager.share.CallMethod("start_battle");
 					}
 					catch (Exception ex)
 					{
-						flag2 = false;
+						dialogStarted = false;
 						Debug.LogError(ex);
 					}
 				}
 			}
 			// When no dialogue ran, the call returned false, or it threw, the battle starts here.
 			// Otherwise the dialogue script is left running.
-			if (!flag2)
+			if (!dialogStarted)
 			{
 				StateBattleManager.share.ToBattle();
 			}
@@ -241,14 +241,14 @@ public class StateBattleCutScene : SceneState
 			List<StoryEnemy> StoryEnemys = GameInfoDatabase.info_story.storyEnemy.FindAll((StoryEnemy x) => x.story_id == WB.story_id);
 			if (StoryEnemys != null)
 			{
-				foreach (StoryEnemy item in StoryEnemys)
+				foreach (StoryEnemy storyEnemy in StoryEnemys)
 				{
-					Enemy item2 = GameInfoDatabase.FindEnemy(item.enemy_id);
+					Enemy enemy = GameInfoDatabase.FindEnemy(storyEnemy.enemy_id);
 					// When a story lists several boss enemies, the last one in the list is used.
-					if (item2.is_boss == 1)
+					if (enemy.is_boss == 1)
 					{
-						SE = item;
-						Em = item2;
+						SE = storyEnemy;
+						Em = enemy;
 					}
 				}
 			}
