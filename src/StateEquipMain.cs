@@ -145,29 +145,29 @@ public class StateEquipMain : StateEquipTab
 			return;
 		}
 		widget.SetActive(true);
-		equipgem component = widget.GetComponent<equipgem>();
-		if (component == null)
+		equipgem equipGem = widget.GetComponent<equipgem>();
+		if (equipGem == null)
 		{
 			return;
 		}
 		if (jewelType == JewelType.NoHole)
 		{
-			component.sprite_lock.enabled = true;
-			component.texture_gem.enabled = false;
-			component.label_gem.text = MLString.Textkedakong;
+			equipGem.sprite_lock.enabled = true;
+			equipGem.texture_gem.enabled = false;
+			equipGem.label_gem.text = MLString.Textkedakong;
 			return;
 		}
-		component.sprite_lock.enabled = false;
+		equipGem.sprite_lock.enabled = false;
 		if (equipJewel == null)
 		{
-			component.texture_gem.enabled = false;
-			component.label_gem.text = MLString.Textkexiangqian;
+			equipGem.texture_gem.enabled = false;
+			equipGem.label_gem.text = MLString.Textkexiangqian;
 		}
 		else
 		{
-			component.texture_gem.enabled = true;
-			component.texture_gem.mainTexture = ResManager.LoadTexture(equipJewel.image);
-			component.label_gem.text = EquipJewelExtension.GetEffect(equipJewel);
+			equipGem.texture_gem.enabled = true;
+			equipGem.texture_gem.mainTexture = ResManager.LoadTexture(equipJewel.image);
+			equipGem.label_gem.text = EquipJewelExtension.GetEffect(equipJewel);
 		}
 	}
 
@@ -185,8 +185,8 @@ public class StateEquipMain : StateEquipTab
 		// The button offers "remove all" only if at least one slot has gear and no empty slot has
 		// a better candidate. Example: slots 1, 2 and 4 to 6 filled and slot 3 empty with a better
 		// piece in the bag gives "equip best"; all six filled gives "remove all".
-		bool flag = true;
-		bool flag2 = false;
+		bool nothingToEquip = true;
+		bool anyEquipped = false;
 		for (int i = 0; i < 6; i++)
 		{
 			int slot = i + 1;
@@ -194,17 +194,17 @@ public class StateEquipMain : StateEquipTab
 			UserEquipData userEquipData = EquipData.HasBetterEquip(this.uc, slot);
 			if (equip != null)
 			{
-				flag2 = true;
+				anyEquipped = true;
 			}
 			// A better candidate for an already filled slot does not switch the button back to
 			// "equip best". Only an empty slot with a candidate does.
 			if (equip == null && userEquipData != null)
 			{
-				flag = false;
+				nothingToEquip = false;
 				break;
 			}
 		}
-		if (flag && flag2)
+		if (nothingToEquip && anyEquipped)
 		{
 			this.ui.label_one_key.text = MLString.Text00675;
 			GenericHelper.NGUIOnClickSound(this.ui.button_one_key_dress.gameObject, new UIEventListener.VoidDelegate(this.OnBtnOneKeyRemove), string.Empty);
@@ -226,12 +226,12 @@ public class StateEquipMain : StateEquipTab
 		int oldTotalPoint = 0;
 		isEquip = true;
 		// An empty result means no better gear was found, so no request is sent.
-		List<UserEquipData> list = EquipData.EquipAutomatic(this.uc);
-		if (list.Count == 0)
+		List<UserEquipData> bestEquips = EquipData.EquipAutomatic(this.uc);
+		if (bestEquips.Count == 0)
 		{
 			return;
 		}
-		foreach (UserEquipData equip in list)
+		foreach (UserEquipData equip in bestEquips)
 		{
 			oldTotalPoint += EquipData.FightPoint(equip);
 			Equip mE = GameInfoDatabase.equip.equip.Find((Equip x) => x.id == equip.equip_id);
@@ -246,16 +246,16 @@ public class StateEquipMain : StateEquipTab
 
 	private void OnBtnOneKeyRemove(GameObject go)
 	{
-		int num = EquipData.CurrentEquipCount(this.uc);
+		int wornCount = EquipData.CurrentEquipCount(this.uc);
 		// Removing everything puts every worn piece into the bag, so worn plus bagged must fit the
 		// capacity. Example: 4 worn + 48 bagged = 52 > 50 shows the full-bag dialog.
-		if (num + EquipData.CurrentEquipSize() > EquipData.GetEquipBagSize())
+		if (wornCount + EquipData.CurrentEquipSize() > EquipData.GetEquipBagSize())
 		{
 			string title = string.Empty;
-			string text = MLString.beibaoyiman;
+			string message = MLString.beibaoyiman;
 			string btnLeftText = MLString.Text_QuXiao;
 			string btnRightText = MLString.Text_QueDing;
-			TopbarPanel.PopupDialog(title, text, btnLeftText, btnRightText, delegate
+			TopbarPanel.PopupDialog(title, message, btnLeftText, btnRightText, delegate
 			{
 			}, delegate
 			{
@@ -263,12 +263,12 @@ public class StateEquipMain : StateEquipTab
 			}, null);
 			return;
 		}
-		List<int> list = new List<int>();
-		bool flag = false;
+		List<int> slotList = new List<int>();
+		bool isEquip = false;
 		EquipWearRequest equipWearRequest = new EquipWearRequest();
 		equipWearRequest.user_card_id = this.uc.id;
 		equipWearRequest.equip_array = new List<EquipArray>();
-		if (num > 0)
+		if (wornCount > 0)
 		{
 			foreach (UserEquipData userEquipData in GameRuntimeData.GameUserInfo.userEquip.Values)
 			{
@@ -284,7 +284,7 @@ public class StateEquipMain : StateEquipTab
 				}
 			}
 		}
-		this.QueryEquip(equipWearRequest, flag, list);
+		this.QueryEquip(equipWearRequest, isEquip, slotList);
 	}
 
 	private void OnButRemove(GameObject go)
@@ -300,10 +300,10 @@ public class StateEquipMain : StateEquipTab
 		if (EquipData.CurrentEquipSize() >= EquipData.GetEquipBagSize())
 		{
 			string title = string.Empty;
-			string text = MLString.beibaoyiman;
+			string message = MLString.beibaoyiman;
 			string btnLeftText = MLString.Text_QuXiao;
 			string btnRightText = MLString.Text_QueDing;
-			TopbarPanel.PopupDialog(title, text, btnLeftText, btnRightText, delegate
+			TopbarPanel.PopupDialog(title, message, btnLeftText, btnRightText, delegate
 			{
 			}, delegate
 			{
@@ -314,21 +314,21 @@ public class StateEquipMain : StateEquipTab
 		// The flash text is created before the request so it holds the card's stats from before
 		// the change. After the response, UpdateEquipChangeInfo compares against them.
 		FlashTextForEquip flashText = FlashTextForEquip.Create(StateEquipMain.share.UI.label_no_equip.transform, this.uc, StateEquipNew.share.currentSlot);
-		bool flag = false;
-		string empty = string.Empty;
-		flag = UnlockHelper.GetEquipRelationUnlock(out empty);
+		bool relationUnlocked = false;
+		string lockMessage = string.Empty;
+		relationUnlocked = UnlockHelper.GetEquipRelationUnlock(out lockMessage);
 		FlashTextForEuqipChain flashTextForEuqipChain = null;
-		if (flag)
+		if (relationUnlocked)
 		{
-			List<EquipRelationType> list = new List<EquipRelationType>(6);
-			list.Add(EquipRelationType.STRENGTHEN);
-			list.Add(EquipRelationType.QUALITY);
-			list.Add(EquipRelationType.STAR);
-			list.Add(EquipRelationType.JEWEL);
-			list.Add(EquipRelationType.ALL);
+			List<EquipRelationType> relationTypes = new List<EquipRelationType>(6);
+			relationTypes.Add(EquipRelationType.STRENGTHEN);
+			relationTypes.Add(EquipRelationType.QUALITY);
+			relationTypes.Add(EquipRelationType.STAR);
+			relationTypes.Add(EquipRelationType.JEWEL);
+			relationTypes.Add(EquipRelationType.ALL);
 			// The chain flash hooks into flashText's completion callback by ref, so it plays after
 			// the main flash finishes. It is only built when equip relations are unlocked.
-			flashTextForEuqipChain = FlashTextForEuqipChain.Create(StateEquipMain.share.UI.label_no_equip.transform, this.uc, list, ref flashText.animationCompleteCallback);
+			flashTextForEuqipChain = FlashTextForEuqipChain.Create(StateEquipMain.share.UI.label_no_equip.transform, this.uc, relationTypes, ref flashText.animationCompleteCallback);
 		}
 		EquipWearRequest equipWearRequest = new EquipWearRequest();
 		equipWearRequest.user_card_id = this.uc.id;
@@ -359,14 +359,14 @@ public class StateEquipMain : StateEquipTab
 
 	public void Switch()
 	{
-		int num = 0;
+		int slotEquipCount = 0;
 		foreach (UserEquipData userEquipData in GameRuntimeData.GameUserInfo.userEquip.Values)
 		{
 			if (userEquipData.Equip.site != StateEquipNew.share.currentSlot)
 			{
 				continue;
 			}
-			num++;
+			slotEquipCount++;
 		}
 		this.ToEquipList4Equip();
 	}
@@ -376,19 +376,19 @@ public class StateEquipMain : StateEquipTab
 		// This captures all slots before the request, so both one-key paths can show the totals
 		// that changed.
 		FlashTextForEquip flashText = FlashTextForEquip.CreateForAllEquips(StateEquipMain.share.UI.label_no_equip.transform, GameRuntimeData.currentUserCardData);
-		bool flag = false;
-		string empty = string.Empty;
-		flag = UnlockHelper.GetEquipRelationUnlock(out empty);
+		bool relationUnlocked = false;
+		string lockMessage = string.Empty;
+		relationUnlocked = UnlockHelper.GetEquipRelationUnlock(out lockMessage);
 		FlashTextForEuqipChain flashTextForEuqipChain = null;
-		if (flag)
+		if (relationUnlocked)
 		{
-			List<EquipRelationType> list = new List<EquipRelationType>(6);
-			list.Add(EquipRelationType.STRENGTHEN);
-			list.Add(EquipRelationType.QUALITY);
-			list.Add(EquipRelationType.STAR);
-			list.Add(EquipRelationType.JEWEL);
-			list.Add(EquipRelationType.ALL);
-			flashTextForEuqipChain = FlashTextForEuqipChain.Create(StateEquipMain.share.UI.label_no_equip.transform, this.uc, list, ref flashText.animationCompleteCallback);
+			List<EquipRelationType> relationTypes = new List<EquipRelationType>(6);
+			relationTypes.Add(EquipRelationType.STRENGTHEN);
+			relationTypes.Add(EquipRelationType.QUALITY);
+			relationTypes.Add(EquipRelationType.STAR);
+			relationTypes.Add(EquipRelationType.JEWEL);
+			relationTypes.Add(EquipRelationType.ALL);
+			flashTextForEuqipChain = FlashTextForEuqipChain.Create(StateEquipMain.share.UI.label_no_equip.transform, this.uc, relationTypes, ref flashText.animationCompleteCallback);
 		}
 		WWWRequestHelper.SendRequest2<EquipWearRequest, PublicResponse>(WWWURL.equipwear, r, delegate(PublicResponse response)
 		{
@@ -439,16 +439,16 @@ public class StateEquipMain : StateEquipTab
 
 	private void OnLoadSolution(GameObject go)
 	{
-		int num = EquipData.CurrentEquipCount(this.uc);
+		int wornCount = EquipData.CurrentEquipCount(this.uc);
 		// Loading a set can first strip the card's current gear, so the same worn-plus-bagged
 		// capacity check as "remove all" applies.
-		if (num + EquipData.CurrentEquipSize() > EquipData.GetEquipBagSize())
+		if (wornCount + EquipData.CurrentEquipSize() > EquipData.GetEquipBagSize())
 		{
 			string title = string.Empty;
-			string text = MLString.beibaoyiman;
+			string message = MLString.beibaoyiman;
 			string btnLeftText = MLString.Text_QuXiao;
 			string btnRightText = MLString.Text_QueDing;
-			TopbarPanel.PopupDialog(title, text, btnLeftText, btnRightText, delegate
+			TopbarPanel.PopupDialog(title, message, btnLeftText, btnRightText, delegate
 			{
 			}, delegate
 			{
