@@ -463,18 +463,18 @@ public class StateTeam : SceneState
         {
             if (points[i].haveModel())
             {
-                CardSiteArray array = new CardSiteArray();
-                array.user_card_id = points[i].GetUCD().id;
-                array.position = points[i].GetUCD().position;
-                if (array.position < 0 || array.position > 5)
+                CardSiteArray siteArray = new CardSiteArray();
+                siteArray.user_card_id = points[i].GetUCD().id;
+                siteArray.position = points[i].GetUCD().position;
+                if (siteArray.position < 0 || siteArray.position > 5)
                 {
-                    Debug.LogError(array.position);
+                    Debug.LogError(siteArray.position);
                 }
                 // The cell is sent one-based: grid index 0 is site 1 and index 8 is site 9. Init
                 // reads it back with site - 1.
-                array.site = i + 1;
+                siteArray.site = i + 1;
 
-                request.card_site_array.Add(array);
+                request.card_site_array.Add(siteArray);
             }
         }
 
@@ -485,32 +485,32 @@ public class StateTeam : SceneState
         {
             if (item == null) continue;
 
-            CardSiteArray array = new CardSiteArray();
-            array.user_card_id = item.id;
+            CardSiteArray siteArray = new CardSiteArray();
+            siteArray.user_card_id = item.id;
             // Support positions held below 10 are treated as zero-based and stored as 11..15. For
             // example, 2 becomes 2 + 10 + 1 = 13, and 12 stays 12.
             if (item.position < 10)
-                array.position = item.position + 10 + 1;
+                siteArray.position = item.position + 10 + 1;
             else if (item.position <= 15)
-                array.position = item.position;
+                siteArray.position = item.position;
 
             // Anything still outside 11..15 is logged and given a slot from 11 upward, so the
             // request carries no support outside that range.
-            if (array.position > 15 || array.position < 11)
+            if (siteArray.position > 15 || siteArray.position < 11)
             {
-                Debug.LogError(array.position);
+                Debug.LogError(siteArray.position);
                 for (int i = 0; i < 5; i++)
                 {
                     if (!slavePos[i])
                     {
                         slavePos[i] = true;
-                        array.position = i + 11;
+                        siteArray.position = i + 11;
                         break;
                     }
                 }
             }
-            array.site = 0;
-            request.card_site_array.Add(array);
+            siteArray.site = 0;
+            request.card_site_array.Add(siteArray);
         }
 
         WWWRequestHelper.SendRequest2<CardFormationSiteRequest, PublicResponse>(WWWURL.formationSite, request, response =>
@@ -652,8 +652,8 @@ public class StateTeam : SceneState
 
     private void UpdateTouchPlayer()
     {
-        bool flag = false;
-        bool flag2 = false;
+        bool pressed = false;
+        bool released = false;
 
 
         if (Input.touchCount > 0)
@@ -662,19 +662,19 @@ public class StateTeam : SceneState
             // ChoosePoint every frame. With no touch input this method does nothing.
             if (Input.touches[0].phase == TouchPhase.Began)
             {
-                flag = true;
+                pressed = true;
             }
             if (Input.touches[0].phase == TouchPhase.Ended && (Input.touches[0].phase != TouchPhase.Canceled))
             {
-                flag2 = true;
+                released = true;
             }
             if (Input.touches[0].phase == TouchPhase.Moved)
             {
-                flag = true;
+                pressed = true;
             }
         }
 
-        if (flag)
+        if (pressed)
         {
             if (isHitModel)
             {
@@ -689,7 +689,7 @@ public class StateTeam : SceneState
             var mousePosition = Input.mousePosition;
             RaySelectedPlayer(mousePosition);
         }
-        else if (flag2)
+        else if (released)
         {
             isMouseDown = false;
             if (!isHitModel)
@@ -705,12 +705,12 @@ public class StateTeam : SceneState
             {
                 return;
             }
-            flag2 = false;
+            released = false;
 
             // The cell under the dragged model is found by casting from the model's own screen
             // position, not from the finger, so the drop follows where the model is drawn.
-            var pos1 = Camera3d.WorldToScreenPoint(selectedPlayer.transform.position);
-            var screenRay = Camera3d.ScreenPointToRay(pos1);
+            var modelScreenPos = Camera3d.WorldToScreenPoint(selectedPlayer.transform.position);
+            var screenRay = Camera3d.ScreenPointToRay(modelScreenPos);
             RaycastHit hitinfo;
             if (Physics.Raycast(screenRay, out hitinfo, 1000f, GenericHelper.GetLayerMask("Box")))
             {
@@ -766,12 +766,12 @@ public class StateTeam : SceneState
                 else
                 {
                     var pos = Camera3d.WorldToScreenPoint(selectedPlayer.transform.position);
-                    Ray ray2 = Camera3d.ScreenPointToRay(pos);
-                    RaycastHit raycastHit2;
+                    Ray wallRay = Camera3d.ScreenPointToRay(pos);
+                    RaycastHit wallHit;
 
                     // A release over the wall layer removes the hero from the team. While guides
                     // forbid removal, the model goes back to its cell.
-                    if (Physics.Raycast(screenRay, out raycastHit2, 1000f, GenericHelper.GetLayerMask("wall")))
+                    if (Physics.Raycast(screenRay, out wallHit, 1000f, GenericHelper.GetLayerMask("wall")))
                     {
                         if (CantRemoveInGuide())
                         {
