@@ -23,74 +23,74 @@ public class EquipRelationAll : EquipRelationBase
 		{
 			return this.mItem;
 		}
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 5)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		int num = 0;
+		int totalPoints = 0;
 		// With fewer than six items, no single-chain points can count, so the lowest overall tier
-		// is shown as the first goal. list[0] throws if no type 5 entries exist.
+		// is shown as the first goal. chains[0] throws if no type 5 entries exist.
 		if (this.AllEquipsInCard.Count < 6 && bIsNextProp)
 		{
-			this.currentEquipChain = list[0];
+			this.currentEquipChain = chains[0];
 		}
 		else
 		{
-			int num2 = 0;
+			int minValue = 0;
 			// Each Get call overwrites currentEquipChain, so its points must be read before the
 			// next call. With bIsNext false, each one holds the reached tier or null.
-			this.GetStrength(ref num2, false);
+			this.GetStrength(ref minValue, false);
 			if (this.currentEquipChain != null)
 			{
-				num += this.currentEquipChain.point;
+				totalPoints += this.currentEquipChain.point;
 			}
-			this.GetQuality(ref num2, false);
+			this.GetQuality(ref minValue, false);
 			if (this.currentEquipChain != null)
 			{
-				num += this.currentEquipChain.point;
+				totalPoints += this.currentEquipChain.point;
 			}
-			this.GetStar(ref num2, false);
+			this.GetStar(ref minValue, false);
 			if (this.currentEquipChain != null)
 			{
-				num += this.currentEquipChain.point;
+				totalPoints += this.currentEquipChain.point;
 			}
-			this.GetJewel(ref num2, false);
+			this.GetJewel(ref minValue, false);
 			if (this.currentEquipChain != null)
 			{
-				num += this.currentEquipChain.point;
+				totalPoints += this.currentEquipChain.point;
 			}
 			// Sorted highest level first, so the first entry whose threshold is met is the best
 			// tier reached, and the entry before it is one level higher.
-			list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+			chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 			this.currentEquipChain = null;
-			EquipChain equipChain2 = null;
-			for (int i = 0; i < list.Count; i++)
+			EquipChain nextEquipChain = null;
+			for (int i = 0; i < chains.Count; i++)
 			{
-				if (num >= list[i].attribute)
+				if (totalPoints >= chains[i].attribute)
 				{
-					this.currentEquipChain = list[i];
+					this.currentEquipChain = chains[i];
 					if (i != 0)
 					{
-						equipChain2 = list[i - 1];
+						nextEquipChain = chains[i - 1];
 					}
 					break;
 				}
 			}
 			// The next tier is the one above the reached tier. When the top tier is already
-			// reached, equipChain2 stays null and the reached tier is shown again.
-			if (bIsNextProp && equipChain2 != null)
+			// reached, nextEquipChain stays null and the reached tier is shown again.
+			if (bIsNextProp && nextEquipChain != null)
 			{
-				this.currentEquipChain = equipChain2;
+				this.currentEquipChain = nextEquipChain;
 			}
 			// No tier reached: the next goal is the lowest level, which is last after the
 			// descending sort.
 			if (bIsNextProp && this.currentEquipChain == null)
 			{
-				this.currentEquipChain = list[list.Count - 1];
+				this.currentEquipChain = chains[chains.Count - 1];
 			}
 		}
 		if (this.currentEquipChain == null)
@@ -100,19 +100,19 @@ public class EquipRelationAll : EquipRelationBase
 		}
 		// Only two of the four slots are filled here; the rest stay null.
 		this.mItem.Props = new string[4];
-		int num3 = 0;
+		int propIndex = 0;
 		if (bIsNextProp)
 		{
 			this.mItem.levelName = string.Format(MLString.EquipRelationNextLevel, this.currentEquipChain.level);
-			this.mItem.Props[num3++] = string.Format(MLString.EquipRelationScoreAllNext, num, this.currentEquipChain.attribute);
+			this.mItem.Props[propIndex++] = string.Format(MLString.EquipRelationScoreAllNext, totalPoints, this.currentEquipChain.attribute);
 		}
 		else
 		{
 			this.mItem.levelName = string.Format(MLString.EquipRelationCurrentLevel, this.currentEquipChain.level);
-			this.mItem.Props[num3++] = string.Format(MLString.EquipRelationScoreAll, num, this.currentEquipChain.attribute);
+			this.mItem.Props[propIndex++] = string.Format(MLString.EquipRelationScoreAll, totalPoints, this.currentEquipChain.attribute);
 		}
 		string value = this.Translate(base.GetEffectStr());
-		this.mItem.Props[num3++] = value;
+		this.mItem.Props[propIndex++] = value;
 		return this.mItem;
 	}
 }

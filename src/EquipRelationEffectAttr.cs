@@ -15,7 +15,7 @@ public class EquipRelationEffectAttr
 
 	/// <summary>
 	/// Rates are divided by percent (10000), so int 500 adds 0.05. Points are added even when
-	/// both_atk maps to no attack type. In that case text stays "both_atk", and AddProperty throws
+	/// both_atk maps to no attack type. In that case propName stays "both_atk", and AddProperty throws
 	/// for that name.
 	/// </summary>
 	private void SetProp(EquipChain currentEquipChain)
@@ -24,90 +24,90 @@ public class EquipRelationEffectAttr
 		{
 			return;
 		}
-		string text = currentEquipChain.value_type;
+		string propName = currentEquipChain.value_type;
 		if (currentEquipChain.value_type == "both_atk")
 		{
 			if (this.attack_type == 1)
 			{
-				text = "physical_atk";
+				propName = "physical_atk";
 			}
 			else if (this.attack_type == 2)
 			{
-				text = "magic_atk";
+				propName = "magic_atk";
 			}
-			float num = currentEquipChain.@int;
+			float value = currentEquipChain.@int;
 			if (currentEquipChain.add_value > 1)
 			{
-				text += "_rate";
-				num /= this.percent;
+				propName += "_rate";
+				value /= this.percent;
 			}
-			this.mEffectInfo.AddProperty(text, num);
+			this.mEffectInfo.AddProperty(propName, value);
 		}
 		else if (currentEquipChain.value_type == "both_def")
 		{
 			// both_def grants the same value to both physical and magic defence.
-			text = "physical_def";
-			float num4 = currentEquipChain.@int;
-			bool flag2 = currentEquipChain.add_value > 1;
-			if (flag2)
+			propName = "physical_def";
+			float physicalValue = currentEquipChain.@int;
+			bool isRate = currentEquipChain.add_value > 1;
+			if (isRate)
 			{
-				text += "_rate";
-				num4 /= this.percent;
+				propName += "_rate";
+				physicalValue /= this.percent;
 			}
-			this.mEffectInfo.AddProperty(text, num4);
-			text = "magic_def";
-			float num2 = currentEquipChain.@int;
-			flag2 = (currentEquipChain.add_value > 1);
-			if (flag2)
+			this.mEffectInfo.AddProperty(propName, physicalValue);
+			propName = "magic_def";
+			float magicValue = currentEquipChain.@int;
+			isRate = (currentEquipChain.add_value > 1);
+			if (isRate)
 			{
-				text += "_rate";
-				num2 /= this.percent;
+				propName += "_rate";
+				magicValue /= this.percent;
 			}
-			this.mEffectInfo.AddProperty(text, num2);
+			this.mEffectInfo.AddProperty(propName, magicValue);
 		}
 		else
 		{
-			bool flag3 = currentEquipChain.add_value > 1;
-			float num3 = currentEquipChain.@int;
-			if (flag3)
+			bool isRate = currentEquipChain.add_value > 1;
+			float value = currentEquipChain.@int;
+			if (isRate)
 			{
-				text += "_rate";
-				num3 /= this.percent;
+				propName += "_rate";
+				value /= this.percent;
 			}
-			this.mEffectInfo.AddProperty(text, num3);
+			this.mEffectInfo.AddProperty(propName, value);
 		}
 		this.sumPoints += currentEquipChain.point;
 	}
 
 	private void GetStrengthen()
 	{
-		int num = 0;
+		int minStrengthen = 0;
 		if (this.AllEquipsInCard.Count > 0)
 		{
-			num = this.AllEquipsInCard[0].strengthen;
+			minStrengthen = this.AllEquipsInCard[0].strengthen;
 			foreach (UserEquipData userEquipData in this.AllEquipsInCard)
 			{
-				if (num > userEquipData.strengthen)
+				if (minStrengthen > userEquipData.strengthen)
 				{
-					num = userEquipData.strengthen;
+					minStrengthen = userEquipData.strengthen;
 				}
 			}
 		}
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 1)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+		chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		EquipChain currentEquipChain = null;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < chains.Count; i++)
 		{
-			if (num >= list[i].attribute)
+			if (minStrengthen >= chains[i].attribute)
 			{
-				currentEquipChain = list[i];
+				currentEquipChain = chains[i];
 				break;
 			}
 		}
@@ -116,33 +116,33 @@ public class EquipRelationEffectAttr
 
 	private void GetQuality()
 	{
-		int num = 0;
+		int minQuality = 0;
 		if (this.AllEquipsInCard.Count > 0)
 		{
-			num = this.AllEquipsInCard[0].Equip.quality;
+			minQuality = this.AllEquipsInCard[0].Equip.quality;
 			foreach (UserEquipData userEquipData in this.AllEquipsInCard)
 			{
-				if (num > userEquipData.Equip.quality)
+				if (minQuality > userEquipData.Equip.quality)
 				{
-					num = userEquipData.Equip.quality;
+					minQuality = userEquipData.Equip.quality;
 				}
 			}
 		}
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 2)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+		chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		EquipChain currentEquipChain = null;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < chains.Count; i++)
 		{
-			if (num >= list[i].attribute)
+			if (minQuality >= chains[i].attribute)
 			{
-				currentEquipChain = list[i];
+				currentEquipChain = chains[i];
 				break;
 			}
 		}
@@ -151,33 +151,33 @@ public class EquipRelationEffectAttr
 
 	private void GetStar()
 	{
-		int num = 0;
+		int minStar = 0;
 		if (this.AllEquipsInCard.Count > 0)
 		{
-			num = this.AllEquipsInCard[0].star;
+			minStar = this.AllEquipsInCard[0].star;
 			foreach (UserEquipData userEquipData in this.AllEquipsInCard)
 			{
-				if (num > userEquipData.star)
+				if (minStar > userEquipData.star)
 				{
-					num = userEquipData.star;
+					minStar = userEquipData.star;
 				}
 			}
 		}
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 3)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+		chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		EquipChain currentEquipChain = null;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < chains.Count; i++)
 		{
-			if (num >= list[i].attribute)
+			if (minStar >= chains[i].attribute)
 			{
-				currentEquipChain = list[i];
+				currentEquipChain = chains[i];
 				break;
 			}
 		}
@@ -186,29 +186,29 @@ public class EquipRelationEffectAttr
 
 	private void GetJewel()
 	{
-		int num = 0;
+		int jewelQuality = 0;
 		foreach (UserEquipData userEquipData in this.AllEquipsInCard)
 		{
-			this.AddJewelQuality(userEquipData.jewel_1, ref num);
-			this.AddJewelQuality(userEquipData.jewel_2, ref num);
-			this.AddJewelQuality(userEquipData.jewel_3, ref num);
-			this.AddJewelQuality(userEquipData.jewel_4, ref num);
+			this.AddJewelQuality(userEquipData.jewel_1, ref jewelQuality);
+			this.AddJewelQuality(userEquipData.jewel_2, ref jewelQuality);
+			this.AddJewelQuality(userEquipData.jewel_3, ref jewelQuality);
+			this.AddJewelQuality(userEquipData.jewel_4, ref jewelQuality);
 		}
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 4)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+		chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		EquipChain currentEquipChain = null;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < chains.Count; i++)
 		{
-			if (num >= list[i].attribute)
+			if (jewelQuality >= chains[i].attribute)
 			{
-				currentEquipChain = list[i];
+				currentEquipChain = chains[i];
 				break;
 			}
 		}
@@ -220,21 +220,21 @@ public class EquipRelationEffectAttr
 	/// </summary>
 	private void GetAll()
 	{
-		List<EquipChain> list = new List<EquipChain>();
+		List<EquipChain> chains = new List<EquipChain>();
 		foreach (EquipChain equipChain in GameInfoDatabase.info.equipChain)
 		{
 			if (equipChain.type == 5)
 			{
-				list.Add(equipChain);
+				chains.Add(equipChain);
 			}
 		}
-		list.Sort((EquipChain left, EquipChain right) => right.level - left.level);
+		chains.Sort((EquipChain left, EquipChain right) => right.level - left.level);
 		EquipChain currentEquipChain = null;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < chains.Count; i++)
 		{
-			if (this.sumPoints >= list[i].attribute)
+			if (this.sumPoints >= chains[i].attribute)
 			{
-				currentEquipChain = list[i];
+				currentEquipChain = chains[i];
 				break;
 			}
 		}
