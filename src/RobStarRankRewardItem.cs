@@ -22,74 +22,73 @@ public class RobStarRankRewardItem : MonoBehaviour
 	public void InitItem(RewardArena arena, int rankindex)
 	{
 		this.InitUI();
-		List<RandRewardDetail> list = GameInfoDatabase.FindReward(arena.reward_id);
-		GameObject gameObject = GenericHelper.FindChildByName(base.gameObject, "item0", true);
-		GameObject gameObject2 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
-		GameObject gameObject3 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
-		GameObject gameObject4 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
-		GameObject gameObject5 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
+		List<RandRewardDetail> rewardDetails = GameInfoDatabase.FindReward(arena.reward_id);
+		GameObject slot0 = GenericHelper.FindChildByName(base.gameObject, "item0", true);
+		GameObject slot1 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
+		GameObject slot2 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
+		GameObject slot3 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
+		GameObject slot4 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
 		// infollist is rebuilt in slot order, so entry n belongs to slot "item"+n. Ontips depends
 		// on that pairing.
 		this.infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(gameObject);
-		list2.Add(gameObject2);
-		list2.Add(gameObject3);
-		list2.Add(gameObject4);
-		list2.Add(gameObject5);
+		List<GameObject> slots = new List<GameObject>();
+		slots.Add(slot0);
+		slots.Add(slot1);
+		slots.Add(slot2);
+		slots.Add(slot3);
+		slots.Add(slot4);
 		// All slots are hidden first, so a tier with fewer rewards does not keep items left over
 		// from a previous tier.
-		foreach (GameObject gameObject6 in list2)
+		foreach (GameObject slot in slots)
 		{
-			gameObject6.SetActive(false);
+			slot.SetActive(false);
 		}
-		if (list != null)
+		if (rewardDetails != null)
 		{
-			int num = 0;
-			using (List<RandRewardDetail>.Enumerator enumerator = list.GetEnumerator())
+			int slotIndex = 0;
+			using (List<RandRewardDetail>.Enumerator enumerator = rewardDetails.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					RandRewardDetail item = enumerator.Current;
-					UITexture uitexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-					UISprite uisprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
+					UITexture imageTexture = GenericHelper.FindChildWidgetByName<UITexture>(slots[slotIndex], "Texture_image", true);
+					UISprite imageSprite = GenericHelper.FindChildWidgetByName<UISprite>(slots[slotIndex], "sprite_image", true);
 					RewardInfo rewardInfo = new RewardInfo(item);
 					if (rewardInfo.ImageIsTexture)
 					{
-						uisprite.gameObject.SetActive(false);
-						uitexture.mainTexture = ResManager.LoadTexture(rewardInfo.ImageName);
-						uitexture.gameObject.SetActive(true);
+						imageSprite.gameObject.SetActive(false);
+						imageTexture.mainTexture = ResManager.LoadTexture(rewardInfo.ImageName);
+						imageTexture.gameObject.SetActive(true);
 					}
 					else
 					{
-						uitexture.gameObject.SetActive(false);
-						uisprite.spriteName = rewardInfo.ImageName;
-						uisprite.gameObject.SetActive(true);
+						imageTexture.gameObject.SetActive(false);
+						imageSprite.spriteName = rewardInfo.ImageName;
+						imageSprite.gameObject.SetActive(true);
 					}
-					UILabel uilabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+					UILabel amountLabel = GenericHelper.FindChildWidgetByName<UILabel>(slots[slotIndex], "amount", true);
 					this.infollist.Add(rewardInfo);
-					uilabel.text = rewardInfo.ObjectNum.ToString();
-					uilabel.gameObject.SetActive(true);
-					list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-					list2[num].SetActive(true);
-					UIEventListener.Get(list2[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
-					num++;
+					amountLabel.text = rewardInfo.ObjectNum.ToString();
+					amountLabel.gameObject.SetActive(true);
+					slots[slotIndex].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+					slots[slotIndex].SetActive(true);
+					UIEventListener.Get(slots[slotIndex]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
+					slotIndex++;
 				}
 			}
 		}
-		UILabel uilabel2 = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
-		uilabel2.gameObject.SetActive(true);
+		UILabel rankLabel = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
+		rankLabel.gameObject.SetActive(true);
 		this.ui.texture_ranknum.gameObject.SetActive(false);
 		// One rank is shown only when min, max and rankindex all match, e.g. 1, 1 and 1. Otherwise
 		// the range is shown, e.g. min 4 and max 10.
 		if (arena.max_rank == rankindex && rankindex == arena.min_rank)
 		{
-			uilabel2.text = string.Format(MLString.ranktext, rankindex.ToString());
+			rankLabel.text = string.Format(MLString.ranktext, rankindex.ToString());
 		}
 		else
 		{
-			string text = string.Format(MLString.TextDiJiDaoDiJi, arena.min_rank, arena.max_rank);
-			uilabel2.text = text;
+			rankLabel.text = string.Format(MLString.TextDiJiDaoDiJi, arena.min_rank, arena.max_rank);
 		}
 	}
 

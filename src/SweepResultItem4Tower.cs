@@ -97,17 +97,17 @@ public class SweepResultItem4Tower : MonoBehaviour
 		this.mObj_TextInfo = GenericHelper.FindChildByName(base.gameObject, "Obj_TextInfo", false);
 		this.mObj_TextInfo.SetActive(false);
 		GenericHelper.FindChildWidgetByName<UILabel>(this.mObj_Title, "Label_Title", false).text = string.Format(MLString.towerNextLevel, this.mRewardInfo.mIndex);
-		GameObject go = null;
+		GameObject bar = null;
 		GenericHelper.NGUIOnClick(base.gameObject, new UIEventListener.VoidDelegate(this.OnBtnClickItem));
 		this.mObj_ItemBg = GenericHelper.FindChildByName(base.gameObject, "Sprite_ItemBg", false);
-		UISprite component = this.mObj_ItemBg.GetComponent<UISprite>();
+		UISprite bgSprite = this.mObj_ItemBg.GetComponent<UISprite>();
 		// The background grows by the extra bars' height and moves down by half of that, so its
 		// top edge stays in place.
-		int num = this.mItemBarHeight * (this.mItemObjCount - 1);
-		component.height += num;
-		Vector3 localPosition = component.transform.localPosition;
-		localPosition.y -= num / 2;
-		component.transform.localPosition = localPosition;
+		int extraHeight = this.mItemBarHeight * (this.mItemObjCount - 1);
+		bgSprite.height += extraHeight;
+		Vector3 localPosition = bgSprite.transform.localPosition;
+		localPosition.y -= extraHeight / 2;
+		bgSprite.transform.localPosition = localPosition;
 		// All six icon slots of the template bar start hidden. Only slots that get a reward are
 		// filled in below.
 		for (int i = 1; i < 7; i++)
@@ -120,40 +120,40 @@ public class SweepResultItem4Tower : MonoBehaviour
 		{
 			GenericHelper.FindChildByName(this.mObj_Icon, "Label_NoReward", false).SetActive(false);
 		}
-		float num2 = this.mObj_Icon.transform.localPosition.y;
+		float barY = this.mObj_Icon.transform.localPosition.y;
 		// Each extra bar is cloned from the template bar before its slots are filled. The clones
 		// therefore also start with every slot hidden, and the clones sit one bar height lower
 		// each time.
 		for (int j = 1; j < this.mItemObjCount; j++)
 		{
-			go = NGUITools.AddChild(base.gameObject, this.mObj_Icon);
-			num2 -= this.mItemBarHeight;
-			go.SetActive(false);
-			go.transform.localPosition = new Vector3(0f, num2, 0f);
-			this.mItemBarObjList.Add(go);
+			bar = NGUITools.AddChild(base.gameObject, this.mObj_Icon);
+			barY -= this.mItemBarHeight;
+			bar.SetActive(false);
+			bar.transform.localPosition = new Vector3(0f, barY, 0f);
+			this.mItemBarObjList.Add(bar);
 		}
 		for (int k = 0; k < count; k++)
 		{
 			Card2pb.RandRewardDetail detail = detaillist[k];
 			// Reward k goes to bar k / 6, slot (k mod 6) + 1. For example, reward 7 lands in bar
 			// 1, slot 2.
-			int num3 = k / 6;
-			GameObject parent = this.mItemBarObjList[num3];
-			GameObject gameObject = null;
-			gameObject = GenericHelper.FindChildByName(parent, "Obj_Icon_" + (k - num3 * 6 + 1), true);
-			GameObject go2 = GenericHelper.FindChildByName(gameObject, "icon", true);
-			Icons icons = Icons.Get(go2);
+			int barIndex = k / 6;
+			GameObject parent = this.mItemBarObjList[barIndex];
+			GameObject slot = null;
+			slot = GenericHelper.FindChildByName(parent, "Obj_Icon_" + (k - barIndex * 6 + 1), true);
+			GameObject iconObject = GenericHelper.FindChildByName(slot, "icon", true);
+			Icons icons = Icons.Get(iconObject);
 			RewardInfo iconInfo = new RewardInfo(detail);
 			icons.Init(iconInfo);
-			GameObject gameObject2 = GenericHelper.FindChildByName(gameObject, "Sprite_double", true);
-			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(gameObject2, "Label_double", true);
-			gameObject2.SetActive(false);
+			GameObject doubleMark = GenericHelper.FindChildByName(slot, "Sprite_double", true);
+			UILabel doubleLabel = GenericHelper.FindChildWidgetByName<UILabel>(doubleMark, "Label_double", true);
+			doubleMark.SetActive(false);
 			if (this.isHuodongDouble)
 			{
-				gameObject2.SetActive(true);
-				uILabel.text = "UP";
+				doubleMark.SetActive(true);
+				doubleLabel.text = "UP";
 			}
-			GameObject gameObject3 = GenericHelper.FindChildByName(gameObject, "Flag", true);
+			GameObject flagObject = GenericHelper.FindChildByName(slot, "Flag", true);
 			// A count of 0 or 1 shows no number on the icon.
 			if (detail.object_num < 2)
 			{
@@ -163,12 +163,12 @@ public class SweepResultItem4Tower : MonoBehaviour
 			{
 				icons.TipText = detail.object_num.ToString();
 			}
-			gameObject3.SetActive(this.IsShowFlag(detail));
-			if (!this.mItemObjList.ContainsKey(num3))
+			flagObject.SetActive(this.IsShowFlag(detail));
+			if (!this.mItemObjList.ContainsKey(barIndex))
 			{
-				this.mItemObjList.Add(num3, new List<GameObject>());
+				this.mItemObjList.Add(barIndex, new List<GameObject>());
 			}
-			this.mItemObjList[num3].Add(gameObject);
+			this.mItemObjList[barIndex].Add(slot);
 		}
 		// Everything is hidden at the end. ShowResultImmediately or PlayAnimation reveals it
 		// later.
@@ -205,32 +205,32 @@ public class SweepResultItem4Tower : MonoBehaviour
 			}
 			if (detail.type == 16)
 			{
-				foreach (Card2pb.Lineup current in GameRuntimeData.userinfo.storyline)
+				foreach (Card2pb.Lineup lineup in GameRuntimeData.userinfo.storyline)
 				{
-					UserCardData userCardData2 = GameRuntimeData.FindUserCard(current.id);
+					UserCardData userCardData = GameRuntimeData.FindUserCard(lineup.id);
 					Card2pb.Rune rune = GameInfoDatabase.FindRune(detail.object_id);
-					Card2pb.CardColorGrowConfig[] array = GameInfoDatabase.FindCardColorGrowArray(userCardData2.card_id, userCardData2.color);
-					if (array != null)
+					Card2pb.CardColorGrowConfig[] colorGrowConfigs = GameInfoDatabase.FindCardColorGrowArray(userCardData.card_id, userCardData.color);
+					if (colorGrowConfigs != null)
 					{
 						// Indexes 0 to 3 match rune_1 to rune_4, so the array is read as having at
 						// least four entries.
-						Card2pb.CardColorGrowConfig cardColorGrowConfig = array[0];
-						if (cardColorGrowConfig.item_id == rune.id && userCardData2.rune_1 == 0)
+						Card2pb.CardColorGrowConfig cardColorGrowConfig = colorGrowConfigs[0];
+						if (cardColorGrowConfig.item_id == rune.id && userCardData.rune_1 == 0)
 						{
 							return true;
 						}
-						cardColorGrowConfig = array[1];
-						if (cardColorGrowConfig.item_id == rune.id && userCardData2.rune_2 == 0)
+						cardColorGrowConfig = colorGrowConfigs[1];
+						if (cardColorGrowConfig.item_id == rune.id && userCardData.rune_2 == 0)
 						{
 							return true;
 						}
-						cardColorGrowConfig = array[2];
-						if (cardColorGrowConfig.item_id == rune.id && userCardData2.rune_3 == 0)
+						cardColorGrowConfig = colorGrowConfigs[2];
+						if (cardColorGrowConfig.item_id == rune.id && userCardData.rune_3 == 0)
 						{
 							return true;
 						}
-						cardColorGrowConfig = array[3];
-						if (cardColorGrowConfig.item_id == rune.id && userCardData2.rune_4 == 0)
+						cardColorGrowConfig = colorGrowConfigs[3];
+						if (cardColorGrowConfig.item_id == rune.id && userCardData.rune_4 == 0)
 						{
 							return true;
 						}
@@ -252,9 +252,9 @@ public class SweepResultItem4Tower : MonoBehaviour
 			this.mItemBarObjList[i].SetActive(true);
 			if (this.mItemObjList.ContainsKey(i))
 			{
-				foreach (GameObject current in this.mItemObjList[i])
+				foreach (GameObject itemObject in this.mItemObjList[i])
 				{
-					current.SetActive(true);
+					itemObject.SetActive(true);
 				}
 			}
 		}

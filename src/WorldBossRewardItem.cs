@@ -28,69 +28,68 @@ public class WorldBossRewardItem : MonoBehaviour
 	public void InitItem(RewardPvpScoreArena arena, int rankindex)
 	{
 		InitUI();
-		List<RandRewardDetail> list = GameInfoDatabase.FindReward(arena.reward_id);
-		GameObject gameObject = GenericHelper.FindChildByName(base.gameObject, "item0", true);
-		GameObject gameObject2 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
-		GameObject gameObject3 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
-		GameObject gameObject4 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
-		GameObject gameObject5 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
+		List<RandRewardDetail> rewardDetails = GameInfoDatabase.FindReward(arena.reward_id);
+		GameObject slot0 = GenericHelper.FindChildByName(base.gameObject, "item0", true);
+		GameObject slot1 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
+		GameObject slot2 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
+		GameObject slot3 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
+		GameObject slot4 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
 		// Slots are hidden and the info list cleared first so a recycled row never keeps rewards
 		// from its previous tier.
 		infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(gameObject);
-		list2.Add(gameObject2);
-		list2.Add(gameObject3);
-		list2.Add(gameObject4);
-		list2.Add(gameObject5);
-		foreach (GameObject current in list2)
+		List<GameObject> slots = new List<GameObject>();
+		slots.Add(slot0);
+		slots.Add(slot1);
+		slots.Add(slot2);
+		slots.Add(slot3);
+		slots.Add(slot4);
+		foreach (GameObject slot in slots)
 		{
-			current.SetActive(false);
+			slot.SetActive(false);
 		}
-		if (list != null)
+		if (rewardDetails != null)
 		{
-			int num = 0;
+			int slotIndex = 0;
 			// Slots are filled in order, so infollist index matches slot name item0 to item4; more
 			// than five rewards would overrun the slot list.
-			foreach (RandRewardDetail item in list)
+			foreach (RandRewardDetail item in rewardDetails)
 			{
-				UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-				UISprite uISprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
+				UITexture imageTexture = GenericHelper.FindChildWidgetByName<UITexture>(slots[slotIndex], "Texture_image", true);
+				UISprite imageSprite = GenericHelper.FindChildWidgetByName<UISprite>(slots[slotIndex], "sprite_image", true);
 				RewardInfo rewardInfo = new RewardInfo(item);
 				if (rewardInfo.ImageIsTexture)
 				{
-					uITexture.mainTexture = ResManager.LoadTexture(rewardInfo.ImageName);
-					uITexture.gameObject.SetActive(true);
-					uISprite.gameObject.SetActive(false);
+					imageTexture.mainTexture = ResManager.LoadTexture(rewardInfo.ImageName);
+					imageTexture.gameObject.SetActive(true);
+					imageSprite.gameObject.SetActive(false);
 				}
 				else
 				{
-					uISprite.spriteName = rewardInfo.ImageName;
-					uISprite.gameObject.SetActive(true);
-					uITexture.gameObject.SetActive(false);
+					imageSprite.spriteName = rewardInfo.ImageName;
+					imageSprite.gameObject.SetActive(true);
+					imageTexture.gameObject.SetActive(false);
 				}
-				UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+				UILabel amountLabel = GenericHelper.FindChildWidgetByName<UILabel>(slots[slotIndex], "amount", true);
 				infollist.Add(rewardInfo);
-				uILabel.text = rewardInfo.ObjectNum.ToString();
-				uILabel.gameObject.SetActive(true);
-				list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-				list2[num].SetActive(true);
-				UIEventListener.Get(list2[num]).onPress = Ontips;
-				num++;
+				amountLabel.text = rewardInfo.ObjectNum.ToString();
+				amountLabel.gameObject.SetActive(true);
+				slots[slotIndex].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+				slots[slotIndex].SetActive(true);
+				UIEventListener.Get(slots[slotIndex]).onPress = Ontips;
+				slotIndex++;
 			}
 		}
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
-		uILabel2.gameObject.SetActive(true);
+		UILabel rankLabel = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
+		rankLabel.gameObject.SetActive(true);
 		ui.texture_ranknum.gameObject.SetActive(false);
 		// A tier covering a single rank shows that rank alone; otherwise the min to max range is
 		// shown.
 		if (arena.max_rank == rankindex && rankindex == arena.min_rank)
 		{
-			uILabel2.text = string.Format(MLString.ranktext, rankindex.ToString());
+			rankLabel.text = string.Format(MLString.ranktext, rankindex.ToString());
 			return;
 		}
-		string text = string.Format(MLString.TextDiJiDaoDiJi, arena.min_rank, arena.max_rank);
-		uILabel2.text = text;
+		rankLabel.text = string.Format(MLString.TextDiJiDaoDiJi, arena.min_rank, arena.max_rank);
 	}
 
 	private void Ontips(GameObject go, bool ispressed)
