@@ -53,20 +53,19 @@ public class StateTrainPotion : SceneState
 	{
 		this.m_ucd = GameRuntimeData.currentUserCardData;
 		this.mUIRoot = GenericHelper.FindChildByName(this.mUiParent, "potions_box", false);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "potions_scroll_view", false);
-		if (gameObject != null)
+		GameObject child = GenericHelper.FindChildByName(this.mUIRoot, "potions_scroll_view", false);
+		if (child != null)
 		{
-			this.m_scroll = gameObject.GetComponent<UIScrollView>();
+			this.m_scroll = child.GetComponent<UIScrollView>();
 		}
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "btn_one_key_upgrade", false);
-		if (gameObject != null)
+		child = GenericHelper.FindChildByName(this.mUIRoot, "btn_one_key_upgrade", false);
+		if (child != null)
 		{
-			UIEventListener uIEventListener = UIEventListener.Get(gameObject);
-			uIEventListener.onClick = new UIEventListener.VoidDelegate(this.On1KeyUpgrade);
+			UIEventListener.Get(child).onClick = new UIEventListener.VoidDelegate(this.On1KeyUpgrade);
 		}
 		this.ClearPotionsList();
 		this.CreatePotionList();
-		this.Guide(gameObject);
+		this.Guide(child);
 	}
 
 	private void Guide(GameObject go)
@@ -105,12 +104,12 @@ public class StateTrainPotion : SceneState
 
 	private void SetList()
 	{
-		List<int> list = new List<int>();
+		List<int> emptyKeys = new List<int>();
 		StateDebug.Assert(this.m_scroll != null, string.Empty);
-		GameObject gameObject = GenericHelper.FindChildByName(this.m_scroll.gameObject, "potions_grid", false);
-		StateDebug.Assert(gameObject != null, string.Empty);
-		UIGrid component = gameObject.GetComponent<UIGrid>();
-		StateDebug.Assert(component != null, string.Empty);
+		GameObject gridObject = GenericHelper.FindChildByName(this.m_scroll.gameObject, "potions_grid", false);
+		StateDebug.Assert(gridObject != null, string.Empty);
+		UIGrid grid = gridObject.GetComponent<UIGrid>();
+		StateDebug.Assert(grid != null, string.Empty);
 		// Entries that are null or at zero are gathered during the loop and removed afterwards,
 		// because removing while enumerating a Dictionary throws.
 		foreach (KeyValuePair<int, UserItem> keyValuePair in GameRuntimeData.UserItemInfo)
@@ -118,7 +117,7 @@ public class StateTrainPotion : SceneState
 			UserItem value = keyValuePair.Value;
 			if (value == null || value.number == 0)
 			{
-				list.Add(keyValuePair.Key);
+				emptyKeys.Add(keyValuePair.Key);
 			}
 			else
 			{
@@ -128,29 +127,29 @@ public class StateTrainPotion : SceneState
 					// Item type 3 is the potion type that this list and On1KeyUpgrade both count.
 					if (item.type == 3 && value.number > 0)
 					{
-						this.InitPotionItem(gameObject, item);
+						this.InitPotionItem(gridObject, item);
 					}
 				}
 			}
 		}
-		component.repositionNow = true;
-		foreach (int key in list)
+		grid.repositionNow = true;
+		foreach (int key in emptyKeys)
 		{
 			GameRuntimeData.UserItemInfo.Remove(key);
 		}
-		list.Clear();
+		emptyKeys.Clear();
 	}
 
 	private void InitPotionItem(GameObject grid, Item item)
 	{
 		// The hidden template child is cloned for each potion; Init then binds that clone to its
 		// item.
-		GameObject gameObject = GenericHelper.FindChildByName(grid, "potion_item", true);
-		StateDebug.Assert(gameObject != null, "position_item not found !");
-		if (!(gameObject == null))
+		GameObject template = GenericHelper.FindChildByName(grid, "potion_item", true);
+		StateDebug.Assert(template != null, "position_item not found !");
+		if (!(template == null))
 		{
-			GameObject gameObject2 = NGUITools.AddChild(grid, gameObject);
-			TrainHeroPotionsItem trainHeroPotionsItem = TrainHeroPotionsItem.Get(gameObject2);
+			GameObject potionObject = NGUITools.AddChild(grid, template);
+			TrainHeroPotionsItem trainHeroPotionsItem = TrainHeroPotionsItem.Get(potionObject);
 			trainHeroPotionsItem.gameObject.SetActive(true);
 			trainHeroPotionsItem.Init(item);
 			this.m_potionsList.Add(trainHeroPotionsItem);
@@ -162,7 +161,7 @@ public class StateTrainPotion : SceneState
 	/// </summary>
 	private void On1KeyUpgrade(GameObject go)
 	{
-		int num = 0;
+		int potionCount = 0;
 		foreach (KeyValuePair<int, UserItem> keyValuePair in GameRuntimeData.UserItemInfo)
 		{
 			UserItem value = keyValuePair.Value;
@@ -173,12 +172,12 @@ public class StateTrainPotion : SceneState
 				{
 					if (item.type == 3 && value.number > 0)
 					{
-						num++;
+						potionCount++;
 					}
 				}
 			}
 		}
-		if (num == 0)
+		if (potionCount == 0)
 		{
 			TopbarPanel.PopupTip(string.Empty, MLString.noenoughfruit, null, null);
 		}
@@ -201,30 +200,30 @@ public class StateTrainPotion : SceneState
 	{
 		if (!(this.m_potionsList.Count == 0))
 		{
-			bool flag2 = false;
-			string text = string.Empty;
-			List<StateTrainPotion.OneKeyUpgradeItem> list = new List<StateTrainPotion.OneKeyUpgradeItem>();
+			bool planned = false;
+			string tipText = string.Empty;
+			List<StateTrainPotion.OneKeyUpgradeItem> plan = new List<StateTrainPotion.OneKeyUpgradeItem>();
 			int level = GameRuntimeData.currentUserCardData.level;
 			int exp = GameRuntimeData.currentUserCardData.exp;
 			int cardMaxLevel = GameRuntimeData.GetCardMaxLevel(GameRuntimeData.userinfo.level);
-			int num = 0;
+			int expNeeded = 0;
 			// Experience still needed up to the cap. Example: level 5, exp 30, level 5 needs 100,
 			// level 6 needs 150, cap 7: 70 + 150 = 220.
 			for (int i = level; i < cardMaxLevel; i++)
 			{
 				if (i == level)
 				{
-					num += GameConfig.GetCardLevelEXP(i) - exp;
+					expNeeded += GameConfig.GetCardLevelEXP(i) - exp;
 				}
 				else
 				{
-					num += GameConfig.GetCardLevelEXP(i);
+					expNeeded += GameConfig.GetCardLevelEXP(i);
 				}
 			}
 			// Zero means the hero is already at the cap for the player's level.
-			if (num == 0)
+			if (expNeeded == 0)
 			{
-				text = MLString.Text00721;
+				tipText = MLString.Text00721;
 			}
 			else
 			{
@@ -234,7 +233,7 @@ public class StateTrainPotion : SceneState
 				{
 					if (!(this.m_potionsList[j] == null || this.m_potionsList[j].m_userItem == null || this.m_potionsList[j].m_userItem.number <= 0))
 					{
-						list.Add(new StateTrainPotion.OneKeyUpgradeItem
+						plan.Add(new StateTrainPotion.OneKeyUpgradeItem
 						{
 							item_id = this.m_potionsList[j].m_item.id,
 							total_num = this.m_potionsList[j].m_userItem.number,
@@ -243,19 +242,19 @@ public class StateTrainPotion : SceneState
 						});
 					}
 				}
-				for (int k = 0; k < list.Count; k++)
+				for (int k = 0; k < plan.Count; k++)
 				{
-					StateTrainPotion.OneKeyUpgradeItem value = list[k];
+					StateTrainPotion.OneKeyUpgradeItem value = plan[k];
 					// A potion worth more than what is still needed is used once only when it is
 					// the last one in the plan and some need is left.
-					if (num < value.exp)
+					if (expNeeded < value.exp)
 					{
-						if (k + 1 >= list.Count)
+						if (k + 1 >= plan.Count)
 						{
-							if (num > 0)
+							if (expNeeded > 0)
 							{
 								value.use_num++;
-								flag2 = true;
+								planned = true;
 							}
 						}
 					}
@@ -265,46 +264,46 @@ public class StateTrainPotion : SceneState
 						// the last potion used may overshoot the cap.
 						do
 						{
-							flag2 = true;
-							num -= value.exp;
+							planned = true;
+							expNeeded -= value.exp;
 							value.use_num++;
 						}
-						while (num > 0 && value.total_num > value.use_num);
+						while (expNeeded > 0 && value.total_num > value.use_num);
 					}
-					list[k] = value;
+					plan[k] = value;
 				}
 			}
 			// The generic message is set only when nothing was planned and no other message is
 			// already set.
-			if (!flag2 && text.CompareTo(string.Empty) == 0)
+			if (!planned && tipText.CompareTo(string.Empty) == 0)
 			{
-				text = MLString.Text00722;
+				tipText = MLString.Text00722;
 			}
-			string text2 = string.Empty;
-			if (flag2)
+			string useList = string.Empty;
+			if (planned)
 			{
 				// Builds a JSON-like array with one entry per planned potion, entries of use_num 0
 				// included.
-				text2 += "[";
-				for (int l = 0; l < list.Count; l++)
+				useList += "[";
+				for (int l = 0; l < plan.Count; l++)
 				{
 					if (l > 0)
 					{
-						text2 += ",";
+						useList += ",";
 					}
-					text2 += "{";
-					text2 += StateBackpack.requestStringProp("item_id", list[l].item_id.ToString());
-					text2 += ",";
-					text2 += StateBackpack.requestStringProp("item_num", list[l].use_num.ToString());
-					text2 += ",";
-					text2 += StateBackpack.requestStringProp("use_id", GameRuntimeData.currentUserCardData.id.ToString());
-					text2 += ",";
-					text2 += StateBackpack.requestStringProp("use_type", "1");
-					text2 += "}";
+					useList += "{";
+					useList += StateBackpack.requestStringProp("item_id", plan[l].item_id.ToString());
+					useList += ",";
+					useList += StateBackpack.requestStringProp("item_num", plan[l].use_num.ToString());
+					useList += ",";
+					useList += StateBackpack.requestStringProp("use_id", GameRuntimeData.currentUserCardData.id.ToString());
+					useList += ",";
+					useList += StateBackpack.requestStringProp("use_type", "1");
+					useList += "}";
 				}
-				text2 += "]";
+				useList += "]";
 				UseItemRequest useItemRequest = new UseItemRequest();
-				useItemRequest.uselist = text2;
+				useItemRequest.uselist = useList;
 				WWWRequestHelper.SendRequest2<UseItemRequest, UseItemResponse>(WWWURL.UseItem, useItemRequest, delegate(UseItemResponse response)
 				{
 					this.UpdateUI();
@@ -313,7 +312,7 @@ public class StateTrainPotion : SceneState
 			}
 			else
 			{
-				TopbarPanel.PopupTip(string.Empty, text, null, null);
+				TopbarPanel.PopupTip(string.Empty, tipText, null, null);
 			}
 		}
 	}

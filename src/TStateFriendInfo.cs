@@ -42,53 +42,53 @@ public class TStateFriendInfo : TempState
 		this.mLeadBoardUser = friendData.UserInfo;
 		GameObject original = ResManager.LoadNGUIRes("panel_friend_info");
 		this.mUIRoot = NGUITools.AddChild(this.mUiParent, original);
-		GameObject gameObject = null;
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "btn_delete", false);
-		GenericHelper.NGUIOnClickSound(gameObject, new UIEventListener.VoidDelegate(this.OnButtonDeleteClick), string.Empty);
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "btn_chat", false);
-		GenericHelper.NGUIOnClickSound(gameObject, new UIEventListener.VoidDelegate(this.OnButtonChatClick), string.Empty);
+		GameObject child = null;
+		child = GenericHelper.FindChildByName(this.mUIRoot, "btn_delete", false);
+		GenericHelper.NGUIOnClickSound(child, new UIEventListener.VoidDelegate(this.OnButtonDeleteClick), string.Empty);
+		child = GenericHelper.FindChildByName(this.mUIRoot, "btn_chat", false);
+		GenericHelper.NGUIOnClickSound(child, new UIEventListener.VoidDelegate(this.OnButtonChatClick), string.Empty);
 		GenericHelper.NGUIOnClickSound(this.mUIRoot, "Btn_Close", new UIEventListener.VoidDelegate(this.OnClose), string.Empty, false);
-		UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_level", false);
-		uILabel.text = this.mFriendInfo.level.ToString();
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_name", false);
-		uILabel2.text = this.mFriendInfo.name;
-		UILabel uILabel3 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_intimacy", false);
-		uILabel3.text = string.Empty;
-		UILabel uILabel4 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "mltext_GongHui", false);
-		uILabel4.text = MLString.ui_scene_arena_pvp_mltext_GongHui;
-		UILabel uILabel5 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_union", false);
-		uILabel5.text = this.mLeadBoardUser.sociaty_name;
-		UILabel uILabel6 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_fp", false);
-		uILabel6.text = MLString.Text_ZhanLi + " " + this.mFriendInfo.fight_point;
-		UILabel uILabel7 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "mltext_PaiMing1", false);
-		UILabel uILabel8 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_rank", false);
+		UILabel levelLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_level", false);
+		levelLabel.text = this.mFriendInfo.level.ToString();
+		UILabel nameLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_name", false);
+		nameLabel.text = this.mFriendInfo.name;
+		UILabel intimacyLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_intimacy", false);
+		intimacyLabel.text = string.Empty;
+		UILabel unionCaptionLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "mltext_GongHui", false);
+		unionCaptionLabel.text = MLString.ui_scene_arena_pvp_mltext_GongHui;
+		UILabel unionLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_union", false);
+		unionLabel.text = this.mLeadBoardUser.sociaty_name;
+		UILabel fightPointLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_fp", false);
+		fightPointLabel.text = MLString.Text_ZhanLi + " " + this.mFriendInfo.fight_point;
+		UILabel rankCaptionLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "mltext_PaiMing1", false);
+		UILabel rankLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "label_rank", false);
 		// A rank of -1 hides both the rank label and its caption.
 		if (this.mLeadBoardUser.rank == -1)
 		{
-			uILabel8.enabled = false;
-			uILabel7.enabled = false;
+			rankLabel.enabled = false;
+			rankCaptionLabel.enabled = false;
 		}
 		else
 		{
-			uILabel7.text = string.Format(MLString.RealTime_Rank, string.Empty);
-			uILabel8.text = this.mLeadBoardUser.rank.ToString();
+			rankCaptionLabel.text = string.Format(MLString.RealTime_Rank, string.Empty);
+			rankLabel.text = this.mLeadBoardUser.rank.ToString();
 		}
 		using (List<Card2pb.PvpScore>.Enumerator enumerator = GameInfoDatabase.info.pvpScore.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				Card2pb.PvpScore current = enumerator.Current;
-				if (current.level == this.mLeadBoardUser.pvp_dan)
+				Card2pb.PvpScore pvpScore = enumerator.Current;
+				if (pvpScore.level == this.mLeadBoardUser.pvp_dan)
 				{
-					UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(this.mUIRoot, "Texture_pvp_dan", false);
-					uITexture.mainTexture = ResManager.LoadTexture(current.icon);
+					UITexture danTexture = GenericHelper.FindChildWidgetByName<UITexture>(this.mUIRoot, "Texture_pvp_dan", false);
+					danTexture.mainTexture = ResManager.LoadTexture(pvpScore.icon);
 				}
 			}
 		}
-		UITexture uITexture2 = GenericHelper.FindChildWidgetByName<UITexture>(this.mUIRoot, "texture_icon", false);
-		HttpIconManager.Get().LoadIcon(uITexture2, this.mLeadBoardUser.head);
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "Grid", false);
-		UIGrid component = gameObject.GetComponent<UIGrid>();
+		UITexture headTexture = GenericHelper.FindChildWidgetByName<UITexture>(this.mUIRoot, "texture_icon", false);
+		HttpIconManager.Get().LoadIcon(headTexture, this.mLeadBoardUser.head);
+		child = GenericHelper.FindChildByName(this.mUIRoot, "Grid", false);
+		UIGrid grid = child.GetComponent<UIGrid>();
 		List<Card2pb.CardBaseInfo> cards = this.mLeadBoardUser.cards;
 		// Sorts the server list in place by position. Positions above 10 hold minions; the minion
 		// for slot p sits at p + 10.
@@ -97,55 +97,55 @@ public class TStateFriendInfo : TempState
 		// position above 10 hides its slot.
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject gameObject2 = GenericHelper.FindChildByName(this.mUIRoot, "hero_item_" + i, false);
+			GameObject heroItem = GenericHelper.FindChildByName(this.mUIRoot, "hero_item_" + i, false);
 			if (i < cards.Count)
 			{
 				Card2pb.CardBaseInfo cardBaseInfo = cards[i];
 				if (cardBaseInfo.position > 10)
 				{
-					gameObject2.SetActive(false);
+					heroItem.SetActive(false);
 				}
 				else
 				{
-					GameObject gameObject3 = GenericHelper.FindChildByName(gameObject2, "gadget_hero_icon", true);
-					Icons.Get(gameObject3).Init(new RewardInfo(cardBaseInfo));
-					GameObject gameObject4 = GenericHelper.FindChildByName(gameObject2, "minion", true);
-					Card2pb.CardBaseInfo cardBaseInfo2 = null;
+					GameObject heroIcon = GenericHelper.FindChildByName(heroItem, "gadget_hero_icon", true);
+					Icons.Get(heroIcon).Init(new RewardInfo(cardBaseInfo));
+					GameObject minionItem = GenericHelper.FindChildByName(heroItem, "minion", true);
+					Card2pb.CardBaseInfo minionInfo = null;
 					for (int j = 0; j < cards.Count; j++)
 					{
 						// Finds this hero's minion at position + 10; the minion row stays hidden
 						// when there is none or its card id is not in the database.
 						if (cards[j].position == cardBaseInfo.position + 10)
 						{
-							cardBaseInfo2 = cards[j];
+							minionInfo = cards[j];
 							break;
 						}
 					}
-					if (cardBaseInfo2 == null)
+					if (minionInfo == null)
 					{
-						gameObject4.SetActive(false);
+						minionItem.SetActive(false);
 					}
 					else
 					{
-						Card2pb.Card card = GameInfoDatabase.FindCard(cardBaseInfo2.card_id);
+						Card2pb.Card card = GameInfoDatabase.FindCard(minionInfo.card_id);
 						if (card == null)
 						{
-							gameObject4.SetActive(false);
+							minionItem.SetActive(false);
 						}
 						else
 						{
-							GameObject gameObject5 = GenericHelper.FindChildByName(gameObject4, "gadget_minion_icon", true);
-							Icons.Get(gameObject5).Init(new RewardInfo(cardBaseInfo2));
+							GameObject minionIcon = GenericHelper.FindChildByName(minionItem, "gadget_minion_icon", true);
+							Icons.Get(minionIcon).Init(new RewardInfo(minionInfo));
 						}
 					}
 				}
 			}
 			else
 			{
-				gameObject2.SetActive(false);
+				heroItem.SetActive(false);
 			}
 			// The click is hooked even on hidden slots.
-			GenericHelper.NGUIOnClickSound(gameObject2, new UIEventListener.VoidDelegate(this.OnTips), string.Empty);
+			GenericHelper.NGUIOnClickSound(heroItem, new UIEventListener.VoidDelegate(this.OnTips), string.Empty);
 		}
 	}
 
@@ -260,12 +260,12 @@ public class TStateFriendInfo : TempState
 	{
 		// Shows only the gear whose u_card_id matches the chosen card.
 		this.mUserEquipDataList.Clear();
-		foreach (Card2pb.UserEquip current in this.mLeadBoardUser.equips)
+		foreach (Card2pb.UserEquip equip in this.mLeadBoardUser.equips)
 		{
-			if (this.mcardinfo.id == current.u_card_id)
+			if (this.mcardinfo.id == equip.u_card_id)
 			{
-				UserEquipData item = new UserEquipData(current);
-				this.mUserEquipDataList.Add(item);
+				UserEquipData equipData = new UserEquipData(equip);
+				this.mUserEquipDataList.Add(equipData);
 			}
 		}
 		this.OnClickShowEquip();

@@ -53,26 +53,26 @@ bool _isBackKey = false)
 		this.CreateUIRoot("ui_new/ui_widget_userinfo_icon");
 		GenericHelper.NGUIOnClick(this.mUIRoot, "btn_bg", new UIEventListener.VoidDelegate(this.OnBtnBack));
 		GenericHelper.NGUIOnClick(this.mUIRoot, "btn_back", new UIEventListener.VoidDelegate(this.OnBtnBack));
-		GameObject gameObject = null;
-		gameObject = GenericHelper.FindChildByName(this.mUIRoot, "uid", true);
-		if (gameObject != null)
+		GameObject uidObject = null;
+		uidObject = GenericHelper.FindChildByName(this.mUIRoot, "uid", true);
+		if (uidObject != null)
 		{
-			UILabel component = gameObject.GetComponent<UILabel>();
-			component.text = string.Empty;
-			string text = MLString.ui_widget_userinfo_base_uid;
+			UILabel uidLabel = uidObject.GetComponent<UILabel>();
+			uidLabel.text = string.Empty;
+			string uidFormat = MLString.ui_widget_userinfo_base_uid;
 			try
 			{
-				component.text = string.Format(text, GameRuntimeData.userinfo.id);
+				uidLabel.text = string.Format(uidFormat, GameRuntimeData.userinfo.id);
 			}
 			catch
 			{
-				component.text = string.Empty;
+				uidLabel.text = string.Empty;
 			}
-			if (string.IsNullOrEmpty(component.text))
+			if (string.IsNullOrEmpty(uidLabel.text))
 			{
-				component.text = string.Format(MLString.UserInfoId, GameRuntimeData.userinfo.id);
+				uidLabel.text = string.Format(MLString.UserInfoId, GameRuntimeData.userinfo.id);
 			}
-			gameObject.SetActive(true);
+			uidObject.SetActive(true);
 		}
 		this.UpdateIcon();
 	}
@@ -85,11 +85,11 @@ bool _isBackKey = false)
 	{
 		this.ClearItems();
 		this.SetIconList();
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "Table", false);
+		GameObject tableObject = GenericHelper.FindChildByName(this.mUIRoot, "Table", false);
 		UITable uitable = null;
-		if (gameObject != null)
+		if (tableObject != null)
 		{
-			uitable = gameObject.GetComponent<UITable>();
+			uitable = tableObject.GetComponent<UITable>();
 		}
 		if (uitable != null)
 		{
@@ -109,15 +109,15 @@ bool _isBackKey = false)
 		{
 			return;
 		}
-		List<string> list = new List<string>();
-		list.Add(GameRuntimeData.userinfo.head_url);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
-		GameObject gameObject2 = NGUITools.AddChild(table, gameObject);
-		gameObject2.SetActive(true);
-		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(gameObject2);
+		List<string> headUrls = new List<string>();
+		headUrls.Add(GameRuntimeData.userinfo.head_url);
+		GameObject itemTemplate = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
+		GameObject itemObject = NGUITools.AddChild(table, itemTemplate);
+		itemObject.SetActive(true);
+		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(itemObject);
 		if (userInfoChangePlayerIconScrollItem != null)
 		{
-			userInfoChangePlayerIconScrollItem.Init(list, MLString.YourAvatar, string.Empty, false);
+			userInfoChangePlayerIconScrollItem.Init(headUrls, MLString.YourAvatar, string.Empty, false);
 			this.m_items.Add(userInfoChangePlayerIconScrollItem);
 		}
 	}
@@ -128,10 +128,10 @@ bool _isBackKey = false)
 		{
 			return;
 		}
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
-		GameObject gameObject2 = NGUITools.AddChild(table, gameObject);
-		gameObject2.SetActive(true);
-		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(gameObject2);
+		GameObject itemTemplate = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
+		GameObject itemObject = NGUITools.AddChild(table, itemTemplate);
+		itemObject.SetActive(true);
+		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(itemObject);
 		if (userInfoChangePlayerIconScrollItem != null)
 		{
 			userInfoChangePlayerIconScrollItem.Init(this.m_systemIconList, MLString.Text00533, string.Empty, false);
@@ -145,10 +145,10 @@ bool _isBackKey = false)
 		{
 			return;
 		}
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
-		GameObject gameObject2 = NGUITools.AddChild(table, gameObject);
-		gameObject2.SetActive(true);
-		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(gameObject2);
+		GameObject itemTemplate = GenericHelper.FindChildByName(this.mUIRoot, "icon_scroll_item", true);
+		GameObject itemObject = NGUITools.AddChild(table, itemTemplate);
+		itemObject.SetActive(true);
+		UserInfoChangePlayerIconScrollItem userInfoChangePlayerIconScrollItem = UserInfoChangePlayerIconScrollItem.Get(itemObject);
 		if (userInfoChangePlayerIconScrollItem != null)
 		{
 			userInfoChangePlayerIconScrollItem.Init(this.m_heroIconList, MLString.Text00534, MLString.Text00535, false);
@@ -179,17 +179,17 @@ bool _isBackKey = false)
                 continue;
             this.m_systemIconList.Add(headConfig.name);
         }
-        List<UserCardData> list = new List<UserCardData>();
+        List<UserCardData> heroCards = new List<UserCardData>();
         foreach (KeyValuePair<int, UserCardData> p in GameRuntimeData.GameUserInfo.userCard)
         {
             if (p.Value.color >= 2)
-                list.Add(p.Value);
+                heroCards.Add(p.Value);
         }
-        list.Sort((UserCardData x, UserCardData y) =>
+        heroCards.Sort((UserCardData x, UserCardData y) =>
         {
             return y.last_jx_time.CompareTo(x.last_jx_time);
         });
-        foreach (UserCardData userCardData in list)
+        foreach (UserCardData userCardData in heroCards)
             this.m_heroIconList.Add(userCardData.Card.image);
 	}
 
