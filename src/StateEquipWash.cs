@@ -105,8 +105,8 @@ public class StateEquipWash : StateEquipTab
 	private void Init()
 	{
 		mequipdata = StateEquipNew.share.GetCurrentEquip();
-		GameObject gameObject = GenericHelper.FindChildByName(ui.gameObject, "ScrollViewHero");
-		scrollview = gameObject.GetComponent<UIScrollView>();
+		GameObject scrollViewObject = GenericHelper.FindChildByName(ui.gameObject, "ScrollViewHero");
+		scrollview = scrollViewObject.GetComponent<UIScrollView>();
 		washBtnBg = GenericHelper.FindChildWidgetByName<UISprite>(ui.btn_wash.gameObject, "Sprite");
 		setBtnBg = GenericHelper.FindChildWidgetByName<UISprite>(ui.btn_washsetting.gameObject, "Sprite");
 		saveBtnBg = GenericHelper.FindChildWidgetByName<UISprite>(ui.btn_washsave.gameObject, "Sprite");
@@ -408,25 +408,25 @@ public class StateEquipWash : StateEquipTab
 			ui.label_purple.gameObject.SetActive(value: false);
 			equipWashingConfig = GameInfoDatabase.gameinfoConfig.equipWashingConfig;
 			userEquipWashing = GameRuntimeData.FindUserEquipWashing(mequipdata.userequip.id);
-			string text = string.Empty;
-			int num = 0;
-			string text2 = string.Empty;
-			int num2 = 0;
-			int num3 = 0;
+			string washAttrDesc = string.Empty;
+			int washValue = 0;
+			string washColor = string.Empty;
+			int maxWashValue = 0;
+			int shownWashValue = 0;
 			if (userEquipWashing != null)
 			{
 				string wash_attr = userEquipWashing.wash_attr;
-				int num4 = (num = userEquipWashing.wash_val);
+				int storedWashValue = (washValue = userEquipWashing.wash_val);
 				if (!string.IsNullOrEmpty(userEquipWashing.wash_attr))
 				{
-					text = EquipData.GetPropertyDesc(userEquipWashing.wash_attr);
+					washAttrDesc = EquipData.GetPropertyDesc(userEquipWashing.wash_attr);
 				}
-				num3 = num4;
-				equipWashing = GameInfoDatabase.FindEquipWashing(mequipdata.userequip.Equip.quality, wash_attr, num3);
-				num2 = GameInfoDatabase.FindMaxWashValue(mequipdata.userequip.Equip.quality, wash_attr);
+				shownWashValue = storedWashValue;
+				equipWashing = GameInfoDatabase.FindEquipWashing(mequipdata.userequip.Equip.quality, wash_attr, shownWashValue);
+				maxWashValue = GameInfoDatabase.FindMaxWashValue(mequipdata.userequip.Equip.quality, wash_attr);
 				if (equipWashing != null)
 				{
-					text2 = GameConfig.GetColorCode(equipWashing.color);
+					washColor = GameConfig.GetColorCode(equipWashing.color);
 					// The "highest attribute" tip appears only for colour tiers above 4 and only
 					// after a manual reroll.
 					if (equipWashing.color > 4 && washback)
@@ -445,8 +445,8 @@ public class StateEquipWash : StateEquipTab
 			saveBtnBg.spriteName = "new_all_zr_ann1";
 			// Stored values are hundredths of a percent, rounded to one decimal place: 1234
 			// becomes 12.3 and shows as "+12.3%".
-			float num5 = num3 / 100f;
-			num5 = (float)Math.Round(num5, 1);
+			float washPercent = shownWashValue / 100f;
+			washPercent = (float)Math.Round(washPercent, 1);
 			if (string.IsNullOrEmpty(mequipdata.userequip.special_key))
 			{
 				ui.label_target_attribute.text = MLString.washequip_no_special;
@@ -454,32 +454,32 @@ public class StateEquipWash : StateEquipTab
 			else
 			{
 				string propertyDesc = EquipData.GetPropertyDesc(mequipdata.userequip.special_key);
-				int num6 = mequipdata.userequip.special_val;
-				float num7 = num6 / 100f;
-				num7 = (float)Math.Round(num7, 1);
-				string text3 = string.Empty;
-				EquipWashing equipWashing = GameInfoDatabase.FindEquipWashing(mequipdata.userequip.Equip.quality, mequipdata.userequip.special_key, num6);
+				int specialValue = mequipdata.userequip.special_val;
+				float specialPercent = specialValue / 100f;
+				specialPercent = (float)Math.Round(specialPercent, 1);
+				string specialColor = string.Empty;
+				EquipWashing equipWashing = GameInfoDatabase.FindEquipWashing(mequipdata.userequip.Equip.quality, mequipdata.userequip.special_key, specialValue);
 				if (equipWashing != null)
 				{
-					text3 = GameConfig.GetColorCode(equipWashing.color);
+					specialColor = GameConfig.GetColorCode(equipWashing.color);
 				}
-				ui.label_target_attribute.text = $"{text3}{propertyDesc}+{num7}%";
+				ui.label_target_attribute.text = $"{specialColor}{propertyDesc}+{specialPercent}%";
 			}
 			// A null, empty or zero result counts as having nothing to save. Save stays disabled
 			// and hasWashinfo is false, so leaving the screen gives no prompt.
-			if (!string.IsNullOrEmpty(text) && num != 0)
+			if (!string.IsNullOrEmpty(washAttrDesc) && washValue != 0)
 			{
-				if (num5 < 0f)
+				if (washPercent < 0f)
 				{
-					ui.label_effect_attribute.text = $"{text2}{text}{num5}%";
+					ui.label_effect_attribute.text = $"{washColor}{washAttrDesc}{washPercent}%";
 				}
-				else if (num >= num2)
+				else if (washValue >= maxWashValue)
 				{
-					ui.label_effect_attribute.text = $"{text2}{text}+{num5}% (MAX)";
+					ui.label_effect_attribute.text = $"{washColor}{washAttrDesc}+{washPercent}% (MAX)";
 				}
 				else
 				{
-					ui.label_effect_attribute.text = $"{text2}{text}+{num5}%";
+					ui.label_effect_attribute.text = $"{washColor}{washAttrDesc}+{washPercent}%";
 				}
 			}
 			else
@@ -516,20 +516,20 @@ public class StateEquipWash : StateEquipTab
 		{
 			return;
 		}
-		int num = 0;
+		int stoneCount = 0;
 		if (mequipdata.userequip.Equip.color == 4)
 		{
 			ui.sprite_kuang.spriteName = "bg_7";
 			ui.texture_icon.mainTexture = ResManager.LoadTexture("xilianshi");
-			num = GameRuntimeData.GetItemCount(GameInfoDatabase.washStoneID);
-			ownStoneNum = num;
+			stoneCount = GameRuntimeData.GetItemCount(GameInfoDatabase.washStoneID);
+			ownStoneNum = stoneCount;
 		}
 		if (mequipdata.userequip.Equip.color == 5)
 		{
 			ui.sprite_kuang.spriteName = "bg_11";
 			ui.texture_icon.mainTexture = ResManager.LoadTexture("xilianshi2");
-			num = GameRuntimeData.GetItemCount(GameInfoDatabase.washOrangeStoneID);
-			ownStoneNum = num;
+			stoneCount = GameRuntimeData.GetItemCount(GameInfoDatabase.washOrangeStoneID);
+			ownStoneNum = stoneCount;
 		}
 		if (equipWashingConfig != null)
 		{
@@ -541,8 +541,8 @@ public class StateEquipWash : StateEquipTab
 			{
 				consumeStoneNum = equipWashingConfig.wash_cost;
 			}
-			ui.label_mat.text = string.Format(MLString.StarUpConsume, num, consumeStoneNum);
-			if (consumeStoneNum > num)
+			ui.label_mat.text = string.Format(MLString.StarUpConsume, stoneCount, consumeStoneNum);
+			if (consumeStoneNum > stoneCount)
 			{
 				// The add-material marker shows only when stones are short.
 				ui.sprite_addmat.alpha = 1f;
@@ -588,7 +588,7 @@ public class StateEquipWash : StateEquipTab
 				isTip = false;
 			};
 		}
-		Action cza2 = cza;
+		Action closeAction = cza;
 		if (czb == null)
 		{
 			czb = delegate
@@ -596,7 +596,7 @@ public class StateEquipWash : StateEquipTab
 				isTip = false;
 			};
 		}
-		instance.PopTip(title, content, cza2, czb);
+		instance.PopTip(title, content, closeAction, czb);
 	}
 
 	/// <summary>
@@ -609,22 +609,22 @@ public class StateEquipWash : StateEquipTab
 		{
 			selectidList.Clear();
 		}
-		foreach (UserCardData item in OnGetSelectList())
+		foreach (UserCardData userCardData in OnGetSelectList())
 		{
-			GameObject gameObject = NGUITools.AddChild(ui.grid_select.gameObject, ui.pgo_hero_item);
-			gameObject.SetActive(value: true);
-			gameObject.name = "hero_" + item.card_id;
-			GameObject gameObject2 = GenericHelper.FindChildByName(gameObject, "item_icon");
-			Icons icons = Icons.Get(gameObject2);
+			GameObject heroItem = NGUITools.AddChild(ui.grid_select.gameObject, ui.pgo_hero_item);
+			heroItem.SetActive(value: true);
+			heroItem.name = "hero_" + userCardData.card_id;
+			GameObject iconObject = GenericHelper.FindChildByName(heroItem, "item_icon");
+			Icons icons = Icons.Get(iconObject);
 			if (icons != null)
 			{
-				RewardInfo rewardInfo = new RewardInfo(item);
+				RewardInfo rewardInfo = new RewardInfo(userCardData);
 				icons.Init(rewardInfo);
 			}
-			int indexid = item.card_id;
-			GenericHelper.NGUIOnClickSound(gameObject, delegate
+			int indexid = userCardData.card_id;
+			GenericHelper.NGUIOnClickSound(heroItem, delegate
 			{
-				OnSelectTarget(gameObject, indexid);
+				OnSelectTarget(heroItem, indexid);
 			});
 		}
 		scrollview.ResetPosition();
@@ -633,22 +633,22 @@ public class StateEquipWash : StateEquipTab
 
 	private void OnSelectTarget(GameObject go, int indexid)
 	{
-		int item = indexid;
-		GameObject gameObject = GenericHelper.FindChildByName(go, "checkmark", true);
-		if (gameObject.activeSelf)
+		int cardId = indexid;
+		GameObject checkmark = GenericHelper.FindChildByName(go, "checkmark", true);
+		if (checkmark.activeSelf)
 		{
-			gameObject.SetActive(value: false);
-			if (selectidList.Contains(item))
+			checkmark.SetActive(value: false);
+			if (selectidList.Contains(cardId))
 			{
-				selectidList.Remove(item);
+				selectidList.Remove(cardId);
 			}
 		}
 		else
 		{
-			gameObject.SetActive(value: true);
-			if (!selectidList.Contains(item))
+			checkmark.SetActive(value: true);
+			if (!selectidList.Contains(cardId))
 			{
-				selectidList.Add(item);
+				selectidList.Add(cardId);
 			}
 		}
 	}
@@ -662,17 +662,17 @@ public class StateEquipWash : StateEquipTab
 		for (int i = 0; i < ui.grid_select.transform.childCount; i++)
 		{
 			Transform child = ui.grid_select.transform.GetChild(i);
-			GameObject gameObject = GenericHelper.FindChildByName(child.gameObject, "checkmark", true);
+			GameObject checkmark = GenericHelper.FindChildByName(child.gameObject, "checkmark", true);
 			if (go != null)
 			{
 				if (child.name.CompareTo(go.name) != 0)
 				{
-					gameObject.gameObject.SetActive(value: false);
+					checkmark.gameObject.SetActive(value: false);
 				}
 			}
 			else
 			{
-				gameObject.gameObject.SetActive(value: false);
+				checkmark.gameObject.SetActive(value: false);
 			}
 		}
 	}
@@ -682,35 +682,35 @@ public class StateEquipWash : StateEquipTab
 	/// </summary>
 	private List<UserCardData> OnGetSelectList()
 	{
-		List<UserCardData> list = new List<UserCardData>();
-		List<Lineup> list2 = new List<Lineup>();
-		list2.AddRange(GameRuntimeData.userinfo.storyline);
-		list2.AddRange(GameRuntimeData.userinfo.challengeline);
-		list2.AddRange(GameRuntimeData.userinfo.fsslline);
-		list2.AddRange(GameRuntimeData.userinfo.goldrushline);
-		list2.AddRange(GameRuntimeData.userinfo.mineline1);
-		list2.AddRange(GameRuntimeData.userinfo.mineline2);
-		list2.AddRange(GameRuntimeData.userinfo.mineline3);
-		list2.AddRange(GameRuntimeData.userinfo.nwslline);
-		list2.AddRange(GameRuntimeData.userinfo.oldpvponlineline);
-		list2.AddRange(GameRuntimeData.userinfo.pvpdefendline);
-		list2.AddRange(GameRuntimeData.userinfo.pvponlineline);
-		list2.AddRange(GameRuntimeData.userinfo.pvpscoreline);
-		list2.AddRange(GameRuntimeData.userinfo.sociatybattleline);
-		list2.AddRange(GameRuntimeData.userinfo.sociatybossline);
-		list2.AddRange(GameRuntimeData.userinfo.yzslline);
-		foreach (Lineup item in list2)
+		List<UserCardData> heroes = new List<UserCardData>();
+		List<Lineup> lineups = new List<Lineup>();
+		lineups.AddRange(GameRuntimeData.userinfo.storyline);
+		lineups.AddRange(GameRuntimeData.userinfo.challengeline);
+		lineups.AddRange(GameRuntimeData.userinfo.fsslline);
+		lineups.AddRange(GameRuntimeData.userinfo.goldrushline);
+		lineups.AddRange(GameRuntimeData.userinfo.mineline1);
+		lineups.AddRange(GameRuntimeData.userinfo.mineline2);
+		lineups.AddRange(GameRuntimeData.userinfo.mineline3);
+		lineups.AddRange(GameRuntimeData.userinfo.nwslline);
+		lineups.AddRange(GameRuntimeData.userinfo.oldpvponlineline);
+		lineups.AddRange(GameRuntimeData.userinfo.pvpdefendline);
+		lineups.AddRange(GameRuntimeData.userinfo.pvponlineline);
+		lineups.AddRange(GameRuntimeData.userinfo.pvpscoreline);
+		lineups.AddRange(GameRuntimeData.userinfo.sociatybattleline);
+		lineups.AddRange(GameRuntimeData.userinfo.sociatybossline);
+		lineups.AddRange(GameRuntimeData.userinfo.yzslline);
+		foreach (Lineup lineup in lineups)
 		{
-			UserCardData userCardData = GameRuntimeData.FindUserCardByUserCardId(item.id);
-			if (userCardData != null && !list.Contains(userCardData))
+			UserCardData userCardData = GameRuntimeData.FindUserCardByUserCardId(lineup.id);
+			if (userCardData != null && !heroes.Contains(userCardData))
 			{
-				list.Add(userCardData);
+				heroes.Add(userCardData);
 			}
 		}
 		// Sorts in descending order by growth rank, then upgrade, colour and level. card_id is the
 		// last tie-break, which keeps the order stable.
-		list.Sort((UserCardData x, UserCardData y) => (OnGrowthCompare(y.Card.growth) != OnGrowthCompare(x.Card.growth)) ? OnGrowthCompare(y.Card.growth).CompareTo(OnGrowthCompare(x.Card.growth)) : ((y.upgrade == x.upgrade) ? ((y.color == x.color) ? ((y.level == x.level) ? y.card_id.CompareTo(x.card_id) : y.level.CompareTo(x.level)) : y.color.CompareTo(x.color)) : y.upgrade.CompareTo(x.upgrade)));
-		return list;
+		heroes.Sort((UserCardData x, UserCardData y) => (OnGrowthCompare(y.Card.growth) != OnGrowthCompare(x.Card.growth)) ? OnGrowthCompare(y.Card.growth).CompareTo(OnGrowthCompare(x.Card.growth)) : ((y.upgrade == x.upgrade) ? ((y.color == x.color) ? ((y.level == x.level) ? y.card_id.CompareTo(x.card_id) : y.level.CompareTo(x.level)) : y.color.CompareTo(x.color)) : y.upgrade.CompareTo(x.upgrade)));
+		return heroes;
 	}
 
 	/// <summary>
