@@ -60,18 +60,18 @@ public class CardSkillsAttr
 		{
 			while (enumerator.MoveNext())
 			{
-				SkillData current = enumerator.Current;
-				if (current.condition == ConditionType.Passive || current.condition == ConditionType.PassiveBuff)
+				SkillData skillData = enumerator.Current;
+				if (skillData.condition == ConditionType.Passive || skillData.condition == ConditionType.PassiveBuff)
 				{
-					if (current.skill.trigger == 0)
+					if (skillData.skill.trigger == 0)
 					{
 						if (attr.baseInfo == null)
 						{
 							attr.baseInfo = new CardAttributes();
 						}
-						foreach (SkillEffectInfo current2 in current.skillEffect)
+						foreach (SkillEffectInfo effect in skillData.skillEffect)
 						{
-							attr.baseInfo.Add(current2);
+							attr.baseInfo.Add(effect);
 						}
 					}
 				}
@@ -119,29 +119,29 @@ public class CardSkillsAttr
 			return false;
 		}
 		// awaken_skill_level is 1-based; level 1 reads talents[0].
-		int num = this.m_userCard.awaken_skill_level - 1;
-		if (num >= this.m_userCard.talents.Length)
+		int talentIndex = this.m_userCard.awaken_skill_level - 1;
+		if (talentIndex >= this.m_userCard.talents.Length)
 		{
 			return false;
 		}
-		int num2 = this.m_userCard.talents[num];
-		SkillGroupInfo skillGroup = SkillConfigInfo.Share().GetSkillGroup(num2);
+		int talentGroupId = this.m_userCard.talents[talentIndex];
+		SkillGroupInfo skillGroup = SkillConfigInfo.Share().GetSkillGroup(talentGroupId);
 		if (skillGroup == null)
 		{
-			Debug.LogError(num2.ToString() + " awaken skill can not find in skill group");
+			Debug.LogError(talentGroupId.ToString() + " awaken skill can not find in skill group");
 			return false;
 		}
 		this.m_awaken.baseInfo = null;
-		this.m_awaken.id = num2;
+		this.m_awaken.id = talentGroupId;
 		this.m_awaken.level = this.m_userCard.awaken_skill_level;
 		using (List<int>.Enumerator enumerator = skillGroup.m_listSkill.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				int current = enumerator.Current;
+				int skillId = enumerator.Current;
 				// Awaken skills are always read at level 1; the awaken level only selects which
 				// talent group applies.
-				SkillData skillData = new SkillData(current, 1);
+				SkillData skillData = new SkillData(skillId, 1);
 				if (skillData == null)
 				{
 					return false;
@@ -151,15 +151,15 @@ public class CardSkillsAttr
 				{
 					while (enumerator2.MoveNext())
 					{
-						SkillEffectInfo current2 = enumerator2.Current;
+						SkillEffectInfo effect = enumerator2.Current;
 						// Only effects with effect_type 0 count as stat bonuses here.
-						if (current2.effect_type == 0f)
+						if (effect.effect_type == 0f)
 						{
 							if (this.m_awaken.baseInfo == null)
 							{
 								this.m_awaken.baseInfo = new CardAttributes();
 							}
-							this.m_awaken.baseInfo.Add(current2);
+							this.m_awaken.baseInfo.Add(effect);
 						}
 					}
 				}
@@ -180,41 +180,41 @@ public class CardSkillsAttr
 		}
 		// Collects the bonus skill-group id of each active relation the card belongs to;
 		// duplicates are kept and their bonuses stack.
-		List<int> list = new List<int>();
+		List<int> bonusGroupIds = new List<int>();
 		this.m_mapRelation.Clear();
-		List<Card2pb.Relation> relation = GameInfoDatabase.info.relation;
+		List<Card2pb.Relation> relations = GameInfoDatabase.info.relation;
 		List<int> relation_id = GameRuntimeData.GameUserInfo.userInfo.relation_id;
 		foreach (int id in relation_id)
 		{
-			Card2pb.Relation relation2 = relation.Find((Card2pb.Relation x) => x.id == id);
-			if (relation2 != null && UserCardData.cardidinconditions(this.m_userCard.Card.id, relation2))
+			Card2pb.Relation relation = relations.Find((Card2pb.Relation x) => x.id == id);
+			if (relation != null && UserCardData.cardidinconditions(this.m_userCard.Card.id, relation))
 			{
-				list.Add(relation2.bonus);
+				bonusGroupIds.Add(relation.bonus);
 			}
 		}
-		if (list.Count == 0)
+		if (bonusGroupIds.Count == 0)
 		{
 			return false;
 		}
-		foreach (int current in list)
+		foreach (int groupId in bonusGroupIds)
 		{
-			SkillGroupInfo skillGroup = SkillConfigInfo.Share().GetSkillGroup(current);
+			SkillGroupInfo skillGroup = SkillConfigInfo.Share().GetSkillGroup(groupId);
 			if (skillGroup == null)
 			{
-				Debug.LogError(current.ToString() + " relation skill can not find in skill group");
+				Debug.LogError(groupId.ToString() + " relation skill can not find in skill group");
 			}
 			else
 			{
-				foreach (int current2 in skillGroup.m_listSkill)
+				foreach (int skillId in skillGroup.m_listSkill)
 				{
-					SkillData skillData = new SkillData(current2, 1);
+					SkillData skillData = new SkillData(skillId, 1);
 					skillData.Init();
 					if (skillData.condition == ConditionType.PassiveBuff || skillData.condition == ConditionType.Passive)
 					{
 						CardAttributes cardAttributes = new CardAttributes();
-						foreach (SkillEffectInfo current3 in skillData.skillEffect)
+						foreach (SkillEffectInfo effect in skillData.skillEffect)
 						{
-							cardAttributes.Add(current3);
+							cardAttributes.Add(effect);
 						}
 						this.m_mapRelation.Add(cardAttributes);
 					}
@@ -243,53 +243,53 @@ public class CardSkillsAttr
 			this.m_mapGongHui.Clear();
 			return hadGongHui;
 		}
-		List<StateUnionAcademy.UnionAcademySkill> list = new List<StateUnionAcademy.UnionAcademySkill>();
+		List<StateUnionAcademy.UnionAcademySkill> changedSkills = new List<StateUnionAcademy.UnionAcademySkill>();
 		if (this.m_mapGongHui.Count == 0)
 		{
-			list = instituteSkillId;
+			changedSkills = instituteSkillId;
 		}
 		else
 		{
-			foreach (StateUnionAcademy.UnionAcademySkill current in instituteSkillId)
+			foreach (StateUnionAcademy.UnionAcademySkill skill in instituteSkillId)
 			{
-				int skillid = current.skillid;
-				int skilllevel = current.skilllevel;
+				int skillid = skill.skillid;
+				int skilllevel = skill.skilllevel;
 				if (this.m_mapGongHui.ContainsKey(skillid))
 				{
 					if (this.m_mapGongHui[skillid].level != skilllevel)
 					{
 						this.m_mapGongHui.Remove(skillid);
-						list.Add(current);
+						changedSkills.Add(skill);
 					}
 				}
 				else
 				{
-					list.Add(current);
+					changedSkills.Add(skill);
 				}
 			}
 		}
-		if (list.Count == 0)
+		if (changedSkills.Count == 0)
 		{
 			return false;
 		}
-		foreach (StateUnionAcademy.UnionAcademySkill current2 in list)
+		foreach (StateUnionAcademy.UnionAcademySkill skill in changedSkills)
 		{
-			int skillid2 = current2.skillid;
-			int skilllevel2 = current2.skilllevel;
+			int skillid = skill.skillid;
+			int skilllevel = skill.skilllevel;
 			// Level 0 skills are skipped; a skill that drops to level 0 is removed from the map
 			// above and not re-added.
-			if (skilllevel2 != 0)
+			if (skilllevel != 0)
 			{
 				CardSkillsAttr.SkillAttr skillAttr = default(CardSkillsAttr.SkillAttr);
 				skillAttr.baseInfo = null;
 				skillAttr.id = 0;
 				skillAttr.level = 0;
-				this._SetSkillAttr(skillid2, skilllevel2, ref skillAttr);
+				this._SetSkillAttr(skillid, skilllevel, ref skillAttr);
 				// Skills with no passive stat effects are left out of the map, so they are
 				// requested again on every call.
 				if (skillAttr.baseInfo != null)
 				{
-					this.m_mapGongHui[skillid2] = skillAttr;
+					this.m_mapGongHui[skillid] = skillAttr;
 				}
 			}
 		}
@@ -306,66 +306,66 @@ public class CardSkillsAttr
 			return false;
 		}
 		int support_skill_id = this.m_userCard.Card.support_skill_id;
-		int num = 0;
-		int support_skill_id_ = this.m_userCard.Card.support_skill_id_3;
-		int num2 = 0;
-		if (support_skill_id == 0 && support_skill_id_ == 0)
+		int supportLevel = 0;
+		int support_skill_id_3 = this.m_userCard.Card.support_skill_id_3;
+		int supportLevel3 = 0;
+		if (support_skill_id == 0 && support_skill_id_3 == 0)
 		{
 			return false;
 		}
-		bool flag = false;
-		// flag turns true only when both configured slots are already cached at level 0; any miss
+		bool cached = false;
+		// cached turns true only when both configured slots are already cached at level 0; any miss
 		// clears and reloads both.
 		if (support_skill_id > 0 && this.m_mapServant.ContainsKey(support_skill_id))
 		{
 			CardSkillsAttr.SkillAttr skillAttr = this.m_mapServant[support_skill_id];
-			if (skillAttr.level == num)
+			if (skillAttr.level == supportLevel)
 			{
-				flag = true;
+				cached = true;
 			}
 			else
 			{
-				flag = false;
+				cached = false;
 			}
 		}
-		if (flag && support_skill_id_ > 0 && this.m_mapServant.ContainsKey(support_skill_id_))
+		if (cached && support_skill_id_3 > 0 && this.m_mapServant.ContainsKey(support_skill_id_3))
 		{
-			if (this.m_mapServant[support_skill_id_].level == num2)
+			if (this.m_mapServant[support_skill_id_3].level == supportLevel3)
 			{
-				flag = true;
+				cached = true;
 			}
 			else
 			{
-				flag = false;
+				cached = false;
 			}
 		}
-		if (flag)
+		if (cached)
 		{
 			return false;
 		}
 		this.m_mapServant.Clear();
 		if (support_skill_id > 0)
 		{
-			CardSkillsAttr.SkillAttr value = default(CardSkillsAttr.SkillAttr);
-			value.baseInfo = null;
-			value.id = 0;
-			value.level = 0;
-			this._SetSkillAttr(support_skill_id, num, ref value);
-			if (value.baseInfo != null)
+			CardSkillsAttr.SkillAttr skillAttr = default(CardSkillsAttr.SkillAttr);
+			skillAttr.baseInfo = null;
+			skillAttr.id = 0;
+			skillAttr.level = 0;
+			this._SetSkillAttr(support_skill_id, supportLevel, ref skillAttr);
+			if (skillAttr.baseInfo != null)
 			{
-				this.m_mapServant[support_skill_id] = value;
+				this.m_mapServant[support_skill_id] = skillAttr;
 			}
 		}
-		if (support_skill_id_ > 0)
+		if (support_skill_id_3 > 0)
 		{
-			CardSkillsAttr.SkillAttr value2 = default(CardSkillsAttr.SkillAttr);
-			value2.baseInfo = null;
-			value2.id = 0;
-			value2.level = 0;
-			this._SetSkillAttr(support_skill_id_, num2, ref value2);
-			if (value2.baseInfo != null)
+			CardSkillsAttr.SkillAttr skillAttr = default(CardSkillsAttr.SkillAttr);
+			skillAttr.baseInfo = null;
+			skillAttr.id = 0;
+			skillAttr.level = 0;
+			this._SetSkillAttr(support_skill_id_3, supportLevel3, ref skillAttr);
+			if (skillAttr.baseInfo != null)
 			{
-				this.m_mapServant[support_skill_id_] = value2;
+				this.m_mapServant[support_skill_id_3] = skillAttr;
 			}
 		}
 		return true;
@@ -384,8 +384,8 @@ public class CardSkillsAttr
 			{
 				while (enumerator.MoveNext())
 				{
-					KeyValuePair<int, CardSkillsAttr.SkillAttr> current = enumerator.Current;
-					this.m_totalServant.Add(current.Value.baseInfo);
+					KeyValuePair<int, CardSkillsAttr.SkillAttr> pair = enumerator.Current;
+					this.m_totalServant.Add(pair.Value.baseInfo);
 				}
 			}
 		}
@@ -441,8 +441,8 @@ public class CardSkillsAttr
 			{
 				while (enumerator.MoveNext())
 				{
-					CardAttributes current = enumerator.Current;
-					this.m_totalRelation.Add(current);
+					CardAttributes relationAttr = enumerator.Current;
+					this.m_totalRelation.Add(relationAttr);
 				}
 			}
 		}
@@ -463,8 +463,8 @@ public class CardSkillsAttr
 			{
 				while (enumerator.MoveNext())
 				{
-					KeyValuePair<int, CardSkillsAttr.SkillAttr> current = enumerator.Current;
-					this.m_totalGongHui.Add(current.Value.baseInfo);
+					KeyValuePair<int, CardSkillsAttr.SkillAttr> pair = enumerator.Current;
+					this.m_totalGongHui.Add(pair.Value.baseInfo);
 				}
 			}
 		}
@@ -481,23 +481,23 @@ public class CardSkillsAttr
 	/// </summary>
 	public CardAttributes GetSkillTotalAttr()
 	{
-		bool flag = this.UpdateSkill4Attr();
-		bool flag2 = this.UpdateAwakenSkillAttr();
-		bool flag3 = this.UpdateRelationAttr();
-		bool flag4 = this.UpdateGongHuiAttr();
-		if (flag || flag2 || flag3 || flag4)
+		bool skill4Changed = this.UpdateSkill4Attr();
+		bool awakenChanged = this.UpdateAwakenSkillAttr();
+		bool relationChanged = this.UpdateRelationAttr();
+		bool gongHuiChanged = this.UpdateGongHuiAttr();
+		if (skill4Changed || awakenChanged || relationChanged || gongHuiChanged)
 		{
 			this.m_total = null;
 			this.m_total = new CardAttributes();
 			this.m_total.Add(this.m_skill4.baseInfo);
 			this.m_total.Add(this.m_awaken.baseInfo);
-			foreach (CardAttributes current in this.m_mapRelation)
+			foreach (CardAttributes relationAttr in this.m_mapRelation)
 			{
-				this.m_total.Add(current);
+				this.m_total.Add(relationAttr);
 			}
-			foreach (KeyValuePair<int, CardSkillsAttr.SkillAttr> current2 in this.m_mapGongHui)
+			foreach (KeyValuePair<int, CardSkillsAttr.SkillAttr> pair in this.m_mapGongHui)
 			{
-				this.m_total.Add(current2.Value.baseInfo);
+				this.m_total.Add(pair.Value.baseInfo);
 			}
 		}
 		if (this.m_total == null)
