@@ -106,34 +106,34 @@ public class WidgetStateSweepChoice : WidgetState
 	{
 		base.CreateUIRoot("ui_new/ui_widget_sweep_choice");
 		this.ui = this.mUIRoot.GetComponent<ui_widget_sweep_choice>();
-		UILabel component = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_StageName", false);
-		UILabel component2 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_StageDesc", false);
-		UILabel component3 = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_ActionPointCost", false);
+		UILabel stageNameLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_StageName", false);
+		UILabel stageDescLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_StageDesc", false);
+		UILabel costLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_ActionPointCost", false);
 		this.mLabelSweepTicketCount = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_SweepTicketCount", false);
-		GameObject go = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Close", false);
-		GenericHelper.NGUIOnClickSound(go, new UIEventListener.VoidDelegate(this.OnBtnClose), string.Empty);
-		GameObject go2 = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Sweep10", false);
-		GenericHelper.NGUIOnClickSound(go2, new UIEventListener.VoidDelegate(this.OnBtnSweep10), string.Empty);
-		this.mLabelBtnSweep10Text = GenericHelper.FindChildWidgetByName<UILabel>(go2, "Label", false);
+		GameObject closeButton = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Close", false);
+		GenericHelper.NGUIOnClickSound(closeButton, new UIEventListener.VoidDelegate(this.OnBtnClose), string.Empty);
+		GameObject sweep10Button = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Sweep10", false);
+		GenericHelper.NGUIOnClickSound(sweep10Button, new UIEventListener.VoidDelegate(this.OnBtnSweep10), string.Empty);
+		this.mLabelBtnSweep10Text = GenericHelper.FindChildWidgetByName<UILabel>(sweep10Button, "Label", false);
 		this.mLabelSaoDangQuan = GenericHelper.FindChildWidgetByName<UILabel>(this.mUIRoot, "Label_SaoDangQuan", false);
-		GameObject go3 = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Sweep1", false);
-		GenericHelper.NGUIOnClickSound(go3, new UIEventListener.VoidDelegate(this.OnBtnSweep1), string.Empty);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "Obj_Reset", false);
-		this.mLabelLeaveTime = GenericHelper.FindChildWidgetByName<UILabel>(gameObject, "Label_LeaveTime", false);
+		GameObject sweep1Button = GenericHelper.FindChildByName(this.mUIRoot, "Btn_Sweep1", false);
+		GenericHelper.NGUIOnClickSound(sweep1Button, new UIEventListener.VoidDelegate(this.OnBtnSweep1), string.Empty);
+		GameObject resetBlock = GenericHelper.FindChildByName(this.mUIRoot, "Obj_Reset", false);
+		this.mLabelLeaveTime = GenericHelper.FindChildWidgetByName<UILabel>(resetBlock, "Label_LeaveTime", false);
 		// Stages that are not main stages, and stages with is_challenge 2, keep the
 		// remaining-tries label but hide the reset button. Main stages hide the whole reset block.
 		if (!this.mStageInfo.IsMain || this.mStageInfo.StoryStage.is_challenge == 2)
 		{
-			GenericHelper.FindChildByName(gameObject, "Btn_Reset", false).SetActive(false);
+			GenericHelper.FindChildByName(resetBlock, "Btn_Reset", false).SetActive(false);
 		}
 		else
 		{
-			gameObject.SetActive(false);
+			resetBlock.SetActive(false);
 		}
 		Card2pb.StoryStage storyStage = this.mStageInfo.StoryStage;
-		component.text = storyStage.prefix_name() + storyStage.name();
-		component2.text = storyStage.desc();
-		component3.text = string.Format(MLString.Text00117, storyStage.cost);
+		stageNameLabel.text = storyStage.prefix_name() + storyStage.name();
+		stageDescLabel.text = storyStage.desc();
+		costLabel.text = string.Format(MLString.Text00117, storyStage.cost);
 		this.UpdateUI();
 	}
 
@@ -153,8 +153,8 @@ public class WidgetStateSweepChoice : WidgetState
 			if (reset_elite_story < 1)
 			{
 				MessageBoxMgr messageBoxMgr = MessageBoxMgr.instance;
-				string contet = MLString.Text00141;
-				string str = MLString.qubuzuan;
+				string content = MLString.Text00141;
+				string confirmText = MLString.qubuzuan;
 				if (WidgetStateSweepChoice.sOnRechargeForVip == null)
 				{
 					WidgetStateSweepChoice.sOnRechargeForVip = delegate
@@ -162,7 +162,7 @@ public class WidgetStateSweepChoice : WidgetState
 						WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_2d_root, true, null, null, false);
 					};
 				}
-				messageBoxMgr.PopDialog(contet, str, WidgetStateSweepChoice.sOnRechargeForVip, null);
+				messageBoxMgr.PopDialog(content, confirmText, WidgetStateSweepChoice.sOnRechargeForVip, null);
 				return;
 			}
 			if (reset >= reset_elite_story)
@@ -179,23 +179,23 @@ public class WidgetStateSweepChoice : WidgetState
 		// so each reset can cost more than the last.
 		Card2pb.ShopRefresh shopRefersh = GameInfoDatabase.FindRefreshShop(11, reset);
 		int cost = shopRefersh.spendnumber;
-		string text = MLString.Text00007;
+		string currencyName = MLString.Text00007;
 		switch (shopRefersh.spendtype)
 		{
 		case 1:
-			text = ":jq";
+			currencyName = ":jq";
 			break;
 		case 2:
-			text = ":zs";
+			currencyName = ":zs";
 			break;
 		case 3:
-			text = MLString.Text00144;
+			currencyName = MLString.Text00144;
 			break;
 		case 4:
-			text = MLString.Text00015;
+			currencyName = MLString.Text00015;
 			break;
 		case 5:
-			text = MLString.Text00017;
+			currencyName = MLString.Text00017;
 			break;
 		}
 		// Only gem prices (spend type 2) are checked against the balance here. Other currencies
@@ -204,9 +204,9 @@ public class WidgetStateSweepChoice : WidgetState
 		{
 			if (GameRuntimeData.userinfo.gem < cost)
 			{
-				MessageBoxMgr messageBoxMgr2 = MessageBoxMgr.instance;
-				string contet2 = MLString.Text00689;
-				string str3 = MLString.qubuzuan;
+				MessageBoxMgr messageBoxMgr = MessageBoxMgr.instance;
+				string content = MLString.Text00689;
+				string confirmText = MLString.qubuzuan;
 				if (WidgetStateSweepChoice.sOnRechargeForElite == null)
 				{
 					WidgetStateSweepChoice.sOnRechargeForElite = delegate
@@ -214,23 +214,22 @@ public class WidgetStateSweepChoice : WidgetState
 						WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_2d_root, true, null, null, false);
 					};
 				}
-				messageBoxMgr2.PopDialog(contet2, str3, WidgetStateSweepChoice.sOnRechargeForElite, null);
+				messageBoxMgr.PopDialog(content, confirmText, WidgetStateSweepChoice.sOnRechargeForElite, null);
 				return;
 			}
 		}
-		string str2 = MLString.Text00145;
+		string timesText = MLString.Text00145;
 		int times = zhiXian.times;
-		int num = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes - times;
-		if (num > 0)
+		int timesLeft = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes - times;
+		if (timesLeft > 0)
 		{
-			str2 = string.Format(MLString.Text00146, num);
+			timesText = string.Format(MLString.Text00146, timesLeft);
 		}
-		MessageBoxMgr.instance.PopDialog(string.Format(str2 + MLString.Text00147, cost, text), delegate
+		MessageBoxMgr.instance.PopDialog(string.Format(timesText + MLString.Text00147, cost, currencyName), delegate
 		{
 			if (Config.Get().ThirdParty == ThirdPartyType.fenvevia && shopRefersh.spendtype == 2)
 			{
-				int num6 = cost;
-				UniCloudHelper.trackconsumecoin(MLString.Text00007, num6, "consume_coin", "consume_coin");
+				UniCloudHelper.trackconsumecoin(MLString.Text00007, cost, "consume_coin", "consume_coin");
 			}
 			Card2pb.ResetEliteRequest request = new Card2pb.ResetEliteRequest();
 			request.storyid = this.mStageInfo.StoryStage.id;
@@ -245,9 +244,9 @@ public class WidgetStateSweepChoice : WidgetState
 				}
 				if (!response.status)
 				{
-					WarningBoxData warningBoxData2 = new WarningBoxData();
-					warningBoxData2.body = MLString.Text00148;
-					TStateWarningBox.Create(warningBoxData2, null);
+					WarningBoxData warningBoxData = new WarningBoxData();
+					warningBoxData.body = MLString.Text00148;
+					TStateWarningBox.Create(warningBoxData, null);
 					return;
 				}
 				if (callback != null)
@@ -280,33 +279,33 @@ public class WidgetStateSweepChoice : WidgetState
 			}
 			if (reset >= reset_diff_story)
 			{
-				WarningBoxData warningBoxData2 = new WarningBoxData();
-				warningBoxData2.body = string.Format(MLString.Text00143, reset, reset_diff_story);
-				warningBoxData2.Button1String = MLString.Text_QueDing;
-				TStateWarningBox.Create(warningBoxData2, null);
+				WarningBoxData warningBoxData = new WarningBoxData();
+				warningBoxData.body = string.Format(MLString.Text00143, reset, reset_diff_story);
+				warningBoxData.Button1String = MLString.Text_QueDing;
+				TStateWarningBox.Create(warningBoxData, null);
 				return;
 			}
 		}
 		// Uses the same price table and the same reset request as the elite reset.
 		Card2pb.ShopRefresh shopRefersh = GameInfoDatabase.FindRefreshShop(11, reset);
 		int cost = shopRefersh.spendnumber;
-		string text = MLString.Text00007;
+		string currencyName = MLString.Text00007;
 		switch (shopRefersh.spendtype)
 		{
 		case 1:
-			text = ":jq";
+			currencyName = ":jq";
 			break;
 		case 2:
-			text = ":zs";
+			currencyName = ":zs";
 			break;
 		case 3:
-			text = MLString.Text00144;
+			currencyName = MLString.Text00144;
 			break;
 		case 4:
-			text = MLString.Text00015;
+			currencyName = MLString.Text00015;
 			break;
 		case 5:
-			text = MLString.Text00017;
+			currencyName = MLString.Text00017;
 			break;
 		}
 		if (shopRefersh.spendtype == 2)
@@ -314,8 +313,8 @@ public class WidgetStateSweepChoice : WidgetState
 			if (GameRuntimeData.userinfo.gem < cost)
 			{
 				MessageBoxMgr messageBoxMgr = MessageBoxMgr.instance;
-				string contet = MLString.Text00689;
-				string str = MLString.qubuzuan;
+				string content = MLString.Text00689;
+				string confirmText = MLString.qubuzuan;
 				if (WidgetStateSweepChoice.sOnRechargeForHard == null)
 				{
 					WidgetStateSweepChoice.sOnRechargeForHard = delegate
@@ -323,18 +322,18 @@ public class WidgetStateSweepChoice : WidgetState
 						WidgetStateRecharge.Create(StateManager.share, StateManager.share.ngui_2d_root, true, null, null, false);
 					};
 				}
-				messageBoxMgr.PopDialog(contet, str, WidgetStateSweepChoice.sOnRechargeForHard, null);
+				messageBoxMgr.PopDialog(content, confirmText, WidgetStateSweepChoice.sOnRechargeForHard, null);
 				return;
 			}
 		}
-		string str2 = MLString.Text00145;
+		string timesText = MLString.Text00145;
 		int times = zhiXian.times;
-		int num = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes - times;
-		if (num > 0)
+		int timesLeft = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes - times;
+		if (timesLeft > 0)
 		{
-			str2 = string.Format(MLString.Text00146, num);
+			timesText = string.Format(MLString.Text00146, timesLeft);
 		}
-		MessageBoxMgr.instance.PopDialog(string.Format(str2 + MLString.Text00147, cost, text), delegate
+		MessageBoxMgr.instance.PopDialog(string.Format(timesText + MLString.Text00147, cost, currencyName), delegate
 		{
 			Card2pb.ResetEliteRequest request = new Card2pb.ResetEliteRequest();
 			request.storyid = this.mStageInfo.StoryStage.id;
@@ -347,9 +346,9 @@ public class WidgetStateSweepChoice : WidgetState
 				}
 				if (!response.status)
 				{
-					WarningBoxData warningBoxData3 = new WarningBoxData();
-					warningBoxData3.body = MLString.Text00148;
-					TStateWarningBox.Create(warningBoxData3, null);
+					WarningBoxData warningBoxData = new WarningBoxData();
+					warningBoxData.body = MLString.Text00148;
+					TStateWarningBox.Create(warningBoxData, null);
 					return;
 				}
 				if (callback != null)
@@ -398,10 +397,10 @@ public class WidgetStateSweepChoice : WidgetState
 		// this check.
 		if (this.mStageInfo.UserStory.score < 3 && this.mStageInfo.StoryStage.is_challenge != 2)
 		{
-			bool flag = GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip > 0;
+			bool vipSweepAllowed = GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip > 0;
 			int sweepAllowVipLevel = GameInfoDatabase.GetSweepAllowVipLevel();
-			flag = (flag && sweepAllowVipLevel > -1);
-			if (flag)
+			vipSweepAllowed = (vipSweepAllowed && sweepAllowVipLevel > -1);
+			if (vipSweepAllowed)
 			{
 				if (GameRuntimeData.userinfo.vip < sweepAllowVipLevel)
 				{
@@ -503,8 +502,8 @@ public class WidgetStateSweepChoice : WidgetState
 	{
 		if (Config.Get().ThirdParty == ThirdPartyType.fenvevia && this.mLackType == WidgetStateSweepChoice.LackType.Ticket)
 		{
-			int num = this.mLackSweepTicket * GameInfoDatabase.gameinfoConfig.baseConfig.clean_story_gem;
-			UniCloudHelper.trackconsumecoin(MLString.Text00007, num, "consume_coin", "consume_coin");
+			int gemNum = this.mLackSweepTicket * GameInfoDatabase.gameinfoConfig.baseConfig.clean_story_gem;
+			UniCloudHelper.trackconsumecoin(MLString.Text00007, gemNum, "consume_coin", "consume_coin");
 		}
 		GameRuntimeData.currentStage = this.mStageInfo.StoryStage.id;
 		UserRuntimeData.Share.LastUserLevel = GameRuntimeData.userinfo.level;
@@ -536,8 +535,8 @@ public class WidgetStateSweepChoice : WidgetState
 				{
 					while (enumerator.MoveNext())
 					{
-						int item = enumerator.Current;
-						this.doublehuodongitemtypelist.Add(item);
+						int doubleItemType = enumerator.Current;
+						this.doublehuodongitemtypelist.Add(doubleItemType);
 					}
 				}
 			}
@@ -547,8 +546,8 @@ public class WidgetStateSweepChoice : WidgetState
 				{
 					while (enumerator2.MoveNext())
 					{
-						int item2 = enumerator2.Current;
-						this.specialhuodongitemtypelist.Add(item2);
+						int specialItemType = enumerator2.Current;
+						this.specialhuodongitemtypelist.Add(specialItemType);
 					}
 				}
 			}
@@ -566,7 +565,7 @@ public class WidgetStateSweepChoice : WidgetState
 	/// </summary>
 	public void UpdateUI()
 	{
-		int num = 10;
+		int sweepTimes = 10;
 		int chapter_id = this.mStageInfo.StoryStage.chapter_id;
 		if (this.mStageInfo.StoryStage.is_challenge == 1 || this.mStageInfo.StoryStage.is_challenge == 9 || this.mStageInfo.StoryStage.is_challenge == 10)
 		{
@@ -577,31 +576,31 @@ public class WidgetStateSweepChoice : WidgetState
 			{
 				times = zhiXian.times;
 			}
-			int num2 = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
+			int timesLimit = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
 			if (this.mStageInfo.StoryStage.is_challenge == 10)
 			{
-				num2 = this.mStageInfo.StoryStage.challenge_time;
+				timesLimit = this.mStageInfo.StoryStage.challenge_time;
 			}
 			else if (this.mStageInfo.StoryStage.is_challenge == 9)
 			{
-				num2 = this.mStageInfo.StoryStage.challenge_time;
+				timesLimit = this.mStageInfo.StoryStage.challenge_time;
 			}
 			else
 			{
-				num2 = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
+				timesLimit = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
 			}
-			num = num2 - times;
-			this.mLabelLeaveTime.text = string.Format("{0}/{1}", num, num2);
+			sweepTimes = timesLimit - times;
+			this.mLabelLeaveTime.text = string.Format("{0}/{1}", sweepTimes, timesLimit);
 		}
 		else if (this.mStageInfo.StoryStage.is_challenge == 2)
 		{
 			Card2pb.Activitystage activitystage = GameRuntimeData.FindActivitystage(chapter_id);
 			if (activitystage != null)
 			{
-				num = activitystage.lavetime;
+				sweepTimes = activitystage.lavetime;
 				this.mLabelLeaveTime.gameObject.SetActive(true);
 				int max = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
-				this.mLabelLeaveTime.text = string.Format("{0}/{1}", num, max);
+				this.mLabelLeaveTime.text = string.Format("{0}/{1}", sweepTimes, max);
 			}
 			else
 			{
@@ -609,21 +608,21 @@ public class WidgetStateSweepChoice : WidgetState
 			}
 		}
 		this.mLabelSaoDangQuan.text = MLString.saodangquan;
-		int num3 = GameRuntimeData.GetItemCount(GameInfoDatabase.sweepTicketItemID);
-		this.mLabelSweepTicketCount.text = num3.ToString();
+		int ticketCount = GameRuntimeData.GetItemCount(GameInfoDatabase.sweepTicketItemID);
+		this.mLabelSweepTicketCount.text = ticketCount.ToString();
 		// Below Sweep10VIPLv the button sweeps once. The count is also never below 1, even with 0
 		// tries left, so the button still starts a sweep and FindLack then reports the missing
 		// tries.
-		if (GameRuntimeData.userinfo.vip < GameInfoDatabase.Sweep10VIPLv && num > 1)
+		if (GameRuntimeData.userinfo.vip < GameInfoDatabase.Sweep10VIPLv && sweepTimes > 1)
 		{
-			num = 1;
+			sweepTimes = 1;
 		}
-		if (num < 1)
+		if (sweepTimes < 1)
 		{
-			num = 1;
+			sweepTimes = 1;
 		}
-		this.mLabelBtnSweep10Text.text = string.Format(MLString.Text00120, num);
-		this.mMaxSweepTimes = num;
+		this.mLabelBtnSweep10Text.text = string.Format(MLString.Text00120, sweepTimes);
+		this.mMaxSweepTimes = sweepTimes;
 	}
 
 	/// <summary>
@@ -632,7 +631,7 @@ public class WidgetStateSweepChoice : WidgetState
 	/// </summary>
 	public void FindLack(int sweepTimes)
 	{
-		int num = 10;
+		int timesLeft = 10;
 		int chapter_id = this.mStageInfo.StoryStage.chapter_id;
 		if (this.mStageInfo.StoryStage.is_challenge == 1 || this.mStageInfo.StoryStage.is_challenge == 9 || this.mStageInfo.StoryStage.is_challenge == 10)
 		{
@@ -643,29 +642,29 @@ public class WidgetStateSweepChoice : WidgetState
 			{
 				times = zhiXian.times;
 			}
-			int num2 = 0;
+			int timesLimit = 0;
 			switch (this.mStageInfo.StoryStage.is_challenge)
 			{
 			case 9:
 			case 10:
-				num2 = this.mStageInfo.StoryStage.challenge_time;
+				timesLimit = this.mStageInfo.StoryStage.challenge_time;
 				break;
 			default:
-				num2 = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
+				timesLimit = GameInfoDatabase.gameinfoConfig.baseConfig.eliteStoryMaxDailyTimes;
 				break;
 			}
-			num = num2 - times;
+			timesLeft = timesLimit - times;
 		}
 		else if (this.mStageInfo.StoryStage.is_challenge == 2)
 		{
 			Card2pb.Activitystage activitystage = GameRuntimeData.FindActivitystage(chapter_id);
 			if (activitystage != null)
 			{
-				num = activitystage.lavetime;
+				timesLeft = activitystage.lavetime;
 			}
 		}
 		int itemCount = GameRuntimeData.GetItemCount(GameInfoDatabase.sweepTicketItemID);
-		if (num < sweepTimes)
+		if (timesLeft < sweepTimes)
 		{
 			this.mLackType = WidgetStateSweepChoice.LackType.ChallengeTime;
 			return;
