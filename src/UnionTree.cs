@@ -74,10 +74,10 @@ public class UnionTree : SceneState
 		this.ToState();
 		base.OnLeave();
 		this.ui = null;
-		GameObject gameObject = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "all", true);
-		gameObject.SetActive(true);
-		GameObject gameObject2 = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "Anchor_Topright", true);
-		gameObject2.SetActive(true);
+		GameObject lobbyPanel = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "all", true);
+		lobbyPanel.SetActive(true);
+		GameObject topRightAnchor = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "Anchor_Topright", true);
+		topRightAnchor.SetActive(true);
 		UnionTopbar.Share.Destroy();
 		StateUnionLobby.share.UpdateUI();
 	}
@@ -95,10 +95,10 @@ public class UnionTree : SceneState
 		this.ui.label_bravely.text = MLString.UnionTreeName;
 		// The lobby's own panels are hidden while this screen is shown. OnLeave turns them back
 		// on.
-		GameObject gameObject = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "all", true);
-		gameObject.SetActive(false);
-		GameObject gameObject2 = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "Anchor_Topright", true);
-		gameObject2.SetActive(false);
+		GameObject lobbyPanel = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "all", true);
+		lobbyPanel.SetActive(false);
+		GameObject topRightAnchor = GenericHelper.FindChildByName(StateUnionLobby.share.uiroot, "Anchor_Topright", true);
+		topRightAnchor.SetActive(false);
 		UnionTopbar.CreateTopbar(this.mUIRoot, MLString.union_buildingname_tree1 + " LV" + GameRuntimeData.GameUserInfo.userSociaty.tree_level.ToString());
 		GenericHelper.NGUIOnClickSound(this.ui.btn_back.gameObject, new UIEventListener.VoidDelegate(this.OnBack), string.Empty);
 		GenericHelper.NGUIOnClickSound(this.ui.btn_super.gameObject, new UIEventListener.VoidDelegate(this.OnSuperDonate), string.Empty);
@@ -151,21 +151,21 @@ public class UnionTree : SceneState
 		this.ui.label_complete2.text = string.Format(MLString.TextChargeType, StateUnionAcademy.GetUnionVolume() * 2);
 		this.ui.label_complete3.text = string.Format(MLString.TextChargeType, StateUnionAcademy.GetUnionVolume() * 3);
 		this.scrollview = this.ui.pgo_notesscrollview.GetComponent<UIScrollView>();
-		GameObject parent2 = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
-		parent2.SetActive(false);
-		int num = GameRuntimeData.GameUserInfo.userSociaty.tree_level;
+		GameObject treeGainAnim = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
+		treeGainAnim.SetActive(false);
+		int treeLevel = GameRuntimeData.GameUserInfo.userSociaty.tree_level;
 		// The tree art stage is the guild tree_level divided by 5, capped at 2. Levels 0–4 show
 		// texture_tree_1, levels 5–9 show texture_tree_2, and level 10 and up show texture_tree_3.
-		int num2 = num / 5;
-		if (num2 > 2)
+		int treeStage = treeLevel / 5;
+		if (treeStage > 2)
 		{
-			num2 = 2;
+			treeStage = 2;
 		}
 		this.ui.texture_tree.gameObject.SetActive(false);
 		this.ui.texture_tree_1.gameObject.SetActive(false);
 		this.ui.texture_tree_2.gameObject.SetActive(false);
 		this.ui.texture_tree_3.gameObject.SetActive(false);
-		switch (num2)
+		switch (treeStage)
 		{
 		case 0:
 			this.ui.texture_tree_1.gameObject.SetActive(true);
@@ -174,7 +174,7 @@ public class UnionTree : SceneState
 			this.ui.texture_tree_2.gameObject.SetActive(true);
 			break;
 		default:
-			if (num2 == 2)
+			if (treeStage == 2)
 			{
 				this.ui.texture_tree_3.gameObject.SetActive(true);
 			}
@@ -225,20 +225,20 @@ public class UnionTree : SceneState
 		// increment. For example, 100 + 3 × 20 = 160 gems. The same formula is repeated in
 		// checkcdtime, OnSuperDonate and OnSuperDonateOk, so a change here must be made in all
 		// four places.
-		int val = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
-		this.ui.label_super.text = val.ToString();
+		int superCost = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
+		this.ui.label_super.text = superCost.ToString();
 		// Experience needed for the next level grows by 300 per level: level 1 needs 500, and
 		// level 4 needs 500 + 300 × 3 = 1400.
-		int num = 500 + 300 * (GameRuntimeData.GameUserInfo.userSociatyTree.level - 1);
+		int expNeeded = 500 + 300 * (GameRuntimeData.GameUserInfo.userSociatyTree.level - 1);
 		this.ui.label_exp.text = string.Concat(new object[]
 		{
 			string.Empty,
 			GameRuntimeData.GameUserInfo.userSociatyTree.exp,
 			"/",
-			num
+			expNeeded
 		});
 		this.ui.label_treelevel.text = string.Empty + GameRuntimeData.GameUserInfo.userSociatyTree.level;
-		this.ui.slider_bar_exp.value = (float)GameRuntimeData.GameUserInfo.userSociatyTree.exp / (float)num;
+		this.ui.slider_bar_exp.value = (float)GameRuntimeData.GameUserInfo.userSociatyTree.exp / (float)expNeeded;
 		UnionTopbar.Share.UpdateTopbar();
 	}
 
@@ -282,26 +282,26 @@ public class UnionTree : SceneState
 
 	public override void OnUpdate()
 	{
-		int num = GameRuntimeData.userinfo.sociaty_tree_cn;
-		int num2 = StateUnionAcademy.GetUnionVolume() * 3;
+		int donateCount = GameRuntimeData.userinfo.sociaty_tree_cn;
+		int finalThreshold = StateUnionAcademy.GetUnionVolume() * 3;
 		// The count is clamped to the final threshold, so the bar and the "x/y" text never go past
 		// full. For example, with volume 10 and 35 donations, the display reads 30/30.
-		if (num >= num2)
+		if (donateCount >= finalThreshold)
 		{
-			num = num2;
+			donateCount = finalThreshold;
 			this.ui.slider_bar_charge.value = 1f;
 		}
 		else
 		{
-			this.ui.slider_bar_charge.value = (float)num / (float)num2;
+			this.ui.slider_bar_charge.value = (float)donateCount / (float)finalThreshold;
 		}
-		this.ui.label_chargeout.text = string.Format(MLString.Text_ChargeTip, num, num2);
-		this.ui.label_chargetip.text = string.Format(MLString.Text_ChargeTip, num, num2);
+		this.ui.label_chargeout.text = string.Format(MLString.Text_ChargeTip, donateCount, finalThreshold);
+		this.ui.label_chargetip.text = string.Format(MLString.Text_ChargeTip, donateCount, finalThreshold);
 		// A chest only becomes active once it is reachable and unclaimed. A claimed chest switches
 		// to the open sprite and its pulse stops, whatever the count.
 		if (GameRuntimeData.userinfo.sociaty_tree_reward1 == 0)
 		{
-			if (num >= StateUnionAcademy.GetUnionVolume())
+			if (donateCount >= StateUnionAcademy.GetUnionVolume())
 			{
 				this.ui.label_complete.text = MLString.Text00156;
 				if (this.fruitScale1 != null)
@@ -321,7 +321,7 @@ public class UnionTree : SceneState
 		}
 		if (GameRuntimeData.userinfo.sociaty_tree_reward2 == 0)
 		{
-			if (num >= StateUnionAcademy.GetUnionVolume() * 2)
+			if (donateCount >= StateUnionAcademy.GetUnionVolume() * 2)
 			{
 				this.ui.label_complete2.text = MLString.Text00156;
 				if (this.fruitScale2 != null)
@@ -341,7 +341,7 @@ public class UnionTree : SceneState
 		}
 		if (GameRuntimeData.userinfo.sociaty_tree_reward3 == 0)
 		{
-			if (num >= StateUnionAcademy.GetUnionVolume() * 3)
+			if (donateCount >= StateUnionAcademy.GetUnionVolume() * 3)
 			{
 				this.ui.label_complete3.text = MLString.Text00156;
 				if (this.fruitScale3 != null)
@@ -450,8 +450,8 @@ public class UnionTree : SceneState
 		{
 			return;
 		}
-		int num = this.curgoldwatercd;
-		int num2 = this.curgemwatercd;
+		int lastGoldCd = this.curgoldwatercd;
+		int lastGemCd = this.curgemwatercd;
 		if (GameRuntimeData.GameUserInfo.userSociatyPersonal.gold_water_tree_cd > 0)
 		{
 			// The server's cooldown was measured at current_time, so the time elapsed since then
@@ -464,11 +464,11 @@ public class UnionTree : SceneState
 			this.curgemwatercd = GameRuntimeData.GameUserInfo.userSociatyPersonal.gem_water_tree_cd - (GameRuntimeData.userinfo.now_server_time - GameRuntimeData.GameUserInfo.userSociatyPersonal.current_time);
 		}
 		// A negative remainder is clamped to zero so the label never shows a negative time.
-		int val = (this.curgoldwatercd > 0) ? this.curgoldwatercd : 0;
-		int val2 = (this.curgemwatercd > 0) ? this.curgemwatercd : 0;
-		this.label_goldcd.text = this.TransformSecToTime(val);
-		this.label_gemcd.text = this.TransformSecToTime(val2);
-		if (val <= 0)
+		int goldCdLeft = (this.curgoldwatercd > 0) ? this.curgoldwatercd : 0;
+		int gemCdLeft = (this.curgemwatercd > 0) ? this.curgemwatercd : 0;
+		this.label_goldcd.text = this.TransformSecToTime(goldCdLeft);
+		this.label_gemcd.text = this.TransformSecToTime(gemCdLeft);
+		if (goldCdLeft <= 0)
 		{
 			this.ui.label_normaldonate.gameObject.SetActive(true);
 			this.goldcdtext.SetActive(false);
@@ -478,7 +478,7 @@ public class UnionTree : SceneState
 			this.ui.label_normaldonate.gameObject.SetActive(false);
 			this.goldcdtext.SetActive(true);
 		}
-		if (val2 <= 0)
+		if (gemCdLeft <= 0)
 		{
 			this.ui.label_stonedonate.gameObject.SetActive(true);
 			this.stonecdtext.SetActive(false);
@@ -488,12 +488,12 @@ public class UnionTree : SceneState
 			this.ui.label_stonedonate.gameObject.SetActive(false);
 			this.stonecdtext.SetActive(true);
 		}
-		int val3 = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
-		this.ui.label_super.text = val3.ToString();
+		int superCost = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
+		this.ui.label_super.text = superCost.ToString();
 		// When a cooldown crosses from positive to zero or below, UpdateUi runs again. That is the
 		// only place the donate click handler and the active sprite are set, so without this call
 		// the button would stay inert after the countdown ends.
-		if ((num > 0 && this.curgoldwatercd <= 0) || (num2 > 0 && this.curgemwatercd <= 0))
+		if ((lastGoldCd > 0 && this.curgoldwatercd <= 0) || (lastGemCd > 0 && this.curgemwatercd <= 0))
 		{
 			this.UpdateUi();
 		}
@@ -569,9 +569,9 @@ public class UnionTree : SceneState
 			this.InitSuperWin();
 			GenericHelper.NGUIOnClickSound(this.ui.btn_super_donate_cancel.gameObject, new UIEventListener.VoidDelegate(this.OnSuperDonateCancel), string.Empty);
 			GenericHelper.NGUIOnClickSound(this.ui.btn_super_donate_ok.gameObject, new UIEventListener.VoidDelegate(this.OnSuperDonateOk), string.Empty);
-			int val = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
-			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(this.ui.btn_super_donate_ok.gameObject, "Label", true);
-			uILabel.text = string.Empty + val;
+			int superCost = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
+			UILabel costLabel = GenericHelper.FindChildWidgetByName<UILabel>(this.ui.btn_super_donate_ok.gameObject, "Label", true);
+			costLabel.text = string.Empty + superCost;
 		}
 	}
 
@@ -601,47 +601,47 @@ public class UnionTree : SceneState
 			record = r.arr;
 			if (record != null && record.Count > 0)
 			{
-				foreach (Presentation current in record)
+				foreach (Presentation presentation in record)
 				{
 					// Only record types 0, 1 and 2 produce a line. Any other type is left out of
 					// the log.
-					if (current.type == 0)
+					if (presentation.type == 0)
 					{
-						strnote.Add(string.Format(MLString.Text_ChargeRecord1, current.name, current.reward));
+						strnote.Add(string.Format(MLString.Text_ChargeRecord1, presentation.name, presentation.reward));
 					}
-					if (current.type == 1)
+					if (presentation.type == 1)
 					{
-						strnote.Add(string.Format(MLString.Text_ChargeRecord2, current.name, current.reward));
+						strnote.Add(string.Format(MLString.Text_ChargeRecord2, presentation.name, presentation.reward));
 					}
-					if (current.type == 2)
+					if (presentation.type == 2)
 					{
-						strnote.Add(string.Format(MLString.Text_ChargeRecord3, current.name, current.reward));
+						strnote.Add(string.Format(MLString.Text_ChargeRecord3, presentation.name, presentation.reward));
 					}
 				}
 			}
 			// Rows cloned on an earlier load are destroyed before rebuilding, so repeated openings
 			// do not stack duplicate entries.
-			foreach (GameObject current2 in this.noteobj)
+			foreach (GameObject noteRow in this.noteobj)
 			{
-				if (current2 != null)
+				if (noteRow != null)
 				{
-					UnityEngine.Object.Destroy(current2);
+					UnityEngine.Object.Destroy(noteRow);
 				}
 			}
 			if (strnote != null)
 			{
 				// The template row stays hidden. Only its clones are shown.
-				GameObject gameObject = GenericHelper.FindChildByName(this.ui.pgo_notesgrid, "Label_content_item", true);
-				gameObject.SetActive(false);
+				GameObject template = GenericHelper.FindChildByName(this.ui.pgo_notesgrid, "Label_content_item", true);
+				template.SetActive(false);
 				// After the rows are added, the table is repositioned and the scroll view is reset
 				// so the new rows are laid out from the top.
 				for (int i = 0; i < strnote.Count; i++)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(this.ui.pgo_notesgrid, gameObject);
-					this.noteobj.Add(gameObject2);
-					UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(gameObject2, "Label_text", true);
-					uILabel.text = TStateChatNoticeNew.onNoticeChange(strnote[i]);
-					gameObject2.SetActive(true);
+					GameObject row = NGUITools.AddChild(this.ui.pgo_notesgrid, template);
+					this.noteobj.Add(row);
+					UILabel rowLabel = GenericHelper.FindChildWidgetByName<UILabel>(row, "Label_text", true);
+					rowLabel.text = TStateChatNoticeNew.onNoticeChange(strnote[i]);
+					row.SetActive(true);
 				}
 				this.ui.pgo_notesgrid.GetComponent<UITable>().Reposition();
 				this.scrollview.ResetPosition();
@@ -714,8 +714,8 @@ public class UnionTree : SceneState
 			this.super_window.SetActive(false);
 			if (Config.Get().ThirdParty == ThirdPartyType.fenvevia)
 			{
-				int gem_water_cost = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
-				UniCloudHelper.trackconsumecoin(MLString.Text00007, gem_water_cost, "consume_coin", "consume_coin");
+				int superCost = GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost + GameRuntimeData.GameUserInfo.userSociatyPersonal.super_water_tree * GameInfoDatabase.gameinfoConfig.sociatyTreeConfig.super_water_cost_add;
+				UniCloudHelper.trackconsumecoin(MLString.Text00007, superCost, "consume_coin", "consume_coin");
 			}
 			this.WaterTree(2);
 		}
@@ -747,25 +747,25 @@ public class UnionTree : SceneState
 		if (response.status == 1)
 		{
 			this.watertreerespon = response;
-			GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
-			gameObject.SetActive(false);
-			GameObject gameObject2 = GenericHelper.FindChildByName(this.mUIRoot, "fx_01", true);
-			gameObject2.SetActive(false);
-			GameObject gameObject3 = GenericHelper.FindChildByName(this.mUIRoot, "fx_02", true);
-			gameObject3.SetActive(false);
-			GameObject gameObject4 = GenericHelper.FindChildByName(this.mUIRoot, "fx_03", true);
-			gameObject4.SetActive(false);
+			GameObject treeGainAnim = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
+			treeGainAnim.SetActive(false);
+			GameObject fx1 = GenericHelper.FindChildByName(this.mUIRoot, "fx_01", true);
+			fx1.SetActive(false);
+			GameObject fx2 = GenericHelper.FindChildByName(this.mUIRoot, "fx_02", true);
+			fx2.SetActive(false);
+			GameObject fx3 = GenericHelper.FindChildByName(this.mUIRoot, "fx_03", true);
+			fx3.SetActive(false);
 			if (response.water_type == 0)
 			{
-				gameObject2.SetActive(true);
+				fx1.SetActive(true);
 			}
 			else if (response.water_type == 1)
 			{
-				gameObject3.SetActive(true);
+				fx2.SetActive(true);
 			}
 			else if (response.water_type == 2)
 			{
-				gameObject4.SetActive(true);
+				fx3.SetActive(true);
 			}
 			// The 2-second wait lets the watering effect play before the reward popups start.
 			base.StartCoroutine(this.DelayRun(2f, new Action(this.ShowRewardNormal)));
@@ -809,8 +809,8 @@ public class UnionTree : SceneState
 			this.ShowRewardLevelup();
 		}
 		this.ui.pgo_bgmask.gameObject.SetActive(false);
-		GameObject gameObject = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
-		gameObject.SetActive(true);
+		GameObject treeGainAnim = GenericHelper.FindChildByName(this.mUIRoot, "anim_tree_gain", true);
+		treeGainAnim.SetActive(true);
 	}
 
 	private void ShowRewardLevelup()
@@ -892,35 +892,35 @@ public class UnionTree : SceneState
 	/// </summary>
 	private string TransformSecToTime(int sec)
 	{
-		string str;
-		int num = sec / 3600;
-		if (num < 10)
+		string timeText;
+		int hours = sec / 3600;
+		if (hours < 10)
 		{
-			str = "0" + num.ToString() + ":";
+			timeText = "0" + hours.ToString() + ":";
 		}
 		else
 		{
-			str = num.ToString() + ":";
+			timeText = hours.ToString() + ":";
 		}
-		int num2 = sec % 3600 / 60;
-		if (num2 < 10)
+		int minutes = sec % 3600 / 60;
+		if (minutes < 10)
 		{
-			str = str + "0" + num2.ToString() + ":";
+			timeText = timeText + "0" + minutes.ToString() + ":";
 		}
 		else
 		{
-			str = str + num2.ToString() + ":";
+			timeText = timeText + minutes.ToString() + ":";
 		}
-		int num3 = sec % 60;
-		if (num3 < 10)
+		int seconds = sec % 60;
+		if (seconds < 10)
 		{
-			str = str + "0" + num3.ToString();
+			timeText = timeText + "0" + seconds.ToString();
 		}
 		else
 		{
-			str += num3.ToString();
+			timeText += seconds.ToString();
 		}
-		return str;
+		return timeText;
 	}
 
 	public void closePopUp()
