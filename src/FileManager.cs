@@ -46,8 +46,8 @@ public class FileManager : MonoBehaviour
 	{
 		if (instance == null)
 		{
-			GameObject gameObject = new GameObject("FileManager");
-			instance = gameObject.AddComponent<FileManager>();
+			GameObject managerObject = new GameObject("FileManager");
+			instance = managerObject.AddComponent<FileManager>();
 			instance.Init();
 		}
 		return instance;
@@ -79,41 +79,41 @@ public class FileManager : MonoBehaviour
 
 	private void ReadLocalIndex()
 	{
-		FileIndex fi = null;
+		FileIndex assetIndex = null;
 		string dataPath = GetDataPath(kIndexName);
-		FileIndex fi2 = null;
+		FileIndex dataIndex = null;
 		byte[] binary;
 		if (System.IO.File.Exists(dataPath))
 		{
 			binary = System.IO.File.ReadAllBytes(dataPath);
-			ReadIndex(binary, out fi2);
+			ReadIndex(binary, out dataIndex);
 		}
 		binary = null;
 		binary = AndroidUtility.readAsset(kIndexName);
-		ReadIndex(binary, out fi);
-		if (fi2 != null && fi != null)
+		ReadIndex(binary, out assetIndex);
+		if (dataIndex != null && assetIndex != null)
 		{
-			if (fi2.Version < fi.Version)
+			if (dataIndex.Version < assetIndex.Version)
 			{
 				string rootPath = GetRootPath();
 				if (System.IO.Directory.Exists(rootPath))
 				{
 					System.IO.Directory.Delete(rootPath, true);
 				}
-				fileIndex = fi;
+				fileIndex = assetIndex;
 			}
 			else
 			{
-				fileIndex = fi2;
+				fileIndex = dataIndex;
 			}
 		}
-		else if (fi2 != null)
+		else if (dataIndex != null)
 		{
-			fileIndex = fi2;
+			fileIndex = dataIndex;
 		}
-		else if (fi != null)
+		else if (assetIndex != null)
 		{
-			fileIndex = fi;
+			fileIndex = assetIndex;
 		}
 		else
 		{
@@ -166,12 +166,12 @@ public class FileManager : MonoBehaviour
 
 	public int GetGameInfoNum()
 	{
-		int num = 0;
+		int count = 0;
 		if (gameInfoQueue != null)
 		{
-			num = this.gameInfoQueue.Count;
+			count = this.gameInfoQueue.Count;
 		}
-		return num;
+		return count;
 	}
 
 	private DecodeGameInfoDelegate decodeGameInfoDelegate;
@@ -199,17 +199,17 @@ public class FileManager : MonoBehaviour
 		}
 		else
 		{
-			string text = this.gameInfoQueue.Dequeue();
-			bool flag = false;
+			string gameInfoType = this.gameInfoQueue.Dequeue();
+			bool failed = false;
 			while (true)
 			{
-				int num = this.downloadOneGameInfo(text);
-				flag = (num > 0);
-                if (!flag)
+				int errorCode = this.downloadOneGameInfo(gameInfoType);
+				failed = (errorCode > 0);
+                if (!failed)
                 {
                     break;
                 }
-				Debug.LogError("ErrorCode: " + num);
+				Debug.LogError("ErrorCode: " + errorCode);
 				if (this.retry >= 0)
 				{
 					Debug.LogError("Error retry count: " + this.retry);
@@ -272,13 +272,11 @@ public class FileManager : MonoBehaviour
 		{
 			this.thread = null;
 		}
-		bool needReloadText = this.NeedReloadText;
-		if (needReloadText)
+		if (this.NeedReloadText)
 		{
 			edStr.Inst.ReloadStrLib();
 		}
-		bool needReloadSkill = this.NeedReloadSkill;
-		if (needReloadSkill)
+		if (this.NeedReloadSkill)
 		{
 			SkillConfigInfo.Share().LoadSkillConfig();
 		}
@@ -289,13 +287,13 @@ public class FileManager : MonoBehaviour
 		this.state = State.DownloadIndex;
 		string dataPath = this.GetDataPath("newindex.bin");
 		string uriString = this.serverUri + string.Format(FileManager.kServerIndexName, this.targetVersion);
-		int num = this.downloadOneGameInfo(uriString, dataPath, this.targetFileSize);
-        if (num == 0)
+		int error = this.downloadOneGameInfo(uriString, dataPath, this.targetFileSize);
+        if (error == 0)
         {
 			byte[] binary = this.GetBytes("newindex.bin");
 			FileIndex newIndex;
-			num = this.ReadIndex(binary, out newIndex);
-            if (num == 0)
+			error = this.ReadIndex(binary, out newIndex);
+            if (error == 0)
             {
                 if (newIndex.Version == this.targetVersion)
                 {
@@ -304,7 +302,7 @@ public class FileManager : MonoBehaviour
 				}
 				else
 				{
-					num = 5;
+					error = 5;
 					this.state = State.DownloadIndexError;
 				}
 			}
@@ -317,7 +315,7 @@ public class FileManager : MonoBehaviour
         {
 			this.state = State.DownloadIndexError;
 		}
-		this.UpdateIndexError = num;
+		this.UpdateIndexError = error;
 	}
 
 	private bool NeedReloadText = false;
@@ -353,13 +351,12 @@ public class FileManager : MonoBehaviour
 
 	private void ProcessFileInfos()
 	{
-		List<FileRecord> list = new List<FileRecord>();
+		List<FileRecord> removedRecords = new List<FileRecord>();
 		this.downloadStats.Reset();
 		foreach (FileRecord fileRecord in this.fileIndex.FileInfos)
 		{
 			string dataPath = this.GetDataPath(fileRecord.Path);
-			FileState state = fileRecord.State;
-            switch (state)
+            switch (fileRecord.State)
             {
                 case FileState.NotExist:
 				case FileState.Old:
@@ -379,7 +376,7 @@ public class FileManager : MonoBehaviour
 				}
 				case FileState.Removed:
 				{
-					list.Add(fileRecord);
+					removedRecords.Add(fileRecord);
                     if (File.Exists(dataPath))
                     {
 						File.Delete(dataPath);
@@ -411,9 +408,9 @@ public class FileManager : MonoBehaviour
 				}
 			}
 		}
-		foreach (FileRecord item in list)
+		foreach (FileRecord removedRecord in removedRecords)
 		{
-			this.fileIndex.FileInfos.Remove(item);
+			this.fileIndex.FileInfos.Remove(removedRecord);
 		}
 		this.WriteIndex();
 	}
@@ -435,32 +432,32 @@ public class FileManager : MonoBehaviour
 				FileRecord fileRecord = downloadInfo.FileRecord;
 				downloadInfo.CheckState = CheckState.Uncheck;
 				StringBuilder stringBuilder = new StringBuilder();
-				foreach (byte b in fileRecord.MD5Hash)
+				foreach (byte hashByte in fileRecord.MD5Hash)
 				{
-					stringBuilder.Append(b.ToString("x2"));
+					stringBuilder.Append(hashByte.ToString("x2"));
 				}
-				string text = fileRecord.Path;
-				int num2 = text.LastIndexOf("/");
-				if (num2 != -1)
+				string hashedPath = fileRecord.Path;
+				int slashIndex = hashedPath.LastIndexOf("/");
+				if (slashIndex != -1)
 				{
-					text = text.Remove(num2 + 1);
-					text += stringBuilder.ToString();
+					hashedPath = hashedPath.Remove(slashIndex + 1);
+					hashedPath += stringBuilder.ToString();
 				}
 				else
 				{
-					text = stringBuilder.ToString();
+					hashedPath = stringBuilder.ToString();
 				}
-				string uriString = this.serverUri + text;
-				string text2 = System.IO.Path.Combine(this.GetTempPath(), fileRecord.Path);
-				bool flag = false;
+				string uriString = this.serverUri + hashedPath;
+				string tempPath = System.IO.Path.Combine(this.GetTempPath(), fileRecord.Path);
+				bool failed = false;
 				bool skipped = false;
 				string assetPath;
 				for (;;)
 				{
 					assetPath = this.GetDataPath(fileRecord.Path);
-					if (flag)
+					if (failed)
 					{
-						Logger.Out(this.GetType(), LogLevel.ERROR, "download failed: " + text, null);
+						Logger.Out(this.GetType(), LogLevel.ERROR, "download failed: " + hashedPath, null);
 						this.state = State.UpdateFileError;
 						if (!File.Exists(assetPath))
 						{
@@ -487,17 +484,16 @@ public class FileManager : MonoBehaviour
 							break;
 						}
 					}
-					bool needDownload = fileRecord.NeedDownload();
-					if (needDownload)
+					if (fileRecord.NeedDownload())
 					{
-						int num3 = this.downloadOneGameInfo(uriString, text2, fileRecord.Size);
-						if (num3 != 0)
+						int result = this.downloadOneGameInfo(uriString, tempPath, fileRecord.Size);
+						if (result != 0)
 						{
-							if (File.Exists(text2))
+							if (File.Exists(tempPath))
 							{
-								File.Delete(text2);
+								File.Delete(tempPath);
 							}
-							Logger.Out(this.GetType(), LogLevel.ERROR, "downlaod error: " + text, null);
+							Logger.Out(this.GetType(), LogLevel.ERROR, "downlaod error: " + hashedPath, null);
 							if (this.retry > 0)
 							{
 								Debug.LogError("Error retry count: " + this.retry);
@@ -506,7 +502,7 @@ public class FileManager : MonoBehaviour
 							else
 							{
 								this.retry = RETRY_MAX;
-								flag = true;
+								failed = true;
 							}
 							continue;
 						}
@@ -522,19 +518,19 @@ public class FileManager : MonoBehaviour
 					}
 					fileRecord.State = FileState.Download;
 					downloadInfo.CheckState = CheckState.Checking;
-					if (this.Check(text2, fileRecord))
+					if (this.Check(tempPath, fileRecord))
 					{
-						flag = false;
+						failed = false;
 						break;
 					}
 					fileRecord.State = downloadInfo.OldFileState;
-					if (File.Exists(text2))
+					if (File.Exists(tempPath))
 					{
-						File.Delete(text2);
+						File.Delete(tempPath);
 					}
 					downloadInfo.CheckState = CheckState.CheckFailed;
-					Logger.Out(this.GetType(), LogLevel.ERROR, "md5 check error: " + text, null);
-					flag = true;
+					Logger.Out(this.GetType(), LogLevel.ERROR, "md5 check error: " + hashedPath, null);
+					failed = true;
 				}
 				if (!skipped)
 				{
@@ -570,16 +566,16 @@ public class FileManager : MonoBehaviour
 					}
 					if (this.debugMode)
 					{
-						Logger.Out("src: " + text2 + ", dst: " + assetPath, LogLevel.DEBUG, null);
+						Logger.Out("src: " + tempPath + ", dst: " + assetPath, LogLevel.DEBUG, null);
 					}
-					File.Move(text2, assetPath);
+					File.Move(tempPath, assetPath);
 					if (this.debugMode)
 					{
 						Logger.Out("move ok", LogLevel.DEBUG, null);
 					}
 					this.WriteIndex();
 				}
-				if (!flag)
+				if (!failed)
 				{
 					if (fileRecord.Path == edStr.GetFileName())
 					{
@@ -597,7 +593,7 @@ public class FileManager : MonoBehaviour
 						Logger.Out("all done, next", LogLevel.DEBUG, null);
 					}
 				}
-				this.downloadStats.Download(fileRecord.Size, !flag);
+				this.downloadStats.Download(fileRecord.Size, !failed);
 			}
 			catch (Exception ex)
 			{
@@ -610,9 +606,9 @@ public class FileManager : MonoBehaviour
 
 	private string BytesToString(byte[] bytes)
 	{
-		bool flag = bytes == null;
+		bool isNull = bytes == null;
 		string result;
-		if (flag)
+		if (isNull)
 		{
 			result = string.Empty;
 		}
@@ -630,15 +626,15 @@ public class FileManager : MonoBehaviour
 
 	private bool Check(string path, FileRecord fileRecord)
 	{
-		string text;
-		byte[] bytes;
-		this.CalcMd5Hash(path, out bytes, out text);
-		bool flag = this.StringEquals(fileRecord.MD5, text) || this.BytesEquals(fileRecord.MD5Hash, bytes);
+		string hashString;
+		byte[] hashBytes;
+		this.CalcMd5Hash(path, out hashBytes, out hashString);
+		bool matched = this.StringEquals(fileRecord.MD5, hashString) || this.BytesEquals(fileRecord.MD5Hash, hashBytes);
 		if (this.debugMode)
 		{
-			Logger.Out(string.Format("md5: {0}, md5 computed: {1}, check: {2}", this.BytesToString(fileRecord.MD5Hash), text, flag), LogLevel.DEBUG, null);
+			Logger.Out(string.Format("md5: {0}, md5 computed: {1}, check: {2}", this.BytesToString(fileRecord.MD5Hash), hashString, matched), LogLevel.DEBUG, null);
 		}
-		return flag;
+		return matched;
 	}
 
 	private bool StringEquals(string a, string b)
@@ -649,9 +645,9 @@ public class FileManager : MonoBehaviour
 
 	private bool BytesEquals(byte[] a, byte[] b)
 	{
-		bool flag = a == null || b == null;
+		bool eitherNull = a == null || b == null;
 		bool result;
-		if (flag)
+		if (eitherNull)
 		{
 			result = false;
 		}
@@ -663,8 +659,8 @@ public class FileManager : MonoBehaviour
 			}
 			else
 			{
-				int num = a.Length;
-				for (int i = 0; i < num; i++)
+				int length = a.Length;
+				for (int i = 0; i < length; i++)
 				{
 					if (a[i] != b[i])
 					{
@@ -701,9 +697,9 @@ public class FileManager : MonoBehaviour
 		{
 			Logger.Out(string.Format("version: {0}, old: {1}, new: {2}", oldIndex.Version, oldIndex.FileInfos.Count, newIndex.FileInfos.Count), LogLevel.DEBUG, null);
 		}
-		Dictionary<string, FileRecord> dictionary = new Dictionary<string, FileRecord>();
-		this.MakeDictionary(dictionary);
-		List<string> list = new List<string>();
+		Dictionary<string, FileRecord> recordsByPath = new Dictionary<string, FileRecord>();
+		this.MakeDictionary(recordsByPath);
+		List<string> newPaths = new List<string>();
 		string rootPath = this.GetRootPath();
 		string tempPath = this.GetTempPath();
 		foreach (FileRecord fileRecord in newIndex.FileInfos)
@@ -714,19 +710,19 @@ public class FileManager : MonoBehaviour
 				Logger.Out(this.GetType(), LogLevel.ERROR, "invalid file path: " + path, null);
 				continue;
 			}
-			list.Add(path);
-			if (dictionary.ContainsKey(path))
+			newPaths.Add(path);
+			if (recordsByPath.ContainsKey(path))
 			{
-				FileRecord fileRecord2 = dictionary[path];
-				if (fileRecord2.Version >= fileRecord.Version)
+				FileRecord oldRecord = recordsByPath[path];
+				if (oldRecord.Version >= fileRecord.Version)
 				{
 					continue;
 				}
-				fileRecord2.Version = fileRecord.Version;
-				fileRecord2.MD5 = fileRecord.MD5;
-				fileRecord2.MD5Hash = fileRecord.MD5Hash;
-				fileRecord2.Size = fileRecord.Size;
-				fileRecord2.State = FileState.Old;
+				oldRecord.Version = fileRecord.Version;
+				oldRecord.MD5 = fileRecord.MD5;
+				oldRecord.MD5Hash = fileRecord.MD5Hash;
+				oldRecord.Size = fileRecord.Size;
+				oldRecord.State = FileState.Old;
 				if (this.debugMode)
 				{
 					Logger.Out("update: " + fileRecord.Path, LogLevel.DEBUG, null);
@@ -735,16 +731,16 @@ public class FileManager : MonoBehaviour
 			else
 			{
 				fileRecord.State = FileState.NotExist;
-				dictionary.Add(path, fileRecord);
+				recordsByPath.Add(path, fileRecord);
 				if (this.debugMode)
 				{
 					Logger.Out("add: " + fileRecord.Path, LogLevel.DEBUG, null);
 				}
 			}
 		}
-		foreach (KeyValuePair<string, FileRecord> keyValuePair in dictionary)
+		foreach (KeyValuePair<string, FileRecord> keyValuePair in recordsByPath)
 		{
-			if (!list.Contains(keyValuePair.Key))
+			if (!newPaths.Contains(keyValuePair.Key))
 			{
 				keyValuePair.Value.State = FileState.Removed;
 				if (this.debugMode)
@@ -753,7 +749,7 @@ public class FileManager : MonoBehaviour
 				}
 			}
 		}
-		this.fileIndex.FileInfos = Enumerable.ToList<FileRecord>(dictionary.Values);
+		this.fileIndex.FileInfos = Enumerable.ToList<FileRecord>(recordsByPath.Values);
 		this.WriteIndex();
 	}
 
@@ -797,12 +793,12 @@ public class FileManager : MonoBehaviour
 		FileIndex fileIndex = new FileIndex();
 		try
 		{
-			bool flag = false;
+			bool deserialized = false;
 			using (BinaryReader binaryReader = new BinaryReader(new MemoryStream(binary)))
 			{
-				flag = fileIndex.Deserialize(binaryReader);
+				deserialized = fileIndex.Deserialize(binaryReader);
 			}
-			if (!flag)
+			if (!deserialized)
 			{
 				Logger.Out("file index cannot deserialize", LogLevel.ERROR, null);
 			}
@@ -816,11 +812,11 @@ public class FileManager : MonoBehaviour
 
 	private int ReadIndex(byte[] binary, out FileIndex fi)
 	{
-		int num = 0;
+		int error = 0;
 		fi = null;
-		bool flag = binary == null || binary.Length == 0;
+		bool empty = binary == null || binary.Length == 0;
 		int result;
-		if (flag)
+		if (empty)
 		{
 			result = 7;
 		}
@@ -832,10 +828,10 @@ public class FileManager : MonoBehaviour
 			}
 			catch (Exception ex)
 			{
-				num = 6;
+				error = 6;
 				Logger.Out(this.GetType(), LogLevel.ERROR, "ReadIndex: " + ex.ToString(), null);
 			}
-			result = num;
+			result = error;
 		}
 		return result;
 	}
@@ -843,17 +839,17 @@ public class FileManager : MonoBehaviour
 	public bool Exists(string filename)
 	{
 		string dataPath = this.GetDataPath(filename);
-		bool flag = File.Exists(dataPath);
+		bool inDataPath = File.Exists(dataPath);
 		bool result;
-		if (flag)
+		if (inDataPath)
 		{
 			result = true;
 		}
 		else
 		{
-			bool flag2 = false;
-			flag2 = AndroidUtility.existsAsset(filename);
-			result = flag2;
+			bool inAssets = false;
+			inAssets = AndroidUtility.existsAsset(filename);
+			result = inAssets;
 		}
 		return result;
 	}
@@ -861,22 +857,22 @@ public class FileManager : MonoBehaviour
 	public string GetUrl(string filename)
 	{
 		string dataPath = this.GetDataPath(filename);
-		bool flag = File.Exists(dataPath);
+		bool inDataPath = File.Exists(dataPath);
 		string result;
-		if (flag)
+		if (inDataPath)
 		{
-			string text = string.Empty;
+			string url = string.Empty;
 			
 			RuntimePlatform platform = Application.platform;
             if (platform == RuntimePlatform.Android)
             {
-				text = "file://" + dataPath;
+				url = "file://" + dataPath;
 			}
             else
             {
-				text = "file:///" + dataPath;
+				url = "file:///" + dataPath;
 			}
-			result = text;
+			result = url;
 		}
 		else
 		{
@@ -890,10 +886,10 @@ public class FileManager : MonoBehaviour
 	{
 		string assetPath = this.GetAssetPath(filename);
 		string dataPath = this.GetDataPath(filename);
-		byte[] array = null;
+		byte[] bytes = null;
 		if (File.Exists(dataPath))
 		{
-			array = File.ReadAllBytes(dataPath);
+			bytes = File.ReadAllBytes(dataPath);
 		}
 		else
 		{
@@ -901,14 +897,14 @@ public class FileManager : MonoBehaviour
 			{
 				if (File.Exists(assetPath))
 				{
-					array = File.ReadAllBytes(assetPath);
+					bytes = File.ReadAllBytes(assetPath);
 				}
 			}
 			else
 			{
 				try
 				{
-					array = AndroidUtility.readAsset(filename);
+					bytes = AndroidUtility.readAsset(filename);
 				}
 				catch(Exception e)
 				{
@@ -916,7 +912,7 @@ public class FileManager : MonoBehaviour
                 }
 			}
 		}
-		return array;
+		return bytes;
 	}
 
 	public string GetDataPath(string filename)
@@ -947,15 +943,14 @@ public class FileManager : MonoBehaviour
 		string uriString = string.Format("{0}/Gameinfo/gameinfo.{1}.bin.zip", WWWURL.pkg_addr, gameInfoType);
 		gameInfoType = Regex.Replace(gameInfoType, "\\d", string.Empty);
 		string path = AppInfo.Get().GetPath("documents/" + gameInfoType);
-		bool debugMode = this.debugMode;
-		if (debugMode)
+		if (this.debugMode)
 		{
 			Logger.Out(string.Format("uri: {0}, path: {1}", uriString, path), LogLevel.DEBUG, null);
 		}
 
 		FileStream fileStream = null;
-		long num = 0L;
-		long num2 = 0L;
+		long downloadedSize = 0L;
+		long writtenSize = 0L;
 		int result = 0;
 		try
 		{
@@ -973,7 +968,7 @@ public class FileManager : MonoBehaviour
 			{
 				throw new System.Exception("[FileManager] WWW Error Text");
 			}
-			num = this.wwwBytes.Length;
+			downloadedSize = this.wwwBytes.Length;
 			string directoryName = System.IO.Path.GetDirectoryName(path);
 			if (!Directory.Exists(directoryName))
 			{
@@ -984,19 +979,19 @@ public class FileManager : MonoBehaviour
 				File.Delete(path);
 			}
 			fileStream = new FileStream(path, FileMode.Create);
-			int num3 = 8192;
-			int num4 = 0;
+			int chunkSize = 8192;
+			int offset = 0;
 			do
 			{
-				if (num4 + num3 > this.wwwBytes.Length)
+				if (offset + chunkSize > this.wwwBytes.Length)
 				{
-					num3 = this.wwwBytes.Length - num4;
+					chunkSize = this.wwwBytes.Length - offset;
 				}
-				fileStream.Write(this.wwwBytes, num4, num3);
-				num4 += num3;
+				fileStream.Write(this.wwwBytes, offset, chunkSize);
+				offset += chunkSize;
 			}
-			while (num4 < this.wwwBytes.Length);
-			num2 = num4;
+			while (offset < this.wwwBytes.Length);
+			writtenSize = offset;
 		}
 		catch (Exception ex)
 		{
@@ -1012,39 +1007,38 @@ public class FileManager : MonoBehaviour
 			this.wwwBytes = null;
 			this.wwwText = string.Empty;
 		}
-		bool flag14 = result > 0;
-		int result2;
-		if (flag14)
+		bool failed = result > 0;
+		int finalResult;
+		if (failed)
 		{
-			result2 = result;
+			finalResult = result;
 		}
 		else
 		{
-			if (num2 != num)
+			if (writtenSize != downloadedSize)
 			{
-				Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + num2 + " Want:" + num, null);
-				result2 = 4;
+				Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + writtenSize + " Want:" + downloadedSize, null);
+				finalResult = 4;
 			}
 			else
 			{
 				if (this.decodeGameInfoDelegate == null)
 				{
-					result2 = 5;
+					finalResult = 5;
 				}
 				else
 				{
 					result = this.decodeGameInfoDelegate(gameInfoType);
-					result2 = result;
+					finalResult = result;
 				}
 			}
 		}
-		return result2;
+		return finalResult;
 	}
 
 	private int downloadOneGameInfo(string uriString, string path, long fileSize)
 	{
-		bool debugMode = this.debugMode;
-		if (debugMode)
+		if (this.debugMode)
 		{
 			Logger.Out(string.Concat(new object[]
 			{
@@ -1058,15 +1052,15 @@ public class FileManager : MonoBehaviour
 		}
 
 		FileStream fileStream = null;
-		long num = 0L;
-		long num2 = 0L;
+		long downloadedSize = 0L;
+		long writtenSize = 0L;
 		int result = 0;
-		bool flag = fileSize == 0L;
-		int result2;
-		if (flag)
+		bool noSize = fileSize == 0L;
+		int finalResult;
+		if (noSize)
 		{
 			Logger.Out(this.GetType(), LogLevel.ERROR, "file size is zero", null);
-			result2 = 1;
+			finalResult = 1;
 		}
 		else
 		{
@@ -1081,7 +1075,7 @@ public class FileManager : MonoBehaviour
 				{
 					throw new System.Exception("[FileManager] WWW Error");
 				}
-				num = this.wwwBytes.Length;
+				downloadedSize = this.wwwBytes.Length;
 				string directoryName = System.IO.Path.GetDirectoryName(path);
 				if (!Directory.Exists(directoryName))
 				{
@@ -1092,19 +1086,19 @@ public class FileManager : MonoBehaviour
 					File.Delete(path);
 				}
 				fileStream = new FileStream(path, FileMode.Create);
-				int num3 = 8192;
-				int num4 = 0;
+				int chunkSize = 8192;
+				int offset = 0;
 				do
 				{
-					if (num4 + num3 > this.wwwBytes.Length)
+					if (offset + chunkSize > this.wwwBytes.Length)
 					{
-						num3 = this.wwwBytes.Length - num4;
+						chunkSize = this.wwwBytes.Length - offset;
 					}
-					fileStream.Write(this.wwwBytes, num4, num3);
-					num4 += num3;
+					fileStream.Write(this.wwwBytes, offset, chunkSize);
+					offset += chunkSize;
 				}
-				while (num4 < this.wwwBytes.Length);
-				num2 = num4;
+				while (offset < this.wwwBytes.Length);
+				writtenSize = offset;
 			}
 			catch (Exception ex)
 			{
@@ -1122,27 +1116,27 @@ public class FileManager : MonoBehaviour
 			}
 			if (result > 0)
 			{
-				result2 = result;
+				finalResult = result;
 			}
 			else
 			{
-				if (num != fileSize)
+				if (downloadedSize != fileSize)
 				{
-					Logger.Out(this.GetType(), LogLevel.ERROR, string.Format("file size = {0}, downlaod size = {1}, not equal, {2}", fileSize, num, path), null);
+					Logger.Out(this.GetType(), LogLevel.ERROR, string.Format("file size = {0}, downlaod size = {1}, not equal, {2}", fileSize, downloadedSize, path), null);
 					result = 3;
 				}
 				else
 				{
-					if (num2 != num)
+					if (writtenSize != downloadedSize)
 					{
-						Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + num2 + " Want:" + num, null);
+						Logger.Out(this.GetType(), LogLevel.ERROR, "Download file size Error:" + writtenSize + " Want:" + downloadedSize, null);
 						result = 4;
 					}
 				}
-				result2 = result;
+				finalResult = result;
 			}
 		}
-		return result2;
+		return finalResult;
 	}
 
 	private void OnDestroy()
