@@ -196,37 +196,37 @@ public class StateMainStage : SceneState
 			isOpenOther = false;
 			isGetWorldBossInfo = false;
 			MusicPlayer2D.share.PlayOnHome();
-			Animator component = ui.gameObject.GetComponent<Animator>();
-			if (component != null)
+			Animator animator = ui.gameObject.GetComponent<Animator>();
+			if (animator != null)
 			{
 				if (GameRuntimeData.userinfo.IsLaw())
 				{
-					component.Play("ui_main_scene_mainAnim_God");
+					animator.Play("ui_main_scene_mainAnim_God");
 				}
 				else
 				{
-					component.Play("ui_main_scene_mainAnim_Evil");
+					animator.Play("ui_main_scene_mainAnim_Evil");
 				}
 			}
-			Transform transform = ui.pgo_player.transform;
-			if (transform != null)
+			Transform playerMarker = ui.pgo_player.transform;
+			if (playerMarker != null)
 			{
-				float num = GameInfoDatabase.gameinfoConfig.baseConfig.spirit_point_max;
-				float num2 = GameRuntimeData.userinfo.spirit_point;
+				float spiritMax = GameInfoDatabase.gameinfoConfig.baseConfig.spirit_point_max;
+				float spiritPoint = GameRuntimeData.userinfo.spirit_point;
 				// A zero configured maximum is replaced by the magnitude of the current points, so
 				// the divide below stays defined.
-				if (num == 0f && num2 != 0f)
+				if (spiritMax == 0f && spiritPoint != 0f)
 				{
-					num = Mathf.Abs(num2);
+					spiritMax = Mathf.Abs(spiritPoint);
 				}
 				// Keeps the ratio within [-1, 1], so the marker moves at most 60 units either way.
 				// Example: max 100, points 50 gives x = 50 / 100 * -60 = -30. Positive points move
 				// it left.
-				num2 = Mathf.Clamp(num2, 0f - num, num);
+				spiritPoint = Mathf.Clamp(spiritPoint, 0f - spiritMax, spiritMax);
 				// With zero points the marker keeps its prefab position.
-				if (num != 0f && num2 != 0f)
+				if (spiritMax != 0f && spiritPoint != 0f)
 				{
-					transform.localPosition = new Vector3(num2 / num * -60f, 0f);
+					playerMarker.localPosition = new Vector3(spiritPoint / spiritMax * -60f, 0f);
 				}
 			}
 			ui.gameObject.transform.localPosition = new Vector3(0f, 0f, 500f);
@@ -234,90 +234,90 @@ public class StateMainStage : SceneState
 			IsclickaniEnd = true;
 			IsPlaying = false;
 			ui.label_fight_point.text = string.Empty + GameRuntimeData.GetFightPoint(GroupType.group_chuangguan);
-			MenuButton menuButton = MenuButton.Get(ui.texture_player.gameObject);
-			menuButton.SetOnClick(OnSetting);
-			MenuButton menuButton2 = MenuButton.Get(ui.btn_announce.gameObject);
-			menuButton2.SetOnClick(OnGameAnnounce);
-			MenuButton menuButton3 = MenuButton.Get(ui.btn_facebook.gameObject);
-			menuButton3.SetActive(!GameInfoDatabase.IOSReview());
-			menuButton3.SetOnClick(OnFaceBook);
-			MenuButton menuButton4 = MenuButton.Get(ui.btn_month.gameObject);
-			menuButton4.SetOnClick(OnMonth);
-			menuButton4.SetActive(GameRuntimeData.GetMonthState());
-			MenuButton menuButton5 = MenuButton.Get(ui.btn_chat.gameObject);
-			menuButton5.SetNewMark(bnew: false);
-			MenuButton menuButton6 = MenuButton.Get(ui.btn_gift.gameObject);
-			menuButton6.SetNewMark(bnew: false);
-			menuButton6.SetActive(GameRuntimeData.GetGiftState());
-			menuButton6.SetOnClick(OnGift);
-			MenuButton menuButton7 = MenuButton.Get(ui.btn_gift2.gameObject);
-			menuButton7.SetNewMark(bnew: false);
-			menuButton7.SetActive(GameRuntimeData.GetGiftState2());
-			menuButton7.SetOnClick(OnGift2);
-			MenuButton menuButton8 = MenuButton.Get(ui.btn_fund.gameObject);
-			menuButton8.SetNewMark(bnew: false);
-			menuButton8.SetActive(WidgetStateFunds.IsShowFundBtn());
-			menuButton8.SetOnClick(OnBtnFunds);
-			MenuButton menuButton9 = MenuButton.Get(ui.btn_mailbox.gameObject);
-			menuButton9.SetOnClick(OnBtnMailbox);
-			GameObject gameObject = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
+			MenuButton playerButton = MenuButton.Get(ui.texture_player.gameObject);
+			playerButton.SetOnClick(OnSetting);
+			MenuButton announceButton = MenuButton.Get(ui.btn_announce.gameObject);
+			announceButton.SetOnClick(OnGameAnnounce);
+			MenuButton facebookButton = MenuButton.Get(ui.btn_facebook.gameObject);
+			facebookButton.SetActive(!GameInfoDatabase.IOSReview());
+			facebookButton.SetOnClick(OnFaceBook);
+			MenuButton monthButton = MenuButton.Get(ui.btn_month.gameObject);
+			monthButton.SetOnClick(OnMonth);
+			monthButton.SetActive(GameRuntimeData.GetMonthState());
+			MenuButton chatButton = MenuButton.Get(ui.btn_chat.gameObject);
+			chatButton.SetNewMark(bnew: false);
+			MenuButton giftButton = MenuButton.Get(ui.btn_gift.gameObject);
+			giftButton.SetNewMark(bnew: false);
+			giftButton.SetActive(GameRuntimeData.GetGiftState());
+			giftButton.SetOnClick(OnGift);
+			MenuButton gift2Button = MenuButton.Get(ui.btn_gift2.gameObject);
+			gift2Button.SetNewMark(bnew: false);
+			gift2Button.SetActive(GameRuntimeData.GetGiftState2());
+			gift2Button.SetOnClick(OnGift2);
+			MenuButton fundButton = MenuButton.Get(ui.btn_fund.gameObject);
+			fundButton.SetNewMark(bnew: false);
+			fundButton.SetActive(WidgetStateFunds.IsShowFundBtn());
+			fundButton.SetOnClick(OnBtnFunds);
+			MenuButton mailboxButton = MenuButton.Get(ui.btn_mailbox.gameObject);
+			mailboxButton.SetOnClick(OnBtnMailbox);
+			GameObject mailCount = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
 			int new_mail = GameRuntimeData.userinfo.new_mail;
 			if (new_mail > 0)
 			{
-				gameObject.SetActive(value: true);
+				mailCount.SetActive(value: true);
 			}
 			else
 			{
-				gameObject.SetActive(value: false);
+				mailCount.SetActive(value: false);
 			}
-			MenuButton menuButton10 = MenuButton.Get(ui.btn_ranklist.gameObject);
-			menuButton10.SetOnClick(OnbtnRanklist);
-			menuButton10.SetNewMark(bnew: false);
+			MenuButton ranklistButton = MenuButton.Get(ui.btn_ranklist.gameObject);
+			ranklistButton.SetOnClick(OnbtnRanklist);
+			ranklistButton.SetNewMark(bnew: false);
 			int leadboard_stage_id = GameInfoDatabase.gameinfoConfig.baseConfig.leadboard_stage_id;
-			StageInfo stageInfo = GameRuntimeData.StoryInfo.GetStageInfo(leadboard_stage_id);
+			StageInfo rankStage = GameRuntimeData.StoryInfo.GetStageInfo(leadboard_stage_id);
 			// The rank list stays hidden until the configured stage is passed. A non-positive id
 			// or an unknown stage leaves it visible.
-			if (leadboard_stage_id > 0 && stageInfo != null && !stageInfo.IsPass)
+			if (leadboard_stage_id > 0 && rankStage != null && !rankStage.IsPass)
 			{
-				menuButton10.SetActive(active: false);
+				ranklistButton.SetActive(active: false);
 			}
 			if (Config.Get().TestHide)
 			{
-				menuButton10.SetActive(active: false);
+				ranklistButton.SetActive(active: false);
 			}
 			if (GameInfoDatabase.IOSReview())
 			{
-				menuButton10.SetActive(active: false);
+				ranklistButton.SetActive(active: false);
 			}
-			MenuButton menuButton11 = MenuButton.Get(ui.btn_friend.gameObject);
-			menuButton11.SetNewMark(bnew: false);
+			MenuButton friendButton = MenuButton.Get(ui.btn_friend.gameObject);
+			friendButton.SetNewMark(bnew: false);
 			if (Config.Get().TestHide)
 			{
-				menuButton11.SetActive(active: false);
+				friendButton.SetActive(active: false);
 			}
-			MenuButton menuButton12 = MenuButton.Get(ui.btn_vip.gameObject);
-			menuButton12.SetOnClick(OnBtnVip);
+			MenuButton vipButton = MenuButton.Get(ui.btn_vip.gameObject);
+			vipButton.SetOnClick(OnBtnVip);
 			SetVIPText(GameRuntimeData.userinfo.vip);
 			if (GameInfoDatabase.gameinfoConfig.baseConfig.enable_vip == 0)
 			{
-				menuButton12.SetActive(active: false);
+				vipButton.SetActive(active: false);
 			}
-			MenuButton menuButton13 = MenuButton.Get(ui.btn_invite.gameObject);
-			menuButton13.SetOnClick(OnBtnInvite);
-			MenuButton menuButton14 = MenuButton.Get(ui.btn_fightpoint.gameObject);
-			menuButton14.SetOnClick(OnBtnFightPoint);
+			MenuButton inviteButton = MenuButton.Get(ui.btn_invite.gameObject);
+			inviteButton.SetOnClick(OnBtnInvite);
+			MenuButton fightpointButton = MenuButton.Get(ui.btn_fightpoint.gameObject);
+			fightpointButton.SetOnClick(OnBtnFightPoint);
 			ui.pgo_fightpoint.SetActive(value: false);
-			MenuButton menuButton15 = MenuButton.Get(ui.btn_first.gameObject);
-			menuButton15.SetOnClick(OnBtnFirst);
-			menuButton15.SetNewMark(GameRuntimeData.userinfo.oper_status.first_pay_reward != 0);
-			MenuButton menuButton16 = MenuButton.Get(ui.btn_second.gameObject);
-			menuButton16.SetOnClick(OnBtnSecond);
-			menuButton16.SetNewMark(GameRuntimeData.userinfo.oper_status.vip_reward != 0);
-			MenuButton menuButton17 = MenuButton.Get(ui.btn_7days_reward.gameObject);
-			menuButton17.SetNewMark(GameRuntimeData.FindSevenDayHint());
-			menuButton17.SetOnClick(OnBtnSevenDay);
-			GameObject gameObject2 = GenericHelper.FindChildByName(ui.btn_7days_reward.gameObject, "icon", recursively: true);
-			RewardBunner = gameObject2.GetComponent<UITexture>();
+			MenuButton firstButton = MenuButton.Get(ui.btn_first.gameObject);
+			firstButton.SetOnClick(OnBtnFirst);
+			firstButton.SetNewMark(GameRuntimeData.userinfo.oper_status.first_pay_reward != 0);
+			MenuButton secondButton = MenuButton.Get(ui.btn_second.gameObject);
+			secondButton.SetOnClick(OnBtnSecond);
+			secondButton.SetNewMark(GameRuntimeData.userinfo.oper_status.vip_reward != 0);
+			MenuButton sevenDaysRewardButton = MenuButton.Get(ui.btn_7days_reward.gameObject);
+			sevenDaysRewardButton.SetNewMark(GameRuntimeData.FindSevenDayHint());
+			sevenDaysRewardButton.SetOnClick(OnBtnSevenDay);
+			GameObject sevenDaysIcon = GenericHelper.FindChildByName(ui.btn_7days_reward.gameObject, "icon", recursively: true);
+			RewardBunner = sevenDaysIcon.GetComponent<UITexture>();
 			if (GameRuntimeData.userinfo.seven_days != null)
 			{
 				ui.label_seventargeticonname.text = MLString.TextSevenTargetName;
@@ -336,32 +336,32 @@ public class StateMainStage : SceneState
 			btnOnlineReward.SetNewMark(bnew: false);
 			btnOnlineReward.SetActive(WidgetStateOnlineReward.isShow());
 			btnOnlineReward.SetOnClick(OnBtnOnlineReward);
-			MenuButton menuButton18 = MenuButton.Get(ui.btn_battle.gameObject);
+			MenuButton battleButton = MenuButton.Get(ui.btn_battle.gameObject);
 			// The discard out is the unlock message. Only the flag matters here.
 			UnlockHelper.AdventureUnlock(AdventureType.AdvRanking, out var flag, out var _);
-			menuButton18.SetLockMark(!flag);
-			menuButton18.SetNewMark(bnew: false);
+			battleButton.SetLockMark(!flag);
+			battleButton.SetNewMark(bnew: false);
 			// Locked buttons get no click handler, so tapping them does nothing.
 			if (flag)
 			{
-				menuButton18.SetOnClick(OnBtnBattle);
+				battleButton.SetOnClick(OnBtnBattle);
 			}
 			Anchor_Left = GenericHelper.FindChildByName(mUIRoot, "Anchor_Left", recursively: true);
 			Anchor_Right = GenericHelper.FindChildByName(mUIRoot, "Anchor_right", recursively: true);
 			Anchor_Center = GenericHelper.FindChildByName(mUIRoot, "Anchor_Center", recursively: true);
 			UpdateUI();
-			MenuButton menuButton19 = MenuButton.Get(ui.btn_fight.gameObject);
-			menuButton19.SetNewMark(bnew: false);
-			menuButton19.SetLockMark(isLock: false);
-			menuButton19.SetOnClick(OnAdventureMenuButton);
-			MenuButton menuButton20 = MenuButton.Get(ui.btn_daily_quest.gameObject);
-			menuButton20.SetNewMark(bnew: false);
-			menuButton20.SetLockMark(isLock: false);
-			menuButton20.SetOnClick(OnBtnDailyQuest);
-			MenuButton menuButton21 = MenuButton.Get(ui.btn_daymission.gameObject);
-			menuButton21.SetNewMark(WidgetStateDayMission.HasCompleteActive());
-			menuButton21.SetOnClick(OnBtnDayMission);
-			MenuButton menuButton22 = MenuButton.Get(ui.btn_drawcard.gameObject);
+			MenuButton fightButton = MenuButton.Get(ui.btn_fight.gameObject);
+			fightButton.SetNewMark(bnew: false);
+			fightButton.SetLockMark(isLock: false);
+			fightButton.SetOnClick(OnAdventureMenuButton);
+			MenuButton dailyQuestButton = MenuButton.Get(ui.btn_daily_quest.gameObject);
+			dailyQuestButton.SetNewMark(bnew: false);
+			dailyQuestButton.SetLockMark(isLock: false);
+			dailyQuestButton.SetOnClick(OnBtnDailyQuest);
+			MenuButton daymissionButton = MenuButton.Get(ui.btn_daymission.gameObject);
+			daymissionButton.SetNewMark(WidgetStateDayMission.HasCompleteActive());
+			daymissionButton.SetOnClick(OnBtnDayMission);
+			MenuButton drawcardButton = MenuButton.Get(ui.btn_drawcard.gameObject);
 			// The draw-card badge shows if the badge group is on or if any one of these four items
 			// has at least 10 in stock. Checks stop at the first hit.
 			bool bnew = BadgeHelper.GetInstance().IsEnabledByGroup(BadgeHelper.GROUP_DRAW_CARD);
@@ -381,69 +381,69 @@ public class StateMainStage : SceneState
 			{
 				bnew = GameRuntimeData.GetItemCount(110003) >= 10;
 			}
-			menuButton22.SetNewMark(bnew);
-			bool flag2 = GameRuntimeData.userinfo.level < GameInfoDatabase.gameinfoConfig.baseConfig.enlistLockLevel;
-			menuButton22.SetLockMark(flag2);
+			drawcardButton.SetNewMark(bnew);
+			bool enlistLocked = GameRuntimeData.userinfo.level < GameInfoDatabase.gameinfoConfig.baseConfig.enlistLockLevel;
+			drawcardButton.SetLockMark(enlistLocked);
 			// While below the enlist level, no handler is set. OnButDrawCard checks the level
 			// again anyway.
-			if (!flag2)
+			if (!enlistLocked)
 			{
-				menuButton22.SetOnClick(OnButDrawCard);
+				drawcardButton.SetOnClick(OnButDrawCard);
 			}
-			MenuButton menuButton23 = MenuButton.Get(ui.btn_score.gameObject);
-			menuButton23.SetOnClick(OnButScorering);
-			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_scorering_desc", recursively: true);
+			MenuButton scoreButton = MenuButton.Get(ui.btn_score.gameObject);
+			scoreButton.SetOnClick(OnButScorering);
+			UILabel scoreringDesc = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "label_scorering_desc", recursively: true);
 			if (GameRuntimeData.userinfo.score_type == 1)
 			{
-				uILabel.text = MLString.TextTishengJuewei;
+				scoreringDesc.text = MLString.TextTishengJuewei;
 			}
 			else if (GameRuntimeData.userinfo.score_type == 2)
 			{
-				uILabel.text = MLString.TextShiJieBoss;
+				scoreringDesc.text = MLString.TextShiJieBoss;
 			}
 			UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out flag, out var _);
-			UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "Label_unlock_info_score", recursively: true);
+			UILabel scoreUnlockInfo = GenericHelper.FindChildWidgetByName<UILabel>(mUIRoot, "Label_unlock_info_score", recursively: true);
 			// The text names the stage number whose clear unlocks the score ring.
 			if (!flag)
 			{
-				int num3 = UnlockHelper.AdventureUnlockId(AdventureType.AdvScoreRing);
-				StageInfo stageInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(num3);
-				uILabel2.text = string.Format(MLString.stage_complete_open, stageInfo2.StageNumber);
+				int unlockStageId = UnlockHelper.AdventureUnlockId(AdventureType.AdvScoreRing);
+				StageInfo unlockStage = GameRuntimeData.StoryInfo.GetStageInfo(unlockStageId);
+				scoreUnlockInfo.text = string.Format(MLString.stage_complete_open, unlockStage.StageNumber);
 			}
 			else
 			{
-				uILabel2.gameObject.SetActive(value: false);
+				scoreUnlockInfo.gameObject.SetActive(value: false);
 			}
-			MenuButton menuButton24 = MenuButton.Get(ui.btn_chara.gameObject);
-			menuButton24.SetNewMark(GameRuntimeData.CharaCheckHint());
+			MenuButton charaButton = MenuButton.Get(ui.btn_chara.gameObject);
+			charaButton.SetNewMark(GameRuntimeData.CharaCheckHint());
 			flag = GameRuntimeData.userinfo.level < GameInfoDatabase.gameinfoConfig.baseConfig.clothLockLevel;
-			menuButton24.SetLockMark(flag);
+			charaButton.SetLockMark(flag);
 			if (!flag)
 			{
-				menuButton24.SetOnClick(OnCharaMenuButton);
+				charaButton.SetOnClick(OnCharaMenuButton);
 			}
-			MenuButton menuButton25 = MenuButton.Get(ui.btn_other.gameObject);
+			MenuButton otherButton = MenuButton.Get(ui.btn_other.gameObject);
 			// The same rule is recomputed in UpdateHint and must stay in step with it.
-			menuButton25.SetNewMark(WidgetStateFunds.IsShowFundBtn() && WidgetStateFunds.IsFundHint() || WidgetStateHuodong.IsHint() || WidgetStateDayMission.HasCompleteActive());
-			menuButton25.SetOnClick(OnOther);
-			MenuButton menuButton26 = MenuButton.Get(ui.btn_backpack.gameObject);
-			menuButton26.SetNewMark(bnew: false);
-			menuButton26.SetLockMark(isLock: false);
-			menuButton26.SetOnClick(OnBackpack);
-			MenuButton menuButton27 = MenuButton.Get(ui.btn_store.gameObject);
-			menuButton27.SetNewMark(bnew: false);
-			menuButton27.SetLockMark(isLock: false);
-			menuButton27.SetOnClick(OnShop);
-			MenuButton menuButton28 = MenuButton.Get(ui.btn_union.gameObject);
-			menuButton28.SetNewMark(bnew: false);
+			otherButton.SetNewMark(WidgetStateFunds.IsShowFundBtn() && WidgetStateFunds.IsFundHint() || WidgetStateHuodong.IsHint() || WidgetStateDayMission.HasCompleteActive());
+			otherButton.SetOnClick(OnOther);
+			MenuButton backpackButton = MenuButton.Get(ui.btn_backpack.gameObject);
+			backpackButton.SetNewMark(bnew: false);
+			backpackButton.SetLockMark(isLock: false);
+			backpackButton.SetOnClick(OnBackpack);
+			MenuButton storeButton = MenuButton.Get(ui.btn_store.gameObject);
+			storeButton.SetNewMark(bnew: false);
+			storeButton.SetLockMark(isLock: false);
+			storeButton.SetOnClick(OnShop);
+			MenuButton unionButton = MenuButton.Get(ui.btn_union.gameObject);
+			unionButton.SetNewMark(bnew: false);
 			flag = !UnlockHelper.UnionUnlock();
-			menuButton28.SetLockMark(flag);
-			menuButton28.SetOnClick(OnUnion);
+			unionButton.SetLockMark(flag);
+			unionButton.SetOnClick(OnUnion);
 			UnlockHelper.AdventureUnlock(AdventureType.AdvMineBattle, out flag, out var _);
-			MenuButton menuButton29 = MenuButton.Get(ui.btn_mine.gameObject);
-			menuButton29.SetNewMark(GameRuntimeData.CheckMineHint() && flag);
-			menuButton29.SetLockMark(!flag);
-			menuButton29.SetOnClick(OnMine);
+			MenuButton mineButton = MenuButton.Get(ui.btn_mine.gameObject);
+			mineButton.SetNewMark(GameRuntimeData.CheckMineHint() && flag);
+			mineButton.SetLockMark(!flag);
+			mineButton.SetOnClick(OnMine);
 			// The mine countdown only exists while the mine is unlocked and a mine line is active.
 			// UpdateHint reads a null timer as "no badge change".
 			if (flag)
@@ -464,7 +464,7 @@ public class StateMainStage : SceneState
 			{
 				MineTimer = null;
 			}
-			MenuButton menuButton30 = MenuButton.Get(ui.btn_pointsrace.gameObject);
+			MenuButton pointsraceButton = MenuButton.Get(ui.btn_pointsrace.gameObject);
 			Card2pb.QiyuModulesConfig qiyuModulesConfig = GameInfoDatabase.gameinfoConfig.qiyuModulesConfig.Find((Card2pb.QiyuModulesConfig x) => x.id == 10);
 			// Module 10 unlocks once both the required story is owned and the level is reached. A
 			// running farm-shop refresh time also shows it locked.
@@ -476,38 +476,38 @@ public class StateMainStage : SceneState
 			{
 				flag = false;
 			}
-			menuButton30.SetNewMark(bnew: false);
-			menuButton30.SetLockMark(!flag || GameRuntimeData.userinfo.farmshoprefreshtime > 0);
-			menuButton30.SetOnClick(OnPointsRace);
-			MenuButton menuButton31 = MenuButton.Get(ui.btn_tower.gameObject);
-			menuButton31.SetLockMark(!UnlockHelper.GetTowerUnlock());
-			menuButton31.SetNewMark(StateTower.CheckAchieve());
-			menuButton31.SetOnClick(OnTower);
-			MenuButton menuButton32 = MenuButton.Get(ui.btn_ad.gameObject);
-			menuButton32.SetActive(CheckShowAdBtn());
-			menuButton32.SetOnClick(OnAd);
+			pointsraceButton.SetNewMark(bnew: false);
+			pointsraceButton.SetLockMark(!flag || GameRuntimeData.userinfo.farmshoprefreshtime > 0);
+			pointsraceButton.SetOnClick(OnPointsRace);
+			MenuButton towerButton = MenuButton.Get(ui.btn_tower.gameObject);
+			towerButton.SetLockMark(!UnlockHelper.GetTowerUnlock());
+			towerButton.SetNewMark(StateTower.CheckAchieve());
+			towerButton.SetOnClick(OnTower);
+			MenuButton adButton = MenuButton.Get(ui.btn_ad.gameObject);
+			adButton.SetActive(CheckShowAdBtn());
+			adButton.SetOnClick(OnAd);
 			// The fight effect is only shown to players below level 20.
 			if (GameRuntimeData.userinfo.level >= 20)
 			{
 				ui.pgo_fight_fx.SetActive(value: false);
 			}
-			MenuButton menuButton33 = MenuButton.Get(ui.btn_pve.gameObject);
-			menuButton33.SetOnClick(OnBtnPVEAdventure);
-			Card2pb.QiyuModulesConfig qiyuModulesConfig2 = GameInfoDatabase.FindQiyuConfig(3);
-			if (qiyuModulesConfig2 != null)
+			MenuButton pveButton = MenuButton.Get(ui.btn_pve.gameObject);
+			pveButton.SetOnClick(OnBtnPVEAdventure);
+			Card2pb.QiyuModulesConfig pveModuleConfig = GameInfoDatabase.FindQiyuConfig(3);
+			if (pveModuleConfig != null)
 			{
 				flag = false;
 				string message = string.Empty;
-				UnlockHelper.AdventureUnlock(qiyuModulesConfig2, out flag, out message);
+				UnlockHelper.AdventureUnlock(pveModuleConfig, out flag, out message);
 			}
-			MenuButton menuButton34 = MenuButton.Get(ui.btn_gonggao.gameObject);
-			menuButton34.SetOnClick(delegate
+			MenuButton gonggaoButton = MenuButton.Get(ui.btn_gonggao.gameObject);
+			gonggaoButton.SetOnClick(delegate
 			{
 				StateMainStage.share.ShowGonggao();
 			});
 			if (GameInfoDatabase.IOSReview())
 			{
-				menuButton34.SetActive(active: false);
+				gonggaoButton.SetActive(active: false);
 			}
 			OnUpdateHint();
 			CreateTopBar();
@@ -518,10 +518,10 @@ public class StateMainStage : SceneState
 			{
 				BattleStatus.OnEnterGame = false;
 				GuideManager.Share.InitForceGuideGroup();
-				StageInfo stageInfo3 = GameRuntimeData.StoryInfo.GetStageInfo(1101);
+				StageInfo firstStage = GameRuntimeData.StoryInfo.GetStageInfo(1101);
 				// Without a clear of 1101 and with fewer than 2 cards, guide group 11 is dropped
 				// from the save so it can replay.
-				if (!stageInfo3.IsPass && GameRuntimeData.cardlist.Count < 2)
+				if (!firstStage.IsPass && GameRuntimeData.cardlist.Count < 2)
 				{
 					GuideManager.Share.RemoveGroupFromSave(11);
 				}
@@ -529,20 +529,20 @@ public class StateMainStage : SceneState
 				{
 					// An unfinished group that starts from the map, or is 36 or 37, is redirected
 					// to the fight button. Group 66 is cleared first so that this guide can start.
-					int num = GuideManager.Share.CurrentUnfinishGroup();
-					if (num > 0)
+					int unfinishedGroup = GuideManager.Share.CurrentUnfinishGroup();
+					if (unfinishedGroup > 0)
 					{
-						if (GuideManager.Share.GroupStartFromMap(num))
+						if (GuideManager.Share.GroupStartFromMap(unfinishedGroup))
 						{
 							GuideManager.Share.RemoveGroupFromSave(66);
 							GuideManager.Share.InitData(ui.btn_fight.transform, GuideType.Guide_fixchuangguan_Go);
 						}
-						else if (num == 36)
+						else if (unfinishedGroup == 36)
 						{
 							GuideManager.Share.RemoveGroupFromSave(66);
 							GuideManager.Share.InitData(ui.btn_fight.transform, GuideType.Guide_fixchuangguan_Go);
 						}
-						else if (num == 37)
+						else if (unfinishedGroup == 37)
 						{
 							GuideManager.Share.RemoveGroupFromSave(66);
 							GuideManager.Share.InitData(ui.btn_fight.transform, GuideType.Guide_fixchuangguan_Go);
@@ -608,16 +608,16 @@ public class StateMainStage : SceneState
 		{
 			return;
 		}
-		MenuButton menuButton = MenuButton.Get(ui.btn_7days_reward.gameObject);
-		if (menuButton != null)
+		MenuButton sevenDaysRewardButton = MenuButton.Get(ui.btn_7days_reward.gameObject);
+		if (sevenDaysRewardButton != null)
 		{
 			if (GameRuntimeData.FindSevenDayHint() || StateSevenDaysTarget.IsSevenDayTargetHint())
 			{
-				menuButton.SetNewMark(bnew: true);
+				sevenDaysRewardButton.SetNewMark(bnew: true);
 			}
 			else
 			{
-				menuButton.SetNewMark(bnew: false);
+				sevenDaysRewardButton.SetNewMark(bnew: false);
 			}
 		}
 	}
@@ -663,33 +663,33 @@ public class StateMainStage : SceneState
 
 	private void OnGoToBoss(GameObject go)
 	{
-		bool flag = false;
+		bool bossFound = false;
 		// Labels Label_1 to Label_3 are scanned. Any active, non-empty one containing "BOSS" turns
 		// the tap into a jump to the guild boss instead of opening chat.
 		for (int i = 1; i < 4; i++)
 		{
-			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(go, "Label_" + i, recursively: true);
-			if (string.IsNullOrEmpty(uILabel.text))
+			UILabel label = GenericHelper.FindChildWidgetByName<UILabel>(go, "Label_" + i, recursively: true);
+			if (string.IsNullOrEmpty(label.text))
 			{
 				continue;
 			}
-			if (!uILabel.gameObject.activeSelf)
+			if (!label.gameObject.activeSelf)
 			{
 				continue;
 			}
-			if (uILabel.text.Contains("BOSS"))
+			if (label.text.Contains("BOSS"))
 			{
-				flag = true;
+				bossFound = true;
 			}
 		}
-		if (flag)
+		if (bossFound)
 		{
 			StateMainMenu.share.ToUnionLobby();
 			if (StateUnionLobby.share != null)
 			{
 				StateUnionLobby.share.ToUnionBoss();
 			}
-			flag = false;
+			bossFound = false;
 		}
 		else
 		{
@@ -700,29 +700,28 @@ public class StateMainStage : SceneState
 
 	public void UpdateSoundVolume()
 	{
-		Transform[] componentsInChildren = mUIRoot.GetComponentsInChildren<Transform>(includeInactive: true);
-		foreach (Transform transform in componentsInChildren)
+		Transform[] transforms = mUIRoot.GetComponentsInChildren<Transform>(includeInactive: true);
+		foreach (Transform child in transforms)
 		{
-			UIPlaySound component = transform.gameObject.GetComponent<UIPlaySound>();
-			if (component != null)
+			UIPlaySound playSound = child.gameObject.GetComponent<UIPlaySound>();
+			if (playSound != null)
 			{
-				component.volume = SystemSettings.Sound_Volume;
+				playSound.volume = SystemSettings.Sound_Volume;
 			}
 		}
 		// The second pass covers the shared NGUI root, where popups are parented, besides this
 		// screen's own root.
-		Transform[] componentsInChildren2 = StateManager.share.ngui_2d_root.GetComponentsInChildren<Transform>(includeInactive: true);
-		if (componentsInChildren2 == null)
+		Transform[] rootTransforms = StateManager.share.ngui_2d_root.GetComponentsInChildren<Transform>(includeInactive: true);
+		if (rootTransforms == null)
 		{
 			return;
 		}
-		Transform[] array = componentsInChildren2;
-		foreach (Transform transform2 in array)
+		foreach (Transform child in rootTransforms)
 		{
-			UIPlaySound component2 = transform2.gameObject.GetComponent<UIPlaySound>();
-			if (component2 != null)
+			UIPlaySound playSound = child.gameObject.GetComponent<UIPlaySound>();
+			if (playSound != null)
 			{
-				component2.volume = SystemSettings.Sound_Volume;
+				playSound.volume = SystemSettings.Sound_Volume;
 			}
 		}
 	}
@@ -744,12 +743,12 @@ public class StateMainStage : SceneState
 		// No popups while a tutorial is running.
 		if (!GuideManager.Share.IsGuiding)
 		{
-			List<Operation> list = new List<Operation>();
+			List<Operation> announcements = new List<Operation>();
 			List<Operation> operations = GameRuntimeData.userinfo.operations;
 			// Only type 1 operations flagged is_show == 1 count as announcements. Null entries are
 			// skipped.
-			list = operations.FindAll((Operation o) => o != null && o.type == 1 && o.is_show == 1);
-			if (list.Count > 0)
+			announcements = operations.FindAll((Operation o) => o != null && o.type == 1 && o.is_show == 1);
+			if (announcements.Count > 0)
 			{
 				// The recharge check runs after the announcement closes, so the two popups never
 				// stack.
@@ -767,10 +766,10 @@ public class StateMainStage : SceneState
 
 	public void ShowAnnounce()
 	{
-		List<Operation> list = new List<Operation>();
+		List<Operation> announcements = new List<Operation>();
 		List<Operation> operations = GameRuntimeData.userinfo.operations;
-		list = operations.FindAll((Operation o) => o != null && o.type == 1 && o.is_show == 1);
-		if (list.Count > 0)
+		announcements = operations.FindAll((Operation o) => o != null && o.type == 1 && o.is_show == 1);
+		if (announcements.Count > 0)
 		{
 			ShowGameAnnounce();
 		}
@@ -886,39 +885,39 @@ public class StateMainStage : SceneState
 		ui.btn_step_tip.gameObject.SetActive(value: false);
 		GenericHelper.NGUIOnClickSound(ui.btn_step_tip.gameObject, OnStepTipButton);
 		ui.label_step_tip.gameObject.SetActive(value: false);
-		List<StoryTip> list = GameInfoDatabase.info_story.storyTip;
-		if (list.Count == 0)
+		List<StoryTip> storyTips = GameInfoDatabase.info_story.storyTip;
+		if (storyTips.Count == 0)
 		{
 			return;
 		}
 		// Sorts ascending by sort, and ties compare equal.
-		list.Sort((StoryTip rhs, StoryTip lhs) => (rhs.sort > lhs.sort) ? 1 : ((rhs.sort != lhs.sort) ? (-1) : 0));
-		int num = -1;
-		// Walks in order and stops at the first stage not passed. num ends as the last consecutive
+		storyTips.Sort((StoryTip rhs, StoryTip lhs) => (rhs.sort > lhs.sort) ? 1 : ((rhs.sort != lhs.sort) ? (-1) : 0));
+		int lastPassed = -1;
+		// Walks in order and stops at the first stage not passed. lastPassed ends as the last consecutive
 		// passed tip, or -1 if the first is unpassed.
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < storyTips.Count; i++)
 		{
-			StageInfo stageInfo = GameRuntimeData.StoryInfo.GetStageInfo(list[i].id);
+			StageInfo stageInfo = GameRuntimeData.StoryInfo.GetStageInfo(storyTips[i].id);
 			if (stageInfo == null || !stageInfo.IsPass)
 			{
 				break;
 			}
-			num = i;
+			lastPassed = i;
 		}
 		// A content of "0" or empty means "no tip", and the button stays hidden.
-		if (num >= 0 && list[num].icon_content() != "0" && list[num].icon_content() != string.Empty)
+		if (lastPassed >= 0 && storyTips[lastPassed].icon_content() != "0" && storyTips[lastPassed].icon_content() != string.Empty)
 		{
 			ui.btn_step_tip.gameObject.SetActive(value: true);
-			UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_step_tip.gameObject, "icon_pass", recursively: true);
-			uILabel.text = list[num].pass();
-			UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_step_tip.gameObject, "icon_title", recursively: true);
-			uILabel2.text = list[num].icon_title();
-			UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(ui.btn_step_tip.gameObject, "texture_image_normal", recursively: true);
-			if (uITexture != null)
+			UILabel passLabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_step_tip.gameObject, "icon_pass", recursively: true);
+			passLabel.text = storyTips[lastPassed].pass();
+			UILabel titleLabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_step_tip.gameObject, "icon_title", recursively: true);
+			titleLabel.text = storyTips[lastPassed].icon_title();
+			UITexture imageTexture = GenericHelper.FindChildWidgetByName<UITexture>(ui.btn_step_tip.gameObject, "texture_image_normal", recursively: true);
+			if (imageTexture != null)
 			{
-				uITexture.mainTexture = ResManager.LoadTexture(list[num].icon);
+				imageTexture.mainTexture = ResManager.LoadTexture(storyTips[lastPassed].icon);
 			}
-			ui.label_step_tip.text = list[num].icon_content();
+			ui.label_step_tip.text = storyTips[lastPassed].icon_content();
 		}
 	}
 
@@ -1151,29 +1150,28 @@ public class StateMainStage : SceneState
 	/// </summary>
 	public int FindIndex(int position)
 	{
-		List<Lineup> list = new List<Lineup>();
+		List<Lineup> frontLine = new List<Lineup>();
 		foreach (Lineup storyline in GameRuntimeData.userinfo.storyline)
 		{
 			if (storyline.position <= 4)
 			{
-				list.Add(storyline);
+				frontLine.Add(storyline);
 			}
 		}
-		int num = 0;
-		foreach (Lineup item in list)
+		int maxPosition = 0;
+		foreach (Lineup lineup in frontLine)
 		{
-			if (num < item.position)
+			if (maxPosition < lineup.position)
 			{
-				num = item.position;
+				maxPosition = lineup.position;
 			}
 		}
-		if (num + 1 > list.Count)
+		if (maxPosition + 1 > frontLine.Count)
 		{
-			int num2 = num - list.Count;
+			int gap = maxPosition - frontLine.Count;
 			if (position > 2)
 			{
-				int num3 = position - num2;
-				return num3;
+				return position - gap;
 			}
 			return position;
 		}
@@ -1195,17 +1193,17 @@ public class StateMainStage : SceneState
 		ui.label_username.text = GameRuntimeData.userinfo.nickname;
 		ui.label_level.text = string.Empty + GameRuntimeData.userinfo.level;
 		Card2pb.UserLevel userLevel = GameInfoDatabase.FindUserLevel(GameRuntimeData.userinfo.level);
-		int num = userLevel.need_exp;
+		int needExp = userLevel.need_exp;
 		// A need_exp of zero shows the fixed text in place of "exp/need".
-		if (num == 0)
+		if (needExp == 0)
 		{
 			ui.label_exp_n.text = MLString.Text00524;
 		}
 		else
 		{
-			ui.label_exp_n.text = GameRuntimeData.userinfo.exp + "/" + num;
+			ui.label_exp_n.text = GameRuntimeData.userinfo.exp + "/" + needExp;
 		}
-		ui.slider_exp_bar.value = (float)GameRuntimeData.userinfo.exp / (float)num;
+		ui.slider_exp_bar.value = (float)GameRuntimeData.userinfo.exp / (float)needExp;
 		UpdateTopBar();
 		SetVIPText(GameRuntimeData.userinfo.vip);
 		ui.label_recharge.text = MLString.Text00320;
@@ -1225,16 +1223,16 @@ public class StateMainStage : SceneState
 		}
 		else if (operation.reward_info.Count > 0)
 		{
-			bool flag = false;
-			foreach (Card2pb.RewardInfo item in operation.reward_info)
+			bool hasReward = false;
+			foreach (Card2pb.RewardInfo reward in operation.reward_info)
 			{
-				if (item.status != 0)
+				if (reward.status != 0)
 				{
-					flag = true;
+					hasReward = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!hasReward)
 			{
 				ui.btn_wealthman.gameObject.SetActive(value: false);
 			}
@@ -1250,8 +1248,8 @@ public class StateMainStage : SceneState
 		ui.label_timelimitedrecharge.text = MLString.Promo;
 		UpdateHint();
 		OnUpdateHint();
-		MenuButton menuButton = MenuButton.Get(ui.btn_month.gameObject);
-		menuButton.SetNewMark(WidgetStateMonthCard.HasReward());
+		MenuButton monthButton = MenuButton.Get(ui.btn_month.gameObject);
+		monthButton.SetNewMark(WidgetStateMonthCard.HasReward());
 		if (GameRuntimeData.userinfo.oper_status.first_pay_reward == 0)
 		{
 			ui.btn_first.gameObject.SetActive(value: false);
@@ -1426,8 +1424,8 @@ public class StateMainStage : SceneState
 		// repeat opens on later frames.
 		if (BattleStatus.backFromShilian && !BattleStatus.main2adventure)
 		{
-			UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out var flag, out var _);
-			if (flag)
+			UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out var trialUnlocked, out var _);
+			if (trialUnlocked)
 			{
 				BattleStatus.main2adventure = true;
 				ToPVEAdventrue();
@@ -1563,10 +1561,10 @@ public class StateMainStage : SceneState
 		{
 			if (!(ui == null))
 			{
-				GameObject gameObject = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
-				if (gameObject != null)
+				GameObject mailCount = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
+				if (mailCount != null)
 				{
-					gameObject.SetActive(value: false);
+					mailCount.SetActive(value: false);
 				}
 				ShowHero();
 			}
@@ -1785,51 +1783,51 @@ public class StateMainStage : SceneState
 
 	public void Update7dayHint()
 	{
-		MenuButton menuButton = MenuButton.Get(ui.btn_7days_reward.gameObject);
+		MenuButton sevenDaysRewardButton = MenuButton.Get(ui.btn_7days_reward.gameObject);
 		// Both branches hide the effect. Only the badge depends on the hint.
 		if (WidgetStateSevenDay.IsHintActive())
 		{
-			menuButton.SetNewMark(bnew: true);
+			sevenDaysRewardButton.SetNewMark(bnew: true);
 			ui.fx_sevenreward.gameObject.SetActive(value: false);
 		}
 		else
 		{
-			menuButton.SetNewMark(bnew: false);
+			sevenDaysRewardButton.SetNewMark(bnew: false);
 			ui.fx_sevenreward.gameObject.SetActive(value: false);
 		}
 	}
 
 	private void UpdateHint()
 	{
-		MenuButton menuButton = MenuButton.Get(ui.btn_fund.gameObject);
-		menuButton.SetNewMark(WidgetStateFunds.IsFundHint());
-		menuButton.SetActive(WidgetStateFunds.IsShowFundBtn());
-		MenuButton menuButton2 = MenuButton.Get(ui.btn_other.gameObject);
-		bool flag = WidgetStateFunds.IsShowFundBtn();
-		bool flag2 = WidgetStateFunds.IsFundHint();
-		bool flag3 = WidgetStateHuodong.IsHint();
-		bool flag4 = WidgetStateDayMission.HasCompleteActive();
-		menuButton2.SetNewMark((flag && flag2) || flag3 || flag4);
+		MenuButton fundButton = MenuButton.Get(ui.btn_fund.gameObject);
+		fundButton.SetNewMark(WidgetStateFunds.IsFundHint());
+		fundButton.SetActive(WidgetStateFunds.IsShowFundBtn());
+		MenuButton otherButton = MenuButton.Get(ui.btn_other.gameObject);
+		bool showFund = WidgetStateFunds.IsShowFundBtn();
+		bool fundHint = WidgetStateFunds.IsFundHint();
+		bool huodongHint = WidgetStateHuodong.IsHint();
+		bool dayMissionHint = WidgetStateDayMission.HasCompleteActive();
+		otherButton.SetNewMark((showFund && fundHint) || huodongHint || dayMissionHint);
 		// Below level 5 none of these badges, including mail, locks and mode highlights, are
 		// refreshed here.
 		if (GameRuntimeData.userinfo.level >= 5)
 		{
-			GameObject gameObject = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
-			if ((bool)gameObject)
+			GameObject mailCount = GenericHelper.FindChildByName(ui.btn_mailbox.gameObject, "MailCount", recursively: true);
+			if ((bool)mailCount)
 			{
-				if (!gameObject.activeSelf && GameRuntimeData.userinfo.new_mail > 0)
+				if (!mailCount.activeSelf && GameRuntimeData.userinfo.new_mail > 0)
 				{
-					gameObject.SetActive(value: true);
+					mailCount.SetActive(value: true);
 				}
-				else if (gameObject.activeSelf && GameRuntimeData.userinfo.new_mail <= 0)
+				else if (mailCount.activeSelf && GameRuntimeData.userinfo.new_mail <= 0)
 				{
-					gameObject.SetActive(value: false);
+					mailCount.SetActive(value: false);
 				}
 			}
-			MenuButton menuButton3 = MenuButton.Get(ui.btn_daymission.gameObject);
-			menuButton3.SetNewMark(WidgetStateDayMission.HasCompleteActive());
+			MenuButton daymissionButton = MenuButton.Get(ui.btn_daymission.gameObject);
+			daymissionButton.SetNewMark(WidgetStateDayMission.HasCompleteActive());
 			Update7dayHint();
-			MenuButton menuButton4 = MenuButton.Get(ui.btn_firstrecharge.gameObject);
+			MenuButton firstrechargeButton = MenuButton.Get(ui.btn_firstrecharge.gameObject);
 			if (GameRuntimeData.userinfo.oper_status != null)
 			{
 				if (GameRuntimeData.userinfo.oper_status.first_pay_reward != 0)
@@ -1838,34 +1836,34 @@ public class StateMainStage : SceneState
 					// leave it as it was.
 					if (GameRuntimeData.userinfo.oper_status.first_pay_reward == 2)
 					{
-						menuButton4.SetNewMark(bnew: true);
+						firstrechargeButton.SetNewMark(bnew: true);
 					}
 					else if (GameRuntimeData.userinfo.oper_status.first_pay_reward == 1)
 					{
-						menuButton4.SetNewMark(bnew: true);
+						firstrechargeButton.SetNewMark(bnew: true);
 					}
 				}
 				else
 				{
-					menuButton4.SetNewMark(bnew: false);
+					firstrechargeButton.SetNewMark(bnew: false);
 				}
 			}
-			MenuButton menuButton5 = MenuButton.Get(ui.btn_chat.gameObject);
-			menuButton5.SetNewMark(GameRuntimeData.userinfo.private_chat_msg != 0 || ((bool)chatPanelNew && chatPanelNew.HasNew));
-			MenuButton menuButton6 = MenuButton.Get(ui.btn_friend.gameObject);
+			MenuButton chatButton = MenuButton.Get(ui.btn_chat.gameObject);
+			chatButton.SetNewMark(GameRuntimeData.userinfo.private_chat_msg != 0 || ((bool)chatPanelNew && chatPanelNew.HasNew));
+			MenuButton friendButton = MenuButton.Get(ui.btn_friend.gameObject);
 			if (UnlockHelper.GetFriendUnlock())
 			{
-				menuButton6.SetLockMark(isLock: false);
-				menuButton6.SetOnClick(OnBtnFriend);
-				menuButton6.SetNewMark(StateFriend.IsFriendHint());
+				friendButton.SetLockMark(isLock: false);
+				friendButton.SetOnClick(OnBtnFriend);
+				friendButton.SetNewMark(StateFriend.IsFriendHint());
 			}
 			else
 			{
-				menuButton6.SetOnClick(OnBtnFriend);
-				menuButton6.SetLockMark(isLock: true);
+				friendButton.SetOnClick(OnBtnFriend);
+				friendButton.SetLockMark(isLock: true);
 			}
-			UnlockHelper.AdventureUnlock(AdventureType.AdvRanking, out var flag5, out var _);
-			if (!flag5 || !WidgetStateAdventure.IsHint(QiyuGonfigType.AdvPVP))
+			UnlockHelper.AdventureUnlock(AdventureType.AdvRanking, out var unlocked, out var _);
+			if (!unlocked || !WidgetStateAdventure.IsHint(QiyuGonfigType.AdvPVP))
 			{
 				ui.sprite_pvp_bg01.gameObject.SetActive(value: false);
 			}
@@ -1873,8 +1871,8 @@ public class StateMainStage : SceneState
 			{
 				ui.sprite_pvp_bg01.gameObject.SetActive(value: true);
 			}
-			UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out flag5, out var _);
-			if (!flag5 || !WidgetStateAdventure.IsHint(QiyuGonfigType.AdvPVE))
+			UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out unlocked, out var _);
+			if (!unlocked || !WidgetStateAdventure.IsHint(QiyuGonfigType.AdvPVE))
 			{
 				ui.sprite_pve_bg01.gameObject.SetActive(value: false);
 			}
@@ -1882,9 +1880,9 @@ public class StateMainStage : SceneState
 			{
 				ui.sprite_pve_bg01.gameObject.SetActive(value: true);
 			}
-			UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out flag5, out var _);
+			UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out unlocked, out var _);
 			// The score ring highlight shows once vigor reaches the configured maximum.
-			if (!flag5 || GameRuntimeData.userinfo.vigor < GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor)
+			if (!unlocked || GameRuntimeData.userinfo.vigor < GameInfoDatabase.gameinfoConfig.pvpScoreConfig.max_vigor)
 			{
 				ui.sprite_score_bg01.gameObject.SetActive(value: false);
 			}
@@ -1894,14 +1892,14 @@ public class StateMainStage : SceneState
 			}
 			if (MineTimer != null)
 			{
-				MenuButton menuButton7 = MenuButton.Get(ui.btn_mine.gameObject);
+				MenuButton mineButton = MenuButton.Get(ui.btn_mine.gameObject);
 				// The mine badge turns on when the mine countdown reaches zero.
-				menuButton7.SetNewMark(MineTimer.Seconds == 0);
+				mineButton.SetNewMark(MineTimer.Seconds == 0);
 			}
-			MenuButton menuButton8 = MenuButton.Get(ui.btn_score.gameObject);
+			MenuButton scoreButton = MenuButton.Get(ui.btn_score.gameObject);
 			if (GameRuntimeData.userinfo.farmshoprefreshtime > 0)
 			{
-				menuButton8.SetLockMark(isLock: true);
+				scoreButton.SetLockMark(isLock: true);
 			}
 		}
 	}
@@ -1932,11 +1930,11 @@ public class StateMainStage : SceneState
 		m_widget_topbar = WidgetStateTopbar.Create(this, mUIRoot);
 		m_topbar = TopbarPanel.Attach(mUIRoot);
 		label_time = GenericHelper.FindChildWidgetByName<UILabel>(m_topbar.gameObject, "Label_ServerTime", recursively: true);
-		GameObject gameObject = GenericHelper.FindChildByName(m_topbar.gameObject, "pos", recursively: true);
-		if (gameObject != null)
+		GameObject posNode = GenericHelper.FindChildByName(m_topbar.gameObject, "pos", recursively: true);
+		if (posNode != null)
 		{
 			// Fixed offset of the top bar's "pos" node on this screen.
-			gameObject.transform.localPosition = new Vector3(-285f, -30f, 0f);
+			posNode.transform.localPosition = new Vector3(-285f, -30f, 0f);
 		}
 	}
 
@@ -2020,65 +2018,65 @@ public class StateMainStage : SceneState
 			return;
 		}
 		ui.pgo_fightpoint.SetActive(value: true);
-		int num = TotalFightPoint(0);
-		int num2 = TotalFightPoint(1);
-		int num3 = TotalFightPoint(2);
-		int num4 = TotalFightPoint(4);
-		int num5 = TotalFightPoint(5);
-		int num6 = TotalFightPoint(6);
+		int total = TotalFightPoint(0);
+		int basePoint = TotalFightPoint(1);
+		int equipPoint = TotalFightPoint(2);
+		int relationPoint = TotalFightPoint(4);
+		int gongHuiPoint = TotalFightPoint(5);
+		int servantPoint = TotalFightPoint(6);
 		// The skill share is the remainder after the other parts, because type 3 is never summed
 		// here. It is floored at 0. Example: total 1000 with base 400, equip 300, relation 100,
 		// guild 50, servant 50 leaves skill 100, shown as "100  (10.00%)".
-		int num7 = num - num2 - num3 - num5 - num4 - num6;
-		if (num7 < 0)
+		int skillPoint = total - basePoint - equipPoint - gongHuiPoint - relationPoint - servantPoint;
+		if (skillPoint < 0)
 		{
-			num7 = 0;
+			skillPoint = 0;
 		}
-		float num8 = 0f;
-		float num9 = 0f;
-		float num10 = 0f;
-		float num11 = 0f;
-		float num12 = 0f;
-		float num13 = 0f;
+		float basePercent = 0f;
+		float equipPercent = 0f;
+		float skillPercent = 0f;
+		float relationPercent = 0f;
+		float gongHuiPercent = 0f;
+		float servantPercent = 0f;
 		// Each percentage is computed only for a positive part, so zero parts show 0.00% without
 		// dividing.
-		if (num2 > 0)
+		if (basePoint > 0)
 		{
-			num8 = (float)num2 * 1f / (float)num * 100f;
+			basePercent = (float)basePoint * 1f / (float)total * 100f;
 		}
-		if (num3 > 0)
+		if (equipPoint > 0)
 		{
-			num9 = (float)num3 * 1f / (float)num * 100f;
+			equipPercent = (float)equipPoint * 1f / (float)total * 100f;
 		}
-		if (num7 > 0)
+		if (skillPoint > 0)
 		{
-			num10 = (float)num7 * 1f / (float)num * 100f;
+			skillPercent = (float)skillPoint * 1f / (float)total * 100f;
 		}
-		if (num4 > 0)
+		if (relationPoint > 0)
 		{
-			num11 = (float)num4 * 1f / (float)num * 100f;
+			relationPercent = (float)relationPoint * 1f / (float)total * 100f;
 		}
-		if (num5 > 0)
+		if (gongHuiPoint > 0)
 		{
-			num12 = (float)num5 * 1f / (float)num * 100f;
+			gongHuiPercent = (float)gongHuiPoint * 1f / (float)total * 100f;
 		}
-		if (num6 > 0)
+		if (servantPoint > 0)
 		{
-			num13 = (float)num6 * 1f / (float)num * 100f;
+			servantPercent = (float)servantPoint * 1f / (float)total * 100f;
 		}
 		string format = "{0}  ({1:F2}%)";
-		string text = string.Format(format, num2, num8);
-		ui.label_herofp.text = text;
-		text = string.Format(format, num3, num9);
-		ui.label_equipfp.text = text;
-		text = string.Format(format, num7, num10);
-		ui.label_skillfp.text = text;
-		text = string.Format(format, num4, num11);
-		ui.label_yuanfenfp.text = text;
-		text = string.Format(format, num5, num12);
-		ui.label_gonghuifp.text = text;
-		text = string.Format(format, num6, num13);
-		ui.label_servant.text = text;
+		string partText = string.Format(format, basePoint, basePercent);
+		ui.label_herofp.text = partText;
+		partText = string.Format(format, equipPoint, equipPercent);
+		ui.label_equipfp.text = partText;
+		partText = string.Format(format, skillPoint, skillPercent);
+		ui.label_skillfp.text = partText;
+		partText = string.Format(format, relationPoint, relationPercent);
+		ui.label_yuanfenfp.text = partText;
+		partText = string.Format(format, gongHuiPoint, gongHuiPercent);
+		ui.label_gonghuifp.text = partText;
+		partText = string.Format(format, servantPoint, servantPercent);
+		ui.label_servant.text = partText;
 	}
 
 	public void OnAdventureMenuButton(GameObject go)
@@ -2126,8 +2124,8 @@ public class StateMainStage : SceneState
 			FloatTextBox.Create(StateManager.share.uiroot, string.Format(MLString.ScoringStartTime, countdownTimer.ToString()));
 			return;
 		}
-		UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out var flag, out var unlockMessage);
-		if (!flag)
+		UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out var unlocked, out var unlockMessage);
+		if (!unlocked)
 		{
 			MessageBoxMgr.instance.PopTip(string.Empty, unlockMessage);
 		}
@@ -2143,8 +2141,8 @@ public class StateMainStage : SceneState
 
 	private void OnBtnPVEAdventure(GameObject go)
 	{
-		UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out var flag, out var unlockMessage);
-		if (!flag)
+		UnlockHelper.AdventureUnlock(AdventureType.AdvTrial, out var unlocked, out var unlockMessage);
+		if (!unlocked)
 		{
 			MessageBoxMgr.instance.PopTip(string.Empty, unlockMessage);
 		}
@@ -2246,48 +2244,48 @@ public class StateMainStage : SceneState
 		{
 			return;
 		}
-		MenuButton menuButton = MenuButton.Get(ui.btn_vip.gameObject);
-		menuButton.SetNewMark(WidgetStateRecharge.hasVIPGift());
-		MenuButton menuButton2 = MenuButton.Get(ui.btn_daily_quest.gameObject);
-		menuButton2.SetNewMark(WidgetStateMission.HasCompleteMission());
-		MenuButton menuButton3 = MenuButton.Get(ui.btn_chara.gameObject);
-		menuButton3.SetNewMark(GameRuntimeData.CharaCheckHint());
-		MenuButton menuButton4 = MenuButton.Get(ui.btn_store.gameObject);
-		menuButton4.SetNewMark(CheckStoreHint() && GameRuntimeData.userinfo.level >= GameInfoDatabase.gameinfoConfig.baseConfig.shopLockLevel);
-		MenuButton menuButton5 = MenuButton.Get(ui.btn_gonggao.gameObject);
-		menuButton5.SetNewMark(WidgetStateHuodong.IsHint());
+		MenuButton vipButton = MenuButton.Get(ui.btn_vip.gameObject);
+		vipButton.SetNewMark(WidgetStateRecharge.hasVIPGift());
+		MenuButton dailyQuestButton = MenuButton.Get(ui.btn_daily_quest.gameObject);
+		dailyQuestButton.SetNewMark(WidgetStateMission.HasCompleteMission());
+		MenuButton charaButton = MenuButton.Get(ui.btn_chara.gameObject);
+		charaButton.SetNewMark(GameRuntimeData.CharaCheckHint());
+		MenuButton storeButton = MenuButton.Get(ui.btn_store.gameObject);
+		storeButton.SetNewMark(CheckStoreHint() && GameRuntimeData.userinfo.level >= GameInfoDatabase.gameinfoConfig.baseConfig.shopLockLevel);
+		MenuButton gonggaoButton = MenuButton.Get(ui.btn_gonggao.gameObject);
+		gonggaoButton.SetNewMark(WidgetStateHuodong.IsHint());
 	}
 
 	private bool CheckStoreHint()
 	{
-		List<ShopBaseItem> list = GameRuntimeData.userinfo.mysteryshop;
-		int num = 0;
-		int count = list.Count;
-		for (int i = num; i < count; i++)
+		List<ShopBaseItem> mysteryShop = GameRuntimeData.userinfo.mysteryshop;
+		int start = 0;
+		int count = mysteryShop.Count;
+		for (int i = start; i < count; i++)
 		{
-			ShopBaseItem item = list[i];
-			int iD = item.id;
-			int num2 = item.is_shop;
-			Shop shop = GameInfoDatabase.FindShop(iD);
+			ShopBaseItem shopItem = mysteryShop[i];
+			int shopId = shopItem.id;
+			int isShop = shopItem.is_shop;
+			Shop shop = GameInfoDatabase.FindShop(shopId);
 			if (shop == null)
 			{
 				continue;
 			}
-			RandRewardDetail iD2 = RewardUtils.Convert(shop);
+			RandRewardDetail reward = RewardUtils.Convert(shop);
 			List<UserCard> lineupCards = new List<UserCard>();
 			foreach (Lineup storyline in GameRuntimeData.userinfo.storyline)
 			{
-				UserCard item2 = GameRuntimeData.FindUserCard(storyline.id);
-				lineupCards.Add(item2);
+				UserCard userCard = GameRuntimeData.FindUserCard(storyline.id);
+				lineupCards.Add(userCard);
 			}
 			// Only type 16 rewards, which are looked up as runes, and only items with is_shop == 0
 			// are considered.
-			if (iD2.type != 16 || num2 != 0)
+			if (reward.type != 16 || isShop != 0)
 			{
 				continue;
 			}
-			Rune result = GameInfoDatabase.FindRune(iD2.object_id);
-			if (lineupCards != null && result != null && IsRuneFitLineupCards())
+			Rune rune = GameInfoDatabase.FindRune(reward.object_id);
+			if (lineupCards != null && rune != null && IsRuneFitLineupCards())
 			{
 				return true;
 			}
@@ -2302,26 +2300,26 @@ public class StateMainStage : SceneState
 					{
 						continue;
 					}
-					CardColorGrowConfig[] array = GameInfoDatabase.FindCardColorGrowArray(card.card_id, card.color);
-					if (array != null && array.Length != 0)
+					CardColorGrowConfig[] growConfigs = GameInfoDatabase.FindCardColorGrowArray(card.card_id, card.color);
+					if (growConfigs != null && growConfigs.Length != 0)
 					{
-						CardColorGrowConfig obj = array[0];
-						if (obj.item_id == result.id && card.rune_1 == 0)
+						CardColorGrowConfig growConfig = growConfigs[0];
+						if (growConfig.item_id == rune.id && card.rune_1 == 0)
 						{
 							return true;
 						}
-						obj = array[1];
-						if (obj.item_id == result.id && card.rune_2 == 0)
+						growConfig = growConfigs[1];
+						if (growConfig.item_id == rune.id && card.rune_2 == 0)
 						{
 							return true;
 						}
-						obj = array[2];
-						if (obj.item_id == result.id && card.rune_3 == 0)
+						growConfig = growConfigs[2];
+						if (growConfig.item_id == rune.id && card.rune_3 == 0)
 						{
 							return true;
 						}
-						obj = array[3];
-						if (obj.item_id == result.id && card.rune_4 == 0)
+						growConfig = growConfigs[3];
+						if (growConfig.item_id == rune.id && card.rune_4 == 0)
 						{
 							return true;
 						}
@@ -2336,11 +2334,11 @@ public class StateMainStage : SceneState
 		{
 			return false;
 		}
-		for (int j = num; j < count; j++)
+		for (int j = start; j < count; j++)
 		{
-			ShopBaseItem shopBaseItem = list[j];
-			int num3 = shopBaseItem.is_shop;
-			if (num3 == 1)
+			ShopBaseItem shopBaseItem = mysteryShop[j];
+			int isShop = shopBaseItem.is_shop;
+			if (isShop == 1)
 			{
 				return false;
 			}
@@ -2461,8 +2459,8 @@ public class StateMainStage : SceneState
 			FloatTextBox.Create(StateManager.share.uiroot, string.Format(MLString.ScoringStartTime, countdownTimer.ToString()));
 			return;
 		}
-		UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out var flag, out var unlockMessage);
-		if (flag)
+		UnlockHelper.AdventureUnlock(AdventureType.AdvScoreRing, out var unlocked, out var unlockMessage);
+		if (unlocked)
 		{
 			// Without season data, the scores are fetched first, and the score ring opens in the
 			// callback whatever the reply.
@@ -2486,8 +2484,8 @@ public class StateMainStage : SceneState
 
 	public void OnMine(GameObject go)
 	{
-		UnlockHelper.AdventureUnlock(AdventureType.AdvMineBattle, out var flag, out var unlockMessage);
-		if (flag)
+		UnlockHelper.AdventureUnlock(AdventureType.AdvMineBattle, out var unlocked, out var unlockMessage);
+		if (unlocked)
 		{
 			StateMainMenu.share.ToMineBattle();
 		}
@@ -2499,8 +2497,8 @@ public class StateMainStage : SceneState
 
 	public void OnTower(GameObject go)
 	{
-		UnlockHelper.AdventureUnlock(AdventureType.AdvTower, out var flag, out var unlockMessage);
-		if (flag)
+		UnlockHelper.AdventureUnlock(AdventureType.AdvTower, out var unlocked, out var unlockMessage);
+		if (unlocked)
 		{
 			StateMainMenu.share.ToTower();
 		}
@@ -2534,8 +2532,8 @@ public class StateMainStage : SceneState
 		if (isOpenOther)
 		{
 			isOpenOther = false;
-			Animator component = ui.pgo_otherbuttons.gameObject.GetComponent<Animator>();
-			component.Play("ui_other_buttons_6part_out");
+			Animator animator = ui.pgo_otherbuttons.gameObject.GetComponent<Animator>();
+			animator.Play("ui_other_buttons_6part_out");
 			ui.btn_other.GetComponent<UISprite>().spriteName = "main_btn_other_up";
 			// Started and stopped by name, which is the only form StopCoroutine(string) can stop.
 			// The first, second and event buttons come back 0.5 s after the panel closes.
@@ -2545,8 +2543,8 @@ public class StateMainStage : SceneState
 		else
 		{
 			isOpenOther = true;
-			Animator component2 = ui.pgo_otherbuttons.gameObject.GetComponent<Animator>();
-			component2.Play("ui_other_buttons_6part_in");
+			Animator animator = ui.pgo_otherbuttons.gameObject.GetComponent<Animator>();
+			animator.Play("ui_other_buttons_6part_in");
 			ui.btn_other.GetComponent<UISprite>().spriteName = "main_btn_other_down";
 			if (GameRuntimeData.userinfo.oper_status.first_pay_reward == 0)
 			{
@@ -2560,10 +2558,10 @@ public class StateMainStage : SceneState
 			{
 				ui.btn_second.gameObject.SetActive(value: true);
 			}
-			GameObject gameObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
-			UIGrid component3 = gameObject.GetComponent<UIGrid>();
-			component3.enabled = true;
-			component3.repositionNow = true;
+			GameObject gridObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
+			UIGrid grid = gridObject.GetComponent<UIGrid>();
+			grid.enabled = true;
+			grid.repositionNow = true;
 			StopCoroutine("ShowFirstAndActivity");
 			// Hidden immediately while the panel is open, and the pending re-show is cancelled
 			// first.
@@ -2648,20 +2646,20 @@ public class StateMainStage : SceneState
 			ui.btn_ad.gameObject.SetActive(value: true);
 			// The grid is repositioned so that the button layout closes or fills the gap left by
 			// the ad button.
-			GameObject gameObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
-			UIGrid component = gameObject.GetComponent<UIGrid>();
-			component.enabled = true;
-			component.repositionNow = true;
+			GameObject gridObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
+			UIGrid grid = gridObject.GetComponent<UIGrid>();
+			grid.enabled = true;
+			grid.repositionNow = true;
 		}
 	}
 
 	public void LoadNextRalvilorAdWhenShowAd()
 	{
 		ui.btn_ad.gameObject.SetActive(value: false);
-		GameObject gameObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
-		UIGrid component = gameObject.GetComponent<UIGrid>();
-		component.enabled = true;
-		component.repositionNow = true;
+		GameObject gridObject = GenericHelper.FindChildByName(ui.pgo_otherbuttons.gameObject, "grid_btns", recursively: true);
+		UIGrid grid = gridObject.GetComponent<UIGrid>();
+		grid.enabled = true;
+		grid.repositionNow = true;
 		Logger.Out("GameRuntimeData.userinfo.question_id" + GameRuntimeData.userinfo.question_id);
 		if (GameRuntimeData.userinfo.question_id < ralvilorAd.Length)
 		{
