@@ -111,13 +111,13 @@ public class StateEquipWash : StateEquipTab
 		setBtnBg = GenericHelper.FindChildWidgetByName<UISprite>(ui.btn_washsetting.gameObject, "Sprite");
 		saveBtnBg = GenericHelper.FindChildWidgetByName<UISprite>(ui.btn_washsave.gameObject, "Sprite");
 		ui.btn_washsave.GetComponent<Collider>().enabled = false;
-		saveBtnBg.spriteName = "new_all_zr_ann2";
+		saveBtnBg.spriteName = button_gray;
 		ui.label_mat.text = string.Empty;
 		ui.label_noequip.text = MLString.TextWash_NoEquip;
 		ui.label_target_attribute.text = string.Empty;
 		ui.label_effect_attribute.text = string.Empty;
-		ui.sprite_target_lock.spriteName = "lock_2";
-		ui.sprite_effect_lock.spriteName = "lock_2";
+		ui.sprite_target_lock.spriteName = button_unlock;
+		ui.sprite_effect_lock.spriteName = button_unlock;
 		ui.label_settingtip.text = MLString.Text_SettingTitle;
 		GenericHelper.NGUIOnClickSound(ui.btn_consume.gameObject, delegate
 		{
@@ -391,9 +391,9 @@ public class StateEquipWash : StateEquipTab
 				ui.btn_washsave.GetComponent<Collider>().enabled = false;
 				ui.btn_wash.GetComponent<Collider>().enabled = false;
 				ui.btn_washsetting.GetComponent<Collider>().enabled = false;
-				saveBtnBg.spriteName = "new_all_zr_ann2";
-				setBtnBg.spriteName = "new_all_zr_ann2";
-				washBtnBg.spriteName = "new_all_zr_ann2";
+				saveBtnBg.spriteName = button_gray;
+				setBtnBg.spriteName = button_gray;
+				washBtnBg.spriteName = button_gray;
 				ui.pgo_wash.SetActive(value: false);
 				return;
 			}
@@ -442,7 +442,7 @@ public class StateEquipWash : StateEquipTab
 			hasWashinfo = true;
 			ui.btn_washsave.GetComponent<Collider>().enabled = true;
 			ui.btn_wash.GetComponent<Collider>().enabled = true;
-			saveBtnBg.spriteName = "new_all_zr_ann1";
+			saveBtnBg.spriteName = button_green;
 			// Stored values are hundredths of a percent, rounded to one decimal place: 1234
 			// becomes 12.3 and shows as "+12.3%".
 			float washPercent = shownWashValue / 100f;
@@ -487,7 +487,7 @@ public class StateEquipWash : StateEquipTab
 				ui.label_effect_attribute.text = MLString.washequip_no_tmp;
 				hasWashinfo = false;
 				ui.btn_washsave.GetComponent<Collider>().enabled = false;
-				saveBtnBg.spriteName = "new_all_zr_ann2";
+				saveBtnBg.spriteName = button_gray;
 			}
 		}
 		else
@@ -499,9 +499,9 @@ public class StateEquipWash : StateEquipTab
 			ui.btn_washsave.GetComponent<Collider>().enabled = false;
 			ui.btn_wash.GetComponent<Collider>().enabled = false;
 			ui.btn_washsetting.GetComponent<Collider>().enabled = false;
-			saveBtnBg.spriteName = "new_all_zr_ann2";
-			setBtnBg.spriteName = "new_all_zr_ann2";
-			washBtnBg.spriteName = "new_all_zr_ann2";
+			saveBtnBg.spriteName = button_gray;
+			setBtnBg.spriteName = button_gray;
+			washBtnBg.spriteName = button_gray;
 		}
 	}
 

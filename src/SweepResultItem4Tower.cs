@@ -69,7 +69,7 @@ public class SweepResultItem4Tower : MonoBehaviour
 		int count = rewardInfo.detaillist.Count;
 		// Ceiling division into bars of six icons. For example, 13 rewards give (13 + 5) / 6 = 3
 		// bars.
-		this.mItemObjCount = (count + 6 - 1) / 6;
+		this.mItemObjCount = (count + mItemBarMaxCount - 1) / mItemBarMaxCount;
 		// Even with no rewards, one bar stays, so the row can show its no-reward label.
 		this.mItemObjCount = Mathf.Max(this.mItemObjCount, 1);
 		this.mObj_Icon = GenericHelper.FindChildByName(base.gameObject, "Obj_Icon", false);
@@ -112,7 +112,7 @@ public class SweepResultItem4Tower : MonoBehaviour
 		// filled in below.
 		for (int i = 1; i < 7; i++)
 		{
-			GenericHelper.FindChildByName(this.mObj_Icon, "Obj_Icon_" + i, false).SetActive(false);
+			GenericHelper.FindChildByName(this.mObj_Icon, IconPrefix + i, false).SetActive(false);
 		}
 		List<Card2pb.RandRewardDetail> detaillist = this.mRewardInfo.detaillist;
 		int count = detaillist.Count;
@@ -137,10 +137,10 @@ public class SweepResultItem4Tower : MonoBehaviour
 			Card2pb.RandRewardDetail detail = detaillist[k];
 			// Reward k goes to bar k / 6, slot (k mod 6) + 1. For example, reward 7 lands in bar
 			// 1, slot 2.
-			int barIndex = k / 6;
+			int barIndex = k / mItemBarMaxCount;
 			GameObject parent = this.mItemBarObjList[barIndex];
 			GameObject slot = null;
-			slot = GenericHelper.FindChildByName(parent, "Obj_Icon_" + (k - barIndex * 6 + 1), true);
+			slot = GenericHelper.FindChildByName(parent, IconPrefix + (k - barIndex * mItemBarMaxCount + 1), true);
 			GameObject iconObject = GenericHelper.FindChildByName(slot, "icon", true);
 			Icons icons = Icons.Get(iconObject);
 			RewardInfo iconInfo = new RewardInfo(detail);
