@@ -42,7 +42,7 @@ public class UserDataUpdater : MonoBehaviour
 			this.m_reupdateTimer -= Time.deltaTime;
 			if (this.m_reupdateTimer < 0f)
 			{
-				this.m_reupdateTimer = 3f;
+				this.m_reupdateTimer = REUPDATE_TIME;
 				// The refresh request is sent only when the game-reset countdown has reached 0 or
 				// below; the timer is reset either way.
 				if (GameRuntimeData.userinfo.daojishi <= 0)
