@@ -36,7 +36,7 @@ public class StateLoadingCheckData : SceneState
     /// Starts equal to TIPS_SWITCH_TIME so the first tip shows on the first download frame rather
     /// than after six seconds.
     /// </summary>
-    private float m_tipsTimeDelta = 6f;
+    private float m_tipsTimeDelta = TIPS_SWITCH_TIME;
     private const float TIPS_SWITCH_TIME = 6f;
     private int totalBytes;
     private int deltaBytes;

@@ -295,7 +295,7 @@ public class StateTeam : SceneState
     {
         int total = 0;
         // Only grid cells 0..8 count. The preview in cell 9 is excluded.
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < NineGridCount; i++)
         {
             if (points[i].heroModel != null && points[i].heroModel.model != null)
             {

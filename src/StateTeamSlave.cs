@@ -19,10 +19,10 @@ public class StateTeamSlave : SceneState
 
     PVPFormationIcon m_selectCardIcon;
 
-    PVPFormationIcon[] slaves = new PVPFormationIcon[5];
-    UILabel[] slaveSkills = new UILabel[5];
-    UILabel[] mainStates = new UILabel[5];
-    UILabel[] slaveStates = new UILabel[5];
+    PVPFormationIcon[] slaves = new PVPFormationIcon[TEAMMAX];
+    UILabel[] slaveSkills = new UILabel[TEAMMAX];
+    UILabel[] mainStates = new UILabel[TEAMMAX];
+    UILabel[] slaveStates = new UILabel[TEAMMAX];
 
     public StateTeamSlave()
         : base()
@@ -184,7 +184,7 @@ public class StateTeamSlave : SceneState
 
         GameObject frame = GenericHelper.FindChildByName(ui.gameObject, "mainframeGO"); ;
 
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= TEAMMAX; i++)
         {
             Transform tr = frame.transform.Find("frame_" + i);
             mSlots.Add(tr);
@@ -227,7 +227,7 @@ public class StateTeamSlave : SceneState
         
         GameObject frame = GenericHelper.FindChildByName(ui.gameObject, "slaveframeGO"); 
 
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= TEAMMAX; i++)
         {
             Transform tr = frame.transform.Find("frame_" + i);
             mSlaveSlots.Add(tr);

@@ -373,8 +373,8 @@ public class StateTower : SceneState
 	
 	void OnSweep (GameObject go)
 	{
-		int ret = Mathf.Max (7000000, GameRuntimeData.userinfo.farm_exp);
-		int stage = Mathf.Max (7000000, GameRuntimeData.userinfo.farm_level);
+		int ret = Mathf.Max (defaultStageId, GameRuntimeData.userinfo.farm_exp);
+		int stage = Mathf.Max (defaultStageId, GameRuntimeData.userinfo.farm_level);
 
 		// When the last cleared stage equals the current floor there is nothing below to sweep.
 		if (ret == stage) {
@@ -389,7 +389,7 @@ public class StateTower : SceneState
 	
 	void OnBattle (GameObject go)
 	{
-		int ret = Mathf.Max (7000000, GameRuntimeData.userinfo.farm_exp);
+		int ret = Mathf.Max (defaultStageId, GameRuntimeData.userinfo.farm_exp);
 		// Attack targets the floor after the last cleared one; if none exists the player is at the
 		// top.
 		StoryStage stage = GameInfoDatabase.FindStage (ret+1); //已经打探过了
@@ -713,7 +713,7 @@ public class StateTower : SceneState
 		List<EnemyInfo> infos = new List<EnemyInfo>();
 		List<int> loaded = new List<int>();
 		// Same next-floor lookup as GetNext; at the top floor the last stage is shown again.
-		int stageId = Mathf.Max (7000000, GameRuntimeData.userinfo.farm_exp);
+		int stageId = Mathf.Max (defaultStageId, GameRuntimeData.userinfo.farm_exp);
 		StoryStage stage = GameInfoDatabase.FindStage (stageId+1);
 		if (null == stage) { //当前关卡为最高级
 			stage = GameInfoDatabase.FindStage (stageId);
