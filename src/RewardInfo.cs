@@ -823,7 +823,7 @@ public class RewardItem : MonoBehaviour
 
         // Type 7 shows a count of 1 unless Multicard is set, so Multicard has to be assigned
         // before this call.
-        if (detail.type == 7)
+        if (detail.type == (int)RewardType.Card)
         {
             if (!Multicard)
             {
@@ -842,12 +842,12 @@ public class RewardItem : MonoBehaviour
         Equip equipData = new Equip();
         // These lookups assume the id exists in the catalogue; the name() call is made on the
         // result without a null check.
-        if (detail.type == 6)
+        if (detail.type == (int)RewardType.Item)
         {
             item = GameInfoDatabase.FindItem(detail.object_id);
             nameLab.text = item.name();
         }
-        if (detail.type == 17)
+        if (detail.type == (int)RewardType.Equip)
         {
             equipData = GameInfoDatabase.FindEquip(detail.object_id);
             nameLab.text = equipData.name();
@@ -858,7 +858,7 @@ public class RewardItem : MonoBehaviour
             else if(equipData.color == 5)
                 Gloworangeobj.SetActive(true);
         }
-        if (detail.type == 7)
+        if (detail.type == (int)RewardType.Card)
         {
             Card cardData = new Card();
             cardData = GameInfoDatabase.FindCard(detail.object_id);
@@ -868,20 +868,20 @@ public class RewardItem : MonoBehaviour
             // here.
             FXSLevelCard.SetActive((cardData.growth.CompareTo("A") == 0) || (cardData.growth.CompareTo("S") == 0));
         }
-        if (detail.type == 10)
+        if (detail.type == (int)RewardType.CardPart)
         {
             Card cardData = new Card();
             cardData = GameInfoDatabase.FindCard(detail.object_id);
             nameLab.text = cardData.name();
             FXSLevelCard.SetActive((cardData.growth.CompareTo("A") == 0) || (cardData.growth.CompareTo("S") == 0));
         }
-        if (detail.type == 16)
+        if (detail.type == (int)RewardType.Rune)
         {
             Rune runeData = new Rune();
             runeData = GameInfoDatabase.FindRune(detail.object_id);
             nameLab.text = runeData.name();
         }
-        if (detail.type == 26)
+        if (detail.type == (int)RewardType.SupremeFragment)
         {
             nameLab.text = MLString.Ballon_StongName;
         }

@@ -149,7 +149,7 @@ public class State7day : SceneState
         // list throws here, unlike InitItem, which returns.
         List<RandRewardDetail> list = RewardUtils.Convert(opt.reward_info[6].reward);
         RandRewardDetail detail = list[0];
-        if(detail.type == 7)
+        if(detail.type == (int)RewardType.Card)
         {
             Card card = GameInfoDatabase.FindCard(detail.object_id);
             // Any earlier setHero or animation coroutine is stopped first so two model loads
@@ -193,7 +193,7 @@ public class State7day : SceneState
         {
             // Only a day-seven reward of type 7 opens the hero panel on click. Every other reward
             // shows a tip while it is held down.
-            if (day == 6 && reward[0].type == 7)
+            if (day == 6 && reward[0].type == (int)RewardType.Card)
             {
                 GenericHelper.NGUIOnClickSound(go_image, On7dayreward);
             }
@@ -441,7 +441,7 @@ public class State7day : SceneState
                 {
                     List<RandRewardDetail> reward = RewardUtils.Convert(opt.reward_info[6].reward);
                     RandRewardDetail detail = reward[0];
-                    if(detail.type == 7)
+                    if(detail.type == (int)RewardType.Card)
                     {
                         // A day-seven hero switches to the StateGetCard page instead of the reward
                         // popup. If the parent or that child is missing, nothing is shown, but

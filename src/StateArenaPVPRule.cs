@@ -249,7 +249,7 @@ public class StateArenaPvpRule : SceneState
 
                 // Reward types 1 and 2 are drawn without the normal rim sprite.
                 GameObject tmp = GenericHelper.FindChildByName(node, "sprite_rim_normal",true);
-                if (rewards[index].type == 1 || rewards[index].type == 2)
+                if (rewards[index].type == (int)RewardType.Gold || rewards[index].type == (int)RewardType.Gem)
                 {
                     tmp.SetActive(false);
                 }

@@ -41,7 +41,7 @@ public class StateGetCard : SceneState
 
         mRandRewardDetail.object_id = card.id;
         // 7 is the card reward type that ShowRewardItems and OwnCard test for.
-        mRandRewardDetail.type = 7;
+        mRandRewardDetail.type = (int)RewardType.Card;
         mRewardDetailList.Add(mRandRewardDetail);
         mState = RewardState.start;
         mOneCard = card;
@@ -753,7 +753,7 @@ public class StateGetCard : SceneState
             IsNewBg = false;
             IsSkipHeroBg = false;
             DestroyCardView();
-            if (mRewardDetailList[i].type == 7)
+            if (mRewardDetailList[i].type == (int)RewardType.Card)
             {
                 Card2pb.UserCard mUserCard = null;
                 Card2pb.Card mCard = null;
@@ -1148,7 +1148,7 @@ public class StateGetCard : SceneState
     void OwnCard(Card2pb.RandRewardDetail detail)
     {
         owncard = false;
-        if (detail.type == 7)
+        if (detail.type == (int)RewardType.Card)
         {
             // A card reward with object_num greater than 1 counts as already owned; every other
             // reward type resets the flag to false.

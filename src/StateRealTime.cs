@@ -1209,7 +1209,7 @@ public class StateRealTime : SceneState
                     rewardIcon.Init(randrewardlist[temp]);
                     // Type 7 rewards get no count text; every other type shows object_num as its
                     // tip text.
-                    if (randrewardlist[temp].type != 7)
+                    if (randrewardlist[temp].type != (int)RewardType.Card)
                     {
                         rewardIcon.TipText = randrewardlist[temp].object_num.ToString();
                     }

@@ -841,7 +841,7 @@ public class StateScoreRing : SceneState
                 RewardInfoItem = new RewardInfo(list[0]);
                 // Reward type 7 is shown as a hero card, looked up by object_id. Any other type
                 // shows the item icon and a press-and-hold tip.
-                if (list[0].type == 7)
+                if (list[0].type == (int)RewardType.Card)
                 {
                     goPicHero.SetActive(true);
                     goPicItem.SetActive(false);

@@ -3000,11 +3000,11 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
         growth = GameRuntimeData.userinfo.growth;
         Growdetaillist = RewardUtils.Convert(growth.reward[Growthpositon]);
 
-        RandRewardDetail randrewardherodetail = Growdetaillist.Find(x => x.type == 7);
+        RandRewardDetail randrewardherodetail = Growdetaillist.Find(x => x.type == (int)RewardType.Card);
 
         if (randrewardherodetail == null)
         {
-            randrewardherodetail = Growdetaillist.Find(x => x.type == 10);
+            randrewardherodetail = Growdetaillist.Find(x => x.type == (int)RewardType.CardPart);
         }
 
         var herodetail = randrewardherodetail == null ? null : GameInfoDatabase.FindCard(randrewardherodetail.object_id);
@@ -3038,7 +3038,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.TipText = detail.object_num.ToString();
                     // Type 7 entries open the hero introduction panel on click. All other entries
                     // show a press-tooltip.
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_0, OnShowRewardCardInfo);
                     }
@@ -3054,7 +3054,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_1.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_1, OnShowRewardCardInfo);
                     }
@@ -3071,7 +3071,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_2.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_2, OnShowRewardCardInfo);
                     }
@@ -3088,7 +3088,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_3.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_3, OnShowRewardCardInfo);
                     }
@@ -3105,7 +3105,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_4.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_4, OnShowRewardCardInfo);
                     }
@@ -3121,7 +3121,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.Init(detail);
                     icon.EnableCollider();
                     ui.pgo_growthreward_5.gameObject.SetActive(true);
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_5, OnShowRewardCardInfo);
                     }

@@ -652,11 +652,11 @@ public class StateTreasureEntry : SceneState
             {
                 // Detail type 6 fills the coin column and type 1 the money column; other types are
                 // ignored.
-                if (detail.type == 6)
+                if (detail.type == (int)RewardType.Item)
                 {
                     ui.label_rule_moshi_number.text = detail.object_num.ToString();
                 }
-                else if (detail.type == 1)
+                else if (detail.type == (int)RewardType.Gold)
                 {
                     ui.label_rule_jinbi_number.text = detail.object_num.ToString();
                 }
@@ -706,11 +706,11 @@ public class StateTreasureEntry : SceneState
 
                 foreach (Card2pb.RandRewardDetail detail in reward_details)
                 {
-                    if (detail.type == 6)
+                    if (detail.type == (int)RewardType.Item)
                     {
                         coinss.text = detail.object_num.ToString();
                     }
-                    else if (detail.type == 1)
+                    else if (detail.type == (int)RewardType.Gold)
                     {
                         moneyss.text = detail.object_num.ToString();
                     }

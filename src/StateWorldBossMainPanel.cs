@@ -441,7 +441,7 @@ public class StateWorldBossMainPanel : SceneState
             else if (rewardinfo != null && rewardinfo.Count > 0)
             {
                 RewardInfoItem = new RewardInfo(rewardinfo[0]);
-                if (rewardinfo[0].type == 7)
+                if (rewardinfo[0].type == (int)RewardType.Card)
                 {
                     pgo_pic_hero.SetActive(true);
                     pgo_pic_item.SetActive(false);

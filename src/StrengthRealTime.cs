@@ -1057,7 +1057,7 @@ public class StrengthRealTime : SceneState{
 					if (iconshow != null)
 					{
 						iconshow.Init(rewardlist[mindex]);
-						if(rewardlist[mindex].type!= 7)
+						if(rewardlist[mindex].type!= (int)RewardType.Card)
 						{
 							iconshow.TipText = rewardlist[mindex].object_num.ToString();
 						}

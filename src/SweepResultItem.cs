@@ -235,7 +235,7 @@ public class SweepResultItem : MonoBehaviour
     {
         if (detail != null)
         {
-            if (detail.type == 17)
+            if (detail.type == (int)RewardType.Equip)
             {
                 foreach (Lineup up in GameRuntimeData.userinfo.storyline)
                 {
@@ -247,7 +247,7 @@ public class SweepResultItem : MonoBehaviour
                     }
                 }
             }
-            else if (detail.type == 16)
+            else if (detail.type == (int)RewardType.Rune)
             {
                 foreach (Lineup up in GameRuntimeData.userinfo.storyline)
                 {

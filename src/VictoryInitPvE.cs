@@ -62,7 +62,7 @@ public class VictoryInitPvE : SceneState
                 int mateiralcount = 0;
                 for (int i = 0; i < BattleManager.share.getRewardDetails.Count; i++)
                 {
-                    if (BattleManager.share.getRewardDetails[i].type == 16)
+                    if (BattleManager.share.getRewardDetails[i].type == (int)RewardType.Rune)
                     {
                         mateiralcount += BattleManager.share.getRewardDetails[i].object_num;
                     }
@@ -88,7 +88,7 @@ public class VictoryInitPvE : SceneState
                 bool hasGem = false;
                 for (int i = 0; i < BattleManager.share.getRewardDetails.Count; i++)
                 {
-                    if (BattleManager.share.getRewardDetails[i].type == 10)
+                    if (BattleManager.share.getRewardDetails[i].type == (int)RewardType.CardPart)
                     {
                         hasGem = true;
                         break;
@@ -281,7 +281,7 @@ public class VictoryInitPvE : SceneState
         if (list == null) return false;
         foreach (var item in list)
         {
-            if (item.type == 7 && item.object_num > 0) return true;
+            if (item.type == (int)RewardType.Card && item.object_num > 0) return true;
         }
         return false;
 
