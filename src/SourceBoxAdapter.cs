@@ -761,9 +761,9 @@ public class SourceBoxAdapter : MonoBehaviour
 			// dropped only while their hard-mode lock holds, and any other stage only when IsLock
 			// is set.
 			if (removeItem.StoryStage.is_challenge == 2 || 
-				removeItem.StoryStage.is_challenge == 11 || 
-				(removeItem.StoryStage.is_challenge == 9 && IsHardChallengeLock(removeItem)) ||
-				(removeItem.StoryStage.is_challenge == 10 && IsVeryHardChallengeLock(removeItem)) || 
+				removeItem.StoryStage.is_challenge == (int)ChallengeType.Ysera || 
+				(removeItem.StoryStage.is_challenge == (int)ChallengeType.HardModel && IsHardChallengeLock(removeItem)) ||
+				(removeItem.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel && IsVeryHardChallengeLock(removeItem)) || 
 				removeItem.IsLock)
 			{
 				removeItems.Add(removeItem);
@@ -798,7 +798,7 @@ public class SourceBoxAdapter : MonoBehaviour
 		foreach (var removeItem in infoList)
 		{
 			if (removeItem.StoryStage.is_challenge == 2 || 
-			    removeItem.StoryStage.is_challenge == 11)
+			    removeItem.StoryStage.is_challenge == (int)ChallengeType.Ysera)
 			{
 				removeItems.Add(removeItem);
 			}
@@ -880,7 +880,7 @@ public class SourceBoxAdapter : MonoBehaviour
 		var ss = stageInfo.StoryStage;
 		if (ss == null) return true;
 		
-		if (ss.is_challenge != 9) return false;
+		if (ss.is_challenge != (int)ChallengeType.HardModel) return false;
 		
 		var isUnlockInfo3 = false;
 		var unlockStoryInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(StateStageSelect.unlockhardstory_id);
@@ -907,7 +907,7 @@ public class SourceBoxAdapter : MonoBehaviour
 		var ss = stageInfo.StoryStage;
 		if (ss == null) return true;
 		
-		if (ss.is_challenge != 10) return false;
+		if (ss.is_challenge != (int)ChallengeType.VeryHardModel) return false;
 		
 		var isUnlockInfo3 = false;
 		var unlockStoryInfo2 = GameRuntimeData.StoryInfo.GetStageInfo(StateStageSelect.unlockveryhardstory_id);
@@ -948,11 +948,11 @@ public class SourceBoxAdapter : MonoBehaviour
 			{
 				xIsLock = IsActiveChallengeLock(x);
 			}
-			else if(x.StoryStage.is_challenge == 9)
+			else if(x.StoryStage.is_challenge == (int)ChallengeType.HardModel)
 			{
 				xIsLock = IsHardChallengeLock(x);
 			}
-			else if(x.StoryStage.is_challenge == 10)
+			else if(x.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
 			{
 				xIsLock = IsVeryHardChallengeLock(x);
 			}
@@ -965,11 +965,11 @@ public class SourceBoxAdapter : MonoBehaviour
 			{
 				yIsLock = IsActiveChallengeLock(y);
 			}
-			else if(y.StoryStage.is_challenge == 9)
+			else if(y.StoryStage.is_challenge == (int)ChallengeType.HardModel)
 			{
 				yIsLock = IsHardChallengeLock(y);
 			}
-			else if(y.StoryStage.is_challenge == 10)
+			else if(y.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
 			{
 				yIsLock = IsVeryHardChallengeLock(y);
 			}

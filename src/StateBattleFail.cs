@@ -1243,9 +1243,9 @@ public class StateBattleFail : SceneState
     void OnBtnFightAgain(GameObject go)
     {
         StageInfo battleInfo = GameRuntimeData.StoryInfo.GetStageInfo(GameRuntimeData.currentStage);
-		if (battleInfo.StoryStage.is_challenge == 10){
+		if (battleInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel){
 
-		} else if(battleInfo.StoryStage.is_challenge == 9){
+		} else if(battleInfo.StoryStage.is_challenge == (int)ChallengeType.HardModel){
             Card2pb.ZhiXian zhixian = GameRuntimeData.FindUserZhiXian(battleInfo.StoryStage.chapter_id, battleInfo.StoryStage.stage_id);
             if (battleInfo.StoryStage.challenge_time - (zhixian != null ? zhixian.times : 0) < 1) {
                 return;

@@ -1310,7 +1310,7 @@ public class StateBattleMain : SceneState
 	{
 		// battle_type 2 together with is_challenge 8 marks this stage mode; the same pair is
 		// tested again in ToStateBattleFinish to skip the win dialog.
-		bool relayMode = ((storyStage.battle_type == 2) && (storyStage.is_challenge == 8));
+		bool relayMode = ((storyStage.battle_type == 2) && (storyStage.is_challenge == (int)ChallengeType.Relay));
 		// Returning true for this mode keeps UpdateRandomBuff from also running the real-time
 		// spawner in the same frame.
 		if (relayMode == false) return false;
@@ -1552,7 +1552,7 @@ public class StateBattleMain : SceneState
 					yield break;
 				}
 			}
-			if (storyStage != null && storyStage.battle_type == 2 && storyStage.is_challenge == 8)
+			if (storyStage != null && storyStage.battle_type == 2 && storyStage.is_challenge == (int)ChallengeType.Relay)
 			{
 				// 黄金歼灭战胜利，特殊处理
 				StateBattleManager.share.ToBattleVictory();

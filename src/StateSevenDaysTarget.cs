@@ -886,11 +886,11 @@ public class StateSevenDaysTarget : SceneState
 
                         // is_challenge 9 and 10 mark the two harder stage difficulties. Their
                         // label uses a fixed difficulty suffix in place of the stage name.
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_01.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_01.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -1017,11 +1017,11 @@ public class StateSevenDaysTarget : SceneState
                         Card2pb.StoryStage mstage = GameInfoDatabase.FindStage(mseven.condition[1].value);
                         curinfo = GameRuntimeData.StoryInfo.GetStageInfo(mseven.condition[1].value);
 
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_02.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_02.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -1158,11 +1158,11 @@ public class StateSevenDaysTarget : SceneState
                         hardstageid = mseven.condition[2].value;
                         Card2pb.StoryStage mstage = GameInfoDatabase.FindStage(mseven.condition[2].value);
                         curinfo = GameRuntimeData.StoryInfo.GetStageInfo(mseven.condition[2].value);
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_03.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_03.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -2409,7 +2409,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                 StageInfo info = GameRuntimeData.StoryInfo.GetStageInfo(currentstageid);
                 // Hard stages open the hard list at that stage when its own condition is met.
                 // Otherwise the list opens at its start if hard mode is unlocked.
-                if (info.StoryStage.is_challenge == 9)
+                if (info.StoryStage.is_challenge == (int)ChallengeType.HardModel)
                 {
                     unlock = UnlockHelper.HardStoryCondition(currentstageid);
                     if (unlock)
@@ -2612,11 +2612,11 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                 StageInfo mInfo = GameRuntimeData.StoryInfo.GetStageInfo(currentstageid);
                 str = string.Format(MLString.seventargetchuangguan, mInfo.StoryStage.prefix_name());
 
-                if (mInfo.StoryStage.is_challenge == 9)
+                if (mInfo.StoryStage.is_challenge == (int)ChallengeType.HardModel)
                 {
                     str = string.Format("{0}{1}", str, MLString.HardModel);
                 }
-                else if (mInfo.StoryStage.is_challenge == 10)
+                else if (mInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
                 {
                     str = string.Format("{0}{1}", str, MLString.VeryHardModel1);
                 }
