@@ -274,9 +274,9 @@ public class StateBattlePrepare : StateFormat
                     List<Lineup> luo = GameRuntimeData.userinfo.mineline1;
                     // Line ids 14 and 15 pick mineline2 and mineline3. Any other id falls back to
                     // mineline1. The miner entry for the current group is skipped.
-                    if (line.line_id == 14)
+                    if (line.line_id == (int)GroupType.group_mine_2)
                         luo = GameRuntimeData.userinfo.mineline2;
-                    else if (line.line_id == 15)
+                    else if (line.line_id == (int)GroupType.group_mine_3)
                         luo = GameRuntimeData.userinfo.mineline3;
 
                     if (luo == null)
