@@ -1520,7 +1520,7 @@ public class StateUnionHall:SceneState
 	{
 		// Only the Master may hand over the top rank. mOwnInfo is the player's own row found in
 		// InitUI.
-		if(mOwnInfo.job != 1)
+		if(mOwnInfo.job != (int)UserJob.Master)
 		{
 		   return;
 		}
@@ -1531,7 +1531,7 @@ public class StateUnionHall:SceneState
 		   return;
 		}
 
-		if(uit.info.job != 2)
+		if(uit.info.job != (int)UserJob.SubMaster)
 		{
 			isPopUp = true;
 			TopbarPanel.PopupTip(string.Empty, MLString.union_Changejobfail_1, closePopUp);
@@ -1552,7 +1552,7 @@ public class StateUnionHall:SceneState
 		    return;
 		}
 
-		if(mOwnInfo.job == 2)
+		if(mOwnInfo.job == (int)UserJob.SubMaster)
 		{
 			isPopUp = true;
 			TopbarPanel.PopupTip(string.Empty, MLString.unionSamePosChangeFail, closePopUp);
@@ -1583,7 +1583,7 @@ public class StateUnionHall:SceneState
 		   return;
 		}
 
-		if(uit.info.job == 1)
+		if(uit.info.job == (int)UserJob.Master)
 		{
 		   isPopUp = true;
 		   TopbarPanel.PopupTip(string.Empty, MLString.union_Changejobfail_2, closePopUp);
@@ -1608,7 +1608,7 @@ public class StateUnionHall:SceneState
 		   return;
 		}
 
-		if(uit.info.job == 1)
+		if(uit.info.job == (int)UserJob.Master)
 		{
 		    isPopUp = true;
 		   TopbarPanel.PopupTip(string.Empty, MLString.union_Changejobfail_2, closePopUp);
@@ -1626,7 +1626,7 @@ public class StateUnionHall:SceneState
 		   return;
 		}
 		
-		if(uit.info.job == 1)
+		if(uit.info.job == (int)UserJob.Master)
 		{
 			isPopUp = true;
 		   TopbarPanel.PopupTip(string.Empty, MLString.union_Changejobfail_2, closePopUp);
@@ -1660,9 +1660,9 @@ public class StateUnionHall:SceneState
 
 		// Only a SubMaster can be raised to Master, and only after a confirmation dialog. Any
 		// other target gets a tip instead of a request.
-		if(job == 1)
+		if(job == (int)UserJob.Master)
 		{
-			if(item.info.job == 2)
+			if(item.info.job == (int)UserJob.SubMaster)
 		    {
 				//only swap master and 其他副团长
 				 string querStr = string.Format(MLString.union_changejob_askchairman,item.info.nickname);
@@ -2620,7 +2620,7 @@ public class StateUnionHall:SceneState
 			bool canbtnable = false;
 			// Only job 1 and 2 get a working upgrade button. Everyone else gets a grey button that
 			// explains there is no permission.
-			if(mOwnInfo.job == 1 || mOwnInfo.job == 2)
+			if(mOwnInfo.job == (int)UserJob.Master || mOwnInfo.job == (int)UserJob.SubMaster)
 			{
 			  canbtnable = true;
 			}
