@@ -123,7 +123,7 @@ public class State7day : SceneState
         for (int i = 0; i < 7; i++)
         {
             InitItem(Items[i],i);
-            if(opt.reward_info[i].status == 1)
+            if(opt.reward_info[i].status == (int)HuodongItem.ReceiveStatus.Receivable)
             {
                 canget = true;
             }
@@ -241,7 +241,7 @@ public class State7day : SceneState
         }
         // A status of 0 greys out the day with the mask. UpdateUi treats only 1 as claimable, so
         // any other status leaves the day unmasked and not claimable.
-        if (opt.reward_info[day].status == 0)
+        if (opt.reward_info[day].status == (int)HuodongItem.ReceiveStatus.Received)
         {
             go_mask.SetActive(true);
         }
@@ -418,7 +418,7 @@ public class State7day : SceneState
         int day = -1;
         for (int i = 0; i < 7; i++)
         {
-            if (opt.reward_info[i].status == 1)
+            if (opt.reward_info[i].status == (int)HuodongItem.ReceiveStatus.Receivable)
             {
                 day = i;
                 break;
@@ -436,7 +436,7 @@ public class State7day : SceneState
             {
                 // The local status is set to 0 at once, so UpdateUi masks the day and recomputes
                 // canget without a new fetch.
-                opt.reward_info[day].status = 0;
+                opt.reward_info[day].status = (int)HuodongItem.ReceiveStatus.Received;
                 if (day == 6 )
                 {
                     List<RandRewardDetail> reward = RewardUtils.Convert(opt.reward_info[6].reward);
@@ -490,7 +490,7 @@ public class State7day : SceneState
             return false;
         foreach (var item in opt.reward_info)
         { 
-            if (item.status == 1)
+            if (item.status == (int)HuodongItem.ReceiveStatus.Receivable)
                 return true;            
         }
         return false; 

@@ -151,7 +151,7 @@ public class WidgetStateOnlineReward : WidgetState
             List<Card2pb.RewardInfo> rewards = curOperation.reward_info;
             // Status 0 is treated as already claimed: the entry is hidden when every reward has
             // status 0. An empty reward list also hides it, since 0 equals 0.
-            List<Card2pb.RewardInfo> AllIsGetReward = rewards.FindAll(s => s.status == 0);
+            List<Card2pb.RewardInfo> AllIsGetReward = rewards.FindAll(s => s.status == (int)HuodongItem.ReceiveStatus.Received);
             if (AllIsGetReward != null)
             {
                 if (AllIsGetReward.Count == rewards.Count)
@@ -197,7 +197,7 @@ public class WidgetStateOnlineReward : WidgetState
             List<Card2pb.RewardInfo> rewards = curOperation.reward_info;
             // Status 1 can be claimed at once; status 2 waits until current_times + times. For
             // example, 1000 + 600 can be claimed from server time 1600.
-            Card2pb.RewardInfo reward = rewards.Find(s => s.status == 1);
+            Card2pb.RewardInfo reward = rewards.Find(s => s.status == (int)HuodongItem.ReceiveStatus.Receivable);
             if (reward != null)
             {
                 str = MLString.onlineRewardGet;
@@ -262,7 +262,7 @@ public class WidgetStateOnlineReward : WidgetState
         if (curOperation != null)
         {
             List<Card2pb.RewardInfo> rewards = curOperation.reward_info;
-            Card2pb.RewardInfo reward = rewards.Find(s => s.status == 1);
+            Card2pb.RewardInfo reward = rewards.Find(s => s.status == (int)HuodongItem.ReceiveStatus.Receivable);
             if (reward != null)
             {
                 GetReward(reward);
