@@ -422,7 +422,7 @@ public class WidgetStateHuodong : WidgetState
         List<Operation> opers = new List<Operation>();
         // Operations of types 99 and 12 are left out, along with any whose is_show is not 1. Null
         // entries are filtered out as well.
-        opers = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.type != 99 && o.type != 12 && o.is_show == 1);  // 默认值0, 显示活动为1
+        opers = GameRuntimeData.userinfo.operations.FindAll(o => o != null && o.type != (int)HuodongType.Other && o.type != (int)HuodongType.RechargeItem && o.is_show == 1);  // 默认值0, 显示活动为1
         return opers;
     } 
     public static Operation FindOperationById(int id)
