@@ -314,19 +314,19 @@ public class StateEquipEnchase : StateEquipTab
         //新手引导选中装备
         if (GuideManager.Share.GetCurrentGuide() == GuideType.Guide_Inlay_ClickEquip)
         {
-            if (mUserEquipData.jewel_1 == 0)
+            if (mUserEquipData.jewel_1 == (int)JewelType.NoJewel)
             {
                 currentslot = slot1;
             }
-            else if (mUserEquipData.jewel_2 == 0)
+            else if (mUserEquipData.jewel_2 == (int)JewelType.NoJewel)
             {
                 currentslot = slot2;
             }
-            else if (mUserEquipData.jewel_3 == 0)
+            else if (mUserEquipData.jewel_3 == (int)JewelType.NoJewel)
             {
                 currentslot = slot3;
             }
-            else if (mUserEquipData.jewel_4 == 0)
+            else if (mUserEquipData.jewel_4 == (int)JewelType.NoJewel)
             {
                 currentslot = slot4;
             }
@@ -471,28 +471,28 @@ public class StateEquipEnchase : StateEquipTab
 
         if (go.Equals(slot1.gameObject))
         {
-            if (mUserEquipData.jewel_1 == 0)
+            if (mUserEquipData.jewel_1 == (int)JewelType.NoJewel)
                 GotoEnchancePanel();
             else
                 GotoUpgradePanel(null);
         }
         else if (go.Equals(slot2.gameObject))
         {
-            if (mUserEquipData.jewel_2 == 0)
+            if (mUserEquipData.jewel_2 == (int)JewelType.NoJewel)
                 GotoEnchancePanel();
             else
                 GotoUpgradePanel(null);
         }
         else if (go.Equals(slot3.gameObject))
         {
-            if (mUserEquipData.jewel_3 == 0)
+            if (mUserEquipData.jewel_3 == (int)JewelType.NoJewel)
                 GotoEnchancePanel();
             else
                 GotoUpgradePanel(null);
         }
         else if (go.Equals(slot4.gameObject))
         {
-            if (mUserEquipData.jewel_4 == 0)
+            if (mUserEquipData.jewel_4 == (int)JewelType.NoJewel)
                 GotoEnchancePanel();
             else
                 GotoUpgradePanel(null);
@@ -523,7 +523,7 @@ public class StateEquipEnchase : StateEquipTab
             // Slot 3 can be picked only after slot 2 is drilled, and slot 4 only after slot 3;
             // otherwise the highlight goes back to the previously selected slot and a tip is
             // shown.
-            if (mUserEquipData.jewel_2 == -1)
+            if (mUserEquipData.jewel_2 == (int)JewelType.NoHole)
             {
                 currentslot.pgo_highlight.gameObject.SetActive(true);
                 MessageBoxMgr.instance.PopTip(string.Empty, MLString.qingyicidakong);
@@ -535,7 +535,7 @@ public class StateEquipEnchase : StateEquipTab
         }
         else if (go.Equals(slot4.gameObject))
         {
-            if (mUserEquipData.jewel_3 == -1)
+            if (mUserEquipData.jewel_3 == (int)JewelType.NoHole)
             {
                 currentslot.pgo_highlight.gameObject.SetActive(true);
                 MessageBoxMgr.instance.PopTip(string.Empty, MLString.qingyicidakong);
@@ -2072,10 +2072,10 @@ public class StateEquipEnchase : StateEquipTab
         {
             return false;
         }
-        if (userEquip.jewel_1 != 0 &&
-            userEquip.jewel_2 != 0 &&
-            userEquip.jewel_3 != 0 &&
-            userEquip.jewel_4 != 0)
+        if (userEquip.jewel_1 != (int)JewelType.NoJewel &&
+            userEquip.jewel_2 != (int)JewelType.NoJewel &&
+            userEquip.jewel_3 != (int)JewelType.NoJewel &&
+            userEquip.jewel_4 != (int)JewelType.NoJewel)
         {
             return false;
         }
