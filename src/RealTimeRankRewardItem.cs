@@ -22,33 +22,33 @@ public class RealTimeRankRewardItem : MonoBehaviour
 	{
 		this.InitUI();
 		List<Card2pb.RandRewardDetail> list = GameInfoDatabase.FindReward(stage.rewardid);
-		GameObject item = GenericHelper.FindChildByName(base.gameObject, "item0", true);
-		GameObject item2 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
-		GameObject item3 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
-		GameObject item4 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
-		GameObject item5 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
+		GameObject slot0 = GenericHelper.FindChildByName(base.gameObject, "item0", true);
+		GameObject slot1 = GenericHelper.FindChildByName(base.gameObject, "item1", true);
+		GameObject slot2 = GenericHelper.FindChildByName(base.gameObject, "item2", true);
+		GameObject slot3 = GenericHelper.FindChildByName(base.gameObject, "item3", true);
+		GameObject slot4 = GenericHelper.FindChildByName(base.gameObject, "item4", true);
 		// Cleared so indices line up with this call's slots; stale rewards from a previous stage
 		// would be shown otherwise.
 		this.infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(item);
-		list2.Add(item2);
-		list2.Add(item3);
-		list2.Add(item4);
-		list2.Add(item5);
-		foreach (GameObject current in list2)
+		List<GameObject> slots = new List<GameObject>();
+		slots.Add(slot0);
+		slots.Add(slot1);
+		slots.Add(slot2);
+		slots.Add(slot3);
+		slots.Add(slot4);
+		foreach (GameObject slot in slots)
 		{
-			current.SetActive(false);
+			slot.SetActive(false);
 		}
 		if (list != null)
 		{
-			int num = 0;
+			int slotIndex = 0;
 			// Five slots only; a sixth reward entry would index past the slot list and throw.
-			foreach (Card2pb.RandRewardDetail current2 in list)
+			foreach (Card2pb.RandRewardDetail detail in list)
 			{
-				UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-				UISprite uISprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
-				RewardInfo rewardInfo = new RewardInfo(current2);
+				UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(slots[slotIndex], "Texture_image", true);
+				UISprite uISprite = GenericHelper.FindChildWidgetByName<UISprite>(slots[slotIndex], "sprite_image", true);
+				RewardInfo rewardInfo = new RewardInfo(detail);
 				if (rewardInfo.ImageIsTexture)
 				{
 					uISprite.gameObject.SetActive(false);
@@ -61,21 +61,21 @@ public class RealTimeRankRewardItem : MonoBehaviour
 					uISprite.spriteName = rewardInfo.ImageName;
 					uISprite.gameObject.SetActive(true);
 				}
-				UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+				UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(slots[slotIndex], "amount", true);
 				this.infollist.Add(rewardInfo);
 				uILabel.text = rewardInfo.ObjectNum.ToString();
 				uILabel.gameObject.SetActive(true);
-				list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-				list2[num].SetActive(true);
-				UIEventListener.Get(list2[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
-				num++;
+				slots[slotIndex].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+				slots[slotIndex].SetActive(true);
+				UIEventListener.Get(slots[slotIndex]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
+				slotIndex++;
 			}
 		}
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
-		uILabel2.gameObject.SetActive(true);
+		UILabel captionLabel = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "Label_mc", true);
+		captionLabel.gameObject.SetActive(true);
 		this.ui.texture_ranknum.gameObject.SetActive(false);
 		// The caption is the stage name; the rankindex argument is not used.
-		uILabel2.text = stage.name();
+		captionLabel.text = stage.name();
 	}
 
 	private void Ontips(GameObject go, bool ispressed)

@@ -40,27 +40,27 @@ public class ScoreRankListItem : MonoBehaviour
 		this.ui.label_score.text = string.Format(MLString.TextJiFenDaDaoJiangli, arena.dan);
 		List<RandRewardDetail> list = GameInfoDatabase.FindReward(arena.reward_id);
 		this.infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(this.ui.pgo_item0);
-		list2.Add(this.ui.pgo_item1);
-		list2.Add(this.ui.pgo_item2);
-		list2.Add(this.ui.pgo_item3);
+		List<GameObject> slots = new List<GameObject>();
+		slots.Add(this.ui.pgo_item0);
+		slots.Add(this.ui.pgo_item1);
+		slots.Add(this.ui.pgo_item2);
+		slots.Add(this.ui.pgo_item3);
 		// All slots are hidden first, so a tier with fewer rewards shows no leftovers from an
 		// earlier tier.
-		foreach (GameObject gameObject in list2)
+		foreach (GameObject slot in slots)
 		{
-			gameObject.SetActive(false);
+			slot.SetActive(false);
 		}
 		if (list != null)
 		{
-			int num = 0;
+			int slotIndex = 0;
 			using (List<RandRewardDetail>.Enumerator enumerator = list.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					RandRewardDetail item = enumerator.Current;
-					UITexture uitexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-					UISprite uisprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
+					UITexture uitexture = GenericHelper.FindChildWidgetByName<UITexture>(slots[slotIndex], "Texture_image", true);
+					UISprite uisprite = GenericHelper.FindChildWidgetByName<UISprite>(slots[slotIndex], "sprite_image", true);
 					uitexture.gameObject.SetActive(false);
 					uisprite.gameObject.SetActive(false);
 					RewardInfo rewardInfo = new RewardInfo(item);
@@ -77,13 +77,13 @@ public class ScoreRankListItem : MonoBehaviour
 					// infollist follows slot order, so index n belongs to pgo_item n. Ontips looks
 					// tips up by that index.
 					this.infollist.Add(rewardInfo);
-					UILabel uilabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+					UILabel uilabel = GenericHelper.FindChildWidgetByName<UILabel>(slots[slotIndex], "amount", true);
 					uilabel.text = rewardInfo.ObjectNum.ToString();
 					uilabel.gameObject.SetActive(true);
-					UIEventListener.Get(list2[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
-					list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-					list2[num].SetActive(true);
-					num++;
+					UIEventListener.Get(slots[slotIndex]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
+					slots[slotIndex].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+					slots[slotIndex].SetActive(true);
+					slotIndex++;
 				}
 			}
 		}
@@ -109,25 +109,25 @@ public class ScoreRankListItem : MonoBehaviour
 		this.ui.label_score.text = string.Format(MLString.scoreringvictorytimes, arena.dan);
 		List<RandRewardDetail> list = GameInfoDatabase.FindReward(arena.reward_id);
 		this.infollist.Clear();
-		List<GameObject> list2 = new List<GameObject>();
-		list2.Add(this.ui.pgo_item0);
-		list2.Add(this.ui.pgo_item1);
-		list2.Add(this.ui.pgo_item2);
-		list2.Add(this.ui.pgo_item3);
-		foreach (GameObject gameObject in list2)
+		List<GameObject> slots = new List<GameObject>();
+		slots.Add(this.ui.pgo_item0);
+		slots.Add(this.ui.pgo_item1);
+		slots.Add(this.ui.pgo_item2);
+		slots.Add(this.ui.pgo_item3);
+		foreach (GameObject slot in slots)
 		{
-			gameObject.SetActive(false);
+			slot.SetActive(false);
 		}
 		if (list != null)
 		{
-			int num = 0;
+			int slotIndex = 0;
 			using (List<RandRewardDetail>.Enumerator enumerator = list.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					RandRewardDetail item = enumerator.Current;
-					UITexture uitexture = GenericHelper.FindChildWidgetByName<UITexture>(list2[num], "Texture_image", true);
-					UISprite uisprite = GenericHelper.FindChildWidgetByName<UISprite>(list2[num], "sprite_image", true);
+					UITexture uitexture = GenericHelper.FindChildWidgetByName<UITexture>(slots[slotIndex], "Texture_image", true);
+					UISprite uisprite = GenericHelper.FindChildWidgetByName<UISprite>(slots[slotIndex], "sprite_image", true);
 					uitexture.gameObject.SetActive(false);
 					uisprite.gameObject.SetActive(false);
 					RewardInfo rewardInfo = new RewardInfo(item);
@@ -142,13 +142,13 @@ public class ScoreRankListItem : MonoBehaviour
 						uisprite.gameObject.SetActive(true);
 					}
 					this.infollist.Add(rewardInfo);
-					UILabel uilabel = GenericHelper.FindChildWidgetByName<UILabel>(list2[num], "amount", true);
+					UILabel uilabel = GenericHelper.FindChildWidgetByName<UILabel>(slots[slotIndex], "amount", true);
 					uilabel.text = rewardInfo.ObjectNum.ToString();
 					uilabel.gameObject.SetActive(true);
-					UIEventListener.Get(list2[num]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
-					list2[num].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
-					list2[num].SetActive(true);
-					num++;
+					UIEventListener.Get(slots[slotIndex]).onPress = new UIEventListener.BoolDelegate(this.Ontips);
+					slots[slotIndex].GetComponent<UISprite>().spriteName = rewardInfo.RimName;
+					slots[slotIndex].SetActive(true);
+					slotIndex++;
 				}
 			}
 		}

@@ -1327,10 +1327,10 @@ public class StateBattleFail : SceneState
 	}
 	#endregion
 	private bool IsHeroHint(){
-		bool flag = true;
+		bool showHint = true;
 		// 判断战斗关卡使用
-		flag = Islevel() || IsEquip() || IsRune() || IsUpgrade();
-        return flag;
+		showHint = Islevel() || IsEquip() || IsRune() || IsUpgrade();
+        return showHint;
 	}
 	/// <summary>
 	/// Selects the lineup that matches the current battle type. For any type not listed, linelist
@@ -1397,7 +1397,7 @@ public class StateBattleFail : SceneState
         }
 	}
 	private bool Islevel(){
-		bool flag = false;
+		bool anyBelowPlayerLevel = false;
 		GetLine();
 		// Lineup ids below 100 are skipped in all four hint checks, so only ids of 100 or more are
 		// looked up as user cards.
@@ -1409,13 +1409,13 @@ public class StateBattleFail : SceneState
 			UserCardData usercardData = GameRuntimeData.FindUserCard(lineup.id);
 			if(usercardData != null && usercardData.level < GameRuntimeData.userinfo.level)
 			{
-				flag = true;
+				anyBelowPlayerLevel = true;
 			}
 		}
-		return flag;
+		return anyBelowPlayerLevel;
 	}
 	private bool IsEquip(){
-		bool flag = false;
+		bool anyBetterEquip = false;
 		GetLine();
 		foreach(Card2pb.Lineup lineup in linelist){
 			if(lineup.id < 100)
@@ -1425,13 +1425,13 @@ public class StateBattleFail : SceneState
 			UserCardData usercardData = GameRuntimeData.FindUserCard(lineup.id);
 			if(usercardData != null && usercardData.HasAnyBetterEquip())
 			{
-				flag = true;
+				anyBetterEquip = true;
 			}
 		}
-		return flag;
+		return anyBetterEquip;
 	}
 	private bool IsRune(){
-		bool flag = false;
+		bool anyRuneReady = false;
 		GetLine();
 		foreach(Card2pb.Lineup lineup in linelist){
 			if(lineup.id >= 100)
@@ -1441,15 +1441,15 @@ public class StateBattleFail : SceneState
 				{
 					if(usercardData.CanAnyRuneActive() || usercardData.CanRuneUpgrade())
 					{
-						flag = true;
+						anyRuneReady = true;
 					}
 				}
 			}
 		}
-		return flag;
+		return anyRuneReady;
 	}
 	private bool IsUpgrade(){
-		bool flag = false;
+		bool anyCanUpgradeStar = false;
 		GetLine();
 		foreach(Card2pb.Lineup lineup in linelist){
 			if(lineup.id < 100)
@@ -1459,10 +1459,10 @@ public class StateBattleFail : SceneState
 			UserCardData usercardData = GameRuntimeData.FindUserCard(lineup.id);
 			if(usercardData != null && usercardData.CanUpgradeStar())
 			{
-				flag = true;
+				anyCanUpgradeStar = true;
 			}
 		}
-		return flag;
+		return anyCanUpgradeStar;
 	}
 
     public static StateBattleFail share

@@ -142,10 +142,10 @@ public class StateWorldBossRank : SceneState
 			RewardRankList = GameInfoDatabase.FindRewardWorldBossByType(2);
 			ScoreRankList = GameInfoDatabase.FindRewardWorldBossByType(4);
 		}
-		UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1", false);
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang", false);
-		uILabel2.text = MLString.TextJiFenJiangLi;
-		uILabel.text = MLString.TextJiFenJiangLi;
+		UILabel markRewardCaption1 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1", false);
+		UILabel markRewardCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang", false);
+		markRewardCaption.text = MLString.TextJiFenJiangLi;
+		markRewardCaption1.text = MLString.TextJiFenJiangLi;
 		GenericHelper.NGUIOnClickSound(ui.btn_close.gameObject, OnBtnCloseRank);
 		GenericHelper.NGUIOnClickSound(ui.btn_rank.gameObject, OnBtnNormalRank);
 		GenericHelper.NGUIOnClickSound(ui.btn_rankreward.gameObject, OnBtnRewardRank);
@@ -184,10 +184,10 @@ public class StateWorldBossRank : SceneState
 		ui.btn_rank.GetComponent<UIToggle>().value = worldBossRankType == WorldBossRankType.NormalRank;
 		ui.btn_rankreward.GetComponent<UIToggle>().value = worldBossRankType == WorldBossRankType.RewardRank;
 		ui.btn_markreward.GetComponent<UIToggle>().value = worldBossRankType == WorldBossRankType.ScoreRank;
-		UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1", false);
-		UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang", false);
-		uILabel2.text = MLString.TextJiFenJiangLi;
-		uILabel.text = MLString.TextJiFenJiangLi;
+		UILabel markRewardCaption1 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1", false);
+		UILabel markRewardCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang", false);
+		markRewardCaption.text = MLString.TextJiFenJiangLi;
+		markRewardCaption1.text = MLString.TextJiFenJiangLi;
 	}
 
 	private void InitMyRankItem()
@@ -199,17 +199,17 @@ public class StateWorldBossRank : SceneState
 		{
 			ui.label_score.text = GameRuntimeData.GameUserInfo.userSociaty.name;
 		}
-		UILabel component = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "jj_name", true);
-		component.text = MLString.myTotalScore;
+		UILabel totalScoreCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "jj_name", true);
+		totalScoreCaption.text = MLString.myTotalScore;
 		ui.label_jj_paimin.text = GameRuntimeData.userinfo.worldboss_score.ToString();
 		ui.label_vip_name.text = string.Format("VIP {0}", GameRuntimeData.userinfo.vip);
 		ui.label_level.text = GameRuntimeData.userinfo.level.ToString();
-		UILabel component2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "my_mltext_mc", true);
+		UILabel myRankLabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "my_mltext_mc", true);
 		// A rank of 0 means unranked and shows the no-rank text instead of a number.
-		component2.text = ((GameRuntimeData.userinfo.worldboss_rank != 0) ? GameRuntimeData.userinfo.worldboss_rank.ToString() : MLString.zanwupaiming);
+		myRankLabel.text = ((GameRuntimeData.userinfo.worldboss_rank != 0) ? GameRuntimeData.userinfo.worldboss_rank.ToString() : MLString.zanwupaiming);
 		ui.texture_ranknum.gameObject.SetActive(false);
-		UITexture component3 = GenericHelper.FindChildWidgetByName<UITexture>(ui.pgo_panel_myrank, "icon", true);
-		component3.mainTexture = ResManager.LoadTexture(GameRuntimeData.userinfo.head);
+		UITexture headTexture = GenericHelper.FindChildWidgetByName<UITexture>(ui.pgo_panel_myrank, "icon", true);
+		headTexture.mainTexture = ResManager.LoadTexture(GameRuntimeData.userinfo.head);
 	}
 
 	private void HideMyRankItem()
@@ -287,8 +287,8 @@ public class StateWorldBossRank : SceneState
 			worldBossRewardItem = go.AddComponent<WorldBossRewardItem>();
 		}
 		realIndex = -realIndex;
-		int num = RewardRankList.Length;
-		if (realIndex < 0 || realIndex >= num)
+		int rowCount = RewardRankList.Length;
+		if (realIndex < 0 || realIndex >= rowCount)
 		{
 			go.SetActive(false);
 		}
@@ -317,8 +317,8 @@ public class StateWorldBossRank : SceneState
 			worldBossScoreItem = go.AddComponent<WorldBossScoreItem>();
 		}
 		realIndex = -realIndex;
-		int num = ScoreRankList.Length;
-		if (realIndex < 0 || realIndex >= num)
+		int rowCount = ScoreRankList.Length;
+		if (realIndex < 0 || realIndex >= rowCount)
 		{
 			go.SetActive(false);
 		}

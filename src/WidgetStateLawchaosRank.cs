@@ -80,10 +80,10 @@ public class WidgetStateLawchaosRank : WidgetState
         // Reward rows are looked up by type 10; InitRewardRankItem reads its Length, so a null
         // result would throw when the reward tab opens.
         RewardRankList = GameInfoDatabase.FindRewardLawchaosByType(10);
-        UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1");
-        UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang");
-        uILabel2.text = MLString.TextJiFenJiangLi;
-        uILabel.text = MLString.TextJiFenJiangLi;
+        UILabel markRewardCaption1 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1");
+        UILabel markRewardCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang");
+        markRewardCaption.text = MLString.TextJiFenJiangLi;
+        markRewardCaption1.text = MLString.TextJiFenJiangLi;
         GenericHelper.NGUIOnClickSound(ui.btn_close.gameObject, OnBtnCloseRank, string.Empty);
         GenericHelper.NGUIOnClickSound(ui.btn_rank.gameObject, OnBtnNormalRank, string.Empty);
         GenericHelper.NGUIOnClickSound(ui.btn_rankreward.gameObject, OnBtnRewardRank, string.Empty);
@@ -104,17 +104,17 @@ public class WidgetStateLawchaosRank : WidgetState
         {
             ui.label_score.text = GameRuntimeData.GameUserInfo.userSociaty.name;
         }
-        UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "jj_name", true);
-        uILabel.text = MLString.myTotalScore;
+        UILabel totalScoreCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "jj_name", true);
+        totalScoreCaption.text = MLString.myTotalScore;
         ui.label_jj_paimin.text = lawchaosData.score.ToString();
         ui.label_vip_name.text = $"VIP {GameRuntimeData.userinfo.vip}";
         ui.label_level.text = GameRuntimeData.userinfo.level.ToString();
-        UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "my_mltext_mc", true);
+        UILabel myRankLabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.pgo_panel_myrank, "my_mltext_mc", true);
         // A rank of 0 means the player is unranked and shows the no-rank text instead of a number.
-        uILabel2.text = ((lawchaosData.rank != 0) ? lawchaosData.rank.ToString() : MLString.zanwupaiming);
+        myRankLabel.text = ((lawchaosData.rank != 0) ? lawchaosData.rank.ToString() : MLString.zanwupaiming);
         ui.texture_ranknum.gameObject.SetActive(false);
-        UITexture uITexture = GenericHelper.FindChildWidgetByName<UITexture>(ui.pgo_panel_myrank, "icon", true);
-        uITexture.mainTexture = ResManager.LoadTexture(GameRuntimeData.userinfo.head);
+        UITexture headTexture = GenericHelper.FindChildWidgetByName<UITexture>(ui.pgo_panel_myrank, "icon", true);
+        headTexture.mainTexture = ResManager.LoadTexture(GameRuntimeData.userinfo.head);
     }
 
     private void HideMyRankItem()
@@ -183,10 +183,10 @@ public class WidgetStateLawchaosRank : WidgetState
         ui.pgo_rewardranklist.SetActive(lawchaosRankType == LawChaosRankType.RewardRank);
         ui.btn_rank.GetComponent<UIToggle>().value = (lawchaosRankType == LawChaosRankType.NormalRank);
         ui.btn_rankreward.GetComponent<UIToggle>().value = (lawchaosRankType == LawChaosRankType.RewardRank);
-        UILabel uILabel = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1");
-        UILabel uILabel2 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang");
-        uILabel2.text = MLString.TextJiFenJiangLi;
-        uILabel.text = MLString.TextJiFenJiangLi;
+        UILabel markRewardCaption1 = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang1");
+        UILabel markRewardCaption = GenericHelper.FindChildWidgetByName<UILabel>(ui.btn_markreward.gameObject, "mltext_LianShengJiang");
+        markRewardCaption.text = MLString.TextJiFenJiangLi;
+        markRewardCaption1.text = MLString.TextJiFenJiangLi;
     }
 
     private void OnInitializeNormalItem(GameObject go, int wrapIndex, int realIndex)
@@ -199,10 +199,10 @@ public class WidgetStateLawchaosRank : WidgetState
         // The wrap content counts down from 0 to minIndex, so the index is negated to get the list
         // position: realIndex -2 reads entry 2.
         realIndex = -realIndex;
-        int num = ListPlayercontainer.Count;
+        int rowCount = ListPlayercontainer.Count;
         // Rows outside the list are hidden rather than filled, which covers an empty list and
         // scroll overshoot.
-        if (realIndex < 0 || realIndex >= num)
+        if (realIndex < 0 || realIndex >= rowCount)
         {
             go.SetActive(false);
             return;
@@ -239,8 +239,8 @@ public class WidgetStateLawchaosRank : WidgetState
             worldBossRewardItem = go.AddComponent<WorldBossRewardItem>();
         }
         realIndex = -realIndex;
-        int num = RewardRankList.Length;
-        if (realIndex < 0 || realIndex >= num)
+        int rowCount = RewardRankList.Length;
+        if (realIndex < 0 || realIndex >= rowCount)
         {
             go.SetActive(false);
         }
