@@ -305,10 +305,10 @@ public class StateMineBattle : SceneState
 			this.mineInfoList = new List<MineInfo>();
 		}
 		this.UpdateMap();
-		bool flag = GameRuntimeData.userinfo.new_mine_battle_event > 0;
-		if (this.ui.sprite_history_hint.gameObject.activeSelf != flag)
+		bool hasNewEvent = GameRuntimeData.userinfo.new_mine_battle_event > 0;
+		if (this.ui.sprite_history_hint.gameObject.activeSelf != hasNewEvent)
 		{
-			this.ui.sprite_history_hint.gameObject.SetActive(flag);
+			this.ui.sprite_history_hint.gameObject.SetActive(hasNewEvent);
 		}
 		this.UpdateMyMines();
 	}
@@ -327,15 +327,15 @@ public class StateMineBattle : SceneState
 		MineConfig mineConfig = GameInfoDatabase.FindMineConfig(this.gotoMineId);
 		// The mine's position is the number of same-level mines with a smaller id, because
 		// mineConfigs is sorted by id. Position 23 falls on page 3.
-		int num = 0;
-		foreach (MineConfig mineConfig2 in this.mineConfigs)
+		int position = 0;
+		foreach (MineConfig sameLevelConfig in this.mineConfigs)
 		{
-			if (mineConfig2.id < mineConfig.id)
+			if (sameLevelConfig.id < mineConfig.id)
 			{
-				num++;
+				position++;
 			}
 		}
-		this.curPageNo = num / 10 + 1;
+		this.curPageNo = position / 10 + 1;
 		this.totalPageNo = (this.mineConfigs.Count + 10 - 1) / 10;
 		this.UpdateMapConfig();
 		if (response != null && response.status == 1 && response.mineInfo != null)
@@ -512,8 +512,8 @@ public class StateMineBattle : SceneState
 				}
 			}
 		}
-		int num = Mathf.Min(list.Count * GameInfoDatabase.gameinfoConfig.mineAllConfig.sociaty_add_value, GameInfoDatabase.gameinfoConfig.mineAllConfig.sociaty_add_value_max);
-		return num;
+		int buff = Mathf.Min(list.Count * GameInfoDatabase.gameinfoConfig.mineAllConfig.sociaty_add_value, GameInfoDatabase.gameinfoConfig.mineAllConfig.sociaty_add_value_max);
+		return buff;
 	}
 
 	private void UpdateMapConfig()
@@ -524,10 +524,10 @@ public class StateMineBattle : SceneState
 			MapMineInfo mapMineInfo = this.mapMineInfos[i];
 			// Maps slot i on the current page to its index in the sorted list. On page 2, slot 3
 			// is index 13.
-			int num = (this.curPageNo - 1) * 10 + i;
-			if (this.mineConfigs.Count > num)
+			int listIndex = (this.curPageNo - 1) * 10 + i;
+			if (this.mineConfigs.Count > listIndex)
 			{
-				MineConfig mineConfig = this.mineConfigs[num];
+				MineConfig mineConfig = this.mineConfigs[listIndex];
 				mapMineInfo.UpdateConfig(mineConfig);
 			}
 			else

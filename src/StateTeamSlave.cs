@@ -173,9 +173,9 @@ public class StateTeamSlave : SceneState
 
     void UpdateSlaveNumber()
     {
-        int num = StateTeam.share.GetSlaveCard().Count;
+        int occupiedCount = StateTeam.share.GetSlaveCard().Count;
         // Shows the occupied support count against the unlocked support-slot count.
-        ui.label_teamnum.text = string.Format(MLString.teamSlaveNum, num, slaveNum);
+        ui.label_teamnum.text = string.Format(MLString.teamSlaveNum, occupiedCount, slaveNum);
     }
 
     void CreateMainCard()

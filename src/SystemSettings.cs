@@ -14,8 +14,8 @@ public static class SystemSettings {
 	{
 		get {
 			// Reads from PlayerPrefs on every access; an unsaved key yields full volume 1.0.
-			float num = PlayerPrefs.GetFloat ("Music_Volume", 1.0f);
-			return num;
+			float volume = PlayerPrefs.GetFloat ("Music_Volume", 1.0f);
+			return volume;
 		}
 
 		set
@@ -27,8 +27,8 @@ public static class SystemSettings {
 	public static float Sound_Volume
 	{
 		get {
-			float num = PlayerPrefs.GetFloat ("Sound_Volume", 1.0f);
-			return num;
+			float volume = PlayerPrefs.GetFloat ("Sound_Volume", 1.0f);
+			return volume;
 		}
 
 		set {
@@ -39,8 +39,8 @@ public static class SystemSettings {
 	public static float Voice_Volume
 	{
 		get {
-			float num = PlayerPrefs.GetFloat ("Voice_Volume", 1.0f);
-			return num;
+			float volume = PlayerPrefs.GetFloat ("Voice_Volume", 1.0f);
+			return volume;
 		}
 
 		set {
@@ -52,8 +52,8 @@ public static class SystemSettings {
 	{
 		get
 		{
-			int num = PlayerPrefs.GetInt ("SkillAuto", 0);
-			return num;
+			int skillAuto = PlayerPrefs.GetInt ("SkillAuto", 0);
+			return skillAuto;
 		}
 
 		set
@@ -66,8 +66,8 @@ public static class SystemSettings {
 	{
 		get
 		{
-			int num = PlayerPrefs.GetInt ("ChangePlayerAuto", 0);
-			return num;
+			int changePlayerAuto = PlayerPrefs.GetInt ("ChangePlayerAuto", 0);
+			return changePlayerAuto;
 		}
 
 		set

@@ -252,8 +252,8 @@ public class UserEquipData : UserEquip
 			return false;
 		}
 		int quality = this.Equip.quality;
-		int num = GameConfig.QualityToColor(quality);
-		if (num < 4)
+		int colorTier = GameConfig.QualityToColor(quality);
+		if (colorTier < 4)
 		{
 			return false;
 		}
@@ -357,11 +357,11 @@ public class UserEquipData : UserEquip
 	/// </summary>
 	public int GetJewelValue(string propertyName)
 	{
-		int num = 0;
-		num += this.GetJewelValue(this.Jewel1, propertyName);
-		num += this.GetJewelValue(this.Jewel2, propertyName);
-		num += this.GetJewelValue(this.Jewel3, propertyName);
-		return num + this.GetJewelValue(this.Jewel4, propertyName);
+		int total = 0;
+		total += this.GetJewelValue(this.Jewel1, propertyName);
+		total += this.GetJewelValue(this.Jewel2, propertyName);
+		total += this.GetJewelValue(this.Jewel3, propertyName);
+		return total + this.GetJewelValue(this.Jewel4, propertyName);
 	}
 
 	/// <summary>
@@ -371,16 +371,16 @@ public class UserEquipData : UserEquip
 	/// </summary>
 	public int GetSellPrice()
 	{
-		int num = 0;
+		int price = 0;
 		for (int i = 1; i <= base.strengthen; i++)
 		{
 			EquipStrengthen equipStrength = GameInfoDatabase.GetEquipStrength(this.Equip.quality, i);
 			if (equipStrength != null)
 			{
-				num += equipStrength.gold / 2;
+				price += equipStrength.gold / 2;
 			}
 		}
-		return num + this.Equip.sell_price;
+		return price + this.Equip.sell_price;
 	}
 
 	public EquipStarConfig FindEquipStarConfig()

@@ -60,18 +60,18 @@ public class UserSetting
 		SettingItem settingItem = Array.Find(this.allUserSettings, (SettingItem x) => x != null && x.key == key && x.version == version && x.val == val);
 		if (settingItem == null)
 		{
-			SettingItem settingItem2 = new SettingItem(key, val, version);
-			int num = Array.FindIndex(this.allUserSettings, (SettingItem x) => x != null && x.key == key);
-			if (num >= 0)
+			SettingItem newItem = new SettingItem(key, val, version);
+			int index = Array.FindIndex(this.allUserSettings, (SettingItem x) => x != null && x.key == key);
+			if (index >= 0)
 			{
-				this.allUserSettings[num] = settingItem2;
+				this.allUserSettings[index] = newItem;
 			}
 			else
 			{
-				SettingItem[] array = new SettingItem[this.allUserSettings.Length + 1];
-				Array.Copy(this.allUserSettings, array, this.allUserSettings.Length);
-				array[this.allUserSettings.Length] = settingItem2;
-				this.allUserSettings = array;
+				SettingItem[] enlarged = new SettingItem[this.allUserSettings.Length + 1];
+				Array.Copy(this.allUserSettings, enlarged, this.allUserSettings.Length);
+				enlarged[this.allUserSettings.Length] = newItem;
+				this.allUserSettings = enlarged;
 			}
 			this.saveFile();
 		}
@@ -80,9 +80,9 @@ public class UserSetting
 	public string getAttr(string key, string version = "")
 	{
 		SettingItem settingItem = Array.Find(this.allUserSettings, (SettingItem x) => x != null && x.key == key && x.version == version);
-		string text = (settingItem != null) ? settingItem.val.Replace("&quote", "\"") : string.Empty;
-		log("getAttr: Key = " + key + ", val = " + text, LogLevel.DEBUG);
-		return text;
+		string attrValue = (settingItem != null) ? settingItem.val.Replace("&quote", "\"") : string.Empty;
+		log("getAttr: Key = " + key + ", val = " + attrValue, LogLevel.DEBUG);
+		return attrValue;
 	}
 
 	public int GetInt(string key, int defVal, string version = "")
@@ -173,21 +173,21 @@ public class UserSetting
 		try
 		{
 			log(getUserSettingPath(), LogLevel.DEBUG);
-			string text = GameSaveLoadMng.loadStringFromFile(getUserSettingPath());
-			if (string.IsNullOrEmpty(text))
+			string content = GameSaveLoadMng.loadStringFromFile(getUserSettingPath());
+			if (string.IsNullOrEmpty(content))
 			{
 				log("IsNullOrEmpty(buf)", LogLevel.DEBUG);
 				return curUserSetting;
 			}
 			if (!DebugMode)
 			{
-				text = GameEncrypt.decrypt(text);
+				content = GameEncrypt.decrypt(content);
 			}
-			log("decrypt: " + text, LogLevel.DEBUG);
-			curUserSetting.allUserSettings = JsonMapper.ToObject<SettingItem[]>(text);
+			log("decrypt: " + content, LogLevel.DEBUG);
+			curUserSetting.allUserSettings = JsonMapper.ToObject<SettingItem[]>(content);
 			// A missing file, a read error or a parse error leaves empty settings in the cache
 			// without retrying.
-			curUserSetting.lastSaveString = text;
+			curUserSetting.lastSaveString = content;
 		}
 		catch (Exception ex)
 		{
