@@ -245,9 +245,9 @@ public class StateArenaSkyLadderPlayerInfo : SceneState
             return;
         }
         obj.SetActive(true);
-        int num = 4;
+        int slotCount = 4;
 
-        for (int index = 0; index < num; index++)
+        for (int index = 0; index < slotCount; index++)
         {
             GameObject node = GenericHelper.FindChildByName(obj, "reward_" + index,true);
             if (node == null)

@@ -1259,16 +1259,16 @@ public class StateBattlePrepare : StateFormat
         }
         // A save request is sent only when some position from 1 to maxCard differs, as reported by
         // IsEqual. If nothing changed, the confirm callback runs directly with a null response.
-        bool flag = false;
+        bool lineupChanged = false;
         for (int index = 1; index <= maxCard; index++)
         {
             if (!IsEqual(index))
             {
-                flag = true;
+                lineupChanged = true;
                 break;
             }
         }
-        if (flag)
+        if (lineupChanged)
         {
 
             CardFormationSiteRequest cfsr = new CardFormationSiteRequest();
@@ -1484,19 +1484,19 @@ public class StateBattlePrepare : StateFormat
             MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text_QingXuanZeZhuJiang, null, null, null);
             return;
         }
-        bool flag = false;
+        bool lineupChanged = false;
         for (int index = 1; index <= maxCard; index++)
         {
             if (!IsEqual(index))
             {
-                flag = true;
+                lineupChanged = true;
                 break;
             }
         }
         // Changed lineups ask first. Button 1 saves and then leaves inside the request callback,
         // so the state is only left after the server answers. Any other button leaves without
         // saving.
-        if (flag)
+        if (lineupChanged)
         {
 
             WarningBoxData data = new WarningBoxData();

@@ -503,18 +503,18 @@ public class StateConstellationField : SceneState
     /// </summary>
     int CaculateComplete(int site)
     {
-        int num = 0;
+        int count = 0;
         foreach(Card2pb.UserEquipPokedex item in GameRuntimeData.GameUserInfo.userEquipPokedex.Values)
         {
             var equip = GameInfoDatabase.FindEquip(item.equip_id);
             if (equip == null)
                 continue;
             if (equip.site == site && site != 0)
-                num += 1;
+                count += 1;
             else if (site == 0)
-                num += 1;
+                count += 1;
         }
-        return num;
+        return count;
     }
     /// <summary>
     /// Owned goods are first reduced to distinct goods ids, so holding several entries of one goods
@@ -523,7 +523,7 @@ public class StateConstellationField : SceneState
     int CaculateGoodsNum(int color)
     {
         GoodsNumberList.Clear();
-        int num = 0;
+        int count = 0;
         foreach (Card2pb.UserEquipGoods item in GameRuntimeData.GameUserInfo.userEquipGoods.Values)
         {
             var goods = GameInfoDatabase.FindEquipGoods(item.equip_goods_id);
@@ -540,11 +540,11 @@ public class StateConstellationField : SceneState
         foreach (Card2pb.EquipGoods goods in GoodsNumberList)
         {
             if (goods.color == color && color != 0)
-                num += 1;
+                count += 1;
             else if (color == 0)
-                num += 1;
+                count += 1;
         }
-        return num;
+        return count;
     }
 
     void SetSingleSiteEquipList()

@@ -337,23 +337,23 @@ public class StateUnionBossRank : SceneState
         // The list runs from minIndex (negative) up to 0, so the index is negated into a 0-based
         // rank. Example: -4 becomes rank 5.
         realIndex = -realIndex;
-        int num = 0;
+        int rowCount = 0;
         switch(this.currentunionrankType)
         {
             case unionrankType.personalrank:
                 // Row count is the roster size, which matches personalRankList only when every
                 // ranked user is still a member.
-                num = GameRuntimeData.GameUserInfo.sociatyLeaguerInfo.Count;
+                rowCount = GameRuntimeData.GameUserInfo.sociatyLeaguerInfo.Count;
                 break;
             case unionrankType.unionrank:
-                num = GameRuntimeData.GameUserInfo.userSociatyBoss.sociaty_rank.Count;
+                rowCount = GameRuntimeData.GameUserInfo.userSociatyBoss.sociaty_rank.Count;
                 // The guild tab always shows at least 10 rows; the spare ones draw as empty
                 // placeholders.
-                if (num < 10)
-                    num = 10;
+                if (rowCount < 10)
+                    rowCount = 10;
                 break;
         }
-        if (realIndex < 0 || realIndex >= num)
+        if (realIndex < 0 || realIndex >= rowCount)
         {
             go.SetActive(false);
             return;
@@ -473,19 +473,19 @@ public class StateUnionBossRank : SceneState
         }
 
         realIndex = -realIndex;
-        int num = 0;
+        int rowCount = 0;
         switch (this.currentunionrankType)
         {
             case unionrankType.personalreward:
-                num = GameInfoDatabase.FindArenaRewardsByType(7).Length;             
+                rowCount = GameInfoDatabase.FindArenaRewardsByType(7).Length;             
                 break;
             case unionrankType.nunionreward:
-                num = GameRuntimeData.GameUserInfo.userSociatyBoss.sociaty_rank.Count;
-                if (num < 10)
-                    num = 10;
+                rowCount = GameRuntimeData.GameUserInfo.userSociatyBoss.sociaty_rank.Count;
+                if (rowCount < 10)
+                    rowCount = 10;
                 break;
         }
-        if (realIndex < 0 || realIndex >= num)
+        if (realIndex < 0 || realIndex >= rowCount)
         {
             go.SetActive(false);
             return;

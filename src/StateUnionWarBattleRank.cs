@@ -443,17 +443,17 @@ public class UnionRankItemInfo
         {
             unionname = string.Empty;
         }
-        int num = 0;
+        int kills = 0;
         // Kills are the battle events started by this user that have is_win equal to 1. For
         // example, 3 such wins plus 2 losses give killnum 3.
         foreach (Card2pb.UserSociatyBattleEvent userevent in GameRuntimeData.GameUserInfo.userSociatyBattle.events)
         {
             if (userevent.from_uid == sociatybattleuserinfo.user_id && userevent.is_win == 1)
             {
-                num++;
+                kills++;
             }
         }
-        killnum = num;
+        killnum = kills;
     }
 
     public List<Card2pb.UserCard> cards { get; set; }

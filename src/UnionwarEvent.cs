@@ -198,7 +198,7 @@ public class UnionwarRewardItem : MonoBehaviour
     /// </summary>
     static public int UnionWarWinTimes()
     {
-        int num = 0;
+        int wins = 0;
 
         Card2pb.UserSociatyBattle userSociatyBattle = GameRuntimeData.GameUserInfo.userSociatyBattle;
         if (userSociatyBattle == null)
@@ -215,11 +215,11 @@ public class UnionwarRewardItem : MonoBehaviour
             {
                 if (e == 1)
                 {
-                    num++;
+                    wins++;
                 }
             }
         }
-        return num;
+        return wins;
     }
 }
 

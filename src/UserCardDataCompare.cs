@@ -30,7 +30,7 @@ public class UserCardDataCompare : IComparer<UserCardData>
 	/// </summary>
 	int IComparer<UserCardData>.Compare(UserCardData a, UserCardData b)
 	{
-		int num = 0;
+		int result = 0;
 		if (!this.compareTypeList.Contains(CompareType.CardIdAsc))
 		{
 			this.compareTypeList.Add(CompareType.CardIdAsc);
@@ -43,13 +43,13 @@ public class UserCardDataCompare : IComparer<UserCardData>
 		for (int i = 0; i < count; i++)
 		{
 			CompareType compareType = this.compareTypeList[i];
-			num = this.CompareTo(a, b, compareType);
-			if (num != 0)
+			result = this.CompareTo(a, b, compareType);
+			if (result != 0)
 			{
 				break;
 			}
 		}
-		return num;
+		return result;
 	}
 
 	/// <summary>
@@ -75,9 +75,9 @@ public class UserCardDataCompare : IComparer<UserCardData>
 		{
 			// An unset position of 0 is treated as 99, so unplaced cards sort after placed ones.
 			// For example, positions 0 and 3 compare as 99 and 3.
-			int num = (a.position == 0) ? 99 : a.position;
-			int value = (b.position == 0) ? 99 : b.position;
-			result = num.CompareTo(value);
+			int aPosition = (a.position == 0) ? 99 : a.position;
+			int bPosition = (b.position == 0) ? 99 : b.position;
+			result = aPosition.CompareTo(bPosition);
 		}
 		else if (compareType == CompareType.StarSign)
 		{

@@ -113,13 +113,13 @@ public abstract class WidgetState : SceneState
         {
             // Shows "current/max"; when no level row matches, the max is shown as 0, for example
             // "35/0".
-            int num = 0;
+            int maxActionPoint = 0;
             UserLevel userLevel = GameInfoDatabase.FindUserLevel(GameRuntimeData.userinfo.level);
             if (userLevel != null)
             {
-                num = userLevel.max_action_point;
+                maxActionPoint = userLevel.max_action_point;
             }
-            this.bodyPointLabel.text = GameRuntimeData.userinfo.action_point.ToString() + "/" + num;
+            this.bodyPointLabel.text = GameRuntimeData.userinfo.action_point.ToString() + "/" + maxActionPoint;
         }
     }
     protected void OnAddActionPointByTopBar(GameObject go)
@@ -130,11 +130,11 @@ public abstract class WidgetState : SceneState
         int actionPointMaxCount = GameRuntimeData.GetActionPointMaxCount();
         // The item button shows "0" when none are held, otherwise "count/1", meaning one item is
         // consumed per use.
-        string text = "0";
+        string itemButtonText = "0";
         int itemCount = GameRuntimeData.GetItemCount(103001);
         if (itemCount >= 1)
         {
-            text = string.Format("{0}/1", itemCount);
+            itemButtonText = string.Format("{0}/1", itemCount);
         }
         // One delegate refreshes the top bar after buying, after using the item, and when the
         // dialog is dismissed with the back key.
@@ -142,7 +142,7 @@ public abstract class WidgetState : SceneState
         string bodyStr = string.Format(MLString.buytilinotice, actionPointCount, actionPointMaxCount);
         // The buy price is the entry indexed by how many purchases have already been made, so the
         // list must hold at least actionPointCount + 1 entries or this throws.
-        PopupUseItemDialogByTopBar(MLString.Text00003, bodyStr, MLString.Text_QuXiao, actionPointPrice[actionPointCount].ToString(), text, null, ()=>
+        PopupUseItemDialogByTopBar(MLString.Text00003, bodyStr, MLString.Text_QuXiao, actionPointPrice[actionPointCount].ToString(), itemButtonText, null, ()=>
         {
             BuyActionPointCallbackByTopBar(callback);
         }, () =>
