@@ -48,39 +48,39 @@ public class SkillToolTip : MonoBehaviour
         }
 		rootPanel.transform.localPosition = pos;
 
-		string text = string.Empty;
+		string levelSuffix = string.Empty;
 		string color = string.Empty;
 		// -2 is shown with the Text_Lv suffix in green; other negative levels get Text_Lan in
 		// blue; zero gets no suffix or colour.
 		if(skillLevel == -2)
 		{
-			text = MLString.Text_Lv;//强化
+			levelSuffix = MLString.Text_Lv;//强化
 			color = "00F205";
 		}
 		else if(skillLevel<0)
         {
-            text = MLString.Text_Lan;
+            levelSuffix = MLString.Text_Lan;
 			color = "2F9EF2";
         }
 
         if (string.IsNullOrEmpty(desc))
         {
-            string desc2 = SkillDescCache.Share().GetDesc(skill, skillLevel);
+            string levelDesc = SkillDescCache.Share().GetDesc(skill, skillLevel);
             // Levels at or below zero use the localized format with colour and suffix; positive
             // levels show name and white description.
             if (skillLevel <= 0)
             {
-                skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc2, color, text);
+                skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, levelDesc, color, levelSuffix);
             }
             else
             {
-                skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, desc2);
+                skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, levelDesc);
             }
         }
         else
         {
             if(skillLevel<=0)
-                skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc, color, text);
+                skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc, color, levelSuffix);
             else
                 skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, desc);
         }
@@ -97,35 +97,35 @@ public class SkillToolTip : MonoBehaviour
 		ButSkill butSkill = owner.GetComponent<ButSkill>();
 		rootPanel.transform.localPosition = pos;
 		
-		string text = string.Empty;
+		string levelSuffix = string.Empty;
 		string color = string.Empty;
 		if(skillLevel == -2)
 		{
-			text = MLString.Text_Lv;//强化
+			levelSuffix = MLString.Text_Lv;//强化
 			color = "00F205";
 		}
 		else if(skillLevel<0)
 		{
-			text = MLString.Text_Lan;
+			levelSuffix = MLString.Text_Lan;
 			color = "2F9EF2";
 		}
 		
 		if (string.IsNullOrEmpty(desc))
 		{
-			string desc2 = SkillDescCache.Share().GetDesc(skill, skillLevel);
+			string levelDesc = SkillDescCache.Share().GetDesc(skill, skillLevel);
 			if (skillLevel <= 0)
 			{
-				skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc2, color, text);
+				skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, levelDesc, color, levelSuffix);
 			}
 			else
 			{
-				skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, desc2);
+				skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, levelDesc);
 			}
 		}
 		else
 		{
 			if(skillLevel<=0)
-				skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc, color, text);
+				skillDesc.text = string.Format(MLString.Text_FFFFFF0n, skill.name, desc, color, levelSuffix);
 			else
 				skillDesc.text = string.Format("{0}\n[FFFFFF]{1}", skill.name, desc);
 		}

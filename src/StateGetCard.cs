@@ -758,7 +758,7 @@ public class StateGetCard : SceneState
                 Card2pb.UserCard mUserCard = null;
                 Card2pb.Card mCard = null;
 
-                int num = mRewardDetailList[i].object_num;
+                int objectNum = mRewardDetailList[i].object_num;
 
                 if (isFromArenaMatching)
                 {
@@ -952,7 +952,7 @@ public class StateGetCard : SceneState
 
                             // Duplicates are shown as shards of the same card rather than as the
                             // hero itself.
-                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                             rewardItemList.Add(obj);
                             SetCameraActive(true);
 
@@ -997,7 +997,7 @@ public class StateGetCard : SceneState
 
 
 
-                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                             rewardItemList.Add(obj);
                             SetCameraActive(true);
 
@@ -1020,7 +1020,7 @@ public class StateGetCard : SceneState
                     }
                     else
                     {
-                        GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                        GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                         rewardItemList.Add(obj);
                         UIPanel pan = GenericHelper.FindChildByName(obj, "ItemPanel", true).GetComponent<UIPanel>();
                         pan.depth = 0;

@@ -343,7 +343,7 @@ public class StateHeroTrainInfo : SceneState
 			TopbarPanel.PopupTip(string.Empty , MLString.noenoughfruit );
 			return ;
 		}
-		string text = string.Empty;
+		string body = string.Empty;
 		string leftLabel = MLString.Text00720;
 		string rightLabel = MLString.Text_QuXiao;
 		string leftButton = MLString.Text_QueDing;
@@ -354,7 +354,7 @@ public class StateHeroTrainInfo : SceneState
 			};
 		}
 		
-		TopbarPanel.PopupDialog(text, leftLabel, rightLabel, leftButton, dbi, () => {				
+		TopbarPanel.PopupDialog(body, leftLabel, rightLabel, leftButton, dbi, () => {				
 						ExecuteUpgradeAtOnce();
 			
 				});
