@@ -181,8 +181,8 @@ public class RealTimeTeamItem : MonoBehaviour
 			}
 			if (WidgetStatePvpMode.mPvpMode == WidgetStatePvpMode.PvpMode.Strength3v3)
 			{
-				TStatePlayerInfo tstatePlayerInfo2 = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StrengthRealTime.share, response, -1, 1, false, false, null);
-				tstatePlayerInfo2.DisableChat();
+				TStatePlayerInfo tstatePlayerInfo = TStatePlayerInfo.Create(StateManager.share.ngui_2d_root, StrengthRealTime.share, response, -1, 1, false, false, null);
+				tstatePlayerInfo.DisableChat();
 			}
 		}, true, true, 100f);
 	}

@@ -64,18 +64,18 @@ public class SevenDailyMissionItem : DailyMissionItem
 				}
 				else
 				{
-					UILabel btnGotoText2 = GenericHelper.FindChildWidgetByName<UILabel>(this.mBtnGoto, "Label_Goto", false);
-					btnGotoText2.text = MLString.Text00034;
+					UILabel btnGotoText = GenericHelper.FindChildWidgetByName<UILabel>(this.mBtnGoto, "Label_Goto", false);
+					btnGotoText.text = MLString.Text00034;
 				}
 			}
 			else
 			{
 				GenericHelper.NGUIOnClickSound(this.mBtnGoto, new UIEventListener.VoidDelegate(this.OnBtnAction), string.Empty);
-				UILabel btnGotoText3 = GenericHelper.FindChildWidgetByName<UILabel>(this.mBtnGoto, "Label_Goto", false);
-				UILabel uiGetAlreadyText2 = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "label_geted", true);
+				UILabel btnGotoText = GenericHelper.FindChildWidgetByName<UILabel>(this.mBtnGoto, "Label_Goto", false);
+				UILabel uiGetAlreadyText = GenericHelper.FindChildWidgetByName<UILabel>(base.gameObject, "label_geted", true);
 				if (this.mComplete)
 				{
-					btnGotoText3.text = MLString.Text_LingJiang;
+					btnGotoText.text = MLString.Text_LingJiang;
 					GenericHelper.FindChildWidgetByName<UISprite>(this.mBtnGoto, "background", false).spriteName = RewardBtnIcon;
 					this.mBtnGoto.GetComponent<UIButton>().normalSprite = RewardBtnIcon;
 					isSpecialBg = true;
@@ -83,12 +83,12 @@ public class SevenDailyMissionItem : DailyMissionItem
 				else if (this.userInfo.flag == 2)
 				{
 					this.mBtnGoto.SetActive(false);
-					uiGetAlreadyText2.text = MLString.Text_YiLingJiang;
-					uiGetAlreadyText2.gameObject.SetActive(true);
+					uiGetAlreadyText.text = MLString.Text_YiLingJiang;
+					uiGetAlreadyText.gameObject.SetActive(true);
 				}
 				else
 				{
-					btnGotoText3.text = MLString.Text_QianWang;
+					btnGotoText.text = MLString.Text_QianWang;
 				}
 			}
 		}

@@ -1687,11 +1687,11 @@ public class StateBackpack : SceneState {
                             }
                         }
                     } else {
-                        foreach (EquipJewel item2 in mdicjew.Keys) {
+                        foreach (EquipJewel jewel in mdicjew.Keys) {
 
-                            if (item2.id == item.item_id) {
+                            if (jewel.id == item.item_id) {
 
-                                if (mdicjew[item2] < item.number) {
+                                if (mdicjew[jewel] < item.number) {
                                     foreach (BackpackScrollItem o in scrollItemList) {
                                         if (o != null && o.mItem != null) {
                                             if (o.mItem.jew.id == item.item_id) {

@@ -214,8 +214,8 @@ public class StateEquipCombine : SceneState {
 				var cardinfo = GameRuntimeData.FindUserCard(uequipdata.u_card_id);
 				if (cardinfo != null)
 				{
-					Card2pb.Card cardinfo2 = GameInfoDatabase.FindCard(cardinfo.card_id);
-					if (cardinfo2 != null)
+					Card2pb.Card card = GameInfoDatabase.FindCard(cardinfo.card_id);
+					if (card != null)
 					{
 						esi.label_info.text = MLString.Text00618;						
 					}
