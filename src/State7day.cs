@@ -123,7 +123,7 @@ public class State7day : SceneState
         for (int i = 0; i < 7; i++)
         {
             InitItem(Items[i],i);
-            if(opt.reward_info[i].status == 1)
+            if(opt.reward_info[i].status == (int)HuodongItem.ReceiveStatus.Receivable)
             {
                 canget = true;
             }
@@ -149,7 +149,7 @@ public class State7day : SceneState
         // list throws here, unlike InitItem, which returns.
         List<RandRewardDetail> list = RewardUtils.Convert(opt.reward_info[6].reward);
         RandRewardDetail detail = list[0];
-        if(detail.type == 7)
+        if(detail.type == (int)RewardType.Card)
         {
             Card card = GameInfoDatabase.FindCard(detail.object_id);
             // Any earlier setHero or animation coroutine is stopped first so two model loads
@@ -193,7 +193,7 @@ public class State7day : SceneState
         {
             // Only a day-seven reward of type 7 opens the hero panel on click. Every other reward
             // shows a tip while it is held down.
-            if (day == 6 && reward[0].type == 7)
+            if (day == 6 && reward[0].type == (int)RewardType.Card)
             {
                 GenericHelper.NGUIOnClickSound(go_image, On7dayreward);
             }
@@ -241,7 +241,7 @@ public class State7day : SceneState
         }
         // A status of 0 greys out the day with the mask. UpdateUi treats only 1 as claimable, so
         // any other status leaves the day unmasked and not claimable.
-        if (opt.reward_info[day].status == 0)
+        if (opt.reward_info[day].status == (int)HuodongItem.ReceiveStatus.Received)
         {
             go_mask.SetActive(true);
         }
@@ -418,7 +418,7 @@ public class State7day : SceneState
         int day = -1;
         for (int i = 0; i < 7; i++)
         {
-            if (opt.reward_info[i].status == 1)
+            if (opt.reward_info[i].status == (int)HuodongItem.ReceiveStatus.Receivable)
             {
                 day = i;
                 break;
@@ -436,12 +436,12 @@ public class State7day : SceneState
             {
                 // The local status is set to 0 at once, so UpdateUi masks the day and recomputes
                 // canget without a new fetch.
-                opt.reward_info[day].status = 0;
+                opt.reward_info[day].status = (int)HuodongItem.ReceiveStatus.Received;
                 if (day == 6 )
                 {
                     List<RandRewardDetail> reward = RewardUtils.Convert(opt.reward_info[6].reward);
                     RandRewardDetail detail = reward[0];
-                    if(detail.type == 7)
+                    if(detail.type == (int)RewardType.Card)
                     {
                         // A day-seven hero switches to the StateGetCard page instead of the reward
                         // popup. If the parent or that child is missing, nothing is shown, but
@@ -490,7 +490,7 @@ public class State7day : SceneState
             return false;
         foreach (var item in opt.reward_info)
         { 
-            if (item.status == 1)
+            if (item.status == (int)HuodongItem.ReceiveStatus.Receivable)
                 return true;            
         }
         return false; 

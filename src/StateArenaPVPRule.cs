@@ -215,9 +215,9 @@ public class StateArenaPvpRule : SceneState
             return;
         }
         obj.SetActive(true);
-        int num = 4;
+        int slotCount = 4;
 
-        for (int index = 0; index < num; index++)
+        for (int index = 0; index < slotCount; index++)
         {
 
             GameObject node = GenericHelper.FindChildByName(obj, "reward_" + index,true);
@@ -249,7 +249,7 @@ public class StateArenaPvpRule : SceneState
 
                 // Reward types 1 and 2 are drawn without the normal rim sprite.
                 GameObject tmp = GenericHelper.FindChildByName(node, "sprite_rim_normal",true);
-                if (rewards[index].type == 1 || rewards[index].type == 2)
+                if (rewards[index].type == (int)RewardType.Gold || rewards[index].type == (int)RewardType.Gem)
                 {
                     tmp.SetActive(false);
                 }

@@ -274,9 +274,9 @@ public class StateBattlePrepare : StateFormat
                     List<Lineup> luo = GameRuntimeData.userinfo.mineline1;
                     // Line ids 14 and 15 pick mineline2 and mineline3. Any other id falls back to
                     // mineline1. The miner entry for the current group is skipped.
-                    if (line.line_id == 14)
+                    if (line.line_id == (int)GroupType.group_mine_2)
                         luo = GameRuntimeData.userinfo.mineline2;
-                    else if (line.line_id == 15)
+                    else if (line.line_id == (int)GroupType.group_mine_3)
                         luo = GameRuntimeData.userinfo.mineline3;
 
                     if (luo == null)
@@ -1259,16 +1259,16 @@ public class StateBattlePrepare : StateFormat
         }
         // A save request is sent only when some position from 1 to maxCard differs, as reported by
         // IsEqual. If nothing changed, the confirm callback runs directly with a null response.
-        bool flag = false;
+        bool lineupChanged = false;
         for (int index = 1; index <= maxCard; index++)
         {
             if (!IsEqual(index))
             {
-                flag = true;
+                lineupChanged = true;
                 break;
             }
         }
-        if (flag)
+        if (lineupChanged)
         {
 
             CardFormationSiteRequest cfsr = new CardFormationSiteRequest();
@@ -1484,19 +1484,19 @@ public class StateBattlePrepare : StateFormat
             MessageBoxMgr.instance.PopTip(string.Empty, MLString.Text_QingXuanZeZhuJiang, null, null, null);
             return;
         }
-        bool flag = false;
+        bool lineupChanged = false;
         for (int index = 1; index <= maxCard; index++)
         {
             if (!IsEqual(index))
             {
-                flag = true;
+                lineupChanged = true;
                 break;
             }
         }
         // Changed lineups ask first. Button 1 saves and then leaves inside the request callback,
         // so the state is only left after the server answers. Any other button leaves without
         // saving.
-        if (flag)
+        if (lineupChanged)
         {
 
             WarningBoxData data = new WarningBoxData();

@@ -41,7 +41,7 @@ public class StateGetCard : SceneState
 
         mRandRewardDetail.object_id = card.id;
         // 7 is the card reward type that ShowRewardItems and OwnCard test for.
-        mRandRewardDetail.type = 7;
+        mRandRewardDetail.type = (int)RewardType.Card;
         mRewardDetailList.Add(mRandRewardDetail);
         mState = RewardState.start;
         mOneCard = card;
@@ -753,12 +753,12 @@ public class StateGetCard : SceneState
             IsNewBg = false;
             IsSkipHeroBg = false;
             DestroyCardView();
-            if (mRewardDetailList[i].type == 7)
+            if (mRewardDetailList[i].type == (int)RewardType.Card)
             {
                 Card2pb.UserCard mUserCard = null;
                 Card2pb.Card mCard = null;
 
-                int num = mRewardDetailList[i].object_num;
+                int objectNum = mRewardDetailList[i].object_num;
 
                 if (isFromArenaMatching)
                 {
@@ -952,7 +952,7 @@ public class StateGetCard : SceneState
 
                             // Duplicates are shown as shards of the same card rather than as the
                             // hero itself.
-                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                             rewardItemList.Add(obj);
                             SetCameraActive(true);
 
@@ -997,7 +997,7 @@ public class StateGetCard : SceneState
 
 
 
-                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                            GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                             rewardItemList.Add(obj);
                             SetCameraActive(true);
 
@@ -1020,7 +1020,7 @@ public class StateGetCard : SceneState
                     }
                     else
                     {
-                        GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, num);
+                        GameObject obj = CreateCardScrap(mCard, mUserCard, mRewardDetailList[i], new Vector2(mRewardDetailList.Count != 1 ? -400 + index * 200 : 0, -(i / 5 * 150)), ui.pgo_reward_parent, ItemIndex, objectNum);
                         rewardItemList.Add(obj);
                         UIPanel pan = GenericHelper.FindChildByName(obj, "ItemPanel", true).GetComponent<UIPanel>();
                         pan.depth = 0;
@@ -1148,7 +1148,7 @@ public class StateGetCard : SceneState
     void OwnCard(Card2pb.RandRewardDetail detail)
     {
         owncard = false;
-        if (detail.type == 7)
+        if (detail.type == (int)RewardType.Card)
         {
             // A card reward with object_num greater than 1 counts as already owned; every other
             // reward type resets the flag to false.

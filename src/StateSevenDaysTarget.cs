@@ -886,11 +886,11 @@ public class StateSevenDaysTarget : SceneState
 
                         // is_challenge 9 and 10 mark the two harder stage difficulties. Their
                         // label uses a fixed difficulty suffix in place of the stage name.
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_01.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_01.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -1017,11 +1017,11 @@ public class StateSevenDaysTarget : SceneState
                         Card2pb.StoryStage mstage = GameInfoDatabase.FindStage(mseven.condition[1].value);
                         curinfo = GameRuntimeData.StoryInfo.GetStageInfo(mseven.condition[1].value);
 
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_02.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_02.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -1158,11 +1158,11 @@ public class StateSevenDaysTarget : SceneState
                         hardstageid = mseven.condition[2].value;
                         Card2pb.StoryStage mstage = GameInfoDatabase.FindStage(mseven.condition[2].value);
                         curinfo = GameRuntimeData.StoryInfo.GetStageInfo(mseven.condition[2].value);
-                        if (mstage.is_challenge == 9)
+                        if (mstage.is_challenge == (int)ChallengeType.HardModel)
                         {
                             ui.label_request_desc_03.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.kunnanguanka);
                         }
-                        else if (mstage.is_challenge == 10)
+                        else if (mstage.is_challenge == (int)ChallengeType.VeryHardModel)
                         {
                             ui.label_request_desc_03.text = string.Format(MLString.seventargetchuangguan, mstage.prefix_name() + MLString.VeryHardModelstr);
                         }
@@ -2409,7 +2409,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                 StageInfo info = GameRuntimeData.StoryInfo.GetStageInfo(currentstageid);
                 // Hard stages open the hard list at that stage when its own condition is met.
                 // Otherwise the list opens at its start if hard mode is unlocked.
-                if (info.StoryStage.is_challenge == 9)
+                if (info.StoryStage.is_challenge == (int)ChallengeType.HardModel)
                 {
                     unlock = UnlockHelper.HardStoryCondition(currentstageid);
                     if (unlock)
@@ -2612,11 +2612,11 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                 StageInfo mInfo = GameRuntimeData.StoryInfo.GetStageInfo(currentstageid);
                 str = string.Format(MLString.seventargetchuangguan, mInfo.StoryStage.prefix_name());
 
-                if (mInfo.StoryStage.is_challenge == 9)
+                if (mInfo.StoryStage.is_challenge == (int)ChallengeType.HardModel)
                 {
                     str = string.Format("{0}{1}", str, MLString.HardModel);
                 }
-                else if (mInfo.StoryStage.is_challenge == 10)
+                else if (mInfo.StoryStage.is_challenge == (int)ChallengeType.VeryHardModel)
                 {
                     str = string.Format("{0}{1}", str, MLString.VeryHardModel1);
                 }
@@ -3000,11 +3000,11 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
         growth = GameRuntimeData.userinfo.growth;
         Growdetaillist = RewardUtils.Convert(growth.reward[Growthpositon]);
 
-        RandRewardDetail randrewardherodetail = Growdetaillist.Find(x => x.type == 7);
+        RandRewardDetail randrewardherodetail = Growdetaillist.Find(x => x.type == (int)RewardType.Card);
 
         if (randrewardherodetail == null)
         {
-            randrewardherodetail = Growdetaillist.Find(x => x.type == 10);
+            randrewardherodetail = Growdetaillist.Find(x => x.type == (int)RewardType.CardPart);
         }
 
         var herodetail = randrewardherodetail == null ? null : GameInfoDatabase.FindCard(randrewardherodetail.object_id);
@@ -3038,7 +3038,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.TipText = detail.object_num.ToString();
                     // Type 7 entries open the hero introduction panel on click. All other entries
                     // show a press-tooltip.
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_0, OnShowRewardCardInfo);
                     }
@@ -3054,7 +3054,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_1.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_1, OnShowRewardCardInfo);
                     }
@@ -3071,7 +3071,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_2.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_2, OnShowRewardCardInfo);
                     }
@@ -3088,7 +3088,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_3.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_3, OnShowRewardCardInfo);
                     }
@@ -3105,7 +3105,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.EnableCollider();
                     ui.pgo_growthreward_4.gameObject.SetActive(true);
                     icon.TipText = detail.object_num.ToString();
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_4, OnShowRewardCardInfo);
                     }
@@ -3121,7 +3121,7 @@ GameRuntimeData.userinfo.growth.nextlevel):string.Empty;
                     icon.Init(detail);
                     icon.EnableCollider();
                     ui.pgo_growthreward_5.gameObject.SetActive(true);
-                    if (detail.type == 7)
+                    if (detail.type == (int)RewardType.Card)
                     {
                         GenericHelper.NGUIOnClickSound(ui.pgo_growthreward_5, OnShowRewardCardInfo);
                     }
