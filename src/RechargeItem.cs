@@ -191,12 +191,12 @@ public class RechargeItem : MonoBehaviour
     void OnBtnRecharge(GameObject go)
     {
         string cost_type_buy = string.Format(MLString.cost_type_buy,mRechargeInfo.cost_name,mRechargeInfo.name);
-        if (mRechargeInfo.type == (int)UserProductType.month && GameRuntimeData.userinfo.month_ticket > 0)
+        if (mRechargeInfo.type == 1 && GameRuntimeData.userinfo.month_ticket > 0)
         {
             TopbarPanel.PopupTip(string.Empty, MLString.CurrentMonthCardActive);
             return;
         }
-        else if (mRechargeInfo.type == (int)UserProductType.permanent && GameRuntimeData.userinfo.lifelong_ticket > 0)
+        else if (mRechargeInfo.type == 2 && GameRuntimeData.userinfo.lifelong_ticket > 0)
         {
             TopbarPanel.PopupTip(string.Empty, MLString.CurrentLifeLongcardActive);
             return;

@@ -267,7 +267,7 @@ public class WidgetGiftItem2 : MonoBehaviour
 				// A product matches when its number equals the gem value of the pay condition and
 				// its type is 4. English and traditional Chinese clients also require USD or TWD
 				// respectively; other languages accept any currency.
-				if (item.currency == "USD" && item.number == CurrentReward.conditon_config.gem && item.type == (int)UserProductType.Recharge)
+				if (item.currency == "USD" && item.number == CurrentReward.conditon_config.gem && item.type == 4)
 				{
 					mRechargeInfo = item;
 					continue;
@@ -275,7 +275,7 @@ public class WidgetGiftItem2 : MonoBehaviour
 			}
 			else if (Config.Get().Language == LanguageType.tc)
 			{
-				if (item.currency == "TWD" && item.number == CurrentReward.conditon_config.gem && item.type == (int)UserProductType.Recharge)
+				if (item.currency == "TWD" && item.number == CurrentReward.conditon_config.gem && item.type == 4)
 				{
 					mRechargeInfo = item;
 					continue;
@@ -284,7 +284,7 @@ public class WidgetGiftItem2 : MonoBehaviour
 			else
 			{
 				Debug.Log("item.number:" + item.number + "gem:" + CurrentReward.conditon_config.gem + " operation id : " + CurrentOperation.id + "+item.type:" + item.type);
-				if (item.number == CurrentReward.conditon_config.gem && item.type == (int)UserProductType.Recharge)
+				if (item.number == CurrentReward.conditon_config.gem && item.type == 4)
 				{
 					mRechargeInfo = item;
 				}

@@ -343,18 +343,18 @@ public class WidgetStateSecondRecharge : WidgetState
 			// Every other language accepts any currency whose gem count and type match.
 			if (Config.Get().Language == LanguageType.en) {
 				
-				if (item.currency=="USD"&&item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==(int)UserProductType.Recharge) {
+				if (item.currency=="USD"&&item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==4) {
 
 					mRechargeInfo=item;
 				}
 			} else if(Config.Get().Language == LanguageType.tc) {
-				if (item.currency=="TWD"&&item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==(int)UserProductType.Recharge) {
+				if (item.currency=="TWD"&&item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==4) {
 					mRechargeInfo=item;
 				}
 
 			}else{
 				Debug.Log("item.number:"+item.number+"gem:"+CurrentOperation.reward_info[0].conditon_config.gem+"+item.type:"+item.type);
-				if (item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==(int)UserProductType.Recharge) {
+				if (item.number==CurrentOperation.reward_info[0].conditon_config.gem&&item.type==4) {
 					mRechargeInfo=item;
 				}
 			}
