@@ -30,7 +30,7 @@ public class ui_widget_alchemy : UnityEngine.MonoBehaviour
 		// Without the string table no caption is set at all, and the labels keep whatever text
 		// they were saved with.
 		if (edStr.Inst == null) return;
-		// The cast to UnityEngine.Object makes the check use Unity's overloaded truth test, so an
+		// Each check uses Unity's overloaded truth test of a UnityEngine.Object, so an
 		// unassigned or destroyed label is skipped instead of throwing.
 		if (mltext_dianjin) mltext_dianjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianJin");
 		if (mltext_dianshichengjin) mltext_dianshichengjin.text = edStr.Inst.GetStr("ui_widget_alchemy_mltext_DianShiChengJin");

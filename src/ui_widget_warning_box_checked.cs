@@ -30,7 +30,7 @@ public class ui_widget_warning_box_checked : MonoBehaviour
         // prefab. Nothing retries this later.
         if (edStr.Inst != null)
         {
-            // The cast uses Unity's object truth test, so a reference that was never assigned or
+            // The check uses Unity's object truth test, so a reference that was never assigned or
             // has been destroyed is skipped rather than throwing.
             if (this.mltext_cancel)
             {
