@@ -493,17 +493,18 @@ public class PvpTests
 	}
 
 	// A score in the top stage (no stage after it): the ladder shows that stage and no next one.
+	// The top stage is the highest id: the reward lists sort the stage table in place, highest first.
 	[Fact]
 	public void TheLadderShowsNoStageAfterTheTopOne()
 	{
 		EnsureMainMenu();
 		int score = Me.U.pvp_integral;
-		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.Last().min_points);
+		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.MaxBy(s => s.id).min_points);
 		try
 		{
 			OpenLadder();
 			Until(() => Label("label_next_level_score") == string.Format(MLString.RealTime_NextScore, MLString.Text00091, MLString.Text00091), "no next stage shown");
-			Assert.Equal(string.Format(MLString.RealTime_CurDegree, GameInfoDatabase.info.pvpStage.Last().name()), Label("label_now_degree"));
+			Assert.Equal(string.Format(MLString.RealTime_CurDegree, GameInfoDatabase.info.pvpStage.MaxBy(s => s.id).name()), Label("label_now_degree"));
 		}
 		finally
 		{

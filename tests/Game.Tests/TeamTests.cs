@@ -277,12 +277,13 @@ public class TeamTests
 	}
 
 	// A score in the top stage (no stage after it): the room's info shows that stage and no next one.
+	// The top stage is the highest id: the reward lists sort the stage table in place, highest first.
 	[Fact]
 	public void TheTeamRoomShowsNoStageAfterTheTopOne()
 	{
 		EnsureMainMenu();
 		int score = Me.U.pvp_integral;
-		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.Last().min_points);
+		OnServer(p => p.U.pvp_integral = GameInfoDatabase.info.pvpStage.MaxBy(s => s.id).min_points);
 		try
 		{
 			Open();
